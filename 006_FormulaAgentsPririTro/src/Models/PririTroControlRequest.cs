@@ -1,0 +1,13 @@
+namespace Formula.Agents.PririTro.Models
+{
+    /// <summary>
+    /// Adds no members; all request data comes from RequestBase.
+    /// </summary>
+    public class PririTroControlRequest : RequestBase
+    {
+        public PririTroControlRequest()
+        {
+            
+        }
+    }
+}

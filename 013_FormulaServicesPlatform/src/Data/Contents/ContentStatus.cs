@@ -1,0 +1,8 @@
+namespace Formula.Services.Platform.Data.Contents
+{
+    public enum ContentStatus
+    {
+        Activation,
+        Queue
+    }
+}

@@ -1,0 +1,10 @@
+using Newtonsoft.Json;
+
+namespace Formula.Services.Platform.Data
+{
+	public class GameTimeResult
+	{
+		[JsonProperty(PropertyName = "schedule_data")]
+		public string ScheduleData { get; set; }
+	}
+}

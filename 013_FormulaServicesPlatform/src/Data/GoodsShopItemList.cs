@@ -1,0 +1,3 @@
+namespace Formula.Services.Platform.Data
+{
+}

@@ -1,0 +1,10 @@
+namespace Formula.Services.Platform.Data.SecondaryAuth
+{
+    public enum IpAuthCodeValidateResult
+    {
+        Valid,
+        InvalidEmtpy,
+        InvalidLength,
+        InvalidFormat,
+    }
+}

@@ -1,0 +1,9 @@
+namespace Formula.Services.Sts
+{
+    public enum CliGateLoginType
+    {
+        None,
+        Srp,
+        Token
+    }
+}

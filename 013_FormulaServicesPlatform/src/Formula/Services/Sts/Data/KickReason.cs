@@ -1,0 +1,10 @@
+namespace Formula.Services.Sts.Data
+{
+    public enum KickReason
+    {
+        None,
+        Banned,
+        DoubleLogin,
+        ChangeCredential,
+    }
+}

@@ -1,0 +1,4 @@
+namespace Formula.Services.Sts
+{
+    public delegate void NcStsMessageHandler(StsMessage stsMessage);
+}

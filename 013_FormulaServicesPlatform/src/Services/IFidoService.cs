@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace Formula.Services.Platform.Services
+{
+    public interface IFidoService
+    {
+        Task<bool> GetUsedAsync();
+    }
+}

@@ -1,0 +1,57 @@
+using System;
+using Formula.Services.Log.Enums;
+using Splat;
+
+namespace Formula.Services.Log.Services
+{
+	public class LoggerService : ILogService
+	{
+		private readonly ILogger _logger;
+
+		public LoggerService(ILogger logger)
+		{
+			_logger = logger ?? throw new ArgumentNullException("logger");
+		}
+
+		public LogType LogType => LogType.Logger;
+
+		/// <summary>
+		/// Holds no resources of its own and has no user context or buffering, so these members do
+		/// nothing.
+		/// </summary>
+		public void Dispose()
+		{
+		}
+
+		public void SetUserInfo(string userId, string accountCountry)
+		{
+		}
+
+		public void Flush()
+		{
+		}
+
+		public void FlushWithSleep()
+		{
+		}
+
+		/// <summary>
+		/// Each write maps to a fixed Splat level: Write is Info, WriteException is Error,
+		/// WriteCrash is Fatal.
+		/// </summary>
+		public void Write(string message)
+		{
+			_logger?.Write(message, LogLevel.Info);
+		}
+
+		public void WriteException(Exception e, string message)
+		{
+			_logger?.Write(e, message, LogLevel.Error);
+		}
+
+		public void WriteCrash(Exception e, string message)
+		{
+			_logger?.Write(e, message, LogLevel.Fatal);
+		}
+	}
+}

@@ -1,0 +1,22 @@
+using CefSharp;
+using CefSharp.Handler;
+using CefSharp.WinForms;
+using Formula.Services.Log.Handlers;
+using Formula.Services.Log.Loggers;
+using log4net;
+using ZalvoMex.Services.Blocker;
+using System.Windows.Controls;
+using System.Windows.Forms;
+using Application = System.Windows.Application;
+using ChromiumWebBrowser = ZalvoMex.Cef.ChromiumWebBrowser;
+
+namespace ZalvoMex.Cef.CefHandlers
+{
+    public class LifeSpanHandler : CefSharp.Handler.LifeSpanHandler
+    {
+        /// <summary>
+        /// Not readonly, so the log handler can be replaced after construction.
+        /// </summary>
+        private ILogHandler _logHandler;
+    }
+}

@@ -1,0 +1,33 @@
+using CefSharp;
+using log4net;
+using ZalvoMex.Cef.CefHandlers;
+using ZalvoMex.Core.Diagnostics;
+using ZalvoMex.Events;
+using ZalvoMex.Services;
+using ZalvoMex.Services.WebService;
+using PurpleFramework.Services;
+using System.Reactive.Concurrency;
+using System.Reactive.Disposables;
+using System.Reactive.Linq;
+using System.Reactive.Subjects;
+using System.Windows;
+using System.Windows.Controls;
+using Splat;
+using static PurpleFramework.Extensions.IDisposableExtensions;
+
+namespace ZalvoMex.Cef
+{
+    public partial class WpfWebBrowserContext : WebBrowserContext
+    {
+        /// <summary>
+        /// 96 DPI is one device-independent pixel per physical pixel at 100% scaling.
+        /// </summary>
+        private const int Dpi = 96;
+        /// <summary>
+        /// Private lock object, so code outside this class cannot contend on it.
+        /// </summary>
+        private readonly object _lock = new object();
+        private bool _disposed;
+        private CompositeDisposable _subscribes;
+    }
+}

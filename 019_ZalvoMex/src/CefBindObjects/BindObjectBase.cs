@@ -1,0 +1,13 @@
+using Formula.Services.Log.Handlers;
+using Formula.Services.Log.Loggers;
+
+namespace ZalvoMex.CefBindObjects
+{
+    public class BindObjectBase
+    {
+        /// <summary>
+        /// Readonly, so derived bind objects share the one handler set here.
+        /// </summary>
+        private readonly ILogHandler _logHandler;
+    }
+}

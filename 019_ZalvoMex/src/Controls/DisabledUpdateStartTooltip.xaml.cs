@@ -1,0 +1,14 @@
+using ZalvoMex.Models;
+using PurpleStyles.Converters;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace ZalvoMex.Controls
+{
+    /// <summary>
+    /// Update Start에 툴팁 Disable Content 입니다.
+    /// </summary>
+    public partial class DisabledUpdateStartTooltip : UserControl
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace ZalvoMex.Core.Enums
+{
+    /// <summary>
+    /// Whether a close request targets one popup or several.
+    /// </summary>
+    public enum ClosePopupType
+    {
+        Single,
+        Multiple
+    }
+}

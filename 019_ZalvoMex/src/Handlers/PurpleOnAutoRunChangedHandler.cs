@@ -1,0 +1,31 @@
+using System;
+using Formula.Core.Handlers;
+using ZalvoMex.Services.PurpleOn;
+
+namespace ZalvoMex.Handlers {
+    /// <summary>
+    /// Property handler for a boolean auto-run setting.
+    /// </summary>
+    public class PurpleOnAutoRunChangedHandler : PropertyHandler<bool> {
+
+        #region Private Readonly Fields
+
+        /// <summary>
+        /// Wrapped in Lazy so the service is resolved on first use, not when the handler is
+        /// constructed.
+        /// </summary>
+        private readonly Lazy<IPurpleOnService> _lazyPurpleOnService;
+
+        #endregion
+
+        #region Private Fields
+
+        /// <summary>
+        /// Holds the resolved service once the lazy wrapper has been read.
+        /// </summary>
+        private IPurpleOnService _purpleOnService;
+
+        #endregion
+
+    }
+}

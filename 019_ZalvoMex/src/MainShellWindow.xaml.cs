@@ -1,0 +1,52 @@
+using Formula.Core;
+using Formula.Services.Log.Handlers;
+using Formula.View.Core;
+using ZalvoMex.Events;
+using ZalvoMex.Services;
+using ZalvoMex.Services.AppSettings;
+using ZalvoMex.ViewModels;
+using ZalvoMex.Views.Bases;
+using ReactiveUI;
+using System;
+using System.Reactive.Disposables;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Threading;
+using AppSettingProcessor = ZalvoMex.Services.AppSettingProcessor;
+
+namespace ZalvoMex
+{
+    public partial class MainShellWindow : MainShellWindowBase
+    {
+        /// <summary>
+        /// Dependency properties, so XAML bindings and styles can toggle the left, right and whole
+        /// window command areas.
+        /// </summary>
+        public static readonly DependencyProperty IsLeftCommandsVisibleProperty;
+        public static readonly DependencyProperty IsRightCommandsVisibleProperty;
+        public static readonly DependencyProperty IsWindowCommandsVisibleProperty;
+        /// <summary>
+        /// Readonly services, fixed for the window's lifetime once it is constructed.
+        /// </summary>
+        private readonly AppSettingProcessor _appSettingProcessor;
+        private readonly ILogHandler _logHandler;
+        private readonly ISpecialTooltipService _specialTooltipService;
+        private readonly INavigateService _navigateService;
+        private readonly IWindowLayoutController _windowLayoutController;
+        /// <summary>
+        /// Null means no restore bounds have been recorded yet, which a plain Rect could not
+        /// express.
+        /// </summary>
+        private System.Nullable<Rect> _restoreRect;
+        private bool _applyWindowLayout;
+        internal MainShellWindow metroWindow;
+        internal MahApps.Metro.Controls.WindowCommands LeftWindowCommands;
+        internal Button Back;
+        internal Button Forward;
+        internal Button Refresh;
+        internal Formula.View.Core.Adorner.AdornedControl MainShellAdorner;
+        internal Grid RouteRoot;
+        internal RoutedViewHost RoutedViewHost;
+        internal Border LogoutView;
+    }
+}

@@ -1,0 +1,10 @@
+namespace ZalvoMex.Managers;
+
+public interface IManagerInitializer {
+
+    #region Methods --> Public
+
+    void Initialize();
+
+    #endregion
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace ZalvoMex.Managers
+{
+    public class ManagerDataProvider<T> : IManagerDataProvider<T> where T : class
+    {
+        /// <summary>
+        /// Delegate that builds a value from its string key.
+        /// </summary>
+        private readonly Func<string, T> _factory;
+    }
+}

@@ -1,0 +1,15 @@
+using ZalvoMex.Managers;
+using ZalvoMex.Services.Game;
+using Formula.Services.Platform.Models.Box;
+
+namespace ZalvoMex.Managers
+{
+    /// <summary>
+    /// Builds data managers from game info and a reload handler.
+    /// </summary>
+    public class PurpleDataManagerFactory
+    {
+        private readonly ZalvoMex.Services.Game.IGameInfoService _gameInfoService;
+        private readonly IManagerReloadHandler _managerReloadHandler;
+    }
+}

@@ -1,0 +1,10 @@
+namespace ZalvoMex.Models
+{
+    /// <summary>
+    /// Auto-update request for a single game.
+    /// </summary>
+    public class GameAutoUpdateRequest : IGameRequest
+    {
+        private readonly string _gameId;
+    }
+}

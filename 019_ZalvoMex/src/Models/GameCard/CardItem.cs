@@ -1,0 +1,23 @@
+using ZalvoMex.Constants;
+using ReactiveUI;
+using System;
+
+namespace ZalvoMex.Models.GameCard
+{
+    public partial class CardItem : ReactiveObject, IEquatable<CardItem>
+    {
+        private CardItemType _cardItemType;
+        private readonly string _id;
+
+        /// <summary>
+        /// Fixed identifier of the card, set once.
+        /// </summary>
+        public string Id
+        {
+            get
+            {
+                return this._id;
+            }
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using Formula.Data.Game;
+using ZalvoMex.Extensions;
+
+namespace ZalvoMex.Models.GameCard
+{
+    /// <summary>
+    /// A game card with main and background images, each with a fallback address.
+    /// </summary>
+    public class GameCardItem : CardItem
+    {
+        private string _imageUri;
+        private string _backgroundImageUri;
+        private string _fallbackImageUri;
+        private string _backgroundFallbackImageUri;
+        private bool _isDisplayableBackgroundImage;
+        private readonly GamePods _gamePods;
+
+    }
+}

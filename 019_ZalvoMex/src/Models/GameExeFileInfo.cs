@@ -1,0 +1,21 @@
+using Formula.Domain;
+using Formula.Data.Game;
+using ZalvoMex.Services.Platform;
+using Formula.Services.Platform.Helpers;
+using Formula.Updaters.TinyUpdate;
+
+namespace ZalvoMex.Models
+{
+    /// <summary>
+    /// Executable names and the version of a game.
+    /// </summary>
+    public class GameExeFileInfo
+    {
+        private string _gameExe;
+        /// <summary>
+        /// Can differ from _gameExe when a separate file is started.
+        /// </summary>
+        private string _runGameExe;
+        private string _gameExeVersion;
+    }
+}

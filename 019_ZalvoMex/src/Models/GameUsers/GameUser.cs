@@ -1,0 +1,150 @@
+using System;
+using ZalvoMex.Services.Game;
+using ZalvoMex.Services.GameService;
+using ZalvoMex.Services.SignIn;
+using Formula.Data.GameServices;
+using Formula.Services.Platform.Services;
+using ZalvoMex.PolicyValidator;
+using Newtonsoft.Json;
+using ReactiveUI;
+using Splat;
+
+namespace ZalvoMex.Models.GameUsers
+{
+    /// <summary>
+    /// One user's view of one game: service status, policy result, character, and play state.
+    /// </summary>
+    public class GameUser : ReactiveObject
+    {
+        /// <summary>
+        /// Lock object guarding shared state when several threads touch this user.
+        /// </summary>
+        private readonly object _lock;
+        private CloudSyncDisplayStatus _cloudSyncDisplayStatus;
+        private DeficientPolicy _deficientPolicy;
+        private string _displayServiceStatus;
+        private DateTime _executedAt;
+        private string _gameId;
+        private GameUserCharacter _gameUserCharacter;
+        private bool _hasDeficientPolicy;
+        private bool _isRunningProcess;
+        private bool _isStreaming;
+        private GameServiceStatus _serviceStatus;
+        private GameServiceStatus _serviceStatusWithPolicy;
+        private GamePlayingStatus _playingStatus;
+        private IPurpleUser _user;
+        private int? _playCount;
+        private readonly DateTime _startedAt;
+
+        public IPurpleUser User
+        {
+            get
+            {
+                return this._user;
+            }
+        }
+
+        public GameUserCharacter GameUserCharacter
+        {
+            get
+            {
+                return this._gameUserCharacter;
+            }
+            set
+            {
+                this.RaiseAndSetIfChanged<GameUserCharacter>(ref this._gameUserCharacter, value, "GameUserCharacter");
+            }
+        }
+
+        /// <summary>
+        /// A real-time dimmed state overrides everything: 0 means available and any other value
+        /// unavailable; null falls back to the policy-aware status.
+        /// </summary>
+        public GameServiceStatus ServiceStatus
+        {
+            get
+            {
+                // The service is fetched from the locator on each read, so the result can change
+                // between reads.
+                uint? dimmedState = Locator.Current.GetService<IRealTimeGamePlayContext>().IsNiceChartDimmedUser(this._gameId, this._user);
+                GameServiceStatus serviceStatus;
+                if (dimmedState == null)
+                {
+                    serviceStatus = this.ServiceStatusWithPolicy;
+                }
+                else if (dimmedState.Value == 0U)
+                {
+                    serviceStatus = GameServiceStatus.Available;
+                }
+                else
+                {
+                    serviceStatus = GameServiceStatus.Unavailable;
+                }
+                return serviceStatus;
+            }
+        }
+
+        /// <summary>
+        /// An Unavailable policy status wins; any other policy status defers to the plain service
+        /// status.
+        /// </summary>
+        private GameServiceStatus ServiceStatusWithPolicy
+        {
+            get
+            {
+                GameServiceStatus gameServiceStatus = this._serviceStatusWithPolicy;
+                GameServiceStatus serviceStatus;
+                if (gameServiceStatus != GameServiceStatus.Unavailable)
+                {
+                    serviceStatus = this._serviceStatus;
+                }
+                else
+                {
+                    serviceStatus = gameServiceStatus;
+                }
+                return serviceStatus;
+            }
+        }
+
+        /// <summary>
+        /// Set only inside this class; changes notify views.
+        /// </summary>
+        public DeficientPolicy DeficientPolicy
+        {
+            get
+            {
+                return this._deficientPolicy;
+            }
+            private set
+            {
+                this.RaiseAndSetIfChanged<DeficientPolicy>(ref this._deficientPolicy, value, "DeficientPolicy");
+            }
+        }
+
+        /// <summary>
+        /// Null means the play count is not known yet.
+        /// </summary>
+        public int? PlayCount
+        {
+            get
+            {
+                return this._playCount;
+            }
+            set
+            {
+                this.RaiseAndSetIfChanged<int?>(ref this._playCount, value, "PlayCount");
+            }
+        }
+
+        /// <summary>
+        /// Despite its name this returns the start time, not the executed-at field.
+        /// </summary>
+        public DateTime ExecutedAt
+        {
+            get
+            {
+                return this._startedAt;
+            }
+        }
+    }
+}

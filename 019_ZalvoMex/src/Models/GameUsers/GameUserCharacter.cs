@@ -1,0 +1,58 @@
+using ReactiveUI;
+using System;
+
+namespace ZalvoMex.Models.GameUsers
+{
+    /// <summary>
+    /// Character details raised as change notifications so views refresh on edits.
+    /// </summary>
+    public class GameUserCharacter : ReactiveObject
+    {
+        private string _characterId;
+        private string _characterName;
+        private string _classId;
+        private string _serverId;
+        private string _serverName;
+        private DateTime _updatedAt;
+        private bool _isUpdated;
+
+        /// <summary>
+        /// Equal values raise no notification.
+        /// </summary>
+        public string CharacterId
+        {
+            get
+            {
+                return this._characterId;
+            }
+            set
+            {
+                this.RaiseAndSetIfChanged<string>(ref this._characterId, value, "CharacterId");
+            }
+        }
+
+        public string CharacterName
+        {
+            get
+            {
+                return this._characterName;
+            }
+            set
+            {
+                this.RaiseAndSetIfChanged<string>(ref this._characterName, value, "CharacterName");
+            }
+        }
+
+        public string ClassId
+        {
+            get
+            {
+                return this._classId;
+            }
+            set
+            {
+                this.RaiseAndSetIfChanged<string>(ref this._classId, value, "ClassId");
+            }
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using Formula.Data.Game;
+using Formula.Services.Platform.Data.Partners;
+
+using ReactiveUI;
+
+namespace ZalvoMex.Models
+{
+    /// <summary>
+    /// Cached partner game info for one game id.
+    /// </summary>
+    public sealed class MyGameCachedItem : ReactiveObject
+    {
+        private GameInfo _partnersGameInfo;
+        private readonly string _gameId;
+        /// <summary>
+        /// Not readonly, so the pod can change.
+        /// </summary>
+        private GamePods _myGamePod;
+    }
+}

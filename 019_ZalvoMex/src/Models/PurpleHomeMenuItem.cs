@@ -1,0 +1,26 @@
+using Formula.Data.Game;
+using Formula.Data.Menu;
+using Formula.Services.Platform.Data.Contents;
+using ReactiveUI;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace ZalvoMex.Models
+{
+    /// <summary>
+    /// Home menu for a game pod, with sub menus and service status.
+    /// </summary>
+    public class PurpleHomeMenuItem : PurpleBadgedMenuItem
+    {
+        private GamePods _gamePod;
+        private HomeMenuConfig _homeMenuConfig;
+        private bool _isInstalled;
+        /// <summary>
+        /// Selected sub menu index.
+        /// </summary>
+        private int _subMenuSelectedIndex;
+        private IEnumerable<PurpleHomeSubMenuItem> _subMenus;
+
+        private LnbMenuServiceStatus _serviceStatus;
+    }
+}

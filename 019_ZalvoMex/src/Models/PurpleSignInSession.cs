@@ -1,0 +1,13 @@
+using Formula.Domain;
+
+namespace ZalvoMex.Models
+{
+    /// <summary>
+    /// Session with user info and token.
+    /// </summary>
+    public class PurpleSignInSession : ISignInInfo
+    {
+        private readonly UserInfo _userInfo;
+        private readonly string _token;
+    }
+}

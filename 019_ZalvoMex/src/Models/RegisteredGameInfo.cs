@@ -1,0 +1,11 @@
+namespace ZalvoMex.Models
+{
+    /// <summary>
+    /// Registered game id, with an installation error flag.
+    /// </summary>
+    public class RegisteredGameInfo
+    {
+        private string _registeredGameId;
+        private bool _isInstallationError;
+    }
+}

@@ -1,0 +1,10 @@
+namespace ZalvoMex.Models
+{
+    /// <summary>
+    /// Layout of a toast.
+    /// </summary>
+    public enum ToastMessageViewType
+    {
+        Normal,
+    }
+}

@@ -1,0 +1,20 @@
+using Anonymous;
+using Formula.Domain;
+using Formula.Extensions;
+using ZalvoMex.Composition.Constants;
+using ZalvoMex.Extensions;
+
+namespace ZalvoMex.Models
+{
+    public partial class TokenSignInInfo : ISignInInfo
+    {
+        /// <summary>
+        /// Every field is readonly, so a token sign-in cannot change after it is built.
+        /// </summary>
+        private readonly string _userId;
+        private readonly string _token;
+        private readonly SignInType _signInType;
+        private readonly AccountType _accountType;
+        private readonly AccountMarketType _accountMarketType;
+    }
+}

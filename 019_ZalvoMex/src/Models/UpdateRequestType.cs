@@ -1,0 +1,13 @@
+namespace ZalvoMex.Models
+{
+    /// <summary>
+    /// Reason an update was started.
+    /// </summary>
+    public enum UpdateRequestType
+    {
+        Normal,
+        AutoUpdate,
+        ForceUpdate,
+        InstallUpdate,
+    }
+}

@@ -1,0 +1,73 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using Anonymous;
+using Formula.Data;
+using Formula.Data.Game;
+using Formula.Domain;
+using Formula.Extensions.Collection;
+using Formula.Services.Platform.Data;
+using ZalvoMex.Constants;
+using ZalvoMex.Extensions;
+using ZalvoMex.Services.Game;
+using ZalvoMex.Services.GameService;
+using ZalvoMex.Services.SignIn;
+
+namespace ZalvoMex.Models
+{
+    public partial class UserInfo : IEquatable<UserInfo>, ISignInInfo
+    {
+        /// <summary>
+        /// A month is counted as a fixed 30 days, for example sixty days makes two months.
+        /// </summary>
+        private const int OneMonthDays = 30;
+        /// <summary>
+        /// Per-game playability, keyed by game.
+        /// </summary>
+        private IDictionary<GamePods, bool> _playableGameList;
+        private IEnumerable<RegisteredGameInfo> _registeredGameList;
+        private DateTime _signInAt;
+        private AccountMarketType _accountMarketType;
+        private CompanyCode _companyCode;
+        private AccountType _innerAccountType;
+        private AccountType _accountType;
+        /// <summary>
+        /// The user id is fixed once set; equality of users likely rests on it.
+        /// </summary>
+        private readonly string _userId;
+        private string _email;
+        private string _name;
+        private string _nickname;
+        private string _profileImageUri;
+        private NPCenterType _npCenterType;
+        private bool _isAdult;
+        private DateTime _joinedAt;
+        private DateTime _updatedAt;
+        private string _country;
+        private int _age;
+        private int _gameCount;
+        private IEnumerable<string> _roles;
+        private UserProfileState _profileState;
+        private string _profileMessage;
+        private string _region;
+
+        /// <summary>
+        /// Account email, read-only.
+        /// </summary>
+        public string Email
+        {
+            get
+            {
+                return this._email;
+            }
+        }
+
+        public string Name
+        {
+            get
+            {
+                return this._name;
+            }
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using System;
+
+namespace ZalvoMex.Models
+{
+    /// <summary>
+    /// Links a user to a server session and the time it was created.
+    /// </summary>
+    public class UserSession
+    {
+        private string _userId;
+        private string _sessionId;
+        private DateTime _createdAt;
+
+        public string UserId
+        {
+            get
+            {
+                return this._userId;
+            }
+        }
+
+        public string SessionId
+        {
+            get
+            {
+                return this._sessionId;
+            }
+        }
+
+        public DateTime CreatedAt
+        {
+            get
+            {
+                return this._createdAt;
+            }
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using System.Windows.Controls;
+using Purple.Api;
+using System.Windows;
+using Purple.Helpers;
+using Purple.ViewModels;
+using Autofac;
+using Formula.Services.Platform;
+using Formula.Services.Log;
+using Purple.DataModels;
+using MahApps.Metro.Controls;
+using System.Web;
+
+namespace Purple
+{
+    /// <summary>
+    /// Interaction logic for frmBaseForm.xaml
+    /// </summary>
+    public partial class frmBaseForm : BaseSecureForm
+    {
+    }
+}

@@ -1,0 +1,18 @@
+using Formula.Core;
+using ZalvoMex.Views.Bases;
+using ReactiveUI;
+
+namespace ZalvoMex
+{
+    public partial class PurpleShellWindow : PurpleShellBase
+    {
+        public PurpleShellWindow()
+        {
+            // Assigns the named fields below, which stay null until this call.
+            InitializeComponent();
+        }
+
+        internal RoutedViewHost RoutedViewHost;
+        internal System.Windows.Controls.ContentControl SocialContent;
+    }
+}

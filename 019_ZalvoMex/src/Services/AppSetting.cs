@@ -1,0 +1,44 @@
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using Formula.Core.Extensions;
+using Formula.Extensions.Types;
+using Formula.IO;
+using ZalvoMex.Composition.Constants;
+using ZalvoMex.Core.Enums;
+using ZalvoMex.Handlers;
+using ZalvoMex.Models;
+using ZalvoMex.Models.GameUsers;
+using ZalvoMex.Services.Char;
+using ZalvoMex.Services.Game;
+using ShellProg = Formula.IO.ShellProg;
+
+namespace ZalvoMex.Services
+{
+    public partial class AppSetting
+    {
+        /// <summary>
+        /// Gathers the app settings and the autorun setting.
+        /// </summary>
+        private readonly AppSettingService _appSettingService;
+        private readonly GameSettingHandler _gameSettingHandler;
+        private GeneralSetting _generalSetting;
+        private AlarmSetting _alarmSetting;
+        private ControllerSetting _controllerSetting;
+        private IEnumerable<GameSetting> _gameSettings;
+        private IsInternetCafe _isInternetCafe;
+        private readonly AutorunSetting _autorunSetting;
+
+        /// <summary>
+        /// 일반 설정입니다.
+        /// </summary>
+        public GeneralSetting GeneralSetting
+        {
+            get
+            {
+                // Each read ensures the general setting is initialized first.
+                this.InitializeGeneralSetting();
+                return this._generalSetting;
+            }
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using Formula.Services.Log.Handlers;
+using ZalvoMex.Composition.Constants;
+using ZalvoMex.Handlers;
+using ZalvoMex.Infrastructure;
+using ZalvoMex.Models.GameUsers;
+using ZalvoMex.Properties;
+using ZalvoMex.Services.Char;
+using ZalvoMex.Services.Dialog;
+using ZalvoMex.Services.Game;
+using Splat;
+using System;
+using System.Collections.Concurrent;
+
+namespace ZalvoMex.Services
+{
+    /// <summary>
+    /// Applies setting changes; a flag keeps the end-game behavior from running twice at once.
+    /// </summary>
+    public class AppSettingProcessor
+    {
+        private readonly AppManager _appManager;
+        private readonly AppSetting _appSetting;
+        private readonly IDialogMessageService _dialogMessageService;
+        private readonly ILogHandler _logHandler;
+        private readonly object _lock;
+        private readonly ISystemTrayService _systemTrayService;
+        private readonly IGameUserContext _gameUserContext;
+        private readonly IGamePlayMonitor _gamePlayMonitor;
+        /// <summary>
+        /// Blocks re-entry while end-game behavior is running.
+        /// </summary>
+        private bool _isProcessingEndGameAppBehavior;
+        private EventHandler<EventArgs> _settingChanged;
+    }
+}

@@ -1,0 +1,69 @@
+using Formula.Agents.PririTro;
+using Formula.Data.Game;
+using Formula.Data.Models;
+using Formula.Services.Log.Handlers;
+using ZalvoMex.Models;
+using ZalvoMex.Models.GameUsers;
+using ZalvoMex.PolicyValidator;
+using ZalvoMex.Services.Dialog;
+using ZalvoMex.Services.Logging;
+using ZalvoMex.Services.Modules;
+using ZalvoMex.Services.UpdateSystem;
+using ZalvoMex.Tracks;
+using System;
+
+using static Formula.Data.PurpleOnModels;
+
+namespace ZalvoMex.Services.Game
+{
+    /// <summary>
+    /// 게임 실행 준비 서비스
+    /// </summary>
+    public class GamePlayPreparationService : IGamePlayPreparationService
+    {
+        /// <summary>
+        /// 앱 서비스 컨테이너
+        /// </summary>
+        private readonly IAppServiceContainer _appServiceContainer;
+
+        /// <summary>
+        /// 업데이트 정보 확인자
+        /// </summary>
+        private readonly IUpdateInfoChecker _updateInfoChecker;
+
+        /// <summary>
+        /// 다이얼로그 메시지 서비스
+        /// </summary>
+        private readonly IDialogMessageService _dialogMessageService;
+
+        /// <summary>
+        /// 게임 정보 서비스
+        /// </summary>
+        private readonly IGameInfoService _gameInfoService;
+
+        /// <summary>
+        /// 게임 로거
+        /// </summary>
+        private readonly IGameLogger _gameLogger;
+
+        /// <summary>
+        /// 게임 플레이 검증자
+        /// </summary>
+        private readonly IGamePlayValidator _gamePlayValidator;
+
+        /// <summary>
+        /// 인터넷 카폐 서비스 핸들러
+        /// </summary>
+        private readonly IInternetCafeServiceHandler _internetCafeServiceHandler;
+
+        /// <summary>
+        /// 지연된 게임 플레이 매니저
+        /// </summary>
+        private readonly Lazy<IGamePlayManager> _lazyGamePlayManager;
+
+        /// <summary>
+        /// 모듈 서비스
+        /// </summary>
+        private readonly IModuleService _moduleService;
+    }
+}

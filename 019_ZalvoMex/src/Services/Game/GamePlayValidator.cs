@@ -1,0 +1,29 @@
+using Formula.Data.Game;
+using Formula.Data.Models;
+using Formula.Services.Log.Handlers;
+using ZalvoMex.Managers;
+using ZalvoMex.Services.UpdateSystem;
+
+namespace ZalvoMex.Services.Game
+{
+    /// <summary>
+    /// 게임 플레이 검증자
+    /// </summary>
+    public class GamePlayValidator : IGamePlayValidator
+    {
+        /// <summary>
+        /// 로그 핸들러
+        /// </summary>
+        private readonly ILogHandler _logHandler;
+
+        /// <summary>
+        /// Purple 데이터 매니저
+        /// </summary>
+        private readonly IPurpleDataManager _purpleDataManager;
+
+        /// <summary>
+        /// 업데이트 정보 확인자
+        /// </summary>
+        private readonly IUpdateInfoChecker _updateInfoChecker;
+    }
+}

@@ -1,0 +1,28 @@
+using Formula.Core.Handlers;
+using Formula.Core.Types.Extentions;
+using Formula.Install.Executor;
+using Formula.Services.Log.Handlers;
+using MvvmDialogs;
+using ZalvoMex.Exceptions;
+using ZalvoMex.Services.Install;
+using ZalvoMex.Services.Managers;
+using NL.Framework.Utilities;
+using ZalvoMex.Services.Dialog;
+
+namespace ZalvoMex.Services.Game
+{
+    /// <summary>
+    /// Runs package installers and waits up to RequirePackageMaximumWaitSecond for each one.
+    /// </summary>
+    public class RequirementPackageProvider : IRequirementPackageProvider
+    {
+        private const int RequirePackageMaximumWaitSecond = 60;
+
+        private readonly ILogHandler _logHandler;
+
+        /// <summary>
+        /// Not readonly because it is replaced for each run.
+        /// </summary>
+        private IInstallerExecutor _installerExecutor;
+    }
+}

@@ -1,0 +1,28 @@
+using Formula.Autofac;
+using Formula.Core;
+using Formula.Core.Network.Enum;
+using Formula.Data.Enums;
+using Formula.Data.Extensions;
+using Formula.Domain;
+using Formula.Manuals.Interface;
+using Formula.Services.Log.Handlers;
+using Formula.Services.Log.Infos;
+using ZalvoMex.Enums;
+using ZalvoMex.Models;
+using ZalvoMex.Models.GameUsers;
+using ZalvoMex.Services.Game;
+using ZalvoMex.Services.SignIn;
+
+namespace ZalvoMex.Services
+{
+    /// <summary>
+    /// Builds the command-line arguments used to launch a game for a given user and token.
+    /// </summary>
+    public class GameArgumentsFactory : IGameArgumentsFactory
+    {
+        /// <summary>
+        /// Provider code passed in the arguments for this authentication provider.
+        /// </summary>
+        private const string NpAuthProviderCode = "np";
+    }
+}

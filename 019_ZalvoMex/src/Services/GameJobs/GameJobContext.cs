@@ -1,0 +1,15 @@
+using Formula.Data.Models;
+using ZalvoMex.Models;
+
+namespace ZalvoMex.Services.GameJobs
+{
+    /// <summary>
+    /// Base of every job context: the target game and its update mode.
+    /// </summary>
+    public class GameJobContext
+    {
+        private readonly Formula.Data.Models.Game _game;
+
+        private readonly UpdateMode _updateMode;
+    }
+}

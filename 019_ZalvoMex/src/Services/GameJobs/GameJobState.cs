@@ -1,0 +1,28 @@
+using Formula.Data.GameServices;
+using ZalvoMex.Models;
+
+namespace ZalvoMex.Services.GameJobs
+{
+    /// <summary>
+    /// Job state shared by progress and results.
+    /// </summary>
+    public class GameJobState
+    {
+        private GameServiceStatus _gameServiceStatus;
+
+        private readonly string _userCode;
+
+        private readonly string _roomToken;
+
+        private readonly UpdateMode _updateMode;
+
+        private readonly UpdateRequestType _updateRequestType;
+
+        /// <summary>
+        /// Rollup combines several jobs into one report; Force runs even if a job already exists.
+        /// </summary>
+        private readonly bool _rollup;
+
+        private readonly bool _force;
+    }
+}

@@ -1,0 +1,14 @@
+using Formula.Data.Models;
+
+namespace ZalvoMex.Services.GameJobs
+{
+    /// <summary>
+    /// Uninstall request; Forcedly removes the game even when normal uninstall cannot run.
+    /// </summary>
+    public class GameUninstallContext : GameJobContext
+    {
+        private readonly bool _forcedly;
+
+        private readonly string _userName;
+    }
+}

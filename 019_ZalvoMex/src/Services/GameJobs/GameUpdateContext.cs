@@ -1,0 +1,20 @@
+using Formula.Data.Models;
+using ZalvoMex.Models;
+
+namespace ZalvoMex.Services.GameJobs
+{
+    /// <summary>
+    /// Update range, set by StartIndex and SelectCount, plus the attempts used so far.
+    /// </summary>
+    public class GameUpdateContext : GameJobContext
+    {
+        private readonly int _startIndex;
+
+        private readonly int _selectCount;
+
+        /// <summary>
+        /// Mutable, since it is counted up on each retry.
+        /// </summary>
+        private int _retryCount;
+    }
+}

@@ -1,0 +1,24 @@
+using Formula.Services.Log.Extensions;
+using Formula.Data.GameServices;
+using Formula.Downloaders;
+using Formula.Updaters.Data;
+using ZalvoMex.Services.SelfUpdate;
+
+using DownloadEventArgs = Formula.Downloaders.Data.DownloadEventArgs;
+
+namespace ZalvoMex.Services.GameJobs
+{
+    /// <summary>
+    /// Launcher self-update job; _lastProgress suppresses repeated progress values.
+    /// </summary>
+    public class PurpleUpdater : GameProcessorBase<PurpleUpdateContext, GameStateProgress, GameStateResult>
+    {
+        private readonly SelfUpdateContext _selfUpdateContext;
+
+        private bool _isUpdating = false;
+
+        private double _lastProgress = 0.0;
+
+        private ISelfUpdateTaskHandler _selfUpdateTaskHandler;
+    }
+}

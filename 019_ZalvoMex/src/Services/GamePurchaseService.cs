@@ -1,0 +1,19 @@
+namespace ZalvoMex.Services
+{
+    using Formula.Data.Game;
+    using Formula.Services.Log.Handlers;
+    using Formula.Services.Platform.Data;
+    using Formula.Services.Platform.Services;
+
+    /// <summary>
+    /// Asks the platform whether the user owns games and returns their package details.
+    /// </summary>
+    public class GamePurchaseService : IGamePurchaseService
+    {
+        /// <summary>
+        /// Gate that the purchase queries go through; it must be connected before use.
+        /// </summary>
+        private readonly ApiGate _apiGate;
+        private readonly ILogHandler _logHandler;
+    }
+}

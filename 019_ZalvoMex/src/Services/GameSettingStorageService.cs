@@ -1,0 +1,22 @@
+using Formula.Core.Network.Enum;
+using Formula.Data.Game;
+using Formula.Data.Launcher;
+using Formula.Data.Models;
+using Formula.Storage;
+using ZalvoMex.Helper;
+using ZalvoMex.Services.Game;
+
+namespace ZalvoMex.Services
+{
+    /// <summary>
+    /// Stores per-game "new" flags, such as a new build or benchmark, in local file storage.
+    /// </summary>
+    public class GameSettingStorageService : IGameSettingStorageService
+    {
+        private readonly IFileStorageService _fileStorageService;
+        /// <summary>
+        /// Checks game state before flags are read or written.
+        /// </summary>
+        private readonly IGameChecker _gameChecker;
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+using Formula.Domain;
+
+namespace ZalvoMex.Services
+{
+    /// <summary>
+    /// Alarm notification settings.
+    /// </summary>
+    public interface INotificationService : IDisposable
+    {
+        NotificationSetting Setting { get; }
+
+        void ChangePosition(AlarmPosition position);
+
+        void EnableNotification(bool isEnable);
+
+        /// <summary>
+        /// Returns the settings to their defaults.
+        /// </summary>
+        void Reset();
+    }
+}

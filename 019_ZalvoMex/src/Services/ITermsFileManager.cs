@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using ZalvoMex.Models;
+
+namespace ZalvoMex.Services
+{
+    /// <summary>
+    /// Resolves terms and EULA files.
+    /// </summary>
+    public interface ITermsFileManager
+    {
+        IEnumerable<TermsInfo> GetNcGlobalTermsInfos(IEnumerable<string> termsIds);
+        /// <summary>
+        /// The EULA file is found by app group code.
+        /// </summary>
+        Task<string> GetEulaFilePathAsync(string appGroupCode);
+    }
+}

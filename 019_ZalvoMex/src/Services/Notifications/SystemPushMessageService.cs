@@ -1,0 +1,17 @@
+using System;
+using Formula.Core.Domain;
+using Formula.Core.Extensions;
+using Formula.Services.Log.Handlers;
+using ZalvoMex.Events;
+
+namespace ZalvoMex.Services.Notifications
+{
+    /// <summary>
+    /// Logs and raises notification messages.
+    /// </summary>
+    public class SystemPushMessageService : ISystemPushMessageService
+    {
+        private readonly ILogHandler _logHandler;
+        private EventHandler<SystemPushMessageEventArgs> _messageReceived;
+    }
+}

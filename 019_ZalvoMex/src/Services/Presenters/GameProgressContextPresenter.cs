@@ -1,0 +1,15 @@
+using ZalvoMex.Services.GameJobs;
+
+namespace ZalvoMex.Services.Presenters
+{
+    /// <summary>
+    /// The <see cref="GameProgressContextPresenter"/> class.
+    /// </summary>
+    public class GameProgressContextPresenter : ProgressContextPresenterBase
+    {
+        /// <summary>
+        /// Shows game progress through the progress context manager.
+        /// </summary>
+        private readonly IProgressContextManager _progressContextManager;
+    }
+}

@@ -1,0 +1,22 @@
+using Formula.Services.Log.Handlers;
+using Formula.View.Core;
+using ZalvoMex.Managers;
+using ZalvoMex.Messages;
+using ZalvoMex.Services.Game;
+using ZalvoMex.Services.UserProgress;
+using ZalvoMex.Extensions;
+using ZalvoMex.Models;
+using ZalvoMex.Services.Infrastructure;
+using System.Collections.Generic;
+
+namespace ZalvoMex.Services.Presenters
+{
+    /// <summary>
+    /// Progress presenter that keeps a set of app group codes for its log handler.
+    /// </summary>
+    public class MapLogPresenter : ProgressPresenterBase
+    {
+        private readonly ILogHandler _logHandler;
+        private IEnumerable<string> _appGroupCodes;
+    }
+}

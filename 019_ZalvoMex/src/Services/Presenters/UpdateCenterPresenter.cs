@@ -1,0 +1,38 @@
+using System;
+using System.Windows;
+using ZalvoMex.Handlers;
+using ZalvoMex.Models;
+using ZalvoMex.Services.GameJobs;
+using ZalvoMex.Services.UpdateCenter;
+using ZalvoMex.Manager;
+using ZalvoMex.Utilities;
+using Formula.Core.Extensions;
+using Formula.Updaters.Data;
+
+namespace ZalvoMex.Services.Presenters
+{
+    /// <summary>
+    /// The <see cref="UpdateCenterPresenter"/> class.
+    /// </summary>
+    public class UpdateCenterPresenter : ProgressContextPresenterBase
+    {
+        /// <summary>
+        /// Progress redraws happen at most every 200 ms; performance is sampled each second.
+        /// </summary>
+        private const int ProgressUpdateIntervalMilliseconds = 200;
+        private const int PerformanceCheckIntervalSeconds = 1;
+        private readonly IUpdateCenterContextSupplier _updateCenterContextSupplier;
+        private readonly UpdateErrorHandlerFactory _updateErrorHandlerFactory;
+        private readonly INavigationViewContext _navigationViewContext;
+        /// <summary>
+        /// Timer that drives the per-second performance check.
+        /// </summary>
+        private System.Timers.Timer _performanceCheckTimer;
+        private UpdateProgressInfo _lastProgressInfo;
+        private DateTime _updateTime;
+        /// <summary>
+        /// Menu item that shows the update center state.
+        /// </summary>
+        private UpdateCenterMenuItem _updateCenterMenuItem;
+    }
+}

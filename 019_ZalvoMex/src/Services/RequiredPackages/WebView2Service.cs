@@ -1,0 +1,19 @@
+using Formula.Services.Log.Handlers;
+using Formula.Storage;
+using Microsoft.Win32.TaskScheduler;
+
+namespace ZalvoMex.Services.RequiredPackages
+{
+    /// <summary>
+    /// Reads the installed WebView2 version from the registry.
+    /// </summary>
+    public class WebView2Service : IWebView2Service
+    {
+        /// <summary>
+        /// Installed version is read from value "pv" under this key and client ID.
+        /// </summary>
+        private const string RegistryPath = @"SOFTWARE\Microsoft\EdgeUpdate\Clients";
+        private const string WebView2Key = @"{F3017226-FE2A-4295-8BDF-00C3A9A7E4C5}";
+        private const string VersionKey = "pv";
+    }
+}

@@ -1,0 +1,32 @@
+using System.Reactive.Linq;
+using Formula.Data.Extensions;
+using Formula.Data.GameServices;
+using Formula.Data.Models;
+using ZalvoMex.Extensions;
+using ZalvoMex.Managers;
+using ZalvoMex.Models;
+using ZalvoMex.Services.Game;
+using ZalvoMex.Services.GameJobs;
+
+namespace ZalvoMex.Services.SelfUpdate
+{
+    /// <summary>
+    /// 퍼플 마이너 업데이트 서비스
+    /// 1) 퍼플에서 요구하는 게임을 업데이트함
+    /// </summary>
+    public class PurpleMinorUpdateService : PurpleUpdateServiceBase, IPurpleUpdateCenterManager
+    {
+        /// <summary>
+        /// Builds the game jobs that update the games Purple needs; the pipeline then runs them.
+        /// </summary>
+        private readonly IGameJobBuilderFactory _gameJobBuilderFactory;
+        private readonly IGameJobPipeline _gameJobPipeline;
+        private readonly IPurpleDataManager _purpleDataManager;
+        private readonly IGameChecker _gameChecker;
+        /// <summary>
+        /// Service status that was last read for Purple itself. It decides whether a minor update
+        /// is needed.
+        /// </summary>
+        private GameServiceStatus _purpleServiceStatus;
+    }
+}

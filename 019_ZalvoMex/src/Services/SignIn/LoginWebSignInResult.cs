@@ -1,0 +1,18 @@
+using Formula.Services.Platform.Data;
+
+namespace ZalvoMex.Services.SignIn
+{
+    /// <summary>
+    /// 로그인 웹서비스에서 로그인 결과를 담을 클래스
+    /// </summary>
+    public class LoginWebSignInResult : ISignResult
+    {
+        /// <summary>
+        /// Values taken from the web login response; _errorCode and _errorMessage matter only when
+        /// the sign-in failed.
+        /// </summary>
+        private readonly string _result;
+        private readonly int _errorCode;
+        private readonly string _errorMessage;
+    }
+}

@@ -1,0 +1,23 @@
+using Formula.Services.Platform.Data;
+using Formula.Services.Platform.Data.Login;
+using Formula.Services.Platform.Services;
+using ZalvoMex.PolicyValidator;
+
+namespace ZalvoMex.Services.SignIn
+{
+    /// <summary>
+    /// 로그인 결과
+    /// </summary>
+    public class SignInResult : ApiResultBase, ISignResult
+    {
+        /// <summary>
+        /// Raw login result; it is null when the sign-in failed or was canceled.
+        /// </summary>
+        private readonly LoginResult _loginResult;
+        /// <summary>
+        /// A canceled sign-in is neither a success nor an error.
+        /// </summary>
+        private bool _isCanceled;
+        private readonly string _errorMessage;
+    }
+}

@@ -1,0 +1,54 @@
+using System.Threading.Tasks;
+using Formula.Core.Extensions;
+using Formula.Data.Models;
+using Formula.Domain;
+using Formula.Services.Log.Extensions;
+using Formula.Services.Log.Handlers;
+using Formula.Services.Platform.Data.Login;
+using Formula.Services.Platform.Services;
+using ZalvoMex.Handlers;
+using ZalvoMex.Infrastructure;
+using ZalvoMex.Models;
+
+namespace ZalvoMex.Services.SignIn
+{
+    /// <summary>
+    /// 로그인 서비스 추상 베이스 클래스
+    /// </summary>
+    public abstract class SignInServiceBase : ISignInService
+    {
+        /// <summary>
+        /// Provider code for a main platform account, as opposed to the default "np".
+        /// </summary>
+        protected const string NpAccountProviderCode = "np:account";
+        private readonly IGateFactory _gateFactory;
+        private readonly SignInWebViewController _signInWebViewController;
+        private readonly ISignInWorkflowFactory _signInWorkflowFactory;
+        private readonly ISignUpService _signUpService;
+        private readonly IUserInfoService _userInfoService;
+        /// <summary>
+        /// Region where the gates are built; new gates are made when it changes.
+        /// </summary>
+        private ServiceRegion _npRegion;
+        private readonly IUserInfoFactory _userInfoFactory;
+        private ApiGate _apiGate;
+        private CliGate _cliGate;
+        /// <summary>
+        /// Built from the current gates, so it has to be replaced whenever the gates are.
+        /// </summary>
+        private ISignInProvider _signInProvider;
+        private AccountType _accountType;
+        /// <summary>
+        /// Whether the session is saved so the next launch can sign in automatically.
+        /// </summary>
+        private bool _isStaySignedIn;
+        private SignInType _signInType;
+        private readonly ILogHandler _logHandler;
+        private string _providerCode;
+        /// <summary>
+        /// Subclasses handle a finished result, such as validation or saving the user, before it is
+        /// returned.
+        /// </summary>
+        protected abstract System.Threading.Tasks.Task<SignInResult> ProcessSignInResultAsync(SignInResult signInResult);
+    }
+}

@@ -1,0 +1,27 @@
+using Formula.Core.Extensions;
+using Formula.Services.Log.Extensions;
+using Formula.Services.Platform.Extensions;
+using ZalvoMex.Extensions;
+using ZalvoMex.Infrastructure;
+using ZalvoMex.Models;
+using ZalvoMex.Services.Game;
+using ZalvoMex.Models.GameUsers;
+
+namespace ZalvoMex.Services.SignIn
+{
+    /// <summary>
+    /// 서브 보조계정 로그인 서비스
+    /// </summary>
+    public class SubSignInService : SignInServiceBase
+    {
+        private readonly IGameContext _gameContext;
+        private readonly IGameUserProvider _gameUserProvider;
+        private readonly INcClientFactory _ncClientFactory;
+        private readonly SubSignInValidator _subSignInValidator;
+        private readonly ISubUserInfoService _subUserInfoService;
+        /// <summary>
+        /// Sub user that is signed in through this service now.
+        /// </summary>
+        private SubUser _subUser;
+    }
+}

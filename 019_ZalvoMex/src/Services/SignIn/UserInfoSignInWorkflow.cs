@@ -1,0 +1,20 @@
+using Formula.Core.Extensions;
+using ZalvoMex.Extensions;
+using ZalvoMex.Models;
+
+namespace ZalvoMex.Services.SignIn
+{
+    ///<summary>
+    /// 유저 정보 (토큰, 식별자...) 로그인 절차가 진행하는 일정
+    /// 1) 이 일정을 취소하여 로그인을 취소할 수 있습니다.
+    /// 2) 로그인에 이뤄지는 일정이 중간에 취소될 수 있기 때문에 정상적인 로그인에 대한 결과를 보여줍니다.(정상, 에러, 취소)
+    ///</summary>
+    public class UserInfoSignInWorkflow : SignInWorkflowBase<UserInfo>
+    {
+        /// <summary>
+        /// Saves the user info after the workflow signs in. This is not done when the sign-in is
+        /// canceled.
+        /// </summary>
+        private readonly IUserInfoService _userInfoService;
+    }
+}

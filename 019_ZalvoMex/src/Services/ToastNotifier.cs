@@ -1,0 +1,39 @@
+using System;
+using System.Timers;
+
+using NCNotification.Core;
+using NCNotification.Core.Configuration;
+using NCNotification.Core.Notifications;
+using NCNotification.Services;
+
+using ZalvoMex.Models;
+using ZalvoMex.ViewModels;
+
+using ReactiveUI.Legacy;
+
+namespace ZalvoMex.Services
+{
+    /// <summary>
+    /// Shows toast dialogs of a fixed default size.
+    /// </summary>
+    public class ToastNotifier : IDisposable
+    {
+        private const string DefaultTemplateName = "ToastNotificationTemplate";
+        /// <summary>
+        /// Default toast size is 356 by 125, with no margin.
+        /// </summary>
+        private const int DefaultToastWidth = 356;
+        private const int DefaultToastHeight = 125;
+        private const int DefaultMargin = 0;
+        /// <summary>
+        /// Static, so every notifier shares the same dialog service.
+        /// </summary>
+        private static NotificationDialogService _dialogService;
+        private readonly NotificationConfiguration _notificationConfiguration;
+        /// <summary>
+        /// Guards Dispose so resources are released only once.
+        /// </summary>
+        private bool _disposed;
+        private ToastNotificationViewModel _notifier;
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+using Formula.Extensions.Cryptography;
+using Formula.Services.Log.Handlers;
+
+using ZalvoMex.Models;
+
+namespace ZalvoMex.Services
+{
+    /// <summary>
+    /// Shared base for the main and sub user stores.
+    /// </summary>
+    public abstract class UserInfoService : IUserInfoService
+    {
+        /// <summary>
+        /// Repository for user data and sessions.
+        /// </summary>
+        private readonly UserInfoRepository _userRepository;
+        private readonly ILogHandler _logHandler;
+
+        public abstract Task<IList<UserInfo>> GetAllAsync();
+        public abstract Task<UserInfo> GetOneAsync(Func<UserInfo, bool> filter);
+        public abstract Task AddOrUpdateAsync(UserInfo userInfo, UserSession currentSession);
+        public abstract Task DeleteOneAsync(UserInfo userInfo);
+        public abstract Task DeleteAllAsync();
+
+        /// <summary>
+        /// Each store decides how to clear its cache.
+        /// </summary>
+        public abstract void Cleanup();
+    }
+}

@@ -1,0 +1,31 @@
+using CefSharp;
+using ZalvoMex.Services.Server;
+using System.Windows;
+using Formula.Services.Log.Handlers;
+
+namespace ZalvoMex.Services.WebService
+{
+    /// <summary>
+    /// Content ids are path fragments appended to the web host.
+    /// </summary>
+    public class WebContentsProvider
+    {
+        #region ContentId
+        public const string Main = "/main";
+        public const string Game = "/game";
+        public const string Bundle = "/bundle";
+        public const string Index = "/index";
+        /// <summary>
+        /// The token value is appended directly after this prefix.
+        /// </summary>
+        public const string IndexAuth = "/index?authnToken=";
+        public const string Loading = "/loading";
+        public const string Notification = "/notification";
+        public const string Notice = "/notice";
+        public const string Wishlist = "/favorite";
+        public const string Cart = "/cart";
+        #endregion
+
+        private readonly ILogHandler _logHandler;
+	}
+}

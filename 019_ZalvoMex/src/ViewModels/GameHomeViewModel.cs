@@ -1,0 +1,40 @@
+using ReactiveUI;
+using Formula.Data.Game;
+using Formula.Logging;
+using Formula.Services.Log.Handlers;
+using ZalvoMex.Behavior;
+using ZalvoMex.Core.Enums;
+using ZalvoMex.Messages;
+using ZalvoMex.Services;
+using ZalvoMex.Services.Game;
+using ZalvoMex.Services.GameJobs;
+using ZalvoMex.Services.Router;
+using ZalvoMex.Services.UpdateSystem;
+using ZalvoMex.Services.WebService;
+using ZalvoMex.Extensions;
+using ZalvoMex.Models;
+using ZalvoMex.Models.GameUsers;
+using ZalvoMex.Services.Common;
+using ZalvoMex.Services.GameLogs;
+using ZalvoMex.Services.GameLogs.Results;
+using System.Reactive;
+using System.Reactive.Linq;
+
+namespace ZalvoMex.ViewModels
+{
+    /// <summary>
+    /// Game home page view model holding the web content state, the current game pod and the simple
+    /// start flag.
+    /// </summary>
+    public class GameHomeViewModel : HomeWebContentViewModelBase, IGameContentViewModel
+    {
+        private readonly INavigationViewContext _navigationViewContext;
+        /// <summary>
+        /// The view places SimpleStartView over the home web view.
+        /// </summary>
+        private bool _isSimpleStart;
+        private WebContentState _webContentState;
+        private GamePods _gamePod;
+        private GamePods _currentGamePod;
+    }
+}

@@ -1,0 +1,166 @@
+using System;
+using System.Reactive.Linq;
+using System.Reactive.Threading.Tasks;
+using System.Runtime.CompilerServices;
+using System.Windows.Input;
+using DynamicData;
+using DynamicData.Binding;
+using Formula.Core.Extensions;
+using Formula.Data.Game;
+using Formula.Data.GameServices;
+using Formula.Services.Platform.Controllers.Meta;
+using Formula.Storage;
+using MvvmDialogs;
+using ZalvoMex.Cef;
+using ZalvoMex.Core;
+using ZalvoMex.Core.Enums;
+using ZalvoMex.Handlers;
+using ZalvoMex.Managers;
+using ZalvoMex.Models;
+using ZalvoMex.Resource;
+using ZalvoMex.Resource.Language;
+using ZalvoMex.Services;
+using ZalvoMex.Services.Agent;
+using ZalvoMex.Services.Dialog;
+using ZalvoMex.Services.Game;
+using ZalvoMex.Services.GamePod;
+using ZalvoMex.Services.Install;
+using ZalvoMex.Services.Menu;
+using ZalvoMex.Services.SelfUpdate;
+using ZalvoMex.Services.UpdateCenter;
+using ZalvoMex.Services.WebService;
+using ZalvoMex.Utility;
+using ZalvoMex.ViewModels.Bases;
+using ReactiveUI;
+using Splat;
+using AppManager = ZalvoMex.AppManager;
+using Charting = ZalvoMex.Models.Charting;
+using EosUninstallMessages = ZalvoMex.Services.Game.EosUninstallMessages;
+using Formula.Updaters.Data;
+using ZalvoMex.PolicyValidator;
+using static System.Reactive.Disposables.Disposable;
+using Formula.Data.Models;
+using ZalvoMex.Core.Constant;
+using ZalvoMex.Services.GamePod.GameMasterService;
+using ZalvoMex.Services.GameBuildManagement;
+using ZalvoMex.Validations;
+using Formula.Domain;
+using Formula.Services.Platform.Services;
+using Formula.Services.Platform.Data.Processes;
+using Formula.Services.Log.Handlers;
+using Formula.Updaters.Exceptions;
+using Formula.Services.Platform;
+using ZalvoMex.Services.Game.EpicGames;
+using Formula.Data.Menu;
+using ZalvoMex.Cef.Browser;
+using ZalvoMex.Factories;
+using ZalvoMex.Models.ServerStatus;
+using ZalvoMex.Services.Server;
+using ZalvoMex.Services.Notification;
+using ZalvoMex.Services.SignIn;
+using ZalvoMex.Services.SelfUpdate.Noti;
+using ZalvoMex.Services.UpdateSystem;
+
+namespace ZalvoMex.ViewModels
+{
+	/// <summary>
+	/// 게임 진행 표시 뷰
+	/// </summary>
+    public class GameProgressViewModel : NGPViewModelBase
+    {
+        /// <summary>
+        /// Seconds to wait for a connection before giving up.
+        /// </summary>
+        private const int ConnectingTimeoutSeconds = 3;
+        private readonly ICloudFileSyncController _cloudFileSyncController;
+        private readonly IDialogService _dialogService;
+        private readonly IFileStorageService _fileStorageService;
+        private readonly IGameChecker _gameChecker;
+        private readonly IGameContentsController _gameContentsController;
+		private readonly GameMaintenanceMonitor _gameMaintenanceMonitor;
+        private readonly IGamePlayManager _gamePlayManager;
+        private readonly IGameRequestService _gameRequestService;
+        private readonly IGameServiceStatusProvider _gameServiceStatusProvider;
+        private readonly IGameSettingStorageService _gameSettingStorageService;
+        private readonly IGameUninstallController _gameUninstallController;
+        private readonly IGameInstallService _gameInstallService;
+        private readonly IGameUserContext _gameUserContext;
+        private readonly IIdentificationService _identificationService;
+        private readonly ILogDHandler _logDHandler;
+        private readonly ILogHandler _logHandler;
+        private readonly IMyGameService _myGameService;
+        private readonly INavigationViewContext _navigationViewContext;
+        private readonly IProgressContextManager _progressContextManager;
+        private readonly IReservedInstallationService _reservedInstallationService;
+        private readonly SelfUpdateContext _selfUpdateContext;
+        private readonly IUpdateCenterTaskHandler _updateCenterTaskHandler;
+        private readonly IWebContentsController _webContentsController;
+
+        /// <summary>
+        /// Uninstall is allowed only when the game is installed and not running or updating.
+        /// </summary>
+        private bool _canUninstall;
+        private CloudSyncDisplayStatus _cloudSyncDisplayStatus;
+        private IObservableCollection<SelectableItem<IGameBuildConfig>> _gameBuild;
+		private IGameConfig _gameConfig;
+        private string _gameId;
+		private GameServiceStatus _gameServiceStatus;
+        /// <summary>
+        /// Replaced on each game change; dispose the old one first to avoid updates from the
+        /// previous game.
+        /// </summary>
+        private IDisposable _gameServiceStatusDisposable;
+        private GameSetting _gameSetting;
+        private bool _isInstalled;
+        private bool _isNewBenchmark;
+		private bool _isOpenMultiPlay;
+		/// <summary>
+		/// Set while a build switch runs, so selection changes in that time are not handled again.
+		/// </summary>
+		private bool _isSelectedGameBuildChanging;
+		private bool _isShowEventNewBadge;
+		private bool _isSupportCloudSaving;
+		private bool _isUpdating;
+		private Models.GameUsers.GameUser _mainGameUser;
+		/// <summary>
+		/// Time left in maintenance; shown only when the show maintenance flag is set.
+		/// </summary>
+		private TimeSpan _maintenanceRemainingTime;
+		/// <summary>
+		/// Disposed and renewed when the main game user changes.
+		/// </summary>
+		private IDisposable _mainUserObserveDisposable;
+		/// <summary>
+		/// Upper limit of accounts for multi play.
+		/// </summary>
+		private int _multiplayAccountMaxCount;
+		private PlayStatus _playStatus;
+		private IProgressContext _progressContext;
+		/// <summary>
+		/// When set, game subscriptions are rebuilt on the next game change.
+		/// </summary>
+		private bool _resetGameSubscription;
+		private SelectableItem<IGameBuildConfig> _selectedGameBuild;
+		private bool _showGameBuildList;
+		private bool _showGameRatingTitle;
+		private bool _showMaintenanceTime;
+		private IUpdateStatusContext _updateStatusContext;
+
+        private readonly ICommand _estimateTimeHelpCommand;
+        private ICommand _gameBuildToggleCommand;
+        private ICommand _changeDeleteButtonNameCommand;
+        private readonly ICommand _eventHelpBubbleHandler;
+        private readonly ICommand _eventMenuHandler;
+		private readonly ICommand _fixGameHandler;
+		private readonly ICommand _multiplayHandler;
+		private readonly ICommand _requestHandler;
+		private readonly ICommand _settingHandler;
+		private readonly ICommand _showProgressHandler;
+		private readonly ICommand _startHandler;
+		private readonly ICommand _stopHandler;
+		private readonly ICommand _uninstallHandler;
+		private readonly ICommand _viewMenuHandler;
+		private readonly ICommand _webSettingHandler;
+		private Formula.Data.Game.GamePods _gamePod;
+	}
+}

@@ -1,0 +1,100 @@
+using System.Reactive;
+using System.Reactive.Concurrency;
+using System.Reactive.Linq;
+using System.Reactive.Subjects;
+using System.Windows.Input;
+using DynamicData;
+using DynamicData.Binding;
+using Formula.Core;
+using Formula.Data.Game;
+using Formula.Domain;
+using Formula.Services.Log.Handlers;
+using Formula.View.Core;
+using Microsoft.Win32;
+using ZalvoMex.Common.Extensions;
+using ZalvoMex.Controls;
+using ZalvoMex.EventAggregator.MessageBus;
+using ZalvoMex.Handlers;
+using ZalvoMex.Managers;
+using ZalvoMex.Models;
+using ZalvoMex.Services;
+using ZalvoMex.Services.Dialog;
+using ZalvoMex.Services.Game;
+using ZalvoMex.Services.WebApi;
+using ZalvoMex.Services.WebService;
+using ZalvoMex.Views.Popups;
+using NGPWebAPI.Data;
+using ReactiveUI;
+
+namespace ZalvoMex.ViewModels
+{
+    /// <summary>
+    /// Per-game settings view model: holds the game's config, setting and alarm setting, the flags
+    /// that gate each editable option, and one command per action on the page.
+    /// </summary>
+    public class GameSettingViewModel : NGPViewModelBase
+    {
+        private readonly IGameChecker _gameChecker;
+        private readonly IGameContentsController _gameContentsController;
+        private readonly IGamePlayManager _gamePlayManager;
+        private readonly IProgressContextManager _progressContextManager;
+        private readonly SelfUpdateContext _selfUpdateContext;
+        private readonly IPurpleDataManager _purpleDataManager;
+        private readonly IBenchmarkService _benchmarkService;
+        private readonly IGameSettingStorageService _gameSettingStorageService;
+        /// <summary>
+        /// Not readonly, unlike the service fields above, so it can be reassigned after
+        /// construction.
+        /// </summary>
+        private IUpdateStatusContext _updateStatusContext;
+        private bool _canChangeGamePlayModes;
+        private bool _canChangeTextLanguage;
+        private bool _canChangeVoiceLanguage;
+        private bool _canEdit;
+        private bool _canUninstall;
+        private string _gameId;
+        private string _gameLanguageTooltipMessage;
+        /// <summary>
+        /// The play-mode and language lists wrap each value in SelectableItem, so selection state
+        /// lives with the item rather than in a separate index.
+        /// </summary>
+        private IObservableCollection<SelectableItem<GamePlayMode>> _gamePlayMode;
+        private IObservableCollection<SelectableItem<AppLanguage>> _gameTextLanguages;
+        private IObservableCollection<SelectableItem<AppLanguage>> _gameVoiceLanguages;
+        private IGameConfig _config;
+        private GameSetting _setting;
+        private AlarmSetting _alarmSetting;
+        private bool _isAutoUpdateEnable;
+        private bool _canCloudSave;
+        private bool _isInstalled;
+        private bool _isShowInternetCafeToolTip;
+        private bool _showNewsAlarmTooltip;
+        private bool _isShowBenchmarkNewBadge;
+        /// <summary>
+        /// Read through an ObservableAsPropertyHelper, so the benchmark status follows an
+        /// observable source and is not set directly.
+        /// </summary>
+        private ObservableAsPropertyHelper<BenchmarkServiceStatus> _benchmarkServiceStatus;
+        private GameLanguageSupportType _gameLanguageSupportType;
+        private bool _canCheckFiles;
+        /// <summary>
+        /// Plain mutable flag, kept apart from the readonly command fields below.
+        /// </summary>
+        private bool _resetGameSubscription;
+        /// <summary>
+        /// Command fields are readonly, so each command is created once and never replaced for the
+        /// life of the view model.
+        /// </summary>
+        private readonly ICommand _closeCommand;
+        private readonly ICommand _saveCommand;
+        private readonly ICommand _uninstallCommand;
+        private readonly ICommand _checkFilesCommand;
+        private readonly ICommand _openGameFolderCommand;
+        private readonly ICommand _cloudSaveCommand;
+        private readonly ICommand _benchmarkCommand;
+        private readonly GameSettingHandler _gameSettingHandler;
+        private readonly ICommand _addShortcutCommand;
+        private readonly ICommand _resetSettingCommand;
+        private readonly ICommand _openAlarmSettingCommand;
+    }
+}

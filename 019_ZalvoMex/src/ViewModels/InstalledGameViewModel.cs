@@ -1,0 +1,28 @@
+using System.Windows.Input;
+using Formula.View.Core;
+using ZalvoMex.Common.Extensions;
+using ZalvoMex.Common.Support;
+using ZalvoMex.EventAggregator.MessageBus;
+using ZalvoMex.Handlers;
+using ZalvoMex.Models.GameCard;
+using ZalvoMex.Services;
+using ZalvoMex.Services.Game;
+using ZalvoMex.Services.WebApi;
+using ZalvoMex.ViewModels.Bases;
+using NGPWebAPI.Data;
+
+namespace ZalvoMex.ViewModels
+{
+    /// <summary>
+    /// Game card for an installed game; adds uninstall and a game-order menu entry to the shared
+    /// card behaviour.
+    /// </summary>
+    public class InstalledGameViewModel : GameCardViewModelBase
+    {
+        private readonly IGameUninstallController _gameUninstallController;
+
+        // Menu List
+        private bool _showOpenGameOrderSetting;
+        private readonly ICommand _openGameOrderSettingCommand;
+    }
+}

@@ -1,0 +1,109 @@
+using System.Reactive.Disposables;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using CefSharp;
+using CefSharp.Wpf;
+using Formula.Core;
+using Formula.Data;
+using Formula.Data.Game;
+using Formula.Services.Log.Handlers;
+using Formula.View.Core;
+using ZalvoMex.Cef;
+using ZalvoMex.EventAggregator.Bases;
+using ZalvoMex.EventAggregator.MessageBus;
+using ZalvoMex.Events;
+using ZalvoMex.Handlers;
+using ZalvoMex.InGameOverlay;
+using ZalvoMex.Managers;
+using ZalvoMex.Models;
+using ZalvoMex.PolicyValidator;
+using ZalvoMex.Services;
+using ZalvoMex.Services.Dialog;
+using ZalvoMex.Services.Game;
+using ZalvoMex.Services.Game.Vrm;
+using ZalvoMex.Services.Menu;
+using ZalvoMex.Services.WebService;
+using ZalvoMex.Services.WebService.CefHandler;
+using ZalvoMex.Views;
+using ZalvoMex.Views.Popups;
+using ZalvoMex.Views.Windows;
+using NGPWebAPI.Data;
+using Splat;
+// ReSharper disable ObjectCreationAsStatement
+// ReSharper disable PossibleMultipleEnumeration
+
+namespace ZalvoMex.ViewModels
+{
+    /// <summary>
+    /// Main window shell: owns logout, refresh, browser navigation commands, the front view,
+    /// dimming and the count of open message boxes.
+    /// </summary>
+    public class MainShellViewModel : PurpleShellViewModelBase
+    {
+        /// <summary>
+        /// Seconds allowed for logout.
+        /// </summary>
+        private const int LogoutTimeoutSeconds = 10;
+        /// <summary>
+        /// Seconds used as the refresh interval.
+        /// </summary>
+        private const int RefreshIntervalSeconds = 3;
+        private readonly AppManager _appManager;
+        private readonly AppSettingProcessor _appSettingProcessor;
+        /// <summary>
+        /// Async-capable lock, for critical sections that contain an await.
+        /// </summary>
+        private readonly AsyncLock _asyncLock;
+        private readonly IChangeAccountHandler _changeAccountHandler;
+        private readonly ChromiumWebBrowserManager _chromiumWebBrowserManager;
+        private readonly IDialogMessageService _dialogMessageService;
+        private readonly IDimmingNativeService _dimmingNativeService;
+        private readonly IFrontViewController _frontViewController;
+        private readonly IAdvertisementService _advertisementService;
+        private readonly IMenuBadgeService _menuBadgeService;
+        private readonly IGamePlayManager _gamePlayManager;
+        private readonly IGameContext _gameContext;
+        private readonly IIdentificationService _identificationService;
+        private readonly ILogHandler _logHandler;
+        private readonly IMenuController _menuController;
+        private readonly INotificationService _notificationService;
+        private readonly UpdateServiceStarter _updateServiceStarter;
+        private readonly IWebContentsController _webContentsController;
+        private readonly IWindowsNotificationService _windowsNotificationService;
+        private readonly INavigationViewContext _navigationViewContext;
+        private readonly GameAutoService _gameAutoService;
+        /// <summary>
+        /// Plain monitor lock, for synchronous critical sections only.
+        /// </summary>
+        private readonly object _lock;
+        private WebBrowserContext _browserContext;
+        private bool _isWebCommandBarEnabled;
+        private bool _isAdornerVisible;
+        private bool _isClosed;
+        private bool _isCommandBarEnabled;
+        private bool _isCommandBarVisible;
+        private bool _isFrontViewVisible;
+        /// <summary>
+        /// Kept as a field so a logout already in progress can be detected.
+        /// </summary>
+        private bool _isLoggingOut;
+        private bool _isNativeDimmed;
+        /// <summary>
+        /// A counter rather than a flag, so several message boxes can be open at once; it only
+        /// reaches zero when all of them are closed.
+        /// </summary>
+        private int _numberOfShowingMessageBoxes;
+        private bool _isRefreshing;
+        private readonly ICommand _logoutCommand;
+        /// <summary>
+        /// The browser navigation commands are not readonly, so they can be rebuilt when the
+        /// browser context changes.
+        /// </summary>
+        private ICommand _goBackCommand;
+        private ICommand _goForwardCommand;
+        private ICommand _refreshCommand;
+        private readonly ICommand _openSettingCommand;
+        private readonly ICommand _exitCommand;
+    }
+}

@@ -1,0 +1,62 @@
+using System.Collections.ObjectModel;
+using System.Reactive.Linq;
+using System.Windows.Input;
+using DynamicData;
+using Formula.Data.Game;
+using Formula.Services.Log.Handlers;
+using Formula.View.Core;
+using ZalvoMex.Common.Extensions;
+using ZalvoMex.EventAggregator.MessageBus;
+using ZalvoMex.Models;
+using ZalvoMex.Models.GameUsers;
+using ZalvoMex.PolicyValidator;
+using ZalvoMex.Services;
+using ZalvoMex.Services.Game;
+using ZalvoMex.Views.Pages;
+using ReactiveUI;
+using Splat;
+
+namespace ZalvoMex.ViewModels
+{
+    /// <summary>
+    /// Multiplayer panel for one game: lists the game's users and offers play, add and manage
+    /// actions.
+    /// </summary>
+    public class MultiPlayViewModel : NGPViewModelBase
+    {
+        private readonly IGamePlayManager _gamePlayManager;
+        private readonly IGameUserCharacterHandler _gameUserCharacterHandler;
+        private readonly IGameUserContext _gameUserContext;
+        private readonly IGameUserProvider _gameUserProvider;
+        private readonly IIdentificationService _identificationService;
+        private readonly ILogHandler _logHandler;
+        private readonly INavigateService _navigateService;
+        private readonly IProgressContextManager _progressContextManager;
+        private readonly ISubUserInfoService _subUserInfoService;
+        /// <summary>
+        /// Guards against disposing twice.
+        /// </summary>
+        private bool _disposed;
+        private string _gameId;
+        private bool _hasGameUser;
+        private bool _hasMultiAccount;
+        private string _multiplayManagementTooltipText;
+        /// <summary>
+        /// A plain ObservableCollection, so changes must be made on the thread that owns the bound
+        /// view.
+        /// </summary>
+        private ObservableCollection<GameUser> _multiPlayUsers;
+        private IProgressContext _progressContext;
+        private bool _showButton;
+        private IUpdateStatusContext _updateStatusContext;
+        private ICommand _playCommand;
+        private ICommand _addUserCommand;
+        private ICommand _manageUserCommand;
+        private IGameConfig _gameConfig;
+        private GamePods _gamePod;
+        /// <summary>
+        /// Separate from _manageUserCommand; both commands exist side by side.
+        /// </summary>
+        private ICommand _openUserManagementCommand;
+    }
+}

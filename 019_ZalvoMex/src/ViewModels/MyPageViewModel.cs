@@ -1,0 +1,59 @@
+using System.Reactive.Linq;
+using System.Windows.Input;
+using System.Windows.Media.Imaging;
+using Formula.Services.AgentApi.Lime;
+using Formula.Services.Log.Handlers;
+using Formula.View.Core;
+using MvvmDialogs;
+using ZalvoMex.Agents.Remote.Messaging;
+using ZalvoMex.Cef;
+using ZalvoMex.Common.Extensions;
+using ZalvoMex.Managers;
+using ZalvoMex.Models;
+using ZalvoMex.Services;
+using ZalvoMex.Services.Agent;
+using ZalvoMex.Services.WebApi;
+using ZalvoMex.Services.WebService;
+using ReactiveUI;
+using Splat;
+
+namespace ZalvoMex.ViewModels
+{
+    /// <summary>
+    /// My page view model: profile id, nickname and thumbnail, the coupon box, the account list and
+    /// sign-out.
+    /// </summary>
+    public class MyPageViewModel : NGPViewModelBase
+    {
+        /// <summary>
+        /// The coupon box popup is fixed at 480 by 720.
+        /// </summary>
+        private const int CouponBoxPopupWidth = 480;
+        private const int CouponBoxPopupHeight = 720;
+        private readonly ChromiumWebBrowserManager _chromiumWebBrowserManager;
+        private readonly IDialogService _dialogService;
+        private readonly ILogHandler _logHandler;
+        private readonly IMainUserInfoService _mainUserInfoService;
+        private readonly INavigationViewContext _navigationViewContext;
+        private readonly IPurpleBoxService _purpleBoxService;
+        private readonly IWebContentsController _webContentsController;
+        private bool _hasPurpleId;
+        /// <summary>
+        /// _hasPurpleId is kept as its own flag, next to this id string.
+        /// </summary>
+        private string _purpleProfileId;
+        private bool _hasPurpleProfileNickName;
+        private string _purpleProfileNickName;
+        private BitmapImage _purpleProfileThumbnail;
+        private ICommand _openCouponBoxCommand;
+        private ICommand _copyProfileIdCommand;
+        private ICommand _editProfileCommand;
+        private ICommand _openAccountInfoCommand;
+        private ICommand _signOutCommand;
+        /// <summary>
+        /// Child view model held readonly, so the same account list lives as long as this page.
+        /// </summary>
+        private readonly AccountListViewModel _accountListViewModel;
+        private ICommand _openPurpleBoxCommand;
+    }
+}

@@ -1,0 +1,34 @@
+using System.Windows;
+using System.Windows.Input;
+using Formula.View.Core;
+using MvvmDialogs;
+using ZalvoMex.Common.Navigation;
+using ZalvoMex.Handlers;
+using ZalvoMex.Managers;
+using ZalvoMex.Models;
+using ZalvoMex.Services;
+using ZalvoMex.Services.Agent;
+using ZalvoMex.Services.Game;
+
+namespace ZalvoMex.ViewModels.Settings
+{
+    /// <summary>
+    /// General settings page: language, shortcut, log file, in-game overlay and version status.
+    /// </summary>
+    public class GeneralSettingViewModel : SettingViewModelBase<GeneralSetting>
+    {
+        private readonly IAppLanguageController _appLanguageController;
+        private readonly AppManager _appManager;
+        private readonly IDialogService _dialogService;
+        private readonly ILogDHandler _logDHandler;
+        private readonly INavigationViewContext _navigationViewContext;
+        private readonly ILanleDorAgentService _lanleDorAgentService;
+        private readonly SelfUpdateContext _selfUpdateContext;
+        private PurpleVersionStatus _purpleVersionStatus;
+        private bool _showPurpleVersionNotification;
+        private bool _useInGameOverlay;
+        private readonly ICommand _addShortCutCommand;
+        private readonly ICommand _changeLanguageCommand;
+        private readonly ICommand _openLogFileCommand;
+    }
+}

@@ -1,0 +1,17 @@
+using System.Windows.Input;
+using Formula.View.Core;
+using ZalvoMex.Services.Install;
+
+namespace ZalvoMex.ViewModels.Settings.OptionControls;
+
+public class OptionGameInstallPathViewModel : NGPViewModelBase
+{
+    private IGameInstallService _gameInstallService;
+    /// <summary>
+    /// Free disk space is held as a long, since byte counts above 2 GB overflow an int.
+    /// </summary>
+    private long _availableDiskSize;
+    private readonly ICommand _initializeByBrowserCommand;
+
+    public ICommand InitializeByBrowserCommand => _initializeByBrowserCommand;
+}

@@ -1,0 +1,22 @@
+using System.Windows.Input;
+using ZalvoMex.Core;
+using ZalvoMex.Models;
+using ZalvoMex.Services;
+
+namespace ZalvoMex.ViewModels.Settings;
+
+/// <summary>
+/// 설정 화면 뷰모델 추상 클래스입니다.
+/// </summary>
+public abstract class SettingViewModelBase<T> : SettingTabViewModelBase
+    where T : SettingObject
+{
+    private readonly AppSettingService _appSettingService;
+    private T _setting;
+    private readonly ICommand _resetToDefaultCommand;
+
+    /// <summary>
+    /// Exposed read-only so views can bind to it without replacing the command instance.
+    /// </summary>
+    public ICommand ResetToDefaultCommand => _resetToDefaultCommand;
+}

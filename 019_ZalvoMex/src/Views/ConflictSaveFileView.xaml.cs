@@ -1,0 +1,8 @@
+using System.Windows;
+using ZalvoMex.Views.Bases;
+
+namespace ZalvoMex.Views;
+
+public partial class ConflictSaveFileView : ConflictSaveFileViewBase
+{
+}

@@ -1,0 +1,8 @@
+using ZalvoMex.Views.Bases;
+
+namespace ZalvoMex.Views
+{
+    public partial class DefaultContentView : DefaultContentViewBase
+    {
+    }
+}

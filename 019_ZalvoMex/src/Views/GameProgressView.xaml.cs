@@ -1,0 +1,33 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using ZalvoMex.Models;
+using ZalvoMex.Services.Agent;
+using ZalvoMex.Services.Agent.GameCheckFilesReport;
+using ZalvoMex.Services.Agent.InstallOption;
+using ZalvoMex.Services.Game;
+using ZalvoMex.Services.Sync;
+using ZalvoMex.Services.Update.UpdateOptions;
+using ZalvoMex.ViewModels;
+using ZalvoMex.Views.Bases;
+
+namespace ZalvoMex.Views;
+
+/// <summary>
+/// GameProgressView.xaml에 대한 상호 작용 논리
+/// </summary>
+public partial class GameProgressView : GameProgressViewBase
+{
+    /// <summary>
+    /// Callback kept in a field so the same delegate can be unsubscribed when the view unloads.
+    /// </summary>
+    private Action _handleStoryboardBegin;
+    /// <summary>
+    /// Each flag opens one popup panel; being dependency properties, they can be bound two-way from
+    /// XAML.
+    /// </summary>
+    public static readonly DependencyProperty IsOpenMultiPlayProperty;
+    public static readonly DependencyProperty IsOpenGameSettingViewProperty;
+    public static readonly DependencyProperty IsOpenGameBuildListProperty;
+    public static readonly DependencyProperty IsOpenPurpleMobileProperty;
+}

@@ -1,0 +1,8 @@
+using ZalvoMex.Views.Bases;
+using System.Windows.Controls;
+
+namespace ZalvoMex.Views;
+
+public partial class HomeWebContentView : HomeWebContentViewBase
+{
+}

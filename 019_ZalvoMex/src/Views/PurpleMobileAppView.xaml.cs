@@ -1,0 +1,27 @@
+using ZalvoMex.Views.Bases;
+using ZalvoMex.Views.Interfaces;
+
+namespace ZalvoMex.Views
+{
+    using System.Windows.Controls;
+    using System.Windows;
+    using System.Windows.Interop;
+    using System.Windows.Markup;
+    using System.Windows.Media.Animation;
+    using Common.Extensions;
+    using ZalvoMex.Common.Framework.Holders;
+    using ZalvoMex.Controls;
+    using ZalvoMex.ViewModels;
+    using Formula.View.Core;
+    using Helpers;
+    using Models;
+    using ReactiveUI;
+    using Services;
+
+    /// <summary>
+    /// PurpleMobileAppView.xaml에 대한 상호 작용 논리
+    /// </summary>
+    public partial class PurpleMobileAppView : PurpleMobileAppViewBase, IComponentConnector, IViewMouseEvent
+    {
+    }
+}

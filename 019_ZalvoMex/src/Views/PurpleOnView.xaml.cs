@@ -1,0 +1,37 @@
+using ZalvoMex.Common.Constants;
+using ZalvoMex.Controls;
+using ZalvoMex.Views.Bases;
+using ZalvoMex.Views.Interfaces;
+
+namespace ZalvoMex.Views
+{
+    #region Using Directives
+
+    using System.Windows;
+    using System.Windows.Automation;
+    using System.Windows.Controls;
+    using System.Windows.Controls.Primitives;
+    using System.Windows.Interop;
+    using System.Windows.Markup;
+    using System.Windows.Media.Animation;
+    using Common.Extensions;
+    using ZalvoMex.Common.Extensions.Interfaces;
+    using ZalvoMex.Controls;
+    using ZalvoMex.ViewModels;
+    using ReactiveUI;
+    using System.Reactive.Disposables;
+    using System.Reactive.Linq;
+    using static Common.Extensions.ComponentExtension;
+    #endregion
+
+    /// <summary>
+    /// PurpleOnView.xaml에 대한 상호 작용 논리
+    /// </summary>
+    public partial class PurpleOnView : PurpleOnViewBase, IComponentConnector, IViewMouseEvent
+    {
+        /// <summary>
+        /// Readonly, so the log handler can only be assigned during construction.
+        /// </summary>
+        private readonly Formula.Services.Log.Handlers.ILogHandler _logHandler;
+    }
+}

@@ -1,0 +1,9 @@
+using ZalvoMex.Views.Bases;
+using System.Windows;
+
+namespace ZalvoMex.Views
+{
+    public partial class RecentGameView : RecentGameViewBase
+    {
+    }
+}

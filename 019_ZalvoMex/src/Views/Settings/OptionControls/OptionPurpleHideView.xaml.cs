@@ -1,0 +1,50 @@
+namespace ZalvoMex.Views.Settings.OptionControls
+{
+    #region Using Directives
+
+    using System.Windows;
+    using System.Windows.Controls;
+    using System.Windows.Media.Animation;
+    using Formula.Domain;
+    using ZalvoMex.Common.Constants;
+    using ZalvoMex.Common.Extensions;
+    using ZalvoMex.Events;
+    using ZalvoMex.PurpleInput;
+    using ZalvoMex.ViewModels;
+    using ZalvoMex.Views.Bases;
+    using ReactiveUI;
+    using static NativeExtensionMethods;
+    using static Common.Extensions.ComponentExtension;
+    using System.Reactive;
+   
+    using System.Reactive.Disposables;
+    using System.Reactive.Linq;
+    using System.Windows.Markup;
+    using Formula.View.Core;
+    using static ZalvoMex.Resources.Resource;
+    using Common;
+    using PurpleStyles.Controls;
+    #endregion
+
+    /// <summary>
+    /// OptionPurpleHideView.xaml에 대한 상호 작용 논리입니다.
+    /// </summary>
+    public partial class OptionPurpleHideView : OptionPurpleHideViewBase, IComponentConnector
+    {
+        #region Setting properties
+
+        /// <summary>
+        /// Option Control에서 Selected Item의 결과값
+        /// </summary>
+        public static readonly DependencyProperty ShortcutKeyProperty =
+            DependencyProperty.Register(nameof(ShortcutKey), typeof(ShortcutKey), typeof(OptionPurpleHideViewBase), new PropertyMetadata(null));
+
+        /// <summary>
+        /// 지정된 단축키(ShortcutKey)를 구분하고 Label에 문구를 표시하기 위한 프로퍼티
+        /// </summary>
+        public static readonly DependencyProperty TitleProperty =
+            DependencyProperty.Register(nameof(Title), typeof(string), typeof(OptionPurpleHideView), new PropertyMetadata(null));
+
+        #endregion
+    }
+}

@@ -1,0 +1,37 @@
+namespace ZalvoMex.Windows
+{
+    #region Using Directives
+
+    using System.Reactive.Disposables;
+    using System.Reactive.Linq;
+    using System.Windows.Controls;
+    using System.Windows.Controls.Primitives;
+    using System.Windows.Interop;
+    using System.Windows.Markup;
+    using System.Windows.Media.Animation;
+    using System.Windows.Threading;
+    using ZalvoMex.Common.Extensions;
+    using ZalvoMex.Common.Extensions.Interfaces;
+    using ZalvoMex.Views.Bases;
+    using ZalvoMex.Models;
+    using ReactiveUI;
+    using System.Windows;
+    using static ZalvoMex.Common.Extensions.ScreenHelper;
+
+    #endregion
+
+    /// <summary>
+    /// PurpleLiveAdvertisementWindow.xaml에 대한 상호 작용 논리
+    /// </summary>
+    public partial class PurpleLiveAdvertisementWindow : PurpleLiveAdvertisementViewBase, IComponentConnector
+    {
+        /// <summary>
+        /// Gap between the window and the screen edge.
+        /// </summary>
+        private const int WindowMargin = 8;
+        /// <summary>
+        /// Readonly; it places this window on screen.
+        /// </summary>
+        private readonly IWindowLayoutController _layoutController;
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+
+namespace Formula.Data.Attributes
+{
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class PublisherNameAttribute : Attribute
+    {
+
+        public PublisherNameAttribute(string name)
+        {
+            // Null becomes empty, so the name is never null.
+            Name = name ?? string.Empty;
+        }
+
+        public string Name { get; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Formula.Data.Game
+{
+    /// <summary>
+    /// Platform whose game policy applies.
+    /// </summary>
+    public enum GamePolicyType
+    {
+        Mobile,
+        PC,
+    }
+}

@@ -1,0 +1,15 @@
+using Newtonsoft.Json;
+using Newtonsoft.Json.Converters;
+
+namespace Formula.Data.Menu
+{
+    /// <summary>
+    /// Serialized by name. Image is the first member, so it is the default value.
+    /// </summary>
+    [JsonConverter(typeof(StringEnumConverter))]
+    public enum IconType
+    {
+        Image,
+        PackIcon
+    }
+}

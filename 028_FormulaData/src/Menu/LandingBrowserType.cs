@@ -1,0 +1,11 @@
+namespace Formula.Data.Menu
+{
+    /// <summary>
+    /// Where a landing page opens.
+    /// </summary>
+    public enum LandingBrowserType
+    {
+        Default,
+        NewWindow
+    }
+}

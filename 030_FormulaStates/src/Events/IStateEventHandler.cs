@@ -1,0 +1,13 @@
+using Formula.States.Data;
+
+namespace Formula.States.Events
+{
+    /// <summary>
+    /// Handles one type of state event synchronously.
+    /// </summary>
+    public interface IStateEventHandler<TEvent>
+        where TEvent : IStateEvent
+    {
+        void Handle(TEvent stateEvent);
+    }
+}
