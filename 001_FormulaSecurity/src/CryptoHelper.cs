@@ -6,7 +6,7 @@ using System.Web;
 
 namespace Formula.Security
 {
-    public static class CryptoHelper
+    public static partial class CryptoHelper
     {
         public static RijndaelManaged CreateAES256()
         {

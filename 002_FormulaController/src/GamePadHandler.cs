@@ -8,7 +8,6 @@ using Formula.Controller.Exceptions;
 using Formula.Controller.Extensions;
 using Formula.Controller.Hostfxr;
 using Formula.Controller.Models;
-using Silk.NET.Core.Native;
 using Silk.NET.XInput;
 using BatteryInformation = Formula.Controller.Models.BatteryInformation;
 using Vibration = Formula.Controller.Models.Vibration;

@@ -17,9 +17,9 @@ namespace Formula.AppsFlyer
         /// Each endpoint ends with a slash because the app id is appended to it when the request is
         /// sent.
         /// </summary>
-        private const string SessionRequestUri = "https://events.appsflyer.com/v1.0/c2s/session/app/nativepc/";
-        private const string FirstOpenUri = "https://events.appsflyer.com/v1.0/c2s/first_open/app/nativepc/";
-        private const string InappUri = "https://events.appsflyer.com/v1.0/c2s/inapp/app/nativepc/";
+        private static string SessionRequestUri => EventsHost + "/v1.0/c2s/session/app/nativepc/";
+        private static string FirstOpenUri => EventsHost + "/v1.0/c2s/first_open/app/nativepc/";
+        private static string InappUri => EventsHost + "/v1.0/c2s/inapp/app/nativepc/";
         private const string DeviceOS = "Windows";
 
         private readonly string _appVersion;
@@ -56,6 +56,11 @@ namespace Formula.AppsFlyer
             // constructor call decides where all of them read and write.
             RegistryHelper.SetRegistryRootPath(registryRootPath);
         }
+
+        /// <summary>
+        /// Scheme and host the event endpoints are sent to.
+        /// </summary>
+        public static string EventsHost { get; set; } = "https://events.appsflyer.com";
 
         public event EventHandler<string> LogOccurred;
         public event EventHandler<Exception> ExceptionOccurred;

@@ -241,7 +241,7 @@ namespace Formula.Infrastructure.ApplicationInsights
                 _initializeGlobalProperties.Clear();
             }
 
-            var machineId = RegistryHelper.GetMachineId();
+            var machineId = RegistryHelper.GetMachineId(null);
             // Runs after the parked properties are copied, so MachineId goes straight onto the new
             // client.
             SetGlobalProperty("MachineId", machineId, false);

@@ -206,7 +206,7 @@ namespace Formula.Infrastructure.ApplicationInsights
                                                         stringProps,
                                                         LogType.File,
                                                         mapType: null,
-                                                        className: null,
+                                                        tracker: null,
                                                         payload: null);
 
                                    errorStringAppsyncParams.SetAwsUploadResult(result);
@@ -218,11 +218,11 @@ namespace Formula.Infrastructure.ApplicationInsights
                                                         stringProps,
                                                         LogType.File,
                                                         mapType: null,
-                                                        className: null,
+                                                        tracker: null,
                                                         payload: null);
                                    _logHandler.WriteLog(ErrorPayload.SetBackOff(errorStringAppsyncParams));
                                },
-                               timeout: 10,
+                               timeoutSecond: 10,
                                _fileStorageService.AppName,
                                _fileStorageService.BlobCacheFolderName,
                                _fileStorageService.SecureCacheFolderName);

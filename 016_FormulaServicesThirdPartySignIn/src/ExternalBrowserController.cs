@@ -1,4 +1,4 @@
-using Formula.Services.ThirdPartySignIn.Browsers;
+using Formula.Core.Browsers;
 using Formula.Services.ThirdPartySignIn.Data;
 using System;
 using System.Collections.Generic;
@@ -102,7 +102,7 @@ namespace Formula.Services.ThirdPartySignIn
 
             if (disposable)
             {
-                _browser?.Dispose();
+                (_browser as IDisposable)?.Dispose();
                 _browser = null;
             }
 
@@ -119,11 +119,11 @@ namespace Formula.Services.ThirdPartySignIn
             var openedResult = _browser.Open(_uri, _browserPosition);
 
             // The callback receives one entry per attempt, including failed ones, with the open
-            // flag, process name and window bounds.
+            // flag, browser kind and window bounds.
             var loggingData = new Dictionary<string, string>
             {
                 { nameof(openedResult.IsOpen), openedResult.IsOpen.ToString() },
-                { nameof(openedResult.ProcessName), openedResult.ProcessName },
+                { nameof(openedResult.ExternalBrowserKind), openedResult.ExternalBrowserKind.ToString() },
                 { nameof(_browserPosition), _browserPosition.ToString() }
             };
 

@@ -1,7 +1,9 @@
-using Formula.Services.ThirdPartySignIn.Core;
+using Formula.Core.Browsers;
+using Formula.Core.Extensions;
+using Formula.Security;
+using Formula.Services.Core;
+using Formula.Services.Core.Extensions;
 using Formula.Services.ThirdPartySignIn.Data;
-using Formula.Services.ThirdPartySignIn.Extension;
-using Formula.Services.ThirdPartySignIn.Security;
 using RestSharp;
 using System;
 using System.Collections.Generic;
@@ -111,7 +113,7 @@ namespace Formula.Services.ThirdPartySignIn
         private async Task<ThirdPartyTicketIdResult> CreateTicketIdAsync()
         {
             var builder = new RestBuilder(
-                $"/{_providerCode}/login/authntoken", Method.POST, "application/x-www-form-urlencoded")
+                $"/{_providerCode}/login/authntoken", Method.Post, "application/x-www-form-urlencoded")
                     .Parameter("app_id", _appId)
                     .Parameter("alg", "RSA256")
                     .Parameter("key", _rsaProvider.PublicKey)
@@ -212,7 +214,7 @@ namespace Formula.Services.ThirdPartySignIn
 
             var webClient = new RestSharpClient(_thirdPartyWebUri);
             var builder = new RestBuilder(
-                $"/{_providerCode}/login/authntoken/result?ticket_id={TicketId}", Method.POST, "application/x-www-form-urlencoded");
+                $"/{_providerCode}/login/authntoken/result?ticket_id={TicketId}", Method.Post, "application/x-www-form-urlencoded");
 
             var response = await webClient.ExecuteAsync(builder.Build()).ConfigureAwait(false);
             if (response.StatusCode != HttpStatusCode.OK)

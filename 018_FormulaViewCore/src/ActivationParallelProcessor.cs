@@ -127,7 +127,7 @@ namespace Formula.View.Core
         {
             foreach (var ex in Exceptions)
             {
-                var parameters = new StringProps(null)
+                var parameters = new StringProps()
                     .Add("Message", ex.Message)
                     .Add("StackTrace", ex.StackTrace);
 

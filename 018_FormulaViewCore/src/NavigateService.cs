@@ -179,11 +179,11 @@ namespace Formula.View.Core
             {
                 // NavigateAndReset removes earlier entries so back navigation cannot return to
                 // them.
-                hostScreen.Router.NavigateAndReset.Execute(nextVm);
+                hostScreen.Router.NavigateAndReset.Execute(nextVm).Subscribe();
             }
             else
             {
-                hostScreen.Router.Navigate.Execute(nextVm);
+                hostScreen.Router.Navigate.Execute(nextVm).Subscribe();
             }
 
             return nextVm;
@@ -273,7 +273,7 @@ namespace Formula.View.Core
         }
 
         public void NavigateAdorner<TViewModel>(Action<TViewModel> initViewModel = null)
-            where TViewModel : CALVENIXViewModelBase
+            where TViewModel : NGPViewModelBase
         {
             if (_adornerNavigator == null)
             {

@@ -27,7 +27,7 @@ namespace Formula.View.Core
                     .DisposeWith(disposables);
             });
 
-            this.BindActivation(OnActivationError);
+            this.BindActivation<TViewModel>(OnActivationError);
         }
 
         /// <summary>

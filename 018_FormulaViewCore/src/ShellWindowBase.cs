@@ -23,7 +23,7 @@ namespace Formula.View.Core
         {
             // Resets the process-wide menu alignment before the window shows any menu.
             this.SetDefaultMenuDropAlignment();
-            this.BindActivation(OnActivationError);
+            this.BindActivation<TViewModel>(OnActivationError);
             this.SourceInitialized += OnWindowInitialized;
             this.Loaded += OnLoaded;
             this.Unloaded += OnUnloaded;

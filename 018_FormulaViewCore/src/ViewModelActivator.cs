@@ -11,7 +11,7 @@ namespace Formula.View.Core
         event EventHandler<System.IO.ErrorEventArgs> ErrorOccurred;
     }
 
-    public interface IViewModelActivator<out TViewModel> : IViewModelActivator where TViewModel : class
+    public interface IViewModelActivator<TViewModel> : IViewModelActivator where TViewModel : class
     {
         IActivationProcessor<TViewModel> Processor { get; }
         TViewModel ViewModel { get; }

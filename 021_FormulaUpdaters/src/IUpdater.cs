@@ -15,6 +15,8 @@ namespace Formula.Updaters
 
         event EventHandler<UpdaterEventArgs> UpdaterEventReceived;
 
+        void Init(Formula.Data.Models.Game game);
+
         /// <summary>
         /// Each operation reports success as a bool. Progress and errors arrive through
         /// UpdaterEventReceived.

@@ -606,7 +606,7 @@ namespace Formula.Updaters
 
         private void WriteLog(string message)
         {
-            _logHandler.WriteLog($"[TinyUpdater]{message}", LogType.Info, category: "GameUpdate");
+            _logHandler.WriteLog($"[TinyUpdater]{message}", LogType.Info, tracker: "GameUpdate");
         }
 
         private void WriteEntryLog(UpdateInfo? updateInfo, string? message = default, [CallerMemberName] string? name = default)

@@ -1,7 +1,8 @@
 namespace Formula.Updaters
 {
     using System;
-    using TinyUpdater.NET;
+    using global::TinyUpdater.NET;
+    using Formula.Data.Models;
     using Formula.Updaters.Data;
 
     /// <summary>
@@ -22,7 +23,7 @@ namespace Formula.Updaters
                 USNativeMethods.CompanyServiceInfo serviceInfo = new USNativeMethods.CompanyServiceInfo();
                 USNativeMethods.GetCompanyServiceInfo(ref serviceInfo, updateServerAddress, gameId, serviceRegion);
 
-                return new CompanyServiceInfo(serviceInfo);
+                return new CompanyServiceInfo(new Formula.Data.Game.UpdateInfo { UpdateServerAddress = updateServerAddress, UpdateServerGameId = gameId, UpdateServerCompanyId = (CompanyId)serviceRegion }, serviceInfo);
             }
 
             return null;

@@ -43,7 +43,7 @@ namespace Formula.Updaters
             // result with Success false becomes an UpdateSystemException.
             if (serviceInfo != null && !serviceInfo.Success)
             {
-                throw new UpdateSystemException(serviceInfo.Message);
+                throw new UpdateSystemException(serviceInfo.UpdateInfo, serviceInfo.Message);
             }
 
             return serviceInfo;
@@ -100,11 +100,11 @@ namespace Formula.Updaters
                 return null;
             }
 
-            // Only the ';'-separated parts that look like XML are tried. The first that parses
-            // wins. For "a; <x/> ;<y/>", "<x/>" is tried first.
+            // Only the ';'-separated parts that look like XML are tried. The first that holds T's
+            // element wins. For "a; <x/> ;<y/>", "<x/>" is tried first.
             foreach (var xmlString in GetXmlStrings(serviceInfo.FullDownloadUrl))
             {
-                if (new GameArgumentParser().TryParse(xmlString, out T value))
+                if (new GameArgumentParser().TryParse(xmlString, out T value) && value != null)
                 {
                     return value;
                 }
@@ -310,7 +310,7 @@ namespace Formula.Updaters
         private void WriteLog(string msg)
         {
             // Every entry and exit line is written at Debug level under the GameUpdate tag.
-            _logHandler.WriteLog($"[UpdateSystem]{msg}", LogType.Debug, tag: "GameUpdate");
+            _logHandler.WriteLog($"[UpdateSystem]{msg}", LogType.Debug, tracker: "GameUpdate");
         }
     }
 }

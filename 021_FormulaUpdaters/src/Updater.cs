@@ -79,6 +79,15 @@ namespace Formula.Updaters
         #region IUpdater Methods Members
 
         /// <summary>
+        /// Sets the game whose id the events carry, until a start, check or installer download
+        /// replaces it.
+        /// </summary>
+        public void Init(Formula.Data.Models.Game game)
+        {
+            _updateInfo = game;
+        }
+
+        /// <summary>
         /// Returns false without calling the engine when another operation is running; IsBusy stays
         /// true after a true result until the finish event or StopUpdateAsync clears it.
         /// </summary>
@@ -105,7 +114,7 @@ namespace Formula.Updaters
             {
                 // Cleared before logging so a failed call never leaves the wrapper stuck busy.
                 IsBusy = false;
-                _logHandler.WriteException(ex);
+                _logHandler.WriteException(ex, nameof(DownloadInstallerAsync));
                 // Only the message and the inner exception are carried over, not the caught
                 // exception itself; before any start _updateInfo is null and this constructor
                 // throws ArgumentNullException instead.
@@ -131,7 +140,7 @@ namespace Formula.Updaters
             }
             catch (Exception ex)
             {
-                _logHandler.WriteException(ex);
+                _logHandler.WriteException(ex, nameof(PauseUpdateAsync));
                 throw new UpdateException(_updateInfo, ex.Message, ex.InnerException);
             }
         }
@@ -150,7 +159,7 @@ namespace Formula.Updaters
             }
             catch (Exception ex)
             {
-                _logHandler.WriteException(ex);
+                _logHandler.WriteException(ex, nameof(ResumeUpdateAsync));
                 throw new UpdateException(_updateInfo, ex.Message, ex.InnerException);
             }
         }
@@ -181,7 +190,7 @@ namespace Formula.Updaters
             catch (Exception ex)
             {
                 IsBusy = false;
-                _logHandler.WriteException(ex);
+                _logHandler.WriteException(ex, nameof(StartUpdateAsync));
                 throw new UpdateException(_updateInfo, ex.Message, ex.InnerException);
             }
         }
@@ -204,7 +213,7 @@ namespace Formula.Updaters
             }
             catch (Exception ex)
             {
-                _logHandler.WriteException(ex);
+                _logHandler.WriteException(ex, nameof(StopUpdateAsync));
                 throw new UpdateException(_updateInfo, ex.Message, ex.InnerException);
             }
         }
@@ -233,7 +242,7 @@ namespace Formula.Updaters
             catch (Exception ex)
             {
                 IsBusy = false;
-                _logHandler.WriteException(ex);
+                _logHandler.WriteException(ex, nameof(CheckFileUpdateAsync));
                 throw new UpdateException(_updateInfo, ex.Message, ex.InnerException);
             }
         }

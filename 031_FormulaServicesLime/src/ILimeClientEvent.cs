@@ -1,5 +1,6 @@
 using Formula.Services.Lime.Data;
 using System;
+using YetiAgentRemote.NetStandard;
 
 namespace Formula.Services.Lime
 {

@@ -1,7 +1,5 @@
-using Formula.Core.Objects;
 using Formula.Services.Lime.Data;
 using RestSharp;
-using RestSharp.Deserializers;
 using System;
 using System.Threading.Tasks;
 
@@ -25,7 +23,7 @@ namespace Formula.Services.Lime
         /// <summary>
         /// Lime 로그 아웃 처리
         /// </summary>
-        Task<IRestResponse> LogoutAsync();
+        Task<RestResponse> LogoutAsync();
 
         /// <summary>
         /// 만료된 Lime 계정 정보를 갱신한다.

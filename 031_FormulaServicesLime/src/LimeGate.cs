@@ -67,7 +67,7 @@ namespace Formula.Services.Lime
                 Location = "KR",
             };
 
-            var builder = GetBuilder(Login, Method.POST)
+            var builder = GetBuilder(Login, Method.Post)
                           .Header("Authorization", authnToken)
                           .Body(request);
 
@@ -84,14 +84,14 @@ namespace Formula.Services.Lime
             return result;
         }
 
-        public Task<IRestResponse> LogoutAsync()
+        public Task<RestResponse> LogoutAsync()
         {
-            return ExecuteAsync(GetBuilderWithAuthorization(Logout, Method.POST));
+            return ExecuteAsync(GetBuilderWithAuthorization(Logout, Method.Post));
         }
 
         public async Task RefreshSubscriptionAsync()
         {
-            var response = await ExecuteAsync(GetBuilderWithAuthorization(GetSubscriptionInfo, Method.POST)).ConfigureAwait(false);
+            var response = await ExecuteAsync(GetBuilderWithAuthorization(GetSubscriptionInfo, Method.Post)).ConfigureAwait(false);
 
             // Only SubscriptionInfo is taken from the response; the rest of AuthResult is kept.
             var loginResult = response.Deserialize<LimeLoginResult>();
@@ -108,7 +108,7 @@ namespace Formula.Services.Lime
 
             var request = new PushStatusRequest { GroupUserId = groupUserId, PushStatus = false };
 
-            var builder = GetBuilderWithAuthorization(UpdateGroupUserPushStatus, Method.POST)
+            var builder = GetBuilderWithAuthorization(UpdateGroupUserPushStatus, Method.Post)
                           .Body(request);
 
             var response = await ExecuteAsync(builder).ConfigureAwait(false);
@@ -118,7 +118,7 @@ namespace Formula.Services.Lime
 
         public async Task<LimeLocalizationMessageTable> GetLimeLocalizationMessageTableAsync(string langCode)
         {
-            var builder = GetBuilderWithAuthorization(GetSystemMessagePropertiesList, Method.POST)
+            var builder = GetBuilderWithAuthorization(GetSystemMessagePropertiesList, Method.Post)
                           .Body(new { langCode });
 
             var response = await ExecuteAsync(builder).ConfigureAwait(false);
@@ -126,7 +126,7 @@ namespace Formula.Services.Lime
             return response.Deserialize<LimeLocalizationMessageTable>();
         }
 
-        private RestBuilder GetBuilder(string uri, Method method = Method.GET)
+        private RestBuilder GetBuilder(string uri, Method method = Method.Get)
         {
             // The trace id is local time down to hundredths of a second (16 digits), so requests
             // within the same 10 ms share an id.
@@ -136,7 +136,7 @@ namespace Formula.Services.Lime
                    .Header("Lime-API-Version", Version);
         }
 
-        private RestBuilder GetBuilderWithAuthorization(string uri, Method method = Method.GET)
+        private RestBuilder GetBuilderWithAuthorization(string uri, Method method = Method.Get)
         {
             return GetBuilder(uri, method).Header("Authorization", AuthResult.Authorization);
         }
@@ -146,7 +146,7 @@ namespace Formula.Services.Lime
             return new RestSharpClient(Host.AbsoluteUri);
         }
 
-        private async Task<IRestResponse> ExecuteAsync(RestBuilder builder)
+        private async Task<RestResponse> ExecuteAsync(RestBuilder builder)
         {
             // A new client is created for every request.
             var response = await CreateClient()

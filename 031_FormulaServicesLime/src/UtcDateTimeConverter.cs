@@ -1,7 +1,7 @@
 using Newtonsoft.Json;
 using System;
 
-namespace Formula.Services.Lime
+namespace Formula.Services.Lime.Data.Converters
 {
     /// <summary>
     /// UTC Timestamp를 LocalTime으로 변경해 주는 ConVerter

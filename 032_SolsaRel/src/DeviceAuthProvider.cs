@@ -41,7 +41,7 @@ namespace SolsaRel {
         public bool TryGetDeviceId(out string deviceId) {
             try {
                 // The native call fills this builder, up to a capacity of 65.
-                var sb = new StringBuilder();
+                var sb = new StringBuilder(65);
                 DeviceNative.GetRegisteredDeviceId(UserId, sb, 65);
                 deviceId = sb.ToString();
 

@@ -36,7 +36,7 @@ namespace Formula.Agents.Handlers
         /// <summary>
         /// Error responses from the agent arrive separately from the typed responses.
         /// </summary>
-        void OnErrorResponse(BaseResponse.ErrorArgs e);
+        void OnErrorResponse(PurpleAgentRemote.BaseResponse.ErrorArgs e);
         void OnWebSocketClose();
         void OnWebSocketOpen();
         void OnCheckRunGameResponse(CheckRunGameEventArgs res);

@@ -3,7 +3,6 @@ using Formula.Agents.Handlers;
 using PurpleAgentRemote.protocol.Bosskey.Response;
 using PurpleAgentRemote.protocol.Common.Response;
 using PurpleAgentRemote.protocol.Notification.Response;
-using PurpleAgentRemote.protocol.Shortcut.Response;
 
 namespace Formula.Agents.Managers
 {

@@ -3,7 +3,7 @@ using Newtonsoft.Json;
 namespace Formula.Agents.PririTro.Models
 {
     /// <summary>
-    /// T is never used inside; Code stays a plain int for JSON.
+    /// T is the type the code is given as (int or PurpleOnResponseCode); Code stays a plain int for JSON.
     /// </summary>
     public class ResultBase<T>
     {
@@ -17,6 +17,12 @@ namespace Formula.Agents.PririTro.Models
         {
             // Defaults to 1, so a result that sets nothing reports success.
             Code = (int)PurpleOnResponseCode.Success;
+        }
+
+        public ResultBase(T code, string message)
+        {
+            Code = System.Convert.ToInt32(code);
+            Message = message;
         }
     }
 }

@@ -15,7 +15,7 @@ namespace Formula.Infrastructure.AWS.Services
         /// <summary>
         /// AWS S3 設定
         /// </summary>
-        private readonly AWSS3ConfigInfo _aWSS3ConfigInfo;
+        private readonly ErrorReportConfigInfo _aWSS3ConfigInfo;
 
         /// <summary>
         /// 非同期タスクのキャンセルソース
@@ -30,7 +30,7 @@ namespace Formula.Infrastructure.AWS.Services
         /// <summary>
         /// クライアントアプリログファイルアップローダ初期化します
         /// </summary>
-        public AWSFileUploader(AWSS3ConfigInfo aWSS3ConfigInfo)
+        public AWSFileUploader(ErrorReportConfigInfo aWSS3ConfigInfo)
         {
             _aWSS3ConfigInfo = aWSS3ConfigInfo ?? throw new ArgumentNullException(nameof(aWSS3ConfigInfo));
         }

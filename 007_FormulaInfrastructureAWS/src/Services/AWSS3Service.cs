@@ -40,7 +40,7 @@ namespace Formula.Infrastructure.AWS.Services
         /// <summary>
         /// AWS S3 接続設定
         /// </summary>
-        private readonly AWSS3ConfigInfo _configInfo;
+        private readonly ErrorReportConfigInfo _configInfo;
 
         /// <summary>
         /// AWS S3 クライアント
@@ -50,7 +50,7 @@ namespace Formula.Infrastructure.AWS.Services
         /// <summary>
         /// AWSS3Service 初期化
         /// </summary>
-        public AWSS3Service(AWSS3ConfigInfo info)
+        public AWSS3Service(ErrorReportConfigInfo info)
         {
             _configInfo = info ?? throw new ArgumentNullException(nameof(info));
             // An unknown region system name does not fail here; the upload itself then fails.
@@ -134,7 +134,7 @@ namespace Formula.Infrastructure.AWS.Services
             var saveFolderPath = $"{folderName}/{DateTime.Now.ToString("yyyyMMdd")}/";
 
             // AWS s3にUploadするモデルを作成する
-            using (_s3Client = AWSClientFactory.CreateAmazonS3Client(
+            using (_s3Client = new AmazonS3Client(
                 _configInfo.AccessKey,
                 _configInfo.SecretAccessKey,
                 _amazonS3Config))

@@ -131,7 +131,7 @@ namespace Formula.Infrastructure.AWS.Services
 
             // A fresh client is created and disposed per upload; the field only holds the client
             // for the duration of this block.
-            using (this._s3Client = AWSClientFactory.CreateAmazonS3Client(this._errorReportConfigInfo.AccessKey, this._errorReportConfigInfo.SecretAccessKey, this._amazonS3Config))
+            using (this._s3Client = new AmazonS3Client(this._errorReportConfigInfo.AccessKey, this._errorReportConfigInfo.SecretAccessKey, this._amazonS3Config))
             {
                 TransferUtility transferUtility = null;
 

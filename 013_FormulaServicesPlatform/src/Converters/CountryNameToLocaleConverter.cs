@@ -1,4 +1,5 @@
 using Formula.Core.Extensions;
+using Formula.Attributes;
 using Formula.Domain;
 using Newtonsoft.Json;
 using System;
@@ -20,7 +21,7 @@ namespace Formula.Services.Platform.Converters
         private static readonly Dictionary<string, Locale> _cachedCountryNameToLocaleDictionary =
             Enum.GetValues(typeof(Locale))
             .OfType<Locale>()
-            .Select(x => (x.GetAttribute<CountryAttribute>()?.CountryName, x))
+            .Select(x => (CountryName: x.GetAttribute<CountryAttribute>()?.Country, x))
             .Where(x => !string.IsNullOrEmpty(x.Item1))
             .ToDictionary(x => x.CountryName, x => x.x);
         
@@ -33,9 +34,9 @@ namespace Formula.Services.Platform.Converters
             {
                 // Groups by the main locale's country, e.g. {A→M, B→M} becomes ["M", ["A","B"]];
                 // entries without names are dropped.
-                IEnumerable<KeyValuePair<string, string[]>> groups = locales.GroupBy(x => x.Value.GetAttribute<CountryAttribute>()?.CountryName)
+                IEnumerable<KeyValuePair<string, string[]>> groups = locales.GroupBy(x => x.Value.GetAttribute<CountryAttribute>()?.Country)
                     .Where(group => !string.IsNullOrEmpty(group.Key))
-                    .Select(group => new KeyValuePair<string, string[]>(group.Key, group.Select(item => item.Key.GetAttribute<CountryAttribute>()?.CountryName).Where(x => !string.IsNullOrEmpty(x)).ToArray()));
+                    .Select(group => new KeyValuePair<string, string[]>(group.Key, group.Select(item => item.Key.GetAttribute<CountryAttribute>()?.Country).Where(x => !string.IsNullOrEmpty(x)).ToArray()));
 
                 // Any failure is swallowed, which can leave the writer with a partial value.
                 serializer.Serialize(writer, groups);

@@ -1,4 +1,3 @@
-using Formula.Services.Core.Data.Http;
 using Newtonsoft.Json;
 
 namespace Formula.Services.Platform.Data

@@ -1,4 +1,3 @@
-using Formula.Domain.API;
 
 namespace Formula.Services.Platform.Data
 {

@@ -334,7 +334,7 @@ namespace Formula.Services.Platform.Services
 
         protected void WriteException(Exception exception)
         {
-            _logHandler.WriteException(exception, "CliGate", logType: LogType.DeveloperDebug);
+            _logHandler.WriteException(exception, "CliGate", specificLogTypes: LogType.DeveloperDebug);
         }
 
         private void Socket_Kicked(object sender, KickReason reason)

@@ -219,9 +219,9 @@ namespace Formula.Services.Platform.Services
 
         private void WriteException(Exception exception, string message)
         {
-            _logHandler.WriteException(exception: exception,
-                                       tracker: "[CloudSaveWatcher]" + message,
-                                       logType: LogType.DeveloperDebug);
+            _logHandler.WriteException(e: exception,
+                                       key: "[CloudSaveWatcher]" + message,
+                                       specificLogTypes: LogType.DeveloperDebug);
         }
     }
 }

@@ -7,6 +7,7 @@ namespace Formula.Services.Platform.Services
     public enum CloudSyncStatus
     {
         FileSizeExceedError = -200,
+        ServerError = -102,
         UploadError = -101,   // 업로드 실패
         DownloadError = -100, // 다운로드 실패
         Canceled = 0,       // 사용자가 동기화를 진행하지 않게 함

@@ -13,7 +13,7 @@ using Formula.Services.Log.Models.Logis;
 using Formula.Services.Platform.Common;
 using Formula.Services.Platform.Data;
 using Formula.Services.Platform.Data.Lime;
-using Formula.Services.Platform.Visitor.ApiGate;
+using GameInfo = Formula.Data.Game.GameInfo;
 
 namespace Formula.Services.Platform.Services
 {
@@ -37,7 +37,7 @@ namespace Formula.Services.Platform.Services
 
             // The device ID combines machine name and machine ID and is sent with each sync status
             // update.
-            DeviceId = $"{Environment.MachineName}:{Formula.Core.Helpers.RegistryHelper.GetMachineId()}";
+            DeviceId = $"{Environment.MachineName}:{Formula.Core.Helpers.RegistryHelper.GetMachineId(null)}";
         }
 
         public string DeviceId { get; }
@@ -300,7 +300,7 @@ namespace Formula.Services.Platform.Services
 
                     this.WriteLog(key: "CloudSaveFileUploadFailed", props: propsResponse, logTypes: LogType.Game);
                     this._logHandler.WriteLog(
-                        Payloads.GamePayload.CloudSaveFileUploadFailed(filePath, fileSizeString, response.ToString()));
+                        Log.Models.Logis.Payloads.GamePayload.CloudSaveFileUploadFailed(filePath, fileSizeString, response.ToString()));
                 }
 
                 return response;
@@ -501,7 +501,7 @@ namespace Formula.Services.Platform.Services
 
         private void WriteException(Exception exception, string message, LogType logTypes = LogType.Data)
         {
-            _logHandler.WriteException(exception, $"[{nameof(CloudUserService)}]{message}", logTypes: logTypes);
+            _logHandler.WriteException(exception, $"[{nameof(CloudUserService)}]{message}", specificLogTypes: logTypes);
         }
     }
 }

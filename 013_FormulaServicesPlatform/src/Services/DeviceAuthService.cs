@@ -277,7 +277,7 @@ namespace Formula.Services.Platform.Services
 
 			// The device is synced locally only after the server accepted the signatures. If the
 			// sync fails, the issued token is not returned.
-			if (!_authProvider.SyncDevice())
+			if (!_authProvider.SyfensaLia())
 				return CreateDeviceAuthResult<DeviceAuthTokenResult>(LastErrorFromModule);
 
 			return new DeviceAuthTokenResult(finishResponse.Token);

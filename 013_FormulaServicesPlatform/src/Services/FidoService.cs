@@ -12,7 +12,7 @@ namespace Formula.Services.Platform.Services
     /// </summary>
     public class FidoService : SecondaryAuthService, IFidoService
     {
-        public FidoService(Core.ApiGate apiGate) : base(apiGate)
+        public FidoService(ApiGate apiGate) : base(apiGate)
         {
         }
 

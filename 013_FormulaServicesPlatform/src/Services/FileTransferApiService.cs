@@ -32,7 +32,7 @@ namespace Formula.Services.Platform.Services
                 restRequest.AddHeader(FileContentDisposition, Path.GetFileName(filePath));
             });
 
-            var result = await ExecuteAsync(request).ConfigureAwait(false);
+            var result = await ExecuteAsync(request, null).ConfigureAwait(false);
             var apiResult = result.DeserializeOrDefault<TResponse>();
 
             // On failure, the parsed error detail and the raw body are attached to the result, so

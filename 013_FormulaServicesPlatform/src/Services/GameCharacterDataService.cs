@@ -1,9 +1,7 @@
 using Formula.Data.Game;
-using Formula.Services.Core.Interfaces;
 using Formula.Services.Log.Handlers;
 using Formula.Services.Platform.Data.Character;
 using Formula.Services.Platform.Exceptions;
-using Formula.Services.Platform.Services.Interface;
 using RestSharp;
 using System;
 using System.Collections.Generic;

@@ -68,14 +68,14 @@ namespace Formula.Services.Platform.Services
                     IEnumerable<GameCharacterData> gameCharacterData = null;
 
                     // Each game pod has its own endpoint path and response shape. AION2 and BSS
-                    // share one reader, and so do HOYEON and BATTLECRUSH.
+                    // (Hoyeon) share one reader.
                     switch (gamePod)
                     {
-                        case GamePods.LINEAGEM:
+                        case GamePods.LM:
                             gameCharacterData = await GetLineageMGameCharacterDataAsync(uri, languageCode).ConfigureAwait(false);
                             break;
 
-                        case GamePods.LINEAGE2M:
+                        case GamePods.L2M:
                             gameCharacterData = await GetLineage2MGameCharacterDataAsync(uri, languageCode).ConfigureAwait(false);
                             break;
 
@@ -83,7 +83,7 @@ namespace Formula.Services.Platform.Services
                             gameCharacterData = await GetB2GameCharacterDataAsync(uri, languageCode).ConfigureAwait(false);
                             break;
 
-                        case GamePods.LINEAGEW:
+                        case GamePods.LW:
                             gameCharacterData = await GetLineageWGameCharacterDataAsync(uri, languageCode).ConfigureAwait(false);
                             break;
 
@@ -95,11 +95,11 @@ namespace Formula.Services.Platform.Services
                             gameCharacterData = await GetAionGameCharacterDataAsync(uri, languageCode).ConfigureAwait(false);
                             break;
 
-                        case GamePods.L1:
+                        case GamePods.LIN:
                             gameCharacterData = await GetL1GameCharacterDataAsync(uri, languageCode).ConfigureAwait(false);
                             break;
 
-                        case GamePods.L2:
+                        case GamePods.LIN2:
                             gameCharacterData = await GetL2GameCharacterDataAsync(uri, languageCode).ConfigureAwait(false);
                             break;
 
@@ -116,8 +116,7 @@ namespace Formula.Services.Platform.Services
                             gameCharacterData = await GetJOURNEYCharacterDataAsync(appGroupCode, uri, languageCode).ConfigureAwait(false);
                             break;
 
-                        case GamePods.HOYEON:
-                        case GamePods.BATTLECRUSH:
+                        case GamePods.BattleCrush:
                             // This calls the two-argument overload, not this method recursively,
                             // and languageCode is not sent.
                             gameCharacterData = await GetGameCharacterDataAsync(appGroupCode, uri).ConfigureAwait(false);

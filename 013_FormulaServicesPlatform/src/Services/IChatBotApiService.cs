@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using Formula.Services.Platform.Data;
 using Newtonsoft.Json;
-using Formula.Services.Platform.Data.Routes;
 using Formula.Services.Platform.Data.ChatBot;
 
 namespace Formula.Services.Platform.Services

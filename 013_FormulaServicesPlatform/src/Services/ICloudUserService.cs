@@ -1,8 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using Formula.Data.Game;
-using Formula.Data.Lime;
-using Formula.Data.Models.Game.Lime;
 using Formula.Services.Platform.Data.Lime;
 using Formula.Services.Platform.Services;
 

@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using Formula.Services.Platform.Data;
-using Formula.Services.Platform.Data.Routes;
 
 namespace Formula.Services.Platform.Services
 {

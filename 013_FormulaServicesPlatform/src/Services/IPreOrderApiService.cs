@@ -1,6 +1,5 @@
 using Formula.Services.Platform.Data;
 using Formula.Services.Platform.Data.PreOrder;
-using Formula.Services.Platform.Data.Routes;
 using Newtonsoft.Json;
 using System.Threading.Tasks;
 

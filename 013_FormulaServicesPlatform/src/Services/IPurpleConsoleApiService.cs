@@ -2,7 +2,6 @@ namespace Formula.Services.Platform.Services
 {
     using System.Threading.Tasks;
     using Domain;
-    using Formula.Data.Operator.KeyInfo;
     using Formula.Services.Platform.Data.PurpleConsole.KeyTemplates;
     using Formula.Services.Platform.Data.PurpleConsole.KeySets;
     using System.Collections.Generic;

@@ -239,7 +239,7 @@ namespace Formula.Services.Platform.Services
             // The key comes from the server encrypted and is decrypted with the caller's private
             // key. Different private keys for the same app id and config type still share whatever
             // was cached first.
-            var decryptedValue = CryptoHelper.Crypt(appKeyResult.Value, privateKey, CryptType.DecryptAES, LogHandler);
+            var decryptedValue = CryptoHelper.Crypt(appKeyResult.Value, privateKey, CryptType.AES128Decrypt, LogHandler);
             // TryAdd keeps the first value if two calls race, and both calls return their own
             // decrypted result.
             this._exceptionBuckets.TryAdd(key, decryptedValue);
@@ -440,7 +440,7 @@ namespace Formula.Services.Platform.Services
 
             // The Value is passed through CryptoHelper with the given key, and the resulting
             // string is parsed as JSON into TModel.
-            return JsonConvert.DeserializeObject<TModel>(CryptoHelper.Crypt(result.Value, decryptKey, CryptType.EncryptAES, LogHandler));
+            return JsonConvert.DeserializeObject<TModel>(CryptoHelper.Crypt(result.Value, decryptKey, CryptType.AES128Decrypt, LogHandler));
         }
 
         #endregion Methods

@@ -73,7 +73,7 @@ namespace Formula.Services.Platform.Services
                 // instead, so the base class does not serialize an object body.
                 var response = await PostAsync<NortaRiaOAuthGetTokenResponse>(
                         OAuthTokenEndpoint,
-                        body: null,
+                        requestBody: null,
                         request => { SetRequestBody(request, body); })
                     .ConfigureAwait(false);
 
@@ -108,7 +108,7 @@ namespace Formula.Services.Platform.Services
 
                 var response = await PostAsync<NortaRiaOAuthGetTokenResponse>(
                         OAuthTokenEndpoint,
-                        body: null,
+                        requestBody: null,
                         request => { SetRequestBody(request, body); })
                     .ConfigureAwait(false);
 
@@ -142,7 +142,7 @@ namespace Formula.Services.Platform.Services
 
                 var response = await PostAsync<NortaRiaOAuthGetTokenResponse>(
                         OAuthTokenEndpoint,
-                        body: null,
+                        requestBody: null,
                         request => { SetRequestBody(request, body); })
                     .ConfigureAwait(false);
 

@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using Formula.Services.Platform.Core;
 using Formula.Services.Platform.Data;
 using Formula.Services.Platform.Data.SecondaryAuth;
 using Formula.Services.Platform.Exceptions;

@@ -208,8 +208,7 @@ namespace Formula.Services.Platform.Services
         {
             _logHandler.WriteException(exception,
                 $"[{nameof(PurplePartnersApiService)}]{message}",
-                stringProps,
-                category: Category.Partners);
+                stringProps);
         }
     }
 }

@@ -1,10 +1,8 @@
 using System.Threading.Tasks;
 using Formula.Services.Platform.Common;
-using Formula.Services.Platform.Core;
 using Formula.Services.Platform.Data;
 using Formula.Services.Platform.Data.SecondaryAuth;
 using Formula.Services.Platform.Exceptions;
-using Formula.Services.Platform.Network;
 using Formula.Services.Services;
 using RestSharp;
 

@@ -13,10 +13,10 @@ namespace Formula.Services.Platform.Services
     /// </summary>
     public class StorageApiService : IStorageApiService
     {
-        private readonly Core.ApiGate _apiGate;
+        private readonly ApiGate _apiGate;
         private readonly ILogger _logger;
 
-        public StorageApiService(Core.ApiGate apiGate, ILogger logger)
+        public StorageApiService(ApiGate apiGate, ILogger logger)
         {
             _apiGate = apiGate ?? throw new ArgumentNullException(nameof(apiGate));
             _logger = logger ?? throw new ArgumentNullException(nameof(logger));

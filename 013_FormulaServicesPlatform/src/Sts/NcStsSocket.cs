@@ -18,12 +18,10 @@ using Formula.Services.Log.Handlers;
 using Formula.Services.Log.Models;
 using Formula.Services.Log.Models.Logis;
 using Formula.Services.Log.Models.Logis.Payloads;
-using Formula.Services.Platform.Config;
 using Formula.Services.Platform.Data;
 using Formula.Services.Platform.Data.Login;
 using Formula.Services.Platform.Encrypt;
 using Formula.Services.Platform.Exceptions;
-using Formula.Services.Platform.Handlers;
 using Formula.Services.Platform.Helpers;
 using Formula.Services.Platform.Sts.Data;
 using Formula.Services.Platform.Sts.Result;
@@ -631,7 +629,7 @@ namespace Formula.Services.Platform.Sts
 			else
 			{
 				var bodyMessage = StsMessageBodyFactory.ForAuthLoginFinish();
-				var errorEvent = StsMessage.BuildForError(StsMessage.Build("Sts", "Connect", body: bodyMessage), 102004, "Channel Already Connected", StsMessageType.RequestAuthLoginFinish);
+				var errorEvent = StsMessage.BuildForError(StsMessage.Build("Sts", "Connect", transactionId: null, body: bodyMessage), 102004, "Channel Already Connected", StsMessageType.RequestAuthLoginFinish);
 				OnStsMessage(errorEvent);
 			}
 		}
@@ -782,7 +780,7 @@ namespace Formula.Services.Platform.Sts
 			_srpState = SrpState.Connect;
 			var bodyMessage = StsMessageBodyFactory.ForStsConnect(400, 28848, 1000, 1,
 				NetworkHelper.GetClientIpOrDefault(), _programId, 1001);
-			SendData(StsMessage.Build("Sts", "Connect", body: bodyMessage));
+			SendData(StsMessage.Build("Sts", "Connect", transactionId: null, body: bodyMessage));
 		}
 
 		private void AuthLoginTokenStart()
@@ -929,7 +927,7 @@ namespace Formula.Services.Platform.Sts
 				? message
 				: $"[NcStsSocket] {message}";
 
-			_logHandler.WriteLog(messageTemplate, props, logType: logTypes, tracker: tracker);
+			_logHandler.WriteLog(messageTemplate, props, specificLogTypes: logTypes, tracker: tracker);
 		}
 
 		protected void WriteException(Exception exception,
@@ -938,7 +936,7 @@ namespace Formula.Services.Platform.Sts
 									  LogType logTypes = LogType.API,
 									  string tracker = null)
 		{
-			_logHandler.WriteException(exception, message: message ?? nameof(NcStsSocket), props: props, logType: logTypes, tracker: tracker);
+			_logHandler.WriteException(exception, key: message ?? nameof(NcStsSocket), strProps: props, specificLogTypes: logTypes, tracker: tracker);
 		}
 	}
 

@@ -17,6 +17,8 @@ using Formula.Services.Log.Keys;
 using Formula.Services.Log.Managers.AppsFlyer;
 using Formula.Services.Log.Models;
 using Formula.Services.Log.Models.Logis;
+using Formula.Services.Log.Models.Logis.Params;
+using Formula.Services.Log.Models.Logis.Payloads;
 using Formula.Services.Log.Services;
 using Formula.Storage;
 using Formula.Data.Launcher;
@@ -263,15 +265,97 @@ namespace Formula.Services.Log.Handlers
             AppsFlyerServiceManager.StopServices();
         }
 
-        public void AddAppsFlyer(IEnumerable<AppsFlyerServiceInfo> appsFlyerServiceInfos)
+        public void AddAppsFlyerServices(IEnumerable<AppsFlyerServiceInfo> appsFlyerServiceInfos)
         {
             // The returned task is not awaited, so failures inside the add are not seen here.
             AppsFlyerServiceManager.AddAppsFlyerServiceAsync(appsFlyerServiceInfos);
         }
 
+        public IEnumerable<string> GetAppsFlyerServiceKeys()
+        {
+            return AppsFlyerServiceManager.GetServiceKeys();
+        }
+
         public void WriteLog(string key, LogType specificLogTypes = DefaultLogType, MapType? mapType = null, string tracker = null)
         {
             WriteLog(key, (StringProps)null, specificLogTypes, mapType, tracker, (ILogisLogPayload)null);
+        }
+
+        /// <summary>
+        /// Fans one record out: Logger (or File) to the local log, AppInsights as a page view,
+        /// mapType to the map log, and the payload to Logis.
+        /// </summary>
+        public void WriteLog(string key, StringProps strProps, LogType specificLogTypes = DefaultLogType, MapType? mapType = null, string tracker = null, ILogisLogPayload payload = null)
+        {
+            if ((specificLogTypes & (LogType.Logger | LogType.File)) != 0)
+            {
+                WriteLogCore(key, tracker, strProps);
+            }
+
+            if (specificLogTypes.HasFlag(LogType.AppInsights))
+            {
+                WriteAppInsightsCore(key, tracker, strProps);
+            }
+
+            if (mapType.HasValue)
+            {
+                WriteMapLogCore(mapType.Value);
+            }
+
+            if (payload != null && specificLogTypes.HasFlag(LogType.Logis))
+            {
+                WriteLog(payload);
+            }
+        }
+
+        public void WriteException(Exception e, string key, StringProps strProps = null, LogType specificLogTypes = LogType.Logger | LogType.Logis, string tracker = null)
+        {
+            var exceptionParams = new ExceptionParams();
+            exceptionParams.SetExceptionData(e);
+            WriteExceptionCore(e, key, strProps, specificLogTypes, tracker, false, ExceptionPayload.Exception(LogisLogKeys.Exception, exceptionParams));
+        }
+
+        public void WriteCrash(Exception e, string key, StringProps strProps = null, LogType specificLogTypes = LogType.Logger | LogType.Logis, ErrorReportParams errorReportParams = null)
+        {
+            errorReportParams = errorReportParams ?? new ErrorReportParams();
+            errorReportParams.SetExceptionData(e);
+            WriteExceptionCore(e, key, strProps, specificLogTypes, null, true, ErrorReportPayload.Crash(errorReportParams));
+        }
+
+        private void WriteExceptionCore(Exception e, string key, StringProps strProps, LogType specificLogTypes, string tracker, bool isCrash, ILogisLogPayload payload)
+        {
+            if ((specificLogTypes & (LogType.Logger | LogType.File)) != 0)
+            {
+                var loggerService = GetService<LoggerService>(LogType.Logger);
+                var message = GetTrackerMessage(tracker, $"{key} {strProps}".Trim());
+                if (isCrash)
+                {
+                    loggerService?.WriteCrash(e, message);
+                }
+                else
+                {
+                    loggerService?.WriteException(e, message);
+                }
+            }
+
+            if (specificLogTypes.HasFlag(LogType.AppInsights))
+            {
+                var appInsights = GetService<AppInsightsLogService>(LogType.AppInsights)?.AppInsights;
+                if (appInsights == null)
+                {
+                    WriteLoggerNotFoundMessage(LogType.AppInsights, key, tracker, e);
+                }
+                else
+                {
+                    _logPropsBuildHandler?.PrePropBuild(strProps);
+                    appInsights.TrackException(e, _isCompress, CreateStringPropsWithTracker(strProps, tracker)?.Values, _appInsightsWriteHandler);
+                }
+            }
+
+            if (specificLogTypes.HasFlag(LogType.Logis))
+            {
+                WriteLog(payload);
+            }
         }
 
         public void WriteLog(
@@ -299,8 +383,8 @@ namespace Formula.Services.Log.Handlers
             );
         }
 
-        public void WriteLog(EntityButtonType entityButtonType, EntityActionType entityActionType = EntityActionType.None,
-            EntityPositionType entityPositionType = EntityPositionType.None, string customPositionValue = null, DataMessage customData = null)
+        public void WriteLog(EntityButtonType entityButtonType, EntityActionType entityActionType = default,
+            EntityPositionType entityPositionType = default, string customPositionValue = null, DataMessage customData = null)
         {
             GetService<LogDSystemService>(LogType.LogD)?.WriteLog(entityButtonType, entityActionType, entityPositionType, customPositionValue, customData);
         }
@@ -629,7 +713,7 @@ namespace Formula.Services.Log.Handlers
             // created just for that case.
             if (_keyInfos.LogTrackersProperties.Contains(tracker))
             {
-                stringProps = stringProps ?? new StringProps(null);
+                stringProps = stringProps ?? new StringProps();
                 stringProps.Add("LogTrackers", tracker);
             }
             return stringProps;

@@ -64,7 +64,7 @@ namespace Formula.Services.Log.Services
 		/// Write calls are fire-and-forget: the returned task is not awaited, so failures are not
 		/// observed by the caller.
 		/// </summary>
-		public void WriteLog(EntityButtonType entityButtonType, EntityActionType entityActionType = EntityActionType.None, EntityPositionType entityPositionType = EntityPositionType.None, string customPositionValue = null, DataMessage customData = null)
+		public void WriteLog(EntityButtonType entityButtonType, EntityActionType entityActionType = default, EntityPositionType entityPositionType = default, string customPositionValue = null, DataMessage customData = null)
 		{
 			_logDService.WriteLogAsync(_accountCountry, _userId, entityButtonType, entityActionType, entityPositionType, customPositionValue, customData);
 		}

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 
 namespace Formula.Core.Browsers
 {
@@ -35,6 +36,12 @@ namespace Formula.Core.Browsers
         /// </summary>
         public bool IsOpen => _process != null;
         public ExternalBrowserKind ExternalBrowserKind { get; }
+
+        /// <summary>
+        /// Name of the started executable, taken from its start info so it can be read after the
+        /// process has exited; null when nothing was started.
+        /// </summary>
+        public string ProcessName => _process == null ? null : Path.GetFileNameWithoutExtension(_process.StartInfo.FileName);
 
         public void Dispose()
         {

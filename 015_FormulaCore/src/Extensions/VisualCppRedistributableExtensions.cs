@@ -110,7 +110,7 @@ namespace Formula.Core.Extensions
         /// Yields one enum value per matching registry entry. A version outside every range yields
         /// default(VisualCppRedistributable). Version.Parse throws on a missing or malformed value.
         /// </summary>
-        public static IEnumerable<VisualCppRedistributable> GetLatestInstalledVersions(BinaryType binaryType)
+        public static IEnumerable<VisualCppRedistributable> GetLatestInstalledVersions(this BinaryType binaryType)
         {
             var redistVersions = Enum.GetValues(typeof(VisualCppRedistributable)).OfType<VisualCppRedistributable>().Where(r => r > VisualCppRedistributable.NotApplicable).ToArray();
             // The Description text of the binary type is matched against registry names without
@@ -174,7 +174,7 @@ namespace Formula.Core.Extensions
         /// Groups the files of the given category by redistributable in ascending order and checks
         /// each group's file set for completeness. Any error gives Empty.
         /// </summary>
-        public static VisualCppSearchResult FindPackageGroups(string path, BinaryType binaryType, VisualCppCategory category = VisualCppCategory.CRT)
+        public static VisualCppSearchResult FindPackageGroups(this string path, BinaryType binaryType, VisualCppCategory category = VisualCppCategory.CRT)
         {
             try
             {

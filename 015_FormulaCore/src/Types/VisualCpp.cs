@@ -122,6 +122,20 @@ namespace Formula.Core.Types
     }
 
     /// <summary>
+    /// True when the config lists files for the redistributable and binary type under the
+    /// searched categories and every listed file is among the found names; false otherwise.
+    /// </summary>
+    public static bool IsValidFrom(VisualCppRedistributable redistributable, BinaryType binaryType, VisualCppCategory category, IEnumerable<string> fileNames)
+    {
+      if (!Default.TryGetValue(redistributable, out var versionConfig) || !versionConfig.TryGetValue(binaryType, out var entryConfig))
+        return false;
+
+      var required = entryConfig.Where(e => e.Key != VisualCppCategory.NotApplicable && category.HasFlag(e.Key)).SelectMany(e => e.Value).ToArray();
+      var found = new HashSet<string>(fileNames, StringComparer.OrdinalIgnoreCase);
+      return required.Length > 0 && required.All(found.Contains);
+    }
+
+    /// <summary>
     /// 내장된 RedistConfig.json으로부터 설정을 기본 초기화합니다.
     /// </summary>
     [JsonIgnore]

@@ -39,7 +39,7 @@ namespace Formula.Updaters.Exceptions
 
         #region IExceptionParam
         public ExceptionParams ExceptionParam { get; }
-        public virtual LogisLogKeys LogisLogKey => LogisLogKeys.GameClientErrorUpdate;
+        public virtual LogisLogKeys LogisLogKey => LogisLogKeys.UpdateException;
         #endregion
         
         #region Private Methods

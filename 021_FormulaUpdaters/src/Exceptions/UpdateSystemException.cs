@@ -33,7 +33,7 @@ namespace Formula.Updaters.Exceptions
         }
 
         public ExceptionParams ExceptionParam { get; }
-        public LogisLogKeys LogisLogKey => LogisLogKeys.GameClientErrorUpdateSystemType;
+        public LogisLogKeys LogisLogKey => LogisLogKeys.UpdateSystemException;
 
         private static ExceptionParams CreateExceptionParam(UpdateInfo updateInfo)
         {

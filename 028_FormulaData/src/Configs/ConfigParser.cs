@@ -61,8 +61,7 @@ namespace Formula.Data.Configs
                     .ToList();
             }
 
-            // This returns the first group even when it is null and a later group is not.
-            return groups.FirstOrDefault();
+            return groups.FirstOrDefault(x => x != null);
         }
 
         /// <summary>

@@ -74,9 +74,9 @@ namespace Formula.Data.Extensions
 
         public static bool IsKorea(this ServiceRegionType serviceRegionType)
         {
-            // Only NCS counts as Korea; other regions whose company locale falls back to KO do
+            // Only ZENDAVO (NCS) counts as Korea; other regions whose company locale falls back to KO do
             // not.
-            return serviceRegionType == ServiceRegionType.NCS;
+            return serviceRegionType == ServiceRegionType.ZENDAVO;
         }
 
         public static bool IsUSA(this ServiceRegionType serviceRegionType)

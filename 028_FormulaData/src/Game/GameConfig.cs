@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using GameRegion = Formula.Data.Models.GameRegion;
 
 namespace Formula.Data.Game
 {
@@ -36,7 +37,7 @@ namespace Formula.Data.Game
                           string serverTitle,
                           bool supportsPurpleOn,
                           bool requireRegistryMigration,
-                          GameBinaryType gameBinaryType,
+                          DetailBinaryType gameBinaryType,
                           AppLanguage defaultTextLanguage,
                           AppLanguage defaultVoiceLanguage,
                           IEnumerable<AppLanguage> textLanguages,
@@ -88,7 +89,8 @@ namespace Formula.Data.Game
                           bool isDisplayableBackgroundImage,
                           bool showNewGameBuild,
                           string assetDirectory,
-                          string imageFeature)
+                          string imageFeature,
+                          bool? isRelease)
         {
             AppConfigType = appConfigType;
             AppConfigVersion = appConfigVersion;
@@ -169,6 +171,7 @@ namespace Formula.Data.Game
             ShowNewGameBuild = showNewGameBuild;
             AssetDirectory = assetDirectory;
             ImageFeature = imageFeature;
+            IsRelease = isRelease;
         }
 
         public PublisherType PublisherType { get; }
@@ -204,7 +207,7 @@ namespace Formula.Data.Game
         public string GamePodTitle { get; }
         public string BuildTitle { get; }
         public string ServerTitle { get; }
-        public GameBinaryType GameBinaryType { get; }
+        public DetailBinaryType GameBinaryType { get; }
         public AppLanguage DefaultTextLanguage { get; }
         public AppLanguage DefaultVoiceLanguage { get; }
         public IEnumerable<AppLanguage> TextLanguages { get; }
@@ -259,6 +262,7 @@ namespace Formula.Data.Game
         public long ReleaseDate { get; }
         public Billing Billing { get; }
         public string LobbyUri { get; }
+        public bool? IsRelease { get; }
         public EulaType EulaType { get; }
         public NpAppInfos AppIds { get; }
         public NpAppInfos AppGroupCodes { get; }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Formula.Data.Models;
 using Formula.Domain;
+using GameRegion = Formula.Data.Models.GameRegion;
 
 namespace Formula.Data.Game
 {
@@ -70,7 +71,7 @@ namespace Formula.Data.Game
         /// </summary>
         string ServerTitle { get; }
 
-        GameBinaryType GameBinaryType { get; }
+        DetailBinaryType GameBinaryType { get; }
 
         /// <summary>
         /// 등급에 대한 목표 빌드. 12, 15, 18 등을 설정할 수 있다.
@@ -247,6 +248,8 @@ namespace Formula.Data.Game
         long ReleaseDate { get; }
         Billing Billing { get; }
         string LobbyUri { get; }
+
+        bool? IsRelease { get; }
         EulaType EulaType { get; }
 
         /// <summary>

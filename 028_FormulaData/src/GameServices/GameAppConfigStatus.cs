@@ -1,5 +1,3 @@
-using Formula.Domain.Models;
-
 namespace Formula.Data.GameServices
 {
     public enum GameAppConfigStatus

@@ -13,5 +13,13 @@ namespace Formula.Data.GameServices
         CbtPreInstallationDeactivate,
         CbtPreInstallationActivate,
         CbtEnable,
+        Open,
+        UnpublishedGame,
+        Normal,
+        Benchmark,
+        ReplayView,
+        CbtNormal,
+        CbtBeta,
+        CbtBenchmark,
     }
 }

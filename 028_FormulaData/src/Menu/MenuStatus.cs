@@ -7,5 +7,7 @@ namespace Formula.Data.Menu
     {
         Collapse,           // 보이지 않음
         Visible,            // 보임
+        On,
+        Show,
     }
 }

@@ -19,6 +19,7 @@ namespace Formula.Data.Models
     {
         NcMobileSdk = 1,
         NcCommunitySdk = 2,
+        PC = 3,
     }
 
     /// <summary>

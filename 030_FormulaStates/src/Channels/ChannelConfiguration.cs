@@ -1,6 +1,7 @@
 using System;
 using Formula.States.Data;
 using Formula.States.Events;
+using Formula.States.Extensions;
 using Formula.States.Jobs;
 
 namespace Formula.States.Channels
@@ -46,6 +47,20 @@ namespace Formula.States.Channels
         public static ChannelConfiguration Create<TChannel>(params Type[] processorTypes) where TChannel : IWorkableChannel, new()
         {
             return new ChannelConfiguration(typeof(TChannel), processorTypes);
+        }
+
+        /// <summary>
+        /// Configuration for a channel made by the generic pipeline: the channel keeps its own id,
+        /// and its bus comes from the pipeline's factory.
+        /// </summary>
+        internal static ChannelConfiguration Create(IWorkableChannel channel, StateConfiguration configuration)
+        {
+            return new ChannelConfiguration(channel.GetType())
+            {
+                ChannelId = channel.ChannelId,
+                ErrorHandler = configuration.ErrorHandler,
+                EventBus = configuration.ServiceFactory.GetInstance<IStateJobEventBus>()
+            };
         }
 
         public void SetHandler(IStateJobChannelHandler handler)

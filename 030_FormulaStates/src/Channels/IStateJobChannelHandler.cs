@@ -8,6 +8,11 @@ namespace Formula.States.Channels
     /// </summary>
     public interface IStateJobChannelHandler
     {
+        /// <summary>
+        /// Whether the handler takes the job of this context; the channel skips the job actions
+        /// otherwise.
+        /// </summary>
+        bool IsSupported(StateJobActionContext context);
         Task OnPendingAsync(StateJobActionContext context);
         Task OnUpdatingAsync(StateJobActionContext context);
         Task OnErrorAsync(StateJobActionContext context);

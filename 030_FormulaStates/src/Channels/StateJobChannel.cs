@@ -471,7 +471,7 @@ namespace Formula.States.Channels
         /// <param name="job">The instance of the current job.</param>
         protected virtual void OnError(Exception e, IWorkableJob job)
         {
-            _configuration?.ErrorHandler(new StateChannelException(e, job));
+            _configuration?.ErrorHandler?.Invoke(new StateChannelException(e, job));
         }
 
         #endregion
@@ -655,9 +655,9 @@ namespace Formula.States.Channels
 
         private Task InvokeChannelHandlerAsync(StateJobActionContext context, Func<IStateJobChannelHandler, StateJobActionContext, Task> action)
         {
-            // A null handler makes every notification do nothing. Initialize must be called first,
-            // because _configuration is null before then.
-            if (_configuration.Handler != null)
+            // A null handler, or one that does not take the job, makes every notification do
+            // nothing. Initialize must be called first, because _configuration is null before then.
+            if (_configuration.Handler != null && _configuration.Handler.IsSupported(context))
             {
                 return action(_configuration.Handler, context);
             }

@@ -10,6 +10,14 @@ namespace Formula.States.Channels
     /// </summary>
     public class StateJobChannelHandlerBase : IStateJobChannelHandler
     {
+        /// <summary>
+        /// The base handler takes every job.
+        /// </summary>
+        public virtual bool IsSupported(StateJobActionContext context)
+        {
+            return true;
+        }
+
         public virtual Task OnPendingAsync(StateJobActionContext context)
         {
             return Task.CompletedTask;

@@ -5,6 +5,12 @@ namespace Formula.States.Jobs
 {
     internal readonly partial struct JobStatusSnapshot
     {
+        public JobStatusSnapshot(Data.JobStatus current, Data.JobStatus? target = null)
+        {
+            Current = current;
+            Target = target;
+        }
+
         public Data.JobStatus Current { get; }
 
         public Data.JobStatus? Target { get; }

@@ -112,7 +112,7 @@ namespace Formula.States.Jobs
             var channel = channelConfig.channelFactory();
 
             //Initialize
-            channel.Initialize(InnerConfig);
+            channel.Initialize(ChannelConfiguration.Create(channel, InnerConfig));
 
             return channel;
         }

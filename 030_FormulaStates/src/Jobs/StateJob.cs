@@ -12,7 +12,7 @@ namespace Formula.States.Jobs
     /// changing event, CurrentStatus is the one reached and announced with a changed event. Both
     /// are read and written under _lock.
     /// </summary>
-    internal sealed class StateJob : IWorkableJob, IStateJobInfo
+    internal sealed class StateJob : IWorkableJob, IStateJob
     {
         #region Fields
 
@@ -277,7 +277,7 @@ namespace Formula.States.Jobs
 
         private void UnRegisterEvents()
         {
-            (this as IStateJob).UnSubscribe();
+            (this as IWorkableJob).UnSubscribe();
 
             Processor.ProgressChanged -= OnProgressChanged;
             Processor.Completed -= OnCompleted;

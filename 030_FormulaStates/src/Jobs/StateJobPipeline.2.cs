@@ -53,7 +53,7 @@ namespace Formula.States.Jobs
             }
 
             //Initialize
-            channel.Initialize(_configuration);
+            channel.Initialize(ChannelConfiguration.Create(channel, _configuration));
 
             //Add to Pipeline
             Channels.TryAdd(types, channel);

@@ -8,11 +8,12 @@ using DotNetty.Common.Concurrency;
 using DotNetty.Common.Utilities;
 using DotNetty.Handlers.Timeout;
 using DotNetty.Transport.Channels;
-using Formula.Core.Extentions;
+using Formula.Core.Extensions;
 using Formula.Services.Lime.Data;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json.Serialization;
+using YetiAgentRemote.NetStandard;
 
 namespace Formula.Services.Lime.Handlers
 {

@@ -6,7 +6,7 @@ using DotNetty.Codecs.Http;
 using DotNetty.Codecs.Http.WebSockets;
 using DotNetty.Common.Concurrency;
 using DotNetty.Transport.Channels;
-using Formula.Core.Extentions;
+using Formula.Core.Extensions;
 
 namespace Formula.Services.Lime.Handlers
 {

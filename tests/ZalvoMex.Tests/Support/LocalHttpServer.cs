@@ -40,6 +40,8 @@ namespace ZalvoMex.Tests.Support
         public int Port { get; }
         public string BaseUri { get; }
         public ConcurrentQueue<ReceivedRequest> Requests { get; } = new ConcurrentQueue<ReceivedRequest>();
+        /// <summary>Headers added to every response.</summary>
+        public WebHeaderCollection ResponseHeaders { get; } = new WebHeaderCollection();
 
         public static int FreePort()
         {
@@ -65,6 +67,7 @@ namespace ZalvoMex.Tests.Support
                 var bytes = Encoding.UTF8.GetBytes(text ?? string.Empty);
                 ctx.Response.StatusCode = status;
                 ctx.Response.ContentType = "application/json";
+                ctx.Response.Headers.Add(ResponseHeaders);
                 ctx.Response.ContentLength64 = bytes.Length;
                 ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
                 ctx.Response.Close();

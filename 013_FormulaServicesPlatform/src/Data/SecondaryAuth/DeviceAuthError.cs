@@ -26,7 +26,7 @@ namespace Formula.Services.Platform.Data.SecondaryAuth
         /// <summary>
         /// ToString shows the module code whenever it is set, even if an NP error is set too.
         /// </summary>
-        public bool IsModuleError => !ModuleErrorCode.Equals(DeviceAuthErrorCode.NO_ERROR);
+        public bool IsModuleError => !ModuleErrorCode.Equals(DeviceAuthErrorCode.None);
 
         public bool IsApiGateError => !NPErrorCode.Equals(SoltaLorErrorCodes.STS_CONN_SUCCESS);
 
@@ -35,7 +35,7 @@ namespace Formula.Services.Platform.Data.SecondaryAuth
             get
             {
                 // Success requires both codes to be in their no-error state.
-                return NPErrorCode == SoltaLorErrorCodes.STS_CONN_SUCCESS && ModuleErrorCode == DeviceAuthErrorCode.NO_ERROR;
+                return NPErrorCode == SoltaLorErrorCodes.STS_CONN_SUCCESS && ModuleErrorCode == DeviceAuthErrorCode.None;
             }
         }
 

@@ -9,7 +9,7 @@ namespace Formula.Services.Platform.Data.SecondaryAuth
     /// </summary>
     public class DeviceAuthResult : NPResult<DeviceAuthError>
     {
-        public DeviceAuthResult(DeviceAuthErrorCode errorCode = DeviceAuthErrorCode.UNKNOWN_ERROR) : base(new DeviceAuthError(errorCode))
+        public DeviceAuthResult(DeviceAuthErrorCode errorCode = DeviceAuthErrorCode.FENSALIA_ERR_UNKNOWN) : base(new DeviceAuthError(errorCode))
         {
         }
 
@@ -18,7 +18,7 @@ namespace Formula.Services.Platform.Data.SecondaryAuth
 
         }
 
-        public DeviceAuthResult() : this(DeviceAuthErrorCode.NO_ERROR)
+        public DeviceAuthResult() : this(DeviceAuthErrorCode.None)
         {
         }
 
@@ -27,6 +27,6 @@ namespace Formula.Services.Platform.Data.SecondaryAuth
         /// <summary>
         /// This is a shared instance, so it must not be changed, since internal setters exist.
         /// </summary>
-        public static readonly DeviceAuthResult Success = new DeviceAuthResult(DeviceAuthErrorCode.NO_ERROR);
+        public static readonly DeviceAuthResult Success = new DeviceAuthResult(DeviceAuthErrorCode.None);
     }
 }

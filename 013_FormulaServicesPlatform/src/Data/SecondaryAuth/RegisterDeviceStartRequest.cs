@@ -1,4 +1,3 @@
-using Formula.Services.Platform.Network;
 using Newtonsoft.Json;
 
 namespace Formula.Services.Platform.Data.SecondaryAuth

@@ -11,6 +11,7 @@ namespace Formula.Services.Platform.Data.SecondaryAuth
         SecurityCard = 6,
         DeviceAuth = 9,
         NcAuth = 10,
-        Purplus = 11
+        Purplus = 11,
+        OTPMail = 12
     }
 }

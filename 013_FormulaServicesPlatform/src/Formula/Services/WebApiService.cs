@@ -31,7 +31,7 @@ namespace Formula.Services
             _client = client;
         }
 
-        public async Task<TResponse> ExecuteAsync<TResponse>(IRestRequest request, Action<ErrorResult> errorFunc = null, Action<TResponse> successFunc = null)
+        public async Task<TResponse> ExecuteAsync<TResponse>(RestRequest request, Action<ErrorResult> errorFunc = null, Action<TResponse> successFunc = null)
            where TResponse : new()
         {
             TResponse result;
@@ -101,7 +101,7 @@ namespace Formula.Services
         /// <summary>
         /// Raw passthrough: no error capture, status check or deserialization.
         /// </summary>
-        public Task<IRestResponse> ExecuteAsync(IRestRequest request)
+        public Task<RestResponse> ExecuteAsync(RestRequest request)
         {
             return _client.ExecuteAsync(request);
         }
@@ -109,34 +109,34 @@ namespace Formula.Services
         public async Task<TResponse> DeleteAsync<TResponse>(string resource, Action<RestRequest> requestConfig = null)
             where TResponse : new()
         {
-            var restRequest = CreateRestRequest(Method.DELETE, resource, requestConfig);
+            var restRequest = CreateRestRequest(Method.Delete, resource, requestConfig);
             return await ExecuteAsync<TResponse>(restRequest).ConfigureAwait(false);
         }
 
         public async Task<TResponse> PostAsync<TResponse>(string resource, object body, Action<RestRequest> requestConfig = null)
             where TResponse : new()
         {
-            var restRequest = CreateRestRequest(Method.POST, resource, requestConfig);
-            restRequest.AddJsonBody(body);
+            var restRequest = CreateRestRequest(Method.Post, resource, requestConfig);
+            restRequest.AddStringBody(_jsonSerializer.Serialize(body), _jsonSerializer.ContentType);
             return await ExecuteAsync<TResponse>(restRequest).ConfigureAwait(false);
         }
 
         public async Task<TResponse> PutAsync<TResponse>(string resource, object body, Action<RestRequest> requestConfig = null)
             where TResponse : new()
         {
-            var restRequest = CreateRestRequest(Method.PUT, resource, requestConfig);
-            restRequest.AddJsonBody(body);
+            var restRequest = CreateRestRequest(Method.Put, resource, requestConfig);
+            restRequest.AddStringBody(_jsonSerializer.Serialize(body), _jsonSerializer.ContentType);
             return await ExecuteAsync<TResponse>(restRequest).ConfigureAwait(false);
         }
 
         public async Task<TResponse> GetAsync<TResponse>(string resource, Action<RestRequest> requestConfig = null)
             where TResponse : new()
         {
-            var restRequest = CreateRestRequest(Method.GET, resource, requestConfig);
+            var restRequest = CreateRestRequest(Method.Get, resource, requestConfig);
             return await ExecuteAsync<TResponse>(restRequest).ConfigureAwait(false);
         }
 
-        private IRestRequest CreateRestRequest(Method method, string resource, Action<RestRequest> requestConfig = null)
+        private RestRequest CreateRestRequest(Method method, string resource, Action<RestRequest> requestConfig = null)
         {
             // Created with "/" and then given the real resource, so Resource is always the
             // caller's value.
@@ -148,7 +148,6 @@ namespace Formula.Services
             restRequest.AddHeader("Content-Type", "application/json");
            
             restRequest.Resource = resource;
-            restRequest.JsonSerializer = _jsonSerializer;
             // Runs last, so it can override the method, headers, serializer or resource set above.
             requestConfig?.Invoke(restRequest);
             return restRequest;

@@ -46,7 +46,7 @@ namespace Formula.Services.Platform.Sts.Data
                 {
                     // Parse ignores case, so "linked" reads as Linked; an empty or unknown name
                     // throws, and a numeric string such as "2" is accepted as is.
-                    CreateStatus = (Services.Platform.Data.ExternalAccountCreateStatus)System.Enum.Parse(typeof(Services.Platform.Data.ExternalAccountCreateStatus), c.InnerText, true);
+                    CreateStatus = (Platform.Data.ExternalAccountCreateStatus)System.Enum.Parse(typeof(Platform.Data.ExternalAccountCreateStatus), c.InnerText, true);
                 }
             }
         }
@@ -56,7 +56,7 @@ namespace Formula.Services.Platform.Sts.Data
         public string ExternalAccountName { get; protected set; }
         public string ExternalAccountData { get; protected set; }
         public string ExternalUserAppKey { get; protected set; }
-        public Services.Platform.Data.ExternalAccountCreateStatus CreateStatus { get; protected set; }
+        public Platform.Data.ExternalAccountCreateStatus CreateStatus { get; protected set; }
 
         public override bool Equals(object obj)
         {

@@ -58,6 +58,11 @@ namespace Formula.Services.Log.Managers.AppsFlyer
 			return value;
 		}
 
+		public IEnumerable<string> GetServiceKeys()
+		{
+			return _services.Keys.ToList();
+		}
+
 		public async Task AddAppsFlyerServiceAsync(IEnumerable<AppsFlyerServiceInfo> appsFlyerServiceInfos)
 		{
 			if (appsFlyerServiceInfos == null)

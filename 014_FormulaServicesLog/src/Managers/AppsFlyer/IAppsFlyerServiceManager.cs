@@ -20,5 +20,10 @@ namespace Formula.Services.Log.Managers.AppsFlyer
         /// May return null for an unknown gameId; LogHandler treats that as nothing to send.
         /// </summary>
         IAppsFlyerService GetAppsFlyerService(string gameId);
+
+        /// <summary>
+        /// Game ids of the services that are running.
+        /// </summary>
+        IEnumerable<string> GetServiceKeys();
     }
 }

@@ -330,6 +330,8 @@ namespace Formula.Services.Log.Models.Logis
         GetPurpleMaintenanceFail,
         [LogisKeyMeta(LogisDefinitionCategory.Error)]
         GetPurpleAppConfigFailed,
+        [LogisKeyMeta(LogisDefinitionCategory.Error)]
+        RPAsyncPtcFail,
 
         #endregion Error
         #region Error Report

@@ -8,12 +8,12 @@ namespace Formula.Services.Services
 {
     public interface IWebApiService
     {
-        Task<IRestResponse> ExecuteAsync(IRestRequest request);
+        Task<RestResponse> ExecuteAsync(RestRequest request);
         /// <summary>
         /// The error callback gets the ErrorResult on failure and the success callback gets the
         /// parsed response.
         /// </summary>
-        Task<TResponse> ExecuteAsync<TResponse>(IRestRequest request, Action<ErrorResult> errorFunc = null, Action<TResponse> successFunc = null) where TResponse : new();
+        Task<TResponse> ExecuteAsync<TResponse>(RestRequest request, Action<ErrorResult> errorFunc = null, Action<TResponse> successFunc = null) where TResponse : new();
         Task<TResponse> PostAsync<TResponse>(string resource, object body, Action<RestRequest> requestConfig = null) where TResponse : new();
         Task<TResponse> DeleteAsync<TResponse>(string resource, Action<RestRequest> requestConfig = null) where TResponse : new();
         Task<TResponse> PutAsync<TResponse>(string resource, object body, Action<RestRequest> requestConfig = null) where TResponse : new();

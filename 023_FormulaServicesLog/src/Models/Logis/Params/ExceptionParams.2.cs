@@ -1,5 +1,6 @@
 using Formula.Core.Helpers;
 using System.IO;
+using Newtonsoft.Json;
 
 namespace Formula.Services.Log.Models.Logis.Params
 {
@@ -11,8 +12,10 @@ namespace Formula.Services.Log.Models.Logis.Params
     {
         public string GamePod { get; set; }
 
+        [JsonIgnore]
         public int ErrorCode { get; set; }
 
+        [JsonIgnore]
         public int UpdateErrorCode { get; set; }
 
         public string UpdateErrorMessage { get; set; }

@@ -1,4 +1,3 @@
-using Formula.Core.Data;
 using Formula.Core.Types;
 using Formula.Services.Log.Models.Logis;
 using Formula.Services.Log.Models.Logis.Params;

@@ -1,0 +1,9 @@
+namespace Formula.Services.Platform.Data
+{
+    /// <summary>
+    /// What a push message shows.
+    /// </summary>
+    public class MapPushMessageContent
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using System.Xml.Serialization;
+
+namespace Formula.Services.Platform.Sts.Data
+{
+    /// <summary>
+    /// Push/RequestDeviceToken reply body.
+    /// </summary>
+    [XmlRoot("Reply")]
+    public class PushTokenResult
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Formula.Core.Attributes
+{
+    public sealed class MainBrowserPriorityAttribute : PriorityBaseAttribute
+    {
+        public MainBrowserPriorityAttribute(int priority) : base(priority)
+        {
+        }
+    }
+}

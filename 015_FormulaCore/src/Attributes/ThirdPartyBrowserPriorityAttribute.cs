@@ -1,0 +1,9 @@
+namespace Formula.Core.Attributes
+{
+    public sealed class ThirdPartyBrowserPriorityAttribute : PriorityBaseAttribute
+    {
+        public ThirdPartyBrowserPriorityAttribute(int priority) : base(priority)
+        {
+        }
+    }
+}

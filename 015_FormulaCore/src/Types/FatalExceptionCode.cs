@@ -1,0 +1,7 @@
+namespace Formula.Core.Types
+{
+    public enum FatalExceptionCode
+    {
+        ParseConfig,
+    }
+}

@@ -1,0 +1,54 @@
+using Formula.Attributes;
+using Formula.Core.Extensions;
+
+namespace Formula.Domain
+{
+    /// <summary>
+    /// Reads a Locale's codes from its attributes.
+    /// </summary>
+    public static class LocaleExtension
+    {
+        /// <summary>
+        /// The language-region code, e.g. "ko-KR"; null for a member without LocaleCode.
+        /// </summary>
+        public static string GetCode(this Locale locale)
+        {
+            return locale.GetAttribute<LocaleCodeAttribute>()?.Code;
+        }
+
+        public static string GetCodeAsUnderscore(this Locale locale)
+        {
+            return locale.GetCode()?.Replace('-', '_');
+        }
+
+        /// <summary>
+        /// Only some members carry a LanguagePakCode; the others use their LocaleCode.
+        /// </summary>
+        public static string GetLanguagePakCode(this Locale locale)
+        {
+            return locale.GetAttribute<LanguagePakCodeAttribute>()?.Code ?? locale.GetCode();
+        }
+
+        public static string GetCountry(this Locale locale)
+        {
+            return locale.GetAttribute<CountryAttribute>()?.Country;
+        }
+
+        /// <summary>
+        /// The ISO country code: the CountryCode of the two-letter members, otherwise the region
+        /// part of the LocaleCode ("ko-KR" gives "KR"); null when neither is there.
+        /// </summary>
+        public static string GetCountryCode(this Locale locale)
+        {
+            var countryCode = locale.GetAttribute<CountryCodeAttribute>()?.CountryCode;
+            if (countryCode != null)
+            {
+                return countryCode;
+            }
+
+            var code = locale.GetCode();
+            var index = code?.LastIndexOf('-') ?? -1;
+            return index >= 0 ? code.Substring(index + 1) : null;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Formula.Data.Game
+{
+    /// <summary>
+    /// Which game settings the launcher offers for a game.
+    /// </summary>
+    public class GameSettingConfig
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Formula.Data.Models
+{
+    /// <summary>
+    /// Where the banner configs are loaded from.
+    /// </summary>
+    public class BannerConfigUriInfo
+    {
+    }
+}

@@ -1,0 +1,188 @@
+// Stand-in for the STS sign-in server that CliGate (NcStsSocket) talks to: listens on 127.0.0.1,
+// answers Auth/LoginTokenStart, Auth/TokenKeyData (RSA + AES key exchange, token check),
+// Auth/LoginFinish and Auth/LogoutMyClient, RC4-encrypts the session after the key exchange,
+// and can push a Presence/UserLogout (kick) notification.
+using System;
+using System.Collections.Concurrent;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Numerics;
+using System.Security.Cryptography;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using System.Xml;
+using Formula.Services.Platform.Encrypt;
+
+namespace NcStsServer
+{
+    public sealed class StsServer : IDisposable
+    {
+        private readonly TcpListener _listener = new TcpListener(IPAddress.Loopback, 0);
+        private readonly RSAParameters _rsa;
+        private readonly string _validToken;
+        private readonly string _userId;
+        private NetworkStream _stream;
+        private RC4 _sendRc4;
+        private RC4 _recvRc4;
+        private byte[] _serverRand;
+        private byte[] _clientRand;
+        private readonly object _sendLock = new object();
+
+        public StsServer(string validToken, string userId)
+        {
+            _validToken = validToken;
+            _userId = userId;
+            using (var rsa = new RSACryptoServiceProvider(1024)) _rsa = rsa.ExportParameters(true);
+            _listener.Start();
+            Port = ((IPEndPoint)_listener.LocalEndpoint).Port;
+            Task.Run(AcceptLoopAsync);
+        }
+
+        public int Port { get; }
+
+        /// <summary>Every request seen, as "Protocol/Command".</summary>
+        public ConcurrentQueue<string> Requests { get; } = new ConcurrentQueue<string>();
+
+        public void Kick(int reason)
+        {
+            Send($"POST /Presence/UserLogout STS/1.0\r\n", null, $"<Message><UserId>{_userId}</UserId><Reason>{reason}</Reason></Message>\r\n");
+        }
+
+        private async Task AcceptLoopAsync()
+        {
+            while (true)
+            {
+                TcpClient client;
+                try { client = await _listener.AcceptTcpClientAsync().ConfigureAwait(false); }
+                catch { return; }
+                _sendRc4 = _recvRc4 = null;
+                _stream = client.GetStream();
+                try { await ReadLoopAsync(_stream).ConfigureAwait(false); } catch { }
+            }
+        }
+
+        private async Task ReadLoopAsync(NetworkStream stream)
+        {
+            var text = string.Empty;
+            var buffer = new byte[4096];
+            while (true)
+            {
+                var read = await stream.ReadAsync(buffer, 0, buffer.Length).ConfigureAwait(false);
+                if (read <= 0) return;
+                var bytes = buffer.Take(read).ToArray();
+                if (_recvRc4 != null) bytes = _recvRc4.Decrypt(bytes);
+                text += Encoding.UTF8.GetString(bytes);
+                while (TryTake(ref text, out var header, out var body)) Handle(header, body);
+            }
+        }
+
+        private static bool TryTake(ref string text, out string header, out string body)
+        {
+            header = body = null;
+            var split = text.IndexOf("\r\n\r\n", StringComparison.Ordinal);
+            if (split < 0) return false;
+            header = text.Substring(0, split);
+            var length = int.Parse(Regex.Match(header, @"l:([0-9]+)").Groups[1].Value);
+            var rest = Encoding.UTF8.GetBytes(text.Substring(split + 4));
+            if (rest.Length < length) return false;
+            body = Encoding.UTF8.GetString(rest, 0, length);
+            text = Encoding.UTF8.GetString(rest, length, rest.Length - length);
+            return true;
+        }
+
+        private void Handle(string header, string body)
+        {
+            var request = Regex.Match(header, @"POST /([a-zA-Z]+/[a-zA-Z]+) STS");
+            var id = Regex.Match(header, @"s:([0-9]+)").Groups[1].Value;
+            Requests.Enqueue(request.Groups[1].Value);
+            switch (request.Groups[1].Value)
+            {
+                case "Auth/LoginTokenStart":
+                    _clientRand = Convert.FromBase64String(Element(body, "ClientRand"));
+                    _serverRand = new byte[32];
+                    new RNGCryptoServiceProvider().GetBytes(_serverRand);
+                    Reply(id, 200, $"<Reply><ServerRand>{Convert.ToBase64String(_serverRand)}</ServerRand><ServerPublicKey>{Convert.ToBase64String(PublicKeyBlob())}</ServerPublicKey></Reply>\r\n");
+                    break;
+                case "Auth/TokenKeyData":
+                    var aesKey = RsaDecrypt(Convert.FromBase64String(Element(body, "EncryptionKey")));
+                    var premaster = AesDecrypt(Element(body, "PremasterSecret"), aesKey);
+                    var token = Encoding.UTF8.GetString(AesDecrypt(Element(body, "AuthnToken"), aesKey));
+                    if (token != _validToken)
+                    {
+                        Reply(id, 400, "<Error code=\"20001\" text=\"InvalidToken\" />\r\n");
+                        break;
+                    }
+
+                    Reply(id, 200, "<Reply></Reply>\r\n");
+                    Formula.Security.Utils.CreateRC4EncryptKey(_serverRand, _clientRand, premaster, out var serverKey, out var clientKey);
+                    _sendRc4 = new RC4(serverKey);
+                    _recvRc4 = new RC4(clientKey);
+                    break;
+                case "Auth/LoginFinish":
+                    Reply(id, 200, $"<Reply><LoginName>tester</LoginName><Session>{Guid.NewGuid()}</Session><UserCenter>1</UserCenter><Roles><Role>1</Role></Roles><UserId>{_userId}</UserId><UserName>tester</UserName></Reply>\r\n");
+                    break;
+                case "Auth/LogoutMyClient":
+                case "Sts/Ping":
+                    Reply(id, 200, "<Reply></Reply>\r\n");
+                    break;
+            }
+        }
+
+        private void Reply(string id, int status, string body)
+        {
+            Send($"STS/1.0 {status} {(status == 200 ? "OK" : "Error")}\r\n", id, body);
+        }
+
+        private void Send(string firstLine, string id, string body)
+        {
+            var message = firstLine + (string.IsNullOrEmpty(id) ? string.Empty : $"s:{id}R\r\n") + $"l:{Encoding.UTF8.GetByteCount(body)}\r\n\r\n" + body;
+            var bytes = Encoding.UTF8.GetBytes(message);
+            lock (_sendLock)
+            {
+                if (_sendRc4 != null) bytes = _sendRc4.Encrypt(bytes);
+                _stream.Write(bytes, 0, bytes.Length);
+            }
+        }
+
+        private static string Element(string xml, string name)
+        {
+            var doc = new XmlDocument { XmlResolver = null };
+            doc.LoadXml(xml);
+            return doc.DocumentElement[name]?.InnerText;
+        }
+
+        // [exponent length][exponent][modulus length][modulus], numbers little-endian, as the client reads it.
+        private byte[] PublicKeyBlob()
+        {
+            var e = Enumerable.Reverse(_rsa.Exponent).ToArray();
+            var n = Enumerable.Reverse(_rsa.Modulus).ToArray();
+            return BitConverter.GetBytes(e.Length).Concat(e).Concat(BitConverter.GetBytes(n.Length)).Concat(n).ToArray();
+        }
+
+        private byte[] RsaDecrypt(byte[] cipher)
+        {
+            BigInteger Le(byte[] le) => new BigInteger(le.Concat(new byte[] { 0 }).ToArray());
+            var m = BigInteger.ModPow(Le(cipher), Le(Enumerable.Reverse(_rsa.D).ToArray()), Le(Enumerable.Reverse(_rsa.Modulus).ToArray())).ToByteArray();
+            var key = new byte[32];
+            Array.Copy(m, key, Math.Min(32, m.Length));
+            return key;
+        }
+
+        private static byte[] AesDecrypt(string base64, byte[] key)
+        {
+            using (var aes = new RijndaelManaged { KeySize = 256, BlockSize = 128, Mode = CipherMode.CBC, Padding = PaddingMode.PKCS7, Key = key, IV = new byte[16] })
+            using (var decryptor = aes.CreateDecryptor())
+            {
+                var data = Convert.FromBase64String(base64);
+                return decryptor.TransformFinalBlock(data, 0, data.Length);
+            }
+        }
+
+        public void Dispose()
+        {
+            try { _listener.Stop(); _stream?.Dispose(); } catch { }
+        }
+    }
+}

@@ -1,0 +1,197 @@
+// Stand-in for the local game agent program: a WebSocket server on 127.0.0.1 that writes its port file
+// into its root folder, keeps game instances by game id, runs an update as timed progress steps and
+// answers each request of the PurpleAgentRemote client with {"cmd": name, "data": {...}}.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Threading.Tasks;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using PurpleAgentRemote;
+using WebSocketSharp;
+using WebSocketSharp.Server;
+
+namespace PurpleAgent
+{
+    public sealed class AgentHost : IDisposable
+    {
+        private readonly string _rootPath;
+        private readonly int _updateSteps;
+        private readonly int _stepMilliseconds;
+        private readonly object _lock = new object();
+        private readonly Dictionary<string, List<InstanceInfo>> _instances = new Dictionary<string, List<InstanceInfo>>();
+        private readonly Dictionary<string, (JObject Request, CancellationTokenSource Cancel)> _updates = new Dictionary<string, (JObject, CancellationTokenSource)>();
+        private WebSocketServer _server;
+
+        public AgentHost(string rootPath, int updateSteps = 3, int stepMilliseconds = 50)
+        {
+            _rootPath = rootPath;
+            _updateSteps = updateSteps;
+            _stepMilliseconds = stepMilliseconds;
+        }
+
+        public int Port { get; private set; }
+
+        /// <summary>Every request received, as (command, data).</summary>
+        public ConcurrentQueue<(string Command, JObject Data)> Received { get; } = new ConcurrentQueue<(string, JObject)>();
+
+        public ManualResetEventSlim Stopped { get; } = new ManualResetEventSlim();
+
+        public void Start()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            Port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            _server = new WebSocketServer(IPAddress.Loopback, Port);
+            _server.AddWebSocketService(Remote.AgentPath, () => new Session(this));
+            _server.Start();
+            File.WriteAllLines(Path.Combine(_rootPath, Remote.PortFileName), new[] { Port.ToString(), Process.GetCurrentProcess().Id.ToString() });
+        }
+
+        public void Dispose()
+        {
+            lock (_lock)
+            {
+                foreach (var update in _updates.Values) update.Cancel.Cancel();
+                _updates.Clear();
+            }
+
+            _server?.Stop();
+            File.Delete(Path.Combine(_rootPath, Remote.PortFileName));
+            Stopped.Set();
+        }
+
+        private void Handle(Session session, string command, JObject data)
+        {
+            Received.Enqueue((command, data));
+            string S(string name) => (string)data[name];
+            lock (_lock)
+            {
+                switch (command)
+                {
+                    case "GetAccountInfo":
+                        session.Reply(command, new { instanceInfos_ = _instances });
+                        return;
+                    case "SyncAccounts":
+                        _instances.Clear();
+                        foreach (var pair in JsonConvert.DeserializeObject<Dictionary<string, List<string>>>(S("Users")))
+                            _instances[pair.Key] = pair.Value.Select(u => new InstanceInfo { GameId = pair.Key, UserGuid = u }).ToList();
+                        session.Reply("GetAccountInfo", new { instanceInfos_ = _instances });
+                        return;
+                    case "CreateInstance":
+                        if (!_instances.TryGetValue(S("GameId"), out var list)) _instances[S("GameId")] = list = new List<InstanceInfo>();
+                        var created = list.FirstOrDefault(i => i.UserGuid == S("UserGuid"));
+                        if (created == null) list.Add(created = new InstanceInfo { GameId = S("GameId"), UserGuid = S("UserGuid") });
+                        session.Reply(command, new { instanceInfo_ = created });
+                        return;
+                    case "DeleteInstance":
+                        var deleted = _instances.TryGetValue(S("GameId"), out list) ? list.FirstOrDefault(i => i.UserGuid == S("UserGuid")) : null;
+                        list?.Remove(deleted);
+                        session.Reply(command, new { instanceInfo_ = deleted });
+                        return;
+                    case "StartUpdate":
+                    case "FileCheck":
+                        var running = _updates.ContainsKey(S("Path"));
+                        session.Reply(command, new { instanceInfo_ = new InstanceInfo { GameId = S("GameId"), Return = running ? "1" : "0" } });
+                        if (!running)
+                        {
+                            var cancel = new CancellationTokenSource();
+                            _updates[S("Path")] = (data, cancel);
+                            Task.Run(() => RunUpdate(session, command == "FileCheck" ? "FileCheckProgress" : "UpdateProgress", data, cancel.Token));
+                        }
+                        return;
+                    case "StopUpdate":
+                        if (!_updates.TryGetValue(S("Path"), out var update))
+                        {
+                            session.Reply("Error", new { Command = command, Reason = $"No update runs in {S("Path")}" });
+                            return;
+                        }
+
+                        _updates.Remove(S("Path"));
+                        update.Cancel.Cancel();
+                        session.Reply(command, new { instanceInfo_ = new InstanceInfo { GameId = (string)update.Request["GameId"], Return = "0" } });
+                        session.Reply("UpdateStop", new { gameId = update.Request["GameId"], tag = update.Request["Tag"] });
+                        return;
+                    case "CheckUpdating":
+                        session.Reply(command, new { instanceInfo_ = new InstanceInfo { Return = _updates.ContainsKey(S("Path")).ToString() } });
+                        return;
+                    case "Stop":
+                        Task.Run(() => Dispose());
+                        return;
+                    default:
+                        session.Reply(command, new { });
+                        return;
+                }
+            }
+        }
+
+        private void RunUpdate(Session session, string progressCommand, JObject request, CancellationToken cancel)
+        {
+            for (var check = 1; check <= _updateSteps; check++)
+            {
+                Thread.Sleep(_stepMilliseconds);
+                lock (_lock)
+                {
+                    if (cancel.IsCancellationRequested) return;
+                    session.Reply(progressCommand, new
+                    {
+                        serviceNetwork = request["ServiceRegionId"].ToString(), gameId = request["GameId"], targetDirectory = request["Path"],
+                        check, total = _updateSteps, tag = request["Tag"]
+                    });
+                }
+            }
+
+            lock (_lock)
+            {
+                if (cancel.IsCancellationRequested) return;
+                _updates.Remove((string)request["Path"]);
+                session.Reply("UpdateFinished", new { gameId = request["GameId"], tag = request["Tag"] });
+            }
+        }
+
+        private sealed class Session : WebSocketBehavior
+        {
+            private readonly AgentHost _host;
+
+            public Session(AgentHost host)
+            {
+                _host = host;
+            }
+
+            public void Reply(string command, object data)
+            {
+                if (State == WebSocketState.Open)
+                {
+                    Send(new JObject { ["cmd"] = command, ["data"] = JObject.FromObject(data) }.ToString(Formatting.None));
+                }
+            }
+
+            protected override void OnMessage(MessageEventArgs e)
+            {
+                var message = JObject.Parse(e.Data);
+                _host.Handle(this, (string)message["cmd"], message["data"] as JObject ?? new JObject());
+            }
+        }
+    }
+
+    public static class Program
+    {
+        /// <summary>Runs until a client sends Stop. Arguments: --root folder (default: the working directory).</summary>
+        public static void Main(string[] args)
+        {
+            var root = Array.IndexOf(args, "--root") is var i && i >= 0 && i + 1 < args.Length ? args[i + 1] : Environment.CurrentDirectory;
+            using (var host = new AgentHost(root))
+            {
+                host.Start();
+                host.Stopped.Wait();
+            }
+        }
+    }
+}

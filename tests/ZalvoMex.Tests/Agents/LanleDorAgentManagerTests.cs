@@ -1,0 +1,143 @@
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Formula.Agents.Handlers;
+using Formula.Agents.Managers;
+using Formula.Agents.Models;
+using Formula.Domain;
+using PurpleAgent;
+using Xunit;
+using ZalvoMex.Tests.ViewCore;
+
+namespace ZalvoMex.Tests.Agents
+{
+    /// <summary>The agent manager against the agent stand-in on 127.0.0.1 (20 update steps of 50 ms).</summary>
+    public sealed class LanleDorAgentManagerTests : IDisposable
+    {
+        private static readonly TimeSpan Wait = TimeSpan.FromSeconds(5);
+        private readonly string _root = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "agent-" + Guid.NewGuid().ToString("N"))).FullName;
+        private readonly AgentHost _host;
+        private readonly LanleDorAgentManager _manager;
+        private readonly ConcurrentQueue<ulong> _progress = new ConcurrentQueue<ulong>();
+        private readonly ManualResetEventSlim _finished = new ManualResetEventSlim();
+        private readonly ManualResetEventSlim _stopped = new ManualResetEventSlim();
+
+        public LanleDorAgentManagerTests()
+        {
+            _host = new AgentHost(_root, 20, 50);
+            _host.Start();
+            LanleDorAgentManager manager = null;
+            _manager = manager = new LanleDorAgentManager(new LanleDorAgentLogger(new RecordingLogHandler(), () => manager), _root, CompanyCode.Lamp);
+        }
+
+        public void Dispose()
+        {
+            _manager.Dispose();
+            _host.Dispose();
+            Directory.Delete(_root, true);
+        }
+
+        /// <summary>Waits off the socket's thread, which may be running this test's continuation.</summary>
+        private static Task<bool> WaitAsync(Func<bool> condition) => Task.Run(() => SpinWait.SpinUntil(condition, Wait));
+
+        private Task<AgentConnection> ConnectAsync(string userId = "user-1") =>
+            _manager.RunAsync(new AgentConnectParameter(userId, "1.0", false, _root, "session"));
+
+        private UpdateStartRequestParameter Update(string gameId) => new UpdateStartRequestParameter(
+            gameId, Path.Combine(_root, gameId), "http://127.0.0.1", false,
+            (g, c, m, t) => { }, (g, t) => _stopped.Set(), (g, t) => _finished.Set(), (g, t) => { },
+            (n, g, d, check, total, t) => _progress.Enqueue(check), (n, g, d, check, total, t) => { }, "", "tag");
+
+        [Fact]
+        public async Task Connects_then_creates_lists_and_deletes_instances()
+        {
+            Assert.Equal(AgentConnection.Connected, await ConnectAsync());
+            Assert.True(_manager.IsConnected);
+            Assert.Equal(_host.Port.ToString(), _manager.Port);
+            Assert.Null(await _manager.GetInstanceListAsync());
+
+            Assert.True(await _manager.CreateInstanceAsync("g1", "u1"));
+            Assert.Equal("u1", (await _manager.GetInstanceListAsync())["g1"].Single().UserGuid);
+
+            Assert.True(await _manager.DeleteInstanceAsync("g1", "u1"));
+            Assert.False(await _manager.DeleteInstanceAsync("g1", "u1"));
+        }
+
+        [Fact]
+        public async Task Update_reports_each_progress_step_then_finishes()
+        {
+            await ConnectAsync();
+            var result = await _manager.StartUpdateAsync(Update("g1"));
+
+            Assert.True(result.Success);
+            Assert.True(await WaitAsync(() => _finished.IsSet));
+            Assert.Equal(Enumerable.Range(1, 20).Select(i => (ulong)i), _progress);
+        }
+
+        [Fact]
+        public async Task Stopping_an_update_raises_stop_and_a_second_stop_is_refused()
+        {
+            await ConnectAsync();
+            Assert.True((await _manager.StartUpdateAsync(Update("g1"))).Success);
+            await WaitAsync(() => !_progress.IsEmpty);
+
+            var stop = new UpdateRequestParameter("g1", Path.Combine(_root, "g1"));
+            Assert.True((await _manager.StopUpdateAsync(stop)).Success);
+            Assert.True(await WaitAsync(() => _stopped.IsSet));
+            Assert.False(_finished.IsSet);
+
+            var again = await _manager.StopUpdateAsync(stop);
+            Assert.Equal((int)ActionResultCode.ResponseError, again.Code);
+            Assert.Contains("No update runs", again.ErrorMessage);
+        }
+
+        [Fact]
+        public async Task Notification_reaches_the_agent_with_speech_on()
+        {
+            await ConnectAsync();
+
+            Assert.True(await _manager.SendNotificationAsync("g1", "u1", "hello", true));
+            var sent = _host.Received.Single(r => r.Command == "Notification").Data;
+            Assert.Equal("hello", (string)sent["Message"]);
+            Assert.Equal("on", (string)sent["Tts"]);
+        }
+
+        private sealed class CloseProbe : LanleDorAgentEventHandlerBase
+        {
+            public ManualResetEventSlim Closed { get; } = new ManualResetEventSlim();
+            public override void OnWebSocketClose() => Closed.Set();
+        }
+
+        [Fact]
+        public async Task Agent_going_away_raises_close_and_ends_the_connection()
+        {
+            await ConnectAsync();
+            var probe = new CloseProbe();
+            _manager.AddHandler("probe", probe);
+
+            _host.Dispose();
+
+            Assert.True(await WaitAsync(() => probe.Closed.IsSet));
+            Assert.False(_manager.IsConnected);
+        }
+
+        [Fact]
+        public async Task Requests_before_connecting_fail_as_agent_disconnected()
+        {
+            Assert.Equal((int)ActionResultCode.AgentDisconnected, (await _manager.StartUpdateAsync(Update("g1"))).Code);
+            Assert.False(await _manager.CreateInstanceAsync("g1", "u1"));
+            Assert.Empty(_host.Received);
+        }
+
+        [Fact]
+        public async Task A_failed_connect_blocks_the_next_attempt_for_the_cooldown()
+        {
+            Assert.Equal(AgentConnection.Disconnected, await ConnectAsync(userId: ""));
+            Assert.Equal(AgentConnection.None, await ConnectAsync());
+            Assert.False(_manager.IsConnected);
+        }
+    }
+}

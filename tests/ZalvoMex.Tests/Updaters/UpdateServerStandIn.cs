@@ -1,0 +1,48 @@
+using System;
+using System.Collections.Concurrent;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
+using ZalvoMex.Tests.Support;
+
+namespace ZalvoMex.Tests.Updaters
+{
+    /// <summary>
+    /// Stand-in for the game update server, on 127.0.0.1: serves one game's manifest, files and
+    /// service info in the protocol the TinyUpdater.NET stand-in reads.
+    /// </summary>
+    internal sealed class UpdateServerStandIn : IDisposable
+    {
+        private readonly LocalHttpServer _server;
+        private readonly string _gameId;
+
+        public UpdateServerStandIn(string gameId)
+        {
+            _gameId = gameId;
+            _server = new LocalHttpServer(Handle);
+        }
+
+        public string Address => _server.BaseUri;
+        public uint Version { get; set; } = 1;
+        public string Service { get; set; } = string.Empty;
+        public ConcurrentDictionary<string, string> Files { get; } = new ConcurrentDictionary<string, string>();
+
+        private (int, string) Handle(ReceivedRequest request)
+        {
+            var path = Uri.UnescapeDataString(request.PathAndQuery).Substring(_gameId.Length + 2);
+            if (path == "manifest")
+                return (200, $"version {Version}\n" + string.Concat(Files.Select(f => $"file {f.Key} {Encoding.UTF8.GetByteCount(f.Value)} {Md5(f.Value)}\n")));
+            if (path == "service")
+                return (200, Service);
+            return path.StartsWith("files/") && Files.TryGetValue(path.Substring(6), out var content) ? (200, content) : (404, string.Empty);
+        }
+
+        private static string Md5(string text)
+        {
+            using (var md5 = MD5.Create())
+                return string.Concat(md5.ComputeHash(Encoding.UTF8.GetBytes(text)).Select(b => b.ToString("x2")));
+        }
+
+        public void Dispose() => _server.Dispose();
+    }
+}
