@@ -57,6 +57,11 @@ namespace Formula.Infrastructure.ApplicationInsights
             _initializeGlobalProperties = new Dictionary<string, string>();
         }
 
+        /// <summary>
+        /// Ingestion address the channel sends to; null keeps the SDK's default.
+        /// </summary>
+        public static string EndpointAddress { get; set; }
+
         public void TrackPageView(string pageViewName,
                                   IEnumerable<KeyValuePair<string, string>> values,
                                   bool isCompress)
@@ -216,6 +221,10 @@ namespace Formula.Infrastructure.ApplicationInsights
             };
 
             _configuration = new TelemetryConfiguration(appInsightsKey, _channel);
+            if (!string.IsNullOrEmpty(EndpointAddress))
+            {
+                _channel.EndpointAddress = EndpointAddress;
+            }
 
             _insights = new TelemetryClient(_configuration)
             {

@@ -1,8 +1,8 @@
 // Stand-in for the remote-play proxy program: started with /Port:"N" and the other launch switches, it
 // serves the launcher on ws://127.0.0.1:N/purple-on and remote devices on /device, relays every
 // {"id":..,"data":..} message between the two sides, and exits on ExitProxy (201), when the launcher
-// leaves, or when no launcher has come within 30 seconds. It writes its process id to PurpleOnProxy.pid
-// in its working directory.
+// leaves, or when no launcher has come within 30 seconds. Once listening it writes its process id to
+// PurpleOnProxy.pid in its working directory.
 using System;
 using System.IO;
 using System.Linq;
@@ -24,11 +24,11 @@ namespace PurpleOnProxy
         public static void Main(string[] args)
         {
             var port = int.Parse(args.First(a => a.StartsWith("/Port:")).Substring(6).Trim('"'));
-            File.WriteAllText("PurpleOnProxy.pid", System.Diagnostics.Process.GetCurrentProcess().Id.ToString());
             _server = new WebSocketServer(IPAddress.Loopback, port);
             _server.AddWebSocketService<Launcher>("/purple-on");
             _server.AddWebSocketService<Device>("/device");
             _server.Start();
+            File.WriteAllText("PurpleOnProxy.pid", System.Diagnostics.Process.GetCurrentProcess().Id.ToString());
             if (!Exit.Wait(TimeSpan.FromSeconds(30)) && !_launcherCame)
             {
                 Exit.Set();

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
 using System.Threading.Tasks;
 using Formula.Data.Launcher;
 using Formula.Services.Core.Extensions;

@@ -1,0 +1,69 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Formula.Data.Launcher;
+using Formula.Services.Platform.Data;
+using Formula.Services.Platform.Services;
+using Formula.Services.Platform.Sts.Data;
+using NcStsServer;
+using Newtonsoft.Json;
+using Xunit;
+using ZalvoMex.Tests.ViewCore;
+
+namespace ZalvoMex.Tests.Platform
+{
+    /// <summary>
+    /// CliGate's token login, logout and kick against the STS stand-in on 127.0.0.1, reached through LauncherAppConfig.CliGate.
+    /// </summary>
+    public class CliGateTests
+    {
+        private static CliGate Create(StsServer server)
+        {
+            var config = JsonConvert.DeserializeObject<LauncherAppConfig>("{\"CliGate\":{\"Host\":\"127.0.0.1\",\"Port\":" + server.Port + "}}");
+            return new CliGate(new RecordingLogHandler(), config.CliGate, "app-1", "7", timeoutSeconds: 5);
+        }
+
+        private static async Task WaitForAsync(Func<bool> condition)
+        {
+            for (var i = 0; i < 50 && !condition(); i++) await Task.Delay(100);
+        }
+
+        [Fact]
+        public async Task TokenLogin_Logout_AndKick()
+        {
+            using (var server = new StsServer("token-1", "user-9"))
+            using (var cliGate = Create(server))
+            {
+                var result = await cliGate.TokenLoginAsync("token-1");
+                Assert.Equal(ValidateResultStatus.SUCCESS, result.ValidateResultStatus);
+                Assert.Equal("user-9", cliGate.UserId);
+                Assert.True(cliGate.IsAuthenticated);
+
+                cliGate.Logout();
+                await WaitForAsync(() => server.Requests.Contains("Auth/LogoutMyClient"));
+                Assert.Contains("Auth/LogoutMyClient", server.Requests);
+
+                var kicked = new TaskCompletionSource<KickReason>();
+                cliGate.Kicked += (s, reason) => kicked.TrySetResult(reason);
+                server.Kick((int)KickReason.DoubleLogin);
+                Assert.Same(kicked.Task, await Task.WhenAny(kicked.Task, Task.Delay(5000)));
+                Assert.Equal(KickReason.DoubleLogin, await kicked.Task);
+                Assert.False(cliGate.IsAuthenticated);
+            }
+        }
+
+        [Fact]
+        public async Task TokenLogin_RejectedToken_ReturnsServerError()
+        {
+            using (var server = new StsServer("token-1", "user-9"))
+            using (var cliGate = Create(server))
+            {
+                var result = await cliGate.TokenLoginAsync("stale-token");
+                Assert.Equal(ValidateResultStatus.ERROR, result.ValidateResultStatus);
+                Assert.Equal(20001, result.ErrorResult.Error);
+                Assert.False(cliGate.IsAuthenticated);
+            }
+        }
+    }
+}
