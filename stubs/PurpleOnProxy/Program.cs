@@ -35,7 +35,7 @@ namespace PurpleOnProxy
             }
 
             Exit.Wait();
-            _server.Stop();
+            Environment.Exit(0);
         }
 
         private static void Relay(string path, string message) => _server.WebSocketServices[path].Sessions.Broadcast(message);
@@ -48,7 +48,8 @@ namespace PurpleOnProxy
             {
                 if ((int?)JObject.Parse(e.Data)["id"] == ExitProxy)
                 {
-                    Exit.Set();
+                    // The launcher closes right after asking; give its close handshake a second.
+                    System.Threading.Tasks.Task.Delay(1000).ContinueWith(t => Exit.Set());
                     return;
                 }
 

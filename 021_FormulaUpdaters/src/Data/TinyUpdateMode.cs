@@ -1,10 +1,8 @@
 namespace Formula.Updaters.Data
 {
-    /// <summary>
-    /// Starts at 1, so default(TinyUpdateMode), which is 0, names no member.
-    /// </summary>
     public enum TinyUpdateMode
     {
+        None = 0,
         Sequential = 1, 
         Direct = 2,
         Separate = 3,

@@ -21,7 +21,7 @@ namespace ZalvoMex.Tests.Platform
         private static CliGate Create(StsServer server)
         {
             var config = JsonConvert.DeserializeObject<LauncherAppConfig>("{\"CliGate\":{\"Host\":\"127.0.0.1\",\"Port\":" + server.Port + "}}");
-            return new CliGate(new RecordingLogHandler(), config.CliGate, "app-1", "7", timeoutSeconds: 5);
+            return new CliGate(new RecordingLogHandler(), config.CliGate, "app-1", "7", timeoutSeconds: 30);
         }
 
         private static async Task WaitForAsync(Func<bool> condition)

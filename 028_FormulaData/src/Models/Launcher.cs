@@ -1,0 +1,6 @@
+namespace Formula.Data.Models
+{
+    public class Launcher
+    {
+    }
+}

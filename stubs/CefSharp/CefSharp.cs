@@ -1,0 +1,50 @@
+// Stand-in for CefSharp.dll (CefSharp package, not served here): the browser and handler interfaces the
+// launcher's browser code implements or holds, and the load event arguments it raises. The engine itself
+// is not here; these declare what the code names, nothing more.
+using System;
+
+namespace CefSharp
+{
+    /// <summary>A browser control.</summary>
+    public interface IWebBrowser : IDisposable { }
+
+    public interface ILifeSpanHandler { }
+    public interface IKeyboardHandler { }
+    public interface IDisplayHandler { }
+    public interface ILoadHandler { }
+    public interface IDownloadHandler { }
+    public interface IRequestHandler { }
+    public interface IResourceRequestHandler { }
+    public interface ISchemeHandlerFactory { }
+
+    public class FrameLoadStartEventArgs : EventArgs
+    {
+        public FrameLoadStartEventArgs(string url) => Url = url;
+
+        public string Url { get; }
+    }
+
+    public class FrameLoadEndEventArgs : EventArgs
+    {
+        public FrameLoadEndEventArgs(string url, int httpStatusCode)
+        {
+            Url = url;
+            HttpStatusCode = httpStatusCode;
+        }
+
+        public string Url { get; }
+
+        public int HttpStatusCode { get; }
+    }
+}
+
+namespace CefSharp.Handler
+{
+    /// <summary>Handler bases: each implements its interface with CEF's default behaviour (nothing to override).</summary>
+    public class DisplayHandler : IDisplayHandler { }
+    public class LifeSpanHandler : ILifeSpanHandler { }
+    public class LoadHandler : ILoadHandler { }
+    public class DownloadHandler : IDownloadHandler { }
+    public class RequestHandler : IRequestHandler { }
+    public class ResourceRequestHandler : IResourceRequestHandler { }
+}
