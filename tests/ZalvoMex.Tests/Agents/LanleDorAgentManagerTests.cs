@@ -125,6 +125,16 @@ namespace ZalvoMex.Tests.Agents
         }
 
         [Fact]
+        public async Task Closing_drops_the_connection_and_refuses_later_requests()
+        {
+            await ConnectAsync();
+
+            Assert.True(await _manager.CloseAsync());
+            Assert.False(_manager.IsConnected);
+            Assert.False(await _manager.CreateInstanceAsync("g1", "u1"));
+        }
+
+        [Fact]
         public async Task Requests_before_connecting_fail_as_agent_disconnected()
         {
             Assert.Equal((int)ActionResultCode.AgentDisconnected, (await _manager.StartUpdateAsync(Update("g1"))).Code);
