@@ -119,11 +119,11 @@ namespace Formula.Services.ThirdPartySignIn
             var openedResult = _browser.Open(_uri, _browserPosition);
 
             // The callback receives one entry per attempt, including failed ones, with the open
-            // flag, browser kind and window bounds.
+            // flag, process name and window bounds.
             var loggingData = new Dictionary<string, string>
             {
                 { nameof(openedResult.IsOpen), openedResult.IsOpen.ToString() },
-                { nameof(openedResult.ExternalBrowserKind), openedResult.ExternalBrowserKind.ToString() },
+                { nameof(openedResult.ProcessName), openedResult.ProcessName },
                 { nameof(_browserPosition), _browserPosition.ToString() }
             };
 

@@ -1,27 +1,12 @@
 using Formula.Core;
-using Formula.Database;
 using Formula.Services.Log.Handlers;
 using Formula.Storage;
 using Formula.View.Core;
-using ZalvoMex.Events;
-using ZalvoMex.Events.Auth;
-using ZalvoMex.Events.Guide;
-using ZalvoMex.Events.MinorApp;
-using ZalvoMex.Events.Modules;
-using ZalvoMex.Models.Sign;
 using ZalvoMex.Services;
-using ZalvoMex.Services.AppManagers;
-using ZalvoMex.Services.Auth;
-using ZalvoMex.Services.Launcher;
 using ZalvoMex.Services.Modules;
-using ZalvoMex.Services.SagaHistory;
 using ZalvoMex.Services.SignIn;
-using ZalvoMex.Services.Server;
 using ZalvoMex.ViewModels;
 using ZalvoMex.Services.Agent;
-using ZalvoMex.Services.DaypassPromotion;
-using ZalvoMex.Services.Notify;
-using ZalvoMex.ViewModels.Folders;
 using ReactiveUI;
 using System;
 
@@ -49,5 +34,19 @@ namespace ZalvoMex
         private IModuleService _moduleService;
         private ILanleDorAgentService _lanleDorAgentService;
         private EventHandler _eventHandler;
+
+        public AppManager(
+            ILauncherActivatorFactory launcherActivatorFactory,
+            Lazy<INotificationService> lazyNotificationService,
+            ILogHandler logHandler,
+            INavigateService navigateService,
+            IRestartSignInInfoService restartSignInInfoService)
+        {
+            _launcherActivatorFactory = launcherActivatorFactory;
+            _lazyNotificationService = lazyNotificationService;
+            _logHandler = logHandler;
+            _navigateService = navigateService;
+            _restartSignInInfoService = restartSignInInfoService;
+        }
     }
 }

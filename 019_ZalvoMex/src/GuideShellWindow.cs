@@ -14,7 +14,5 @@ namespace ZalvoMex
             InitializeComponent();
         }
 
-        internal RoutedViewHost RoutedViewHost;
-        internal System.Windows.Controls.ContentControl SocialContent;
     }
 }

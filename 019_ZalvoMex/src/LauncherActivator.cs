@@ -10,5 +10,10 @@ namespace ZalvoMex
         /// Readonly, so the log handler is fixed once the activator is constructed.
         /// </summary>
         private readonly ILogHandler _logHandler;
+
+        public LauncherActivator(ILogHandler logHandler)
+        {
+            _logHandler = logHandler;
+        }
     }
 }

@@ -13,5 +13,10 @@ namespace ZalvoMex
         {
             _logHandler = logHandler;
         }
+
+        public LauncherActivator Create()
+        {
+            return new LauncherActivator(_logHandler);
+        }
     }
 }

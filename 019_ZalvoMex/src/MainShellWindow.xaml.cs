@@ -1,9 +1,7 @@
 using Formula.Core;
 using Formula.Services.Log.Handlers;
 using Formula.View.Core;
-using ZalvoMex.Events;
 using ZalvoMex.Services;
-using ZalvoMex.Services.AppSettings;
 using ZalvoMex.ViewModels;
 using ZalvoMex.Views.Bases;
 using ReactiveUI;
@@ -12,12 +10,16 @@ using System.Reactive.Disposables;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using AppSettingProcessor = ZalvoMex.Services.AppSettingProcessor;
 
 namespace ZalvoMex
 {
     public partial class MainShellWindow : MainShellWindowBase
     {
+        public MainShellWindow()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Dependency properties, so XAML bindings and styles can toggle the left, right and whole
         /// window command areas.
@@ -39,14 +41,5 @@ namespace ZalvoMex
         /// </summary>
         private System.Nullable<Rect> _restoreRect;
         private bool _applyWindowLayout;
-        internal MainShellWindow metroWindow;
-        internal MahApps.Metro.Controls.WindowCommands LeftWindowCommands;
-        internal Button Back;
-        internal Button Forward;
-        internal Button Refresh;
-        internal Formula.View.Core.Adorner.AdornedControl MainShellAdorner;
-        internal Grid RouteRoot;
-        internal RoutedViewHost RoutedViewHost;
-        internal Border LogoutView;
     }
 }

@@ -12,7 +12,5 @@ namespace ZalvoMex
             InitializeComponent();
         }
 
-        internal RoutedViewHost RoutedViewHost;
-        internal System.Windows.Controls.ContentControl SocialContent;
     }
 }

@@ -1,13 +1,14 @@
 using Formula.Core;
-using Formula.Domain.Resources;
 using Formula.Services.Log;
 using Formula.Services.Log.Handlers;
 using Formula.View.Core;
-using ZalvoMex.Models.Sign;
 using ZalvoMex.Services;
-using ZalvoMex.Services.Auth;
 using Splat;
 using System.Windows;
+using System;
+using System.IO;
+using Formula.Core.Helpers;
+using Formula.Infrastructure.Logging;
 
 namespace ZalvoMex
 {
@@ -19,5 +20,45 @@ namespace ZalvoMex
         /// </summary>
         private static bool _isShowErrorDialog;
         private readonly ILogHandler _logHandler;
+
+        public UnhandledExceptionHandler(ILogHandler logHandler)
+        {
+            _logHandler = logHandler;
+        }
+
+        /// <summary>
+        /// Writes the fatal log and the crash record; the error dialog is shown once per process.
+        /// </summary>
+        public void Handle(Exception exception, string source)
+        {
+            WriteFatalLog(exception, source);
+            if (_isShowErrorDialog)
+            {
+                return;
+            }
+
+            _isShowErrorDialog = true;
+            ShowErrorDialog(exception);
+        }
+
+        /// <summary>
+        /// Appends the exception, encrypted like the other .logx logs, to the fatal log beside the
+        /// program and sends it as a crash record. Returns the fatal log's path.
+        /// </summary>
+        public string WriteFatalLog(Exception exception, string source)
+        {
+            string path = Path.Combine(DirectoryHelper.GetExecutingLocation(), FatalErrorLogFileName);
+            string text = $"[{DateTime.Now:yyyy-MM-dd HH:mm:ss.fff}] {source}{Environment.NewLine}{exception}";
+            File.AppendAllText(path, RSAEncrytor.Instance.EncryptMessage(text) + Environment.NewLine);
+
+            _logHandler?.WriteCrash(exception, source);
+            _logHandler?.Flush();
+            return path;
+        }
+
+        private static void ShowErrorDialog(Exception exception)
+        {
+            MessageBox.Show(exception.Message, nameof(UnhandledExceptionHandler), MessageBoxButton.OK, MessageBoxImage.Error);
+        }
     }
 }

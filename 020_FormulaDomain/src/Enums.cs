@@ -21,6 +21,11 @@ namespace Formula.Domain
         /// </summary>
         [PublisherName("(GPG)")]
         GooglePlayGames,
+
+        /// <summary>
+        /// Not known yet: the launcher's context holds this until its publisher is set.
+        /// </summary>
+        Unknown,
     }
 
     /// <summary>

@@ -29,11 +29,6 @@ namespace Formula.Domain
             return locale.GetAttribute<LanguagePakCodeAttribute>()?.Code ?? locale.GetCode();
         }
 
-        public static string GetCountry(this Locale locale)
-        {
-            return locale.GetAttribute<CountryAttribute>()?.Country;
-        }
-
         /// <summary>
         /// The ISO country code: the CountryCode of the two-letter members, otherwise the region
         /// part of the LocaleCode ("ko-KR" gives "KR"); null when neither is there.

@@ -14,11 +14,6 @@ namespace DataStructures
         private readonly List<T> _items = new List<T>();
         private readonly object _sync = new object();
 
-        public int Count
-        {
-            get { lock (_sync) { return _items.Count; } }
-        }
-
         public void Add(T item)
         {
             lock (_sync)

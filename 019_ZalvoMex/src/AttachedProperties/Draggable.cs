@@ -1,4 +1,3 @@
-using Formula.Core.System;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -1,5 +1,4 @@
 using Formula.Core;
-using Formula.Core.System;
 using Formula.Services.Log;
 using ZalvoMex.Handlers;
 using System.Windows;

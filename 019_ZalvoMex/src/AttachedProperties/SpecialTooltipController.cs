@@ -1,4 +1,3 @@
-using Formula.Core.System;
 using System.Collections.Concurrent;
 using System.Windows;
 using System.Windows.Media.Animation;

@@ -1,10 +1,10 @@
+using System.Windows.Interactivity;
 using MahApps.Metro.Controls;
 using ReactiveUI;
 using System.Reactive.Linq;
 using System.Reactive.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls.Primitives;
-using System.Windows.Interactivity;
 using System.Windows.Media.Animation;
 
 namespace ZalvoMex.Behaviours
@@ -36,5 +36,17 @@ namespace ZalvoMex.Behaviours
         /// a behavior with no bindings uses these values.
         /// </summary>
         private bool _isAnimating = false;
+
+        public double Duration
+        {
+            get => (double)GetValue(DurationProperty);
+            set => SetValue(DurationProperty, value);
+        }
+
+        public double LeastBand
+        {
+            get => (double)GetValue(LeastBandProperty);
+            set => SetValue(LeastBandProperty, value);
+        }
     }
 }

@@ -1,7 +1,7 @@
+using System.Windows.Interactivity;
 using ZalvoMex.Controls;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Interactivity;
 using System.Windows.Threading;
 
 namespace ZalvoMex.Behaviours

@@ -1,4 +1,4 @@
-using ZalvoMex.Extensions;
+using System.Windows.Interactivity;
 using ReactiveUI;
 using System;
 using System.Collections.Generic;
@@ -6,7 +6,6 @@ using System.Reactive.Linq;
 using System.Reactive.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Interactivity;
 
 namespace ZalvoMex.Behaviours
 {

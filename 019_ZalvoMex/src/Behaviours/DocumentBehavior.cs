@@ -1,7 +1,7 @@
+using System.Windows.Interactivity;
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Interactivity;
 
 namespace ZalvoMex.Behaviours
 {

@@ -1,7 +1,7 @@
+using System.Windows.Interactivity;
 using System;
 using System.Reactive.Disposables;
 using System.Windows;
-using System.Windows.Interactivity;
 using System.Windows.Media.Animation;
 
 using ZalvoMex.Models.GameCard;

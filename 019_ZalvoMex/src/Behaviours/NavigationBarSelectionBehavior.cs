@@ -1,8 +1,7 @@
-using ZalvoMex.Events;
+using System.Windows.Interactivity;
 using ZalvoMex.Models;
 using ReactiveUI;
 using System.Windows;
-using System.Windows.Interactivity;
 
 namespace ZalvoMex.Behaviours
 {

@@ -1,9 +1,8 @@
-using ZalvoMex.Extensions;
+using System.Windows.Interactivity;
 using ReactiveUI;
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Interactivity;
 
 namespace ZalvoMex.Behaviours
 {

@@ -1,8 +1,8 @@
+using System.Windows.Interactivity;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Interactivity;
 
 namespace ZalvoMex.Behaviours
 {

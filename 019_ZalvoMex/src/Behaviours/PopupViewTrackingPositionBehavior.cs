@@ -1,8 +1,8 @@
+using System.Windows.Interactivity;
 using ZalvoMex.Controls;
 using System.Reactive;
 using System.Reactive.Linq;
 using System.Windows;
-using System.Windows.Interactivity;
 
 namespace ZalvoMex.Behaviours
 {

@@ -1,4 +1,4 @@
-using ZalvoMex.Extensions;
+using System.Windows.Interactivity;
 using ZalvoMex.Services;
 using ZalvoMex.ViewModels;
 using ReactiveUI;
@@ -7,7 +7,6 @@ using System.Reactive.Linq;
 using System.Reactive.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Interactivity;
 
 namespace ZalvoMex.Behaviours
 {

@@ -1,12 +1,11 @@
+using System.Windows.Interactivity;
 using MahApps.Metro.Controls;
-using ZalvoMex.Extensions;
 using ReactiveUI;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
 using System.Reactive.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Interactivity;
 using static System.Windows.Controls.Dock;
 
 namespace ZalvoMex.Behaviours

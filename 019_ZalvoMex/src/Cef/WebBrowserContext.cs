@@ -1,6 +1,5 @@
 using CefSharp;
 using log4net;
-using ZalvoMex.Containers;
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -34,5 +33,23 @@ namespace ZalvoMex.Cef
         /// </summary>
         /// <param name="configAction"></param>
         protected abstract void ConfigureCore(Action<IWebBrowser> configAction);
+
+        /// <summary>
+        /// Disposes the browser this context made.
+        /// </summary>
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        protected virtual void Dispose(bool disposing)
+        {
+            if (!disposing)
+                return;
+
+            _browser?.Dispose();
+            _browser = null;
+        }
     }
 }

@@ -1,6 +1,5 @@
 using CefSharp;
 using ZalvoMex.Cef.CefHandlers;
-using ZalvoMex.Services.Blocker;
 using System.Windows;
 
 namespace ZalvoMex.Cef

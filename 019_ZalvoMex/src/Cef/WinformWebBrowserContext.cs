@@ -1,13 +1,9 @@
 using CefSharp;
-using CefSharp.WinForms;
 using log4net;
 using ZalvoMex.Cef.CefHandlers;
-using ZalvoMex.Containers;
-using ZalvoMex.Core.Resources;
 using ZalvoMex.Helpers;
 using System;
 using System.Windows;
-using System.Windows.Forms.Integration;
 
 namespace ZalvoMex.Cef
 {

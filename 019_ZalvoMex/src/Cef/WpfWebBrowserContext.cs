@@ -1,11 +1,8 @@
 using CefSharp;
 using log4net;
 using ZalvoMex.Cef.CefHandlers;
-using ZalvoMex.Core.Diagnostics;
-using ZalvoMex.Events;
 using ZalvoMex.Services;
 using ZalvoMex.Services.WebService;
-using PurpleFramework.Services;
 using System.Reactive.Concurrency;
 using System.Reactive.Disposables;
 using System.Reactive.Linq;
@@ -13,7 +10,6 @@ using System.Reactive.Subjects;
 using System.Windows;
 using System.Windows.Controls;
 using Splat;
-using static PurpleFramework.Extensions.IDisposableExtensions;
 
 namespace ZalvoMex.Cef
 {

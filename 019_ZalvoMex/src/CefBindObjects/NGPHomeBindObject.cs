@@ -1,12 +1,10 @@
 using ZalvoMex.Models;
 using ZalvoMex.Models.GameCard;
-using ZalvoMex.Models.Slide;
 using ZalvoMex.Services;
 using ZalvoMex.Services.Agent;
 using ZalvoMex.Services.Game;
 using ZalvoMex.Services.Menu;
 using ZalvoMex.Services.WebService;
-using ZalvoMex.StaticValues;
 using ZalvoMex.Views;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;

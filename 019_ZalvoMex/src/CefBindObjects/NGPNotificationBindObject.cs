@@ -1,6 +1,4 @@
 using ZalvoMex.Services.Menu;
-using ZalvoMex.Services.Notification;
-using ZalvoMex.Services.Popup;
 using ZalvoMex.Services.WebService;
 
 namespace ZalvoMex.CefBindObjects

@@ -1,6 +1,4 @@
 using ZalvoMex.Models;
-using ZalvoMex.StaticValues;
-using PurpleStyles.Converters;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -11,5 +9,10 @@ namespace ZalvoMex.Controls
     /// </summary>
     public partial class DisabledUpdateCenterTooltip : UserControl
     {
+        public DisabledUpdateCenterTooltip()
+        {
+            InitializeComponent();
+        }
+
     }
 }

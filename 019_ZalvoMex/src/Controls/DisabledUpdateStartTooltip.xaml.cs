@@ -1,5 +1,4 @@
 using ZalvoMex.Models;
-using PurpleStyles.Converters;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -10,5 +9,10 @@ namespace ZalvoMex.Controls
     /// </summary>
     public partial class DisabledUpdateStartTooltip : UserControl
     {
+        public DisabledUpdateStartTooltip()
+        {
+            InitializeComponent();
+        }
+
     }
 }

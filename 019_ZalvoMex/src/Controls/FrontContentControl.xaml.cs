@@ -11,5 +11,10 @@ namespace ZalvoMex.Controls
     /// </summary>
     public partial class FrontContentControl : UserControl
     {
+        public FrontContentControl()
+        {
+            InitializeComponent();
+        }
+
     }
 }

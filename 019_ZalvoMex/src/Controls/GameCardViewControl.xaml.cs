@@ -7,7 +7,6 @@ using System.Reactive.Linq;
 using System.Reactive.Subjects;
 using System.Windows;
 using System.Windows.Controls;
-using CardItem = ZalvoMex.Models.GameCard.CardItem;
 
 namespace ZalvoMex.Controls
 {
@@ -16,6 +15,11 @@ namespace ZalvoMex.Controls
     /// </summary>
     public partial class GameCardViewControl : UserControl, IGameCardBackgroundConvertibleControl
     {
+        public GameCardViewControl()
+        {
+            InitializeComponent();
+        }
+
         public static readonly DependencyProperty ItemContainerStyleProperty =
             DependencyProperty.Register("ItemContainerStyle", typeof(Style), typeof(GameCardViewControl), new PropertyMetadata());
 

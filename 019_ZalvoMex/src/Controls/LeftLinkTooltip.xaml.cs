@@ -9,6 +9,11 @@ namespace ZalvoMex.Controls
     /// </summary>
     public partial class LeftLinkTooltip : UserControl
     {
+        public LeftLinkTooltip()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Starts null until bound, as does LinkText.
         /// </summary>

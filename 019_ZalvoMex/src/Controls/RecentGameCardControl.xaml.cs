@@ -10,6 +10,11 @@ namespace ZalvoMex.Controls
     /// </summary>
     public partial class RecentGameCardControl : UserControl
     {
+        public RecentGameCardControl()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Defaults to false.
         /// </summary>

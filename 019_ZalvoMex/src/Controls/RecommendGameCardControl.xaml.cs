@@ -1,7 +1,4 @@
-using ZalvoMex.Extensions;
 using ZalvoMex.Models.GameCard;
-using ZalvoMex.StaticValues;
-using PurpleFramework.StaticValues;
 using ReactiveUI;
 using System.Windows;
 using System.Windows.Controls;
@@ -13,6 +10,11 @@ namespace ZalvoMex.Controls
     /// </summary>
     public partial class RecommendGameCardControl : UserControl
     {
+        public RecommendGameCardControl()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Same value, 1462, as MediumWindowWidth in GameCardViewControl. Keep the two in step.
         /// </summary>

@@ -3,21 +3,16 @@ using System.Windows;
 using System.Windows.Controls;
 using ZalvoMex.Models;
 using Formula.View.Core;
-using Splat.Autofac.Extensions;
 using Autofac.Features.Indexed;
 using System.Reactive.Linq;
 using ReactiveUI;
 using ZalvoMex.ViewModels;
-using PurpleFramework.ViewModels.Page;
 using Autofac;
 using Splat;
 using ZalvoMex.Services;
-using ZalvoMex.StaticValues;
 using System.Collections;
 using System.Collections.Generic;
-using Formula.View.Core.Extensions;
 using ZalvoMex.Behaviours;
-using Formula.View.Core.Base;
 // ReSharper disable InconsistentNaming
 
 namespace ZalvoMex.Controls
@@ -28,6 +23,11 @@ namespace ZalvoMex.Controls
     /// </summary>
     public partial class TabControl : UserControl
     {
+        public TabControl()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// The callback is the only metadata argument, so the default items source is null.
         /// </summary>

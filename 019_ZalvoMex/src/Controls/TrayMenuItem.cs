@@ -1,4 +1,3 @@
-using ZalvoMex.Services.Localization;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Forms;
 using MenuItem = System.Windows.Forms.MenuItem;

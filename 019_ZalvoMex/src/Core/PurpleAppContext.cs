@@ -1,3 +1,4 @@
+using ZalvoMex.Handlers;
 using System.Collections.Generic;
 using Formula.Core;
 using Formula.Core.Handlers;

@@ -22,5 +22,22 @@ namespace ZalvoMex.Handlers
         private IPurpleOnService _purpleOnService;
 
         public event EventHandler<TokenSignInInfo> RequestAutoLogin;
+
+        public AutoLoginHandler(Lazy<ILogHandler> lazyLogHandler, Lazy<IPurpleOnService> lazyPurpleOnService)
+        {
+            _disposable = new CompositeDisposable();
+            _lazyLogHandler = lazyLogHandler;
+            _lazyPurpleOnService = lazyPurpleOnService;
+        }
+
+        public void Dispose()
+        {
+            if (_isDisposed)
+            {
+                return;
+            }
+            _isDisposed = true;
+            _disposable.Dispose();
+        }
     }
 }

@@ -27,5 +27,22 @@ namespace ZalvoMex.Handlers {
 
         #endregion
 
+        public PurpleOnAutoRunChangedHandler(Lazy<IPurpleOnService> lazyPurpleOnService) {
+            _lazyPurpleOnService = lazyPurpleOnService;
+        }
+
+        #region Methods --> Public
+
+        /// <summary>
+        /// Tells the PurpleOn agent the new auto-run setting.
+        /// </summary>
+        public override void Handle(bool newProperty) {
+            if (_purpleOnService == null) {
+                _purpleOnService = _lazyPurpleOnService.Value;
+            }
+            _purpleOnService.SendPurpleOnAutoRun(newProperty);
+        }
+
+        #endregion
     }
 }

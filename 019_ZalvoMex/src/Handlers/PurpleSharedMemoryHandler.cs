@@ -1,4 +1,6 @@
 using System;
+using Formula.Services.Log.Handlers;
+using Newtonsoft.Json;
 
 namespace ZalvoMex.Handlers {
     public class PurpleSharedMemoryHandler : SharedMemoryHandlerBase {
@@ -25,5 +27,49 @@ namespace ZalvoMex.Handlers {
 
         #endregion
 
+        public PurpleSharedMemoryHandler(ILogHandler logHandler) : base(logHandler) {
+        }
+
+        #region Methods --> Public
+
+        /// <summary>
+        /// Writes the value (a string as it is, anything else as JSON) under PURPLE_ plus the key;
+        /// the block of the previous write is released once the new one stands.
+        /// </summary>
+        public override bool Write<T>(T t, string key = null) {
+            string text = t as string ?? JsonConvert.SerializeObject(t);
+            IntPtr handle = WriteText(SharedMemoryPrefix + key, text, BufferSize);
+            if (handle == IntPtr.Zero) {
+                return false;
+            }
+            ReleasePreviousHandle();
+            _previousHandle = handle;
+            return true;
+        }
+
+        public override string Read(string key) {
+            return ReadText(SharedMemoryPrefix + key);
+        }
+
+        #endregion
+
+        #region Methods --> Protected
+
+        protected override void Dispose(bool disposing) {
+            ReleasePreviousHandle();
+        }
+
+        #endregion
+
+        #region Methods --> Private
+
+        private void ReleasePreviousHandle() {
+            if (_previousHandle != IntPtr.Zero) {
+                CloseHandle(_previousHandle);
+                _previousHandle = IntPtr.Zero;
+            }
+        }
+
+        #endregion
     }
 }

@@ -4,6 +4,11 @@ using ZalvoMex.Services;
 using ZalvoMex.Services.Game;
 using ZalvoMex.Services.PurpleOn;
 using ZalvoMex.Services.WebService;
+using System;
+using System.Runtime.InteropServices;
+using Formula.Data.Game;
+using ZalvoMex.Models;
+using Formula.Core.Helpers.Win32;
 
 namespace ZalvoMex.Handlers {
     /// <summary>
@@ -34,5 +39,85 @@ namespace ZalvoMex.Handlers {
 
         #endregion
 
+        public ReceiveMessageHandler(
+            IGameChecker gameChecker,
+            IGameRequestService gameRequestService,
+            ILogHandler logHandler,
+            INavigationViewContext navigationViewContext,
+            IPurpleOnService purpleOnService,
+            IWebContentsController webContentsController,
+            AppManager appManager,
+            ISystemTrayService systemTrayService) {
+            _gameChecker = gameChecker;
+            _gameRequestService = gameRequestService;
+            _logHandler = logHandler;
+            _navigationViewContext = navigationViewContext;
+            _purpleOnService = purpleOnService;
+            _webContentsController = webContentsController;
+            _appManager = appManager;
+            _systemTrayService = systemTrayService;
+        }
+
+        #region Methods --> Public
+
+        /// <summary>
+        /// Every window message arrives here; only the launcher's own ones and WM_COPYDATA (an app
+        /// group code sent by a second start of the launcher) are acted on.
+        /// </summary>
+        public void ReceiveMessage(Win32MessageCode messageCode, IntPtr wParam, IntPtr lParam) {
+            switch (messageCode) {
+                case Win32MessageCode.WM_USER_SET_FOREGROUND:
+                    _logHandler.WriteLog($"[{nameof(ReceiveMessage)}] {messageCode}");
+                    _systemTrayService.Normalize();
+                    break;
+                case Win32MessageCode.WM_USER_RUN_UPDATE:
+                    // wParam carries the game pod whose update was asked for.
+                    GamePods gamePod = (GamePods)wParam.ToInt32();
+                    _logHandler.WriteLog($"[{nameof(ReceiveMessage)}] {messageCode} {gamePod}");
+                    if (_gameChecker.CheckInstallation(gamePod)) {
+                        _gameRequestService.Request(new GamePodsCheckRequest(gamePod, null));
+                    }
+                    break;
+                case Win32MessageCode.WM_USER_PUSHCOMMAND:
+                    _logHandler.WriteLog($"[{nameof(ReceiveMessage)}] {messageCode} {_navigationViewContext.PushCommandUri}");
+                    _systemTrayService.Normalize();
+                    break;
+                case Win32MessageCode.WM_COPYDATA:
+                    string appGroupCode = ReadCopyData(lParam);
+                    _logHandler.WriteLog($"[{nameof(ReceiveMessage)}] {messageCode} {appGroupCode}");
+                    _systemTrayService.Normalize();
+                    if (!string.IsNullOrEmpty(appGroupCode) && appGroupCode != AppGroupCodeAll) {
+                        _navigationViewContext.SetCurrentMenu(appGroupCode);
+                    }
+                    break;
+            }
+        }
+
+        #endregion
+
+        #region Methods --> Private
+
+        /// <summary>
+        /// Reads the Unicode text of the COPYDATASTRUCT that lParam points to.
+        /// </summary>
+        private static string ReadCopyData(IntPtr lParam) {
+            if (lParam == IntPtr.Zero) {
+                return null;
+            }
+            CopyDataStruct copyData = Marshal.PtrToStructure<CopyDataStruct>(lParam);
+            if (copyData.lpData == IntPtr.Zero || copyData.cbData <= 0) {
+                return null;
+            }
+            return Marshal.PtrToStringUni(copyData.lpData, copyData.cbData / 2).TrimEnd('\0');
+        }
+
+        #endregion
+
+        [StructLayout(LayoutKind.Sequential)]
+        private struct CopyDataStruct {
+            public IntPtr dwData;
+            public int cbData;
+            public IntPtr lpData;
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using Splat;
+using Formula.Services.Log.Handlers;
 
 namespace ZalvoMex.Handlers {
     /// <summary>
@@ -14,5 +15,26 @@ namespace ZalvoMex.Handlers {
 
         #endregion
 
+        public RxExceptionHandler(IReadonlyDependencyResolver resolver) {
+            _resolver = resolver;
+        }
+
+        #region Methods --> Public
+
+        /// <summary>
+        /// Logs the exception through the log handler registered in the resolver, if any.
+        /// </summary>
+        public void OnNext(Exception value) {
+            _resolver.GetService<ILogHandler>()?.WriteException(value, nameof(RxExceptionHandler));
+        }
+
+        public void OnError(Exception error) {
+            OnNext(error);
+        }
+
+        public void OnCompleted() {
+        }
+
+        #endregion
     }
 }

@@ -1,12 +1,10 @@
-using Formula.Domain.Auths;
+using ZalvoMex.Models;
+using ZalvoMex.Services;
 using Formula.Services.Log.Handlers;
 using Formula.Services.ThirdPartySignIn;
 using Formula.View.Core;
 
 using ZalvoMex.Messages;
-using ZalvoMex.Services.Authentication;
-using ZalvoMex.SignMeans.ByFacebook;
-using ZalvoMex.Utils;
 using ZalvoMex.ViewModels;
 
 using ReactiveUI;

@@ -1,5 +1,6 @@
 using System.Windows;
 using Formula.Core.Handlers;
+using System.Windows.Media.Animation;
 
 namespace ZalvoMex.Handlers {
     public class StoryBoardBeginHandler : PropertyHandler<string> {
@@ -13,5 +14,21 @@ namespace ZalvoMex.Handlers {
 
         #endregion
 
+        public StoryBoardBeginHandler(FrameworkElement frameworkElement) {
+            _frameworkElement = frameworkElement;
+        }
+
+        #region Methods --> Public
+
+        /// <summary>
+        /// Begins the storyboard resource of the element that has the given name.
+        /// </summary>
+        public override void Handle(string newProperty) {
+            if (_frameworkElement.TryFindResource(newProperty) is Storyboard storyboard) {
+                storyboard.Begin(_frameworkElement);
+            }
+        }
+
+        #endregion
     }
 }

@@ -1,9 +1,8 @@
-using Formula.Domain.Auths;
+using ZalvoMex.Models;
+using ZalvoMex.Services;
 using Formula.View.Core;
 
 using ZalvoMex.Messages;
-using ZalvoMex.Services.Authentication;
-using ZalvoMex.SignMeans.ByFacebook;
 using ZalvoMex.ViewModels;
 
 using System.Reactive;
@@ -14,7 +13,6 @@ using System.Reactive.Subjects;
 using Formula.Services.Log.Handlers;
 using Formula.Services.ThirdPartySignIn;
 
-using ZalvoMex.Utils;
 
 using ReactiveUI;
 using Splat;

@@ -13,5 +13,16 @@ namespace ZalvoMex.Handlers {
 
         #endregion
 
+        public UseAlarmChangedHandler(IPurpleTalkSender purpleTalkSender) {
+            _purpleTalkSender = purpleTalkSender;
+        }
+
+        #region Methods --> Public
+
+        public override void Handle(bool newProperty) {
+            _purpleTalkSender.SetPushNotifyState(newProperty);
+        }
+
+        #endregion
     }
 }

@@ -22,5 +22,17 @@ namespace ZalvoMex.Infrastructure {
 
         #endregion
 
+        static AppCommandLine() {
+            _cachedEncryptedGamePodDictionary = new Dictionary<string, GamePods>();
+            _appCommandLineHelper = new AppCommandLineHelper<ExecutingOptions>();
+        }
+
+        /// <summary>
+        /// The first call parses the command line (the process's own when args is null); later
+        /// calls return the same options.
+        /// </summary>
+        public static ExecutingOptions GetOptions(string[] args = null) {
+            return _appCommandLineHelper.GetOptions(args);
+        }
     }
 }

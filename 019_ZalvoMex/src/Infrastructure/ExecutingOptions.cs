@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using CommandLine;
 using Formula.Core;
 using Formula.Data.Game;
 using Formula.Domain;
@@ -6,79 +7,79 @@ using Formula.Domain;
 namespace ZalvoMex.Infrastructure;
 
 /// <summary>
-/// Each property is bound to its switch through DisplayName. A switch that is not given leaves the
-/// type's default: false, null or the first enum value.
+/// Each property is bound to its switch through its Option long name. A switch that is not given
+/// leaves the type's default: false, null or the first enum value.
 /// </summary>
 public class ExecutingOptions {
     #region Public Fields
 
-    [DisplayName(ExecutingOptionNames.AppGroupCode)]
+    [Option(ExecutingOptionNames.AppGroupCode)]
     [Description("Specifies the app group code")]
     public string AppGroupCode { get; set; }
 
-    [DisplayName(ExecutingOptionNames.ClearCacheOption)]
+    [Option(ExecutingOptionNames.ClearCacheOption)]
     [Description("Clears cache")]
     public bool IsClearCacheOption { get; set; }
 
-    [DisplayName(ExecutingOptionNames.ClearStorageOption)]
+    [Option(ExecutingOptionNames.ClearStorageOption)]
     [Description("Clears storage")]
     public bool IsClearStorage { get; set; }
 
-    [DisplayName(ExecutingOptionNames.AutoRunOption)]
+    [Option(ExecutingOptionNames.AutoRunOption)]
     [Description("Runs as auto mode")]
     public bool IsAutoRunOption { get; set; }
 
-    [DisplayName(ExecutingOptionNames.RestartSignIn)]
+    [Option(ExecutingOptionNames.RestartSignIn)]
     [Description("Restart app when user signed in")]
     public bool IsRestartSignIn { get; set; }
 
-    [DisplayName(ExecutingOptionNames.Uninstall)]
+    [Option(ExecutingOptionNames.Uninstall)]
     [Description("Uninstalls App")]
     public bool IsUninstall { get; set; }
 
     /// <summary>
     /// Selects the service network, for example --service-network live.
     /// </summary>
-    [DisplayName(ExecutingOptionNames.ServiceNetwork)]
+    [Option(ExecutingOptionNames.ServiceNetwork)]
     [Description("Specifies the network for test purpose (--service-network live)")]
     public ServiceNetwork ServiceNetwork { get; set; }
 
-    [DisplayName(ExecutingOptionNames.GameDetail)]
+    [Option(ExecutingOptionNames.GameDetail)]
     [Description("Opens App with game detail view")]
     public string GameDetail { get; set; }
 
-    [DisplayName(ExecutingOptionNames.Account)]
+    [Option(ExecutingOptionNames.Account)]
     [Description("Specifies account for updating idToken (--account user@mail.example)")]
     public string Account { get; set; }
 
-    [DisplayName(ExecutingOptionNames.AutoLogin)]
+    [Option(ExecutingOptionNames.AutoLogin)]
     [Description("Specifies auto login of service")]
     public string AutoLogin { get; set; }
 
-    [DisplayName(ExecutingOptionNames.AccountMarketType)]
+    [Option(ExecutingOptionNames.AccountMarketType)]
     [Description("Specifies account market type")]
     public AccountMarketType AccountMarketType { get; set; }
 
-    [DisplayName(ExecutingOptionNames.AccountCompanyCode)]
+    [Option(ExecutingOptionNames.AccountCompanyCode)]
     [Description("Specifies account company code")]
     public CompanyCode AccountCompanyCode { get; set; }
 
-    [DisplayName(ExecutingOptionNames.AccountCountryCode)]
+    [Option(ExecutingOptionNames.AccountCountryCode)]
     [Description("Specifies account country code for CLI")]
     public string AccountCountryCode { get; set; }
 
-    [DisplayName(ExecutingOptionNames.Background)]
+    [Option(ExecutingOptionNames.Background)]
     [Description("Specifies whether running in background")]
     public bool IsBackground { get; set; }
 
     /// <summary>
     /// Game id given on the command line, stored as a game pod.
     /// </summary>
-    [DisplayName(ExecutingOptionNames.GameId)]
+    [Option(ExecutingOptionNames.GameId)]
     [Description("Specifies gameCode")]
     public GamePods GamePod { get; set; }
 
-    [DisplayName(ExecutingOptionNames.GPG)]
+    [Option(ExecutingOptionNames.GPG)]
     [Description("Specifies whether log gpg message")]
     public bool LogGpg { get; set; }
 

@@ -1,3 +1,4 @@
+using ZalvoMex.Handlers;
 using Formula.Core.Handlers;
 using Formula.Services.Log.Handlers;
 

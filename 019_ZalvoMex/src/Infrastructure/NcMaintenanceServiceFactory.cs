@@ -1,4 +1,6 @@
 using Formula.Services.Log.Handlers;
+using Formula.Services.Platform.Common;
+using Formula.Services.Platform.Services;
 
 namespace ZalvoMex.Infrastructure {
     public class NcMaintenanceServiceFactory : INcMaintenanceServiceFactory {
@@ -9,5 +11,16 @@ namespace ZalvoMex.Infrastructure {
 
         #endregion
 
+        public NcMaintenanceServiceFactory(ILogHandler logHandler) {
+            _logHandler = logHandler;
+        }
+
+        #region Methods --> Public
+
+        public INcMaintenanceService Create(string maintenanceServiceUri) {
+            return new NcMaintenanceService(_logHandler, maintenanceServiceUri, new ApiErrorHandler(_logHandler));
+        }
+
+        #endregion
     }
 }

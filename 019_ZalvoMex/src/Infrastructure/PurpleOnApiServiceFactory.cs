@@ -1,4 +1,3 @@
-using Formula.Services.Platform.Utils;
 using Formula.Services.Platform.Services;
 using ZalvoMex.Services.PurpleOn;
 

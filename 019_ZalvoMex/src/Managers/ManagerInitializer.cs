@@ -13,5 +13,16 @@ namespace ZalvoMex.Managers
         /// Receives the manager held in _manager.
         /// </summary>
         private readonly Action<T> _initializeAction;
+
+        public ManagerInitializer(T manager, Action<T> initializeAction)
+        {
+            this._manager = manager;
+            this._initializeAction = initializeAction;
+        }
+
+        public void Initialize()
+        {
+            this._initializeAction(this._manager);
+        }
     }
 }

@@ -1,12 +1,11 @@
+using ZalvoMex.Events;
 using System;
 using System.Net.NetworkInformation;
 using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.ComTypes;
 using Formula.Services.Log;
 using Formula.Services.Log.Handlers;
-using ZalvoMex.Events;
 using ZalvoMex.Services;
-using NETWORKLIST;
 
 namespace ZalvoMex.Managers
 {

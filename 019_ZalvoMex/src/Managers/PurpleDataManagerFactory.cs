@@ -1,6 +1,5 @@
 using ZalvoMex.Managers;
 using ZalvoMex.Services.Game;
-using Formula.Services.Platform.Models.Box;
 
 namespace ZalvoMex.Managers
 {

@@ -1,13 +1,7 @@
 using System;
 using Formula.Services.Log;
 using Formula.Services.Log.Handlers;
-using ZalvoMex.Services.Contents;
-using ZalvoMex.Services.Platform;
 using Formula.Updaters;
-using Formula.Updaters.TinyUpdate;
-using Formula.Updaters.TinyUpdate.Handlers;
-using Formula.Updaters.TinyUpdate.Handlers.Game;
-using Formula.Updaters.TinyUpdate.Handlers.Launcher;
 using ZalvoMex.Services;
 using ZalvoMex.Managers;
 
@@ -23,7 +17,7 @@ namespace ZalvoMex.Managers
         /// <summary>
         /// Holds updaters keyed through the generic Manager contract.
         /// </summary>
-        private readonly Lazy<IManager<TinyUpdater>> _lazyTinyUpdaterManager;
+        private readonly Lazy<IManager<Formula.Updaters.TinyUpdater>> _lazyTinyUpdaterManager;
         private readonly Lazy<IPurpleDataManager> _lazyPurpleDataManager;
         private readonly Lazy<ILogHandler> _lazyLogHandler;
     }

@@ -12,5 +12,24 @@ namespace ZalvoMex.Messages
         /// Not readonly, because IAuthResultMessage exposes a setter for Error.
         /// </summary>
         private string _error;
+
+        public AuthResultMessageBase(string accountMarketName, string error = null)
+        {
+            this._accountMarketName = accountMarketName;
+            this._error = error;
+        }
+
+        public string AccountMarketName => this._accountMarketName;
+
+        /// <summary>
+        /// A result without an error is a success.
+        /// </summary>
+        public bool IsSuccess => string.IsNullOrEmpty(this._error);
+
+        public string Error
+        {
+            get => this._error;
+            set => this._error = value;
+        }
     }
 }

@@ -1,4 +1,3 @@
-using Formula.Domain.Auths;
 using ZalvoMex.Models;
 
 namespace ZalvoMex.Messages

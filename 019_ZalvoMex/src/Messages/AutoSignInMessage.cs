@@ -1,6 +1,5 @@
 using System;
 using Formula.Domain;
-using ZalvoMex.Infrastructures;
 using ZalvoMex.Models;
 
 namespace ZalvoMex.Messages

@@ -1,4 +1,3 @@
-using Formula.Domain.Auths;
 using ZalvoMex.Models;
 
 namespace ZalvoMex.Messages
@@ -9,5 +8,20 @@ namespace ZalvoMex.Messages
         /// Service type carried with the auth result; not readonly.
         /// </summary>
         private string _serviceType;
+
+        public PlatformIntegrationAgreementResultMessage(string serviceType, string error = null)
+        {
+            this._serviceType = serviceType;
+            this.Error = error;
+        }
+
+        public string ServiceType => this._serviceType;
+
+        /// <summary>
+        /// A result without an error is a success.
+        /// </summary>
+        public bool IsSuccess => string.IsNullOrEmpty(this.Error);
+
+        public string Error { get; set; }
     }
 }

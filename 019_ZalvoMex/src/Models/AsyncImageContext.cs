@@ -4,7 +4,6 @@ using System.Windows.Media.Imaging;
 
 using ReactiveUI;
 
-using ZalvoMex.Extensions;
 
 namespace ZalvoMex.Models
 {

@@ -6,7 +6,6 @@ using Formula.Services.Platform.Data.Contents;
 
 using ReactiveUI;
 
-using ZalvoMex.Notifications;
 using ZalvoMex.Services;
 
 namespace ZalvoMex.Models
@@ -44,5 +43,12 @@ namespace ZalvoMex.Models
         /// Stays apart from _hasNotification, so a kept badge can outlast one-time ones.
         /// </summary>
         private bool _hasKeepNotification;
+
+        /// <summary>
+        /// No subscription is held by this class's own fields, so there is nothing to release yet.
+        /// </summary>
+        public void Dispose()
+        {
+        }
     }
 }

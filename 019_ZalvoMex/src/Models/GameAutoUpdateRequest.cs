@@ -6,5 +6,12 @@ namespace ZalvoMex.Models
     public class GameAutoUpdateRequest : IGameRequest
     {
         private readonly string _gameId;
+
+        public GameAutoUpdateRequest(string gameId)
+        {
+            this._gameId = gameId;
+        }
+
+        public string GameId => this._gameId;
     }
 }

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Formula.Core.Services;
-using Formula.Domain.Games;
 using Formula.Security;
 
 namespace ZalvoMex.Models

@@ -1,8 +1,6 @@
 using Formula.Domain;
 using Formula.Data.Game;
-using ZalvoMex.Services.Platform;
 using Formula.Services.Platform.Helpers;
-using Formula.Updaters.TinyUpdate;
 
 namespace ZalvoMex.Models
 {

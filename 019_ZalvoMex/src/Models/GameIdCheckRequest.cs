@@ -6,5 +6,12 @@ namespace ZalvoMex.Models
     public class GameIdCheckRequest : IGameRequest
     {
         private readonly string _similarGameId;
+
+        public GameIdCheckRequest(string similarGameId)
+        {
+            this._similarGameId = similarGameId;
+        }
+
+        public string GameId => this._similarGameId;
     }
 }

@@ -1,4 +1,3 @@
-using Formula.Data.Definitions;
 using ReactiveUI;
 
 namespace ZalvoMex.Models

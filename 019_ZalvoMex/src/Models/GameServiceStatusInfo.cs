@@ -9,5 +9,15 @@ namespace ZalvoMex.Models
     {
         private readonly GameServiceStatus _gameStatus;
         private readonly PlayStatus _playStatus;
+
+        public GameServiceStatusInfo(GameServiceStatus gameStatus, PlayStatus playStatus)
+        {
+            _gameStatus = gameStatus;
+            _playStatus = playStatus;
+        }
+
+        public GameServiceStatus GameStatus => _gameStatus;
+
+        public PlayStatus PlayStatus => _playStatus;
     }
 }

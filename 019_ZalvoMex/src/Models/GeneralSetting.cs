@@ -8,7 +8,6 @@ using Formula.Data.Game;
 using Formula.Updaters;
 
 using Formula.Domain;
-using Formula.Services.Platform.Data.Notification;
 
 using Newtonsoft.Json;
 

@@ -1,5 +1,6 @@
 using Formula.Data.Game;
 using Formula.Services.Platform.Data.Partners;
+using GameInfo = Formula.Services.Platform.Data.Partners.GameInfo;
 
 using ReactiveUI;
 

@@ -8,5 +8,18 @@ namespace ZalvoMex.Models
         private readonly int _error;
         private readonly bool _needAgreement;
         private readonly bool _isSuccess;
+
+        public PlatformIntegrationAgreementResult(bool isSuccess, int error, bool needAgreement)
+        {
+            this._isSuccess = isSuccess;
+            this._error = error;
+            this._needAgreement = needAgreement;
+        }
+
+        public bool IsSuccess => this._isSuccess;
+
+        public int Error => this._error;
+
+        public bool NeedAgreement => this._needAgreement;
     }
 }

@@ -1,4 +1,3 @@
-using PurpleStyles.Styles;
 using ReactiveUI;
 using System.Reactive;
 using System.Windows;

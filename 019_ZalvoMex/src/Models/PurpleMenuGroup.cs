@@ -2,21 +2,13 @@ using System;
 using System.Reactive;
 using System.Reactive.Linq;
 using Formula.Data.Menu;
-using Formula.Services.Platform.Managers;
-using Formula.Services.Platform.Models.Box;
-using ZalvoMex.Services.Contents;
-using ZalvoMex.Services.Managers;
 
 using ReactiveUI;
 
 using ZalvoMex.Managers;
-using ZalvoMex.Services.Platform;
 using ZalvoMex.Services.Game;
-using ZalvoMex.Notifications;
 
 using Formula.Services.Platform;
-using Formula.Services.Platform.Data.Launcher;
-using Formula.Extensions;
 
 using DynamicData.Binding;
 

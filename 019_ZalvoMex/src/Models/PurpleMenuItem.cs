@@ -7,7 +7,6 @@ using ReactiveUI;
 using ReactiveUI.Legacy;
 using Formula.Domain;
 
-using Formula.Extensions;
 
 namespace ZalvoMex.Models
 {
@@ -100,5 +99,34 @@ namespace ZalvoMex.Models
         /// Current badge dot records.
         /// </summary>
         private IEnumerable<string> curBadgeDotRecords;
+
+        public string Id
+        {
+            get => this._id;
+            set => this.RaiseAndSetIfChanged(ref this._id, value);
+        }
+
+        public bool IsDragging
+        {
+            get => this._isDragging;
+            set => this.RaiseAndSetIfChanged(ref this._isDragging, value);
+        }
+
+        public bool IsSelectable
+        {
+            get => this._isSelectable;
+            set => this.RaiseAndSetIfChanged(ref this._isSelectable, value);
+        }
+
+        public bool IsSelectionEnable
+        {
+            get => this._isSelectionEnable;
+            set => this.RaiseAndSetIfChanged(ref this._isSelectionEnable, value);
+        }
+
+        public bool Equals(PurpleMenuItem other)
+        {
+            return other != null && this._id == other._id;
+        }
     }
 }

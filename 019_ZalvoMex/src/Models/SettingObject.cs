@@ -1,5 +1,5 @@
-using System;
 using ZalvoMex.Events;
+using System;
 using Newtonsoft.Json;
 using ReactiveUI;
 

@@ -1,12 +1,13 @@
 using System;
 using System.Reactive.Linq;
-using Anonymous;
 using ZalvoMex.Managers;
 using ZalvoMex.Models.GameUsers;
 using ZalvoMex.Services.Game;
 using ZalvoMex.Services.GameService;
 using ZalvoMex.Services.SignIn;
 using ReactiveUI;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace ZalvoMex.Models
 {
@@ -35,6 +36,42 @@ namespace ZalvoMex.Models
             this.UpdateAvailability(this._subUser);
             // Streaming state is seeded from the monitor's current list at construction.
             this.UpdateIsStreaming(Singleton<GameStreamingMonitor>.Instance.StreamingUsers);
+        }
+
+        public bool IsAvailable
+        {
+            get => this._isAvailable;
+            private set => this.RaiseAndSetIfChanged(ref this._isAvailable, value);
+        }
+
+        public bool IsStreaming
+        {
+            get => this._isStreaming;
+            private set => this.RaiseAndSetIfChanged(ref this._isStreaming, value);
+        }
+
+        /// <summary>
+        /// Only a signed-in sub-user that is not streaming can be registered for play.
+        /// </summary>
+        public bool CanRegister
+        {
+            get => this._canRegister;
+            private set => this.RaiseAndSetIfChanged(ref this._canRegister, value);
+        }
+
+        /// <summary>
+        /// Marks the sub-user as streaming when its user id is in the monitor's list.
+        /// </summary>
+        public void UpdateIsStreaming(IEnumerable<string> streamingUsers)
+        {
+            this.IsStreaming = streamingUsers.Contains(this._subUser.Info?.UserId);
+            this.CanRegister = this.IsAvailable && !this.IsStreaming;
+        }
+
+        private void UpdateAvailability(SubUser subUser)
+        {
+            this.IsAvailable = subUser.IsLogged;
+            this.CanRegister = this.IsAvailable && !this.IsStreaming;
         }
     }
 }

@@ -69,5 +69,51 @@ namespace ZalvoMex.Models
                 return this._additionalMessage;
             }
         }
+
+        public ToastMessageViewType ToastMessageViewType
+        {
+            get => this._viewType;
+            set => this._viewType = value;
+        }
+
+        public ToastMessageImageType ToastMessageImageType
+        {
+            get => this._imageType;
+            set => this._imageType = value;
+        }
+
+        string IToastMessage.Title
+        {
+            get => this._title;
+            set => this._title = value;
+        }
+
+        string IToastMessage.Message
+        {
+            get => this._message;
+            set => this._message = value;
+        }
+
+        public string ImageUri { get; set; }
+
+        public string Sound { get; set; }
+
+        /// <summary>
+        /// A click on the toast runs the primary action.
+        /// </summary>
+        public Action ClickAction
+        {
+            get => this._primaryAction;
+            set => this._primaryAction = value;
+        }
+
+        /// <summary>
+        /// The settings entry runs the secondary action.
+        /// </summary>
+        public Action SettingAction
+        {
+            get => this._secondaryAction;
+            set => this._secondaryAction = value;
+        }
     }
 }

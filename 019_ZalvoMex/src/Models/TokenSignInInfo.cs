@@ -1,8 +1,4 @@
-using Anonymous;
 using Formula.Domain;
-using Formula.Extensions;
-using ZalvoMex.Composition.Constants;
-using ZalvoMex.Extensions;
 
 namespace ZalvoMex.Models
 {

@@ -20,5 +20,10 @@ namespace ZalvoMex.Models
                 return this._uri;
             }
         }
+
+        public bool Equals(TopBannerItem other)
+        {
+            return other != null && this._id == other._id;
+        }
     }
 }

@@ -22,7 +22,7 @@ namespace ZalvoMex.Models
             }
             set
             {
-                this.RaiseAndSetIfChanged<double>(ref this._progress, value, "Progress");
+                this.RaiseAndSetIfChanged(ref this._progress, value, "Progress");
             }
         }
 
@@ -37,7 +37,7 @@ namespace ZalvoMex.Models
             }
             set
             {
-                this.RaiseAndSetIfChanged<UpdateTaskStatus>(ref this._updateTaskStatus, value, "UpdateTaskStatus");
+                this.RaiseAndSetIfChanged(ref this._updateTaskStatus, value, "UpdateTaskStatus");
             }
         }
     }

@@ -5,6 +5,7 @@ namespace ZalvoMex.Models
     /// </summary>
     public enum UpdateType
     {
+        None,
         Default,
         RequiredLevelUpdate,
         RemainingLevelUpdate,

@@ -1,16 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using Anonymous;
 using Formula.Data;
 using Formula.Data.Game;
 using Formula.Domain;
-using Formula.Extensions.Collection;
 using Formula.Services.Platform.Data;
-using ZalvoMex.Constants;
-using ZalvoMex.Extensions;
 using ZalvoMex.Services.Game;
-using ZalvoMex.Services.GameService;
 using ZalvoMex.Services.SignIn;
 
 namespace ZalvoMex.Models
@@ -51,6 +46,14 @@ namespace ZalvoMex.Models
         private string _profileMessage;
         private string _region;
 
+        public string UserId
+        {
+            get
+            {
+                return this._userId;
+            }
+        }
+
         /// <summary>
         /// Account email, read-only.
         /// </summary>
@@ -68,6 +71,11 @@ namespace ZalvoMex.Models
             {
                 return this._name;
             }
+        }
+
+        public bool Equals(UserInfo other)
+        {
+            return other != null && this._userId == other._userId;
         }
     }
 }

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
-using Anonymous;
 using Formula.Data.Game;
 using ZalvoMex.Models.Comparers;
-using ZalvoMex.Services.GameService;
 
 namespace ZalvoMex.Models
 {

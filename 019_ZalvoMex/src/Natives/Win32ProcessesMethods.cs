@@ -1,7 +1,3 @@
-using Anonymous;
-using Formula.Interop.Windows.DiagnosticVerificationModel;
-using Formula.Interop.Windows.DiagnosticVerificationModel.Extensions;
-using Formula.Interop.Windows.DiagnosticVerificationModel.Models;
 using System;
 using System.Diagnostics;
 using System.Runtime.InteropServices;

@@ -1,12 +1,9 @@
 using System.Windows.Controls;
-using Purple.Api;
 using System.Windows;
-using Purple.Helpers;
 using Purple.ViewModels;
 using Autofac;
 using Formula.Services.Platform;
 using Formula.Services.Log;
-using Purple.DataModels;
 using MahApps.Metro.Controls;
 using System.Web;
 
@@ -17,5 +14,10 @@ namespace Purple
     /// </summary>
     public partial class frmBaseForm : BaseSecureForm
     {
+        public frmBaseForm()
+        {
+            InitializeComponent();
+        }
+
     }
 }

@@ -3,11 +3,8 @@ using Formula;
 using Formula.Controller;
 using Formula.Services.Platform;
 using Formula.Services.Log;
-using Purple.Helpers;
 using Purple.ViewModels;
-using Purple.DataModels;
 using Microsoft.Win32;
-using Surface.Api;
 using Formula.Storage;
 
 namespace Purple

@@ -1,12 +1,6 @@
-using Anonymous;
 using Formula.Services.Log.Handlers;
 using Formula.Storage;
-using ZalvoMex.Data.Converters;
 using ZalvoMex.Models;
-using ZalvoMex.Options;
-using ZalvoMex.Services.GameUpdatePopup;
-using ZalvoMex.Services.GameUpdatePopup.Creator;
-using ZalvoMex.Services.SignIn.UserSettings;
 using PurpleStyles;
 using System.Net.Http;
 using System.Text.Json;

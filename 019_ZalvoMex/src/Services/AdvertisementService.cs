@@ -1,9 +1,6 @@
-using Anonymous;
 using Formula.Services.Log.Handlers;
 using Formula.Storage;
 using ZalvoMex.Handlers;
-using ZalvoMex.Utils;
-using ZalvoMex.Utils.Intersections;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
 using System.Runtime.CompilerServices;

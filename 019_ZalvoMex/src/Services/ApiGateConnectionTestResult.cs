@@ -1,6 +1,5 @@
 using Formula.Services.Log.Handlers;
 using Formula.Services.Platform.Data;
-using ZalvoMex.Services.Web.Http;
 using System;
 using System.Net.Http;
 

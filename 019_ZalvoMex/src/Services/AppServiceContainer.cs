@@ -1,7 +1,6 @@
 using Formula.Services.Log.Handlers;
 using Formula.Services.Platform.Services;
 using Formula.View.Core;
-using ZalvoMex.Composition.Constants;
 using ZalvoMex.Handlers;
 using ZalvoMex.Infrastructure;
 

@@ -1,16 +1,11 @@
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using Formula.Core.Extensions;
-using Formula.Extensions.Types;
-using Formula.IO;
-using ZalvoMex.Composition.Constants;
 using ZalvoMex.Core.Enums;
 using ZalvoMex.Handlers;
 using ZalvoMex.Models;
 using ZalvoMex.Models.GameUsers;
-using ZalvoMex.Services.Char;
 using ZalvoMex.Services.Game;
-using ShellProg = Formula.IO.ShellProg;
 
 namespace ZalvoMex.Services
 {
@@ -39,6 +34,15 @@ namespace ZalvoMex.Services
                 this.InitializeGeneralSetting();
                 return this._generalSetting;
             }
+        }
+
+        /// <summary>
+        /// Takes the stored general setting, or a fresh one, on first use.
+        /// </summary>
+        private void InitializeGeneralSetting()
+        {
+            if (_generalSetting == null)
+                _generalSetting = _appSettingService.GetSetting<GeneralSetting>();
         }
     }
 }

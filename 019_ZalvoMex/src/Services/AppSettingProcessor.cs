@@ -1,10 +1,8 @@
 using Formula.Services.Log.Handlers;
-using ZalvoMex.Composition.Constants;
 using ZalvoMex.Handlers;
 using ZalvoMex.Infrastructure;
 using ZalvoMex.Models.GameUsers;
 using ZalvoMex.Properties;
-using ZalvoMex.Services.Char;
 using ZalvoMex.Services.Dialog;
 using ZalvoMex.Services.Game;
 using Splat;

@@ -1,15 +1,9 @@
-using Anonymous;
 using AutoMapper;
-using Formula.Extensions.Collection;
-using Formula.Extensions.Linq;
 using Formula.Services.Log.Handlers;
 using Formula.Storage;
-using Formula.Storage.Extensions;
 using ZalvoMex.Infrastructure;
 using ZalvoMex.Models;
 using ZalvoMex.Properties;
-using PurpleStyles.Extensions.Reactive;
-using PurpleStyles.Extensions.Threading.Tasks;
 using System.Collections.Concurrent;
 using System.Reactive.Disposables;
 using System.Reactive.Linq;
@@ -27,5 +21,21 @@ namespace ZalvoMex.Services
         private readonly IFileStorageService _fileStorageService;
         private readonly ILogHandler _logHandler;
         private readonly IMapper _mapper;
+
+        public AppSettingService(IFileStorageService fileStorageService, ILogHandler logHandler)
+        {
+            _fileStorageService = fileStorageService;
+            _logHandler = logHandler;
+            _currentSettings = new ConcurrentDictionary<string, SettingObject>();
+        }
+
+        /// <summary>
+        /// The current setting under a key (by default its type name): read once from file storage,
+        /// or a fresh one when none is stored.
+        /// </summary>
+        public T GetSetting<T>(string key = null) where T : SettingObject, new()
+        {
+            return (T)_currentSettings.GetOrAdd(key ?? typeof(T).Name, k => _fileStorageService.GetObjectOrDefaultValueSync(k, () => new T()));
+        }
     }
 }

@@ -1,10 +1,8 @@
 using Formula.Core.Types;
 using Formula.Services.Log.Handlers;
-using ZalvoMex.Composition.Constants;
 using ZalvoMex.Managers;
 using ZalvoMex.Services;
 using ZalvoMex.Services.Agent;
-using ZalvoMex.Services.AppGroups;
 using ZalvoMex.Services.Dialog;
 using ZalvoMex.Services.Modules;
 using ReactiveUI;

@@ -1,6 +1,5 @@
 using System;
 using System.Threading;
-using Anonymous;
 using Formula.Core.Extensions;
 using Formula.Core.Helpers;
 using Formula.Services.Log.Handlers;

@@ -6,7 +6,6 @@ using Formula.Core;
 using Formula.Services.Platform.Data;
 using Formula.Services.Platform.Exceptions;
 using Formula.Services.Platform.Sts.Data;
-using Formula.Services.Platform.Sts.Exceptions;
 using ZalvoMex.Infrastructure;
 
 namespace ZalvoMex.Services

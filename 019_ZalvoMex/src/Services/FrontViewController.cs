@@ -4,7 +4,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using Formula.Services.Log.Handlers;
 using ZalvoMex.ViewModels;
-using ZalvoMex.ViewModels.Abstract;
 
 namespace ZalvoMex.Services
 {

@@ -1,13 +1,7 @@
-using Formula.Autofac;
 using Formula.Core;
-using Formula.Core.Network.Enum;
-using Formula.Data.Enums;
 using Formula.Data.Extensions;
 using Formula.Domain;
-using Formula.Manuals.Interface;
 using Formula.Services.Log.Handlers;
-using Formula.Services.Log.Infos;
-using ZalvoMex.Enums;
 using ZalvoMex.Models;
 using ZalvoMex.Models.GameUsers;
 using ZalvoMex.Services.Game;

@@ -1,10 +1,7 @@
-using Formula.Core.Network.Enum;
 using Formula.Data.Game;
 using Formula.Data.Launcher;
 using Formula.Data.Models;
 using Formula.Services.Log.Handlers;
-using Formula.Services.Log.Infos;
-using ZalvoMex.Core.Exceptions;
 using ZalvoMex.Services.Game;
 
 namespace ZalvoMex.Services

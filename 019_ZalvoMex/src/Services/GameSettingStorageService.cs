@@ -1,9 +1,7 @@
-using Formula.Core.Network.Enum;
 using Formula.Data.Game;
 using Formula.Data.Launcher;
 using Formula.Data.Models;
 using Formula.Storage;
-using ZalvoMex.Helper;
 using ZalvoMex.Services.Game;
 
 namespace ZalvoMex.Services

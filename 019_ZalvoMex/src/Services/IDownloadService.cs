@@ -26,5 +26,15 @@ namespace ZalvoMex.Services
         Task<MemoryStream> DownloadFileToMemoryAsync(string downloadUri);
 
         Task<MemoryStream> DownloadFileToMemoryAsync(Uri downloadUri);
+
+        /// <summary>
+        /// Where a downloaded image of the category is kept.
+        /// </summary>
+        string GetImageFullPath(ContentCategory contentCategory, string imageName);
+
+        /// <summary>
+        /// Returns false rather than throwing when the file cannot be deleted.
+        /// </summary>
+        bool TryDeleteFile(string path);
     }
 }

@@ -1,4 +1,3 @@
-using Formula.States.Abstract;
 using Formula.States.Configuration;
 using ZalvoMex.Services.GameJobs;
 

@@ -5,6 +5,7 @@ using Formula.Domain;
 using Formula.Services.Platform.Data.Contents;
 using ZalvoMex.Models;
 using ZalvoMex.Core.Enums;
+using TopBannerItem = Formula.Services.Platform.Data.Contents.TopBannerItem;
 using Formula.Services.Platform.Data;
 
 namespace ZalvoMex.Services

@@ -1,5 +1,6 @@
 using System;
 using Formula.Domain;
+using ZalvoMex.Models;
 
 namespace ZalvoMex.Services
 {

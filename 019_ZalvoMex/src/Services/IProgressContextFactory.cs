@@ -2,7 +2,6 @@ using System.Reactive.Disposables;
 using System.Reactive.Subjects;
 using Formula.Services.Log.Handlers;
 using ZalvoMex.Services.Game;
-using ZalvoMex.Services.Updates;
 
 namespace ZalvoMex.Services
 {

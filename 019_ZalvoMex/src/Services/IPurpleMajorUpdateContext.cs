@@ -1,4 +1,3 @@
-using Formula.Core.Progress;
 
 using System.Reactive;
 using System.Reactive.Disposables;

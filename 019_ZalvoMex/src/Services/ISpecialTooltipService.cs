@@ -1,4 +1,5 @@
 using Formula.Services.Platform.Data;
+using Formula.Services.Platform.Data.Contents;
 
 namespace ZalvoMex.Services
 {

@@ -5,14 +5,10 @@ using Autofac;
 
 using Formula.Core.Extensions;
 using Formula.Domain;
-using Formula.Domain.Menu;
 using Formula.Services.Log.Handlers;
-using Formula.View.WPF.ViewModels;
 
-using ZalvoMex.Extensions;
 using ZalvoMex.Models;
 using ZalvoMex.Services.Game;
-using ZalvoMex.Views.Game;
 
 using ReactiveUI;
 

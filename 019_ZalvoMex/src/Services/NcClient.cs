@@ -4,11 +4,9 @@ using Autofac;
 
 using Formula.Data.Models;
 using Formula.Domain;
-using Formula.Infrastructure.LogB.Messages;
 using Formula.Infrastructure.Logging;
 using Formula.Services.Log.Handlers;
 using Formula.Services.Platform.Data;
-using Formula.Services.Platform.Data.Cloud;
 using Formula.Services.Platform.Data.Login;
 using Formula.Services.Platform.Services;
 using Formula.Services.Platform.Sts;

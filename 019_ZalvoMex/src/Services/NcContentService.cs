@@ -1,6 +1,5 @@
 using Autofac.Features.OwnedInstances;
 
-using Formula.Data.Content.Download;
 using Formula.Services.Log.Handlers;
 using Formula.Services.Platform.Services;
 using Formula.Storage;

@@ -4,7 +4,6 @@ using Formula.Services.Platform.Data;
 
 using ZalvoMex.Models;
 using ZalvoMex.Services.Menu;
-using ZalvoMex.ViewModels.Dialog;
 using Formula.Domain;
 using Formula.Core;
 

@@ -2,7 +2,6 @@ using System;
 
 using ZalvoMex.Managers;
 using ZalvoMex.Services.Game;
-using ZalvoMex.Views.Progress.DownloadItem;
 
 namespace ZalvoMex.Services
 {

@@ -1,12 +1,10 @@
 using Formula.Data.Game;
 using Formula.Data.Models;
 using Formula.Domain;
-using Formula.Domain.Game;
 using Formula.Services.Log.Handlers;
 using Formula.Services.Platform.Data;
 using Formula.Services.Platform.Services;
 
-using ZalvoMex.Models.App;
 using ZalvoMex.Services.Game;
 
 using PromotionInfo = ZalvoMex.Models.App.PromotionInfo;

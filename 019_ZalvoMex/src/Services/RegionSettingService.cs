@@ -6,7 +6,6 @@ using Formula.Data.Game;
 using Formula.Data.Models;
 using Formula.Domain;
 using Formula.Services.Log.Handlers;
-using Formula.Services.Platform.Data.Cloud;
 
 using Newtonsoft.Json;
 

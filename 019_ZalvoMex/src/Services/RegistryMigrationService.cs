@@ -1,8 +1,6 @@
 using Microsoft.Win32;
 
 
-using Formula.Core.Service;
-using Formula.Infrastructure.Apm;
 using Formula.Services.Log.Handlers;
 
 namespace ZalvoMex.Services

@@ -1,5 +1,4 @@
 using Formula.Services.Log.Handlers;
-using Formula.Services.Platform.Data.Cloud;
 
 using ZalvoMex.Handlers;
 

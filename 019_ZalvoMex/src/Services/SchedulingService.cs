@@ -25,7 +25,45 @@ namespace ZalvoMex.Services
         private System.Timers.Timer _gameStatusRefreshTimer;
         private System.Timers.Timer _selfUpdateTimer;
 
-        public event EventHandler GameStatusRefreshTimerElapsed;
-        public event EventHandler SelfUpdateTimerElapsed;
+        public event EventHandler OccurredGameStatusRefreshTimer;
+        public event EventHandler OccurredSelfUpdateTimer;
+
+        public SchedulingService(ILogHandler logHandler, double gameStatusRefreshInterval, double selfUpdateInterval)
+        {
+            _logHandler = logHandler;
+            _gameStatusRefreshInterval = gameStatusRefreshInterval;
+            _selfUpdateInterval = selfUpdateInterval;
+        }
+
+        /// <summary>
+        /// Starts both timers afresh; each raises its event every interval until stopped.
+        /// </summary>
+        public void StartTimer()
+        {
+            StopTimer();
+            _gameStatusRefreshTimer = new System.Timers.Timer(_gameStatusRefreshInterval);
+            _gameStatusRefreshTimer.Elapsed += (s, e) => OccurredGameStatusRefreshTimer?.Invoke(this, EventArgs.Empty);
+            _selfUpdateTimer = new System.Timers.Timer(_selfUpdateInterval);
+            _selfUpdateTimer.Elapsed += (s, e) => OccurredSelfUpdateTimer?.Invoke(this, EventArgs.Empty);
+            _gameStatusRefreshTimer.Start();
+            _selfUpdateTimer.Start();
+        }
+
+        public void StopTimer()
+        {
+            _gameStatusRefreshTimer?.Dispose();
+            _gameStatusRefreshTimer = null;
+            _selfUpdateTimer?.Dispose();
+            _selfUpdateTimer = null;
+        }
+
+        public void Dispose()
+        {
+            if (_disposed)
+                return;
+
+            _disposed = true;
+            StopTimer();
+        }
     }
 }

@@ -1,6 +1,7 @@
 using Formula.Domain;
 using Formula.Services.Log.Handlers;
 using Formula.Services.Platform.Data;
+using Formula.Services.Platform.Data.Contents;
 using Formula.Storage;
 
 using Newtonsoft.Json;

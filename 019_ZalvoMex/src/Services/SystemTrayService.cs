@@ -1,21 +1,18 @@
-using Formula.Extensions.Reactive;
 using Formula.Services.Log.Handlers;
 using Formula.Storage;
 
 using MahApps.Metro.Controls;
 
-using ZalvoMex.AppWindows;
 using ZalvoMex.Handlers;
 using ZalvoMex.ViewModels;
 using ZalvoMex.Views;
-using ZalvoMex.Views.Dialog;
 
 using System;
 using System.Drawing;
 using System.Reactive.Linq;
+using System.Resources;
 using System.Windows;
 
-using Button = Formula.Views.Controls.ButtonEx;
 
 namespace ZalvoMex.Services
 {
@@ -48,5 +45,85 @@ namespace ZalvoMex.Services
         /// Kept so the same handler can be unsubscribed later.
         /// </summary>
         private EventHandler _eventHandler;
+
+        public SystemTrayService(AppManager appManager, MaintenanceRoleCheckHandler maintenanceRoleCheckHandler, ILogHandler logHandler, Icon ico)
+        {
+            _appManager = appManager;
+            _maintenanceRoleCheckHandler = maintenanceRoleCheckHandler;
+            _logHandler = logHandler;
+            _ico = ico;
+        }
+
+        public event EventHandler Normalized;
+
+        /// <summary>
+        /// Shows the tray icon: a double click or "open" brings the window back, "shutdown" ends the app.
+        /// </summary>
+        public void Create()
+        {
+            if (_notify != null)
+                return;
+
+            var texts = new ResourceManager("Formula.Localization.Resources", typeof(Formula.Localization.AlternativeLocalization).Assembly);
+            _notify = new System.Windows.Forms.NotifyIcon { Icon = _ico, ContextMenuStrip = new System.Windows.Forms.ContextMenuStrip() };
+            _notify.ContextMenuStrip.Items.Add(texts.GetString(PurpleOpenKey), null, (s, e) => Normalize());
+            _notify.ContextMenuStrip.Items.Add(texts.GetString(ShutdownKey), null, (s, e) => Application.Current.Shutdown());
+            _eventHandler = (s, e) => Normalize();
+            _notify.DoubleClick += _eventHandler;
+            SetTrayText();
+            _notify.Visible = true;
+        }
+
+        public void Minimize()
+        {
+            Create();
+            Application.Current.MainWindow?.Hide();
+        }
+
+        public void Normalize()
+        {
+            var window = Application.Current.MainWindow;
+            if (window != null)
+            {
+                window.Show();
+                if (window.WindowState == WindowState.Minimized)
+                    window.WindowState = WindowState.Normal;
+                window.Activate();
+            }
+
+            Normalized?.Invoke(this, EventArgs.Empty);
+        }
+
+        public void RemoveSystemTray()
+        {
+            if (_notify == null)
+                return;
+
+            _notify.DoubleClick -= _eventHandler;
+            _notify.Visible = false;
+            _notify.Dispose();
+            _notify = null;
+        }
+
+        /// <summary>
+        /// The tray tip is the main window's title (the tray allows at most 63 characters).
+        /// </summary>
+        public void SetTrayText()
+        {
+            if (_notify == null)
+                return;
+
+            var text = Application.Current.MainWindow?.Title ?? string.Empty;
+            _notify.Text = text.Length > 63 ? text.Substring(0, 63) : text;
+        }
+
+        public void Dispose()
+        {
+            if (_disposed)
+                return;
+
+            _disposed = true;
+            RemoveSystemTray();
+        }
     }
 }

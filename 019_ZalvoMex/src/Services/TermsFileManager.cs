@@ -1,8 +1,6 @@
-using Formula.Data.Content.Download;
 using Formula.Data.Game;
 using Formula.Services.Log.Handlers;
 
-using ZalvoMex.Domain.Maintenances;
 using ZalvoMex.Models;
 
 namespace ZalvoMex.Services

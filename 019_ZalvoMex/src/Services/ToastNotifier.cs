@@ -1,10 +1,6 @@
 using System;
 using System.Timers;
 
-using NCNotification.Core;
-using NCNotification.Core.Configuration;
-using NCNotification.Core.Notifications;
-using NCNotification.Services;
 
 using ZalvoMex.Models;
 using ZalvoMex.ViewModels;

@@ -8,7 +8,6 @@ using Formula.Core.Handlers;
 using Formula.Domain;
 using Formula.Services.Log.Handlers;
 using Formula.View.Core;
-using Formula.View.WPF.Extensions;
 
 using ZalvoMex.Events;
 using ZalvoMex.Models;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
-using Formula.Extensions.Cryptography;
 using Formula.Services.Log.Handlers;
 
 using ZalvoMex.Models;
@@ -19,6 +18,22 @@ namespace ZalvoMex.Services
         /// </summary>
         private readonly UserInfoRepository _userRepository;
         private readonly ILogHandler _logHandler;
+
+        protected UserInfoService(UserInfoRepository userRepository, ILogHandler logHandler)
+        {
+            _userRepository = userRepository;
+            _logHandler = logHandler;
+        }
+
+        public Task<UserSession> GetSessionSecretAsync(UserInfo userInfo)
+        {
+            return _userRepository.GetSessionSecretAsync(userInfo);
+        }
+
+        public Task DeleteSessionSecretAsync(UserInfo userInfo)
+        {
+            return _userRepository.DeleteSessionSecretAsync(userInfo);
+        }
 
         public abstract Task<IList<UserInfo>> GetAllAsync();
         public abstract Task<UserInfo> GetOneAsync(Func<UserInfo, bool> filter);

@@ -13,5 +13,38 @@ namespace ZalvoMex.Services
         /// </summary>
         private readonly object _lock;
         private UserSetting _currentUserSetting;
+
+        public UserSettingContext(AppSettingService appSettingService)
+        {
+            _appSettingService = appSettingService;
+            _lock = new object();
+        }
+
+        public void Clear()
+        {
+            lock (_lock)
+            {
+                _currentUserSetting = null;
+            }
+        }
+
+        /// <summary>
+        /// Each user's setting is kept under its own key.
+        /// </summary>
+        public void LoadSetting(string userId)
+        {
+            lock (_lock)
+            {
+                _currentUserSetting = _appSettingService.GetSetting<UserSetting>($"{nameof(UserSetting)}_{userId}");
+            }
+        }
+
+        public UserSetting GetCurrentUserSetting()
+        {
+            lock (_lock)
+            {
+                return _currentUserSetting;
+            }
+        }
     }
 }

@@ -1,5 +1,3 @@
-using Formula.Domain.Games;
-using AppSettings = ZalvoMex.User.OptionMenu.AppSettingsManager;
 using System.Windows;
 
 namespace ZalvoMex.Services

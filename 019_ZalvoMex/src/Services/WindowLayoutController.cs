@@ -3,7 +3,6 @@ using System.Windows;
 using Formula.Services.Log.Handlers;
 using Formula.Storage;
 
-using ZalvoMex.Extensions;
 
 using Newtonsoft.Json;
 

@@ -1,7 +1,5 @@
-using Microsoft.Toolkit.Uwp.Notifications;
 
 using Formula.Services.Log.Handlers;
-using Formula.Storage.Extensions;
 
 namespace ZalvoMex.Services
 {

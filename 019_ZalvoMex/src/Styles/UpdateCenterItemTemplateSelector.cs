@@ -1,5 +1,4 @@
 using ReactiveUI;
-using ZalvoMex.Models.UpdateCenter;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -1,3 +1,4 @@
+using System;
 using System.Reactive.Linq;
 using System.Windows.Input;
 using Formula.View.Core;
@@ -33,5 +34,66 @@ namespace ZalvoMex.ViewModels
 		private bool _canClose;
 		private readonly ICommand _clickCommand;
 		private ICommand _closeCommand;
+
+        public AdornerContentHostViewModel(INavigateService navigateService)
+        {
+            _navigateService = navigateService;
+            _canClose = true;
+            _closeCommand = ReactiveCommand.Create(() =>
+            {
+                if (!_canClose)
+                    return;
+
+                _isCloseClicked = true;
+                _navigateService?.CloseAdornerView();
+            });
+            ClosedCommand = ReactiveCommand.Create(() =>
+            {
+                _onClosed.OnNext(_isCloseClicked);
+                _isCloseClicked = false;
+            });
+        }
+
+        public bool ShowClose
+        {
+            get => _showClose;
+            set => this.RaiseAndSetIfChanged(ref _showClose, value);
+        }
+
+        public bool CanClose
+        {
+            get => _canClose;
+            set => this.RaiseAndSetIfChanged(ref _canClose, value);
+        }
+
+        /// <summary>
+        /// Closes the host through the navigate service, unless CanClose is false.
+        /// </summary>
+        public ICommand CloseCommand => _closeCommand;
+
+        /// <summary>
+        /// Run once the host has closed: tells Closed whether the close button did it.
+        /// </summary>
+        public ICommand ClosedCommand { get; }
+
+        public IObservable<bool> Closed => _onClosed.AsObservable();
+
+        public int Width
+        {
+            get => _width;
+            set => this.RaiseAndSetIfChanged(ref _width, value);
+        }
+
+        public int Height
+        {
+            get => _height;
+            set => this.RaiseAndSetIfChanged(ref _height, value);
+        }
+
+        public NGPViewModelBase ContentViewModel
+        {
+            get => _contentViewModel;
+            set => this.RaiseAndSetIfChanged(ref _contentViewModel, value);
+        }
 	}
 }

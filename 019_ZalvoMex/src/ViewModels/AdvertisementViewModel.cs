@@ -9,21 +9,15 @@ using Formula.Services.Platform.Extensions;
 using Formula.Storage;
 using ZalvoMex.Cef;
 using ZalvoMex.Core.Enums;
-using ZalvoMex.Core.Extensions;
 using ZalvoMex.Handlers;
 using ZalvoMex.Models;
 using ZalvoMex.Properties;
 using ZalvoMex.Services.Agent;
 using ZalvoMex.Services.Game;
-using ZalvoMex.Services.Game.Launched;
 using ZalvoMex.Services.WebService;
 using ZalvoMex.ViewModels.Bases;
 using Splat;
-using ZalvoMex.Services.Infrastructure.Sound;
-using Formula.Storage.Exceptions;
 using ReactiveUI;
-using Formula.Storage.Extensions;
-using ZalvoMex.Validations;
 using Formula.Infrastructure.Logging;
 
 namespace ZalvoMex.ViewModels

@@ -4,8 +4,6 @@ using ZalvoMex.Services.SelfUpdate;
 using ZalvoMex.ViewModels.Bases;
 using ReactiveUI;
 using System.Windows.Input;
-using ZalvoMex.Infrastructure.UI.Touch;
-using ZalvoMex.Models.Touches;
 
 namespace ZalvoMex.ViewModels
 {

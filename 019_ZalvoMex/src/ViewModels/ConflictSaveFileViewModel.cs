@@ -1,6 +1,5 @@
 using Formula.Services.Platform.Services;
 using Formula.View.Core;
-using ZalvoMex.Core.Extensions;
 using ZalvoMex.Properties;
 using ReactiveUI;
 using System;

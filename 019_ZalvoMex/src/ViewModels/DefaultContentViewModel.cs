@@ -1,8 +1,4 @@
-using Formula.Logging;
-using ZalvoMex.Repositories.Settings;
 using ZalvoMex.Services;
-using ZalvoMex.Services.Common;
-using ZalvoMex.Services.Router;
 using ZalvoMex.Services.WebService;
 
 namespace ZalvoMex.ViewModels

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Reactive.Disposables;
 using ReactiveUI;
-using Microsoft.Xaml.Behaviors;
 using Formula.Data.Game;
 using Formula.Infrastructure.LogD.Enums;
 using Formula.Services.Log.Handlers;

@@ -13,10 +13,7 @@ using ReactiveUI;
 using Formula.Core;
 using Formula.Services.Log.Handlers;
 using ZalvoMex.Services.SelfUpdate;
-using ZalvoMex.Validations;
-using Formula.Services.Platform.Controllers.Meta;
 using Formula.Storage;
-using ZalvoMex.Core.Extensions;
 
 namespace ZalvoMex.ViewModels
 {

@@ -1,7 +1,5 @@
 using Formula.Domain;
 using Formula.View.Core;
-using ZalvoMex.Core.Extensions;
-using ZalvoMex.Core.Validations;
 using ZalvoMex.Handlers;
 using ZalvoMex.Models;
 using ZalvoMex.Properties;
@@ -13,7 +11,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Input;
 using Formula.View.Core.Adorner;
-using ZalvoMex.Models.Contents;
 using ReactiveUI;
 using Formula.Services.Log.Handlers;
 

@@ -1,22 +1,13 @@
 using ReactiveUI;
 using Formula.Data.Game;
-using Formula.Logging;
 using Formula.Services.Log.Handlers;
-using ZalvoMex.Behavior;
 using ZalvoMex.Core.Enums;
 using ZalvoMex.Messages;
 using ZalvoMex.Services;
 using ZalvoMex.Services.Game;
 using ZalvoMex.Services.GameJobs;
-using ZalvoMex.Services.Router;
-using ZalvoMex.Services.UpdateSystem;
 using ZalvoMex.Services.WebService;
-using ZalvoMex.Extensions;
 using ZalvoMex.Models;
-using ZalvoMex.Models.GameUsers;
-using ZalvoMex.Services.Common;
-using ZalvoMex.Services.GameLogs;
-using ZalvoMex.Services.GameLogs.Results;
 using System.Reactive;
 using System.Reactive.Linq;
 

@@ -1,10 +1,10 @@
+using ZalvoMex.Services.Install;
 using System;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Formula.Data.Game;
 using Formula.View.Core;
 using ZalvoMex.Models;
-using ZalvoMex.Services.Install;
 
 namespace ZalvoMex.ViewModels
 {

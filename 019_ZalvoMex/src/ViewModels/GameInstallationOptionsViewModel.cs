@@ -1,14 +1,11 @@
 using Formula.Core.Extensions;
 using ZalvoMex.Models;
 using ZalvoMex.Services;
-using ZalvoMex.Services.Install;
-using ZalvoMex.Validations;
 using ReactiveUI;
 using Splat;
 using System.Reactive.Linq;
 using Formula.Data.Game;
 using Formula.Data.GameServices;
-using Formula.Services.Platform.Controllers.Meta;
 using Formula.Storage;
 using ZalvoMex.Core.Enums;
 

@@ -11,19 +11,14 @@ using Formula.Domain;
 using Formula.Services.Log.Handlers;
 using Formula.View.Core;
 using Microsoft.Win32;
-using ZalvoMex.Common.Extensions;
 using ZalvoMex.Controls;
-using ZalvoMex.EventAggregator.MessageBus;
 using ZalvoMex.Handlers;
 using ZalvoMex.Managers;
 using ZalvoMex.Models;
 using ZalvoMex.Services;
 using ZalvoMex.Services.Dialog;
 using ZalvoMex.Services.Game;
-using ZalvoMex.Services.WebApi;
 using ZalvoMex.Services.WebService;
-using ZalvoMex.Views.Popups;
-using NGPWebAPI.Data;
 using ReactiveUI;
 
 namespace ZalvoMex.ViewModels

@@ -1,3 +1,4 @@
+using ReactiveUI;
 using Formula.Infrastructure.LogD;
 using ZalvoMex.Cef;
 using ZalvoMex.Services.WebService;
@@ -23,5 +24,44 @@ namespace ZalvoMex.ViewModels
         /// Home URI used by each derived page when no other is set.
         /// </summary>
         public abstract string DefaultHomeUri { get; }
+
+        protected HomeWebContentViewModelBase(IWebContentsController webContentsController, ChromiumWebBrowserManager chromiumWebBrowserManager)
+        {
+            _webContentsController = webContentsController;
+            _chromiumWebBrowserManager = chromiumWebBrowserManager;
+        }
+
+        public bool Clicked
+        {
+            get => _clicked;
+            set => this.RaiseAndSetIfChanged(ref _clicked, value);
+        }
+
+        /// <summary>
+        /// The page the browser goes home to: the last one set, else DefaultHomeUri.
+        /// </summary>
+        public string HomeUri => string.IsNullOrEmpty(_homeUri) ? DefaultHomeUri : _homeUri;
+
+        public event EventHandler<EventArgs> HomeUriChanged
+        {
+            add => _homeUriChanged += value;
+            remove => _homeUriChanged -= value;
+        }
+
+        /// <summary>
+        /// Sets the home page of this view's browser, and goes there at once when navigate is true.
+        /// </summary>
+        public void SetHomeUri(string homeUri, bool navigate)
+        {
+            if (_homeUri == homeUri && !navigate)
+                return;
+
+            _homeUri = homeUri;
+            this.RaisePropertyChanged(nameof(HomeUri));
+            _homeUriChanged?.Invoke(this, EventArgs.Empty);
+            _webContentsController?.SetDefaultHomeUri(BrowserName, HomeUri);
+            if (navigate)
+                _webContentsController?.Navigate(BrowserName, HomeUri);
+        }
     }
 }

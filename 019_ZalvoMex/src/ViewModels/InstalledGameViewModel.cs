@@ -1,15 +1,10 @@
 using System.Windows.Input;
 using Formula.View.Core;
-using ZalvoMex.Common.Extensions;
-using ZalvoMex.Common.Support;
-using ZalvoMex.EventAggregator.MessageBus;
 using ZalvoMex.Handlers;
 using ZalvoMex.Models.GameCard;
 using ZalvoMex.Services;
 using ZalvoMex.Services.Game;
-using ZalvoMex.Services.WebApi;
 using ZalvoMex.ViewModels.Bases;
-using NGPWebAPI.Data;
 
 namespace ZalvoMex.ViewModels
 {

@@ -1,10 +1,11 @@
+using ZalvoMex.Common.Navigation;
+using Formula.Services.Platform.Data.Contents;
 using System.Windows.Input;
 using Formula.Domain;
 using Formula.Services.Log.Handlers;
 using Formula.Services.Platform.Data;
 using Formula.Services.ThirdPartySignIn;
 using Formula.View.Core;
-using ZalvoMex.Common.Navigation;
 using ZalvoMex.Managers;
 using ZalvoMex.Models;
 using ZalvoMex.Services;

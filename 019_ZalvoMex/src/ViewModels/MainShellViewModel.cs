@@ -10,25 +10,16 @@ using Formula.Data.Game;
 using Formula.Services.Log.Handlers;
 using Formula.View.Core;
 using ZalvoMex.Cef;
-using ZalvoMex.EventAggregator.Bases;
-using ZalvoMex.EventAggregator.MessageBus;
-using ZalvoMex.Events;
 using ZalvoMex.Handlers;
-using ZalvoMex.InGameOverlay;
 using ZalvoMex.Managers;
 using ZalvoMex.Models;
 using ZalvoMex.PolicyValidator;
 using ZalvoMex.Services;
 using ZalvoMex.Services.Dialog;
 using ZalvoMex.Services.Game;
-using ZalvoMex.Services.Game.Vrm;
 using ZalvoMex.Services.Menu;
 using ZalvoMex.Services.WebService;
-using ZalvoMex.Services.WebService.CefHandler;
 using ZalvoMex.Views;
-using ZalvoMex.Views.Popups;
-using ZalvoMex.Views.Windows;
-using NGPWebAPI.Data;
 using Splat;
 // ReSharper disable ObjectCreationAsStatement
 // ReSharper disable PossibleMultipleEnumeration

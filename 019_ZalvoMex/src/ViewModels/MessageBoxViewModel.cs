@@ -5,17 +5,11 @@ using Formula.Core;
 using Formula.Data;
 using Formula.Domain;
 using MvvmDialogs;
-using ZalvoMex.Common;
-using ZalvoMex.Common.Extensions;
 using ZalvoMex.Controls;
 using ZalvoMex.Managers;
-using ZalvoMex.Managers.Menu;
 using ZalvoMex.Models;
 using ZalvoMex.Services;
-using ZalvoMex.Services.WebApi;
 using ZalvoMex.ViewModels.Bases;
-using ZalvoMex.Views.Popups;
-using NGPWebAPI.Data;
 using Application = System.Windows.Application;
 
 namespace ZalvoMex.ViewModels

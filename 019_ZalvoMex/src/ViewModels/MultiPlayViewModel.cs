@@ -1,3 +1,4 @@
+using ZalvoMex.Models.GameUsers;
 using System.Collections.ObjectModel;
 using System.Reactive.Linq;
 using System.Windows.Input;
@@ -5,14 +6,10 @@ using DynamicData;
 using Formula.Data.Game;
 using Formula.Services.Log.Handlers;
 using Formula.View.Core;
-using ZalvoMex.Common.Extensions;
-using ZalvoMex.EventAggregator.MessageBus;
 using ZalvoMex.Models;
-using ZalvoMex.Models.GameUsers;
 using ZalvoMex.PolicyValidator;
 using ZalvoMex.Services;
 using ZalvoMex.Services.Game;
-using ZalvoMex.Views.Pages;
 using ReactiveUI;
 using Splat;
 

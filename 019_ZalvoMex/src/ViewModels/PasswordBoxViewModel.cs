@@ -1,10 +1,9 @@
+using ZalvoMex.Events;
 using System;
 using System.Reactive;
 using System.Windows.Input;
 using Formula.Core.Extensions;
 using Formula.View.Core;
-using ZalvoMex.Common.Extensions;
-using ZalvoMex.Events;
 using ZalvoMex.Models;
 using ZalvoMex.ViewModels.Settings;
 using ReactiveUI;

@@ -1,7 +1,5 @@
 using ZalvoMex.Services.Game;
-using ZalvoMex.Services.WebApi;
 using ZalvoMex.ViewModels.Bases;
-using NGPWebAPI.Data;
 
 namespace ZalvoMex.ViewModels
 {

@@ -1,10 +1,8 @@
 using System.Reactive.Linq;
 using System.Windows.Input;
-using Formula.Services.AgentApi.Lime;
 using Formula.Services.Platform.Data.Lime;
 using Formula.Storage;
 using Formula.View.Core;
-using ZalvoMex.Managers.Menu;
 using ZalvoMex.Services.Agent;
 using ZalvoMex.ViewModels.Bases;
 

@@ -7,7 +7,6 @@ using System.Windows.Input;
 using System.Windows.Threading;
 using DynamicData;
 using DynamicData.Binding;
-using Formula.Services.AgentApi.Lime;
 using Formula.Services.Log.Handlers;
 using Formula.View.Core;
 using ZalvoMex.Services.PurpleOn;

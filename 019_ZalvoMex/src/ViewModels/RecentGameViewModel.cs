@@ -1,5 +1,4 @@
 using Formula.Infrastructure.LogD.Enums;
-using ZalvoMex.Models.Common;
 using ZalvoMex.Models.GameCard;
 using ZalvoMex.Services;
 using ZalvoMex.Services.Game;

@@ -6,7 +6,6 @@ using Formula.Infrastructure.LogD.Enums;
 using ZalvoMex.Services;
 using ZalvoMex.Services.WebService;
 using ZalvoMex.Models;
-using ZalvoMex.Models.Common;
 using System.Windows.Input;
 
 namespace ZalvoMex.ViewModels

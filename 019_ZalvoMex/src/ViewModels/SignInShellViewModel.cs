@@ -1,24 +1,17 @@
 using System.Windows;
 using System.Windows.Input;
-using Formula.Data.Candidates;
 using Formula.Domain;
 using Formula.Services.Log.Handlers;
 using Formula.Services.ThirdPartySignIn;
 using ZalvoMex.Cef;
-using ZalvoMex.Common.Navigation;
 using ZalvoMex.Core.Enums;
-using ZalvoMex.Events;
 using ZalvoMex.Handlers;
 using ZalvoMex.Managers;
 using ZalvoMex.PolicyValidator;
 using ZalvoMex.Services;
 using ZalvoMex.Services.WebService;
-using ZalvoMex.Services.WebService.CefHandler;
 using ZalvoMex.ViewModels.Bases;
 using ZalvoMex.Views;
-using ZalvoMex.Views.Popups;
-using ZalvoMex.Views.Windows;
-using NGPWebAPI.Data;
 using Splat;
 
 namespace ZalvoMex.ViewModels

@@ -1,3 +1,4 @@
+using ZalvoMex.Models.GameUsers;
 using System;
 using System.Collections.Generic;
 using System.Windows.Input;
@@ -6,17 +7,11 @@ using DynamicData.Binding;
 using Formula.Data.Game;
 using Formula.Services.Log.Handlers;
 using Formula.View.Core;
-using ZalvoMex.Common.Extensions;
-using ZalvoMex.EventAggregator.MessageBus;
-using ZalvoMex.EventAggregator.MessageTypes;
 using ZalvoMex.Models;
-using ZalvoMex.Models.GameUsers;
 using ZalvoMex.Services;
 using ZalvoMex.Services.Dialog;
 using ZalvoMex.Services.Game;
 using ZalvoMex.Services.SignIn;
-using ZalvoMex.ViewModels.MessageBox;
-using NGPWebAPI.Data;
 // ReSharper disable PossibleMultipleEnumeration
 // ReSharper disable ObjectCreationAsStatement
 

@@ -1,10 +1,6 @@
 using System.Windows.Input;
-using Formula.Services.AgentApi.Lime;
 using Formula.Services.Log.Handlers;
 using Formula.Storage;
-using ZalvoMex.Common;
-using ZalvoMex.EventAggregator.Bases;
-using ZalvoMex.EventAggregator.MessageTypes;
 using ZalvoMex.Services;
 using ZalvoMex.Services.Agent;
 using ZalvoMex.ViewModels.Bases;

@@ -4,8 +4,6 @@ using System.Reactive;
 using Formula.Services.Log.Handlers;
 using ZalvoMex.Cef;
 using ZalvoMex.Core.Enums;
-using ZalvoMex.EventAggregator.MessageBus;
-using ZalvoMex.EventAggregator.MessageTypes;
 using ZalvoMex.Services.Dialog;
 using ZalvoMex.Services.WebService;
 using ZalvoMex.ViewModels.Bases;

@@ -11,6 +11,11 @@ namespace ZalvoMex.Views;
 [StyleTypedProperty(Property = "AnotherAccountButtonStyle", StyleTargetType = typeof(AccountListView))]
 public partial class AccountListView : AccountListViewBase
 {
+    public AccountListView()
+    {
+        InitializeComponent();
+    }
+
     /// <summary>
     /// Registered as dependency properties so styles and bindings can set them from XAML, matching
     /// the StyleTypedProperty attributes.

@@ -7,6 +7,11 @@ namespace ZalvoMex.Views;
 
 public partial class AdornerContentHostView : AdornerContentHostViewBase
 {
+    public AdornerContentHostView()
+    {
+        InitializeComponent();
+    }
+
     /// <summary>
     /// View model currently shown in the adorner, kept so it can be swapped or released.
     /// </summary>

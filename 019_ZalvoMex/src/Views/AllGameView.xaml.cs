@@ -8,6 +8,11 @@ namespace ZalvoMex.Views;
 
 public partial class AllGameView : AllGameViewBase
 {
+    public AllGameView()
+    {
+        InitializeComponent();
+    }
+
     /// <summary>
     /// Width breakpoints in descending order: at 2762 or wider the max image height and margin
     /// apply, then 2122, 1642 and 1462, and anything narrower uses the minimum margin.

@@ -6,4 +6,9 @@ namespace ZalvoMex.Views;
 
 public partial class BetaGuideView : BetaGuideViewBase
 {
+    public BetaGuideView()
+    {
+        InitializeComponent();
+    }
+
 }

@@ -5,4 +5,9 @@ namespace ZalvoMex.Views;
 
 public partial class ConflictSaveFileView : ConflictSaveFileViewBase
 {
+    public ConflictSaveFileView()
+    {
+        InitializeComponent();
+    }
+
 }

@@ -4,5 +4,10 @@ namespace ZalvoMex.Views
 {
     public partial class DefaultContentView : DefaultContentViewBase
     {
+        public DefaultContentView()
+        {
+            InitializeComponent();
+        }
+
     }
 }

@@ -6,4 +6,9 @@ namespace ZalvoMex.Views;
 
 public partial class EosGameUninstallView : EosGameUninstallViewBase
 {
+    public EosGameUninstallView()
+    {
+        InitializeComponent();
+    }
+
 }

@@ -7,6 +7,11 @@ namespace ZalvoMex.Views;
 
 public partial class FrontBannerView : FrontBannerViewBase
 {
+    public FrontBannerView()
+    {
+        InitializeComponent();
+    }
+
     /// <summary>
     /// Banner images are fetched through this service instead of being loaded directly.
     /// </summary>

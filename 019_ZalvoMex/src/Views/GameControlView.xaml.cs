@@ -1,12 +1,9 @@
 using System.Windows;
 using System.Windows.Controls.Primitives;
 using ZalvoMex.Controls;
-using ZalvoMex.Core.Extensions;
 using ZalvoMex.Handlers;
 using ZalvoMex.Services;
-using ZalvoMex.Services.Install.InstallOptions;
 using ZalvoMex.Services.Menu;
-using ZalvoMex.Services.Update.UpdateOptions;
 using ZalvoMex.Views.Bases;
 using ZalvoMex.Views.Interfaces;
 
@@ -14,6 +11,16 @@ namespace ZalvoMex.Views;
 
 public partial class GameControlView : GameControlViewBase, IViewMouseEvent
 {
+    public GameControlView()
+    {
+        InitializeComponent();
+    }
+
+    /// <summary>
+    /// A press forwarded from outside: this view has no open part that closes on it, so it is not handled.
+    /// </summary>
+    public bool HandleMouseDownEvent(System.Windows.Input.MouseButtonEventArgs args) => false;
+
     /// <summary>
     /// Setting processor and storyboard handler are injected once and kept for the life of the
     /// view.

@@ -1,10 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using ZalvoMex.Core.Logging;
-using ZalvoMex.Core.Services;
-using ZalvoMex.Core.Services.Game;
-using ZalvoMex.Services.Install;
-using ZalvoMex.Services.Telemetry;
 using ZalvoMex.ViewModels;
 using ZalvoMex.Views.Bases;
 
@@ -15,4 +10,9 @@ namespace ZalvoMex.Views;
 /// </summary>
 public partial class GameEulaView : GameEulaViewBase
 {
+    public GameEulaView()
+    {
+        InitializeComponent();
+    }
+
 }

@@ -3,11 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using ZalvoMex.Models;
 using ZalvoMex.Services.Agent;
-using ZalvoMex.Services.Agent.GameCheckFilesReport;
-using ZalvoMex.Services.Agent.InstallOption;
 using ZalvoMex.Services.Game;
-using ZalvoMex.Services.Sync;
-using ZalvoMex.Services.Update.UpdateOptions;
 using ZalvoMex.ViewModels;
 using ZalvoMex.Views.Bases;
 
@@ -18,6 +14,11 @@ namespace ZalvoMex.Views;
 /// </summary>
 public partial class GameProgressView : GameProgressViewBase
 {
+    public GameProgressView()
+    {
+        InitializeComponent();
+    }
+
     /// <summary>
     /// Callback kept in a field so the same delegate can be unsubscribed when the view unloads.
     /// </summary>

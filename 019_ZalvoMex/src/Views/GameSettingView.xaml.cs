@@ -4,12 +4,8 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using ZalvoMex.Core.Extensions;
-using ZalvoMex.Core.Logging;
 using ZalvoMex.Services;
-using ZalvoMex.Services.Install;
 using ZalvoMex.Services.Menu;
-using ZalvoMex.Views.HelperUI;
 using ZalvoMex.Views.Bases;
 using ZalvoMex.Views.Interfaces;
 using log4net;
@@ -18,6 +14,16 @@ namespace ZalvoMex.Views;
 
 public partial class GameSettingView : GameSettingViewBase, IViewMouseEvent
 {
+    public GameSettingView()
+    {
+        InitializeComponent();
+    }
+
+    /// <summary>
+    /// A press forwarded from outside: this view has no open part that closes on it, so it is not handled.
+    /// </summary>
+    public bool HandleMouseDownEvent(System.Windows.Input.MouseButtonEventArgs args) => false;
+
     /// <summary>
     /// Handler kept so the quick-off subscription can later be detached with the same delegate.
     /// </summary>

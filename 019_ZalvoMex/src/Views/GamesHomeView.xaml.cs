@@ -1,10 +1,7 @@
 using ZalvoMex.Views.Bases;
 using System.Windows;
 using System.Windows.Controls;
-using ZalvoMex.Services.Graphics;
-using ZalvoMex.UI.Common;
 using ZalvoMex.Models;
-using ZalvoMex.Services.Common;
 using ZalvoMex.ViewModels;
 using System.Media;
 
@@ -12,5 +9,10 @@ namespace ZalvoMex.Views
 {
     public partial class GameHomeView : GameHomeViewBase
     {
+        public GameHomeView()
+        {
+            InitializeComponent();
+        }
+
     }
 }

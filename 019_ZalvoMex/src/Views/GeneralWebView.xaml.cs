@@ -4,8 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using CefSharp;
 using Formula.View.Core;
-using ZalvoMex.Core.I18N;
-using ZalvoMex.Core.Logging;
 using ZalvoMex.Properties;
 using ZalvoMex.ViewModels;
 using ZalvoMex.Services;
@@ -13,6 +11,11 @@ namespace ZalvoMex.Views;
 
 public partial class GeneralWebView : UserControl
 {
+    public GeneralWebView()
+    {
+        InitializeComponent();
+    }
+
     /// <summary>
     /// Browser settings are a dependency property, so they must be bound before the browser is
     /// created to have any effect.

@@ -5,4 +5,9 @@ namespace ZalvoMex.Views;
 
 public partial class HomeWebContentView : HomeWebContentViewBase
 {
+    public HomeWebContentView()
+    {
+        InitializeComponent();
+    }
+
 }

@@ -2,8 +2,6 @@ using System.CodeDom.Compiler;
 using System.Windows;
 using System.Windows.Controls;
 using Formula.View.Core;
-using ZalvoMex.Core.Configurations;
-using ZalvoMex.Core.Extensions;
 using ZalvoMex.Services;
 using ZalvoMex.Services.Game;
 using ZalvoMex.ViewModels;
@@ -13,4 +11,9 @@ namespace ZalvoMex.Views;
 
 public partial class InstalledGameView : InstalledGameViewBase
 {
+    public InstalledGameView()
+    {
+        InitializeComponent();
+    }
+
 }

@@ -7,9 +7,6 @@ using System.Windows.Controls.Primitives;
 using Formula.View.Core;
 using ReactiveUI;
 using ZalvoMex.Controls;
-using ZalvoMex.Core.Configurations;
-using ZalvoMex.Core.Extensions;
-using ZalvoMex.Core.Logging;
 using ZalvoMex.Handlers;
 using ZalvoMex.Managers;
 using ZalvoMex.Models;
@@ -28,6 +25,16 @@ namespace ZalvoMex.Views;
 
 public partial class MainNavigationView : MainNavigationViewBase, IViewMouseEvent
 {
+    public MainNavigationView()
+    {
+        InitializeComponent();
+    }
+
+    /// <summary>
+    /// A press forwarded from outside: this view has no open part that closes on it, so it is not handled.
+    /// </summary>
+    public bool HandleMouseDownEvent(System.Windows.Input.MouseButtonEventArgs args) => false;
+
     public static readonly DependencyProperty ShowLocalNavigationBarProperty;
     public static readonly DependencyProperty CurrentContentMenuItemProperty;
     public static readonly DependencyProperty SpecialTooltipBindingElementProperty;

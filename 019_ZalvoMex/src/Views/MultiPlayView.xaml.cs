@@ -9,6 +9,11 @@ namespace ZalvoMex.Views;
 
 public partial class MultiPlayView : MultiPlayViewBase
 {
+    public MultiPlayView()
+    {
+        InitializeComponent();
+    }
+
     /// <summary>
     /// Commands and status are bound from the owning view, so this view carries no game logic of
     /// its own.

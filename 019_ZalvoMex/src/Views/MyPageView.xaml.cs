@@ -1,3 +1,4 @@
+using System.Windows.Markup;
 using ZalvoMex.Models;
 using ZalvoMex.Views.Bases;
 using ZalvoMex.Views.Interfaces;
@@ -10,23 +11,27 @@ namespace ZalvoMex.Views
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Controls.Primitives;
-    using ZalvoMex.Events;
     using ZalvoMex.Services;
-    using ZalvoMex.Views.UserAccount;
-    using ZalvoMex.Views.UserAccount.AccountBox;
-    using ZalvoMex.Views.UserAccount.AccountItem;
     using ZalvoMex.ViewModels;
     using Formula.View.Core;
     using ReactiveUI;
     using System.Reactive;
     using System.Reactive.Linq;
-    using static ZalvoMex.Common.Extensions.AccountBoxHandler;
-    using static ZalvoMex.Common.Extensions.AggregateException;
     using ZalvoMex.Views.Settings;
     #endregion
 
     public partial class MyPageView : MyPageViewBase, IComponentConnector, IViewMouseEvent
     {
+        public MyPageView()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// A press forwarded from outside: this view has no open part that closes on it, so it is not handled.
+        /// </summary>
+        public bool HandleMouseDownEvent(System.Windows.Input.MouseButtonEventArgs args) => false;
+
         /// <summary>
         /// Item count at which the account list switches between the two margins below.
         /// </summary>

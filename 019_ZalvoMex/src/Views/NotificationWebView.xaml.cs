@@ -8,9 +8,6 @@ namespace ZalvoMex.Views
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Markup;
-    using ZalvoMex.Common;
-    using ZalvoMex.Common.Constants;
-    using ZalvoMex.Common.Extensions;
     using ZalvoMex.ViewModels;
     using Formula.View.Core;
     using ReactiveUI;
@@ -18,5 +15,15 @@ namespace ZalvoMex.Views
 
     public partial class NotificationWebView : NotificationWebViewBase, IComponentConnector, IViewMouseEvent
     {
+        public NotificationWebView()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// A press forwarded from outside: this view has no open part that closes on it, so it is not handled.
+        /// </summary>
+        public bool HandleMouseDownEvent(System.Windows.Input.MouseButtonEventArgs args) => false;
+
     }
 }

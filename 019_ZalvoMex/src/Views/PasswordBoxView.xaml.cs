@@ -2,17 +2,13 @@ namespace ZalvoMex.Views
 {
     #region Using Directives
 
+    using PurpleStyles.Controls;
     using System;
     using System.Windows;
     using System.Windows.Automation;
     using System.Windows.Controls;
-    using ZalvoMex.Common.Constants;
-    using ZalvoMex.Common.Extensions;
     using ZalvoMex.Views.Bases;
-    using PurpleStyles.Controls;
     using ReactiveUI;
-    using Formula.Services.Notification;
-    using static Common.Extensions.ComponentExtension;
     using Formula.View.Core;
     #endregion
 
@@ -21,6 +17,11 @@ namespace ZalvoMex.Views
     /// </summary>
     public partial class PasswordBoxView : PasswordBoxViewBase
     {
+        public PasswordBoxView()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Number of password digits. Defaults to 4 when not set from XAML.
         /// </summary>
@@ -45,5 +46,10 @@ namespace ZalvoMex.Views
         /// </summary>
         private EventHandler<string> _passwordEntered;
 
+        public int DigitCount
+        {
+            get => (int)GetValue(DigitCountProperty);
+            set => SetValue(DigitCountProperty, value);
+        }
     }
 }

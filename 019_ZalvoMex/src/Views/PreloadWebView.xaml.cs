@@ -2,9 +2,6 @@ namespace ZalvoMex.Views
 {
     using System.Windows;
     using Formula.View.Core;
-    using ZalvoMex.Common;
-    using ZalvoMex.Common.Extensions;
-    using ZalvoMex.Common.Framework.Holders;
     using ZalvoMex.ViewModels;
     using ReactiveUI;
     using System.Windows.Controls;
@@ -12,7 +9,6 @@ namespace ZalvoMex.Views
     using System.Reactive;
     using System.Reactive.Disposables;
     using System.Reactive.Linq;
-    using ZalvoMex.Common.Extensions.Interfaces;
     using System.Windows.Markup;
 
     /// <summary>
@@ -20,11 +16,22 @@ namespace ZalvoMex.Views
     /// </summary>
     public partial class PreloadWebView : UserControl, IComponentConnector
     {
+        public PreloadWebView()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Defaults to an empty string, not null, so string use of BrowserName needs no null check
         /// until a caller sets null.
         /// </summary>
         public static readonly DependencyProperty BrowserNameProperty =
             DependencyProperty.Register(nameof(BrowserName), typeof(string), typeof(PreloadWebView), new PropertyMetadata(string.Empty));
+
+        public string BrowserName
+        {
+            get => (string)GetValue(BrowserNameProperty);
+            set => SetValue(BrowserNameProperty, value);
+        }
     }
 }

@@ -4,14 +4,11 @@ namespace ZalvoMex.Views
     using System.Windows.Controls;
     using ZalvoMex.Controls;
     using ZalvoMex.Models;
-    using ZalvoMex.Common.Extensions;
     using ZalvoMex.Services;
     using ZalvoMex.Views.Bases;
     using ReactiveUI;
     using ZalvoMex.ViewModels;
-    using ZalvoMex.Common.Constants;
     using System.Windows.Media.Animation;
-    using ZalvoMex.Resources.Animations;
     using Formula.View.Core;
 
     /// <summary>
@@ -19,5 +16,10 @@ namespace ZalvoMex.Views
     /// </summary>
     public partial class PurchasedGameView : PurchasedGameViewBase
     {
+        public PurchasedGameView()
+        {
+            InitializeComponent();
+        }
+
     }
 }

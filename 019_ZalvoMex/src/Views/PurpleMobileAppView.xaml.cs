@@ -8,8 +8,6 @@ namespace ZalvoMex.Views
     using System.Windows.Interop;
     using System.Windows.Markup;
     using System.Windows.Media.Animation;
-    using Common.Extensions;
-    using ZalvoMex.Common.Framework.Holders;
     using ZalvoMex.Controls;
     using ZalvoMex.ViewModels;
     using Formula.View.Core;
@@ -23,5 +21,15 @@ namespace ZalvoMex.Views
     /// </summary>
     public partial class PurpleMobileAppView : PurpleMobileAppViewBase, IComponentConnector, IViewMouseEvent
     {
+        public PurpleMobileAppView()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// A press forwarded from outside: this view has no open part that closes on it, so it is not handled.
+        /// </summary>
+        public bool HandleMouseDownEvent(System.Windows.Input.MouseButtonEventArgs args) => false;
+
     }
 }

@@ -1,4 +1,3 @@
-using ZalvoMex.Common.Constants;
 using ZalvoMex.Controls;
 using ZalvoMex.Views.Bases;
 using ZalvoMex.Views.Interfaces;
@@ -14,14 +13,11 @@ namespace ZalvoMex.Views
     using System.Windows.Interop;
     using System.Windows.Markup;
     using System.Windows.Media.Animation;
-    using Common.Extensions;
-    using ZalvoMex.Common.Extensions.Interfaces;
     using ZalvoMex.Controls;
     using ZalvoMex.ViewModels;
     using ReactiveUI;
     using System.Reactive.Disposables;
     using System.Reactive.Linq;
-    using static Common.Extensions.ComponentExtension;
     #endregion
 
     /// <summary>
@@ -29,6 +25,16 @@ namespace ZalvoMex.Views
     /// </summary>
     public partial class PurpleOnView : PurpleOnViewBase, IComponentConnector, IViewMouseEvent
     {
+        public PurpleOnView()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// A press forwarded from outside: this view has no open part that closes on it, so it is not handled.
+        /// </summary>
+        public bool HandleMouseDownEvent(System.Windows.Input.MouseButtonEventArgs args) => false;
+
         /// <summary>
         /// Readonly, so the log handler can only be assigned during construction.
         /// </summary>

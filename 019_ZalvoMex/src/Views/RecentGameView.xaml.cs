@@ -5,5 +5,10 @@ namespace ZalvoMex.Views
 {
     public partial class RecentGameView : RecentGameViewBase
     {
+        public RecentGameView()
+        {
+            InitializeComponent();
+        }
+
     }
 }

@@ -5,5 +5,10 @@ namespace ZalvoMex.Views
 {
     public partial class RecommendGameView : RecommendGameViewBase
     {
+        public RecommendGameView()
+        {
+            InitializeComponent();
+        }
+
     }
 }

@@ -4,11 +4,8 @@ namespace ZalvoMex.Views
     using System.Windows.Controls;
     using System.Windows.Controls.Primitives;
     using System.Windows.Media.Animation;
-    using Common.Constants;
     using ZalvoMex.Views.Bases;
-    using ZalvoMex.Common.Extensions;
     using ReactiveUI;
-    using PurpleStyles.Controls;
     using Formula.View.Core;
 
     /// <summary>
@@ -16,5 +13,10 @@ namespace ZalvoMex.Views
     /// </summary>
     public partial class SimpleGameInstallationOptionsView : SimpleGameInstallationOptionsViewBase
     {
+        public SimpleGameInstallationOptionsView()
+        {
+            InitializeComponent();
+        }
+
     }
 }

@@ -4,8 +4,6 @@ namespace ZalvoMex.Views
     using System.Windows.Controls;
     using System.Windows.Markup;
     using Formula.View.Core;
-    using Common.Constants;
-    using Common.Extensions;
     using ReactiveUI;
 
     /// <summary>
@@ -13,6 +11,11 @@ namespace ZalvoMex.Views
     /// </summary>
     public partial class SimpleStartView : SimpleStartViewBase, IComponentConnector
     {
+        public SimpleStartView()
+        {
+            InitializeComponent();
+        }
+
 
     }
 }

@@ -3,8 +3,6 @@ namespace ZalvoMex.Views
     using System.Windows.Controls;
     using ViewModels;
     using ReactiveUI;
-    using ZalvoMex.Common;
-    using ZalvoMex.Common.Constants;
     using ZalvoMex.Views.Bases;
     
     /// <summary>
@@ -12,6 +10,11 @@ namespace ZalvoMex.Views
     /// </summary>
     public partial class ToastNotificationView : ToastNotificationViewBase
     {
+        public ToastNotificationView()
+        {
+            InitializeComponent();
+        }
+
       
     }
 }

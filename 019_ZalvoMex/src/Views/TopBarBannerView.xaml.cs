@@ -2,21 +2,17 @@ namespace ZalvoMex.Views
 {
     #region Using Directives
 
+    using ZalvoMex.Common;
     using System;
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Input;
     using System.Windows.Markup;
-    using Common.Constants;
-    using Common.Extensions;
-    using ZalvoMex.Common.Framework.Holders;
     using ZalvoMex.Views.Bases;
     using ReactiveUI;
     using System.Reactive.Linq;
     using Formula.View.Core;
     using Services;
-    using ZalvoMex.Common;
-    using static ZalvoMex.Views.Converters.EndPointToEnvironmentConverter;
 
     #endregion
 
@@ -89,5 +85,22 @@ namespace ZalvoMex.Views
         public static readonly DependencyProperty IsValidProperty =
             DependencyProperty.Register(nameof(IsValid), typeof(bool), typeof(TopBarBannerView), new FrameworkPropertyMetadata(false,FrameworkPropertyMetadataOptions.AffectsMeasure));
 
+        public MasterBannerImageDataBinding BannerItem
+        {
+            get => (MasterBannerImageDataBinding)GetValue(BannerItemProperty);
+            set => SetValue(BannerItemProperty, value);
+        }
+
+        public ICommand Command
+        {
+            get => (ICommand)GetValue(CommandProperty);
+            set => SetValue(CommandProperty, value);
+        }
+
+        public bool IsValid
+        {
+            get => (bool)GetValue(IsValidProperty);
+            set => SetValue(IsValidProperty, value);
+        }
     }
 }

@@ -3,10 +3,8 @@ namespace ZalvoMex.Views
     #region Using Directives
 
     using Bases;
-    using ZalvoMex.Common.Constants;
     using System.Windows.Controls;
     using System.Windows.Markup;
-    using Common.Extensions;
     using ZalvoMex.ViewModels;
     using ReactiveUI;
     using System.Windows.Media.Animation;
@@ -24,5 +22,10 @@ namespace ZalvoMex.Views
     /// </summary>
     public partial class TutorialView : TutorialViewBase, IComponentConnector
     {
+        public TutorialView()
+        {
+            InitializeComponent();
+        }
+
     }
 }

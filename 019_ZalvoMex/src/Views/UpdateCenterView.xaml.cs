@@ -8,25 +8,27 @@ namespace ZalvoMex.Views
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Markup;
-    using Common.Constants;
-    using Common.Extensions;
-    using ZalvoMex.Common.Extensions.Interfaces;
     using ZalvoMex.Models;
-    using ZalvoMex.Resources.Animations;
     using ReactiveUI;
     using Formula.View.Core;
     using Services;
     using ViewModels;
     using System.Windows.Media.Animation;
-    using Converters;
-    using ZalvoMex.Common;
-    using PurpleStyles.Controls;
     using ZalvoMex.Controls;
-    using ZalvoMex.Common.Framework.Holders;
     using ZalvoMex.Views.Interfaces;
     #endregion
 
     public partial class UpdateCenterView : UpdateCenterViewBase, IComponentConnector, IViewMouseEvent
     {
+        public UpdateCenterView()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// A press forwarded from outside: this view has no open part that closes on it, so it is not handled.
+        /// </summary>
+        public bool HandleMouseDownEvent(System.Windows.Input.MouseButtonEventArgs args) => false;
+
     }
 }

@@ -6,8 +6,6 @@ namespace ZalvoMex.Windows
     using System.Windows.Controls;
     using System.Windows.Controls.Primitives;
     using System.Windows.Markup;
-    using ZalvoMex.Common.Extensions;
-    using ZalvoMex.Common.Framework.Holders;
     using ZalvoMex.Services;
     using ZalvoMex.ViewModels;
     using ReactiveUI;
@@ -17,15 +15,12 @@ namespace ZalvoMex.Windows
     using Formula.View.Core;
     using System.Windows;
     using System.Windows.Media.Animation;
-    using ZalvoMex.Common.Extensions.Interfaces;
 
     using System.Reactive.Linq;
     using System.Timers;
     using Timer = System.Timers.Timer;
     using System.Windows.Media.Animation;
-    using ZalvoMex.Common.Constants;
     using ZalvoMex.Models;
-    using static ZalvoMex.Common.Extensions.ScreenHelper;
     #endregion
 
     /// <summary>
@@ -33,6 +28,11 @@ namespace ZalvoMex.Windows
     /// </summary>
     public partial class AdvertisementWindow : AdvertisementViewBase, IComponentConnector
     {
+        public AdvertisementWindow()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Gap between the window and the screen edge.
         /// </summary>

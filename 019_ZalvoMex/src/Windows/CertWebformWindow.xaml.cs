@@ -2,10 +2,6 @@ namespace ZalvoMex.Windows
 {
     #region Using Directives
 
-    using ZalvoMex.Common;
-    using ZalvoMex.Common.Constants;
-    using ZalvoMex.Common.Extensions;
-    using ZalvoMex.Events;
     using ZalvoMex.Services;
     using ZalvoMex.ViewModels;
     using ZalvoMex.Views;
@@ -24,6 +20,11 @@ namespace ZalvoMex.Windows
     /// </summary>
     public partial class CertWebformWindow : CertWebformWindowBase, IComponentConnector
     {
+        public CertWebformWindow()
+        {
+            InitializeComponent();
+        }
+
 
     }
 }

@@ -5,7 +5,6 @@ using ZalvoMex.Views.Bases;
 using System.Windows;
 using System.Windows.Interop;
 using Formula.Security;
-using ZalvoMex.Core.Utils;
 
 namespace ZalvoMex.Windows
 {

@@ -1,9 +1,7 @@
 namespace ZalvoMex.Windows
 {
-    using ZalvoMex.Common.Extensions;
     using ZalvoMex.ViewModels;
     using ReactiveUI;
-    using ZalvoMex.Common.Constants;
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Markup;
@@ -12,10 +10,7 @@ namespace ZalvoMex.Windows
     using System.Diagnostics.CodeAnalysis;
     using System.Reactive.Linq;
     using Services;
-    using ZalvoMex.Common.Extensions.Interfaces;
-    using Common.Constants.Privacy;
     using Formula.View.Core;
-    using ZalvoMex.Common;
     using System.Windows.Resources;
     using ZalvoMex.Views.Bases;
 
@@ -24,5 +19,10 @@ namespace ZalvoMex.Windows
     /// </summary>
     public partial class ErrorDialogWindow : ErrorDialogViewBase, IComponentConnector
     {
+        public ErrorDialogWindow()
+        {
+            InitializeComponent();
+        }
+
     }
 }

@@ -10,13 +10,10 @@ namespace ZalvoMex.Windows
     using System.Windows.Markup;
     using System.Windows.Media.Animation;
     using System.Windows.Threading;
-    using ZalvoMex.Common.Extensions;
-    using ZalvoMex.Common.Extensions.Interfaces;
     using ZalvoMex.Views.Bases;
     using ZalvoMex.Models;
     using ReactiveUI;
     using System.Windows;
-    using static ZalvoMex.Common.Extensions.ScreenHelper;
 
     #endregion
 
@@ -25,6 +22,11 @@ namespace ZalvoMex.Windows
     /// </summary>
     public partial class PurpleLiveAdvertisementWindow : PurpleLiveAdvertisementViewBase, IComponentConnector
     {
+        public PurpleLiveAdvertisementWindow()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Gap between the window and the screen edge.
         /// </summary>

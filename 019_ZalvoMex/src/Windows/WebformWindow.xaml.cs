@@ -1,8 +1,5 @@
 using System.Windows;
 using System.Windows.Markup;
-using ZalvoMex.Common;
-using ZalvoMex.Common.Constants;
-using ZalvoMex.Common.Extensions;
 using ZalvoMex.ViewModels;
 using ReactiveUI;
 using Formula.View.Core;
@@ -15,6 +12,11 @@ namespace ZalvoMex.Windows
     /// </summary>
     public partial class WebformWindow : WebformWindowBase, IComponentConnector
     {
+        public WebformWindow()
+        {
+            InitializeComponent();
+        }
+
         #region Constants
 
         /// <summary>

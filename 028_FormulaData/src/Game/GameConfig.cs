@@ -89,8 +89,7 @@ namespace Formula.Data.Game
                           bool isDisplayableBackgroundImage,
                           bool showNewGameBuild,
                           string assetDirectory,
-                          string imageFeature,
-                          bool? isRelease)
+                          string imageFeature)
         {
             AppConfigType = appConfigType;
             AppConfigVersion = appConfigVersion;
@@ -171,7 +170,6 @@ namespace Formula.Data.Game
             ShowNewGameBuild = showNewGameBuild;
             AssetDirectory = assetDirectory;
             ImageFeature = imageFeature;
-            IsRelease = isRelease;
         }
 
         public PublisherType PublisherType { get; }
@@ -262,7 +260,6 @@ namespace Formula.Data.Game
         public long ReleaseDate { get; }
         public Billing Billing { get; }
         public string LobbyUri { get; }
-        public bool? IsRelease { get; }
         public EulaType EulaType { get; }
         public NpAppInfos AppIds { get; }
         public NpAppInfos AppGroupCodes { get; }

@@ -1,6 +1,4 @@
-using Formula.Core.Attributes;
 using Formula.Core.Extensions;
-using Formula.Data.Extensions;
 using Formula.Domain;
 using Formula.Services.Log.Models;
 using System;
@@ -51,21 +49,6 @@ namespace Formula.Data.Game
         /// </summary>
         public string GameCode { get; }
         public string ContiGamePod { get; set; }
-
-        /// <summary>
-        /// The pod whose Title is the group's title from GameCodeHelper, e.g. "lmj" gives LM; None
-        /// for a code GameCodeHelper does not list.
-        /// </summary>
-        public LegacyGamePod LegacyGamePod
-        {
-            get
-            {
-                var title = GameCodeHelper.GetContiGamePod(this);
-                return title != null && GamePodExtensions.GetDefinedGamePodDictionary(x => x.GetAttribute<TitleAttribute>()?.Title).TryGetValue(title, out var gamePod)
-                    ? gamePod
-                    : new LegacyGamePod(null);
-            }
-        }
         public bool IsPurpleWorks { get; set; }
         public string GameTitle { get; set; }
 

@@ -248,8 +248,6 @@ namespace Formula.Data.Game
         long ReleaseDate { get; }
         Billing Billing { get; }
         string LobbyUri { get; }
-
-        bool? IsRelease { get; }
         EulaType EulaType { get; }
 
         /// <summary>

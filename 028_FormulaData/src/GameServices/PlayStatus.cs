@@ -13,8 +13,6 @@ namespace Formula.Data.GameServices
         CbtPreInstallationDeactivate,
         CbtPreInstallationActivate,
         CbtEnable,
-        Open,
-        UnpublishedGame,
         Normal,
         Benchmark,
         ReplayView,

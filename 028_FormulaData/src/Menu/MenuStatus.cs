@@ -8,6 +8,5 @@ namespace Formula.Data.Menu
         Collapse,           // 보이지 않음
         Visible,            // 보임
         On,
-        Show,
     }
 }

@@ -37,7 +37,7 @@ namespace ZalvoMex.Tests.Core
         }
 
         [Fact]
-        public void A_switch_missing_its_value_throws_the_parse_errors()
+        public void A_switch_with_a_bad_value_throws_the_parse_errors()
         {
             var error = Assert.Throws<AggregateException>(() => new AppCommandLineHelper<LauncherOptions>().Parse(new[] { "--service-network", "nowhere" }));
             Assert.NotEmpty(error.InnerExceptions);
@@ -67,8 +67,9 @@ namespace ZalvoMex.Tests.Core
         [Fact]
         public async Task WithTimeout_cancels_a_task_that_runs_too_long_and_passes_on_one_that_finishes()
         {
-            var never = new TaskCompletionSource<int>().Task;
-            await Assert.ThrowsAnyAsync<OperationCanceledException>(() => never.WithTimeout(TimeSpan.FromMilliseconds(50)));
+            var timedOut = new TaskCompletionSource<int>().Task.WithTimeout(TimeSpan.FromMilliseconds(50));
+            Assert.Same(timedOut, await Task.WhenAny(timedOut, Task.Delay(TimeSpan.FromSeconds(10))));
+            await Assert.ThrowsAnyAsync<OperationCanceledException>(() => timedOut);
 
             Assert.Equal(7, await Task.FromResult(7).WithTimeout(TimeSpan.FromSeconds(5)));
 

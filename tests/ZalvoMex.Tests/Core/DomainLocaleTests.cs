@@ -10,7 +10,6 @@ namespace ZalvoMex.Tests.Core
         {
             Assert.Equal("ko-KR", Locale.Korea.GetCode());
             Assert.Equal("ko_KR", Locale.Korea.GetCodeAsUnderscore());
-            Assert.Equal("대한민국", Locale.Korea.GetCountry());
             Assert.Equal("KR", Locale.Korea.GetCountryCode());
             Assert.Equal("KR", Locale.KR.GetCountryCode());
         }

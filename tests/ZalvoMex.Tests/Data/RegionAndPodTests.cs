@@ -60,13 +60,5 @@ namespace ZalvoMex.Tests.Data
             Assert.Equal(new LegacyGamePod("tl"), new LegacyGamePod("TL"));
             Assert.Equal(DefinedGamePod.None, new LegacyGamePod("unknown").DefinedGamePod);
         }
-
-        [Fact]
-        public void A_game_group_finds_its_pod_through_its_code_title()
-        {
-            Assert.Equal(DefinedGamePod.LM, new GameGroupInfo("LMJ", GameGroupType.Live).LegacyGamePod.DefinedGamePod);
-            Assert.Equal(DefinedGamePod.LIN2, new GameGroupInfo("lin2ncw", GameGroupType.Development).LegacyGamePod.DefinedGamePod);
-            Assert.Equal(DefinedGamePod.None, new GameGroupInfo("twice", GameGroupType.Live).LegacyGamePod.DefinedGamePod);
-        }
     }
 }

@@ -16,7 +16,6 @@ namespace ZalvoMex.Tests.Lime
         [Fact]
         public async Task Login_keeps_the_authorization_that_refresh_and_logout_then_send()
         {
-            var refreshed = false;
             using (var server = new LocalHttpServer(r => r.PathAndQuery == "/chat/user/getSubscriptionInfo"
                 ? (200, "{\"subscriptionInfo\":{}}")
                 : (200, "{\"subscriptionInfo\":{},\"feature\":{\"enableSubscribeTopic\":true}}")))

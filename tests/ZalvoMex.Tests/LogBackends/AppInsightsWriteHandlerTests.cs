@@ -28,7 +28,7 @@ namespace ZalvoMex.Tests.LogBackends
             Directory.Delete(DirectoryHelper.GetAppDataPath(_appName), true);
         }
 
-        private static void WaitFor(Func<bool> condition)
+        internal static void WaitFor(Func<bool> condition)
         {
             var watch = Stopwatch.StartNew();
             while (!condition())

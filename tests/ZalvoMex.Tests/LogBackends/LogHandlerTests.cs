@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Concurrent;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Threading.Tasks;
 using Formula.AppsFlyer;
 using Formula.Core.Handlers;
@@ -67,16 +65,6 @@ namespace ZalvoMex.Tests.LogBackends
             Directory.Delete(DirectoryHelper.GetAppDataPath(_appName), true);
         }
 
-        private static void WaitFor(Func<bool> condition)
-        {
-            var watch = Stopwatch.StartNew();
-            while (!condition())
-            {
-                Assert.True(watch.Elapsed < TimeSpan.FromSeconds(10), "timed out");
-                Thread.Sleep(20);
-            }
-        }
-
         [Fact]
         public async Task A_log_and_an_exception_reach_every_back_end_the_handler_holds()
         {
@@ -101,7 +89,7 @@ namespace ZalvoMex.Tests.LogBackends
                 handler.AddMapLogService(new ApiGate(handler, new NcGatewayInfo { Host = "127.0.0.1:" + server.Port, Port = 80 }, "app-1", null, 5), "app-1", "launcher-1", "1.0.0");
                 handler.SetMapInfo("10.0", "KR", "+09:00", "00-11-22-33-44-55", "PC");
                 handler.AddAppsFlyerServices(new[] { new AppsFlyerServiceInfo("game-1", "af-app", "dev-key", "pkg", "1.0.0", RegistryRoot, "wifi") });
-                WaitFor(() => handler.GetAppsFlyerServiceKeys().Contains("game-1"));
+                AppInsightsWriteHandlerTests.WaitFor(() => handler.GetAppsFlyerServiceKeys().Contains("game-1"));
 
                 handler.WriteLog(LogKeys.RunGameStarted, new StringProps().Add("GameId", "g1"), LogType.Logger | LogType.AppInsights | LogType.Logis,
                                  MapType.Start, payload: GamePayload.RunGameStarted(new GameParams()));
@@ -114,7 +102,7 @@ namespace ZalvoMex.Tests.LogBackends
                 File.Delete(log);
                 handler.Flush();
 
-                WaitFor(() => server.Requests.Count(r => r.PathAndQuery == "/logs/v1.0/app-1/logs") == 1
+                AppInsightsWriteHandlerTests.WaitFor(() => server.Requests.Count(r => r.PathAndQuery == "/logs/v1.0/app-1/logs") == 1
                               && server.Requests.Any(r => r.PathAndQuery == "/logd/log/send")
                               && server.Requests.Any(r => r.PathAndQuery == "/v2/track"));
                 handler.Dispose();

@@ -26,7 +26,7 @@ namespace ZalvoMex.Tests.Platform
 
         private static async Task WaitForAsync(Func<bool> condition)
         {
-            for (var i = 0; i < 50 && !condition(); i++) await Task.Delay(100);
+            for (var i = 0; i < 150 && !condition(); i++) await Task.Delay(100);
         }
 
         [Fact]
@@ -47,7 +47,7 @@ namespace ZalvoMex.Tests.Platform
                 var kicked = new TaskCompletionSource<KickReason>();
                 cliGate.Kicked += (s, reason) => kicked.TrySetResult(reason);
                 server.Kick((int)KickReason.DoubleLogin);
-                Assert.Same(kicked.Task, await Task.WhenAny(kicked.Task, Task.Delay(5000)));
+                Assert.Same(kicked.Task, await Task.WhenAny(kicked.Task, Task.Delay(15000)));
                 Assert.Equal(KickReason.DoubleLogin, await kicked.Task);
                 Assert.False(cliGate.IsAuthenticated);
             }

@@ -91,13 +91,15 @@ namespace ZalvoMex.Tests.ThirdPartySignIn
         [Fact]
         public async Task Polling_that_never_completes_ends_when_the_caller_cancels()
         {
-            using (var server = Server(new[] { Pending }))
+            using (var cts = new CancellationTokenSource())
+            using (var server = Server(new Func<string, (int, string)>[] { key => { cts.Cancel(); return Pending(key); } }))
             using (var provider = Provider(server))
-            using (var cts = new CancellationTokenSource(TimeSpan.FromSeconds(1.5)))
             {
                 var task = provider.SignInAsync(cts.Token);
 
-                await Assert.ThrowsAnyAsync<OperationCanceledException>(() => task.WithTimeout(TimeSpan.FromSeconds(15)));
+                // The bound is checked apart: WithTimeout's own timeout is an OperationCanceledException too.
+                Assert.Same(task, await Task.WhenAny(task, Task.Delay(TimeSpan.FromSeconds(15))));
+                await Assert.ThrowsAnyAsync<OperationCanceledException>(() => task);
                 Assert.True(server.Requests.Count >= 2);
             }
         }

@@ -69,9 +69,12 @@ namespace ZalvoMex.Tests.ViewCore
         [Fact]
         public async Task Processor_gives_up_at_the_time_limit_keeping_failures_collected_so_far()
         {
+            // The limit is process-wide and read at construction: put the old one back at once.
+            var previous = TimeoutProvider.Current;
             TimeoutProvider.SetTimeoutSeconds(0);
             var processor = Processor(new Step(_ => new TaskCompletionSource<bool>().Task),
                                       new Step(_ => Task.FromException(new Exception("failed"))));
+            TimeoutProvider.SetTimeoutSeconds(previous?.GetTimeoutSeconds() ?? 5);
 
             var ex = await Assert.ThrowsAsync<ActivationTimeoutException>(() => processor.ActivateAsync(new PageViewModel()));
 

@@ -1,7 +1,5 @@
 using CefSharp;
 using CefSharp.Handler;
-using Formula.Services.Log.Log4Net.Extensions;
-using Formula.Services.Log.Loggers;
 using ZalvoMex.Services.WebService;
 using System.Windows.Controls;
 

@@ -1,10 +1,7 @@
 using CefSharp;
 using CefSharp.Handler;
-using CefSharp.WinForms;
 using Formula.Services.Log.Handlers;
-using Formula.Services.Log.Loggers;
 using log4net;
-using ZalvoMex.Services.Blocker;
 using System.Windows.Controls;
 using System.Windows.Forms;
 using Application = System.Windows.Application;

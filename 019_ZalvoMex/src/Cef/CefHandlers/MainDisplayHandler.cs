@@ -1,8 +1,5 @@
 using CefSharp;
-using Formula.Services.Log.Loggers;
 using ZalvoMex.Core;
-using ZalvoMex.Core.Diagnostics;
-using ZalvoMex.Events;
 using System.Windows;
 using System.Windows.Controls;
 using Screen = System.Windows.Forms.Screen;

@@ -1,18 +1,10 @@
 using CefSharp;
-using CefSharp.Enums;
 using CefSharp.Handler;
-using Formula.Infrastructure.Diagnostics;
 using Formula.Infrastructure.Logging;
 using Formula.Services.Log.Handlers;
-using Formula.Services.Log.Loggers;
 using log4net;
-using ZalvoMex.Containers;
-using ZalvoMex.Core.Resources;
-using ZalvoMex.Services.Blocker;
 using System;
 using System.Collections.Concurrent;
-using Log = Formula.Infrastructure.Logging.Log;
-using Request = CefSharp.Request;
 
 namespace ZalvoMex.Cef.CefHandlers
 {
@@ -30,5 +22,17 @@ namespace ZalvoMex.Cef.CefHandlers
         private string _url;
         private ILogHandler _logHandler;
         private EventHandler<string> _urlNavigationStart;
+
+        /// <summary>
+        /// Lets go of the navigation listeners; a second call does nothing.
+        /// </summary>
+        public void Dispose()
+        {
+            if (_disposed)
+                return;
+
+            _urlNavigationStart = null;
+            _disposed = true;
+        }
     }
 }

@@ -1,17 +1,12 @@
 using CefSharp;
 using CefSharp.Handler;
 using Formula.Core.Handlers;
-using Formula.Infrastructure.Diagnostics;
 using Formula.Infrastructure.Logging;
 using Formula.Services.Log.Handlers;
-using Formula.Services.Log.Loggers;
 using log4net;
 using ZalvoMex.Core;
-using ZalvoMex.Services.Blocker;
 using ZalvoMex.Services.WebService;
 using System.Text.RegularExpressions;
-using Log = Formula.Infrastructure.Logging.Log;
-using Request = CefSharp.Request;
 
 namespace ZalvoMex.Cef.CefHandlers
 {

@@ -1,9 +1,7 @@
 using CefSharp;
 using CefSharp.Handler;
 using log4net;
-using ZalvoMex.Cef.Resources;
 using ZalvoMex.Core;
-using ZalvoMex.Core.Diagnostics;
 
 namespace ZalvoMex.Cef.CefHandlers
 {

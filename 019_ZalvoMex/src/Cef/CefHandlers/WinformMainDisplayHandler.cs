@@ -1,6 +1,4 @@
 using CefSharp;
-using Formula.Services.Log.Loggers;
-using ZalvoMex.Core.Diagnostics;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
 using System.Windows.Controls;

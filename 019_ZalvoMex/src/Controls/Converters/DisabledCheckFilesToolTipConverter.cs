@@ -1,7 +1,6 @@
-using ZalvoMex.Models;
 using PurpleStyles.Converters;
+using ZalvoMex.Models;
 using System.Windows.Data;
-using ZalvoMex.Base;
 
 namespace ZalvoMex.Controls.Converters
 {

@@ -1,3 +1,5 @@
+using System.Globalization;
+using System;
 using System.Windows.Data;
 
 namespace ZalvoMex.Controls.Converters
@@ -13,5 +15,20 @@ namespace ZalvoMex.Controls.Converters
         /// The braces are part of the key and must appear in the text exactly like this.
         /// </summary>
         private const string GameTitleReplaceKey = "{Game}";
+
+        /// <summary>
+        /// values[0] is the text, values[1] the game title that replaces every GameTitleReplaceKey in it.
+        /// </summary>
+        public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
+        {
+            if (values == null || values.Length == 0 || !(values[0] is string text))
+                return string.Empty;
+
+            var title = values.Length > 1 ? values[1]?.ToString() ?? string.Empty : string.Empty;
+            return text.Replace(GameTitleReplaceKey, title);
+        }
+
+        public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture)
+            => throw new NotSupportedException();
     }
 }

@@ -1,3 +1,5 @@
+using System.Globalization;
+using System;
 using System.Windows.Data;
 using System.Reactive;
 
@@ -15,5 +17,20 @@ namespace ZalvoMex.Controls.Converters
         /// </summary>
         private const int DefaultLimitLength = 16;
         private const string LimitSuffix = "...";
+
+        /// <summary>
+        /// A name longer than the limit (the parameter, or DefaultLimitLength) is cut to it and ends with LimitSuffix.
+        /// </summary>
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            if (!(value is string name))
+                return value;
+
+            var limit = parameter != null && int.TryParse(parameter.ToString(), out var length) ? length : DefaultLimitLength;
+            return name.Length > limit ? name.Substring(0, limit) + LimitSuffix : name;
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+            => throw new NotSupportedException();
     }
 }

@@ -1,11 +1,10 @@
-using Formula.Services.Log.Loggers;
+using System.Globalization;
+using System;
 using ReactiveUI;
 using Splat;
 using System.Windows;
 using System.Windows.Data;
 using ZalvoMex.ViewModels;
-using PurpleFramework.Base;
-using Log = Formula.Services.Log.Extensions.Log;
 
 namespace ZalvoMex.Controls.Converters
 {
@@ -20,5 +19,17 @@ namespace ZalvoMex.Controls.Converters
         /// Shared static instance, so every user of Default gets the same object.
         /// </summary>
         public static readonly PositiveNumberToVisibilityConverter Default = new PositiveNumberToVisibilityConverter();
+
+        public int GetAffinityForObjects(Type fromType, Type toType)
+            => toType == typeof(Visibility) && (fromType.IsPrimitive || fromType == typeof(decimal)) ? 10 : 0;
+
+        /// <summary>
+        /// The binding form of Convert: a number greater than zero is Visible, any other Collapsed.
+        /// </summary>
+        public bool TryConvert(object from, Type toType, object conversionHint, out object result)
+        {
+            result = Convert(from, toType, conversionHint, CultureInfo.InvariantCulture);
+            return true;
+        }
     }
 }

@@ -1,5 +1,4 @@
 using ZalvoMex.Models;
-using PurpleFramework.Extensions;
 using System;
 using System.Windows.Data;
 using System.Windows.Media.Imaging;

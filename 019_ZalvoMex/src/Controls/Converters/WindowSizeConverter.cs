@@ -1,4 +1,3 @@
-using Formula.Services.Log.Loggers;
 using Splat;
 using System.Windows;
 using System.Windows.Data;

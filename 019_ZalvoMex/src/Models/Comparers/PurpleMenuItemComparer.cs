@@ -15,5 +15,23 @@ namespace ZalvoMex.Models.Comparers
         {
             this._keySelector = keySelector;
         }
+
+        public bool Equals(PurpleMenuItem x, PurpleMenuItem y)
+        {
+            if (ReferenceEquals(x, y))
+            {
+                return true;
+            }
+            if (x == null || y == null)
+            {
+                return false;
+            }
+            return this._keySelector(x) == this._keySelector(y);
+        }
+
+        public int GetHashCode(PurpleMenuItem obj)
+        {
+            return this._keySelector(obj)?.GetHashCode() ?? 0;
+        }
     }
 }

@@ -1,4 +1,3 @@
-using ZalvoMex.Constants;
 using ReactiveUI;
 using System;
 
@@ -18,6 +17,11 @@ namespace ZalvoMex.Models.GameCard
             {
                 return this._id;
             }
+        }
+
+        public bool Equals(CardItem other)
+        {
+            return other != null && this._id == other._id;
         }
     }
 }

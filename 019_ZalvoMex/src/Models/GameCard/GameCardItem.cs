@@ -1,5 +1,4 @@
 using Formula.Data.Game;
-using ZalvoMex.Extensions;
 
 namespace ZalvoMex.Models.GameCard
 {

@@ -1,7 +1,5 @@
-using Formula.IO;
-using Formula.Services.Log.Handlers;
 using ZalvoMex.Events;
-using ZalvoMex.Extensions;
+using Formula.Services.Log.Handlers;
 using ZalvoMex.Managers;
 using ZalvoMex.Services.Agent;
 using ZalvoMex.Services.Game;

@@ -36,6 +36,22 @@ namespace ZalvoMex.Models.GameUsers
         private int? _playCount;
         private readonly DateTime _startedAt;
 
+        public GameUser(IPurpleUser user, string gameId)
+        {
+            this._lock = new object();
+            this._user = user;
+            this._gameId = gameId;
+            this._startedAt = DateTime.Now;
+        }
+
+        public string GameId
+        {
+            get
+            {
+                return this._gameId;
+            }
+        }
+
         public IPurpleUser User
         {
             get
@@ -52,7 +68,7 @@ namespace ZalvoMex.Models.GameUsers
             }
             set
             {
-                this.RaiseAndSetIfChanged<GameUserCharacter>(ref this._gameUserCharacter, value, "GameUserCharacter");
+                this.RaiseAndSetIfChanged(ref this._gameUserCharacter, value, "GameUserCharacter");
             }
         }
 
@@ -117,7 +133,7 @@ namespace ZalvoMex.Models.GameUsers
             }
             private set
             {
-                this.RaiseAndSetIfChanged<DeficientPolicy>(ref this._deficientPolicy, value, "DeficientPolicy");
+                this.RaiseAndSetIfChanged(ref this._deficientPolicy, value, "DeficientPolicy");
             }
         }
 
@@ -132,7 +148,19 @@ namespace ZalvoMex.Models.GameUsers
             }
             set
             {
-                this.RaiseAndSetIfChanged<int?>(ref this._playCount, value, "PlayCount");
+                this.RaiseAndSetIfChanged(ref this._playCount, value, "PlayCount");
+            }
+        }
+
+        public bool IsStreaming
+        {
+            get
+            {
+                return this._isStreaming;
+            }
+            set
+            {
+                this.RaiseAndSetIfChanged(ref this._isStreaming, value, "IsStreaming");
             }
         }
 

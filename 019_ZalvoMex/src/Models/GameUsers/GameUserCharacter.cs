@@ -27,7 +27,7 @@ namespace ZalvoMex.Models.GameUsers
             }
             set
             {
-                this.RaiseAndSetIfChanged<string>(ref this._characterId, value, "CharacterId");
+                this.RaiseAndSetIfChanged(ref this._characterId, value, "CharacterId");
             }
         }
 
@@ -39,7 +39,7 @@ namespace ZalvoMex.Models.GameUsers
             }
             set
             {
-                this.RaiseAndSetIfChanged<string>(ref this._characterName, value, "CharacterName");
+                this.RaiseAndSetIfChanged(ref this._characterName, value, "CharacterName");
             }
         }
 
@@ -51,7 +51,7 @@ namespace ZalvoMex.Models.GameUsers
             }
             set
             {
-                this.RaiseAndSetIfChanged<string>(ref this._classId, value, "ClassId");
+                this.RaiseAndSetIfChanged(ref this._classId, value, "ClassId");
             }
         }
     }

@@ -1,7 +1,7 @@
+using ZalvoMex.Events;
 using System;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
-using ZalvoMex.Events;
 
 namespace ZalvoMex.Models.GameUsers
 {

@@ -1,5 +1,6 @@
 using Formula.Agents.Models;
 using Formula.Domain;
+using ZalvoMex.Models;
 
 namespace ZalvoMex.Services.Agent
 {

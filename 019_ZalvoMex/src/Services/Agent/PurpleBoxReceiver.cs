@@ -13,5 +13,18 @@ namespace ZalvoMex.Services.Agent
         /// Lazy, so the service is resolved only when needed.
         /// </summary>
         private readonly Lazy<IPurpleBoxService> _lazyPurpleBoxService;
+
+        public PurpleBoxReceiver(Lazy<IPurpleBoxService> lazyPurpleBoxService)
+        {
+            _lazyPurpleBoxService = lazyPurpleBoxService;
+        }
+
+        /// <summary>
+        /// Answers with a fresh box token.
+        /// </summary>
+        public void GetToken(string arg)
+        {
+            _lazyPurpleBoxService.Value.SendPurpleBoxTokenAsync();
+        }
     }  
 }

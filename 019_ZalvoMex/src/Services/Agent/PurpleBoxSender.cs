@@ -1,6 +1,5 @@
 using Formula.Domain;
 
-using ZalvoMex.Bridges;
 using Formula.Agents.Models;
 
 namespace ZalvoMex.Services.Agent

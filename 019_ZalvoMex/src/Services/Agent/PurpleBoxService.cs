@@ -3,7 +3,6 @@ using Formula.Services.Log.Handlers;
 using ZalvoMex.Models;
 using ZalvoMex.Services.Dialog;
 using ZalvoMex.Services.Modules;
-using Formula.Agents.Agents;
 using Formula.Agents.Models;
 using ZalvoMex.Exceptions;
 using Formula.Domain;

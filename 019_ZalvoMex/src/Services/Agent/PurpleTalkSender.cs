@@ -1,4 +1,3 @@
-using Formula.Agents.Agents;
 using Formula.Agents.Models;
 using Formula.Domain;
 using Newtonsoft.Json;

@@ -12,10 +12,8 @@ using ZalvoMex.Services.Install;
 using ZalvoMex.Services.Logging;
 using ZalvoMex.Services.Menu;
 using ZalvoMex.Services.UpdateCenter;
-using ZalvoMex.Tracks;
 using System;
 using System.Reactive.Linq;
-using static Formula.Data.ApiModels;
 
 namespace ZalvoMex.Services.Game
 {

@@ -1,11 +1,8 @@
-using Formula.Domain.Games;
 using Formula.Services.Log.Handlers;
 
-using ZalvoMex.PopupWindow.Download;
 using ZalvoMex.Services.Menu;
 using ZalvoMex.Services.UpdateCenter;
 using ZalvoMex.ViewModels;
-using ZalvoMex.WindowMessages;
 
 using System;
 using System.Reactive.Linq;

@@ -1,14 +1,11 @@
 using Formula.Data.Game;
 using Formula.Data.Models;
 using Formula.Services.Log.Handlers;
-using ZalvoMex.Forms.View;
 using ZalvoMex.Managers;
 using ZalvoMex.Models.GameUsers;
 using ZalvoMex.Services.Agent;
 using ZalvoMex.Services.UpdateSystem;
-using ZalvoMex.Tracks;
 
-using static Formula.Data.PurpleOnModels;
 
 namespace ZalvoMex.Services.Game
 {

@@ -3,9 +3,7 @@ using Formula.Services.Log.Handlers;
 using ZalvoMex.Models;
 using ZalvoMex.Models.GameUsers;
 using ZalvoMex.Services.Agent;
-using ZalvoMex.Services.Media;
 using ZalvoMex.Services.UpdateCenter;
-using ZalvoMex.Tracks;
 using ZalvoMex.ViewModels;
 using System;
 using System.Reactive.Concurrency;
@@ -13,7 +11,6 @@ using System.Reactive.Linq;
 using System.Reactive.Disposables;
 using System.Windows;
 
-using static Formula.Data.PurpleOnModels;
 
 namespace ZalvoMex.Services.Game
 {

@@ -53,5 +53,10 @@ namespace ZalvoMex.Services.Game
         /// 게임 점검 변경 이벤트
         /// </summary>
         private EventHandler<GameMaintenanceEventArgs> _gameMaintenanceChanged;
+
+        public void Dispose()
+        {
+            _compositeDisposable?.Dispose();
+        }
     }
 }

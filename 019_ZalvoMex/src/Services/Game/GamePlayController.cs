@@ -11,7 +11,6 @@ using ZalvoMex.Services.Logging;
 using System.Reactive.Concurrency;
 using System.Reactive.Linq;
 
-using static Formula.Data.PurpleOnModels;
 
 namespace ZalvoMex.Services.Game
 {

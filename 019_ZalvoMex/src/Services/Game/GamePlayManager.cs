@@ -2,7 +2,6 @@ using Formula.Data.Game;
 using Formula.Data.Models;
 using Formula.Services.Log.Handlers;
 using Formula.View.Core;
-using ZalvoMex.Forms.View;
 using ZalvoMex.Handlers;
 using ZalvoMex.Managers;
 using ZalvoMex.Models;
@@ -12,10 +11,8 @@ using ZalvoMex.Services.Logging;
 using ZalvoMex.Services.Notifications;
 using ZalvoMex.Services.Script;
 using ZalvoMex.Services.UpdateCenter;
-using ZalvoMex.Tracks;
 using System.Windows;
 
-using static Formula.Data.PurpleOnModels;
 
 namespace ZalvoMex.Services.Game
 {

@@ -9,10 +9,8 @@ using ZalvoMex.Services.Dialog;
 using ZalvoMex.Services.Logging;
 using ZalvoMex.Services.Modules;
 using ZalvoMex.Services.UpdateSystem;
-using ZalvoMex.Tracks;
 using System;
 
-using static Formula.Data.PurpleOnModels;
 
 namespace ZalvoMex.Services.Game
 {

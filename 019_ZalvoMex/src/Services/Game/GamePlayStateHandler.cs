@@ -2,11 +2,8 @@ using System.Collections.Concurrent;
 using System.Reactive.Disposables;
 
 using Formula.Core;
-using Formula.Core.Progress;
-using Formula.Domain.Games;
 using Formula.Services.Log.Handlers;
 
-using ZalvoMex.Extensions;
 using ZalvoMex.Services.Presenters;
 
 namespace ZalvoMex.Services.Game

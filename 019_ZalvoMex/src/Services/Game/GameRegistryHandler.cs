@@ -1,10 +1,7 @@
 using Formula.Data.Game;
-using Formula.EventAggregator;
 using Formula.Services.Log.Handlers;
 using Formula.Services.Platform;
 using Microsoft.Win32;
-using ZalvoMex.Events.Game;
-using Formula.Util.Security;
 using System.Windows;
 using Formula.Services.Platform.Data;
 

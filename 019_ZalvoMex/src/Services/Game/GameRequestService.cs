@@ -2,13 +2,10 @@ using Formula.Core;
 using Formula.Data.Models;
 using Formula.Services.Log.Handlers;
 using Formula.Services.Platform;
-using Formula.Util.Security;
-using ZalvoMex.Managers.Download;
 using ZalvoMex.Models;
 using ZalvoMex.Models.GameUsers;
 using ZalvoMex.PolicyValidator;
 using ZalvoMex.Services.Install;
-using ZalvoMex.Tracks;
 using System;
 using System.Collections.Concurrent;
 

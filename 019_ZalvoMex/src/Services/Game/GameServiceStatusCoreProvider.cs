@@ -7,7 +7,6 @@ using ZalvoMex.Managers;
 using ZalvoMex.Models;
 using ZalvoMex.Models.GameUsers;
 using ZalvoMex.Services.UpdateSystem;
-using static Formula.Data.PurpleOnModels;
 
 namespace ZalvoMex.Services.Game
 {

@@ -3,7 +3,6 @@ using Formula.Data.Game;
 using Formula.Data.GameServices;
 using Formula.Data.Models;
 using Formula.Services.Log.Handlers;
-using ZalvoMex.Forms.ViewModel;
 using ZalvoMex.Models;
 using ZalvoMex.Models.GameUsers;
 using ZalvoMex.Services.GameJobs;

@@ -2,7 +2,6 @@ using Formula.Data;
 using Formula.Data.Game;
 using Formula.Data.GameServices;
 using Formula.Data.Models;
-using Formula.Util.Security;
 using Formula.View.Core;
 using ZalvoMex.Managers;
 using ZalvoMex.Services.Dialog;

@@ -2,7 +2,6 @@ using Formula.Data.Game;
 using Formula.Data.GameServices;
 using Formula.Data.Models;
 using Formula.Services.Log.Handlers;
-using Formula.Util.Security;
 using ZalvoMex.Managers;
 
 namespace ZalvoMex.Services.Game

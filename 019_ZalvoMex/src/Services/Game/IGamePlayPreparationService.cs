@@ -4,7 +4,6 @@ using ZalvoMex.Models;
 using ZalvoMex.Models.GameUsers;
 using System;
 using System.Threading.Tasks;
-using static Formula.Data.PurpleOnModels;
 
 namespace ZalvoMex.Services.Game
 {

@@ -7,7 +7,6 @@ using ZalvoMex.Models;
 using ZalvoMex.Models.GameUsers;
 using ZalvoMex.Services.GameJobs;
 using System.Threading.Tasks;
-using static Formula.Data.PurpleOnModels;
 
 namespace ZalvoMex.Services.Game
 {

@@ -1,3 +1,4 @@
+using Formula.Data.Game;
 using Formula.Data.Models;
 using ZalvoMex.Models;
 

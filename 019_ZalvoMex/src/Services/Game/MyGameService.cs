@@ -16,7 +16,6 @@ using ZalvoMex.Models.GameUsers;
 using ZalvoMex.Managers;
 using ZalvoMex.Handlers;
 using ZalvoMex.Services.Game.Keys;
-using ZalvoMex.Services.Managers;
 using ZalvoMex.Services.Install;
 using ZalvoMex.Services.UpdateCenter;
 using ZalvoMex.Services.Logging;

@@ -1,12 +1,9 @@
 using Formula.Core.Handlers;
-using Formula.Core.Types.Extentions;
 using Formula.Install.Executor;
 using Formula.Services.Log.Handlers;
 using MvvmDialogs;
 using ZalvoMex.Exceptions;
 using ZalvoMex.Services.Install;
-using ZalvoMex.Services.Managers;
-using NL.Framework.Utilities;
 using ZalvoMex.Services.Dialog;
 
 namespace ZalvoMex.Services.Game

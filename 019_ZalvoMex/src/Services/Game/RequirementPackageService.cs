@@ -4,7 +4,6 @@ using Formula.Storage;
 using ZalvoMex.Exceptions;
 using ZalvoMex.Helpers;
 using ZalvoMex.Services.Dialog;
-using ZalvoMex.Services.Managers;
 
 namespace ZalvoMex.Services.Game
 {

@@ -1,9 +1,7 @@
 using ReactiveUI;
 using Formula.Data;
 using Formula.Updaters;
-using Formula.Updaters.Models;
 using ZalvoMex.Managers;
-using ZalvoMex.Services.GameJobs.Results;
 using ZalvoMex.Models;
 
 namespace ZalvoMex.Services.GameJobs

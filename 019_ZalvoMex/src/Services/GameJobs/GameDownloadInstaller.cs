@@ -2,9 +2,6 @@ using Formula;
 using Formula.Data.GameServices;
 using Formula.Install;
 using Formula.Install.Executor;
-using Formula.Install.Models;
-using Formula.Installers;
-using Formula.Installers.Models;
 using ZalvoMex.Models.GameUsers;
 using ZalvoMex.Services.UpdateSystem;
 

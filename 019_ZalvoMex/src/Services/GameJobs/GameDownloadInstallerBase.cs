@@ -5,11 +5,8 @@ using MvvmDialogs;
 using ZalvoMex.Helpers;
 using ZalvoMex.Managers;
 using ZalvoMex.Models;
-using ZalvoMex.Models.Menu;
 using ZalvoMex.Services.Game;
 using ZalvoMex.Services.Install;
-using ZalvoMex.ViewModels.Dialogs.Update;
-using NL.Framework.Utilities;
 using System.Threading.Tasks;
 
 namespace ZalvoMex.Services.GameJobs

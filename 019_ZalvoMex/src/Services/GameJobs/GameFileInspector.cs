@@ -1,4 +1,3 @@
-using Formula.Core.Types.Extentions;
 using Formula.Data.GameServices;
 using Formula.Services.Platform.Data;
 using Formula.Updaters.Data;

@@ -1,11 +1,8 @@
 using Formula.Data.Game;
 using Formula.Data.Models;
-using Formula.Data.Models.Extensions;
-using Formula.Services.Log.Handlers;
-using ZalvoMex.Managers;
 using ZalvoMex.Models;
-using ZalvoMex.Services.Logging;
-using NL.Framework.Utilities;
+using System;
+using System.Threading.Tasks;
 
 namespace ZalvoMex.Services.GameJobs
 {
@@ -17,5 +14,18 @@ namespace ZalvoMex.Services.GameJobs
         private readonly GameInstallerType _gameInstallerType;
 
         private readonly GameInstallationOptions _gameInstallationOptions;
+
+        public GameInstallJobHandler(string gameId, string userCode, GameInstallerType gameInstallerType, GameInstallationOptions gameInstallationOptions,
+            Func<GameJobState, Task> changeAction, Func<GameJobProgress, Task> progressAction, Func<GameJobResult, Task> completedAction,
+            Func<GameJobResult, Task> errorAction, bool useProgress = true, int order = 0, int percentage = 100)
+            : base(gameId, userCode, changeAction, progressAction, completedAction, errorAction, useProgress, order, percentage)
+        {
+            _gameInstallerType = gameInstallerType;
+            _gameInstallationOptions = gameInstallationOptions;
+        }
+
+        public GameInstallerType GameInstallerType => _gameInstallerType;
+
+        public GameInstallationOptions GameInstallationOptions => _gameInstallationOptions;
     }
 }

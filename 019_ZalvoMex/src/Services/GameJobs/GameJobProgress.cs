@@ -16,5 +16,20 @@ namespace ZalvoMex.Services.GameJobs
         private readonly UpdateMode _updateMode;
 
         private readonly UpdateRequestType _updateRequestType;
+
+        public GameJobProgress(int percentage, GameStateProgress gameStateProgress, UpdateMode updateMode, UpdateRequestType updateRequestType)
+        {
+            _percentage = percentage;
+            _gameStateProgress = gameStateProgress;
+            _updateMode = updateMode;
+            _updateRequestType = updateRequestType;
+        }
+
+        public GameStateProgress GameStateProgress => _gameStateProgress;
+
+        /// <summary>
+        /// The job's own progress as its share of the overall progress.
+        /// </summary>
+        public double TotalProgress => _gameStateProgress.TotalProgress * _percentage / 100d;
     }
 }

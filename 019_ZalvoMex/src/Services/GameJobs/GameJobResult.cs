@@ -10,5 +10,16 @@ namespace ZalvoMex.Services.GameJobs
         private readonly GameStateResult _gameStateResult;
 
         private readonly int _order;
+
+        public GameJobResult(GameStateResult gameStateResult, int order, string userCode, UpdateMode updateMode, UpdateRequestType updateRequestType)
+            : base(gameStateResult.GameServiceStatus, userCode, updateMode, updateRequestType)
+        {
+            _gameStateResult = gameStateResult;
+            _order = order;
+        }
+
+        public GameStateResult GameStateResult => _gameStateResult;
+
+        public int Order => _order;
     }
 }

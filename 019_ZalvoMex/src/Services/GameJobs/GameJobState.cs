@@ -24,5 +24,21 @@ namespace ZalvoMex.Services.GameJobs
         private readonly bool _rollup;
 
         private readonly bool _force;
+
+        public GameJobState(GameServiceStatus gameServiceStatus, string userCode, UpdateMode updateMode, UpdateRequestType updateRequestType)
+        {
+            _gameServiceStatus = gameServiceStatus;
+            _userCode = userCode;
+            _updateMode = updateMode;
+            _updateRequestType = updateRequestType;
+        }
+
+        public GameServiceStatus GameServiceStatus => _gameServiceStatus;
+
+        public string UserCode => _userCode;
+
+        public UpdateMode UpdateMode => _updateMode;
+
+        public UpdateRequestType UpdateRequestType => _updateRequestType;
     }
 }

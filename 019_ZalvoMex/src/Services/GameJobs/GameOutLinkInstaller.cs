@@ -1,6 +1,5 @@
 using Formula.Data.Game;
 using ZalvoMex.Helpers;
-using ZalvoMex.ViewModels.Containers;
 
 namespace ZalvoMex.Services.GameJobs
 {
@@ -10,5 +9,9 @@ namespace ZalvoMex.Services.GameJobs
     public class GameOutLinkInstaller : GameProcessorBase<GameInstallContext, GameStateProgress, GameInstallResult>
     {
         private readonly INavigationViewContext _navigationViewContext;
+
+        protected override void ValidateUserContext(GameInstallContext userContext)
+        {
+        }
     }
 }

@@ -29,5 +29,16 @@ namespace ZalvoMex.Services.GameJobs
         private bool _isError;
         
         private bool _isSkipped;
+
+        public GameStateProgress()
+        {
+        }
+
+        public GameStateProgress(string gameId, double totalProgress, GameServiceStatus nextStatus) : base(gameId, totalProgress)
+        {
+            _nextStatus = nextStatus;
+        }
+
+        public GameServiceStatus NextStatus => _nextStatus;
     }
 }

@@ -30,5 +30,20 @@ namespace ZalvoMex.Services.GameJobs
         private TinyUpdateMode _tinyUpdateMode;
 
         private PurpleOnResponseCode _purpleOnResponseCode;
+
+        public GameStateResult()
+        {
+        }
+
+        public GameStateResult(string gameId, GameServiceStatus gameServiceStatus) : base(gameId)
+        {
+            _gameServiceStatus = gameServiceStatus;
+        }
+
+        public GameStateResult(string gameId, StateJobError error) : base(gameId, error)
+        {
+        }
+
+        public GameServiceStatus GameServiceStatus => _gameServiceStatus;
     }
 }

@@ -1,10 +1,5 @@
-using Formula.Data.Models;
-using Formula.Data.Models.Extensions;
-using Formula.Services.Log.Handlers;
-using ZalvoMex.Managers;
-using ZalvoMex.Services.Install;
-using NL.Framework.Utilities;
-using ZalvoMex.Services.Logging;
+using System;
+using System.Threading.Tasks;
 
 namespace ZalvoMex.Services.GameJobs
 {
@@ -19,5 +14,21 @@ namespace ZalvoMex.Services.GameJobs
         private readonly bool _rollback;
 
         private readonly string _keepFilePattern;
+
+        public GameUninstallJobHandler(string gameId, string userCode, bool forcedly, bool rollback, string keepFilePattern,
+            Func<GameJobState, Task> changeAction, Func<GameJobProgress, Task> progressAction, Func<GameJobResult, Task> completedAction,
+            Func<GameJobResult, Task> errorAction)
+            : base(gameId, userCode, changeAction, progressAction, completedAction, errorAction)
+        {
+            _forcedly = forcedly;
+            _rollback = rollback;
+            _keepFilePattern = keepFilePattern;
+        }
+
+        public bool Forcedly => _forcedly;
+
+        public bool Rollback => _rollback;
+
+        public string KeepFilePattern => _keepFilePattern;
     }
 }

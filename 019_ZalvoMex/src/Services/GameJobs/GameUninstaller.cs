@@ -36,5 +36,9 @@ namespace ZalvoMex.Services.GameJobs
         private string _keepFilePattern;
 
         private IGameUninstallService _gameUninstallService;
+
+        protected override void ValidateUserContext(GameUninstallContext userContext)
+        {
+        }
     }
 }

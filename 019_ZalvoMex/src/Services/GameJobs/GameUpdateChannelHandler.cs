@@ -4,7 +4,6 @@ using ZalvoMex.Models;
 using Formula.Services.Log.Extensions;
 using Formula.Core.Handlers;
 using Formula.Services.Log.Handlers;
-using ZalvoMex.ViewModels.Dialogs.Update;
 using Formula.Core.Types;
 using System.Windows;
 using ZalvoMex.Services.Script;

@@ -1,9 +1,7 @@
 using Formula.Data.Game;
-using Formula.Core.Types.Extentions;
 using Formula.Data.GameServices;
 using Formula.Updaters.Data;
 using ZalvoMex.Helpers;
-using ZalvoMex.Services.PatchNote;
 
 namespace ZalvoMex.Services.GameJobs
 {
@@ -22,5 +20,11 @@ namespace ZalvoMex.Services.GameJobs
         private int _completedLevel = DefaultLevel;
 
         private readonly ErrorMapperBase _errorMapper;
+
+        protected override ErrorMapperBase ErrorMapper => _errorMapper;
+
+        protected override void ValidateUserContext(GameUpdateContext userContext)
+        {
+        }
     }
 }

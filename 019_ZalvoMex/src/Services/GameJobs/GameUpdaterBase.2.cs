@@ -1,7 +1,5 @@
 using ReactiveUI;
 using Formula.Data;
-using ZalvoMex.Services.GameJobs.Results;
-using ZalvoMex.UI.Common.ViewModels.GameUpdates;
 using System.Reactive.Linq;
 
 namespace ZalvoMex.Services.GameJobs

@@ -7,12 +7,8 @@ using Formula.Data.GameServices;
 using Formula.Services.Log.Handlers;
 using ZalvoMex.Helpers;
 using ZalvoMex.Managers;
-using GameSetting.Data;
 using ZalvoMex.Services.Agent;
 using ZalvoMex.Services.Dialog;
-using ZalvoMex.Services.GameUsers;
-using ZalvoMex.Services.Settings;
-using NL.Framework.Utilities;
 using System;
 using System.Diagnostics;
 

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using Formula.States.Configuration;
 using Formula.States.Channels;
 using Formula.States.Jobs;
-using ZalvoMex.Models.Events;
 using ZalvoMex.Models.GameUsers;
 
 namespace ZalvoMex.Services.GameJobs

@@ -1,15 +1,10 @@
 using ReactiveUI;
 using Formula.Agents;
 using Formula.Agents.Models;
-using Formula.Agents.States;
-using Formula.Agents.Transactions;
 using Formula.Data;
 using Formula.Data.Game;
 using Formula.Data.GameServices;
-using Formula.Logging;
 using ZalvoMex.Services.Agent;
-using ZalvoMex.Services.GameJobs.Results;
-using ZalvoMex.Extensions;
 using ZalvoMex.Models;
 using ZalvoMex.Models.GameUsers;
 using System.Reactive.Disposables;

@@ -1,19 +1,15 @@
 using Formula.Core.Handlers;
 using Formula.Data.Models;
-using Formula.Data.Models.Extensions;
-using Formula.Service.Core;
 using Formula.Services.Log.Handlers;
 using Formula.Services.Platform;
 using Formula.Services.Platform.Data;
 using ZalvoMex.Handlers;
 using ZalvoMex.Helpers;
-using ZalvoMex.Resources;
 using ZalvoMex.Services.Agent;
 using ZalvoMex.Services.Dialog;
 using ZalvoMex.Services.Game;
 using ZalvoMex.Services.Logging;
 using ZalvoMex.Services.Modules;
-using NL.Framework.Utilities;
 using System;
 using System.Security.Principal;
 
@@ -46,5 +42,9 @@ namespace ZalvoMex.Services.GameJobs
         private readonly IRoleOptionProvider _roleOptionProvider;
 
         private readonly ISharedMemoryHandler _sharedMemoryHandler;
+
+        protected override void ValidateUserContext(GameExecuteContext userContext)
+        {
+        }
     }
 }

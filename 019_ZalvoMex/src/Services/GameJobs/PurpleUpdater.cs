@@ -1,10 +1,8 @@
 using Formula.Services.Log.Extensions;
 using Formula.Data.GameServices;
-using Formula.Downloaders;
 using Formula.Updaters.Data;
 using ZalvoMex.Services.SelfUpdate;
 
-using DownloadEventArgs = Formula.Downloaders.Data.DownloadEventArgs;
 
 namespace ZalvoMex.Services.GameJobs
 {
@@ -20,5 +18,9 @@ namespace ZalvoMex.Services.GameJobs
         private double _lastProgress = 0.0;
 
         private ISelfUpdateTaskHandler _selfUpdateTaskHandler;
+
+        protected override void ValidateUserContext(PurpleUpdateContext userContext)
+        {
+        }
     }
 }

@@ -1,16 +1,12 @@
 using Formula.Core.Handlers;
 using Formula.Core.Types;
-using Formula.Core.Types.Extentions;
 using Formula.Data.Game;
 using Formula.Data.GameServices;
 using Formula.Data.Models;
-using Formula.Data.Models.Extensions;
 using Formula.Services.Log.Extensions;
 using Formula.Services.Log.Handlers;
-using ZalvoMex.ViewModels.Dialogs;
 using ZalvoMex.Managers;
 using ZalvoMex.Services.UpdateSystem;
-using Formula.Storage.Models;
 using Formula.Updaters.Data;
 using ZalvoMex.Models;
 

@@ -3,7 +3,6 @@ using Formula.Data.GameServices;
 using ZalvoMex.Models;
 using System.Threading.Tasks;
 
-using ManifestOrderType = Formula.Data.Models.ManifestOrderType;
 
 namespace ZalvoMex.Services.Install
 {

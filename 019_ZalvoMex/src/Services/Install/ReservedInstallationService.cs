@@ -6,9 +6,6 @@ using MvvmDialogs;
 using ZalvoMex.Handlers;
 using ZalvoMex.Services.Dialog;
 using ZalvoMex.Services.Game;
-using ZalvoMex.ViewModels.Dialogs;
-using ZalvoMex.ViewModels.Dialogs.Update;
-using NL.Framework.Utilities;
 using System.Windows;
 
 namespace ZalvoMex.Services.Install

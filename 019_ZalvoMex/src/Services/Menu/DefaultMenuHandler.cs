@@ -1,15 +1,12 @@
-using Formula.Data.Content;
 using Formula.Data.Game;
 using Formula.Data.Menu;
 using Formula.Services.Log.Enums;
 using Formula.Services.Log.Handlers;
 using Formula.Services.Log.Models;
-using MahApps.Metro.IconPacks;
 using ZalvoMex.Models;
 using ZalvoMex.Services.Game;
 using Formula.Infrastructure.LogD;
 using Formula.Infrastructure.LogD.Enums;
-using ZalvoMex.Controllers;
 
 namespace ZalvoMex.Services.Menu
 {

@@ -1,17 +1,14 @@
 using System;
 using AutoMapper;
 using Formula.Core.Extensions;
-using Formula.Data.Content;
 using Formula.Services.Log.Handlers;
 using ZalvoMex.Models;
 using Formula.Data.Game;
 using Formula.Services.Log.Models;
 using ZalvoMex.Services.Game;
 using ZalvoMex.Services.UpdateCenter;
-using ZalvoMex.Services.Shop.Model;
 using Formula.Infrastructure.LogD;
 using Formula.Infrastructure.LogD.Enums;
-using ZalvoMex.Controllers;
 
 namespace ZalvoMex.Services.Menu
 {

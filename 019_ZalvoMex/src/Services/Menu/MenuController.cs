@@ -1,18 +1,15 @@
 using System;
 using Autofac;
-using Formula.Core.Events;
 using Formula.Core.Extensions;
 using Formula.Data.Menu;
 using Formula.Domain;
 using Formula.Services.Log.Handlers;
 using ZalvoMex.Services.PurpleOn;
 using Splat;
-using Formula.Data.Content;
 using ZalvoMex.Services.Game;
 using Enum = System.Enum;
 using Formula.Infrastructure.LogD.Enums;
 using ZalvoMex.Handlers;
-using ZalvoMex.Controllers;
 
 namespace ZalvoMex.Services.Menu
 {

@@ -1,7 +1,6 @@
 using System;
 using Formula.Data.Modules;
 using ZalvoMex.Handlers;
-using ZalvoMex.Managers.Extensions;
 using ZalvoMex.Models;
 
 namespace ZalvoMex.Services.Modules

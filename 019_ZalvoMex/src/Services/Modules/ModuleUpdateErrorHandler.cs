@@ -6,7 +6,6 @@ using Formula.Services.Log.Handlers;
 using Formula.Services.Log.Models;
 using Formula.Updaters.Data;
 using Formula.Updaters.Extensions;
-using ZalvoMex.Controllers;
 using ZalvoMex.Handlers;
 using ZalvoMex.Models;
 

@@ -1,5 +1,4 @@
 using System;
-using Formula.Core.Domain;
 using Formula.Core.Extensions;
 using Formula.Services.Log.Handlers;
 using ZalvoMex.Events;

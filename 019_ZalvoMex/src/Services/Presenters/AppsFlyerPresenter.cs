@@ -3,9 +3,7 @@ using System.Reactive;
 using System.Reactive.Linq;
 using Formula.Services.Log.Handlers;
 using ZalvoMex.Handlers;
-using ZalvoMex.Services.GameJobProvider;
 using ZalvoMex.Services.GameJobs;
-using ZalvoMex.Utilities;
 
 namespace ZalvoMex.Services.Presenters
 {

@@ -3,10 +3,7 @@ using Formula.View.Core;
 using ZalvoMex.Managers;
 using ZalvoMex.Messages;
 using ZalvoMex.Services.Game;
-using ZalvoMex.Services.UserProgress;
-using ZalvoMex.Extensions;
 using ZalvoMex.Models;
-using ZalvoMex.Services.Infrastructure;
 using System.Collections.Generic;
 
 namespace ZalvoMex.Services.Presenters

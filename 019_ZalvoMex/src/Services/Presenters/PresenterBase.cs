@@ -7,5 +7,15 @@ namespace ZalvoMex.Services.Presenters
     {
         private string _gameId;
         private PresenterType _presenterType;
+
+        public PresenterType PresenterType => _presenterType;
+
+        protected string GameId => _gameId;
+
+        public virtual void Initialize(string gameId, PresenterType presenterType)
+        {
+            _gameId = gameId;
+            _presenterType = presenterType;
+        }
     }
 }

@@ -1,5 +1,4 @@
 using ZalvoMex.Services.GameJobs;
-using ZalvoMex.Utilities;
 
 namespace ZalvoMex.Services.Presenters
 {

@@ -7,11 +7,8 @@ using Splat;
 using Formula.Infrastructure.LogD.Enums;
 using Formula.Services.Log.Enums;
 using Formula.Services.Log.Models;
-using ZalvoMex.Services.GameJobProvider;
 using ZalvoMex.Services.GameJobs;
 using ZalvoMex.Services.Logging;
-using ZalvoMex.Services.MyGame;
-using ZalvoMex.Utilities;
 
 namespace ZalvoMex.Services.Presenters
 {

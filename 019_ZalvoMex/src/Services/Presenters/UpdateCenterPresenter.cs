@@ -4,8 +4,6 @@ using ZalvoMex.Handlers;
 using ZalvoMex.Models;
 using ZalvoMex.Services.GameJobs;
 using ZalvoMex.Services.UpdateCenter;
-using ZalvoMex.Manager;
-using ZalvoMex.Utilities;
 using Formula.Core.Extensions;
 using Formula.Updaters.Data;
 

@@ -1,6 +1,4 @@
 using Formula.Data.GameServices;
-using ZalvoMex.Models.GameServices;
-using ZalvoMex.Models.PurpleOn;
 
 namespace ZalvoMex.Services.PurpleOn
 {

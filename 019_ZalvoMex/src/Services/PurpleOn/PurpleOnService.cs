@@ -6,24 +6,18 @@ using AutoMapper;
 using Formula.Agents.PririTro;
 using Formula.Agents.PririTro.Models;
 using Formula.Core.Extensions;
-using Formula.Core.Interop;
 using Formula.Core.Types;
 using Formula.Data.Game;
 using Formula.Services.Log.Handlers;
-using ZalvoMex.Controllers;
 using ZalvoMex.Helpers;
 using ZalvoMex.Handlers;
 using ZalvoMex.Models;
 using ZalvoMex.Models.GameUsers;
-using ZalvoMex.Models.Shell;
-using ZalvoMex.Models.Messages;
 using ZalvoMex.Services.Game;
 using ZalvoMex.Services.GameJobs;
 using ZalvoMex.Services.Logging;
 using ZalvoMex.Services.Modules;
-using ZalvoMex.Services.MyGame;
 using ZalvoMex.Services.UpdateCenter;
-using ZalvoMex.Utilities;
 using ZalvoMex.Services.Agent;
 
 namespace ZalvoMex.Services.PurpleOn

@@ -7,5 +7,26 @@ namespace ZalvoMex.Services.PurpleOn
     {
         private IPurpleOnStatusHandler _handler;
         private readonly PurpleOnContext _purpleOnContext;
+
+        public PurpleOnStatusHandlerBase(PurpleOnContext purpleOnContext)
+        {
+            _purpleOnContext = purpleOnContext;
+        }
+
+        /// <summary>
+        /// Appends the handler at the end of the chain.
+        /// </summary>
+        public void Add(IPurpleOnStatusHandler handler)
+        {
+            if (_handler == null)
+                _handler = handler;
+            else
+                _handler.Add(handler);
+        }
+
+        public virtual void Handle<T>(T type)
+        {
+            _handler?.Handle(type);
+        }
     }
 }

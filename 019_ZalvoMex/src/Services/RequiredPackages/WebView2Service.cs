@@ -1,6 +1,6 @@
 using Formula.Services.Log.Handlers;
+using Microsoft.Win32;
 using Formula.Storage;
-using Microsoft.Win32.TaskScheduler;
 
 namespace ZalvoMex.Services.RequiredPackages
 {
@@ -15,5 +15,16 @@ namespace ZalvoMex.Services.RequiredPackages
         private const string RegistryPath = @"SOFTWARE\Microsoft\EdgeUpdate\Clients";
         private const string WebView2Key = @"{F3017226-FE2A-4295-8BDF-00C3A9A7E4C5}";
         private const string VersionKey = "pv";
+
+        /// <summary>
+        /// True while no WebView2 runtime version is registered, so it can be downloaded.
+        /// </summary>
+        public bool IsDownloadable()
+        {
+            using (var key = Registry.LocalMachine.OpenSubKey($@"{RegistryPath}\{WebView2Key}"))
+            {
+                return string.IsNullOrEmpty(key?.GetValue(VersionKey) as string);
+            }
+        }
     }
 }

@@ -1,8 +1,6 @@
 using System;
 using Formula.Core.Extensions;
 using Formula.Core.Types;
-using ZalvoMex.Extensions;
-using ZalvoMex.Models.Native;
 
 namespace ZalvoMex.Services.Script
 {

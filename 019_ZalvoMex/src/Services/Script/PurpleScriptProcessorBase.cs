@@ -1,7 +1,6 @@
 using Formula.Core.Types;
 using Formula.Data.Models;
 using Formula.Services.Log.Handlers;
-using ZalvoMex.Extensions;
 
 namespace ZalvoMex.Services.Script
 {

@@ -4,7 +4,6 @@ using Formula.Core.Types;
 using Formula.Data.Models;
 using Formula.Services.Log.Extensions;
 using Formula.Services.Log.Handlers;
-using ZalvoMex.Extensions;
 using ZalvoMex.Managers;
 using ZalvoMex.Services.UpdateSystem;
 

@@ -2,7 +2,6 @@ using System.Reactive.Linq;
 using Formula.Data.Extensions;
 using Formula.Data.GameServices;
 using Formula.Data.Models;
-using ZalvoMex.Extensions;
 using ZalvoMex.Managers;
 using ZalvoMex.Models;
 using ZalvoMex.Services.Game;

@@ -3,7 +3,6 @@ using System.Reactive.Linq;
 using System.Reactive.Subjects;
 using System.Threading.Tasks;
 using Formula.Data.Models;
-using Formula.Services.Platform.Models;
 using Formula.Updaters.Events;
 using ZalvoMex.Events;
 using ZalvoMex.Infrastructure;
@@ -53,6 +52,26 @@ namespace ZalvoMex.Services.SelfUpdate
         /// 셀프 업데이트 현재 상태 변경 이벤트
         /// </summary>
         public event EventHandler<SelfUpdateEventArgs> CurrentStatusChanged;
+
+        public SelfUpdateType SelfUpdateType => _selfUpdateType;
+
+        public bool IsUpdating => _isUpdating;
+
+        public void Init(string gameId)
+        {
+            _gameId = gameId;
+        }
+
+        public void Dispose()
+        {
+            if (_disposed)
+            {
+                return;
+            }
+
+            _disposed = true;
+            _selfUpdateTaskHandler?.Dispose();
+        }
 
         /// <summary>
         /// 셀프 업데이트 시작

@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using Akavache;
 using Formula.Data.Extensions;
 using Formula.Data.Models;
-using ZalvoMex.Extensions;
 using ZalvoMex.Models;
 using ZalvoMex.Properties;
 using ZalvoMex.Services.Presenters;

@@ -4,7 +4,6 @@ using Formula.Services.Log.Handlers;
 using Formula.Updaters;
 using Formula.Updaters.Data;
 using Formula.Updaters.Events;
-using ZalvoMex.Extensions;
 using ZalvoMex.Managers;
 
 namespace ZalvoMex.Services.SelfUpdate

@@ -1,8 +1,6 @@
 using System;
 using System.Reactive;
 using Formula.Data.Models;
-using Formula.Data.Models.Native;
-using Formula.Services.Platform.Models;
 using ZalvoMex.Infrastructure;
 using ZalvoMex.Managers;
 using ZalvoMex.Models;

@@ -1,9 +1,7 @@
 using System;
 using System.Reactive.Linq;
-using Formula.Core.Configuration;
 using Formula.Data.Models;
 using Formula.Services.Log.Handlers;
-using ZalvoMex.Extensions;
 using ZalvoMex.Managers;
 using ZalvoMex.Properties;
 using ZalvoMex.Services.UpdateSystem;
@@ -25,7 +23,7 @@ namespace ZalvoMex.Services.SelfUpdate
         /// changes.
         /// </summary>
         private IPurpleUpdateService _purpleUpdateService;
-        private Game _game;
+        private Formula.Data.Models.Game _game;
         /// <summary>
         /// Subscription to update notifications; dispose it before making a new one so that events
         /// do not arrive twice.

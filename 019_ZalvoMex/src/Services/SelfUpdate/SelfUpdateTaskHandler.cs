@@ -5,7 +5,6 @@ using System.Threading;
 using Formula.Core.Extensions;
 using Formula.Data.Models;
 using ZalvoMex.Events;
-using ZalvoMex.Extensions;
 using ZalvoMex.Infrastructure;
 using ZalvoMex.Managers;
 using ZalvoMex.Models;

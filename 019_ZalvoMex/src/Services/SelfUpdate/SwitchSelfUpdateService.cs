@@ -1,5 +1,4 @@
 using Formula.Data.Models;
-using ZalvoMex.Extensions;
 using ZalvoMex.Managers;
 using ZalvoMex.Models;
 using ZalvoMex.Properties;

@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using Formula.Core.Extensions;
 using Formula.Data.Models;
 using Formula.Domain;
@@ -5,7 +6,6 @@ using Formula.Services.Log.Extensions;
 using Formula.Services.Log.Handlers;
 using Formula.Services.Platform.Extensions;
 using Formula.Services.Platform.Services;
-using ZalvoMex.Extensions;
 using ZalvoMex.Models;
 using ZalvoMex.Services.Game;
 
@@ -21,5 +21,24 @@ namespace ZalvoMex.Services.SignIn
         /// </summary>
         private readonly ApiGate _apiGate;
         private readonly CliGate _cliGate;
+
+        public AuthenticateService(ApiGate apiGate, CliGate cliGate)
+        {
+            _apiGate = apiGate;
+            _cliGate = cliGate;
+        }
+
+        public Task SignOutAsync()
+        {
+            _cliGate.Logout();
+            Reset();
+            return Task.CompletedTask;
+        }
+
+        public void Reset()
+        {
+            _apiGate.UserId = null;
+            _apiGate.Session = null;
+        }
     }
 }

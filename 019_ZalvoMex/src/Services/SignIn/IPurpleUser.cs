@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Formula.Core.Services;
 using Formula.Data.Game;
 using Formula.Data.Models;
 using Formula.Services.Platform.Data;

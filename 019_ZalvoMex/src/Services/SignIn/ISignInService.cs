@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using Formula.Domain;
 using ZalvoMex.Models;
+using TokenSignInInfo = ZalvoMex.Models.TokenSignInInfo;
 
 namespace ZalvoMex.Services.SignIn
 {

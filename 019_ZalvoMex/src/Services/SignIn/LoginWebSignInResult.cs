@@ -14,5 +14,11 @@ namespace ZalvoMex.Services.SignIn
         private readonly string _result;
         private readonly int _errorCode;
         private readonly string _errorMessage;
+
+        public bool IsSuccess => _errorCode == 0;
+
+        public string ErrorMessage => _errorMessage;
+
+        public int Error => _errorCode;
     }
 }

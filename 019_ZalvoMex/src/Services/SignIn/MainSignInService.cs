@@ -1,9 +1,7 @@
 using Formula.Core.Extensions;
-using Formula.Core.Services;
 using Formula.Domain;
 using Formula.Services.Log.Extensions;
 using Formula.Services.Platform.Exceptions;
-using ZalvoMex.Extensions;
 using ZalvoMex.Infrastructure;
 using ZalvoMex.Models;
 

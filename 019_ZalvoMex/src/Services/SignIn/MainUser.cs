@@ -1,7 +1,10 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Formula.Services.Platform.Data.Login;
+using ZalvoMex.Models;
 using System;
 using System.Collections.Concurrent;
 using Formula.Core.Extensions;
-using Formula.Core.Services;
 using Formula.Domain;
 using Formula.Services.Log.Extensions;
 using Formula.Services.Platform.Data;
@@ -42,5 +45,25 @@ namespace ZalvoMex.Services.SignIn
         private EventHandler _signedOut;
         private EventHandler<MapPushMessageEventArgs> _mapPushMessageReceived;
         private EventHandler<NotifyPlayEndedEventArgs> _playEnded;
+
+        public MainUser(IMainUserInfoService mainUserInfoService, INcClient ncClient, UserInfo userInfo) : base(ncClient, userInfo)
+        {
+            _mainUserInfoService = mainUserInfoService;
+            _ncClient = ncClient;
+        }
+
+        public override Task<IEnumerable<LastPresenceService>> GetLastPresenceServicesAsync() => _ncClient.GetLastPresenceServicesAsync();
+
+        public override Task<string> GetPushTokenAsync(string appId) => _ncClient.GetPushTokenAsync(appId);
+
+        public override Task RefreshUpdateKeyAsync() => _ncClient.RefreshUpdateKeyAsync();
+
+        /// <summary>
+        /// Keeps the renewed session with the stored user.
+        /// </summary>
+        protected override void OnUserSessionUpdated(object sender, LoginResult e)
+        {
+            _mainUserInfoService.AddOrUpdateAsync(Info, _ncClient.GetApiGateUserSession());
+        }
     }
 }

@@ -1,11 +1,5 @@
-using Formula.Logging;
 using ZalvoMex.Services.WebService;
 using ZalvoMex.Messages;
-using ZalvoMex.Models.GameMarket;
-using ZalvoMex.Services.Common;
-using ZalvoMex.Services.Router;
-using ZalvoMex.Templates.Pages;
-using ZalvoMex.UI.Common.Services;
 using ZalvoMex.Models;
 using Formula.Services.ThirdPartySignIn;
 

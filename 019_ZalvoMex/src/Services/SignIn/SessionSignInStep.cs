@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Formula.Services.Log.Extensions;
-using ZalvoMex.Extensions;
 using ZalvoMex.Models;
 
 namespace ZalvoMex.Services.SignIn

@@ -5,7 +5,6 @@ using Formula.Services.Log.Handlers;
 using Formula.Services.Platform.Data.Login;
 using Formula.Services.Platform.Exceptions;
 using Formula.Services.Platform.Services;
-using ZalvoMex.Extensions;
 using ZalvoMex.Models;
 using LoginContent = Formula.Services.Platform.Data.Login.LoginContent;
 

@@ -19,5 +19,21 @@ namespace ZalvoMex.Services.SignIn
         /// </summary>
         private bool _isCanceled;
         private readonly string _errorMessage;
+
+        public SignInResult()
+        {
+        }
+
+        public SignInResult(LoginResult loginResult, bool isCanceled = false)
+        {
+            _loginResult = loginResult;
+            _isCanceled = isCanceled;
+        }
+
+        public LoginResult LoginResult => _loginResult;
+
+        public bool IsCanceled => _isCanceled;
+
+        public bool IsSuccess => _loginResult != null && !_isCanceled;
     }
 }

@@ -9,6 +9,7 @@ using Formula.Services.Platform.Services;
 using ZalvoMex.Handlers;
 using ZalvoMex.Infrastructure;
 using ZalvoMex.Models;
+using TokenSignInInfo = ZalvoMex.Models.TokenSignInInfo;
 
 namespace ZalvoMex.Services.SignIn
 {
@@ -49,6 +50,47 @@ namespace ZalvoMex.Services.SignIn
         /// Subclasses handle a finished result, such as validation or saving the user, before it is
         /// returned.
         /// </summary>
+        protected SignInServiceBase(IGateFactory gateFactory, SignInWebViewController signInWebViewController, ISignInWorkflowFactory signInWorkflowFactory,
+            ISignUpService signUpService, IUserInfoService userInfoService, IUserInfoFactory userInfoFactory, ISignInProvider signInProvider, ILogHandler logHandler)
+        {
+            _gateFactory = gateFactory;
+            _signInWebViewController = signInWebViewController;
+            _signInWorkflowFactory = signInWorkflowFactory;
+            _signUpService = signUpService;
+            _userInfoService = userInfoService;
+            _userInfoFactory = userInfoFactory;
+            _signInProvider = signInProvider;
+            _logHandler = logHandler;
+        }
+
+        public Task<SignInResult> SignInAsync(TokenSignInInfo tokenSignInInfo, bool isStaySignedIn)
+        {
+            _isStaySignedIn = isStaySignedIn;
+            return SignInWithWorkflowAsync(tokenSignInInfo);
+        }
+
+        public Task<SignInResult> SignInAsync(UserInfo userInfo) => SignInWithWorkflowAsync(userInfo);
+
+        /// <summary>
+        /// Signs in through the web page for the account type.
+        /// </summary>
+        public async Task<SignInResult> SignInAsync(AccountType accountType, bool isStaySignedIn)
+        {
+            _accountType = accountType;
+            _isStaySignedIn = isStaySignedIn;
+            var signInResult = await _signInWebViewController.ShowAsync(accountType).ConfigureAwait(false);
+            return await ProcessSignInResultAsync(signInResult).ConfigureAwait(false);
+        }
+
+        public void CloseLogInWebView() => _signInWebViewController.Cancel();
+
+        private async Task<SignInResult> SignInWithWorkflowAsync<T>(T signInInfo) where T : ISignInInfo
+        {
+            var workflow = _signInWorkflowFactory.Create(signInInfo, _signInProvider, _userInfoService);
+            var signInResult = await workflow.SignInAsync(signInInfo).ConfigureAwait(false);
+            return await ProcessSignInResultAsync(signInResult).ConfigureAwait(false);
+        }
+
         protected abstract System.Threading.Tasks.Task<SignInResult> ProcessSignInResultAsync(SignInResult signInResult);
     }
 }

@@ -4,7 +4,6 @@ using Formula.Services.Log.Extensions;
 using Formula.Services.Log.Handlers;
 using Formula.Services.Platform.Exceptions;
 using Formula.View.Core;
-using ZalvoMex.Extensions;
 using ZalvoMex.Models;
 using ZalvoMex.Services.Presenters;
 using ZalvoMex.Services.PurpleOn;

@@ -10,6 +10,13 @@ namespace ZalvoMex.Services.SignIn
     public abstract class SignInWorkflowBase<T> where T : ISignInInfo
     {
         private readonly ISignInProvider _signInProvider;
+
+        protected SignInWorkflowBase(ISignInProvider signInProvider)
+        {
+            _signInProvider = signInProvider;
+        }
+
+        protected ISignInProvider SignInProvider => _signInProvider;
         /// <summary>
         /// Runs the whole sign-in flow for the given info with _signInProvider.
         /// </summary>

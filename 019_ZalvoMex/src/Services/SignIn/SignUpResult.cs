@@ -13,5 +13,11 @@ namespace ZalvoMex.Services.SignIn
         private readonly string _userId;
         private readonly string _errorMessage;
         private readonly int _errorCode;
+
+        public bool IsSuccess => !string.IsNullOrEmpty(_userId);
+
+        public string ErrorMessage => _errorMessage;
+
+        public int Error => _errorCode;
     }
 }

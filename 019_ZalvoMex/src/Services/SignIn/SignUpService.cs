@@ -1,9 +1,9 @@
+using System.Threading.Tasks;
 using Formula.Core.Extensions;
 using Formula.Services.Log.Extensions;
 using Formula.Services.Log.Handlers;
 using Formula.Services.Platform.Data;
 using Formula.Services.Platform.Exceptions;
-using ZalvoMex.Extensions;
 
 namespace ZalvoMex.Services.SignIn
 {
@@ -17,5 +17,15 @@ namespace ZalvoMex.Services.SignIn
         /// Shows the sign-up web page; Cancel closes it.
         /// </summary>
         private readonly SignUpWebViewController _signUpWebViewController;
+
+        public SignUpService(ILogHandler logHandler, SignUpWebViewController signUpWebViewController)
+        {
+            _logHandler = logHandler;
+            _signUpWebViewController = signUpWebViewController;
+        }
+
+        public Task<SignUpResult> SignUpAsync(string signUpSession) => _signUpWebViewController.ShowAsync(signUpSession);
+
+        public void Cancel() => _signUpWebViewController.Cancel();
     }
 }

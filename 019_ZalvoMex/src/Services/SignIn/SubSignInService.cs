@@ -1,7 +1,8 @@
+using System.Threading.Tasks;
+using Formula.Services.Log.Handlers;
 using Formula.Core.Extensions;
 using Formula.Services.Log.Extensions;
 using Formula.Services.Platform.Extensions;
-using ZalvoMex.Extensions;
 using ZalvoMex.Infrastructure;
 using ZalvoMex.Models;
 using ZalvoMex.Services.Game;
@@ -23,5 +24,22 @@ namespace ZalvoMex.Services.SignIn
         /// Sub user that is signed in through this service now.
         /// </summary>
         private SubUser _subUser;
+
+        public SubSignInService(IGateFactory gateFactory, SignInWebViewController signInWebViewController, ISignInWorkflowFactory signInWorkflowFactory,
+            ISignUpService signUpService, ISubUserInfoService subUserInfoService, IUserInfoFactory userInfoFactory, ISignInProvider signInProvider,
+            ILogHandler logHandler, IGameContext gameContext, IGameUserProvider gameUserProvider, INcClientFactory ncClientFactory, SubSignInValidator subSignInValidator)
+            : base(gateFactory, signInWebViewController, signInWorkflowFactory, signUpService, subUserInfoService, userInfoFactory, signInProvider, logHandler)
+        {
+            _gameContext = gameContext;
+            _gameUserProvider = gameUserProvider;
+            _ncClientFactory = ncClientFactory;
+            _subSignInValidator = subSignInValidator;
+            _subUserInfoService = subUserInfoService;
+        }
+
+        /// <summary>
+        /// The sub-user's result is handed on as it is.
+        /// </summary>
+        protected override Task<SignInResult> ProcessSignInResultAsync(SignInResult signInResult) => Task.FromResult(signInResult);
     }
 }

@@ -1,3 +1,5 @@
+using System.Threading.Tasks;
+using Formula.Services.Platform.Services;
 using Formula.Core.Extensions;
 using Formula.Data.Models;
 using Formula.Domain;
@@ -6,7 +8,6 @@ using Formula.Services.Log.Handlers;
 using Formula.Services.Platform.Data.Login;
 using Formula.Services.Platform.Exceptions;
 using Formula.Services.Platform.Sts.Data;
-using ZalvoMex.Extensions;
 using ZalvoMex.Models;
 using ZalvoMex.Services.Game;
 
@@ -23,5 +24,11 @@ namespace ZalvoMex.Services.SignIn
         /// Checks that a sub account login belongs to the current game user before it is accepted.
         /// </summary>
         private readonly ILogHandler _logHandler;
+
+        // Nothing tells what a sub-user sign-in is checked against: it is accepted as it is, and
+        // no global-account confirmation is asked for a sub-user.
+        public override Task<SignInValidationResult> PostValidateAsync(LoginResult loginResult, ApiGate apiGate) => Task.FromResult(new SignInValidationResult());
+
+        protected override Task<bool> ConfirmGlobalAccountStartAsync(LoginResult loginResult) => Task.FromResult(true);
     }
 }

@@ -1,10 +1,12 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Formula.Services.Platform.Data;
+using Formula.Services.Platform.Data.Login;
 using System;
 using Formula.Core.Extensions;
-using Formula.Core.Services;
 using Formula.Domain;
 using Formula.Services.Log.Extensions;
 using Formula.Services.Platform.Services;
-using Formula.Services.Platform.Services.SubUserService;
 using ZalvoMex.Models;
 
 namespace ZalvoMex.Services.SignIn
@@ -19,5 +21,30 @@ namespace ZalvoMex.Services.SignIn
         /// </summary>
         private SubSignInService _subSignInService;
         private ISubUserInfoService _subUserInfoService;
+
+        private readonly INcClient _ncClient;
+
+        public SubUser(SubSignInService subSignInService, ISubUserInfoService subUserInfoService, INcClient ncClient, UserInfo userInfo) : base(ncClient, userInfo)
+        {
+            _subSignInService = subSignInService;
+            _subUserInfoService = subUserInfoService;
+            _ncClient = ncClient;
+        }
+
+        public override Task<IEnumerable<LastPresenceService>> GetLastPresenceServicesAsync() => _ncClient.GetLastPresenceServicesAsync();
+
+        public override Task<string> GetPushTokenAsync(string appId) => _ncClient.GetPushTokenAsync(appId);
+
+        public override Task RefreshUpdateKeyAsync() => _ncClient.RefreshUpdateKeyAsync();
+
+        /// <summary>
+        /// Keeps the renewed session with the stored sub-user.
+        /// </summary>
+        protected override void OnUserSessionUpdated(object sender, LoginResult e)
+        {
+            _subUserInfoService.AddOrUpdateAsync(Info, _ncClient.GetApiGateUserSession());
+        }
+
+        public bool Equals(SubUser other) => other != null && Equals(Info, other.Info);
     }
 }

@@ -1,7 +1,5 @@
 using Formula.Core.Extensions;
-using Formula.Core.Services;
 using Formula.Services.Platform.Exceptions;
-using ZalvoMex.Extensions;
 using ZalvoMex.Models;
 using ZalvoMex.Services.Game;
 

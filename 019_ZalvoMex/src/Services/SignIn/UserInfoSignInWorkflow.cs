@@ -1,5 +1,5 @@
+using System.Threading.Tasks;
 using Formula.Core.Extensions;
-using ZalvoMex.Extensions;
 using ZalvoMex.Models;
 
 namespace ZalvoMex.Services.SignIn
@@ -16,5 +16,19 @@ namespace ZalvoMex.Services.SignIn
         /// canceled.
         /// </summary>
         private readonly IUserInfoService _userInfoService;
+
+        public UserInfoSignInWorkflow(ISignInProvider signInProvider, IUserInfoService userInfoService) : base(signInProvider)
+        {
+            _userInfoService = userInfoService;
+        }
+
+        /// <summary>
+        /// Signs the stored user in again with the session secret kept for it.
+        /// </summary>
+        public override async Task<SignInResult> SignInAsync(UserInfo userInfo)
+        {
+            var userSession = await _userInfoService.GetSessionSecretAsync(userInfo).ConfigureAwait(false);
+            return await SignInProvider.SignInToApiGateAsync(userInfo.UserId, userSession).ConfigureAwait(false);
+        }
     }
 }

@@ -1,8 +1,6 @@
 using System.Threading.Tasks;
 using ZalvoMex.ViewModels;
 using Formula.Services.Log.Handlers;
-using Formula.Core.Configuration;
-using ZalvoMex.Extensions;
 using Formula.View.Core;
 using ZalvoMex.Managers;
 using ZalvoMex.Messages;

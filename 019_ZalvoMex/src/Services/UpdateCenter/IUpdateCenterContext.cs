@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using Formula.Core.Services;
 using Formula.Data.GameServices;
 using ZalvoMex.Services.GameJobs;
 using ReactiveUI;

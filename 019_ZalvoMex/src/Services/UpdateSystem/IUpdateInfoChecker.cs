@@ -45,6 +45,51 @@ namespace ZalvoMex.Services.UpdateSystem
 	public class UpdateInfoChecker : IUpdateInfoChecker
 	{
 		private readonly ILogHandler _logHandler;
-		private readonly IManager<TinyUpdater> _tinyUpdaterManager;
+		private readonly IManager<Formula.Updaters.TinyUpdater> _tinyUpdaterManager;
+
+		public UpdateInfoChecker(ILogHandler logHandler, IManager<Formula.Updaters.TinyUpdater> tinyUpdaterManager)
+		{
+			_logHandler = logHandler;
+			_tinyUpdaterManager = tinyUpdaterManager;
+		}
+
+		/// <summary>
+		/// One updater per game, made on first use.
+		/// </summary>
+		private Formula.Updaters.TinyUpdater GetTinyUpdater(Game game) =>
+			_tinyUpdaterManager.GetOrAdd(game.GameId, () => TinyUpdaterFactory.Create(_logHandler, UpdateLogLevel.Info));
+
+		public async Task<bool> NeedsUpdateAsync(Game game) => !await GetTinyUpdater(game).CheckLatestVersionAsync(game).ConfigureAwait(false);
+
+		public Task<bool> ValidFilesHashAsync(Game game) => GetTinyUpdater(game).CheckFilesHashAsync(game);
+
+		public Task<bool> ValidFilesHashAsync(Game game, string path) => GetTinyUpdater(game).CheckFilesHashAsync(game, path);
+
+		public Task<int> GetLocalGlobalVersionAsync(Game game) => GetTinyUpdater(game).GetLocalVersionAsync(game);
+
+		public Task<CompanyServiceInfo> GetCompanyServiceInfoAsync(Game game) => GetTinyUpdater(game).GetCompanyServiceInfoAsync(game);
+
+		public async Task<int> GetLatestGlobalVersionAsync(Game game) => (int)(await GetCompanyServiceInfoAsync(game).ConfigureAwait(false)).GlobalVersion;
+
+		public async Task<string> GetFullDownloadSizeAsync(Game game, int? timeoutSeconds = null) =>
+			(await GetTinyUpdater(game).GetCompanyServiceInfoAsync(game, timeoutSeconds).ConfigureAwait(false)).FullDownloadSize;
+
+		public async Task<string> GetInstallArgumentsAsync(Game game) => (await GetCompanyServiceInfoAsync(game).ConfigureAwait(false)).ExeArgument;
+
+		public async Task<string> GetInstallFileNameAsync(Game game) => (await GetCompanyServiceInfoAsync(game).ConfigureAwait(false)).ExeFileName;
+
+		// The updater library gives no source for the values below (launcher versions, the
+		// execution and package files, the language pack and hash-check flags): unsupported.
+		public Task<string> GetPurpleUpdateVersionAsync(Game game) => throw new System.NotSupportedException();
+
+		public Task<int> GetPurpleMajorVersionAsync(Game game) => throw new System.NotSupportedException();
+
+		public Task<GameExecutionInfo> GetGameExecutionInfoAsync(Game game) => throw new System.NotSupportedException();
+
+		public Task<bool> NeedsLanguagePakUpdateAsync(Game game) => throw new System.NotSupportedException();
+
+		public Task<bool> IsUseValidFilesHashAsync(Game game) => throw new System.NotSupportedException();
+
+		public Task<InstallPackageInfo> GetInstallPackageInfoAsync(Game game) => throw new System.NotSupportedException();
 	}
 }

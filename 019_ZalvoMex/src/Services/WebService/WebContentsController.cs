@@ -7,23 +7,15 @@ using Formula.Data.GameServices;
 using Formula.Services.Log.Handlers;
 using ZalvoMex.Cef;
 using ZalvoMex.Core.Enums;
-using ZalvoMex.Factories;
 using ZalvoMex.Models;
 using ZalvoMex.Properties;
 using ZalvoMex.Services.Agent;
 using ZalvoMex.Services.Dialog;
 using ZalvoMex.Services.Game;
-using ZalvoMex.Services.MedusaWeb;
 using ZalvoMex.Services.Menu;
 using ZalvoMex.Services.SelfUpdate;
-using ZalvoMex.Services.Server;
-using ZalvoMex.Services.WebView;
-using ZalvoMex.Utility;
-using ZalvoMex.Validations;
-using ZalvoMex.Utility.Cef;
 using AppManager = ZalvoMex.AppManager;
 using ZalvoMex.Services.GameJobs;
-using ZalvoMex.Services.GamePod;
 using Formula.Services;
 
 namespace ZalvoMex.Services.WebService

@@ -1,5 +1,4 @@
 using CefSharp;
-using ZalvoMex.Services.Server;
 using System.Windows;
 using Formula.Services.Log.Handlers;
 

@@ -1,3 +1,4 @@
+using ReactiveUI;
 using System;
 using System.ComponentModel;
 using System.Windows;
@@ -6,7 +7,6 @@ using Formula.Services.Log.Handlers;
 using Formula.View.Core;
 using MvvmDialogs;
 using ZalvoMex.Services;
-using ZalvoMex.Services.WebApi;
 // ReSharper disable PropertyChangedCalledImplicitly
 
 namespace ZalvoMex.ViewModels.Bases
@@ -51,5 +51,29 @@ namespace ZalvoMex.ViewModels.Bases
         private readonly ICommand _outLinkCommand;
         private readonly ICommand _messageOutLinkCommand;
         private readonly ICommand _checkBoxCommand;
+
+        public double Width
+        {
+            get => _width;
+            set => this.RaiseAndSetIfChanged(ref _width, value);
+        }
+
+        public double Height
+        {
+            get => _height;
+            set => this.RaiseAndSetIfChanged(ref _height, value);
+        }
+
+        public double Left
+        {
+            get => _left;
+            set => this.RaiseAndSetIfChanged(ref _left, value);
+        }
+
+        public double Top
+        {
+            get => _top;
+            set => this.RaiseAndSetIfChanged(ref _top, value);
+        }
     }
 }

@@ -1,11 +1,9 @@
 using Formula.Data.Game;
 using Formula.Services.Log.Handlers;
 using Formula.View.Core;
-using ZalvoMex.Managers.Menu;
 using ZalvoMex.Models.GameCard;
 using ZalvoMex.Services;
 using ZalvoMex.Services.Game;
-using NGPWebAPI.Data;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows.Input;

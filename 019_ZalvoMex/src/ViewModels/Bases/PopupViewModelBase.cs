@@ -1,7 +1,6 @@
 using System.Windows;
 using Formula.Services.Log.Handlers;
 using Formula.View.Core;
-using ZalvoMex.Services.WebApi;
 
 namespace ZalvoMex.ViewModels.Bases
 {

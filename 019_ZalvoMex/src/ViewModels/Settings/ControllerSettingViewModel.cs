@@ -7,11 +7,8 @@ using System.Windows;
 using DynamicData;
 using DynamicData.Binding;
 using Formula.Data.GameServices;
-using ZalvoMex.EventAggregator.MessageBus;
-using ZalvoMex.EventAggregator.MessageTypes;
 using ZalvoMex.Models;
 using ZalvoMex.Services;
-using NGPWebAPI.Data;
 
 namespace ZalvoMex.ViewModels.Settings
 {

@@ -3,7 +3,6 @@ using System.Windows.Input;
 using DynamicData;
 using DynamicData.Binding;
 using Formula.View.Core;
-using ZalvoMex.Managers.Menu;
 using ZalvoMex.Models;
 using ZalvoMex.Services;
 using ZalvoMex.Services.Agent;

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Input;
 using Formula.View.Core;
 using MvvmDialogs;
-using ZalvoMex.Common.Navigation;
 using ZalvoMex.Handlers;
 using ZalvoMex.Managers;
 using ZalvoMex.Models;

@@ -1,5 +1,4 @@
 using Formula.View.Core;
-using ZalvoMex.Events;
 using ZalvoMex.Services.Dialog;
 using ReactiveUI;
 

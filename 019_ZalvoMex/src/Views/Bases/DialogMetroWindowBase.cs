@@ -1,8 +1,6 @@
 namespace ZalvoMex.Views.Bases
 {
     using ZalvoMex.Common;
-    using ZalvoMex.Common.Constants;
-    using ZalvoMex.Common.Extensions;
     using ZalvoMex.ViewModels.Bases;
     using ZalvoMex.Views;
     using System;
@@ -10,7 +8,6 @@ namespace ZalvoMex.Views.Bases
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Media.Animation;
-    using LocalizationEx = LocalizationEx;
 
 
     /// <summary>
@@ -52,5 +49,23 @@ namespace ZalvoMex.Views.Bases
         /// Cancel counterpart of _confirmRequested; a subscriber can also veto cancellation here.
         /// </summary>
         private EventHandler<CancelEventArgs> _cancelRequested;
+
+        public bool ShowCancelButton
+        {
+            get => (bool)GetValue(ShowCancelButtonProperty);
+            set => SetValue(ShowCancelButtonProperty, value);
+        }
+
+        public string ConfirmContent
+        {
+            get => (string)GetValue(ConfirmContentProperty);
+            set => SetValue(ConfirmContentProperty, value);
+        }
+
+        public string CancelContent
+        {
+            get => (string)GetValue(CancelContentProperty);
+            set => SetValue(CancelContentProperty, value);
+        }
     }
 }

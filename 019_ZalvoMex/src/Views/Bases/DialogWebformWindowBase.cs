@@ -2,10 +2,7 @@ namespace ZalvoMex.Views.Bases
 {
     using System.Windows;
     using System.Windows.Media.Animation;
-    using ZalvoMex.Common.Constants;
-    using ZalvoMex.Common.Extensions;
     using ZalvoMex.ViewModels;
-    using ZalvoMex.Models.Constants;
 
     /// <summary>
     /// <see cref="WebformWindowBase{TViewModel}"/> 구현을 편리하게 하기 위한 추상 클래스

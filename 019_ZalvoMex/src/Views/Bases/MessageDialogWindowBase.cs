@@ -2,8 +2,6 @@ namespace ZalvoMex.Views.Bases
 {
     using System.Windows;
     using System.Windows.Media.Animation;
-    using ZalvoMex.Common.Constants;
-    using ZalvoMex.Common.Extensions;
     using ZalvoMex.ViewModels.Bases;
 
     /// <summary>
@@ -34,5 +32,23 @@ namespace ZalvoMex.Views.Bases
             DependencyProperty.Register(nameof(CountdownMessage), typeof(string), typeof(MessageDialogWindowBase<>), new PropertyMetadata(default(string)));
         
         #endregion Dependency Properties
+
+        public string ContentMessage
+        {
+            get => (string)GetValue(ContentMessageProperty);
+            set => SetValue(ContentMessageProperty, value);
+        }
+
+        public string AdditionalMessage
+        {
+            get => (string)GetValue(AdditionalMessageProperty);
+            set => SetValue(AdditionalMessageProperty, value);
+        }
+
+        public string CountdownMessage
+        {
+            get => (string)GetValue(CountdownMessageProperty);
+            set => SetValue(CountdownMessageProperty, value);
+        }
     }
 }

@@ -1,11 +1,9 @@
 namespace ZalvoMex.Views.Bases
 {
-    using ZalvoMex.Common;
     using Formula.Services.Log.Handlers;
     using Formula.View.Core;
     using System.Windows;
     using System.Windows.Controls;
-    using MultiThread = ZalvoMex.Common.MultiThread;
     using MvvmDialogs;
 
     /// <summary>

@@ -1,6 +1,5 @@
 namespace ZalvoMex.Views.Bases
 {
-    using ZalvoMex.Common;
     using Formula.Services.Log.Handlers;
     using Formula.View.Core;
 

@@ -1,10 +1,6 @@
 namespace ZalvoMex.Views.Homes
 {
     using System.Windows;
-    using ZalvoMex.Common;
-    using ZalvoMex.Common.Constants;
-    using ZalvoMex.Common.Extensions;
-    using ZalvoMex.Events;
     using ZalvoMex.Services;
     using ZalvoMex.ViewModels;
     using ZalvoMex.Views.Bases;
@@ -14,6 +10,11 @@ namespace ZalvoMex.Views.Homes
     /// </summary>
     public partial class UpdateProgressView : UpdateProgressViewBase
     {
+        public UpdateProgressView()
+        {
+            InitializeComponent();
+        }
+
         #region Dependency Property
 
         /// <summary>
@@ -62,5 +63,29 @@ namespace ZalvoMex.Views.Homes
         private bool _isExpanded;
 
         #endregion Fields
+
+        public double ProgressValue
+        {
+            get => (double)GetValue(ProgressValueProperty);
+            set => SetValue(ProgressValueProperty, value);
+        }
+
+        public bool ShowExpandedProgress
+        {
+            get => (bool)GetValue(ShowExpandedProgressProperty);
+            set => SetValue(ShowExpandedProgressProperty, value);
+        }
+
+        public double ExpandDelay
+        {
+            get => (double)GetValue(ExpandDelayProperty);
+            set => SetValue(ExpandDelayProperty, value);
+        }
+
+        public double AutoExpandedTime
+        {
+            get => (double)GetValue(AutoExpandedTimeProperty);
+            set => SetValue(AutoExpandedTimeProperty, value);
+        }
     }
 }

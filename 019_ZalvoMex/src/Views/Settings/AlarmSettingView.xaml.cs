@@ -3,10 +3,8 @@ namespace ZalvoMex.Views.Settings
     #region Using Directives
 
     using Bases;
-    using ZalvoMex.Common.Constants;
     using System.Windows.Controls;
     using System.Windows.Markup;
-    using Common.Extensions;
     using ZalvoMex.ViewModels;
     using ReactiveUI;
     using System.Windows.Media.Animation;
@@ -22,5 +20,10 @@ namespace ZalvoMex.Views.Settings
     /// </summary>
     public partial class AlarmSettingView : AlarmSettingViewBase, IComponentConnector
     {
+        public AlarmSettingView()
+        {
+            InitializeComponent();
+        }
+
     }
 }

@@ -5,7 +5,6 @@ namespace ZalvoMex.Views.Settings
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Controls.Primitives;
-    using Common.Extensions;
     using ZalvoMex.Properties;
     using ZalvoMex.ViewModels;
     using ZalvoMex.Views.Bases;
@@ -20,5 +19,10 @@ namespace ZalvoMex.Views.Settings
     /// </summary>
     public partial class BetaSettingView : BetaSettingViewBase, IComponentConnector
     {
+        public BetaSettingView()
+        {
+            InitializeComponent();
+        }
+
     }
 }

@@ -2,25 +2,20 @@ namespace ZalvoMex.Views.Settings
 {
     #region Using Directives
 
-    using ZalvoMex.Common;
     using ZalvoMex.Controls;
     using ZalvoMex.Models;
-    using ZalvoMex.PurpleInput;
     using ZalvoMex.Views.Bases;
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Media.Animation;
     using System.Windows.Threading;
-    using ZalvoMex.Common.Extensions;
     using ZalvoMex.ViewModels;
     using ReactiveUI;
     using System.Reactive;
     using System.Reactive.Disposables;
     using System.Reactive.Linq;
     using Properties;
-    using Microsoft.Toolkit.Uwp.Notifications;
     using Formula.View.Core;
-    using static PurpleInput.NGPInputEmulator;
     #endregion
 
     /// <summary>
@@ -28,6 +23,11 @@ namespace ZalvoMex.Views.Settings
     /// </summary>
     public partial class ControllerSettingView : ControllerSettingViewBase
     {
+        public ControllerSettingView()
+        {
+            InitializeComponent();
+        }
+
         #region Constants
 
         /// <summary>
@@ -46,5 +46,11 @@ namespace ZalvoMex.Views.Settings
             DependencyProperty.Register(nameof(ItemWidth), typeof(int), typeof(ControllerSettingView), new PropertyMetadata(default(int)));
 
         #endregion // Dependency Properties
+
+        public int ItemWidth
+        {
+            get => (int)GetValue(ItemWidthProperty);
+            set => SetValue(ItemWidthProperty, value);
+        }
     }
 }

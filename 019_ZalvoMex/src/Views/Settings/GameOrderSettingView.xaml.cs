@@ -2,19 +2,16 @@ namespace ZalvoMex.Views.Settings
 {
     #region Using Directives
 
-    using ZalvoMex.Common.Constants;
+    using ZalvoMex.AttachedProperties;
     using System.Windows.Controls;
-    using Common.Extensions;
     using ZalvoMex.Models;
     using ZalvoMex.Services;
     using ZalvoMex.Views.Bases;
     using ReactiveUI;
     using System.Windows.Media.Animation;
-    using ZalvoMex.Events;
     using System.Windows.Markup;
     using System.Reactive.Disposables;
     using Formula.View.Core;
-    using static ZalvoMex.Resources.Resource;
     #endregion
 
     /// <summary>
@@ -22,6 +19,11 @@ namespace ZalvoMex.Views.Settings
     /// </summary>
     public partial class GameOrderSettingView : GameOrderSettingViewBase, IComponentConnector
     {
+        public GameOrderSettingView()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Kept in a field so the same delegate instance can be removed later.
         /// </summary>

@@ -6,9 +6,6 @@ namespace ZalvoMex.Views.Settings
     using Services;
     using System.Windows;
     using System.Windows.Controls;
-    using ZalvoMex.Common.Constants;
-    using ZalvoMex.Common.Extensions;
-    using ZalvoMex.Common.Framework.Holders;
     using ZalvoMex.Properties;
     using ZalvoMex.ViewModels;
     using ZalvoMex.Views.Bases;
@@ -17,7 +14,6 @@ namespace ZalvoMex.Views.Settings
     using System.Reactive.Disposables;
     using System.Reactive.Linq;
     using System.Windows.Markup;
-    using MessageBox = ZalvoMex.Common.MessageBox;
     using Formula.View.Core;
     #endregion
 
@@ -26,5 +22,10 @@ namespace ZalvoMex.Views.Settings
     /// </summary>
     public partial class GeneralSettingView : GeneralSettingViewBase, IComponentConnector
     {
+        public GeneralSettingView()
+        {
+            InitializeComponent();
+        }
+
     }
 }

@@ -5,7 +5,6 @@ namespace ZalvoMex.Views.Settings
     using ZalvoMex.ViewModels;
     using ReactiveUI;
     using System.Windows.Controls;
-    using Common.Extensions;
     using System.Reactive.Disposables;
     using System.Reactive.Linq;
     using System.Reactive.Threading.Tasks;
@@ -17,5 +16,10 @@ namespace ZalvoMex.Views.Settings
     /// </summary>
     public partial class SettingNavigationView : SettingNavigationViewBase
     {
+        public SettingNavigationView()
+        {
+            InitializeComponent();
+        }
+
     }
 }

@@ -1,6 +1,6 @@
+using ZalvoMex.Services.Install;
 using System.Windows.Input;
 using Formula.View.Core;
-using ZalvoMex.Services.Install;
 
 namespace ZalvoMex.ViewModels.Settings.OptionControls;
 

@@ -3,8 +3,6 @@ using System.Windows.Input;
 using Formula.View.Core;
 using MvvmDialogs;
 using ZalvoMex.Core.Enums;
-using ZalvoMex.Core.I18N;
-using ZalvoMex.Core.Services;
 using ZalvoMex.Services.Agent;
 
 namespace ZalvoMex.ViewModels.Settings.OptionControls;

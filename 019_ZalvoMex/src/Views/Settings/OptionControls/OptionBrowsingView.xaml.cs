@@ -5,7 +5,6 @@ namespace ZalvoMex.Views.Settings.OptionControls
     using ReactiveUI;
     using Formula.View.Core;
     using System.Windows.Controls;
-    using PurpleStyles.Controls;
     using System.Windows.Markup;
 
     /// <summary>
@@ -13,6 +12,11 @@ namespace ZalvoMex.Views.Settings.OptionControls
     /// </summary>
     public partial class OptionBrowsingView : OptionBrowsingViewBase, IComponentConnector
     {
+        public OptionBrowsingView()
+        {
+            InitializeComponent();
+        }
+
         #region Setting properties
 
         /// <summary>
@@ -33,5 +37,23 @@ namespace ZalvoMex.Views.Settings.OptionControls
         public static readonly DependencyProperty ButtonTextProperty =
             DependencyProperty.Register(nameof(ButtonText), typeof(string), typeof(OptionBrowsingView), new UIPropertyMetadata());
         #endregion
+
+        public string Title
+        {
+            get => (string)GetValue(TitleProperty);
+            set => SetValue(TitleProperty, value);
+        }
+
+        public string SelectedPath
+        {
+            get => (string)GetValue(SelectedPathProperty);
+            set => SetValue(SelectedPathProperty, value);
+        }
+
+        public string ButtonText
+        {
+            get => (string)GetValue(ButtonTextProperty);
+            set => SetValue(ButtonTextProperty, value);
+        }
     }
 }

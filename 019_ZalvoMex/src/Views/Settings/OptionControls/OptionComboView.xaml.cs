@@ -18,6 +18,11 @@ namespace ZalvoMex.Views.Settings.OptionControls
     /// </summary>
     public partial class OptionComboView : OptionComboViewBase, IComponentConnector
     {
+        public OptionComboView()
+        {
+            InitializeComponent();
+        }
+
         #region Setting properties
 
         /// <summary>
@@ -38,5 +43,23 @@ namespace ZalvoMex.Views.Settings.OptionControls
         public static readonly DependencyProperty ItemsSourceProperty =
             DependencyProperty.Register(nameof(ItemsSource), typeof(IEnumerable), typeof(OptionComboView), new UIPropertyMetadata());
         #endregion
+
+        public string Title
+        {
+            get => (string)GetValue(TitleProperty);
+            set => SetValue(TitleProperty, value);
+        }
+
+        public string SelectedItem
+        {
+            get => (string)GetValue(SelectedItemProperty);
+            set => SetValue(SelectedItemProperty, value);
+        }
+
+        public IEnumerable ItemsSource
+        {
+            get => (IEnumerable)GetValue(ItemsSourceProperty);
+            set => SetValue(ItemsSourceProperty, value);
+        }
     }
 }

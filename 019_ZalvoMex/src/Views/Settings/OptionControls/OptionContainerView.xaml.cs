@@ -8,5 +8,10 @@ namespace ZalvoMex.Views.Settings.OptionControls
     /// </summary>
     public partial class OptionContainerView : OptionContainerViewBase, IComponentConnector
     {
+        public OptionContainerView()
+        {
+            InitializeComponent();
+        }
+
     }
 }

@@ -14,6 +14,11 @@ namespace ZalvoMex.Views.Settings.OptionControls
     /// </summary>
     public partial class OptionEnumComboView : OptionEnumComboViewBase, IComponentConnector
     {
+        public OptionEnumComboView()
+        {
+            InitializeComponent();
+        }
+
         #region Setting properties
 
         /// <summary>
@@ -46,5 +51,35 @@ namespace ZalvoMex.Views.Settings.OptionControls
         public static readonly DependencyProperty ItemsSourceProperty =
             DependencyProperty.Register(nameof(ItemsSource), typeof(IEnumerable), typeof(OptionEnumComboView), new UIPropertyMetadata());
         #endregion
+
+        public string Title
+        {
+            get => (string)GetValue(TitleProperty);
+            set => SetValue(TitleProperty, value);
+        }
+
+        public Type Type
+        {
+            get => (Type)GetValue(TypeProperty);
+            set => SetValue(TypeProperty, value);
+        }
+
+        public Enum SelectedItem
+        {
+            get => (Enum)GetValue(SelectedItemProperty);
+            set => SetValue(SelectedItemProperty, value);
+        }
+
+        public bool IsComboBoxEnabled
+        {
+            get => (bool)GetValue(IsComboBoxEnabledProperty);
+            set => SetValue(IsComboBoxEnabledProperty, value);
+        }
+
+        public IEnumerable ItemsSource
+        {
+            get => (IEnumerable)GetValue(ItemsSourceProperty);
+            set => SetValue(ItemsSourceProperty, value);
+        }
     }
 }

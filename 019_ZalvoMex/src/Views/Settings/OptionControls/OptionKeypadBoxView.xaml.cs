@@ -2,6 +2,7 @@ namespace ZalvoMex.Views.Settings.OptionControls
 {
     #region Using Directives
 
+    using ZalvoMex.PurpleInput;
     using System;
     using System.Collections.Generic;
     using System.Windows;
@@ -10,23 +11,14 @@ namespace ZalvoMex.Views.Settings.OptionControls
     using System.Windows.Input;
     using System.Windows.Media.Animation;
     using Formula.Domain;
-    using ZalvoMex.Common.Constants;
-    using ZalvoMex.Common.Extensions;
-    using ZalvoMex.Events;
-    using ZalvoMex.PurpleInput;
     using ZalvoMex.ViewModels;
     using ZalvoMex.Views.Bases;
     using ReactiveUI;
-    using static NativeExtensionMethods;
-    using static Common.Extensions.ComponentExtension;
     using System.Reactive;
     using System.Reactive.Disposables;
     using System.Reactive.Linq;
     using System.Windows.Markup;
     using Formula.View.Core;
-    using static ZalvoMex.Resources.Resource;
-    using Common;
-    using PurpleStyles.Controls;
 
     #endregion
 
@@ -35,6 +27,11 @@ namespace ZalvoMex.Views.Settings.OptionControls
     /// </summary>
     public partial class OptionKeypadBoxView : OptionKeypadBoxViewBase , IComponentConnector
     {
+        public OptionKeypadBoxView()
+        {
+            InitializeComponent();
+        }
+
         #region Static Fields
 
         /// <summary>
@@ -126,5 +123,17 @@ namespace ZalvoMex.Views.Settings.OptionControls
         /// KeyPadChangingEventArgs.
         /// </summary>
         private EventHandler<KeyPadChangingEventArgs> _keyPadChanging;
+
+        public string Title
+        {
+            get => (string)GetValue(TitleProperty);
+            set => SetValue(TitleProperty, value);
+        }
+
+        public ShortcutKey ShortcutKey
+        {
+            get => (ShortcutKey)GetValue(ShortcutKeyProperty);
+            set => SetValue(ShortcutKeyProperty, value);
+        }
     }
 }

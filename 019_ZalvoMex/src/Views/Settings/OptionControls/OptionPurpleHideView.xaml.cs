@@ -2,28 +2,20 @@ namespace ZalvoMex.Views.Settings.OptionControls
 {
     #region Using Directives
 
+    using ZalvoMex.PurpleInput;
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Media.Animation;
     using Formula.Domain;
-    using ZalvoMex.Common.Constants;
-    using ZalvoMex.Common.Extensions;
-    using ZalvoMex.Events;
-    using ZalvoMex.PurpleInput;
     using ZalvoMex.ViewModels;
     using ZalvoMex.Views.Bases;
     using ReactiveUI;
-    using static NativeExtensionMethods;
-    using static Common.Extensions.ComponentExtension;
     using System.Reactive;
    
     using System.Reactive.Disposables;
     using System.Reactive.Linq;
     using System.Windows.Markup;
     using Formula.View.Core;
-    using static ZalvoMex.Resources.Resource;
-    using Common;
-    using PurpleStyles.Controls;
     #endregion
 
     /// <summary>
@@ -31,6 +23,11 @@ namespace ZalvoMex.Views.Settings.OptionControls
     /// </summary>
     public partial class OptionPurpleHideView : OptionPurpleHideViewBase, IComponentConnector
     {
+        public OptionPurpleHideView()
+        {
+            InitializeComponent();
+        }
+
         #region Setting properties
 
         /// <summary>
@@ -46,5 +43,17 @@ namespace ZalvoMex.Views.Settings.OptionControls
             DependencyProperty.Register(nameof(Title), typeof(string), typeof(OptionPurpleHideView), new PropertyMetadata(null));
 
         #endregion
+
+        public ShortcutKey ShortcutKey
+        {
+            get => (ShortcutKey)GetValue(ShortcutKeyProperty);
+            set => SetValue(ShortcutKeyProperty, value);
+        }
+
+        public string Title
+        {
+            get => (string)GetValue(TitleProperty);
+            set => SetValue(TitleProperty, value);
+        }
     }
 }

@@ -14,6 +14,11 @@ namespace ZalvoMex.Views.Settings.OptionControls
     /// </summary>
     public partial class OptionSliderView : OptionSliderViewBase, IComponentConnector
     {
+        public OptionSliderView()
+        {
+            InitializeComponent();
+        }
+
         #region Setting properties
 
         /// <summary>
@@ -28,5 +33,17 @@ namespace ZalvoMex.Views.Settings.OptionControls
         public static readonly DependencyProperty SliderValueProperty =
             DependencyProperty.Register(nameof(SliderValue), typeof(double), typeof(OptionSliderView), new PropertyMetadata(0d));
         #endregion
+
+        public string Title
+        {
+            get => (string)GetValue(TitleProperty);
+            set => SetValue(TitleProperty, value);
+        }
+
+        public double SliderValue
+        {
+            get => (double)GetValue(SliderValueProperty);
+            set => SetValue(SliderValueProperty, value);
+        }
     }
 }

@@ -11,6 +11,11 @@ namespace ZalvoMex.Views.Settings.OptionControls
     /// </summary>
     public partial class OptionToggleView : OptionToggleViewBase, IComponentConnector
     {
+        public OptionToggleView()
+        {
+            InitializeComponent();
+        }
+
         #region Setting properties
 
         /// <summary>
@@ -31,5 +36,23 @@ namespace ZalvoMex.Views.Settings.OptionControls
         public static readonly DependencyProperty TitleStyleProperty =
             DependencyProperty.Register(nameof(TitleStyle), typeof(Style), typeof(OptionToggleView), new UIPropertyMetadata(default(Style)));
         #endregion
+
+        public string Title
+        {
+            get => (string)GetValue(TitleProperty);
+            set => SetValue(TitleProperty, value);
+        }
+
+        public Style TitleStyle
+        {
+            get => (Style)GetValue(TitleStyleProperty);
+            set => SetValue(TitleStyleProperty, value);
+        }
+
+        public bool? IsChecked
+        {
+            get => (bool?)GetValue(IsCheckedProperty);
+            set => SetValue(IsCheckedProperty, value);
+        }
     }
 }

@@ -1,0 +1,159 @@
+using System;
+using System.IO;
+using System.Reflection;
+using Autofac;
+using Formula.Agents.Managers;
+using Formula.Agents.PririTro;
+using Formula.Core.Handlers;
+using Formula.Data.Launcher;
+using Formula.Infrastructure.LogD;
+using Formula.Infrastructure.Logis;
+using Formula.Install;
+using Formula.Services.Log.Handlers;
+using Formula.Services.Log.Managers.AppsFlyer;
+using Formula.Services.Platform.Common;
+using Formula.Services.Platform.Services;
+using Formula.States.Extensions.Autofac;
+using Formula.Storage;
+using Formula.Updaters;
+using log4net;
+using Splat;
+using ZalvoMex.Handlers;
+using ZalvoMex.Infrastructure;
+using ZalvoMex.Managers;
+using ZalvoMex.Services;
+using ZalvoMex.Services.Agent;
+using ZalvoMex.Services.Menu;
+using ZalvoMex.Services.Modules;
+using ZalvoMex.Services.SignIn;
+using ZalvoMex.Services.UpdateSystem;
+
+namespace ZalvoMex.Composition
+{
+    /// <summary>
+    /// The app's registrations of every service that loads without WPF (the libraries and the
+    /// app's own services); the views and view models are registered apart, in ViewRegistrations.
+    /// The start-up and the tests build the container through this one class.
+    /// </summary>
+    public static class AppRegistrations
+    {
+        /// <summary>
+        /// The log handler the start makes first; storage, configs and the Logis client are read
+        /// only when a log needs them, so they may come after it.
+        /// </summary>
+        public static LogHandler CreateLogHandler(Func<IFileStorageService> fileStorageService, Func<LauncherAppConfig> launcherAppConfig,
+            Func<ILogisService> logisService, Func<ILogDService> logDService, string appVersion)
+        {
+            LogHandler logHandler = null;
+            logHandler = new LogHandler(
+                new Lazy<ILogger>(CreateLogger),
+                new Lazy<IFileStorageService>(fileStorageService),
+                () => launcherAppConfig()?.ErrorReportConfigInfo,
+                new Lazy<IAppsFlyerServiceManager>(() => new AppsFlyerServiceManager(logHandler)),
+                appVersion,
+                false,
+                new Lazy<ILogisService>(logisService),
+                new Lazy<ILogDService>(logDService));
+            return logHandler;
+        }
+
+        /// <summary>
+        /// Registers the objects the start made before the container, then the services built from
+        /// them.
+        /// </summary>
+        public static ContainerBuilder RegisterServices(this ContainerBuilder builder, ExecutingOptions options, ILogHandler logHandler,
+            IAppConfigurationService appConfigurationService, IFileConfigurationService fileConfigurationService,
+            LauncherAppConfig launcherAppConfig, IFileStorageService fileStorageService, params Assembly[] stateEventHandlerAssemblies)
+        {
+            builder.RegisterInstance(options);
+            builder.RegisterInstance(logHandler).As<ILogHandler>().ExternallyOwned();
+            builder.RegisterInstance(appConfigurationService).As<IAppConfigurationService>();
+            builder.RegisterInstance(fileConfigurationService).As<IFileConfigurationService>();
+            builder.RegisterInstance(launcherAppConfig);
+            builder.RegisterInstance(fileStorageService).As<IFileStorageService>().ExternallyOwned();
+            // The code looks services up through Splat; the start points Splat at this container.
+            builder.Register(c => Locator.Current).As<IReadonlyDependencyResolver>().ExternallyOwned();
+
+            // 015
+            builder.RegisterType<CorePropertyHandler>().As<ICorePropertyHandler>().SingleInstance();
+
+            // 013: one API gate for the configured gateway; the API services work through it.
+            builder.RegisterType<ApiErrorHandler>().As<IApiErrorHandler>().SingleInstance();
+            builder.Register(c => new ApiGate(c.Resolve<ILogHandler>(), launcherAppConfig.ApiGate, launcherAppConfig.AppId, c.Resolve<IApiErrorHandler>()))
+                   .SingleInstance();
+            builder.RegisterType<PurpleOnApiService>().As<IPurpleOnApiService>().SingleInstance();
+            builder.RegisterType<ContiApiService>().As<IContiApiService>().SingleInstance();
+            builder.RegisterType<PreOrderApiService>().As<IPreOrderApiService>().SingleInstance();
+            builder.RegisterType<ChatBotApiService>().As<IChatBotApiService>().SingleInstance();
+            builder.RegisterType<NewPostInquiryApiService>().As<INewPostInquiryApiService>().SingleInstance();
+            builder.RegisterType<PurplePartnersService>().As<IPurplePartnersService>().SingleInstance();
+            builder.RegisterType<CommunityApiService>().As<ICommunityApiService>().SingleInstance();
+            builder.RegisterType<InternetCafeService>().As<IInternetCafeService>().SingleInstance();
+            builder.RegisterType<GameDataService>().As<IGameDataService>().SingleInstance();
+
+            // 021, 027
+            builder.RegisterType<UpdateSystem>().As<IUpdateSystem>().SingleInstance();
+            builder.RegisterType<InstallerExecutorFactory>().As<IInstallerExecutorFactory>().SingleInstance();
+
+            // 005, 006
+            builder.RegisterType<LanleDorAgentLogger>().As<ILanleDorAgentLogger>().SingleInstance();
+            // The agent program sits in the folder the config names for this system's bitness.
+            var lanleDorPath = Environment.Is64BitOperatingSystem ? launcherAppConfig.LanleDorInfo?.Path64Bit : launcherAppConfig.LanleDorInfo?.Path32Bit;
+            builder.Register(c => new LanleDorAgentManager(c.Resolve<ILanleDorAgentLogger>(), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, lanleDorPath ?? string.Empty), options.AccountCompanyCode))
+                   .AsSelf().As<ILanleDorAgentManager>().SingleInstance();
+            builder.RegisterType<PurpleOnProxyExecutor>().As<IPurpleOnProxyExecutor>().SingleInstance();
+            builder.Register(c => new PurpleOnProxyManager(c.Resolve<IPurpleOnProxyExecutor>(), c.Resolve<ILogHandler>()))
+                   .As<IPurpleOnProxyManager>().SingleInstance();
+
+            // 019: the app's own services.
+            builder.Register(c => new CliGate(c.Resolve<ILogHandler>(), launcherAppConfig.CliGate, launcherAppConfig.AppId, launcherAppConfig.ProgramId))
+                   .SingleInstance();
+            builder.RegisterGeneric(typeof(Manager<>)).As(typeof(IManager<>))
+                   .WithParameter(new NamedParameter("valueFactory", null)).SingleInstance();
+            builder.RegisterType<AuthenticateService>().As<IAuthenticateService>().SingleInstance();
+            builder.RegisterType<AutoLoginHandler>().As<IAutoLoginHandler>().SingleInstance();
+            builder.RegisterType<DownloadService>().As<IDownloadService>().SingleInstance();
+            builder.RegisterType<LauncherActivatorFactory>().As<ILauncherActivatorFactory>().SingleInstance();
+            builder.RegisterType<MenuStorageService>().As<IMenuStorageService>().SingleInstance();
+            builder.RegisterType<ModuleChecker>().As<IModuleChecker>().SingleInstance();
+            builder.RegisterType<ModuleProcessorManager>().As<IModuleProcessorManager>().SingleInstance();
+            builder.RegisterType<NcMaintenanceServiceFactory>().As<INcMaintenanceServiceFactory>().SingleInstance();
+            builder.RegisterType<PurpleBoxHandler>().As<IPurpleBoxHandler>().SingleInstance();
+            builder.RegisterType<PurpleTalkHandler>().As<IPurpleBoxHandler>().SingleInstance();
+            builder.RegisterType<PurpleBoxReceiver>().As<IPurpleBoxReceiver>().SingleInstance();
+            builder.RegisterType<UpdateInfoChecker>().As<IUpdateInfoChecker>().SingleInstance();
+            builder.RegisterType<UserInfoRepository>().As<IUserInfoRepository>().SingleInstance();
+
+            // 017, 030: the state pipeline's channels, hub and bus, and the event handlers found in
+            // the assemblies given (the program's own).
+            builder.AddStates(stateEventHandlerAssemblies);
+
+            return builder;
+        }
+
+        /// <summary>
+        /// Splat's logger over the app's log4net log.
+        /// </summary>
+        private static ILogger CreateLogger()
+        {
+            var log = LogManager.GetLogger(typeof(AppRegistrations));
+            return new ActionLogger(
+                (message, level) => Write(log, level, message, null),
+                (message, type, level) => Write(log, level, message, null),
+                (exception, message, level) => Write(log, level, message, exception),
+                (exception, message, type, level) => Write(log, level, message, exception));
+        }
+
+        private static void Write(ILog log, LogLevel level, string message, Exception exception)
+        {
+            switch (level)
+            {
+                case LogLevel.Debug: log.Debug(message, exception); break;
+                case LogLevel.Info: log.Info(message, exception); break;
+                case LogLevel.Warn: log.Warn(message, exception); break;
+                case LogLevel.Error: log.Error(message, exception); break;
+                default: log.Fatal(message, exception); break;
+            }
+        }
+    }
+}

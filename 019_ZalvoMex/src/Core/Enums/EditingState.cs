@@ -1,0 +1,6 @@
+namespace ZalvoMex.Core.Enums
+{
+    public enum EditingState
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace ZalvoMex.Events
+{
+    public class GameMaintenanceEventArgs : EventArgs
+    {
+    }
+}

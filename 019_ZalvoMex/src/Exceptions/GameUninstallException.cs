@@ -1,0 +1,8 @@
+using System;
+
+namespace ZalvoMex.Exceptions
+{
+    public class GameUninstallException : Exception
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace ZalvoMex.Handlers
+{
+    public interface IDeviceInfoExceptionHandler
+    {
+    }
+}

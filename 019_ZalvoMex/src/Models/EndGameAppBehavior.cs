@@ -1,0 +1,6 @@
+namespace ZalvoMex.Models
+{
+    public enum EndGameAppBehavior
+    {
+    }
+}

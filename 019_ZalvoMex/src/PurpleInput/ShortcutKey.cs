@@ -1,0 +1,9 @@
+namespace ZalvoMex.PurpleInput
+{
+    /// <summary>
+    /// A keyboard shortcut set in the options.
+    /// </summary>
+    public class ShortcutKey
+    {
+    }
+}

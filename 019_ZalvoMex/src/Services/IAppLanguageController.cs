@@ -1,0 +1,6 @@
+namespace ZalvoMex.Services
+{
+    public interface IAppLanguageController
+    {
+    }
+}

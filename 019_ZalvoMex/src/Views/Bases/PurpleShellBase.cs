@@ -1,0 +1,9 @@
+namespace ZalvoMex.Views.Bases
+{
+    /// <summary>
+    /// Non-generic base of the shell window, so its XAML can name it.
+    /// </summary>
+    public class PurpleShellBase : PurpleShellWindowBase<ZalvoMex.ViewModels.PurpleShellViewModelBase>
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZalvoMex.Views.Bases
+{
+    /// <summary>
+    /// Non-generic base of the view, so its XAML can name it.
+    /// </summary>
+    public class RecommendGameViewBase : PurpleUserControlBase<ZalvoMex.ViewModels.RecommendGameViewModel>
+    {
+    }
+}

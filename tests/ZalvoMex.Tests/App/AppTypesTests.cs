@@ -1,0 +1,397 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Threading.Tasks;
+using Formula.Agents.Models;
+using Formula.Agents.PririTro.Models;
+using Formula.Core;
+using Formula.Core.Helpers;
+using Formula.Core.Helpers.Win32;
+using Formula.Data.Game;
+using Formula.Data.GameServices;
+using Formula.Domain;
+using Formula.Services.Log.Handlers;
+using ReactiveUI;
+using Splat;
+using Xunit;
+using ZalvoMex.Handlers;
+using ZalvoMex.Infrastructure;
+using ZalvoMex.Managers;
+using ZalvoMex.Messages;
+using ZalvoMex.Models;
+using ZalvoMex.Models.Comparers;
+using ZalvoMex.Models.GameUsers;
+using ZalvoMex.PolicyValidator;
+using ZalvoMex.Services;
+using ZalvoMex.Services.Agent;
+using ZalvoMex.Services.GameJobs;
+using ZalvoMex.Services.GameService;
+using ZalvoMex.Services.PurpleOn;
+using ZalvoMex.Services.SignIn;
+using ZalvoMex.Tests.ViewCore;
+
+namespace ZalvoMex.Tests.App
+{
+    public class AppTypesTests
+    {
+        [Fact]
+        public void Launcher_flags_reach_ExecutingOptions()
+        {
+            // AppCommandLine keeps the first parse for the process (the start tests own it), so the
+            // same parser is run here directly.
+            var options = new AppCommandLineHelper<ExecutingOptions>().Parse(new[]
+            {
+                "--auto-login", "np", "--account", "user@mail.example", "--restart-sign-in", "--uninstall",
+                "--service-network", "sandbox", "--account-company-code", "lamp", "--gpg",
+            });
+
+            Assert.Equal("np", options.AutoLogin);
+            Assert.Equal("user@mail.example", options.Account);
+            Assert.True(options.IsRestartSignIn);
+            Assert.True(options.IsUninstall);
+            Assert.Equal(ServiceNetwork.Sandbox, options.ServiceNetwork);
+            Assert.Equal(CompanyCode.Lamp, options.AccountCompanyCode);
+            Assert.True(options.LogGpg);
+            Assert.False(options.IsClearCacheOption);
+        }
+
+        [Fact]
+        public void An_unknown_flag_is_skipped_and_a_bad_enum_value_throws()
+        {
+            var options = new AppCommandLineHelper<ExecutingOptions>().Parse(new[] { "--no-such-flag", "--background", "--app-group-code", "all" });
+            Assert.True(options.IsBackground);
+            Assert.Equal("all", options.AppGroupCode);
+
+            Assert.Throws<AggregateException>(() => new AppCommandLineHelper<ExecutingOptions>().Parse(new[] { "--service-network", "nowhere" }));
+        }
+
+        [Fact]
+        public void Unhandled_exception_is_appended_to_the_fatal_log_encrypted()
+        {
+            var handler = new UnhandledExceptionHandler(new RecordingLogHandler());
+            var marker = "fatal-" + Guid.NewGuid().ToString("N");
+
+            var path = handler.WriteFatalLog(new InvalidOperationException(marker), "Dispatcher");
+            var lengthAfterFirst = new FileInfo(path).Length;
+            handler.WriteFatalLog(new InvalidOperationException(marker), "AppDomain");
+
+            Assert.Equal("Launcher.Fatal.logx", Path.GetFileName(path));
+            var text = File.ReadAllText(path);
+            Assert.DoesNotContain(marker, text);
+            Assert.True(new FileInfo(path).Length > lengthAfterFirst);
+        }
+
+        [Fact]
+        public void Rx_exceptions_go_to_the_registered_log_handler_and_are_dropped_without_one()
+        {
+            var log = new RecordingLogHandler();
+            var resolver = new ModernDependencyResolver();
+            resolver.RegisterConstant<ILogHandler>(log);
+            var error = new InvalidOperationException("rx");
+
+            var handler = new RxExceptionHandler(resolver);
+            handler.OnNext(error);
+            handler.OnError(error);
+            handler.OnCompleted();
+
+            Assert.Equal(2, log.Exceptions.Count);
+            Assert.All(log.Exceptions, e => Assert.Same(error, e.Exception));
+            new RxExceptionHandler(new ModernDependencyResolver()).OnNext(error);
+        }
+
+        [Fact]
+        public void Social_account_join_handler_needs_the_host_screen_registered()
+        {
+            Locator.CurrentMutable.UnregisterAll<IScreen>();
+            Assert.Throws<InvalidOperationException>(() => new SocialAccountJoinHandler(null, null, default(SocialAccountType)));
+
+            Locator.CurrentMutable.RegisterConstant<IScreen>(new HostScreen());
+            try
+            {
+                var handler = new SocialAccountJoinHandler(null, null, default(SocialAccountType));
+                Assert.Equal(default(SocialAccountType), handler.Type);
+            }
+            finally
+            {
+                Locator.CurrentMutable.UnregisterAll<IScreen>();
+            }
+        }
+
+        [Fact]
+        public void Menu_item_comparer_keeps_one_item_per_key()
+        {
+            var comparer = new PurpleMenuItemComparer(item => item.Id);
+            var items = new[] { new PurpleMenuItem { Id = "home" }, new PurpleMenuItem { Id = "store" }, new PurpleMenuItem { Id = "home" } };
+
+            var distinct = items.Distinct(comparer).Select(x => x.Id).ToArray();
+
+            Assert.Equal(new[] { "home", "store" }, distinct);
+            Assert.False(comparer.Equals(items[0], null));
+            Assert.True(comparer.Equals(null, null));
+            Assert.Equal(0, comparer.GetHashCode(new PurpleMenuItem()));
+        }
+
+        [Fact]
+        public void Manager_adds_once_creates_on_demand_and_empties()
+        {
+            var manager = new Manager<string>();
+            manager.Add("a", "1");
+            Assert.Throws<ArgumentException>(() => manager.Add("a", "2"));
+            manager.AddOrUpdate("a", "3");
+            var calls = 0;
+            Assert.Equal("4", manager.GetOrAdd("b", () => { calls++; return "4"; }));
+            Assert.Equal("4", manager.GetOrAdd("b", () => { calls++; return "5"; }));
+            Assert.Equal(1, calls);
+            Assert.Null(manager.Get("missing"));
+
+            Assert.Equal(new[] { "3", "4" }, manager.RemoveAll().OrderBy(x => x));
+            Assert.False(manager.HasKey("a"));
+
+            var created = new List<string>();
+            var factoryManager = new FactoryManager<string>(new ManagerDataProvider<string>(key => { created.Add(key); return key.ToUpperInvariant(); }));
+            Assert.Equal("X", factoryManager.Get("x"));
+            Assert.Equal("X", factoryManager.Get("x"));
+            Assert.Equal(new[] { "x" }, created);
+        }
+
+        [Fact]
+        public async Task Policy_chain_stops_at_the_first_failure_and_runs_the_gated_action()
+        {
+            var actions = 0;
+            var first = new FixedValidator(DeficientPolicy.None, () => true, () => { actions++; return Task.CompletedTask; });
+            var second = new FixedValidator(DeficientPolicy.OneGameBan);
+            var third = new FixedValidator(DeficientPolicy.NeedPurchase);
+            first.SetNextValidator(second);
+            second.SetNextValidator(third);
+
+            Assert.Equal(DeficientPolicy.OneGameBan, await first.ValidateAsync());
+            Assert.Equal(1, actions);
+            Assert.Equal(0, third.Calls);
+
+            var gatedOff = new FixedValidator(DeficientPolicy.None, () => false, () => { actions++; return Task.CompletedTask; });
+            Assert.Equal(DeficientPolicy.None, await gatedOff.ValidateAsync());
+            Assert.Equal(1, actions);
+        }
+
+        [Fact]
+        public void Auth_result_is_a_success_until_an_error_is_set()
+        {
+            var result = new AuthResultMessageBase("np");
+            Assert.True(result.IsSuccess);
+            result.Error = "denied";
+            Assert.False(result.IsSuccess);
+        }
+
+        [Fact]
+        public void Game_user_status_follows_the_real_time_dimmed_state()
+        {
+            var realTime = new RealTimeContext();
+            Locator.CurrentMutable.RegisterConstant<IRealTimeGamePlayContext>(realTime);
+            try
+            {
+                var gameUser = new GameUser(null, "l2m");
+
+                realTime.Dimmed = 0;
+                Assert.Equal(GameServiceStatus.Available, gameUser.ServiceStatus);
+                realTime.Dimmed = 3;
+                Assert.Equal(GameServiceStatus.Unavailable, gameUser.ServiceStatus);
+                realTime.Dimmed = null;
+                Assert.Equal(default(GameServiceStatus), gameUser.ServiceStatus);
+                Assert.Equal("l2m", realTime.LastGameId);
+            }
+            finally
+            {
+                Locator.CurrentMutable.UnregisterAll<IRealTimeGamePlayContext>();
+            }
+        }
+
+        [Fact]
+        public void Sub_user_account_rejects_a_missing_sub_user()
+        {
+            var error = Assert.Throws<ArgumentNullException>(() => new SubUserAccount(null));
+            Assert.Equal("subUser", error.ParamName);
+        }
+
+        [Fact]
+        public async Task Game_user_provider_populates_adds_updates_and_removes()
+        {
+            using (var provider = new GameUserProvider(null, null))
+            {
+                var first = new GameUser(null, "a");
+                var second = new GameUser(null, "b");
+                await provider.PopulateAsync(new[] { new GameUser(null, "old") });
+                await provider.PopulateAsync(new[] { first });
+                await provider.AddSubUsersAsync(second);
+                Assert.Equal(new[] { "a", "b" }, provider.GameUsers.Items.Select(x => x.GameId));
+
+                await provider.AddOrUpdateAsync(null, "c");
+                await provider.AddOrUpdateAsync(null, "c");
+                Assert.Equal(3, provider.GameUsers.Count);
+
+                provider.RemoveUsers(first);
+                Assert.Equal(new[] { "b", "c" }, provider.GameUsers.Items.Select(x => x.GameId));
+                provider.Clear();
+                Assert.Equal(0, provider.GameUsers.Count);
+            }
+        }
+
+        [Fact]
+        public void Alarm_setting_change_is_sent_to_the_talk_tool()
+        {
+            var sender = new TalkSender();
+            var handler = new UseAlarmChangedHandler(sender);
+
+            handler.Handle((object)true);
+            handler.Handle(false);
+
+            Assert.Equal(new[] { true, false }, sender.PushNotifyStates);
+        }
+
+        [Fact]
+        public void Shared_memory_round_trips_where_the_system_has_it_and_logs_where_it_does_not()
+        {
+            var log = new RecordingLogHandler();
+            using (var handler = new PurpleSharedMemoryHandler(log))
+            {
+                var key = Guid.NewGuid().ToString("N");
+                if (handler.Write(new { GameId = "l2m" }, key))
+                {
+                    Assert.Equal("{\"GameId\":\"l2m\"}", handler.Read(key));
+                }
+                else
+                {
+                    Assert.Null(handler.Read(key));
+                    Assert.Equal(2, log.Exceptions.Count);
+                }
+                Assert.False(handler.Write(new string('x', 6000), key));
+            }
+        }
+
+        [Fact]
+        public void Auto_run_change_resolves_the_PurpleOn_service_once_and_sends_each_value()
+        {
+            var purpleOn = new PurpleOnService();
+            var resolved = 0;
+            var handler = new PurpleOnAutoRunChangedHandler(new Lazy<IPurpleOnService>(() => { resolved++; return purpleOn; }));
+            Assert.Equal(0, resolved);
+
+            handler.Handle((object)true);
+            handler.Handle(false);
+
+            Assert.Equal(1, resolved);
+            Assert.Equal(new[] { true, false }, purpleOn.AutoRuns);
+        }
+
+        private sealed class PurpleOnService : IPurpleOnService
+        {
+            public List<bool> AutoRuns { get; } = new List<bool>();
+
+            public void SendPurpleOnAutoRun(bool isPurpleOnAutoRun) => AutoRuns.Add(isPurpleOnAutoRun);
+            public bool IsConnected => false;
+            public void ProxyStart() => throw new NotSupportedException();
+            public void AgentStart() => throw new NotSupportedException();
+            public void AgentRestart() => throw new NotSupportedException();
+            public void ProgressChanged(string userId, string gameId, int progress, GameControlType gameControlType) => throw new NotSupportedException();
+            public void WriteSignInResult(PurpleRunStatus status) => throw new NotSupportedException();
+            public void WriteAlready() => throw new NotSupportedException();
+            public Task RefreshAgentStatusAsync() => throw new NotSupportedException();
+            public void SendGameResponse(GameControlRequest request, GameStateResult stateResult, PurpleOnResponseCode code, string logKey) => throw new NotSupportedException();
+            public void SendGameUpdateResponse(GameControlRequest request, GameStateResult stateResult, string logKey) => throw new NotSupportedException();
+            public void SendPurpleLanguage(string languageCode) => throw new NotSupportedException();
+            public void SupportPurpleOnGamesUpdated(IEnumerable<GamePods> beforeGames, IEnumerable<GamePods> currentGames) => throw new NotSupportedException();
+        }
+
+        private sealed class TalkSender : IPurpleTalkSender
+        {
+            public List<bool> PushNotifyStates { get; } = new List<bool>();
+
+            public void SetPushNotifyState(bool pushNotifyState) => PushNotifyStates.Add(pushNotifyState);
+            public void SetPushPosition(AlarmPosition alarmPosition) => throw new NotSupportedException();
+            public PurpleBoxCommonMessage GetPurpleTalkSettingCommonMessage(PurpleTalkSettingCommand purpleTalkSettingCommand) => throw new NotSupportedException();
+            public string GetCommonMessageString(object info) => throw new NotSupportedException();
+            public void SendToken(string token) => throw new NotSupportedException();
+            public void RunBenchmark(string appGroupCode) => throw new NotSupportedException();
+        }
+
+        [Fact]
+        public void Window_messages_bring_the_launcher_back_and_an_all_groups_copy_data_navigates_nowhere()
+        {
+            var tray = new TrayService();
+            var handler = new ReceiveMessageHandler(null, null, new RecordingLogHandler(), null, null, null, null, tray);
+
+            handler.ReceiveMessage(Win32MessageCode.WM_SYSCOMMAND, IntPtr.Zero, IntPtr.Zero);
+            Assert.Equal(0, tray.NormalizeCalls);
+            handler.ReceiveMessage(Win32MessageCode.WM_USER_SET_FOREGROUND, IntPtr.Zero, IntPtr.Zero);
+            Assert.Equal(1, tray.NormalizeCalls);
+
+            IntPtr text = Marshal.StringToHGlobalUni("all");
+            IntPtr copyData = Marshal.AllocHGlobal(IntPtr.Size * 3);
+            try
+            {
+                Marshal.WriteIntPtr(copyData, 0, IntPtr.Zero);
+                Marshal.WriteInt32(copyData, IntPtr.Size, 8);
+                Marshal.WriteIntPtr(copyData, IntPtr.Size * 2, text);
+                handler.ReceiveMessage(Win32MessageCode.WM_COPYDATA, IntPtr.Zero, copyData);
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(copyData);
+                Marshal.FreeHGlobal(text);
+            }
+            Assert.Equal(2, tray.NormalizeCalls);
+        }
+
+        private sealed class TrayService : ISystemTrayService
+        {
+            public int NormalizeCalls { get; private set; }
+
+            public event EventHandler Normalized;
+
+            public void Normalize() => NormalizeCalls++;
+            public void Create() { }
+            public void Dispose() { }
+            public void Minimize() { }
+            public void RemoveSystemTray() { }
+            public void SetTrayText() { }
+        }
+
+        private sealed class RealTimeContext : IRealTimeGamePlayContext
+        {
+            public uint? Dimmed { get; set; }
+
+            public string LastGameId { get; private set; }
+
+            public uint? IsNiceChartDimmedUser(string gameId, IPurpleUser user)
+            {
+                LastGameId = gameId;
+                return Dimmed;
+            }
+        }
+
+        private sealed class HostScreen : IScreen
+        {
+            public RoutingState Router => null;
+        }
+
+        private sealed class FixedValidator : PolicyValidatorBase
+        {
+            private readonly DeficientPolicy _result;
+
+            public FixedValidator(DeficientPolicy result, Func<bool> condition = null, Func<Task> action = null)
+                : base(null, null, null, condition, action)
+            {
+                _result = result;
+            }
+
+            public int Calls { get; private set; }
+
+            protected override Task<DeficientPolicy> ProcessAsync()
+            {
+                Calls++;
+                return Task.FromResult(_result);
+            }
+        }
+    }
+}

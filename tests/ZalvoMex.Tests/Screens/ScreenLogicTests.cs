@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using System.Reactive.Linq;
+using System.Threading.Tasks;
+using System.Windows.Input;
+using ZalvoMex.Cef;
+using ZalvoMex.Controls.Converters;
+using ZalvoMex.ViewModels;
+using ZalvoMex.ViewModels.Bases;
+using Xunit;
+
+namespace ZalvoMex.Tests.Screens
+{
+    public class ScreenLogicTests
+    {
+        private sealed class Front : FrontViewModelBase
+        {
+            public override Task<bool> CheckIfNeedShowAsync() => Task.FromResult(true);
+        }
+
+        [Fact]
+        public async Task Front_view_show_waits_for_close_and_a_second_show_joins_the_first()
+        {
+            var front = new Front();
+
+            var first = front.ShowAsync();
+            var second = front.ShowAsync();
+
+            Assert.True(front.IsShowing);
+            Assert.Same(first, second);
+            Assert.False(first.IsCompleted);
+
+            front.Close();
+            await first;
+            Assert.False(front.IsShowing);
+            front.Close();
+        }
+
+        [Theory]
+        [InlineData(3725, 99, "01:02:05")]
+        [InlineData(100 * 3600, 99, "99:59:59")]
+        [InlineData(5 * 3600, 2, "02:59:59")]
+        [InlineData(-10, 99, "00:00:00")]
+        public void Remaining_time_is_shown_as_hours_minutes_seconds_capped_at_the_maximum(int seconds, int maxHours, string expected)
+        {
+            var converter = new RemainingTimeConverter(maxHours);
+
+            Assert.True(converter.TryConvert(TimeSpan.FromSeconds(seconds), typeof(string), null, out var text));
+            Assert.Equal(expected, text);
+        }
+
+        [Fact]
+        public void Remaining_time_converter_refuses_what_is_not_a_time_span()
+        {
+            var converter = new MaintenanceRemainingTimeConverter();
+
+            Assert.Equal(0, converter.GetAffinityForObjects(typeof(int), typeof(string)));
+            Assert.False(converter.TryConvert(42, typeof(string), null, out var result));
+            Assert.Null(result);
+        }
+
+        [Fact]
+        public void Browser_keys_match_on_tag_owner_and_platform()
+        {
+            var contexts = new Dictionary<WebBrowserKey, string>
+            {
+                [new WebBrowserKey("Home", true, BrowserPlatform.Wpf)] = "home",
+            };
+
+            Assert.True(contexts.ContainsKey(new WebBrowserKey("Home", true, BrowserPlatform.Wpf)));
+            Assert.False(contexts.ContainsKey(new WebBrowserKey("home", true, BrowserPlatform.Wpf)));
+            Assert.False(contexts.ContainsKey(new WebBrowserKey("Home", false, BrowserPlatform.Wpf)));
+            Assert.False(contexts.ContainsKey(new WebBrowserKey("Home", true, BrowserPlatform.Winform)));
+            Assert.False(new WebBrowserKey(null, false, BrowserPlatform.Wpf).Equals(null));
+        }
+
+        [Fact]
+        public void Adorner_host_reports_a_close_by_button_only_when_closing_is_allowed()
+        {
+            var host = new AdornerContentHostViewModel(null);
+            var closedBy = new List<bool>();
+            host.Closed.Subscribe(closedBy.Add);
+
+            host.CanClose = false;
+            host.CloseCommand.Execute(null);
+            host.ClosedCommand.Execute(null);
+
+            host.CanClose = true;
+            host.CloseCommand.Execute(null);
+            host.ClosedCommand.Execute(null);
+
+            Assert.Equal(new[] { false, true }, closedBy);
+        }
+    }
+}

@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using System.IO;
+using Formula.Core.Helpers;
+using Formula.Data.Menu;
+using Formula.Storage;
+using Xunit;
+using ZalvoMex.Models;
+using ZalvoMex.Services;
+using ZalvoMex.Services.Menu;
+using ZalvoMex.Tests.ViewCore;
+
+namespace ZalvoMex.Tests.Services1
+{
+    public class SettingStorageTests : IDisposable
+    {
+        private readonly string _appName = "svc1-" + Guid.NewGuid().ToString("N");
+
+        public void Dispose()
+        {
+            foreach (var path in new[] { DirectoryHelper.GetLocalAppDataPath(_appName), DirectoryHelper.GetAppDataPath(_appName) })
+                if (Directory.Exists(path)) Directory.Delete(path, true);
+        }
+
+        [Fact]
+        public async Task Menu_state_is_kept_in_file_storage_by_group_board_and_sub_group()
+        {
+            using (var storage = new FileStorageService(new RecordingLogHandler()))
+            {
+                storage.OpenStorage(_appName);
+                var service = new MenuStorageService(storage, new RecordingLogHandler());
+
+                Assert.Empty(await service.LoadUserMenuInfoAsync(MenuGroup.Main));
+                Assert.Equal(0, await service.LoadStoreVersionAsync());
+                Assert.Null(await service.LoadLastArticleIdAsync("notice"));
+                await service.SaveUserMenuInfosAsync(MenuGroup.Main, new[] { new MenuStorageInfo(), new MenuStorageInfo() });
+                await service.SaveStoreVersionAsync(42);
+                await service.SaveLastArticleIdAsync("notice", "a-1");
+                await service.SaveMenuSubGroupExpansionAsync(MenuSubGroup.Store, true);
+
+                var all = await service.LoadUserMenuInfoAllAsync();
+                Assert.Equal(2, all[MenuGroup.Main].Count());
+                Assert.All(all.Where(x => x.Key != MenuGroup.Main), x => Assert.Empty(x.Value));
+                Assert.Equal(42, await service.LoadStoreVersionAsync());
+                Assert.Equal("a-1", await service.LoadLastArticleIdAsync("notice"));
+                Assert.Null(await service.LoadLastArticleIdAsync("event"));
+                Assert.True(await service.LoadMenuSubGroupExpansionAsync(MenuSubGroup.Store));
+            }
+        }
+
+        [Fact]
+        public void User_setting_follows_the_loaded_user_and_clears()
+        {
+            using (var storage = new FileStorageService(new RecordingLogHandler()))
+            {
+                storage.OpenStorage(_appName);
+                var context = new UserSettingContext(new AppSettingService(storage, new RecordingLogHandler()));
+
+                context.LoadSetting("u1");
+                var first = context.GetCurrentUserSetting();
+                context.LoadSetting("u2");
+                Assert.NotSame(first, context.GetCurrentUserSetting());
+                context.LoadSetting("u1");
+                Assert.Same(first, context.GetCurrentUserSetting());
+                context.Clear();
+                Assert.Null(context.GetCurrentUserSetting());
+            }
+        }
+
+        [Fact]
+        public async Task User_lists_are_kept_under_their_key_until_deleted()
+        {
+            using (var storage = new FileStorageService(new RecordingLogHandler()))
+            {
+                storage.OpenStorage(_appName);
+                var repository = new UserInfoRepository(new RecordingLogHandler(), storage);
+
+                Assert.Empty(await repository.GetAllAsync<string>("accounts"));
+                await repository.AddOrUpdateAsync<IList<string>>("accounts", new List<string> { "a", "b" });
+                Assert.Equal(new[] { "a", "b" }, await repository.GetAllAsync<string>("accounts"));
+                Assert.Equal(7, await repository.GetOneOrDefaultValueAsync("missing", () => 7));
+                await repository.DeleteAsync("accounts");
+                Assert.Empty(await repository.GetAllAsync<string>("accounts"));
+            }
+        }
+    }
+}
