@@ -2,6 +2,7 @@ namespace ZalvoMex.Windows
 {
     #region Using Directives
 
+    using ZalvoMex.Services;
     using System.Reactive.Disposables;
     using System.Reactive.Linq;
     using System.Windows.Controls;

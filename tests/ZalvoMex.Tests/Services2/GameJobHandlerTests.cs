@@ -62,7 +62,6 @@ namespace ZalvoMex.Tests.Services2
                 await done.Task.Within();
                 await Task.Delay(50);
             }
-            Assert.False(handler.IsStarted);
             return log;
         }
 

@@ -77,18 +77,6 @@ namespace ZalvoMex.Services.GameJobs
             _lastGameServiceStatus = GameServiceStatus.None;
         }
 
-        public string GameId => _gameId;
-
-        public bool IsStarted
-        {
-            get { lock (_lock) return _isStarted; }
-        }
-
-        public TProgress CurrentProgress
-        {
-            get { lock (_lock) return _currentProgress; }
-        }
-
         /// <summary>
         /// Reports the status the progress moves to when it differs from the last one, then the
         /// progress itself.

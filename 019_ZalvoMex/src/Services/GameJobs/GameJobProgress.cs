@@ -25,8 +25,6 @@ namespace ZalvoMex.Services.GameJobs
             _updateRequestType = updateRequestType;
         }
 
-        public GameStateProgress GameStateProgress => _gameStateProgress;
-
         /// <summary>
         /// The job's own progress as its share of the overall progress.
         /// </summary>

@@ -19,7 +19,5 @@ namespace ZalvoMex.Services.GameJobs
         }
 
         public GameStateResult GameStateResult => _gameStateResult;
-
-        public int Order => _order;
     }
 }

@@ -34,11 +34,5 @@ namespace ZalvoMex.Services.GameJobs
         }
 
         public GameServiceStatus GameServiceStatus => _gameServiceStatus;
-
-        public string UserCode => _userCode;
-
-        public UpdateMode UpdateMode => _updateMode;
-
-        public UpdateRequestType UpdateRequestType => _updateRequestType;
     }
 }

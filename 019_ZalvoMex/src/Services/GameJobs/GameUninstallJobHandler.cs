@@ -24,11 +24,5 @@ namespace ZalvoMex.Services.GameJobs
             _rollback = rollback;
             _keepFilePattern = keepFilePattern;
         }
-
-        public bool Forcedly => _forcedly;
-
-        public bool Rollback => _rollback;
-
-        public string KeepFilePattern => _keepFilePattern;
     }
 }

@@ -30,8 +30,6 @@ namespace ZalvoMex.Services.SignIn
             _isCanceled = isCanceled;
         }
 
-        public LoginResult LoginResult => _loginResult;
-
         public bool IsCanceled => _isCanceled;
 
         public bool IsSuccess => _loginResult != null && !_isCanceled;

@@ -31,5 +31,15 @@ namespace ZalvoMex.ViewModels.Bases
         /// Each card type supplies the order in which its game pods appear.
         /// </summary>
         protected abstract IEnumerable<GamePods> OrderedGamePods { get; }
+
+        protected GameCardViewModelBase(INavigationViewContext navigationViewContext, IMyGameService myGameService, ILogHandler logHandler)
+        {
+            _navigationViewContext = navigationViewContext;
+            _myGameService = myGameService;
+            _logHandler = logHandler;
+            _cardItems = new ObservableCollection<CardItem>();
+        }
+
+        protected IMyGameService MyGameService => _myGameService;
     }
 }
