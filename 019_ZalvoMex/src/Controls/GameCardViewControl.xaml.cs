@@ -144,5 +144,11 @@ namespace ZalvoMex.Controls
         /// Backing delegate for the current card item changed event.
         /// </summary>
         private EventHandler<CardItem> _changedCurrentCardItem;
+
+        public CardItem CurrentCardItem
+        {
+            get => (CardItem)GetValue(CurrentCardItemProperty);
+            set => SetValue(CurrentCardItemProperty, value);
+        }
     }
 }

@@ -4,8 +4,11 @@ using Formula.Services.Log.Handlers;
 using ZalvoMex.Managers;
 using ZalvoMex.Models.GameUsers;
 using ZalvoMex.Services.Agent;
+using ZalvoMex.Models;
 using ZalvoMex.Services.UpdateSystem;
-
+using System;
+using System.IO;
+using System.Threading.Tasks;
 
 namespace ZalvoMex.Services.Game
 {
@@ -43,5 +46,76 @@ namespace ZalvoMex.Services.Game
         /// 업데이트 정보 확인자
         /// </summary>
         private readonly IUpdateInfoChecker _updateInfoChecker;
+
+        public GameChecker(IGamePlayMonitor gamePlayMonitor, ILogHandler logHandler, IPurpleDataManager purpleDataManager,
+            ILanleDorAgentService lanleDorAgentService, IGameUninstallRegistryService gameUninstallRegistryService, IUpdateInfoChecker updateInfoChecker)
+        {
+            _gamePlayMonitor = gamePlayMonitor;
+            _logHandler = logHandler;
+            _purpleDataManager = purpleDataManager;
+            _lanleDorAgentService = lanleDorAgentService;
+            _gameUninstallRegistryService = gameUninstallRegistryService;
+            _updateInfoChecker = updateInfoChecker;
+        }
+
+        public async Task<bool> CheckPlayingAsync(string gameId) => await GetPlayingStatusAsync(gameId).ConfigureAwait(false) != GamePlayingStatus.None;
+
+        /// <summary>
+        /// The monitor's status of the launcher's own game users.
+        /// </summary>
+        public GamePlayingStatus GetGamePlayingStatus(string gameId) => _gamePlayMonitor.GetPlayingStatus(gameId);
+
+        /// <summary>
+        /// The monitor's status; a game the monitor does not watch may still run under the agent.
+        /// </summary>
+        public async Task<GamePlayingStatus> GetPlayingStatusAsync(string gameId)
+        {
+            var status = GetGamePlayingStatus(gameId);
+            if (status == GamePlayingStatus.None && _lanleDorAgentService.IsConnected
+                && await _lanleDorAgentService.CheckRunGameAsync(gameId).ConfigureAwait(false))
+            {
+                status = GamePlayingStatus.Playing;
+            }
+            return status;
+        }
+
+        public async Task<bool> CheckAnyPlayingAsync() =>
+            _gamePlayMonitor.IsAnyPlayingGame
+            || (_lanleDorAgentService.IsConnected && await _lanleDorAgentService.CheckRunGameAnyAsync().ConfigureAwait(false));
+
+        public Task<bool> NeedsUpdateAsync(string gameId) => _updateInfoChecker.NeedsUpdateAsync(GetGame(gameId));
+
+        public Task<int> GetLocalGlobalVersionAsync(string gameId) => _updateInfoChecker.GetLocalGlobalVersionAsync(GetGame(gameId));
+
+        public Task<int> GetLatestGlobalVersionAsync(string gameId) => _updateInfoChecker.GetLatestGlobalVersionAsync(GetGame(gameId));
+
+        /// <summary>
+        /// A pod stands under its name as a game id, as GamePodsCheckRequest names it.
+        /// </summary>
+        public bool CheckInstallation(GamePods gamePod) => CheckInstallation(gamePod.ToString());
+
+        /// <summary>
+        /// Installed: the game's install folder exists and no uninstall of it is under way.
+        /// </summary>
+        public bool CheckInstallation(string gameId)
+        {
+            var installPath = _purpleDataManager.GetGame(gameId)?.InstallPath;
+            var installed = !string.IsNullOrEmpty(installPath) && Directory.Exists(installPath) && !CheckUninstalling(gameId);
+            _logHandler.WriteLog($"[{nameof(CheckInstallation)}] {gameId} {installed}");
+            return installed;
+        }
+
+        public bool CheckUninstalling(string gameId) => _gameUninstallRegistryService.IsGameUninstalling(gameId);
+
+        // Nothing in the build says which games uninstall silently or were installed by download
+        // (the registry value RegistryService.IsDownloadInstall has no reader): unsupported.
+        public bool IsSupportSilentUninstall(string gameId) => throw new NotSupportedException();
+
+        public bool IsDownloadInstall(string gameId) => throw new NotSupportedException();
+
+        public string GetUpdateServer(string gameId) => _purpleDataManager.GetGame(gameId)?.UpdateServerAddress;
+
+        private Formula.Data.Models.Game GetGame(string gameId) =>
+            _purpleDataManager.GetGame(gameId) ?? throw new ArgumentException($"Unknown game {gameId}", nameof(gameId));
     }
 }
