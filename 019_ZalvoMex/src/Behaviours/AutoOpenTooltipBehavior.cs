@@ -1,3 +1,5 @@
+using System.Windows.Input;
+using System;
 using System.Windows.Interactivity;
 using ZalvoMex.Controls;
 using System.Windows;
@@ -51,5 +53,72 @@ namespace ZalvoMex.Behaviours
         /// marshalling.
         /// </summary>
         private DispatcherTimer _timer;
+
+        public bool IsEnabled
+        {
+            get => (bool)GetValue(IsEnabledProperty);
+            set => SetValue(IsEnabledProperty, value);
+        }
+
+        public bool IsOpen
+        {
+            get => (bool)GetValue(IsOpenProperty);
+            set => SetValue(IsOpenProperty, value);
+        }
+
+        public CustomTooltip Tooltip
+        {
+            get => (CustomTooltip)GetValue(TooltipProperty);
+            set => SetValue(TooltipProperty, value);
+        }
+
+        protected override void OnAttached()
+        {
+            base.OnAttached();
+            _timer = new DispatcherTimer { Interval = TimeSpan.FromMilliseconds(TooltipCloseDelay) };
+            _timer.Tick += OnCloseDelayElapsed;
+            AssociatedObject.MouseEnter += OnMouseEnter;
+            AssociatedObject.MouseLeave += OnMouseLeave;
+        }
+
+        protected override void OnDetaching()
+        {
+            AssociatedObject.MouseEnter -= OnMouseEnter;
+            AssociatedObject.MouseLeave -= OnMouseLeave;
+            _timer.Stop();
+            _timer.Tick -= OnCloseDelayElapsed;
+            base.OnDetaching();
+        }
+
+        /// <summary>
+        /// Hovering opens the tooltip at once (when enabled) and cancels a pending close.
+        /// </summary>
+        private void OnMouseEnter(object sender, MouseEventArgs e)
+        {
+            _timer.Stop();
+            if (IsEnabled)
+                SetOpen(true);
+        }
+
+        /// <summary>
+        /// Leaving closes the tooltip after TooltipCloseDelay, so moving onto the tooltip can keep it.
+        /// </summary>
+        private void OnMouseLeave(object sender, MouseEventArgs e) => _timer.Start();
+
+        private void OnCloseDelayElapsed(object sender, EventArgs e)
+        {
+            _timer.Stop();
+            SetOpen(false);
+        }
+
+        private void SetOpen(bool isOpen)
+        {
+            IsOpen = isOpen;
+            if (Tooltip == null)
+                return;
+
+            Tooltip.PlacementTarget = AssociatedObject;
+            Tooltip.IsOpen = isOpen;
+        }
     }
 }

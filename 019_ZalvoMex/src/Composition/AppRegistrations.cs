@@ -23,6 +23,7 @@ using ZalvoMex.Infrastructure;
 using ZalvoMex.Managers;
 using ZalvoMex.Services;
 using ZalvoMex.Services.Agent;
+using ZalvoMex.Services.Game;
 using ZalvoMex.Services.Menu;
 using ZalvoMex.Services.Modules;
 using ZalvoMex.Services.SignIn;
@@ -113,6 +114,7 @@ namespace ZalvoMex.Composition
             builder.RegisterType<AuthenticateService>().As<IAuthenticateService>().SingleInstance();
             builder.RegisterType<AutoLoginHandler>().As<IAutoLoginHandler>().SingleInstance();
             builder.RegisterType<DownloadService>().As<IDownloadService>().SingleInstance();
+            builder.RegisterType<GameChecker>().As<IGameChecker>().SingleInstance();
             builder.RegisterType<LauncherActivatorFactory>().As<ILauncherActivatorFactory>().SingleInstance();
             builder.RegisterType<MenuStorageService>().As<IMenuStorageService>().SingleInstance();
             builder.RegisterType<ModuleChecker>().As<IModuleChecker>().SingleInstance();
@@ -121,6 +123,7 @@ namespace ZalvoMex.Composition
             builder.RegisterType<PurpleBoxHandler>().As<IPurpleBoxHandler>().SingleInstance();
             builder.RegisterType<PurpleTalkHandler>().As<IPurpleBoxHandler>().SingleInstance();
             builder.RegisterType<PurpleBoxReceiver>().As<IPurpleBoxReceiver>().SingleInstance();
+            builder.RegisterType<SpecialTooltipService>().As<ISpecialTooltipService>().SingleInstance();
             builder.RegisterType<UpdateInfoChecker>().As<IUpdateInfoChecker>().SingleInstance();
             builder.RegisterType<UserInfoRepository>().As<IUserInfoRepository>().SingleInstance();
 

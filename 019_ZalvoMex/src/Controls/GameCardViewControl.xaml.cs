@@ -18,6 +18,8 @@ namespace ZalvoMex.Controls
         public GameCardViewControl()
         {
             InitializeComponent();
+            Loaded += (s, e) => UpdateItemLayout();
+            SizeChanged += (s, e) => UpdateItemLayout();
         }
 
         public static readonly DependencyProperty ItemContainerStyleProperty =
@@ -67,10 +69,10 @@ namespace ZalvoMex.Controls
         public static readonly DependencyProperty TitleProperty =
             DependencyProperty.Register("Title", typeof(string), typeof(GameCardViewControl), new PropertyMetadata());
         /// <summary>
-        /// ReactiveCommand&lt;object&gt;, so the selected card is passed as an untyped parameter.
+        /// ReactiveCommand&lt;object, Unit&gt;, so the selected card is passed as an untyped parameter.
         /// </summary>
         public static readonly DependencyProperty SelectCardItemCommandProperty =
-            DependencyProperty.Register("SelectCardItemCommand", typeof(ReactiveCommand<object>), typeof(GameCardViewControl), new PropertyMetadata());
+            DependencyProperty.Register("SelectCardItemCommand", typeof(ReactiveCommand<object, System.Reactive.Unit>), typeof(GameCardViewControl), new PropertyMetadata());
 
         /// <summary>
         /// binding ItemSource
@@ -112,7 +114,7 @@ namespace ZalvoMex.Controls
         /// Setting버튼을 보여주고 클릭에 관하여 게임레거시 이동.
         /// </summary>
         public static readonly DependencyProperty OpenSettingCommandProperty =
-            DependencyProperty.Register("OpenSettingCommand", typeof(ReactiveCommand<object>), typeof(GameCardViewControl), new PropertyMetadata());
+            DependencyProperty.Register("OpenSettingCommand", typeof(ReactiveCommand<object, System.Reactive.Unit>), typeof(GameCardViewControl), new PropertyMetadata());
 
         /// <summary>
         /// Window width breakpoints, in descending order. Each pairs with the panel width and item
@@ -149,6 +151,76 @@ namespace ZalvoMex.Controls
         {
             get => (CardItem)GetValue(CurrentCardItemProperty);
             set => SetValue(CurrentCardItemProperty, value);
+        }
+
+        public GameCardSize GameCardSize
+        {
+            get => (GameCardSize)GetValue(GameCardSizeProperty);
+            set => SetValue(GameCardSizeProperty, value);
+        }
+
+        public bool IsShowSettingButton
+        {
+            get => (bool)GetValue(IsShowSettingButtonProperty);
+            set => SetValue(IsShowSettingButtonProperty, value);
+        }
+
+        private static void ItemLayoutPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+            => ((GameCardViewControl)d).UpdateItemLayout();
+
+        /// <summary>
+        /// Cards are square: a new width is also the height.
+        /// </summary>
+        private static void ItemSizePropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+            => d.SetValue(ItemHeightProperty, e.NewValue);
+
+        /// <summary>
+        /// The setting button shows only while IsShowSettingButton is true.
+        /// </summary>
+        private static void OnPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var control = (GameCardViewControl)d;
+            if (control.SettingButton != null)
+                control.SettingButton.Visibility = (bool)e.NewValue ? Visibility.Visible : Visibility.Collapsed;
+        }
+
+        /// <summary>
+        /// Picks the card size from the window width (the breakpoints above; narrower than
+        /// SmallWindowWidth is Small too) and sets the item edge and the list width of that size.
+        /// </summary>
+        private void UpdateItemLayout()
+        {
+            var width = Window.GetWindow(this)?.ActualWidth ?? ActualWidth;
+            GameCardSize size;
+            int edge, panelWidth;
+            if (width >= MaxWindowWidth)
+            {
+                size = GameCardSize.Max;
+                edge = (int)GetValue(MaxItemWidthHeightProperty);
+                panelWidth = (int)GetValue(MaxItemPanelWidthProperty);
+            }
+            else if (width >= LargeWindowWidth)
+            {
+                size = GameCardSize.Large;
+                edge = (int)GetValue(LargeItemWidthHeightProperty);
+                panelWidth = (int)GetValue(LargeItemPanelWidthProperty);
+            }
+            else if (width >= MediumWindowWidth)
+            {
+                size = GameCardSize.Medium;
+                edge = (int)GetValue(MediumItemWidthHeightProperty);
+                panelWidth = (int)GetValue(MediumItemPanelWidthProperty);
+            }
+            else
+            {
+                size = GameCardSize.Small;
+                edge = (int)GetValue(SmallItemWidthHeightProperty);
+                panelWidth = (int)GetValue(SmallItemPanelWidthProperty);
+            }
+
+            GameCardSize = size;
+            SetValue(ItemWidthProperty, edge);
+            SetValue(ListContentWidthProperty, panelWidth);
         }
     }
 }

@@ -24,10 +24,10 @@ namespace ZalvoMex.Controls
             DependencyProperty.Register("LinkText", typeof(string), typeof(LeftLinkTooltip), new PropertyMetadata());
 
         /// <summary>
-        /// ReactiveCommand&lt;object&gt;, so any click parameter passes through.
+        /// ReactiveCommand&lt;object, Unit&gt;, so any click parameter passes through.
         /// </summary>
         public static readonly DependencyProperty LinkClickCommandProperty =
-            DependencyProperty.Register("LinkClickCommand", typeof(ReactiveCommand<object>), typeof(LeftLinkTooltip), new PropertyMetadata());
+            DependencyProperty.Register("LinkClickCommand", typeof(ReactiveCommand<object, System.Reactive.Unit>), typeof(LeftLinkTooltip), new PropertyMetadata());
 
         /// <summary>
         /// Defaults to false when it is not bound.

@@ -25,12 +25,12 @@ namespace ZalvoMex.Controls
         /// Starts null, so selecting a card does nothing until a command is bound.
         /// </summary>
         public static readonly DependencyProperty SelectCardItemCommandProperty =
-            DependencyProperty.Register("SelectCardItemCommand", typeof(ReactiveCommand<object>), typeof(RecentGameCardControl), new PropertyMetadata());
+            DependencyProperty.Register("SelectCardItemCommand", typeof(ReactiveCommand<object, System.Reactive.Unit>), typeof(RecentGameCardControl), new PropertyMetadata());
 
         /// <summary>
         /// Starts null, so the inner card view has no items until a list is bound.
         /// </summary>
         public static readonly DependencyProperty RecentGameCardItemsProperty =
-            DependencyProperty.Register("RecentGameCardItems", typeof(ReactiveList<CardItem>), typeof(RecentGameCardControl), new PropertyMetadata());
+            DependencyProperty.Register("RecentGameCardItems", typeof(System.Collections.Generic.IEnumerable<CardItem>), typeof(RecentGameCardControl), new PropertyMetadata());
     }
 }

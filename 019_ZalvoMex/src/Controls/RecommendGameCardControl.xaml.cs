@@ -21,7 +21,7 @@ namespace ZalvoMex.Controls
         private const int MediumWindowWidth = 1462;
 
         public static readonly DependencyProperty SelectCardItemCommandProperty =
-            DependencyProperty.Register("SelectCardItemCommand", typeof(ReactiveCommand<object>), typeof(RecommendGameCardControl), new PropertyMetadata());
+            DependencyProperty.Register("SelectCardItemCommand", typeof(ReactiveCommand<object, System.Reactive.Unit>), typeof(RecommendGameCardControl), new PropertyMetadata());
 
         /// <summary>
         /// Starts null until bound.

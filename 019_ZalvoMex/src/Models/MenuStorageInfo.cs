@@ -1,12 +1,14 @@
 using System.Collections.Generic;
 using ReactiveUI;
 using Formula.Data.Menu;
+using Newtonsoft.Json;
 
 namespace ZalvoMex.Models
 {
     /// <summary>
     /// Saved menu tree. Children use the same type.
     /// </summary>
+    [JsonObject(MemberSerialization.Fields)]
     public class MenuStorageInfo
     {
         private string _menuId;

@@ -7,9 +7,11 @@ using Formula.Domain;
 using Formula.Services.Platform.Data;
 using ZalvoMex.Services.Game;
 using ZalvoMex.Services.SignIn;
+using Newtonsoft.Json;
 
 namespace ZalvoMex.Models
 {
+    [JsonObject(MemberSerialization.Fields)]
     public partial class UserInfo : IEquatable<UserInfo>, ISignInInfo
     {
         /// <summary>
@@ -29,6 +31,7 @@ namespace ZalvoMex.Models
         /// <summary>
         /// The user id is fixed once set; equality of users likely rests on it.
         /// </summary>
+        [JsonProperty]
         private readonly string _userId;
         private string _email;
         private string _name;

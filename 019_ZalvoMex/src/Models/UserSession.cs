@@ -1,10 +1,12 @@
 using System;
+using Newtonsoft.Json;
 
 namespace ZalvoMex.Models
 {
     /// <summary>
     /// Links a user to a server session and the time it was created.
     /// </summary>
+    [JsonObject(MemberSerialization.Fields)]
     public class UserSession
     {
         private string _userId;

@@ -57,6 +57,87 @@ namespace ZalvoMex.Services
         /// </summary>
         private EventHandler<FrontViewStatusArgs> _statusChanged;
         private FrontViewStatus _status;
+        private IFrontViewModel _showingViewModel;
+
+        public FrontViewController(ILogHandler logHandler)
+        {
+            _logHandler = logHandler;
+            _controlViewModels = new List<IFrontViewModel>();
+        }
+
+        public FrontViewStatus Status => _status;
+
+        public event EventHandler<FrontViewStatusArgs> StatusChanged
+        {
+            add => _statusChanged += value;
+            remove => _statusChanged -= value;
+        }
+
+        public void Register(params IFrontViewModel[] viewModels)
+        {
+            _controlViewModels.AddRange(viewModels);
+        }
+
+        public void UnRegisterAll()
+        {
+            _controlViewModels.Clear();
+        }
+
+        public async Task ShowFrontViewsAsync()
+        {
+            _cts?.Cancel();
+            _cts = new CancellationTokenSource();
+            var token = _cts.Token;
+            var shown = false;
+            foreach (var viewModel in _controlViewModels.ToArray())
+            {
+                if (token.IsCancellationRequested)
+                    return;
+                if (!await viewModel.CheckIfNeedShowAsync())
+                    continue;
+                if (token.IsCancellationRequested)
+                    return;
+                if (!shown)
+                    SetStatus(FrontViewStatus.Showing);
+                shown = true;
+                _logHandler?.WriteLog($"[{nameof(ShowFrontViewsAsync)}] {viewModel.GetType().Name}");
+                await viewModel.PreShowAsync();
+                _showingViewModel = viewModel;
+                await viewModel.ShowAsync();
+                _showingViewModel = null;
+                await viewModel.PostShowAsync();
+            }
+            if (!token.IsCancellationRequested)
+                SetStatus(shown ? FrontViewStatus.Finished : FrontViewStatus.Skip);
+        }
+
+        public void CloseFrontView()
+        {
+            _showingViewModel?.Close();
+        }
+
+        public void Clear()
+        {
+            _cts?.Cancel();
+            CloseFrontView();
+            SetStatus(FrontViewStatus.Ready);
+        }
+
+        public void Dispose()
+        {
+            if (_disposed)
+                return;
+            _disposed = true;
+            _cts?.Cancel();
+            _cts?.Dispose();
+            _statusChanged = null;
+        }
+
+        private void SetStatus(FrontViewStatus status)
+        {
+            _status = status;
+            _statusChanged?.Invoke(this, new FrontViewStatusArgs(status));
+        }
     }
 
     /// <summary>
@@ -79,5 +160,12 @@ namespace ZalvoMex.Services
     public class FrontViewStatusArgs : EventArgs
     {
         private readonly FrontViewStatus _status;
+
+        public FrontViewStatusArgs(FrontViewStatus status)
+        {
+            _status = status;
+        }
+
+        public FrontViewStatus Status => _status;
     }
 }

@@ -16,7 +16,7 @@ namespace ZalvoMex.Services
         /// <summary>
         /// Repository for user data and sessions.
         /// </summary>
-        private readonly UserInfoRepository _userRepository;
+        protected readonly UserInfoRepository _userRepository;
         private readonly ILogHandler _logHandler;
 
         protected UserInfoService(UserInfoRepository userRepository, ILogHandler logHandler)

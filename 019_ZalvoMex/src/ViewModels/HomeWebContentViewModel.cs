@@ -21,5 +21,10 @@ namespace ZalvoMex.ViewModels
         private readonly IWebContentsController _webContentsController;
         private readonly ChromiumWebBrowserManager _chromiumWebBrowserManager;
         private string _browserName;
+
+        /// <summary>
+        /// The browser this view shows: the one named for it, else the home browser.
+        /// </summary>
+        public override string BrowserName => _browserName ?? BrowserContextName.Home;
     }
 }

@@ -8,6 +8,7 @@ using ZalvoMex.PolicyValidator;
 using ZalvoMex.Services.Install;
 using System;
 using System.Collections.Concurrent;
+using System.Threading.Tasks;
 
 namespace ZalvoMex.Services.Game
 {
@@ -75,5 +76,94 @@ namespace ZalvoMex.Services.Game
         /// 시작 여부
         /// </summary>
         private bool _isStarted;
+
+        public GameRequestService(GameAutoService gameAutoService, IGamePlayManager gamePlayManager, IGameContext gameContext,
+            IIdentificationService identificationService, ILogHandler logHandler, IPromotionService promotionService,
+            ISubUserController subUserController, IReservedInstallationService reservedInstallationService)
+        {
+            _gameAutoService = gameAutoService;
+            _gamePlayManager = gamePlayManager;
+            _gameContext = gameContext;
+            _identificationService = identificationService;
+            _logHandler = logHandler;
+            _promotionService = promotionService;
+            _subUserController = subUserController;
+            _reservedInstallationService = reservedInstallationService;
+            _asyncLock = new AsyncLock();
+            _lock = new object();
+            _requestQueue = new ConcurrentQueue<IGameRequest>();
+        }
+
+        /// <summary>
+        /// Requests wait in the queue until the service is started.
+        /// </summary>
+        public void Request(IGameRequest request)
+        {
+            _logHandler.WriteLog($"[{nameof(Request)}] {request.GetType().Name} {request.GameId}");
+            _requestQueue.Enqueue(request);
+            lock (_lock)
+            {
+                if (_isStarted)
+                    _ = ProcessRequestsAsync();
+            }
+        }
+
+        public void Start()
+        {
+            lock (_lock)
+            {
+                _isStarted = true;
+                _ = ProcessRequestsAsync();
+            }
+        }
+
+        public void Stop()
+        {
+            lock (_lock)
+                _isStarted = false;
+        }
+
+        public void Dispose() => _asyncLock.Dispose();
+
+        /// <summary>
+        /// Handles the queued requests one at a time, while the service is started.
+        /// </summary>
+        private async Task ProcessRequestsAsync()
+        {
+            using (await _asyncLock.LockAsync().ConfigureAwait(false))
+            {
+                while (_isStarted && _requestQueue.TryDequeue(out var request))
+                {
+                    try
+                    {
+                        await ProcessRequestAsync(request).ConfigureAwait(false);
+                    }
+                    catch (Exception e)
+                    {
+                        _logHandler.WriteException(e, nameof(ProcessRequestsAsync));
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// An auto update request starts the update; a check request (a pod stands for its selected
+        /// game) starts it only for a known game that needs it.
+        /// </summary>
+        private async Task ProcessRequestAsync(IGameRequest request)
+        {
+            if (request is GameAutoUpdateRequest)
+            {
+                await _gamePlayManager.StartUpdateAsync(null, request.GameId, UpdateRequestType.AutoUpdate).ConfigureAwait(false);
+                return;
+            }
+            var gameId = request is GamePodsCheckRequest podRequest && Enum.TryParse(podRequest.GameId, out Formula.Data.Game.GamePods gamePod)
+                ? _gameContext.GetSelectedGameIdByGamePod(gamePod)
+                : request.GameId;
+            if (gameId != null && _gameContext.HasGame(gameId) && await _gamePlayManager.NeedsUpdateAsync(gameId).ConfigureAwait(false))
+            {
+                await _gamePlayManager.StartUpdateAsync(null, gameId, UpdateRequestType.Normal).ConfigureAwait(false);
+            }
+        }
     }
 }
