@@ -13,6 +13,5 @@ namespace ZalvoMex
             // Builds the XAML tree and fills the named fields below, which are null before this.
             InitializeComponent();
         }
-
     }
 }

@@ -11,6 +11,5 @@ namespace ZalvoMex
             // Assigns the named fields below, which stay null until this call.
             InitializeComponent();
         }
-
     }
 }

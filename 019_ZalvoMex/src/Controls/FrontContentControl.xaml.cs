@@ -15,6 +15,5 @@ namespace ZalvoMex.Controls
         {
             InitializeComponent();
         }
-
     }
 }

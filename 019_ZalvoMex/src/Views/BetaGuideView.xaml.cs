@@ -10,5 +10,4 @@ public partial class BetaGuideView : BetaGuideViewBase
     {
         InitializeComponent();
     }
-
 }

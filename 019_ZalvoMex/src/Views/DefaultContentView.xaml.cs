@@ -8,6 +8,5 @@ namespace ZalvoMex.Views
         {
             InitializeComponent();
         }
-
     }
 }

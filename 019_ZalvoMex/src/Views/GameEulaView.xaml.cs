@@ -14,5 +14,4 @@ public partial class GameEulaView : GameEulaViewBase
     {
         InitializeComponent();
     }
-
 }

@@ -13,6 +13,5 @@ namespace ZalvoMex.Views
         {
             InitializeComponent();
         }
-
     }
 }

@@ -20,6 +20,5 @@ namespace ZalvoMex.Views
         {
             InitializeComponent();
         }
-
     }
 }

@@ -9,6 +9,5 @@ namespace ZalvoMex.Views
         {
             InitializeComponent();
         }
-
     }
 }

@@ -17,6 +17,5 @@ namespace ZalvoMex.Views
         {
             InitializeComponent();
         }
-
     }
 }

@@ -18,6 +18,5 @@ namespace ZalvoMex.Views
         {
             InitializeComponent();
         }
-
     }
 }

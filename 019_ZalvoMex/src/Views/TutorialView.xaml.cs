@@ -26,6 +26,5 @@ namespace ZalvoMex.Views
         {
             InitializeComponent();
         }
-
     }
 }

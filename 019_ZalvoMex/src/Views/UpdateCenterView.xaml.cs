@@ -29,6 +29,5 @@ namespace ZalvoMex.Views
         /// A press forwarded from outside: this view has no open part that closes on it, so it is not handled.
         /// </summary>
         public bool HandleMouseDownEvent(System.Windows.Input.MouseButtonEventArgs args) => false;
-
     }
 }

@@ -23,6 +23,5 @@ namespace ZalvoMex.Windows
         {
             InitializeComponent();
         }
-
     }
 }

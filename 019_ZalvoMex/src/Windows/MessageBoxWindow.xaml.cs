@@ -28,6 +28,5 @@ namespace ZalvoMex.Windows
         {
             InitializeComponent();
         }
-
     }
 }

@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Reactive.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
+using System.Globalization;
 using ZalvoMex.Cef;
+using ZalvoMex.Common;
 using ZalvoMex.Controls.Converters;
 using ZalvoMex.ViewModels;
 using ZalvoMex.ViewModels.Bases;
@@ -90,6 +92,12 @@ namespace ZalvoMex.Tests.Screens
             host.ClosedCommand.Execute(null);
 
             Assert.Equal(new[] { false, true }, closedBy);
+        }
+
+        [Fact]
+        public void Dialog_button_text_falls_back_to_its_key_when_the_language_has_no_string()
+        {
+            Assert.Equal("NoSuchUiString", LocalizationEx.GetUiString("NoSuchUiString", CultureInfo.GetCultureInfo("ko-KR")));
         }
     }
 }

@@ -7,9 +7,10 @@ using Newtonsoft.Json;
 using ZalvoMex.Services.Game;
 using ZalvoMex.Services.SignIn;
 using System;
-using System.Reactive.Linq;
-using System.Text.Json;
-using System.Windows;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Formula.Agents.Models;
+using Formula.Core.Helpers;
 
 namespace ZalvoMex.Services.Agent
 {
@@ -92,5 +93,148 @@ namespace ZalvoMex.Services.Agent
         /// 에이전트 상태 변경 이벤트
         /// </summary>
         private EventHandler<bool> _agentStateChanged;
+
+        private bool _useInGameOverlay;
+
+        public LanleDorAgentService(AppManager appManager, ICorePropertyHandler corePropertyHandler, IGameUserCharacterHandler gameUserCharacterHandler,
+            Lazy<IGameUserContext> lazyGameUserContext, Lazy<IPurpleTalkSender> lazyPurpleTalkSender, PurpleBoxHandlerManager purpleBoxHandlerManager,
+            ILanleDorAgentLogger lanleDorAgentLogger, LanleDorAgentManager lanleDorAgentManager)
+        {
+            _appManager = appManager;
+            _corePropertyHandler = corePropertyHandler;
+            _gameUserCharacterHandler = gameUserCharacterHandler;
+            _lazyGameUserContext = lazyGameUserContext;
+            _lazyPurpleTalkSender = lazyPurpleTalkSender;
+            _purpleBoxHandlerManager = purpleBoxHandlerManager;
+            _lanleDorAgentLogger = lanleDorAgentLogger;
+            _lanleDorAgentManager = lanleDorAgentManager;
+            _lanleDorAgentManager.AddHandler(nameof(LanleDorAgentService), this);
+        }
+
+        public bool IsConnected => _lanleDorAgentManager.IsConnected;
+
+        public bool UseInGameOverlay => _useInGameOverlay;
+
+        public event EventHandler<bool> UseInGameOverlayChanged
+        {
+            add => _agentStateChanged += value;
+            remove => _agentStateChanged -= value;
+        }
+
+        public event EventHandler<EventArgs> Disconnected
+        {
+            add => _agentEvent += value;
+            remove => _agentEvent -= value;
+        }
+
+        public override void OnWebSocketClose()
+        {
+            _agentEvent?.Invoke(this, EventArgs.Empty);
+        }
+
+        public Task<bool> AddAccountAsync(string userGuid, string gameId) => _lanleDorAgentManager.CreateInstanceAsync(gameId, userGuid);
+
+        public Task<bool> RemoveAccountAsync(string userGuid, string gameId) => _lanleDorAgentManager.DeleteInstanceAsync(gameId, userGuid);
+
+        public Task<bool> SaveShortcutBossKeyAsync(string key)
+        {
+            _shortcutBossKey = key;
+            return _lanleDorAgentManager.SaveShortcutBossKeyAsync(key);
+        }
+
+        public Task<bool> SendNotificationAsync(string gameCode, string message, bool useTts, string userGuid = null) =>
+            _lanleDorAgentManager.SendNotificationAsync(gameCode, userGuid, message, useTts);
+
+        public Task<bool> SendPurpleBoxMessageAsync(string purpleBoxCode, PurpleBoxCommonMessage message) =>
+            _lanleDorAgentManager.SendPurpleBoxMessageAsync(purpleBoxCode, message);
+
+        /// <summary>
+        /// Connects as the main user, then hands the agent the game accounts to keep; a boss key
+        /// saved before the connection is sent again.
+        /// </summary>
+        public async Task StartAgentAsync(MainUser mainUser, IDictionary<string, List<string>> gameUserIds)
+        {
+            _mainUser = mainUser;
+            _mainUserGuid = mainUser.Info.UserId;
+            var parameter = new AgentConnectParameter(_mainUserGuid, GetType().Assembly.GetName().Version.ToString(), false,
+                DirectoryHelper.GetAppDataPath(), _corePropertyHandler.UserFlowSessionId);
+            if (await _lanleDorAgentManager.RunAsync(parameter).ConfigureAwait(false) != AgentConnection.Connected)
+                return;
+            await _lanleDorAgentManager.GetSyncInstanceListAsync(gameUserIds).ConfigureAwait(false);
+            if (!string.IsNullOrEmpty(_shortcutBossKey))
+                await _lanleDorAgentManager.SaveShortcutBossKeyAsync(_shortcutBossKey).ConfigureAwait(false);
+        }
+
+        public Task StopAgentAsync()
+        {
+            _mainUser = null;
+            _mainUserGuid = null;
+            return _lanleDorAgentManager.StopAsync();
+        }
+
+        public Task ExitAgentAsync()
+        {
+            _lanleDorAgentManager.Exit();
+            return Task.CompletedTask;
+        }
+
+        public Task<bool> CloseOneGameAsync(string gameId, string userId) => _lanleDorAgentManager.CloseOneGameAsync(gameId, userId);
+
+        public Task<bool> CheckRunGameAnyAsync() => _lanleDorAgentManager.CheckRunGameAsync();
+
+        public Task<bool> CheckRunGameAsync(string gameId, string userGuid = null) => _lanleDorAgentManager.CheckRunGameAsync(gameId, userGuid);
+
+        /// <summary>
+        /// Forgets the signed-in user; the agent keeps running.
+        /// </summary>
+        public void Cleanup()
+        {
+            _mainUser = null;
+            _mainUserGuid = null;
+        }
+
+        public Task<bool> CheckUpdatingAsync(UpdateRequestParameter parameter) => _lanleDorAgentManager.CheckUpdatingAsync(parameter);
+
+        public Task<ActionResult> StartUpdateAsync(UpdateStartRequestParameter parameter) => _lanleDorAgentManager.StartUpdateAsync(parameter);
+
+        public Task<ActionResult> StopUpdateAsync(UpdateRequestParameter parameter) => _lanleDorAgentManager.StopUpdateAsync(parameter);
+
+        public Task<ActionResult> RunPurpleBoxAsync(PurpleBoxParameter parameter) => _lanleDorAgentManager.RunPurpleBoxAsync(parameter);
+
+        /// <summary>
+        /// The agent library's close-all-boxes request is not in its build (005's Compile Remove list).
+        /// </summary>
+        public Task<bool> ClosePurpleBoxAsync()
+        {
+            throw new NotSupportedException("The agent library has no close-box request.");
+        }
+
+        public Task<bool> CheckRunPurpleBoxAsync(string purpleBoxCode) => _lanleDorAgentManager.CheckRunPurpleBoxAsync(purpleBoxCode);
+
+        public Task<bool> SendPurpleLanguageAsync(string language = null) => _lanleDorAgentManager.SendPurpleLanguageAsync(language);
+
+        public Task<bool> SetControllerStateAsync(bool isEnableInputMapping) => _lanleDorAgentManager.SetControllerStateAsync(isEnableInputMapping);
+
+        /// <summary>
+        /// The flag follows the agent's answer; a change is announced.
+        /// </summary>
+        public async Task<bool> SetUseInGameOverlayAsync(bool useInGameOverlay)
+        {
+            var result = await _lanleDorAgentManager.SetUseInGameOverlayAsync(useInGameOverlay, false).ConfigureAwait(false);
+            if (result && _useInGameOverlay != useInGameOverlay)
+            {
+                _useInGameOverlay = useInGameOverlay;
+                _agentStateChanged?.Invoke(this, useInGameOverlay);
+            }
+            return result;
+        }
+
+        public void Dispose()
+        {
+            if (_disposed)
+                return;
+            _disposed = true;
+            _lanleDorAgentManager.RemoveHandler(nameof(LanleDorAgentService));
+        }
     }
 }

@@ -8,8 +8,8 @@ using ZalvoMex.Models.GameUsers;
 using ZalvoMex.Services.Dialog;
 using ZalvoMex.Services.GameJobs;
 using ZalvoMex.Services.Logging;
-using System.Reactive.Concurrency;
-using System.Reactive.Linq;
+using System;
+using System.Threading.Tasks;
 
 
 namespace ZalvoMex.Services.Game
@@ -62,5 +62,55 @@ namespace ZalvoMex.Services.Game
         /// 시작 여부
         /// </summary>
         private bool _isStarted;
+
+        public GamePlayController(IDialogMessageService dialogMessageService, IGameArgumentsFactory gameArgumentsFactory, IGameJobBuilderFactory gameJobBuilderFactory,
+            IGameJobPipeline gameJobPipeline, IGameLogger gameLogger, IGameServiceStatusProvider gameServiceStatusProvider, IPurpleDataManager purpleDataManager)
+        {
+            _dialogMessageService = dialogMessageService;
+            _gameArgumentsFactory = gameArgumentsFactory;
+            _gameJobBuilderFactory = gameJobBuilderFactory;
+            _gameJobPipeline = gameJobPipeline;
+            _gameLogger = gameLogger;
+            _gameServiceStatusProvider = gameServiceStatusProvider;
+            _purpleDataManager = purpleDataManager;
+            _lock = new object();
+        }
+
+        /// <summary>
+        /// Starts an update job for the handler's game on the pipeline.
+        /// </summary>
+        public Task UpdateAsync(GameUpdateJobHandler handler)
+        {
+            var context = new GameUpdateContext(_purpleDataManager.GetGame(handler.GameId), handler.UpdateMode);
+            return _gameJobPipeline.StartAsync(handler.GameId, _gameJobBuilderFactory.Get(context, handler));
+        }
+
+        // Nothing in the build calls the members below yet: unsupported.
+        public Task InstallAsync(GameInstallJobHandler handler) => throw new NotSupportedException();
+
+        public Task UninstallAsync(GameUninstallJobHandler handler) => throw new NotSupportedException();
+
+        public Task CheckFilesAsync(GameCheckFilesJobHandler handler) => throw new NotSupportedException();
+
+        public Task CancelUpdateAsync(string gameId, bool clearAll) => throw new NotSupportedException();
+
+        public Task CancelCheckFilesAsync(string gameId, bool clearAll) => throw new NotSupportedException();
+
+        public Task PauseUpdateAsync(string gameId) => throw new NotSupportedException();
+
+        public Task ResumeUpdateAsync(string gameId) => throw new NotSupportedException();
+
+        public Task CancelInstallAsync(string gameId, bool clearAll) => throw new NotSupportedException();
+
+        public Task RunAsync(GameUser gameUser, Formula.Data.Models.Game game, GameExeFileInfo gameExeFileInfo, GameExecuteJobHandler handler, AppConfigPurpleDataResult purpleResult) =>
+            throw new NotSupportedException();
+
+        public Task<string[]> CancelAllAsync() => throw new NotSupportedException();
+
+        public Task<string[]> CancelAllPendingAsync() => throw new NotSupportedException();
+
+        public Task StartAsync() => throw new NotSupportedException();
+
+        public Task StopAsync() => throw new NotSupportedException();
     }
 }

@@ -11,7 +11,10 @@ using ZalvoMex.Services.Logging;
 using ZalvoMex.Services.Notifications;
 using ZalvoMex.Services.Script;
 using ZalvoMex.Services.UpdateCenter;
-using System.Windows;
+using System;
+using System.Threading.Tasks;
+using Formula.Data.GameServices;
+using ZalvoMex.Services.GameJobs;
 
 
 namespace ZalvoMex.Services.Game
@@ -109,5 +112,96 @@ namespace ZalvoMex.Services.Game
         /// 업데이트 센터 컨텍스트 반환자
         /// </summary>
         private readonly IUpdateCenterContextSupplier _updateCenterContextSupplier;
+
+        public GamePlayManager(AppSettingProcessor appSettingProcessor, ICloudFileSyncController cloudFileSyncController, IDialogMessageService dialogMessage,
+            IGameChecker gameChecker, IGameLogger gameLogger, IGamePlayController gamePlayController, IGamePlayPreparationService gamePlayPreparationService,
+            IGameServiceStatusProvider gameServiceStatusProvider, IGameStatusManager gameStatusManager, IGameUserContext gameUserContext,
+            IMaintenanceHandler maintenanceHandler, IMyGameService myGameService, INavigateService navigateService, IPurpleDataManager purpleDataManager,
+            IPurpleScriptService purpleScriptService, IRequirementPackageService requirementPackageService, ISystemPushMessageService systemPushMessageService,
+            IUpdateCenterContextSupplier updateCenterContextSupplier)
+        {
+            _appSettingProcessor = appSettingProcessor;
+            _cloudFileSyncController = cloudFileSyncController;
+            _dialogMessage = dialogMessage;
+            _gameChecker = gameChecker;
+            _gameLogger = gameLogger;
+            _gamePlayController = gamePlayController;
+            _gamePlayPreparationService = gamePlayPreparationService;
+            _gameServiceStatusProvider = gameServiceStatusProvider;
+            _gameStatusManager = gameStatusManager;
+            _gameUserContext = gameUserContext;
+            _maintenanceHandler = maintenanceHandler;
+            _myGameService = myGameService;
+            _navigateService = navigateService;
+            _purpleDataManager = purpleDataManager;
+            _purpleScriptService = purpleScriptService;
+            _requirementPackageService = requirementPackageService;
+            _systemPushMessageService = systemPushMessageService;
+            _updateCenterContextSupplier = updateCenterContextSupplier;
+        }
+
+        public Task<bool> NeedsUpdateAsync(string gameId) => _gameChecker.NeedsUpdateAsync(gameId);
+
+        /// <summary>
+        /// Starts an update the status manager allows; its state, progress, completion and error go
+        /// back to the status manager. False when the game may not be updated now.
+        /// </summary>
+        public async Task<bool> StartUpdateAsync(string userId, string gameId, UpdateRequestType updateRequestType, bool ignoreWorkingStatus = false, bool autoRun = false, bool reinstall = false)
+        {
+            // Running the game afterwards and reinstalling are not in the build: unsupported.
+            if (autoRun || reinstall)
+            {
+                throw new NotSupportedException();
+            }
+
+            if (!_gameStatusManager.CanUpdateGame(gameId, updateRequestType, ignoreWorkingStatus))
+            {
+                return false;
+            }
+
+            var handler = new GameUpdateJobHandler(gameId, userId, _gameStatusManager.SetChangedStateAsync, _gameStatusManager.SetProgressAsync,
+                result => _gameStatusManager.SetUpdateCompletedStateAsync(result), _gameStatusManager.SetErrorStateAsync, updateRequestType: updateRequestType);
+            await _gamePlayController.UpdateAsync(handler).ConfigureAwait(false);
+            return true;
+        }
+
+        // Nothing in the build calls the members below yet: unsupported.
+        public Task StartCheckFilesAsync(string userId, string gameId, UpdateRequestType updateRequestType) => throw new NotSupportedException();
+
+        public Task StartInstallAsync(string gameId, UpdateRequestType updateRequestType, GameInstallationOptions gameInstallationOptions = null) => throw new NotSupportedException();
+
+        public Task StartReinstallAsync(string gameId) => throw new NotSupportedException();
+
+        public Task StartUninstallAsync(string gameId) => throw new NotSupportedException();
+
+        public Task CancelAsync(string gameId) => throw new NotSupportedException();
+
+        public Task RunGameAsync(string userId, string gameId, bool isRemote = false, bool ignoreRunningProcess = false) => throw new NotSupportedException();
+
+        public Task CancelAllAsync() => throw new NotSupportedException();
+
+        public Task CancelAllPendingAsync() => throw new NotSupportedException();
+
+        public Task UpdateGameServiceStatusAsync(string gameId, GameUser gameUser = null) => throw new NotSupportedException();
+
+        public Task UpdateGameServiceStatusWithIgnoreWorkingAsync(string gameId, GameUser gameUser = null) => throw new NotSupportedException();
+
+        public Task UpdateGameServiceStatusWithIgnorePlayingAsync(string gameId, GameUser gameUser = null) => throw new NotSupportedException();
+
+        public Task UpdateGameUpdatableStatusAsync(string gameId) => throw new NotSupportedException();
+
+        public Task<GameServiceStatus> GetOrUpdateGameCheckableStatusAsync(string gameId) => throw new NotSupportedException();
+
+        public Task StartAsync() => throw new NotSupportedException();
+
+        public Task StopAsync() => throw new NotSupportedException();
+
+        public Task<bool> UninstallGameAsync(string gameId, bool reinstall = false) => throw new NotSupportedException();
+
+        public Task OccurUpdateErrorAsync(string gameId) => throw new NotSupportedException();
+
+        public Task PauseUpdateAsync(string gameId) => throw new NotSupportedException();
+
+        public Task ResumeUpdateAsync(string gameId) => throw new NotSupportedException();
     }
 }

@@ -11,5 +11,11 @@ namespace ZalvoMex.Services.GameJobs
         private readonly Formula.Data.Models.Game _game;
 
         private readonly UpdateMode _updateMode;
+
+        public GameJobContext(Formula.Data.Models.Game game = null, UpdateMode updateMode = default)
+        {
+            _game = game;
+            _updateMode = updateMode;
+        }
     }
 }

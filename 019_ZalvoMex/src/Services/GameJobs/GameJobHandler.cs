@@ -77,6 +77,10 @@ namespace ZalvoMex.Services.GameJobs
             _lastGameServiceStatus = GameServiceStatus.None;
         }
 
+        public string GameId => _gameId;
+
+        public UpdateMode UpdateMode => _updateMode;
+
         /// <summary>
         /// Reports the status the progress moves to when it differs from the last one, then the
         /// progress itself.

@@ -16,5 +16,9 @@ namespace ZalvoMex.Services.GameJobs
         /// Mutable, since it is counted up on each retry.
         /// </summary>
         private int _retryCount;
+
+        public GameUpdateContext(Formula.Data.Models.Game game = null, UpdateMode updateMode = default) : base(game, updateMode)
+        {
+        }
     }
 }

@@ -23,6 +23,19 @@ namespace ZalvoMex.Views.Bases
         private readonly ILogHandler _logHandler;
 
         #endregion Private Fields
+        /// <summary>
+        /// Keeps LastActiveWindowState at the last state the window had while not minimized.
+        /// </summary>
+        public PurpleShellWindowBase()
+        {
+            LastActiveWindowState = WindowState == WindowState.Minimized ? WindowState.Normal : WindowState;
+            StateChanged += (sender, e) =>
+            {
+                if (WindowState != WindowState.Minimized)
+                    LastActiveWindowState = WindowState;
+            };
+        }
+
         #region Custom Properties
 
         /// <summary>

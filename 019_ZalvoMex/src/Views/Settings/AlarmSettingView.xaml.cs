@@ -24,6 +24,5 @@ namespace ZalvoMex.Views.Settings
         {
             InitializeComponent();
         }
-
     }
 }

@@ -23,6 +23,5 @@ namespace ZalvoMex.Views.Settings
         {
             InitializeComponent();
         }
-
     }
 }

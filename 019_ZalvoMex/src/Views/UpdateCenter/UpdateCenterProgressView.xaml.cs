@@ -16,7 +16,6 @@ namespace ZalvoMex.Views.UpdateCenter
         {
             InitializeComponent();
         }
-
     }
 
     #endregion

@@ -12,6 +12,5 @@ namespace ZalvoMex.Views.Settings.OptionControls
         {
             InitializeComponent();
         }
-
     }
 }
