@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Autofac;
 using Formula.Agents.Managers;
@@ -24,6 +25,7 @@ using ZalvoMex.Managers;
 using ZalvoMex.Services;
 using ZalvoMex.Services.Agent;
 using ZalvoMex.Services.Game;
+using ZalvoMex.Services.GameJobs;
 using ZalvoMex.Services.Menu;
 using ZalvoMex.Services.Modules;
 using ZalvoMex.Services.SignIn;
@@ -109,13 +111,23 @@ namespace ZalvoMex.Composition
             // 019: the app's own services.
             builder.Register(c => new CliGate(c.Resolve<ILogHandler>(), launcherAppConfig.CliGate, launcherAppConfig.AppId, launcherAppConfig.ProgramId))
                    .SingleInstance();
+            builder.RegisterType<AppManager>().SingleInstance();
+            builder.RegisterType<AppSettingProcessor>().SingleInstance();
+            builder.RegisterType<LanleDorAgentService>().As<ILanleDorAgentService>().SingleInstance();
+            builder.RegisterType<PurpleBoxHandlerManager>().SingleInstance();
+            builder.RegisterType<RoleService>().SingleInstance();
             builder.RegisterGeneric(typeof(Manager<>)).As(typeof(IManager<>))
                    .WithParameter(new NamedParameter("valueFactory", null)).SingleInstance();
             builder.RegisterType<AuthenticateService>().As<IAuthenticateService>().SingleInstance();
             builder.RegisterType<AutoLoginHandler>().As<IAutoLoginHandler>().SingleInstance();
             builder.RegisterType<DownloadService>().As<IDownloadService>().SingleInstance();
+            builder.RegisterType<FrontViewController>().As<IFrontViewController>().SingleInstance();
             builder.RegisterType<GameChecker>().As<IGameChecker>().SingleInstance();
+            builder.RegisterType<GamePlayController>().As<IGamePlayController>().SingleInstance();
+            builder.RegisterType<GamePlayManager>().As<IGamePlayManager>().SingleInstance();
             builder.RegisterType<LauncherActivatorFactory>().As<ILauncherActivatorFactory>().SingleInstance();
+            builder.Register(c => new MainUserInfoService(c.Resolve<UserInfoRepository>(), c.Resolve<ILogHandler>(), launcherAppConfig.MultiAccountMaxCount))
+                   .As<IMainUserInfoService>().SingleInstance();
             builder.RegisterType<MenuStorageService>().As<IMenuStorageService>().SingleInstance();
             builder.RegisterType<ModuleChecker>().As<IModuleChecker>().SingleInstance();
             builder.RegisterType<ModuleProcessorManager>().As<IModuleProcessorManager>().SingleInstance();
@@ -123,9 +135,25 @@ namespace ZalvoMex.Composition
             builder.RegisterType<PurpleBoxHandler>().As<IPurpleBoxHandler>().SingleInstance();
             builder.RegisterType<PurpleTalkHandler>().As<IPurpleBoxHandler>().SingleInstance();
             builder.RegisterType<PurpleBoxReceiver>().As<IPurpleBoxReceiver>().SingleInstance();
+            builder.RegisterType<PurpleBoxSender>().As<IPurpleBoxSender>().SingleInstance();
+            builder.RegisterType<PurpleTalkSender>().As<IPurpleTalkSender>().SingleInstance();
+            builder.RegisterType<PurpleDataManager>().As<IPurpleDataManager>().SingleInstance();
             builder.RegisterType<SpecialTooltipService>().As<ISpecialTooltipService>().SingleInstance();
             builder.RegisterType<UpdateInfoChecker>().As<IUpdateInfoChecker>().SingleInstance();
-            builder.RegisterType<UserInfoRepository>().As<IUserInfoRepository>().SingleInstance();
+            builder.RegisterType<UserInfoRepository>().AsSelf().As<IUserInfoRepository>().SingleInstance();
+
+            // The game job pipeline: its channels' processors come from the container.
+            Type[] installProcessors = { typeof(GameOutLinkInstaller), typeof(GameUninstaller) };
+            Type[] updateProcessors = { typeof(GameUpdater), typeof(GameFileInspector), typeof(PurpleUpdater) };
+            Type[] executeProcessors = { typeof(PcGameExecutor) };
+            builder.RegisterTypes(installProcessors.Concat(updateProcessors).Concat(executeProcessors).ToArray());
+            builder.Register(c =>
+                   {
+                       var scope = c.Resolve<ILifetimeScope>();
+                       return new GameJobPipeline(scope.Resolve, installProcessors, updateProcessors, executeProcessors);
+                   })
+                   .As<IGameJobPipeline>().SingleInstance();
+            builder.RegisterType<GameJobBuilderFactory>().As<IGameJobBuilderFactory>().SingleInstance();
 
             // 017, 030: the state pipeline's channels, hub and bus, and the event handlers found in
             // the assemblies given (the program's own).

@@ -28,6 +28,7 @@ using Xunit;
 using ZalvoMex.Composition;
 using ZalvoMex.Infrastructure;
 using ZalvoMex.Services;
+using ZalvoMex.Services.GameJobs;
 using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.Start
@@ -107,6 +108,8 @@ namespace ZalvoMex.Tests.Start
                     Assert.Equal(AgentConnection.Disconnected, await agent.RunAsync(new AgentConnectParameter("user-1", "1.0", false, _dir, "session")));
 
                     Assert.True(container.Resolve<IPurpleOnProxyManager>().GetPort() > 0);
+
+                    Assert.NotNull(container.Resolve<IGameJobPipeline>().GetUpdateChannel());
 
                     // The bus hands the event to the handler AddStates found in the scanned assembly.
                     await container.Resolve<IStateJobEventBus>().PublishAsync(new GameEvent("g1")).Within();
