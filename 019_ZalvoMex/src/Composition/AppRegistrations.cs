@@ -132,12 +132,16 @@ namespace ZalvoMex.Composition
             builder.RegisterType<ModuleChecker>().As<IModuleChecker>().SingleInstance();
             builder.RegisterType<ModuleProcessorManager>().As<IModuleProcessorManager>().SingleInstance();
             builder.RegisterType<NcMaintenanceServiceFactory>().As<INcMaintenanceServiceFactory>().SingleInstance();
+            builder.RegisterType<OpenBrowserHandler>().As<IOpenBrowserHandler>().SingleInstance();
             builder.RegisterType<PurpleBoxHandler>().As<IPurpleBoxHandler>().SingleInstance();
             builder.RegisterType<PurpleTalkHandler>().As<IPurpleBoxHandler>().SingleInstance();
             builder.RegisterType<PurpleBoxReceiver>().As<IPurpleBoxReceiver>().SingleInstance();
             builder.RegisterType<PurpleBoxSender>().As<IPurpleBoxSender>().SingleInstance();
             builder.RegisterType<PurpleTalkSender>().As<IPurpleTalkSender>().SingleInstance();
             builder.RegisterType<PurpleDataManager>().As<IPurpleDataManager>().SingleInstance();
+            builder.RegisterType<SignUpService>().As<ISignUpService>().SingleInstance();
+            builder.RegisterType<SignUpWebViewController>().SingleInstance();
+            builder.RegisterType<SingleSignOnService>().SingleInstance();
             builder.RegisterType<SpecialTooltipService>().As<ISpecialTooltipService>().SingleInstance();
             builder.RegisterType<UpdateInfoChecker>().As<IUpdateInfoChecker>().SingleInstance();
             builder.RegisterType<UserInfoRepository>().AsSelf().As<IUserInfoRepository>().SingleInstance();
