@@ -1,15 +1,9 @@
-using Formula.Core;
 using Formula.Services.Log.Handlers;
 using Formula.View.Core;
 using ZalvoMex.Services;
-using ZalvoMex.ViewModels;
 using ZalvoMex.Views.Bases;
-using ReactiveUI;
 using System;
-using System.Reactive.Disposables;
 using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Threading;
 
 namespace ZalvoMex
 {

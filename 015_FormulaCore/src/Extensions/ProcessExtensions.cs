@@ -46,6 +46,12 @@ namespace Formula.Core.Extensions
                     }
                 };
 
+                // A process that ends before the handler is attached raises no Exited.
+                if (process.HasExited)
+                {
+                    tcs.TrySetResult(process.ExitCode);
+                }
+
                 // default(CancellationToken) is never cancelled, so registration is skipped; the
                 // registration is never disposed.
                 if (cancellationToken != default)

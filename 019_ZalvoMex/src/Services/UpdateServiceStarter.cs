@@ -4,15 +4,11 @@ using System.Threading.Tasks;
 
 using Formula.Services.Log.Handlers;
 
-using ZalvoMex.Events;
-using ZalvoMex.Models;
+using ZalvoMex.Handlers;
 using ZalvoMex.Services.Game;
 using ZalvoMex.Services.Modules;
 using ZalvoMex.Services.UpdateCenter;
 using ZalvoMex.Services.SelfUpdate;
-using ReactiveUI.Legacy;
-
-using ZalvoMex.Exceptions;
 
 namespace ZalvoMex.Services
 {
@@ -57,5 +53,15 @@ namespace ZalvoMex.Services
         /// </summary>
         private TaskCompletionSource<bool> _startTaskCompletionSource;
         private TaskCompletionSource<bool> _stopTaskCompletionSource;
+
+        public void Dispose()
+        {
+            if (_disposed)
+                return;
+            _disposed = true;
+            _startCancellationSource?.Cancel();
+            _startCancellationSource?.Dispose();
+            _purpleMajorUpdateDisposable?.Dispose();
+        }
     }
 }

@@ -1,26 +1,14 @@
-using System.Reactive.Disposables;
-using System.Windows;
-using System.Windows.Controls;
 using System.Windows.Input;
-using CefSharp;
-using CefSharp.Wpf;
 using Formula.Core;
-using Formula.Data;
-using Formula.Data.Game;
 using Formula.Services.Log.Handlers;
-using Formula.View.Core;
 using ZalvoMex.Cef;
 using ZalvoMex.Handlers;
-using ZalvoMex.Managers;
-using ZalvoMex.Models;
 using ZalvoMex.PolicyValidator;
 using ZalvoMex.Services;
 using ZalvoMex.Services.Dialog;
 using ZalvoMex.Services.Game;
 using ZalvoMex.Services.Menu;
 using ZalvoMex.Services.WebService;
-using ZalvoMex.Views;
-using Splat;
 // ReSharper disable ObjectCreationAsStatement
 // ReSharper disable PossibleMultipleEnumeration
 

@@ -56,9 +56,9 @@ namespace Formula.Install.Executor
                     ProcessId = process.Id;
                     OnStartProcess(process);
 
-                    // WaitForExitAsync fails for a process that has already exited, so a setup that
-                    // ends at once is read directly.
-                    var exitCode = process.HasExited ? process.ExitCode : await process.WaitForExitAsync().ConfigureAwait(false);
+                    // WaitForExitAsync fails for a process that has already exited, so the exit code
+                    // is read once the wait ends, whichever way it ends.
+                    var exitCode = await process.WaitForExitAsync().ContinueWith(t => process.ExitCode).ConfigureAwait(false);
                     // stdout is read only after exit, so an installer that writes a lot to stdout
                     // can fill the pipe and stall before it exits.
                     WriteLog(
