@@ -26,8 +26,11 @@ using ZalvoMex.Services;
 using ZalvoMex.Services.Agent;
 using ZalvoMex.Services.Game;
 using ZalvoMex.Services.GameJobs;
+using ZalvoMex.Services.Install;
+using ZalvoMex.Services.Logging;
 using ZalvoMex.Services.Menu;
 using ZalvoMex.Services.Modules;
+using ZalvoMex.Services.SelfUpdate;
 using ZalvoMex.Services.SignIn;
 using ZalvoMex.Services.UpdateSystem;
 
@@ -125,12 +128,40 @@ namespace ZalvoMex.Composition
             builder.RegisterType<GameChecker>().As<IGameChecker>().SingleInstance();
             builder.RegisterType<GamePlayController>().As<IGamePlayController>().SingleInstance();
             builder.RegisterType<GamePlayManager>().As<IGamePlayManager>().SingleInstance();
+            builder.RegisterType<GamePlayStateHandler>().As<IGamePlayStateHandler>().SingleInstance();
+            builder.RegisterType<GameStatusManager>().As<IGameStatusManager>().SingleInstance();
+            builder.RegisterType<GameUserCharacterHandler>().As<IGameUserCharacterHandler>().SingleInstance();
+            builder.RegisterType<GameUserStateHandler>().As<IGameUserStateHandler>().SingleInstance();
+            builder.RegisterType<MyGameService>().As<IMyGameService>().SingleInstance();
+            builder.RegisterType<GameArgumentsFactory>().As<IGameArgumentsFactory>().SingleInstance();
+            builder.RegisterType<GameContentsController>().As<IGameContentsController>().SingleInstance();
+            builder.RegisterType<GameInfoService>().As<IGameInfoService>().SingleInstance();
+            builder.RegisterType<GameInstallService>().As<IGameInstallService>().SingleInstance();
+            builder.RegisterType<GameLogger>().As<IGameLogger>().SingleInstance();
+            builder.RegisterType<GamePlayPreparationService>().As<IGamePlayPreparationService>().SingleInstance();
+            builder.RegisterType<GamePlayValidator>().As<IGamePlayValidator>().SingleInstance();
+            builder.RegisterType<GameServiceStatusCoreProvider>().As<IGameServiceStatusCoreProvider>().SingleInstance();
+            builder.RegisterType<GameServiceStatusProvider>().As<IGameServiceStatusProvider>().SingleInstance();
+            builder.RegisterType<GameSettingStorageService>().As<IGameSettingStorageService>().SingleInstance();
+            builder.RegisterType<GameStatusRefreshService>().As<IGameStatusRefreshService>().SingleInstance();
+            builder.RegisterType<GameUninstallController>().As<IGameUninstallController>().SingleInstance();
+            builder.RegisterType<GameUninstallRegistryService>().As<IGameUninstallRegistryService>().SingleInstance();
+            builder.RegisterType<GameUninstallService>().As<IGameUninstallService>().SingleInstance();
+            builder.RegisterType<RequirementDownloadService>().As<IRequirementDownloadService>().SingleInstance();
+            builder.RegisterType<RequirementPackageProvider>().As<IRequirementPackageProvider>().SingleInstance();
+            builder.RegisterType<RequirementPackageService>().As<IRequirementPackageService>().SingleInstance();
+            builder.RegisterType<ReservedInstallationService>().As<IReservedInstallationService>().SingleInstance();
             builder.RegisterType<LauncherActivatorFactory>().As<ILauncherActivatorFactory>().SingleInstance();
             builder.Register(c => new MainUserInfoService(c.Resolve<UserInfoRepository>(), c.Resolve<ILogHandler>(), launcherAppConfig.MultiAccountMaxCount))
                    .As<IMainUserInfoService>().SingleInstance();
             builder.RegisterType<MenuStorageService>().As<IMenuStorageService>().SingleInstance();
+            builder.RegisterType<MenuProvider>().As<IMenuProvider>().SingleInstance();
+            builder.RegisterType<NavigationViewContext>().As<INavigationViewContext>().SingleInstance();
+            builder.RegisterType<DefaultMenuHandler>().As<IDefaultMenuHandler>().SingleInstance();
             builder.RegisterType<ModuleChecker>().As<IModuleChecker>().SingleInstance();
             builder.RegisterType<ModuleProcessorManager>().As<IModuleProcessorManager>().SingleInstance();
+            builder.RegisterType<ModuleServiceContextManager>().As<IModuleServiceContextManager>().SingleInstance();
+            builder.RegisterType<ModuleStateHandler>().As<IModuleStateHandler>().SingleInstance();
             builder.RegisterType<NcMaintenanceServiceFactory>().As<INcMaintenanceServiceFactory>().SingleInstance();
             builder.RegisterType<OpenBrowserHandler>().As<IOpenBrowserHandler>().SingleInstance();
             builder.RegisterType<PurpleBoxHandler>().As<IPurpleBoxHandler>().SingleInstance();
@@ -139,12 +170,37 @@ namespace ZalvoMex.Composition
             builder.RegisterType<PurpleBoxSender>().As<IPurpleBoxSender>().SingleInstance();
             builder.RegisterType<PurpleTalkSender>().As<IPurpleTalkSender>().SingleInstance();
             builder.RegisterType<PurpleDataManager>().As<IPurpleDataManager>().SingleInstance();
+            builder.RegisterType<SignInProvider>().As<ISignInProvider>().SingleInstance();
             builder.RegisterType<SignUpService>().As<ISignUpService>().SingleInstance();
             builder.RegisterType<SignUpWebViewController>().SingleInstance();
             builder.RegisterType<SingleSignOnService>().SingleInstance();
             builder.RegisterType<SpecialTooltipService>().As<ISpecialTooltipService>().SingleInstance();
             builder.RegisterType<UpdateInfoChecker>().As<IUpdateInfoChecker>().SingleInstance();
+            // The launcher's own update: each task handler runs one update at a time.
+            builder.RegisterType<SelfUpdateLogger>().As<ISelfUpdateLogger>().SingleInstance();
+            builder.RegisterType<SelfUpdateCopier>();
+            builder.RegisterType<SelfUpdateProcessor>();
+            builder.RegisterType<SelfUpdateTaskHandler>().As<ISelfUpdateTaskHandler>();
+            builder.RegisterType<SelfUpdateContext>().SingleInstance();
+            builder.RegisterType<PurpleMinorUpdateService>().AsSelf().As<IPurpleUpdateCenterManager>().SingleInstance();
+            builder.RegisterType<Services.Notifications.SystemPushMessageService>().As<Services.Notifications.ISystemPushMessageService>().SingleInstance();
+            builder.RegisterType<AppServiceContainer>().As<IAppServiceContainer>().SingleInstance();
+            // One update status context per game, made on first ask.
+            builder.Register(c => new ProgressContextManager(gameId => new UpdateStatusContext { GameId = gameId }))
+                   .As<IProgressContextManager>().SingleInstance();
+            builder.RegisterType<GameUpdatableService>().As<IGameUpdatableService>().SingleInstance();
+            builder.RegisterType<Services.UpdateCenter.UpdateCenterContextFactory>().SingleInstance();
+            builder.RegisterType<Services.UpdateCenter.UpdateCenterContextSupplier>().As<Services.UpdateCenter.IUpdateCenterContextSupplier>().SingleInstance();
+            builder.RegisterType<Services.UpdateCenter.UpdateCenterTaskHandler>().As<Services.UpdateCenter.IUpdateCenterTaskHandler>().SingleInstance();
             builder.RegisterType<UserInfoRepository>().AsSelf().As<IUserInfoRepository>().SingleInstance();
+            builder.RegisterType<SubUserInfoService>().As<ISubUserInfoService>().SingleInstance();
+            builder.RegisterType<SubUserController>().As<ISubUserController>().SingleInstance();
+            builder.RegisterType<NcClientFactory>().As<INcClientFactory>().SingleInstance();
+            builder.RegisterType<MaintenanceRoleCheckHandler>().SingleInstance();
+            builder.RegisterType<MaintenanceHandler>().As<IMaintenanceHandler>().SingleInstance();
+            builder.RegisterType<RoleOptionProvider>().As<IRoleOptionProvider>().SingleInstance();
+            builder.RegisterType<RestartSignInInfoService>().As<IRestartSignInInfoService>().SingleInstance();
+            builder.RegisterType<Services.PurpleOn.PurpleOnService>().As<Services.PurpleOn.IPurpleOnService>().SingleInstance();
 
             // The game job pipeline: its channels' processors come from the container.
             Type[] installProcessors = { typeof(GameOutLinkInstaller), typeof(GameUninstaller) };

@@ -15,6 +15,8 @@ namespace ZalvoMex.Composition
         {
             builder.Register(c => new NavigateService(c.Resolve<IReadonlyDependencyResolver>(), c.Resolve<Formula.Services.Log.Handlers.ILogHandler>()))
                    .As<INavigateService>().SingleInstance();
+            // Messages show in a new message box window each time.
+            builder.RegisterType<ZalvoMex.Services.Dialog.DialogMessageService>().As<ZalvoMex.Services.Dialog.IDialogMessageService>().SingleInstance();
 
             var assembly = typeof(ViewRegistrations).Assembly;
             builder.RegisterAssemblyTypes(assembly)

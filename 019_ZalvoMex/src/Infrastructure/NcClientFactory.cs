@@ -1,5 +1,8 @@
 using Formula.Services.Log.Handlers;
+using Formula.Services.Platform.Services;
 using Formula.Storage;
+using ZalvoMex.Services;
+using ZalvoMex.Services.SignIn;
 
 namespace ZalvoMex.Infrastructure {
     public class NcClientFactory : INcClientFactory {
@@ -10,5 +13,21 @@ namespace ZalvoMex.Infrastructure {
         private readonly ILogHandler _logHandler;
 
         #endregion
+
+        public NcClientFactory(IFileStorageService fileStorageService, ILogHandler logHandler) {
+            _fileStorageService = fileStorageService;
+            _logHandler = logHandler;
+        }
+
+        /// <summary>
+        /// A client for the session these gates hold, with the platform services on them. The terms,
+        /// policy and purchase services are not built yet (their classes are out of the build):
+        /// the client gives null for them.
+        /// </summary>
+        public INcClient CreateNcClient(ApiGate apigate, CliGate cliGate) {
+            return new NcClient(apigate, cliGate, _logHandler, _fileStorageService, new RoleService(apigate, _logHandler),
+                new GameDataService(apigate, _logHandler), new CloudUserService(_logHandler, apigate), null,
+                new AuthenticateService(apigate, cliGate), null, null);
+        }
     }
 }

@@ -9,5 +9,12 @@ namespace ZalvoMex.Models
     {
         private readonly string _content;
         private readonly Action<bool> _checkedAction;
+
+        public string Content => _content;
+
+        /// <summary>
+        /// Hands the checked state to the action, if there is one.
+        /// </summary>
+        public void Report(bool isChecked) => _checkedAction?.Invoke(isChecked);
     }
 }

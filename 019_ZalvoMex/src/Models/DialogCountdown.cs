@@ -18,5 +18,17 @@ namespace ZalvoMex.Models
         /// Result reported when the countdown runs out. Null means no answer.
         /// </summary>
         private readonly bool? _bypassResult;
+
+        /// <summary>
+        /// The count given, or the default when none was.
+        /// </summary>
+        public int CountdownSeconds => _countdownSeconds > 0 ? _countdownSeconds : DefaultCountdownSeconds;
+
+        /// <summary>
+        /// Shown under the message; "{0}" takes the seconds left.
+        /// </summary>
+        public string CountdownMessage => _countdownMessage;
+
+        public bool? BypassResult => _bypassResult;
     }
 }

@@ -17,5 +17,10 @@ namespace ZalvoMex.Models
         /// </summary>
         private readonly long _limitStorage;
         private readonly bool _needDeleteBeforeService;
+
+        public GameInstallationOptions(string gameInstallationPath)
+        {
+            _gameInstallationPath = gameInstallationPath;
+        }
     }
 }

@@ -17,5 +17,7 @@ namespace ZalvoMex.Models
         /// Not readonly, so the pod can change.
         /// </summary>
         private GamePods _myGamePod;
+
+        public GamePods MyGamePod => _myGamePod;
     }
 }

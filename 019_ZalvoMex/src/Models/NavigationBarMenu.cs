@@ -20,5 +20,17 @@ namespace ZalvoMex.Models
         /// </summary>
         private readonly bool _hasKeepNotification;
         private readonly string _elementLabelId;
+
+        public NavigationBarMenu(PurpleBadgedMenuItem menuItem, PurpleHomeSubMenuItem purpleHomeSubMenuItem = null,
+                                 EntityButtonType entityButtonType = EntityButtonType.None)
+        {
+            _menuItem = menuItem;
+            _purpleHomeMenuItem = menuItem as PurpleHomeMenuItem;
+            _purpleHomeSubMenuItem = purpleHomeSubMenuItem;
+            _entityButtonType = entityButtonType;
+            _elementLabelId = purpleHomeSubMenuItem?.LabelId ?? menuItem?.LabelId;
+        }
+
+        public PurpleBadgedMenuItem MenuItem => _menuItem;
     }
 }

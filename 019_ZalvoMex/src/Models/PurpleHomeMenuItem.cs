@@ -22,5 +22,23 @@ namespace ZalvoMex.Models
         private IEnumerable<PurpleHomeSubMenuItem> _subMenus;
 
         private LnbMenuServiceStatus _serviceStatus;
+
+        public GamePods GamePod
+        {
+            get => _gamePod;
+            set => this.RaiseAndSetIfChanged(ref _gamePod, value);
+        }
+
+        public IEnumerable<PurpleHomeSubMenuItem> SubMenus
+        {
+            get => _subMenus;
+            set => this.RaiseAndSetIfChanged(ref _subMenus, value);
+        }
+
+        public LnbMenuServiceStatus ServiceStatus
+        {
+            get => _serviceStatus;
+            set => this.RaiseAndSetIfChanged(ref _serviceStatus, value);
+        }
     }
 }

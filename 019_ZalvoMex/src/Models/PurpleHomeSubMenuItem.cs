@@ -11,5 +11,10 @@ namespace ZalvoMex.Models
         /// </summary>
         private string _homeDataFormat;
         private string _homeMenuIconFormat;
+
+        public PurpleHomeSubMenuItem(PurpleHomeMenuItem relateHomeMenuItem)
+        {
+            _relateHomeMenuItem = relateHomeMenuItem;
+        }
     }
 }

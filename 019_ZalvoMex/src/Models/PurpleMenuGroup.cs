@@ -40,5 +40,12 @@ namespace ZalvoMex.Models
         /// </summary>
         private IDisposable _badgeEventDisposable;
         private string _label;
+
+        public PurpleMenuGroup()
+        {
+            _menus = new ObservableCollectionExtended<PurpleBadgedMenuItem>();
+        }
+
+        public IObservableCollection<PurpleBadgedMenuItem> Menus => _menus;
     }
 }

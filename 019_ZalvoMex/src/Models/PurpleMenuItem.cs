@@ -124,6 +124,36 @@ namespace ZalvoMex.Models
             set => this.RaiseAndSetIfChanged(ref this._isSelectionEnable, value);
         }
 
+        public bool IsEnable
+        {
+            get => this._isEnable;
+            set => this.RaiseAndSetIfChanged(ref this._isEnable, value);
+        }
+
+        public string LabelId
+        {
+            get => this._labelId;
+            set => this.RaiseAndSetIfChanged(ref this._labelId, value);
+        }
+
+        public string Uri
+        {
+            get => this._uri;
+            set => this.RaiseAndSetIfChanged(ref this._uri, value);
+        }
+
+        public MenuGroup MenuGroup
+        {
+            get => this._menuGroup;
+            set => this.RaiseAndSetIfChanged(ref this._menuGroup, value);
+        }
+
+        public MenuSubGroup MenuSubGroup
+        {
+            get => this._menuSubGroup;
+            set => this.RaiseAndSetIfChanged(ref this._menuSubGroup, value);
+        }
+
         public bool Equals(PurpleMenuItem other)
         {
             return other != null && this._id == other._id;

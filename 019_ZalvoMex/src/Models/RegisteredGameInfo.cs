@@ -10,5 +10,17 @@ namespace ZalvoMex.Models
     {
         private string _registeredGameId;
         private bool _isInstallationError;
+
+        [JsonConstructor]
+        private RegisteredGameInfo()
+        {
+        }
+
+        public RegisteredGameInfo(string registeredGameId)
+        {
+            _registeredGameId = registeredGameId;
+        }
+
+        public string RegisteredGameId => _registeredGameId;
     }
 }

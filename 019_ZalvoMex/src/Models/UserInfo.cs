@@ -76,6 +76,15 @@ namespace ZalvoMex.Models
             }
         }
 
+        /// <summary>
+        /// The games registered to this user.
+        /// </summary>
+        public IEnumerable<RegisteredGameInfo> RegisteredGameList
+        {
+            get => _registeredGameList ?? Array.Empty<RegisteredGameInfo>();
+            set => _registeredGameList = value;
+        }
+
         public bool Equals(UserInfo other)
         {
             return other != null && this._userId == other._userId;

@@ -13,6 +13,21 @@ namespace ZalvoMex.Models
         private string _sessionId;
         private DateTime _createdAt;
 
+        [JsonConstructor]
+        private UserSession()
+        {
+        }
+
+        /// <summary>
+        /// A session taken now.
+        /// </summary>
+        public UserSession(string userId, string sessionId)
+        {
+            _userId = userId;
+            _sessionId = sessionId;
+            _createdAt = DateTime.Now;
+        }
+
         public string UserId
         {
             get

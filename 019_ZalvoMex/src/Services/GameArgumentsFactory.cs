@@ -1,3 +1,5 @@
+using System;
+using System.Threading.Tasks;
 using Formula.Core;
 using Formula.Data.Extensions;
 using Formula.Domain;
@@ -18,5 +20,8 @@ namespace ZalvoMex.Services
         /// Provider code passed in the arguments for this authentication provider.
         /// </summary>
         private const string NpAuthProviderCode = "np";
+
+        // Nothing in the build calls this yet: unsupported.
+        public Task<GameArgumentsInfo> CreateAsync(GameUser gameUser, Formula.Data.Models.Game game, string authToken, int updatedLevel) => throw new NotSupportedException();
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using Formula.Data.Game;
 using Formula.Data.Launcher;
 using Formula.Data.Models;
@@ -16,5 +17,20 @@ namespace ZalvoMex.Services
         /// Checks game state before flags are read or written.
         /// </summary>
         private readonly IGameChecker _gameChecker;
+
+        public GameSettingStorageService(IFileStorageService fileStorageService, IGameChecker gameChecker)
+        {
+            _fileStorageService = fileStorageService;
+            _gameChecker = gameChecker;
+        }
+
+        // Nothing in the build calls these yet: unsupported.
+        public bool GetIsNewBenchmark(GamePods gamePod) => throw new NotSupportedException();
+
+        public bool GetIsNewGameBuild(GamePods gamePod) => throw new NotSupportedException();
+
+        public void SetIsNewBenchmark(GamePods gamePod) => throw new NotSupportedException();
+
+        public void SetIsNewGameBuild(GamePods gamePod) => throw new NotSupportedException();
     }
 }

@@ -1,7 +1,11 @@
+using System;
 using System.Text.Json;
+using System.Threading.Tasks;
 
 using Formula.Domain;
 using Formula.Services.Log.Handlers;
+
+using ZalvoMex.Models;
 
 namespace ZalvoMex.Services
 {
@@ -16,5 +20,24 @@ namespace ZalvoMex.Services
         private const string Key = "PurpleSignInSession";
         private readonly ILogHandler _logHandler;
         private readonly UserInfoRepository _userInfoRepository;
+
+        public RestartSignInInfoService(ILogHandler logHandler, UserInfoRepository userInfoRepository)
+        {
+            _logHandler = logHandler;
+            _userInfoRepository = userInfoRepository;
+        }
+
+        /// <summary>
+        /// Nothing in the program calls this, and no service holds the signed-in session to save:
+        /// it is left unsupported.
+        /// </summary>
+        public Task<bool> SaveAsync() => throw new NotSupportedException();
+
+        public Task DeleteAsync() => _userInfoRepository.DeleteAsync(Key);
+
+        /// <summary>
+        /// The saved session, or null when none was saved.
+        /// </summary>
+        public Task<PurpleSignInSession> GetAsync() => _userInfoRepository.GetOneOrDefaultValueAsync<PurpleSignInSession>(Key, () => null);
     }
 }

@@ -13,5 +13,20 @@ namespace ZalvoMex.Services
         /// Role checks during maintenance.
         /// </summary>
         private readonly MaintenanceRoleCheckHandler _maintenanceRoleCheckHandler;
+
+        public RoleOptionProvider(MaintenanceRoleCheckHandler maintenanceRoleCheckHandler)
+        {
+            _maintenanceRoleCheckHandler = maintenanceRoleCheckHandler;
+        }
+
+        // The maintenance role check holds no role options (its class has no members), so no
+        // switch is on: mobile config, self, switch and module updates all stay in force.
+        public bool GetNoMobileConfig() => false;
+
+        public bool GetNoSelfUpdate() => false;
+
+        public bool GetNoSwitchUpdate() => false;
+
+        public bool GetNoModuleUpdate() => false;
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using System.Reactive.Concurrency;
 using System.Reactive.Linq;
 
@@ -10,6 +11,7 @@ using ZalvoMex.Models;
 using ZalvoMex.Models.GameUsers;
 using ZalvoMex.Services.Agent;
 using ZalvoMex.Services.Game;
+using ZalvoMex.Services.SignIn;
 using DynamicData;
 using DynamicData.Alias;
 using System.Reactive.Disposables;
@@ -39,5 +41,72 @@ namespace ZalvoMex.Services
         /// Holds the subscriptions for the current user, released together when the user changes.
         /// </summary>
         private CompositeDisposable _userDisposables;
+
+        public SubUserController(Lazy<IGameUserContext> lazyGameUserContext, Lazy<IGameContext> lazyGameContext, Lazy<IGameUserProvider> lazyGameUserProvider,
+            Lazy<ILanleDorAgentService> lazyLanleDorAgentService, Lazy<ISubUserInfoService> lazySubUserInfoService, ILogHandler logHandler)
+        {
+            _lazyGameUserContext = lazyGameUserContext;
+            _lazyGameContext = lazyGameContext;
+            _lazyGameUserProvider = lazyGameUserProvider;
+            _lazyLanleDorAgentService = lazyLanleDorAgentService;
+            _lazySubUserInfoService = lazySubUserInfoService;
+            _logHandler = logHandler;
+        }
+
+        /// <summary>
+        /// Starts tracking from now (see <see cref="RegisterEvent"/>).
+        /// </summary>
+        public Task PopulateAsync()
+        {
+            Clear();
+            _trackingTime = DateTime.Now;
+            RegisterEvent();
+            _logHandler?.WriteLog($"[{nameof(SubUserController)}] tracking sub users from {_trackingTime:O}");
+            return Task.CompletedTask;
+        }
+
+        /// <summary>
+        /// Stops tracking and drops the cached sub users.
+        /// </summary>
+        public void Clear()
+        {
+            _userDisposables?.Dispose();
+            _userDisposables = null;
+            _lazySubUserInfoService.Value.Cleanup();
+        }
+
+        /// <summary>
+        /// A sub user's game user that is added is registered as an account of that game with the
+        /// agent, and one that is removed is taken off it.
+        /// </summary>
+        public void RegisterEvent()
+        {
+            _userDisposables?.Dispose();
+            _userDisposables = new CompositeDisposable();
+            _lazyGameUserContext.Value.GetGameUsersChangeSetObservable()
+                .Subscribe(OnGameUsersChanged)
+                .DisposeWith(_userDisposables);
+        }
+
+        private void OnGameUsersChanged(IChangeSet<GameUser> changes)
+        {
+            foreach (var change in changes.Flatten())
+            {
+                if (!(change.Current.User is SubUser subUser))
+                    continue;
+                switch (change.Reason)
+                {
+                    case ListChangeReason.Add:
+                    case ListChangeReason.AddRange:
+                        _ = _lazyLanleDorAgentService.Value.AddAccountAsync(subUser.Info.UserId, change.Current.GameId);
+                        break;
+                    case ListChangeReason.Remove:
+                    case ListChangeReason.RemoveRange:
+                    case ListChangeReason.Clear:
+                        _ = _lazyLanleDorAgentService.Value.RemoveAccountAsync(subUser.Info.UserId, change.Current.GameId);
+                        break;
+                }
+            }
+        }
     }
 }

@@ -1,3 +1,5 @@
+using ReactiveUI;
+using ZalvoMex.Cef;
 using ZalvoMex.Services;
 using ZalvoMex.Services.WebService;
 
@@ -10,5 +12,28 @@ namespace ZalvoMex.ViewModels
     {
         private readonly INavigationViewContext _navigationViewContext;
         private string _menuId;
+
+        public DefaultContentViewModel(INavigationViewContext navigationViewContext, IWebContentsController webContentsController,
+                                       ChromiumWebBrowserManager chromiumWebBrowserManager)
+            : base(webContentsController, chromiumWebBrowserManager)
+        {
+            _navigationViewContext = navigationViewContext;
+        }
+
+        public string MenuId
+        {
+            get => _menuId;
+            set => this.RaiseAndSetIfChanged(ref _menuId, value);
+        }
+
+        /// <summary>
+        /// Each menu's content has a browser of its own, named by the menu id.
+        /// </summary>
+        public override string BrowserName => _menuId;
+
+        /// <summary>
+        /// The address of the menu the id names; none while the menu is unknown.
+        /// </summary>
+        public override string DefaultHomeUri => _navigationViewContext.GetMenu(_menuId)?.Uri;
     }
 }

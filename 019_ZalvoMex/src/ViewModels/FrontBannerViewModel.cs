@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Reactive.Linq;
+using System.Threading.Tasks;
 using System.Windows.Input;
 using DynamicData;
 using DynamicData.Binding;
@@ -22,6 +24,11 @@ namespace ZalvoMex.ViewModels
 	/// </summary>
 	public class FrontBannerViewModel : FrontViewModelBase
 	{
+        /// <summary>
+        /// File storage key of the banner config version last shown.
+        /// </summary>
+        private const string FrontBannerVersionKey = "FrontBanner_Version";
+
 		/// <summary>
 		/// Serializes async banner loading so two loads never interleave.
 		/// </summary>
@@ -49,5 +56,91 @@ namespace ZalvoMex.ViewModels
 		private readonly ICommand _prevBannerCommand;
 
         private readonly IObservableCollection<FrontBanner> _bannerItemSource;
+
+        public FrontBannerViewModel(ILogHandler logHandler, INcContentService ncContentService, IFileStorageService fileStorageService)
+        {
+            _logHandler = logHandler;
+            _ncContentService = ncContentService;
+            _fileStorageService = fileStorageService;
+            _asyncLock = new AsyncLock();
+            _frontBanners = new List<FrontBanner>();
+            _bannerItemSource = new ObservableCollectionExtended<FrontBanner>();
+            _nextBannerCommand = ReactiveCommand.Create(() => SetCurrentBanner(_currentBannerNumber + 1), this.WhenAnyValue(x => x.IsEnabledNextButton));
+            _prevBannerCommand = ReactiveCommand.Create(() => SetCurrentBanner(_currentBannerNumber - 1), this.WhenAnyValue(x => x.IsEnabledPrevButton));
+        }
+
+        public IObservableCollection<FrontBanner> BannerItemSource => _bannerItemSource;
+
+        public FrontBanner CurrentBanner
+        {
+            get => _currentBanner;
+            private set => this.RaiseAndSetIfChanged(ref _currentBanner, value);
+        }
+
+        public int CurrentBannerNumber
+        {
+            get => _currentBannerNumber;
+            private set => this.RaiseAndSetIfChanged(ref _currentBannerNumber, value);
+        }
+
+        public int TotalBannerCount
+        {
+            get => _totalBannerCount;
+            private set => this.RaiseAndSetIfChanged(ref _totalBannerCount, value);
+        }
+
+        public bool IsEnabledNextButton
+        {
+            get => _isEnabledNextButton;
+            private set => this.RaiseAndSetIfChanged(ref _isEnabledNextButton, value);
+        }
+
+        public bool IsEnabledPrevButton
+        {
+            get => _isEnabledPrevButton;
+            private set => this.RaiseAndSetIfChanged(ref _isEnabledPrevButton, value);
+        }
+
+        public ICommand NextBannerCommand => _nextBannerCommand;
+
+        public ICommand PrevBannerCommand => _prevBannerCommand;
+
+        /// <summary>
+        /// Loads the banner config; the banners are shown when some are switched on and their config
+        /// version is not the one last shown.
+        /// </summary>
+        public override async Task<bool> CheckIfNeedShowAsync()
+        {
+            using (await _asyncLock.LockAsync())
+            {
+                var config = await _ncContentService.GetFrontBannerConfigAsync();
+                var banners = config?.FrontBanners?.Where(x => x != null && x.IsShow).ToList() ?? new List<FrontBanner>();
+                var shownVersion = await _fileStorageService.GetObjectOrDefaultValueAsync(FrontBannerVersionKey, () => 0L);
+                if (banners.Count == 0 || config.version == shownVersion)
+                    return false;
+
+                _version = config.version;
+                _frontBanners.Clear();
+                _frontBanners.AddRange(banners);
+                _bannerItemSource.Load(banners);
+                TotalBannerCount = banners.Count;
+                SetCurrentBanner(0);
+                _logHandler?.WriteLog($"[{nameof(FrontBannerViewModel)}] version {_version}, {banners.Count} banners");
+                return true;
+            }
+        }
+
+        public override async Task PostShowAsync()
+        {
+            await _fileStorageService.AddOrUpdateObjectAsync(FrontBannerVersionKey, _version);
+        }
+
+        private void SetCurrentBanner(int number)
+        {
+            CurrentBannerNumber = number;
+            CurrentBanner = _frontBanners[number];
+            IsEnabledPrevButton = number > 0;
+            IsEnabledNextButton = number < _totalBannerCount - 1;
+        }
 	}
 }

@@ -8,6 +8,7 @@ using ZalvoMex.Services.Game;
 using ZalvoMex.Services.GameJobs;
 using ZalvoMex.Services.WebService;
 using ZalvoMex.Models;
+using ZalvoMex.Cef;
 using System.Reactive;
 using System.Reactive.Linq;
 
@@ -27,5 +28,38 @@ namespace ZalvoMex.ViewModels
         private WebContentState _webContentState;
         private GamePods _gamePod;
         private GamePods _currentGamePod;
+
+        public GameHomeViewModel(INavigationViewContext navigationViewContext, IWebContentsController webContentsController,
+                                 ChromiumWebBrowserManager chromiumWebBrowserManager)
+            : base(webContentsController, chromiumWebBrowserManager)
+        {
+            _navigationViewContext = navigationViewContext;
+        }
+
+        /// <summary>
+        /// Setting another game than the one shown moves the home browser to that game's home.
+        /// </summary>
+        public GamePods GamePod
+        {
+            get => _gamePod;
+            set
+            {
+                this.RaiseAndSetIfChanged(ref _gamePod, value);
+                if (_currentGamePod == value)
+                    return;
+                _currentGamePod = value;
+                SetHomeUri(DefaultHomeUri, true);
+            }
+        }
+
+        /// <summary>
+        /// The game homes share the home browser.
+        /// </summary>
+        public override string BrowserName => BrowserContextName.Home;
+
+        /// <summary>
+        /// The address of the game's menu; none while the game has no menu.
+        /// </summary>
+        public override string DefaultHomeUri => _navigationViewContext.GetGameMenu(_gamePod)?.Uri;
     }
 }

@@ -1,4 +1,5 @@
 using ZalvoMex.Cef;
+using ZalvoMex.Core.Enums;
 using ZalvoMex.Services.WebService;
 
 namespace ZalvoMex.ViewModels
@@ -9,5 +10,15 @@ namespace ZalvoMex.ViewModels
     public class NotificationWebViewModel : WebContentViewModelBase
     {
         private readonly IWebContentsController _webContentsController;
+
+        public NotificationWebViewModel(IWebContentsController webContentsController)
+        {
+            _webContentsController = webContentsController;
+        }
+
+        /// <summary>
+        /// The notification page is shown in the popup browser.
+        /// </summary>
+        public override string BrowserName => BrowserContextName.Popup;
     }
 }

@@ -27,6 +27,42 @@ namespace ZalvoMex.Windows
         public MessageBoxWindow()
         {
             InitializeComponent();
+            DataContextChanged += OnDataContextChanged;
+            Closed += (s, e) => DataContext = null;
         }
+
+        /// <summary>
+        /// The OK button shows the view model's text, or the window's own when it has none; the
+        /// window closes once the view model is answered.
+        /// </summary>
+        private void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
+        {
+            if (e.OldValue is MessageBoxViewModel oldViewModel)
+                oldViewModel.CloseRequested -= OnCloseRequested;
+            if (!(e.NewValue is MessageBoxViewModel viewModel))
+                return;
+            ConfirmButton.Content = viewModel.Confirm ?? ConfirmContent;
+            viewModel.CloseRequested += OnCloseRequested;
+        }
+
+        private void OnCloseRequested(object sender, System.EventArgs e) => Close();
+
+        private void OnConfirmClick(object sender, RoutedEventArgs e) => ViewModel?.Close(true);
+
+        private void OnCancelClick(object sender, RoutedEventArgs e) => ViewModel?.Close(false);
+
+        /// <summary>
+        /// Opens the out-link in the browser; the dialog stays open for its answer.
+        /// </summary>
+        private void OnOutLinkClick(object sender, RoutedEventArgs e)
+        {
+            if (!string.IsNullOrEmpty(ViewModel?.OutLinkUri))
+                System.Diagnostics.Process.Start(ViewModel.OutLinkUri);
+        }
+
+        /// <summary>
+        /// The close button leaves the dialog unanswered (null).
+        /// </summary>
+        private void OnCloseClick(object sender, RoutedEventArgs e) => ViewModel?.Close(null);
     }
 }

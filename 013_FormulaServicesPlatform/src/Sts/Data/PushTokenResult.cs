@@ -8,5 +8,8 @@ namespace Formula.Services.Platform.Sts.Data
     [XmlRoot("Reply")]
     public class PushTokenResult
     {
+        public string Token { get; set; }
+
+        public string UpdateKey { get; set; }
     }
 }

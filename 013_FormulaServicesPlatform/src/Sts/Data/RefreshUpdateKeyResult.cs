@@ -8,5 +8,6 @@ namespace Formula.Services.Platform.Sts.Data
     [XmlRoot("Reply")]
     public class RefreshUpdateKeyResult
     {
+        public string UpdateKey { get; set; }
     }
 }

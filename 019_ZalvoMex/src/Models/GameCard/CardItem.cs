@@ -8,6 +8,12 @@ namespace ZalvoMex.Models.GameCard
         private CardItemType _cardItemType;
         private readonly string _id;
 
+        public CardItem(string id, CardItemType cardItemType)
+        {
+            _id = id;
+            _cardItemType = cardItemType;
+        }
+
         /// <summary>
         /// Fixed identifier of the card, set once.
         /// </summary>

@@ -14,5 +14,15 @@ namespace ZalvoMex.Models.GameCard
         private bool _isDisplayableBackgroundImage;
         private readonly GamePods _gamePods;
 
+        public GameCardItem(GamePods gamePods, string imageUri)
+            : base(gamePods.ToString(), CardItemType.Game)
+        {
+            _gamePods = gamePods;
+            _imageUri = imageUri;
+        }
+
+        public GamePods GamePods => _gamePods;
+
+        public string ImageUri => _imageUri;
     }
 }

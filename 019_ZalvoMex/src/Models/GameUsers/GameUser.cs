@@ -164,6 +164,35 @@ namespace ZalvoMex.Models.GameUsers
             }
         }
 
+        public GamePlayingStatus PlayingStatus
+        {
+            get
+            {
+                return this._playingStatus;
+            }
+        }
+
+        /// <summary>
+        /// Playing and Exiting are play states; any other status ends play. The status itself
+        /// becomes the service status.
+        /// </summary>
+        public void SetPlayingStatus(GameServiceStatus gameServiceStatus)
+        {
+            GamePlayingStatus playingStatus = gameServiceStatus == GameServiceStatus.Playing ? GamePlayingStatus.Playing
+                : gameServiceStatus == GameServiceStatus.Exiting ? GamePlayingStatus.Exiting : GamePlayingStatus.None;
+            this.RaiseAndSetIfChanged(ref this._playingStatus, playingStatus, "PlayingStatus");
+            this.SetServiceStatus(gameServiceStatus);
+        }
+
+        /// <summary>
+        /// Sets the plain service status; the policy and dimmed states still apply when it is read.
+        /// </summary>
+        public void SetServiceStatus(GameServiceStatus serviceStatus)
+        {
+            this._serviceStatus = serviceStatus;
+            this.RaisePropertyChanged("ServiceStatus");
+        }
+
         /// <summary>
         /// Despite its name this returns the start time, not the executed-at field.
         /// </summary>

@@ -54,5 +54,41 @@ namespace ZalvoMex.Models.GameUsers
                 this.RaiseAndSetIfChanged(ref this._classId, value, "ClassId");
             }
         }
+
+        public string ServerId
+        {
+            get
+            {
+                return this._serverId;
+            }
+            set
+            {
+                this.RaiseAndSetIfChanged(ref this._serverId, value, "ServerId");
+            }
+        }
+
+        public string ServerName
+        {
+            get
+            {
+                return this._serverName;
+            }
+            set
+            {
+                this.RaiseAndSetIfChanged(ref this._serverName, value, "ServerName");
+            }
+        }
+
+        public DateTime UpdatedAt
+        {
+            get
+            {
+                return this._updatedAt;
+            }
+            set
+            {
+                this.RaiseAndSetIfChanged(ref this._updatedAt, value, "UpdatedAt");
+            }
+        }
     }
 }

@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using Formula.Agents.Managers;
 using Formula.Services.Log.Handlers;
 using ZalvoMex.Models;
@@ -65,5 +66,42 @@ namespace ZalvoMex.Services.Game
         /// 게임 이벤트 해제 컬렉션 
         /// </summary>
         private CompositeDisposable _generalEventDisposables;
+
+        public GameContentsController(AppSettingProcessor appSettingProcessor, IGameChecker gameChecker, IGamePlayManager gamePlayManager, IGamePlayMonitor gamePlayMonitor,
+            IGameUserContext gameUserContext, ILogHandler logHandler, IAdvertisementService advertisementService, IProgressContextManager progressContextManager,
+            SelfUpdateContext selfUpdateContext)
+        {
+            _appSettingProcessor = appSettingProcessor;
+            _gameChecker = gameChecker;
+            _gamePlayManager = gamePlayManager;
+            _gamePlayMonitor = gamePlayMonitor;
+            _gameUserContext = gameUserContext;
+            _logHandler = logHandler;
+            _advertisementService = advertisementService;
+            _progressContextManager = progressContextManager;
+            _selfUpdateContext = selfUpdateContext;
+        }
+
+        // Nothing in the build calls these yet: unsupported.
+        public void Start() => throw new NotSupportedException();
+
+        public void Stop() => throw new NotSupportedException();
+
+        public Task UpdateGamePlayingStateAsync(string gameId) => throw new NotSupportedException();
+
+        public IDisposable SubscribeRefreshDisableStatus(string gameId) => throw new NotSupportedException();
+
+        public void InitializeProgressContext(IUpdateStatusContext updateStatusContext) => throw new NotSupportedException();
+
+        public void Dispose()
+        {
+            if (_disposed)
+            {
+                return;
+            }
+
+            _disposed = true;
+            _generalEventDisposables?.Dispose();
+        }
     }
 }

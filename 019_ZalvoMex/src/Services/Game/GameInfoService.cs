@@ -1,3 +1,5 @@
+using System;
+using System.Threading.Tasks;
 using Formula.Data.Models;
 using Formula.Services.Log.Extensions;
 using Formula.Services.Log.Handlers;
@@ -32,5 +34,15 @@ namespace ZalvoMex.Services.Game
         /// 메모리를 사용할 노드가 있는지 체크하는 변수
         /// </summary>
         private static readonly bool hasNumaNode;
+
+        public GameInfoService(IUpdateInfoChecker updateInfoChecker)
+        {
+            _updateInfoChecker = updateInfoChecker;
+        }
+
+        // Nothing in the build calls these yet: unsupported.
+        public string GetGameClientPath(Formula.Data.Models.Game game, string exeFileName) => throw new NotSupportedException();
+
+        public Task UpdateGameInfoAsync(Formula.Data.Models.Game game) => throw new NotSupportedException();
     }
 }

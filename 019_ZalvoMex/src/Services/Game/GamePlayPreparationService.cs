@@ -1,5 +1,8 @@
+using System.Threading.Tasks;
 using Formula.Agents.PririTro;
+using Formula.Agents.PririTro.Models;
 using Formula.Data.Game;
+using ZalvoMex.Handlers;
 using Formula.Data.Models;
 using Formula.Services.Log.Handlers;
 using ZalvoMex.Models;
@@ -63,5 +66,33 @@ namespace ZalvoMex.Services.Game
         /// 모듈 서비스
         /// </summary>
         private readonly IModuleService _moduleService;
+
+        public GamePlayPreparationService(IAppServiceContainer appServiceContainer, IUpdateInfoChecker updateInfoChecker, IDialogMessageService dialogMessageService,
+            IGameInfoService gameInfoService, IGameLogger gameLogger, IGamePlayValidator gamePlayValidator, IInternetCafeServiceHandler internetCafeServiceHandler,
+            Lazy<IGamePlayManager> lazyGamePlayManager, IModuleService moduleService)
+        {
+            _appServiceContainer = appServiceContainer;
+            _updateInfoChecker = updateInfoChecker;
+            _dialogMessageService = dialogMessageService;
+            _gameInfoService = gameInfoService;
+            _gameLogger = gameLogger;
+            _gamePlayValidator = gamePlayValidator;
+            _internetCafeServiceHandler = internetCafeServiceHandler;
+            _lazyGamePlayManager = lazyGamePlayManager;
+            _moduleService = moduleService;
+        }
+
+        // Nothing in the build calls these yet: unsupported.
+        public bool IsInternetCafeChargeable(string gameId) => throw new NotSupportedException();
+
+        public Task<bool> CheckInternetCafeChargeAsync(GameUser gameUser, Action<PurpleOnResponseCode> beforeDecisionAction = null) => throw new NotSupportedException();
+
+        public void ProcessModuleUpdate() => throw new NotSupportedException();
+
+        public Task<GameExeFileInfo> VerifyGameExeFileAsync(GameUser gameUser, Formula.Data.Models.Game game) => throw new NotSupportedException();
+
+        public Task<bool> VerifyGameUserAsync(GameUser gameUser) => throw new NotSupportedException();
+
+        public Task<bool> ValidateFilesAsync(GameUser gameUser) => throw new NotSupportedException();
     }
 }

@@ -1,3 +1,5 @@
+using System;
+using System.Threading.Tasks;
 using Formula.Data.Game;
 using Formula.Data.Models;
 using Formula.Services.Log.Handlers;
@@ -25,5 +27,19 @@ namespace ZalvoMex.Services.Game
         /// 업데이트 정보 확인자
         /// </summary>
         private readonly IUpdateInfoChecker _updateInfoChecker;
+
+        public GamePlayValidator(ILogHandler logHandler, IPurpleDataManager purpleDataManager, IUpdateInfoChecker updateInfoChecker)
+        {
+            _logHandler = logHandler;
+            _purpleDataManager = purpleDataManager;
+            _updateInfoChecker = updateInfoChecker;
+        }
+
+        // Nothing in the build calls these yet: unsupported.
+        public Task<bool> GetIsValidFilesAsync(string gameId) => throw new NotSupportedException();
+
+        public Task<bool> HasGameMaintenanceRolesAsync(string gameId) => throw new NotSupportedException();
+
+        public Task<bool> HasTestRoleAsync(string appId, params MyRoles[] roles) => throw new NotSupportedException();
     }
 }

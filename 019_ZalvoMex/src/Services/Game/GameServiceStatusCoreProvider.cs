@@ -1,3 +1,5 @@
+using System;
+using System.Threading.Tasks;
 using Formula.Data.Game;
 using Formula.Data.GameServices;
 using Formula.Data.Models;
@@ -40,5 +42,21 @@ namespace ZalvoMex.Services.Game
         /// </summary>
         private readonly SelfUpdateContext _selfUpdateContext;
 
+        public GameServiceStatusCoreProvider(ILogHandler logHandler, IGameChecker gameChecker, IGameInfoService gameInfoService, IGamePlayValidator gamePlayValidator,
+            IMaintenanceHandler maintenanceHandler, IPurpleDataManager purpleDataManager, SelfUpdateContext selfUpdateContext)
+            : base(logHandler)
+        {
+            _gameChecker = gameChecker;
+            _gameInfoService = gameInfoService;
+            _gamePlayValidator = gamePlayValidator;
+            _maintenanceHandler = maintenanceHandler;
+            _purpleDataManager = purpleDataManager;
+            _selfUpdateContext = selfUpdateContext;
+        }
+
+        // Nothing in the build calls these yet: unsupported.
+        public Task<GameServiceStatus> GetAsync(string gameId) => throw new NotSupportedException();
+
+        public Task<bool> IsMaintenanceAsync(string gameId) => throw new NotSupportedException();
     }
 }

@@ -1,3 +1,5 @@
+using System;
+using System.Threading.Tasks;
 using Formula.Data.GameServices;
 using Formula.Data.Models;
 using Formula.Services.Log.Handlers;
@@ -44,5 +46,31 @@ namespace ZalvoMex.Services.Game
         /// 예약 설치 서비스
         /// </summary>
         private readonly IReservedInstallationService _reservedInstallationService;
+
+        public GameServiceStatusProvider(ILogHandler logHandler, IGamePlayValidator gamePlayValidator, IGameServiceStatusCoreProvider gameServiceStatusCoreProvider,
+            IProgressContextManager progressContextManager, SelfUpdateContext selfUpdateContext, IGameUserContext gameUserContext,
+            IMaintenanceHandler maintenanceHandler, IReservedInstallationService reservedInstallationService)
+            : base(logHandler)
+        {
+            _gamePlayValidator = gamePlayValidator;
+            _gameServiceStatusCoreProvider = gameServiceStatusCoreProvider;
+            _progressContextManager = progressContextManager;
+            _selfUpdateContext = selfUpdateContext;
+            _gameUserContext = gameUserContext;
+            _maintenanceHandler = maintenanceHandler;
+            _reservedInstallationService = reservedInstallationService;
+        }
+
+        // Nothing in the build calls these yet: unsupported.
+        public GameServiceStatus GetStatusOnLevelUpdate(string gameId, GameUser gameUser, GameServiceStatus gameServiceStatus) => throw new NotSupportedException();
+
+        public GameServiceStatusInfo GetContextStatusInfo(string gameId) => throw new NotSupportedException();
+
+        public GameServiceStatusInfo GetGameUserStatusInfo(string gameId, GameUser gameUser = null) => throw new NotSupportedException();
+
+        public Task<bool> IsMaintenanceAsync(string gameId) => throw new NotSupportedException();
+
+        public Task<GameServiceStatusInfo> GetStatusInfoAsync(string gameId, GameUser gameUser = null, bool ignoreWorkingStatus = false,
+            bool ignorePlayingStatus = false, GameServiceStatus? ignoreCheckingStatus = null) => throw new NotSupportedException();
     }
 }

@@ -12,5 +12,9 @@ namespace ZalvoMex.Services.Game
         /// </summary>
         private readonly ILogHandler _logHandler;
 
+        protected GameServiceStatusProviderBase(ILogHandler logHandler)
+        {
+            _logHandler = logHandler;
+        }
     }
 }

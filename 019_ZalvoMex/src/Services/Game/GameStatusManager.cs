@@ -1,3 +1,5 @@
+using System;
+using System.Threading.Tasks;
 using Formula.Data;
 using Formula.Data.Game;
 using Formula.Data.GameServices;
@@ -55,5 +57,124 @@ namespace ZalvoMex.Services.Game
         /// 게임 작업 매니저
         /// </summary>
         private readonly GameTaskManager _gameTaskManager;
+
+        public GameStatusManager(IGameServiceStatusProvider gameServiceStatusProvider, IGameUserStateHandler gameUserStateHandler,
+            IProgressContextManager progressContextManager, SelfUpdateContext selfUpdateContext, IPresenterServiceProvider presenterServiceProvider,
+            IGameUserContext gameUserContext, IGameChecker gameChecker, ILogHandler logHandler)
+        {
+            _gameServiceStatusProvider = gameServiceStatusProvider;
+            _gameUserStateHandler = gameUserStateHandler;
+            _progressContextManager = progressContextManager;
+            _selfUpdateContext = selfUpdateContext;
+            _presenterServiceProvider = presenterServiceProvider;
+            _gameUserContext = gameUserContext;
+            _gameChecker = gameChecker;
+            _logHandler = logHandler;
+        }
+
+        /// <summary>
+        /// Not while the game runs or is being uninstalled, nor, unless told to ignore it, while
+        /// its pod is already at work.
+        /// </summary>
+        public bool CanUpdateGame(string gameId, UpdateRequestType updateRequestType = UpdateRequestType.Normal, bool ignoreWorkingStatus = false)
+        {
+            var status = _progressContextManager.Get(gameId)?.GameServiceStatus;
+            var canUpdate = (ignoreWorkingStatus || status == null || !IsWorking(status.Value))
+                && _gameChecker.GetGamePlayingStatus(gameId) == GamePlayingStatus.None
+                && !_gameChecker.CheckUninstalling(gameId);
+            _logHandler.WriteLog($"[{nameof(CanUpdateGame)}] {gameId} {updateRequestType} {status} {canUpdate}");
+            return canUpdate;
+        }
+
+        /// <summary>
+        /// The state carries no game id: only the presenters hear of it.
+        /// </summary>
+        public Task<GameServiceStatusInfo> SetChangedStateAsync(GameJobState state)
+        {
+            _presenterServiceProvider.OnProgressStateChanged(state);
+            return Task.FromResult(new GameServiceStatusInfo(state.GameServiceStatus, PlayStatus.None));
+        }
+
+        public Task SetProgressAsync(GameJobProgress progress)
+        {
+            _presenterServiceProvider.OnProgressChanged(progress);
+            return Task.CompletedTask;
+        }
+
+        public Task<GameServiceStatusInfo> SetUpdateCompletedStateAsync(GameJobResult result, bool ignoreUninstall = false, bool setIsRunningProcess = false) =>
+            SetResultStateAsync(result);
+
+        public Task<GameServiceStatusInfo> SetErrorStateAsync(GameJobResult result)
+        {
+            _logHandler.WriteLog($"[{nameof(SetErrorStateAsync)}] {result.GameStateResult.GameId} {result.GameStateResult.Error}");
+            return SetResultStateAsync(result);
+        }
+
+        // Nothing in the build calls the members below yet: unsupported.
+        public bool CanUninstallGame(string gameId) => throw new NotSupportedException();
+
+        public Task<GameServiceStatusInfo> GetCurrentStatusInfoAsync(string gameId) => throw new NotSupportedException();
+
+        public Task<GameServiceStatusInfo> GetStatusInfoAsync(string gameId, GameUser gameUser = null, bool ignoreWorkingStatus = false,
+            bool ignorePlayingStatus = false, GameServiceStatus? ignoreCheckingStatus = null) => throw new NotSupportedException();
+
+        public Task UpdateStatusAsync(string gameId, GameUser gameUser = null, bool ignoreWorkingStatus = false,
+            bool ignorePlayingStatus = false, GameServiceStatus? ignoreCheckingStatus = null) => throw new NotSupportedException();
+
+        public Task UpdateUpdatableStatusAsync(string gameId) => throw new NotSupportedException();
+
+        public Task<GameServiceStatus> UpdateCheckableStatusAsync(string gameId) => throw new NotSupportedException();
+
+        public Task<GameServiceStatusInfo> SetGameServiceStatusAsync(string gameId, GameServiceStatus gameServiceStatus, GameUser gameUser = null) =>
+            throw new NotSupportedException();
+
+        public Task<GameServiceStatusInfo> SetGameServiceStatusOnLevelUpdateAsync(string gameId, GameServiceStatus gameServiceStatus, GameUser gameUser) =>
+            throw new NotSupportedException();
+
+        public Task SetPlayingStatusAsync(GameUser gameUser, GameServiceStatus gameServiceStatus) => throw new NotSupportedException();
+
+        public Task<GameServiceStatusInfo> SetInstallCompletedStateAsync(GameJobResult result) => throw new NotSupportedException();
+
+        public Task SetRunGameStateAsync(GameJobResult result) => throw new NotSupportedException();
+
+        /// <summary>
+        /// A finished job leaves its game, and the game's users, at the status it ended on; the
+        /// play status stays as it was.
+        /// </summary>
+        private Task<GameServiceStatusInfo> SetResultStateAsync(GameJobResult result)
+        {
+            var gameId = result.GameStateResult.GameId;
+            var statusInfo = new GameServiceStatusInfo(result.GameServiceStatus, _progressContextManager.Get(gameId)?.PlayStatus ?? PlayStatus.None);
+            _progressContextManager.SetGameServiceStatusInfo(gameId, statusInfo);
+            _gameUserStateHandler.SetGameServiceStatus(gameId, statusInfo);
+            _presenterServiceProvider.OnProgressCompleted(result);
+            return Task.FromResult(statusInfo);
+        }
+
+        /// <summary>
+        /// Statuses under which the pod is busy with a job.
+        /// </summary>
+        private static bool IsWorking(GameServiceStatus status)
+        {
+            switch (status)
+            {
+                case GameServiceStatus.Downloading:
+                case GameServiceStatus.Installing:
+                case GameServiceStatus.Updating:
+                case GameServiceStatus.InstallPaused:
+                case GameServiceStatus.UpdatePaused:
+                case GameServiceStatus.CheckFiles:
+                case GameServiceStatus.PreRequirementInstalling:
+                case GameServiceStatus.Pausing:
+                case GameServiceStatus.Canceling:
+                case GameServiceStatus.Pending:
+                case GameServiceStatus.Preparing:
+                case GameServiceStatus.RecoveringFiles:
+                case GameServiceStatus.Uninstalling:
+                    return true;
+                default:
+                    return false;
+            }
+        }
     }
 }

@@ -1,3 +1,5 @@
+using System.Threading;
+using System.Threading.Tasks;
 using Formula.Services.Log.Handlers;
 using System;
 using System.Reactive.Linq;
@@ -28,5 +30,20 @@ namespace ZalvoMex.Services.Game
         /// 해제 여부
         /// </summary>
         private bool _disposed = false;
+
+        public GameStatusRefreshService(IGamePlayManager gamePlayManager, ILogHandler logHandler, ISchedulingService schedulingService)
+        {
+            _gamePlayManager = gamePlayManager;
+            _logHandler = logHandler;
+            _schedulingService = schedulingService;
+        }
+
+        // Nothing in the build calls this yet: unsupported.
+        public Task RefreshGameStatusAllAsync(CancellationToken? cancellationToken = null) => throw new NotSupportedException();
+
+        public void Dispose()
+        {
+            _disposed = true;
+        }
     }
 }

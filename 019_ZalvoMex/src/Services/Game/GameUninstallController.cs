@@ -1,3 +1,5 @@
+using System;
+using System.Threading.Tasks;
 using Formula.Data;
 using Formula.Data.Game;
 using Formula.Data.GameServices;
@@ -51,5 +53,23 @@ namespace ZalvoMex.Services.Game
         /// "{GameBuild}", braces included, or it will not be found.
         /// </summary>
         private const string GameBuild = "{GameBuild}";
+
+        public GameUninstallController(IGameChecker gameChecker, IProgressContextManager progressContextManager, IDialogMessageService dialogMessageService,
+            INavigateService navigateService, IMyGameService myGameService, IGamePlayManager gamePlayManager, IGameRequestService gameRequestService)
+        {
+            _gameChecker = gameChecker;
+            _progressContextManager = progressContextManager;
+            _dialogMessage = dialogMessageService;
+            _navigateService = navigateService;
+            _myGameService = myGameService;
+            _dialogMessageService = dialogMessageService;
+            _gamePlayManager = gamePlayManager;
+            _gameRequestService = gameRequestService;
+        }
+
+        // Nothing in the build calls these yet: unsupported.
+        public Task UninstallEosGameAsync(Formula.Data.Game.GamePods gamePod) => throw new NotSupportedException();
+
+        public Task UninstallEosGameAsync(string gameId) => throw new NotSupportedException();
     }
 }

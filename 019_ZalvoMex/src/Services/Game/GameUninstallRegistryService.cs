@@ -1,7 +1,12 @@
+using System;
+using System.Text.RegularExpressions;
+using Formula.Core.Helpers;
+using Formula.Data.Game;
 using Formula.Data.Models;
 using Formula.Services.Log.Handlers;
 using Microsoft.Win32;
 using ZalvoMex.Models;
+using ZalvoMex.Services.Game.Keys;
 
 namespace ZalvoMex.Services.Game
 {
@@ -20,5 +25,26 @@ namespace ZalvoMex.Services.Game
         /// </summary>
         private const string UninstallRegistryPath = "Software\\Microsoft\\Windows\\CurrentVersion\\Uninstall";
 
+        /// <summary>
+        /// A game is mid-uninstall while its uninstall entry holds the Uninstalling mark.
+        /// </summary>
+        public bool IsGameUninstalling(string gameId) =>
+            RegistryHelper.GetLocalMachineRegistry($"{UninstallRegistryPath}\\{gameId}", RegistryKeys.Uninstalling) != null;
+
+        /// <summary>
+        /// The first full path in the text; empty when there is none.
+        /// </summary>
+        public string GetPath(string data) => Regex.Match(data ?? string.Empty, PathRegex).Value;
+
+        // Nothing in the build calls the members below yet: unsupported.
+        public UninstallRegistryInfo GetUninstallRegistryInfo(string gameInstalledPath, GameUninstallConfig gameUninstallConfig) => throw new NotSupportedException();
+
+        public UninstallRegistryInfo GetUnsupportedUninstallRegistryInfo(string gameInstalledPath) => throw new NotSupportedException();
+
+        public void BackupGameUninstallInfos(GameUninstallInfo gameUninstallInfo) => throw new NotSupportedException();
+
+        public GameUninstallInfo GetBackupGameUninstallInfo(string gameId) => throw new NotSupportedException();
+
+        public void CreateUninstallRegistry(string gameId) => throw new NotSupportedException();
     }
 }

@@ -43,5 +43,24 @@ namespace ZalvoMex.Services.Game
         /// 게임 언인스톨 상태 변경 이벤트
         /// </summary>
         private EventHandler<GameUninstallEventArgs> _statusChanged;
+
+        public GameUninstallService(IGameLogger gameLogger, IRequirementPackageService requirementPackageService, IGameUninstallRegistryService gameUninstallRegistryService,
+            IInstallerExecutorFactory installerExecutorFactory, IPurpleScriptService purpleScriptService)
+        {
+            _gameLogger = gameLogger;
+            _requirementPackageService = requirementPackageService;
+            _gameUninstallRegistryService = gameUninstallRegistryService;
+            _installerExecutorFactory = installerExecutorFactory;
+            _purpleScriptService = purpleScriptService;
+        }
+
+        public event EventHandler<GameUninstallEventArgs> StatusChanged
+        {
+            add => _statusChanged += value;
+            remove => _statusChanged -= value;
+        }
+
+        // Nothing in the build calls this yet: unsupported.
+        public bool Uninstall(string gameId, bool isIgnoreError, string keepFilePattern) => throw new NotSupportedException();
     }
 }

@@ -1,3 +1,7 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
 using Formula.Data.Game;
 using Formula.Data.GameServices;
 using Formula.Data.Models;
@@ -39,5 +43,29 @@ namespace ZalvoMex.Services.Game
         /// Purple 데이터 매니저
         /// </summary>
         private readonly IPurpleDataManager _purpleDataManager;
+
+        public GameUpdatableService(IGameChecker gameChecker, IGamePlayManager gamePlayManager, ILogHandler logHandler, IMyGameService myGameService,
+            INavigationViewContext navigationViewContext, IProgressContextManager progressContextManager, IPurpleDataManager purpleDataManager)
+        {
+            _gameChecker = gameChecker;
+            _gamePlayManager = gamePlayManager;
+            _logHandler = logHandler;
+            _myGameService = myGameService;
+            _navigationViewContext = navigationViewContext;
+            _progressContextManager = progressContextManager;
+            _purpleDataManager = purpleDataManager;
+        }
+
+        // No auto-update setting is read anywhere in the build, and nothing checks a config's
+        // status through here yet: unsupported.
+        public IEnumerable<string> GetAutoUpdateGames() => throw new NotSupportedException();
+
+        public Task<GameServiceStatus> GetGameCheckableStatusAsync(IGameConfig gameConfig) => throw new NotSupportedException();
+
+        /// <summary>
+        /// The games whose status says an update is needed.
+        /// </summary>
+        public IEnumerable<string> GetUpdateRequiredGames() =>
+            _progressContextManager.GetAll().Where(x => x.GameServiceStatus == GameServiceStatus.Updatable).Select(x => x.GameId).ToList();
     }
 }

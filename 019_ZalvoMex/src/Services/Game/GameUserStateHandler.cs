@@ -1,3 +1,4 @@
+using System.Linq;
 using Formula.Data.GameServices;
 using ZalvoMex.Models;
 using ZalvoMex.Models.GameUsers;
@@ -13,5 +14,26 @@ namespace ZalvoMex.Services.Game
         /// 게임 사용자 컨텍스트
         /// </summary>
         private readonly IGameUserContext _gameUserContext;
+
+        public GameUserStateHandler(IGameUserContext gameUserContext)
+        {
+            _gameUserContext = gameUserContext;
+        }
+
+        /// <summary>
+        /// Without a user the status goes to every user of the game.
+        /// </summary>
+        public void SetGameServiceStatus(string gameId, GameServiceStatusInfo statusInfo, GameUser gameUser = null)
+        {
+            foreach (var user in gameUser != null ? new[] { gameUser } : _gameUserContext.AllGameUsers.Where(u => u.GameId == gameId).ToArray())
+            {
+                user.SetServiceStatus(statusInfo.GameStatus);
+            }
+        }
+
+        public void SetGameUserPlayingStatus(GameUser gameUser, GameServiceStatus gameServiceStatus)
+        {
+            gameUser.SetPlayingStatus(gameServiceStatus);
+        }
     }
 }

@@ -2,11 +2,14 @@ using System;
 using System.Linq.Expressions;
 using System.Reactive.Linq;
 using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
 
 using ReactiveUI;
 using Formula.Data.Game;
 using Formula.Storage;
 using Formula.Services.Log.Handlers;
+using Formula.Core;
 using Formula.Core.Handlers;
 using Formula.Core.Types;
 using Formula.Data.Models;
@@ -15,6 +18,7 @@ using ZalvoMex.Models;
 using ZalvoMex.Models.GameUsers;
 using ZalvoMex.Managers;
 using ZalvoMex.Handlers;
+using ZalvoMex.Infrastructure;
 using ZalvoMex.Services.Game.Keys;
 using ZalvoMex.Services.Install;
 using ZalvoMex.Services.UpdateCenter;
@@ -37,6 +41,16 @@ namespace ZalvoMex.Services.Game
         private readonly ILogHandler _logHandler;
 
         private readonly INavigationViewContext _navigationViewContext;
+
+        /// <summary>
+        /// The game configs come from the configuration files the start reads (GameConfig.json),
+        /// for the service network the program was started on.
+        /// </summary>
+        private readonly IFileConfigurationService _fileConfigurationService;
+
+        private readonly ServiceNetwork _serviceNetwork;
+
+        private IList<IGameConfig> _gameConfigs;
 
         /// <summary>
         /// Cache for GetPartnersGameInfo, keyed by pod.
@@ -115,5 +129,109 @@ namespace ZalvoMex.Services.Game
         /// Explicit implementation, so the event can only be reached through the interface.
         /// </summary>
         event EventHandler IMyGameService.MyGamesChanged { add => _myGamesChanged += value; remove => _myGamesChanged -= value; }
+
+        public MyGameService(IAppServiceContainer appServiceContainer, IFileStorageService fileStorageService, IGameChecker gameChecker, ILogHandler logHandler,
+            INavigationViewContext navigationViewContext, IFileConfigurationService fileConfigurationService, ExecutingOptions options)
+        {
+            _appServiceContainer = appServiceContainer;
+            _fileStorageService = fileStorageService;
+            _gameChecker = gameChecker;
+            _logHandler = logHandler;
+            _navigationViewContext = navigationViewContext;
+            _fileConfigurationService = fileConfigurationService;
+            _serviceNetwork = options.ServiceNetwork;
+            _partnersGameInfoDictionary = new Dictionary<GamePods, MyGameCachedItem>();
+        }
+
+        /// <summary>
+        /// Pods in the order the game configs list them, each once.
+        /// </summary>
+        public IEnumerable<GamePods> GetOrderedAllGame() =>
+            GetGameConfigs().Select(x => x.GamePod).Distinct().Where(x => GetInServiceOrInstalledGameConfigs(x).Any()).ToList();
+
+        /// <summary>
+        /// A visible config is in service; an ended one counts while its game is installed.
+        /// </summary>
+        public IEnumerable<IGameConfig> GetInServiceOrInstalledGameConfigs(GamePods gamePod) =>
+            GetGameConfigs().Where(x => x.GamePod == gamePod && (x.IsVisible || _gameChecker.CheckInstallation(x.GameId))).ToList();
+
+        /// <summary>
+        /// The pod's newest installed config; with none installed, its newest config.
+        /// </summary>
+        public Task<IGameConfig> GetLatestGameConfigAsync(GamePods gamePod)
+        {
+            var gameConfigs = GetInServiceOrInstalledGameConfigs(gamePod).OrderByDescending(x => x.ReleaseDate).ToList();
+            return Task.FromResult(gameConfigs.FirstOrDefault(x => _gameChecker.CheckInstallation(x.GameId)) ?? gameConfigs.FirstOrDefault());
+        }
+
+        public Task InitializeAsync() => UpdateMyGamesAsync();
+
+        /// <summary>
+        /// Re-reads the game configs and sorts the installed pods into in service and ended; an
+        /// update already under way is not repeated.
+        /// </summary>
+        public Task UpdateMyGamesAsync(bool needUpdateAll = false)
+        {
+            if (_isUpdating)
+            {
+                return Task.CompletedTask;
+            }
+
+            _isUpdating = true;
+            try
+            {
+                _gameConfigs = null;
+                var installed = GetGameConfigs().Where(x => _gameChecker.CheckInstallation(x.GameId)).ToList();
+                var inService = installed.Where(x => x.IsVisible).Select(x => x.GamePod).Distinct().ToList();
+                _allInstalledGamePods = installed.Select(x => x.GamePod).Distinct().ToList();
+                _inServiceInstalledGamePods = inService;
+                _endOfServiceInstalledGamePods = _allInstalledGamePods.Except(inService).ToList();
+                _isInitialized = true;
+            }
+            finally
+            {
+                _isUpdating = false;
+            }
+
+            _myGamesChanged?.Invoke(this, EventArgs.Empty);
+            return Task.CompletedTask;
+        }
+
+        // Nothing in the build calls the members below yet: unsupported.
+        public IGameConfig GetGameConfigByCommandGameId(IEnumerable<IGameConfig> gameConfigs = null, bool checkInService = true) => throw new NotSupportedException();
+
+        public IGameConfig GetGameConfigByCommandAppGroupCode(bool checkInService = true) => throw new NotSupportedException();
+
+        public Task<MyGameServiceResult> GetLastPlayGameConfigsAsync(bool useLastGameCharacterData) => throw new NotSupportedException();
+
+        public Task UpdateAllAsync() => throw new NotSupportedException();
+
+        public Task UpdateLastPresenceGamePodsAsync() => throw new NotSupportedException();
+
+        public string GetGameCardImageUri(GamePods gamePod) => throw new NotSupportedException();
+
+        public MyGameCachedItem GetPartnersGameInfo(GamePods gamePods) => throw new NotSupportedException();
+
+        public Task UpdateGameDataAsync() => throw new NotSupportedException();
+
+        public Task UpdateCustomizedGameOrderAsync(bool isReset = false) => throw new NotSupportedException();
+
+        public void UpdateCustomizedGameOrder(IEnumerable<GamePods> newGameOrder) => throw new NotSupportedException();
+
+        public IEnumerable<PurpleHomeMenuItem> GetEnabledAndInstalledGameMenus(bool needReorder = false) => throw new NotSupportedException();
+
+        /// <summary>
+        /// Read once, and again after an update; no file gives an empty list.
+        /// </summary>
+        private IList<IGameConfig> GetGameConfigs()
+        {
+            if (_gameConfigs == null)
+            {
+                _fileConfigurationService.UpdateGameConfig(_serviceNetwork, new ServiceRegion(), out var gameConfigs, true);
+                _gameConfigs = gameConfigs ?? new List<IGameConfig>();
+            }
+
+            return _gameConfigs;
+        }
     }
 }

@@ -1,3 +1,7 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
 using Formula.Data.Game;
 using Formula.Services.Log.Handlers;
 using ZalvoMex.Exceptions;
@@ -27,5 +31,21 @@ namespace ZalvoMex.Services.Game
         private readonly IWebView2Service _webView2Service;
       
         private readonly ILogHandler _logHandler;
+
+        public RequirementDownloadService(IUpdateInfoChecker updateInfoChecker, IPurpleDataManager purpleDataManager, IDownloadService downloadService,
+            IWebView2Service webView2Service, ILogHandler logHandler)
+        {
+            _updateInfoChecker = updateInfoChecker;
+            _purpleDataManager = purpleDataManager;
+            _downloadService = downloadService;
+            _webView2Service = webView2Service;
+            _logHandler = logHandler;
+        }
+
+        // Nothing in the build calls these yet: unsupported.
+        public Task<PackageRequirementFileInfo[]> DownloadPackageInstallersAsync(string gameId, IEnumerable<PackageRequirement> instructionPackages = null,
+            Action<string, RequirementPackageException> onFailure = null, CancellationToken? cancellationToken = default) => throw new NotSupportedException();
+
+        public bool GetNeedInstallation(PackageRequirement packageRequirement) => throw new NotSupportedException();
     }
 }

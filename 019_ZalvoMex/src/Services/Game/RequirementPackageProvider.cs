@@ -1,3 +1,7 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
 using Formula.Core.Handlers;
 using Formula.Install.Executor;
 using Formula.Services.Log.Handlers;
@@ -21,5 +25,17 @@ namespace ZalvoMex.Services.Game
         /// Not readonly because it is replaced for each run.
         /// </summary>
         private IInstallerExecutor _installerExecutor;
+
+        public RequirementPackageProvider(ILogHandler logHandler)
+        {
+            _logHandler = logHandler;
+        }
+
+        // Nothing in the build calls these yet: unsupported.
+        public Task<IEnumerable<InstallerExecutionResult>> InstallAllAsync(PackageRequirementFileInfo[] installablePackages, int retryCount = 0, Action onStart = null,
+            Action<string, RequirementPackageException> onFailure = null, Func<Task<bool>> retryPredicate = null, Action onComplete = null,
+            CancellationToken? cancellationToken = default) => throw new NotSupportedException();
+
+        public Task ExitAsync() => throw new NotSupportedException();
     }
 }

@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
 using Formula.Data.Game;
 using Formula.Services.Log.Handlers;
 using Formula.Storage;
@@ -21,5 +24,23 @@ namespace ZalvoMex.Services.Game
         private readonly IRequirementDownloadService _requirementDownloadService;
 
         private readonly ILogHandler _logHandler;
+
+        public RequirementPackageService(IDialogMessageService dialogMessageService, IFileStorageService fileStorageService,
+            IRequirementDownloadService requirementDownloadService, ILogHandler logHandler)
+        {
+            _dialogMessageService = dialogMessageService;
+            _fileStorageService = fileStorageService;
+            _requirementDownloadService = requirementDownloadService;
+            _logHandler = logHandler;
+        }
+
+        // Nothing in the build calls these yet: unsupported.
+        public Task<bool> InstallAsync(string gameId, Func<Task> startCallback = null, Action completeCallback = null) => throw new NotSupportedException();
+
+        public bool GetNeedsInstalled(string gameId) => throw new NotSupportedException();
+
+        public Task DeleteStorageObjectAsync(string gameId) => throw new NotSupportedException();
+
+        public void SetInstalledHistory(string gameId, IEnumerable<PackageRequirementFileInfo> installedPackages) => throw new NotSupportedException();
     }
 }

@@ -17,5 +17,7 @@ namespace ZalvoMex.Services.GameJobs
             _game = game;
             _updateMode = updateMode;
         }
+
+        public Formula.Data.Models.Game Game => _game;
     }
 }

@@ -22,5 +22,19 @@ namespace ZalvoMex.Services.GameJobs
         /// Set when the context is processed, not at construction.
         /// </summary>
         private Formula.Data.Models.Game _game;
+
+        protected GameProcessorBase(ILogHandler logHandler = null)
+        {
+            _logHandler = logHandler;
+        }
+
+        protected ILogHandler LogHandler => _logHandler;
+
+        protected Formula.Data.Models.Game Game => _game;
+
+        protected override void Initialize(TUserContext context)
+        {
+            _game = context?.Game;
+        }
     }
 }

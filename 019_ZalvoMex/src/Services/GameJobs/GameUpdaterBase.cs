@@ -11,6 +11,8 @@ using ZalvoMex.Services.Agent;
 using ZalvoMex.Services.Dialog;
 using System;
 using System.Diagnostics;
+using System.Threading.Tasks;
+using Formula.States.Data;
 
 namespace ZalvoMex.Services.GameJobs
 {
@@ -54,5 +56,117 @@ namespace ZalvoMex.Services.GameJobs
         private GameUpdateContext _gameUpdateContext;
 
         protected abstract ErrorMapperBase ErrorMapper { get; }
+
+        protected GameUpdaterBase(ILogHandler logHandler = null, IManager<IUpdater> updaterManager = null) : base(logHandler)
+        {
+            _updaterManager = updaterManager;
+        }
+
+        /// <summary>
+        /// The status the game moves to while the update runs.
+        /// </summary>
+        protected virtual GameServiceStatus UpdatingStatus => GameServiceStatus.Updating;
+
+        protected override void Initialize(GameUpdateContext context)
+        {
+            base.Initialize(context);
+            _gameUpdateContext = context;
+        }
+
+        /// <summary>
+        /// Runs the game's updater (one per game, made on first use) on the game's update server. A
+        /// start the updater refuses ends the job with an error.
+        /// </summary>
+        protected override async Task<bool> StartCoreAsync()
+        {
+            _updater = _updaterManager.GetOrAdd(GameId, () => new Updater(TinyUpdaterFactory.Create(LogHandler, UpdateLogLevel.Info), LogHandler));
+            new UpdaterDirector(new UpdaterBuilder(_updater)).Build(Game);
+            _stopwatch = Stopwatch.StartNew();
+            _updater.UpdaterEventReceived += OnUpdaterEventReceived;
+            if (await _updater.StartUpdateAsync(Game, UpdateRequestInfo.Empty).ConfigureAwait(false))
+            {
+                return true;
+            }
+
+            _updater.UpdaterEventReceived -= OnUpdaterEventReceived;
+            OnCompleted(new GameStateResult(GameId, new StateJobError("The updater did not start.")));
+            return false;
+        }
+
+        protected override async Task<bool> CancelCoreAsync(bool force)
+        {
+            if (_updater == null)
+            {
+                return false;
+            }
+
+            _updater.UpdaterEventReceived -= OnUpdaterEventReceived;
+            using (var invoker = new UpdaterActionInvoker(_updater, u => u.StopUpdateAsync(), UpdaterEventType.Stop))
+            {
+                return await invoker.InvokeAsync().ConfigureAwait(false);
+            }
+        }
+
+        protected override async Task<bool> PauseCoreAsync()
+        {
+            if (_updater == null)
+            {
+                return false;
+            }
+
+            using (var invoker = new UpdaterActionInvoker(_updater, u => u.PauseUpdateAsync(), UpdaterEventType.Pause))
+            {
+                return await invoker.InvokeAsync().ConfigureAwait(false);
+            }
+        }
+
+        protected override Task<bool> ResumeCoreAsync() => _updater?.ResumeUpdateAsync() ?? Task.FromResult(false);
+
+        /// <summary>
+        /// Progress goes out at most once per interval; the newest held back is sent before the
+        /// job ends. An error ends the job with the mapped message and frees the updater.
+        /// </summary>
+        protected virtual void OnUpdaterEvent(UpdaterEventArgs e)
+        {
+            switch (e.EventType)
+            {
+                case UpdaterEventType.Start:
+                    _tinyUpdateMode = e.UpdateMode;
+                    break;
+                case UpdaterEventType.Update:
+                case UpdaterEventType.Download:
+                    ReportProgress(new GameStateProgress(GameId, e.UpdateProgressInfo.GetTotalDownloadProgress(), UpdatingStatus));
+                    break;
+                case UpdaterEventType.Finish:
+                    _updater.UpdaterEventReceived -= OnUpdaterEventReceived;
+                    if (_lastProgress != null)
+                    {
+                        OnProgressChanged(_lastProgress);
+                    }
+                    OnCompleted(new GameStateResult(GameId, GameServiceStatus.Playable));
+                    break;
+                case UpdaterEventType.Error:
+                    _updater.UpdaterEventReceived -= OnUpdaterEventReceived;
+                    _ = _updater.StopUpdateAsync();
+                    var message = ErrorMapper?.GetErrorMessage(e.Error.Code) ?? e.Error.Message;
+                    OnCompleted(new GameStateResult(GameId, new StateJobError(message, e.Error.Code, e.UpdateException)));
+                    break;
+            }
+        }
+
+        private void OnUpdaterEventReceived(object sender, UpdaterEventArgs e) => OnUpdaterEvent(e);
+
+        private void ReportProgress(GameStateProgress progress)
+        {
+            _lastProgress = progress;
+            if ((DateTime.Now - _lastEventTime).TotalMilliseconds < ProgressEventIntervalMilliseconds)
+            {
+                return;
+            }
+
+            _lastEventTime = DateTime.Now;
+            _lastProgress = null;
+            OnProgressChanged(progress);
+        }
     }
 }

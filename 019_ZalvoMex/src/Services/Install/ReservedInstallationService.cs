@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
 using Formula.Data.Game;
 using Formula.Data.GameServices;
 using Formula.Services.Log.Handlers;
@@ -26,5 +29,25 @@ namespace ZalvoMex.Services.Install
         private readonly ILogHandler _logHandler;
         
         private readonly ILogDHandler _logDHandler;
+
+        public ReservedInstallationService(IDialogMessageService dialogMessageService, INavigateService navigateService, IMaintenanceHandler maintenanceHandler,
+            IGameChecker gameChecker, ILogHandler logHandler, ILogDHandler logDHandler)
+        {
+            _dialogMessageService = dialogMessageService;
+            _navigateService = navigateService;
+            _maintenanceHandler = maintenanceHandler;
+            _gameChecker = gameChecker;
+            _logHandler = logHandler;
+            _logDHandler = logDHandler;
+        }
+
+        // Nothing in the build calls these yet: unsupported.
+        public Task<bool> IsReservedOrInstalledAsync(string gameId) => throw new NotSupportedException();
+
+        public Task<bool> ReserveAsync(string gameId) => throw new NotSupportedException();
+
+        public Task<IEnumerable<string>> GetReservedInstallationGameIdsAsync(GamePods gamePod = 0) => throw new NotSupportedException();
+
+        public Task SetReservedInstallationCompletedAsync(string gameId) => throw new NotSupportedException();
     }
 }

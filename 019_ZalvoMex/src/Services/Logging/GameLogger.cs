@@ -1,3 +1,9 @@
+using System;
+using Formula.Infrastructure.LogD.Enums;
+using Formula.Services.Log.Enums;
+using Formula.Services.Log.Models;
+using ZalvoMex.Models;
+using ZalvoMex.Services.GameJobs;
 using Formula.Data.GameServices;
 using Formula.Services.Log.Handlers;
 using Splat;
@@ -29,5 +35,63 @@ namespace ZalvoMex.Services.Logging
         /// Logger name, set after construction.
         /// </summary>
         private string _loggerName;
+
+        public GameLogger(IAppsFlyerHandlerManager appsFlyerHandlerManager, IGameUserContext gameUserContext, ILogDHandler logDHandler, ILogHandler logHandler)
+        {
+            _appsFlyerHandlerManager = appsFlyerHandlerManager;
+            _gameUserContext = gameUserContext;
+            _logDHandler = logDHandler;
+            _logHandler = logHandler;
+        }
+
+        // Nothing in the build calls these yet: unsupported.
+        public void SetLoggerName(string name) => throw new NotSupportedException();
+
+        public void LogTrackException(Exception exception, StringProps props = null) => throw new NotSupportedException();
+
+        public void LogTrackPage(string pageName, StringProps props = null) => throw new NotSupportedException();
+
+        public void WriteLog(Exception exception, string message) => throw new NotSupportedException();
+
+        public void WriteLog(Exception exception, string message, string gameId) => throw new NotSupportedException();
+
+        public void WriteLog(string message) => throw new NotSupportedException();
+
+        public void WriteLog(EntityButtonType entityButtonType, string gameId) => throw new NotSupportedException();
+
+        public void WriteAllLog(string key, StringProps props = null, string tracker = null) => throw new NotSupportedException();
+
+        public void WriteAllLog(Exception exception, string message, StringProps props = null) => throw new NotSupportedException();
+
+        public void WriteAllLog(Exception exception, string message, string gameId, StringProps props = null) => throw new NotSupportedException();
+
+        public void LogRunGameStarted(string gameId, UserInfo userInfo) => throw new NotSupportedException();
+
+        public void LogCustomMap(MapCategory category, MapCustomName mapCustomName, MapCustomParams customParams,
+            string appGroupCode, StringProps usersProps = null, NumberProps numProps = null) => throw new NotSupportedException();
+
+        public void WriteInstallToAppsFlyerLog(string gameId, int globalVersion, long installedFullSize, string installPath) => throw new NotSupportedException();
+
+        public void WriteLog(string key, StringProps stringProps, string gameId, MapCategory mapCategory,
+            MapCustomName mapCustomName, string appGroupCode) => throw new NotSupportedException();
+
+        public void WriteAllLog(string key, StringProps stringProps, string gameId, MapCategory mapCategory,
+            MapCustomName mapCustomName, string appGroupCode) => throw new NotSupportedException();
+
+        public void WriteUpdateStarted(GameJobProgress progress) => throw new NotSupportedException();
+
+        public void WriteUpdateErrorOccured(GameJobResult result) => throw new NotSupportedException();
+
+        public void WriteUpdateCompleted(GameJobResult result, double peakDownloadDeltaBytes) => throw new NotSupportedException();
+
+        public void WriteUpdateCanceled(GameJobResult result, double peakDownloadDeltaBytes) => throw new NotSupportedException();
+
+        public void WriteCheckFileStarted(GameJobProgress progress) => throw new NotSupportedException();
+
+        public void WriteCheckFileErrorOccured(GameJobResult result) => throw new NotSupportedException();
+
+        public void WriteCheckFileCompleted(GameJobResult result, double peakDownloadDeltaBytes) => throw new NotSupportedException();
+
+        public void WriteCheckFileCanceled(GameJobResult result, double peakDownloadDeltaBytes) => throw new NotSupportedException();
     }
 }

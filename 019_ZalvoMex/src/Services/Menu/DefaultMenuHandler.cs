@@ -1,3 +1,4 @@
+using System.Linq;
 using Formula.Data.Game;
 using Formula.Data.Menu;
 using Formula.Services.Log.Enums;
@@ -24,5 +25,28 @@ namespace ZalvoMex.Services.Menu
         private readonly IMyGameService _myGameService;
         private readonly INavigationViewContext _navigationViewContext;
         private NavigationBarMenu _defaultMenu;
+
+        public DefaultMenuHandler(IGameChecker gameChecker, IMyGameService myGameService, INavigationViewContext navigationViewContext)
+        {
+            _gameChecker = gameChecker;
+            _myGameService = myGameService;
+            _navigationViewContext = navigationViewContext;
+        }
+
+        /// <summary>
+        /// The menu of the game the launcher was started for, when that game is installed; else the
+        /// first enabled main menu; none while there is neither.
+        /// </summary>
+        public void SetDefaultMenu()
+        {
+            var gameConfig = _myGameService.GetGameConfigByCommandAppGroupCode();
+            PurpleBadgedMenuItem menu = gameConfig != null && _gameChecker.CheckInstallation(gameConfig.GamePod)
+                ? _navigationViewContext.GetGameMenu(gameConfig.GamePod)
+                : null;
+            menu = menu ?? _navigationViewContext.GetEnabledGroupMenus<PurpleBadgedMenuItem>(MenuGroup.Main).FirstOrDefault();
+            _defaultMenu = menu == null ? null : new NavigationBarMenu(menu);
+        }
+
+        public NavigationBarMenu GetDefaultMenu() => _defaultMenu;
     }
 }

@@ -90,5 +90,56 @@ namespace ZalvoMex.Services.PurpleOn
         private int _proxyReconnectCount;
 
         #endregion Private Members
+
+        /// <summary>
+        /// Takes what the implemented members use; the other collaborators above come in with
+        /// the members that need them.
+        /// </summary>
+        public PurpleOnService(IPurpleOnProxyManager purpleOnProxyManager, ILogHandler logHandler)
+        {
+            _purpleOnProxyManager = purpleOnProxyManager;
+            _logHandler = logHandler;
+        }
+
+        public bool IsConnected => _purpleOnProxyManager.IsConnected;
+
+        /// <summary>
+        /// Tells the proxy the launcher's language.
+        /// </summary>
+        public void SendPurpleLanguage(string languageCode)
+        {
+            _purpleOnProxyManager.SendMessage(MessageIdsToProxy.PurpleConfig, new PurpleConfigResult(PurpleConfigType.TextLang, languageCode));
+        }
+
+        /// <summary>
+        /// Tells the proxy whether the remote-play agent starts by itself.
+        /// </summary>
+        public void SendPurpleOnAutoRun(bool isPurpleOnAutoRun)
+        {
+            _purpleOnProxyManager.SendMessage(MessageIdsToProxy.PurpleConfig, new PurpleConfigResult(PurpleConfigType.AutoRun, isPurpleOnAutoRun));
+        }
+
+        // Nothing in the program calls the members below, and their steps (proxy start-up, agent
+        // control, game responses) are not in the fields or the libraries: they are left
+        // unsupported.
+        public void ProxyStart() => throw new NotSupportedException();
+
+        public void AgentStart() => throw new NotSupportedException();
+
+        public void AgentRestart() => throw new NotSupportedException();
+
+        public void ProgressChanged(string userId, string gameId, int progress, GameControlType gameControlType) => throw new NotSupportedException();
+
+        public void WriteSignInResult(PurpleRunStatus status) => throw new NotSupportedException();
+
+        public void WriteAlready() => throw new NotSupportedException();
+
+        public System.Threading.Tasks.Task RefreshAgentStatusAsync() => throw new NotSupportedException();
+
+        public void SendGameResponse(GameControlRequest request, GameStateResult stateResult, PurpleOnResponseCode code, string logKey) => throw new NotSupportedException();
+
+        public void SendGameUpdateResponse(GameControlRequest request, GameStateResult stateResult, string logKey) => throw new NotSupportedException();
+
+        public void SupportPurpleOnGamesUpdated(IEnumerable<GamePods> beforeGames, IEnumerable<GamePods> currentGames) => throw new NotSupportedException();
     }
 }

@@ -1,4 +1,5 @@
 using System.Reactive.Linq;
+using System.Threading.Tasks;
 using Formula.Data.Extensions;
 using Formula.Data.GameServices;
 using Formula.Data.Models;
@@ -6,6 +7,7 @@ using ZalvoMex.Managers;
 using ZalvoMex.Models;
 using ZalvoMex.Services.Game;
 using ZalvoMex.Services.GameJobs;
+using ZalvoMex.Services.Presenters;
 
 namespace ZalvoMex.Services.SelfUpdate
 {
@@ -27,5 +29,21 @@ namespace ZalvoMex.Services.SelfUpdate
         /// is needed.
         /// </summary>
         private GameServiceStatus _purpleServiceStatus;
+
+        public PurpleMinorUpdateService(ISelfUpdateTaskHandler selfUpdateTaskHandler, ISelfUpdateLogger selfUpdateLogger, SelfUpdateContext selfUpdateContext)
+            : base(selfUpdateTaskHandler, selfUpdateLogger, selfUpdateContext, SelfUpdateType.Minor, PresenterType.PurpleMinor)
+        {
+        }
+
+        public override Task StartAsync() => RunSelfUpdateAsync();
+
+        public override Task StopAsync() => StopSelfUpdateAsync();
+
+        /// <summary>
+        /// The update centre starts and cancels Purple's own update here, whatever the request type.
+        /// </summary>
+        public Task StartUpdateAsync(UpdateRequestType updateRequestType) => StartAsync();
+
+        public Task CancelUpdateAsync() => StopAsync();
     }
 }

@@ -53,6 +53,21 @@ namespace ZalvoMex.Services.SelfUpdate
         /// </summary>
         public event EventHandler<SelfUpdateEventArgs> CurrentStatusChanged;
 
+        /// <summary>
+        /// Takes the task handler for this kind of update and passes on its status changes.
+        /// </summary>
+        protected PurpleUpdateServiceBase(ISelfUpdateTaskHandler selfUpdateTaskHandler, ISelfUpdateLogger selfUpdateLogger, SelfUpdateContext selfUpdateContext,
+            SelfUpdateType selfUpdateType, PresenterType presenterType)
+        {
+            _selfUpdateTaskHandler = selfUpdateTaskHandler;
+            _selfUpdateLogger = selfUpdateLogger;
+            _selfUpdateContext = selfUpdateContext;
+            _selfUpdateType = selfUpdateType;
+            _presenterType = presenterType;
+            _selfUpdateTaskHandler.SetSelfUpdateType(selfUpdateType);
+            _selfUpdateTaskHandler.StatusChanged += OnTaskStatusChanged;
+        }
+
         public SelfUpdateType SelfUpdateType => _selfUpdateType;
 
         public bool IsUpdating => _isUpdating;
@@ -70,8 +85,30 @@ namespace ZalvoMex.Services.SelfUpdate
             }
 
             _disposed = true;
+            _selfUpdateTaskHandler.StatusChanged -= OnTaskStatusChanged;
             _selfUpdateTaskHandler?.Dispose();
         }
+
+        /// <summary>
+        /// Runs the task handler on the game given to Init; true when it ends up to date.
+        /// </summary>
+        protected async Task<bool> RunSelfUpdateAsync()
+        {
+            _isUpdating = true;
+            try
+            {
+                _selfUpdateLogger.WriteLog($"{_selfUpdateType} self update of {_gameId} starts");
+                return await _selfUpdateTaskHandler.StartAsync(_gameId).ConfigureAwait(false);
+            }
+            finally
+            {
+                _isUpdating = false;
+            }
+        }
+
+        protected Task StopSelfUpdateAsync() => _selfUpdateTaskHandler.StopAsync();
+
+        private void OnTaskStatusChanged(object sender, SelfUpdateEventArgs e) => CurrentStatusChanged?.Invoke(this, e);
 
         /// <summary>
         /// 셀프 업데이트 시작

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Reactive.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using Formula.Core.Extensions;
 using Formula.Data.Models;
 using ZalvoMex.Events;
@@ -77,5 +78,102 @@ namespace ZalvoMex.Services.SelfUpdate
         /// 셀프 업데이트 현재 상태 변경 이벤트
         /// </summary>
         public event EventHandler<SelfUpdateEventArgs> StatusChanged;
+
+        public SelfUpdateTaskHandler(SelfUpdateCopier selfUpdateCopier, ISelfUpdateLogger selfUpdateLogger, SelfUpdateProcessor selfUpdateProcessor,
+            IUpdateInfoChecker updateInfoChecker, IPurpleDataManager purpleDataManager)
+        {
+            _selfUpdateCopier = selfUpdateCopier;
+            _selfUpdateLogger = selfUpdateLogger;
+            _selfUpdateProcessor = selfUpdateProcessor;
+            _updateInfoChecker = updateInfoChecker;
+            _purpleDataManager = purpleDataManager;
+            _stopwatch = new Stopwatch();
+            _events = Observable.FromEventPattern<double>(h => _selfUpdateProcessor.ProgressChanged += h, h => _selfUpdateProcessor.ProgressChanged -= h)
+                                .Subscribe(e => OnProgressChanged(SelfUpdateStatus.Updating, e.EventArgs));
+        }
+
+        public bool IsUpdating => _currentUpdateStatus == SelfUpdateStatus.CheckVersion || _currentUpdateStatus == SelfUpdateStatus.CopyFiles
+                                  || _currentUpdateStatus == SelfUpdateStatus.Updating || _currentUpdateStatus == SelfUpdateStatus.CheckFiles;
+
+        public void SetSelfUpdateType(SelfUpdateType selfUpdateType) => _selfUpdateType = selfUpdateType;
+
+        /// <summary>
+        /// Checks the version, updates through the updater and checks the files' hashes; true when
+        /// the launcher is already the latest or the update finished with valid files.
+        /// </summary>
+        public async Task<bool> StartAsync(string gameId)
+        {
+            if (IsUpdating)
+                return false;
+            _cts = new CancellationTokenSource();
+            _lastProgress = -1;
+            try
+            {
+                var game = _purpleDataManager.GetGame(gameId);
+                SetStatus(SelfUpdateStatus.CheckVersion);
+                _currentVersion = (await _updateInfoChecker.GetLocalGlobalVersionAsync(game).ConfigureAwait(false)).ToString();
+                _targetVersion = (await _updateInfoChecker.GetLatestGlobalVersionAsync(game).ConfigureAwait(false)).ToString();
+                _isLatest = !await _updateInfoChecker.NeedsUpdateAsync(game).ConfigureAwait(false);
+                _selfUpdateLogger.WriteLog($"{_selfUpdateType} update of {gameId}: {_currentVersion} -> {_targetVersion}, latest: {_isLatest}");
+                if (_isLatest)
+                {
+                    SetStatus(SelfUpdateStatus.Skip);
+                    return true;
+                }
+
+                SetStatus(SelfUpdateStatus.Updating);
+                _stopwatch.Restart();
+                var updated = await _selfUpdateProcessor.UpdateAsync(game, _cts.Token).ConfigureAwait(false);
+                _updateElapsed = _stopwatch.Elapsed;
+                if (!updated)
+                {
+                    SetStatus(_cts.IsCancellationRequested ? SelfUpdateStatus.Canceled : SelfUpdateStatus.Error);
+                    return false;
+                }
+
+                SetStatus(SelfUpdateStatus.CheckFiles);
+                _stopwatch.Restart();
+                var isValid = await _updateInfoChecker.ValidFilesHashAsync(game).ConfigureAwait(false);
+                _checkFilesElapsed = _stopwatch.Elapsed;
+                _selfUpdateLogger.WriteUpdateLog($"{gameId} update: {_updateElapsed}, file check: {_checkFilesElapsed}, files valid: {isValid}");
+                SetStatus(isValid ? SelfUpdateStatus.Finished : SelfUpdateStatus.Error);
+                return isValid;
+            }
+            catch (Exception e)
+            {
+                _selfUpdateLogger.WriteAllErrorLog(e, $"Self update of {gameId} failed");
+                SetStatus(SelfUpdateStatus.Error);
+                return false;
+            }
+        }
+
+        public Task StopAsync()
+        {
+            _cts?.Cancel();
+            return Task.CompletedTask;
+        }
+
+        public void Dispose()
+        {
+            _events.Dispose();
+            _cts?.Cancel();
+        }
+
+        private void SetStatus(SelfUpdateStatus status)
+        {
+            if (_currentUpdateStatus == status)
+                return;
+            _currentUpdateStatus = status;
+            StatusChanged?.Invoke(this, new SelfUpdateEventArgs(status));
+        }
+
+        private void OnProgressChanged(SelfUpdateStatus status, double progress)
+        {
+            if (_lastProgressStatus == status && _lastProgress.Equals(progress))
+                return;
+            _lastProgressStatus = status;
+            _lastProgress = progress;
+            ProgressChanged?.Invoke(this, new SelfUpdateProgressEventArgs(status, progress));
+        }
     }
 }

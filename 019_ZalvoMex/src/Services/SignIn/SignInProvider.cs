@@ -1,7 +1,10 @@
+using System;
+using System.Threading.Tasks;
 using Formula.Core.Extensions;
 using Formula.Data.Models;
 using Formula.Services.Log.Extensions;
 using Formula.Services.Log.Handlers;
+using Formula.Services.Platform.Data;
 using Formula.Services.Platform.Data.Login;
 using Formula.Services.Platform.Exceptions;
 using Formula.Services.Platform.Services;
@@ -22,5 +25,46 @@ namespace ZalvoMex.Services.SignIn
         private readonly ApiGate _apiGate;
         private readonly CliGate _cliGate;
         private readonly ILogHandler _logHandler;
+
+        public SignInProvider(ApiGate apiGate, CliGate cliGate, ILogHandler logHandler)
+        {
+            _apiGate = apiGate;
+            _cliGate = cliGate;
+            _logHandler = logHandler;
+        }
+
+        public async Task<string> GetTokenFromCliGateAsync()
+        {
+            var token = await _cliGate.RequestTokenAsync(_cliGate.AppId).ConfigureAwait(false);
+            if (string.IsNullOrEmpty(token))
+                throw new TokenContentNullException();
+            return token;
+        }
+
+        /// <summary>
+        /// The CLI gate's login answer: its login on success, else its error.
+        /// </summary>
+        public async Task<SignInResult> SignInToCliGateAsync(string token, string providerCode = "np")
+        {
+            var validateResult = await _cliGate.TokenLoginAsync(token, providerCode).ConfigureAwait(false);
+            if (validateResult.ValidateResultStatus != ValidateResultStatus.SUCCESS || validateResult.LoginResult == null)
+            {
+                _logHandler.WriteLog($"[SignInProvider] Cli gate sign-in failed: {validateResult.ErrorResult?.Error}");
+                return new SignInResult(validateResult.ErrorResult);
+            }
+            return new SignInResult(validateResult.LoginResult);
+        }
+
+        // No library names an API-gate token or session sign-in address: unsupported.
+        public Task<string> GetTokenFromApiGateAsync() => throw new NotSupportedException();
+
+        public Task<SignInResult> SignInToApiGateAsync(string token) => throw new NotSupportedException();
+
+        public Task<SessionSecretSignInResult> SignInToApiGateAsync(string userId, UserSession userSession) => throw new NotSupportedException();
+
+        /// <summary>
+        /// Drops the CLI gate's connection, so a login in progress gets no answer.
+        /// </summary>
+        public void CancelSignIn() => _cliGate.Logout();
     }
 }

@@ -30,6 +30,13 @@ namespace ZalvoMex.Services.SignIn
             _isCanceled = isCanceled;
         }
 
+        /// <summary>
+        /// A failed sign-in, carrying the gate's error.
+        /// </summary>
+        public SignInResult(IErrorResult errorResult) : base(errorResult)
+        {
+        }
+
         public bool IsCanceled => _isCanceled;
 
         public bool IsSuccess => _loginResult != null && !_isCanceled;

@@ -95,5 +95,10 @@ namespace ZalvoMex.Services.UpdateCenter
         /// 쓰기 델타 바이트
         /// </summary>
         double DiskWriteDeltaBytes { get; set; }
+
+        /// <summary>
+        /// The update still waiting without a priority; null when there is none.
+        /// </summary>
+        Formula.Data.Game.Update UnprioritizedUpdate { get; }
     }
 }

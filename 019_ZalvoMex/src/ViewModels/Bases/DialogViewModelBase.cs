@@ -75,5 +75,101 @@ namespace ZalvoMex.ViewModels.Bases
             get => _top;
             set => this.RaiseAndSetIfChanged(ref _top, value);
         }
+
+        public string Message
+        {
+            get => _message;
+            set => this.RaiseAndSetIfChanged(ref _message, value);
+        }
+
+        /// <summary>
+        /// Shown in red under the message.
+        /// </summary>
+        public string AdditionalMessage
+        {
+            get => _additionalMessage;
+            set => this.RaiseAndSetIfChanged(ref _additionalMessage, value);
+        }
+
+        /// <summary>
+        /// Text of the OK button; null keeps the window's own.
+        /// </summary>
+        public string Confirm
+        {
+            get => _confirm;
+            set => this.RaiseAndSetIfChanged(ref _confirm, value);
+        }
+
+        /// <summary>
+        /// Text of the cancel button; null means the dialog has none.
+        /// </summary>
+        public string Cancel
+        {
+            get => _cancel;
+            set => this.RaiseAndSetIfChanged(ref _cancel, value);
+        }
+
+        public string CountdownMessage
+        {
+            get => _countdownMessage;
+            set => this.RaiseAndSetIfChanged(ref _countdownMessage, value);
+        }
+
+        /// <summary>
+        /// Text of the check box; null means the dialog has none.
+        /// </summary>
+        public string CheckBoxMessage
+        {
+            get => _checkBoxMessage;
+            set => this.RaiseAndSetIfChanged(ref _checkBoxMessage, value);
+        }
+
+        public bool IsCheckBoxChecked
+        {
+            get => _isCheckBoxChecked;
+            set => this.RaiseAndSetIfChanged(ref _isCheckBoxChecked, value);
+        }
+
+        public bool ShowCloseButton
+        {
+            get => _showCloseButton;
+            set => this.RaiseAndSetIfChanged(ref _showCloseButton, value);
+        }
+
+        public bool ShowErrorReport
+        {
+            get => _showErrorReport;
+            set => this.RaiseAndSetIfChanged(ref _showErrorReport, value);
+        }
+
+        public bool ShowOutLinkIcon
+        {
+            get => _showOutLinkIcon;
+            set => this.RaiseAndSetIfChanged(ref _showOutLinkIcon, value);
+        }
+
+        /// <summary>
+        /// Text of the out-link button; null means the dialog has none.
+        /// </summary>
+        public string OutLinkText
+        {
+            get => _outLinkText;
+            set => this.RaiseAndSetIfChanged(ref _outLinkText, value);
+        }
+
+        public string OutLinkUri
+        {
+            get => _outLinkUri;
+            set => this.RaiseAndSetIfChanged(ref _outLinkUri, value);
+        }
+
+        /// <summary>
+        /// Null until the dialog is answered; the window closes when it is set.
+        /// </summary>
+        public bool? DialogResult
+        {
+            get => _dialogResult;
+            set => this.RaiseAndSetIfChanged(ref _dialogResult, value);
+        }
     }
 }

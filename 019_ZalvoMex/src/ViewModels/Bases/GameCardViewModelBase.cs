@@ -41,5 +41,7 @@ namespace ZalvoMex.ViewModels.Bases
         }
 
         protected IMyGameService MyGameService => _myGameService;
+
+        protected INavigationViewContext NavigationViewContext => _navigationViewContext;
     }
 }

@@ -1,0 +1,74 @@
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Formula.Data.Models;
+using Formula.Updaters;
+using Xunit;
+using ZalvoMex.Managers;
+using ZalvoMex.Services.SelfUpdate;
+using ZalvoMex.Services.UpdateSystem;
+using ZalvoMex.Tests.Updaters;
+using ZalvoMex.Tests.ViewCore;
+
+namespace ZalvoMex.Tests.SignIn2
+{
+    /// <summary>
+    /// The launcher's self-update task: version check, update through the updater and file check,
+    /// against the update-server stand-in on 127.0.0.1.
+    /// </summary>
+    public class SelfUpdateTaskHandlerTests : IDisposable
+    {
+        private const string GameId = "PURPLE";
+        private readonly UpdateServerStandIn _server = new UpdateServerStandIn(GameId) { Version = 2, Service = "globalVersion=2" };
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "self-" + Guid.NewGuid().ToString("N"));
+        private readonly ConcurrentQueue<SelfUpdateStatus> _statuses = new ConcurrentQueue<SelfUpdateStatus>();
+        private readonly SelfUpdateTaskHandler _handler;
+
+        public SelfUpdateTaskHandlerTests()
+        {
+            var log = new RecordingLogHandler();
+            var games = new Manager<Game>();
+            games.Add(GameId, new Game { GameId = GameId, UpdateServerAddress = _server.Address, InstallPath = _dir, GetLanguagePak = () => string.Empty });
+            _handler = new SelfUpdateTaskHandler(new SelfUpdateCopier(), new SelfUpdateLogger(log), new SelfUpdateProcessor(log, new Manager<IUpdater>()),
+                new UpdateInfoChecker(log, new Manager<Formula.Updaters.TinyUpdater>()), new PurpleDataManager(games));
+            _handler.StatusChanged += (s, e) => _statuses.Enqueue(e.Status);
+        }
+
+        public void Dispose()
+        {
+            _handler.Dispose();
+            _server.Dispose();
+            if (Directory.Exists(_dir))
+                Directory.Delete(_dir, true);
+        }
+
+        [Fact]
+        public async Task Start_updates_the_launcher_then_skips_once_it_is_the_latest()
+        {
+            _server.Files["Purple.exe"] = new string('p', 20000);
+            var progress = new ConcurrentQueue<double>();
+            _handler.ProgressChanged += (s, e) => progress.Enqueue(e.Progress);
+
+            Assert.True(await _handler.StartAsync(GameId));
+            Assert.Equal(new[] { SelfUpdateStatus.CheckVersion, SelfUpdateStatus.Updating, SelfUpdateStatus.CheckFiles, SelfUpdateStatus.Finished }, _statuses.ToArray());
+            Assert.Equal(_server.Files["Purple.exe"], File.ReadAllText(Path.Combine(_dir, "Purple.exe")));
+            Assert.Equal(100, progress.Last(), 3);
+            Assert.False(_handler.IsUpdating);
+
+            Assert.True(await _handler.StartAsync(GameId));
+            Assert.Equal(new[] { SelfUpdateStatus.CheckVersion, SelfUpdateStatus.Skip }, _statuses.Skip(4).ToArray());
+        }
+
+        [Fact]
+        public async Task Stop_during_the_update_ends_it_as_canceled()
+        {
+            _server.Files["Purple.exe"] = new string('p', 200000);
+            _handler.ProgressChanged += (s, e) => _handler.StopAsync();
+
+            Assert.False(await _handler.StartAsync(GameId));
+            Assert.Equal(new[] { SelfUpdateStatus.CheckVersion, SelfUpdateStatus.Updating, SelfUpdateStatus.Canceled }, _statuses.ToArray());
+        }
+    }
+}
