@@ -16,6 +16,9 @@ namespace CefSharp.Wpf
             set => SetValue(AddressProperty, value);
         }
 
+        /// <summary>Takes the address; nothing is fetched.</summary>
+        public void Load(string url) => Address = url;
+
         public void Dispose()
         {
         }

@@ -6,7 +6,11 @@ using System;
 namespace CefSharp
 {
     /// <summary>A browser control.</summary>
-    public interface IWebBrowser : IDisposable { }
+    public interface IWebBrowser : IDisposable
+    {
+        /// <summary>Goes to the address.</summary>
+        void Load(string url);
+    }
 
     public interface ILifeSpanHandler { }
     public interface IKeyboardHandler { }

@@ -17,6 +17,35 @@ namespace ZalvoMex.Cef
         private readonly WebBrowserSettings _settings;
         private EventHandler _isBrowserInitializedChanged;
 
+        protected WebBrowserContext(WebBrowserKey key, WebBrowserSettings settings)
+        {
+            _key = key;
+            _settings = settings;
+        }
+
+        /// <summary>
+        /// The page this browser shows, or goes to once it is made.
+        /// </summary>
+        public string Address
+        {
+            get => _address;
+            set => _address = value;
+        }
+
+        /// <summary>
+        /// The browser control, made on first use.
+        /// </summary>
+        protected IWebBrowser Browser => _browser ?? (_browser = CreateBrowser());
+
+        /// <summary>
+        /// Goes to the address: the browser is made if it is not yet.
+        /// </summary>
+        public void Load(string address)
+        {
+            _address = address;
+            ConfigureCore(browser => browser.Load(address));
+        }
+
         /// <summary>
         /// Each platform subclass builds its own browser control.
         /// </summary>

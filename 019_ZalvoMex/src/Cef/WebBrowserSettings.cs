@@ -17,5 +17,10 @@ namespace ZalvoMex.Cef
         private ILifeSpanHandler _lifeSpanHandler;
         private IKeyboardHandler _keyboardHandler;
         private IDisplayHandler _displayHandler;
+
+        public WebBrowserSettings(WebBrowserKey key)
+        {
+            _key = key;
+        }
     }
 }

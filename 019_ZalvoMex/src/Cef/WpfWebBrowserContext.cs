@@ -25,5 +25,40 @@ namespace ZalvoMex.Cef
         private readonly object _lock = new object();
         private bool _disposed;
         private CompositeDisposable _subscribes;
+
+        public WpfWebBrowserContext(WebBrowserKey key, WebBrowserSettings settings)
+            : base(key, settings)
+        {
+            _subscribes = new CompositeDisposable();
+        }
+
+        protected override IWebBrowser CreateBrowser() => new ChromiumWebBrowser();
+
+        /// <summary>
+        /// The WPF browser is itself the element a view hosts.
+        /// </summary>
+        protected override object GetBrowserHost() => Browser;
+
+        protected override void ConfigureCore(System.Action<IWebBrowser> configAction)
+        {
+            lock (_lock)
+            {
+                if (_disposed)
+                    return;
+                configAction(Browser);
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            lock (_lock)
+            {
+                if (_disposed)
+                    return;
+                _disposed = true;
+                _subscribes.Dispose();
+            }
+            base.Dispose(disposing);
+        }
     }
 }

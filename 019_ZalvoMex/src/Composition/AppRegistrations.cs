@@ -162,6 +162,9 @@ namespace ZalvoMex.Composition
             builder.RegisterType<ModuleProcessorManager>().As<IModuleProcessorManager>().SingleInstance();
             builder.RegisterType<ModuleServiceContextManager>().As<IModuleServiceContextManager>().SingleInstance();
             builder.RegisterType<ModuleStateHandler>().As<IModuleStateHandler>().SingleInstance();
+            builder.RegisterType<ModuleController>().As<IModuleController>().SingleInstance();
+            builder.RegisterType<ModuleService>().As<IModuleService>().SingleInstance();
+            builder.RegisterType<Services.Script.PurpleScriptService>().As<Services.Script.IPurpleScriptService>().SingleInstance();
             builder.RegisterType<NcMaintenanceServiceFactory>().As<INcMaintenanceServiceFactory>().SingleInstance();
             builder.RegisterType<OpenBrowserHandler>().As<IOpenBrowserHandler>().SingleInstance();
             builder.RegisterType<PurpleBoxHandler>().As<IPurpleBoxHandler>().SingleInstance();
@@ -184,10 +187,33 @@ namespace ZalvoMex.Composition
             builder.RegisterType<SelfUpdateContext>().SingleInstance();
             builder.RegisterType<PurpleMinorUpdateService>().AsSelf().As<IPurpleUpdateCenterManager>().SingleInstance();
             builder.RegisterType<Services.Notifications.SystemPushMessageService>().As<Services.Notifications.ISystemPushMessageService>().SingleInstance();
+            builder.RegisterType<DimmingNativeService>().As<IDimmingNativeService>().SingleInstance();
+            builder.RegisterType<NotificationService>().As<INotificationService>().SingleInstance();
+            // Handlers whose interfaces declare no member yet.
+            builder.RegisterType<LogDHandler>().As<ILogDHandler>().SingleInstance();
+            builder.RegisterType<AppsFlyerHandlerManager>().As<IAppsFlyerHandlerManager>().SingleInstance();
+            builder.RegisterType<CloudFileSyncController>().As<ICloudFileSyncController>().SingleInstance();
+            builder.RegisterType<InternetCafeServiceHandler>().As<IInternetCafeServiceHandler>().SingleInstance();
+            builder.RegisterType<ExternalBrowserController>().As<IExternalBrowserController>().SingleInstance();
             builder.RegisterType<AppServiceContainer>().As<IAppServiceContainer>().SingleInstance();
-            // One update status context per game, made on first ask.
-            builder.Register(c => new ProgressContextManager(gameId => new UpdateStatusContext { GameId = gameId }))
+            // One update status context per game, made on first ask, with the progress context its jobs show.
+            builder.Register(c => new ProgressContextManager(gameId => new UpdateStatusContext { GameId = gameId, ProgressContext = new ProgressContext() }))
                    .As<IProgressContextManager>().SingleInstance();
+            // Each game's presenters, made on first ask: its progress context and its update-centre context show its jobs' progress.
+            builder.RegisterType<Services.Presenters.GameProgressContextPresenter>();
+            builder.RegisterType<Services.Presenters.UpdateCenterPresenter>();
+            builder.RegisterType<UpdateErrorHandlerFactory>().SingleInstance();
+            builder.Register(c =>
+                   {
+                       var context = c.Resolve<IComponentContext>();
+                       return new Services.Presenters.PresenterManager(new (Services.Presenters.PresenterType, Func<Services.Presenters.IPresenter>)[]
+                       {
+                           (Services.Presenters.PresenterType.Game, () => context.Resolve<Services.Presenters.GameProgressContextPresenter>()),
+                           (Services.Presenters.PresenterType.Game, () => context.Resolve<Services.Presenters.UpdateCenterPresenter>()),
+                       });
+                   })
+                   .As<Services.Presenters.IPresenterManager>().SingleInstance();
+            builder.RegisterType<Services.Presenters.PresenterServiceProvider>().As<Services.Presenters.IPresenterServiceProvider>().SingleInstance();
             builder.RegisterType<GameUpdatableService>().As<IGameUpdatableService>().SingleInstance();
             builder.RegisterType<Services.UpdateCenter.UpdateCenterContextFactory>().SingleInstance();
             builder.RegisterType<Services.UpdateCenter.UpdateCenterContextSupplier>().As<Services.UpdateCenter.IUpdateCenterContextSupplier>().SingleInstance();
@@ -195,6 +221,12 @@ namespace ZalvoMex.Composition
             builder.RegisterType<UserInfoRepository>().AsSelf().As<IUserInfoRepository>().SingleInstance();
             builder.RegisterType<SubUserInfoService>().As<ISubUserInfoService>().SingleInstance();
             builder.RegisterType<SubUserController>().As<ISubUserController>().SingleInstance();
+            // The selected game, the game users of every game and the users' play state.
+            builder.RegisterType<GameContext>().As<IGameContext>().SingleInstance();
+            builder.RegisterType<Models.GameUsers.GameUserProvider>().As<Models.GameUsers.IGameUserProvider>().SingleInstance();
+            builder.RegisterType<GameUserContext>().As<IGameUserContext>().SingleInstance();
+            builder.RegisterType<Models.GameUsers.GamePlayMonitor>().As<Models.GameUsers.IGamePlayMonitor>().SingleInstance();
+            builder.RegisterType<Services.RequiredPackages.WebView2Service>().As<Services.RequiredPackages.IWebView2Service>().SingleInstance();
             builder.RegisterType<NcClientFactory>().As<INcClientFactory>().SingleInstance();
             builder.RegisterType<MaintenanceRoleCheckHandler>().SingleInstance();
             builder.RegisterType<MaintenanceHandler>().As<IMaintenanceHandler>().SingleInstance();
@@ -207,10 +239,11 @@ namespace ZalvoMex.Composition
             Type[] updateProcessors = { typeof(GameUpdater), typeof(GameFileInspector), typeof(PurpleUpdater) };
             Type[] executeProcessors = { typeof(PcGameExecutor) };
             builder.RegisterTypes(installProcessors.Concat(updateProcessors).Concat(executeProcessors).ToArray());
+            builder.RegisterType<GameUpdateChannelHandler>().SingleInstance();
             builder.Register(c =>
                    {
                        var scope = c.Resolve<ILifetimeScope>();
-                       return new GameJobPipeline(scope.Resolve, installProcessors, updateProcessors, executeProcessors);
+                       return new GameJobPipeline(scope.Resolve, installProcessors, updateProcessors, executeProcessors, c.Resolve<GameUpdateChannelHandler>());
                    })
                    .As<IGameJobPipeline>().SingleInstance();
             builder.RegisterType<GameJobBuilderFactory>().As<IGameJobBuilderFactory>().SingleInstance();

@@ -17,6 +17,15 @@ namespace ZalvoMex.Composition
                    .As<INavigateService>().SingleInstance();
             // Messages show in a new message box window each time.
             builder.RegisterType<ZalvoMex.Services.Dialog.DialogMessageService>().As<ZalvoMex.Services.Dialog.IDialogMessageService>().SingleInstance();
+            // The tray icon shows the program file's own icon.
+            builder.Register(c => new ZalvoMex.Services.SystemTrayService(c.Resolve<AppManager>(), c.Resolve<ZalvoMex.Handlers.MaintenanceRoleCheckHandler>(),
+                       c.Resolve<Formula.Services.Log.Handlers.ILogHandler>(), System.Drawing.Icon.ExtractAssociatedIcon(typeof(ViewRegistrations).Assembly.Location)))
+                   .As<ZalvoMex.Services.ISystemTrayService>().SingleInstance();
+            // The embedded browsers (WPF controls), kept by name, and what loads and steers them.
+            builder.RegisterType<ZalvoMex.Cef.ChromiumWebBrowserManager>().SingleInstance();
+            builder.RegisterType<ZalvoMex.Services.WebService.WebContentsProvider>().SingleInstance();
+            builder.RegisterType<ZalvoMex.Services.WebService.WebContentsLoader>().As<ZalvoMex.Services.WebService.IWebContentsLoader>().SingleInstance();
+            builder.RegisterType<ZalvoMex.Services.WebService.WebContentsController>().As<ZalvoMex.Services.WebService.IWebContentsController>().SingleInstance();
 
             var assembly = typeof(ViewRegistrations).Assembly;
             builder.RegisterAssemblyTypes(assembly)

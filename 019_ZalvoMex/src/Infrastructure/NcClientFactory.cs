@@ -20,14 +20,13 @@ namespace ZalvoMex.Infrastructure {
         }
 
         /// <summary>
-        /// A client for the session these gates hold, with the platform services on them. The terms,
-        /// policy and purchase services are not built yet (their classes are out of the build):
-        /// the client gives null for them.
+        /// A client for the session these gates hold, with the platform services on them. The policy
+        /// service is not built yet (its class is out of the build): the client gives null for it.
         /// </summary>
         public INcClient CreateNcClient(ApiGate apigate, CliGate cliGate) {
             return new NcClient(apigate, cliGate, _logHandler, _fileStorageService, new RoleService(apigate, _logHandler),
-                new GameDataService(apigate, _logHandler), new CloudUserService(_logHandler, apigate), null,
-                new AuthenticateService(apigate, cliGate), null, null);
+                new GameDataService(apigate, _logHandler), new CloudUserService(_logHandler, apigate), new TermsConsentService(apigate),
+                new AuthenticateService(apigate, cliGate), null, new GamePurchaseService(apigate, _logHandler));
         }
     }
 }

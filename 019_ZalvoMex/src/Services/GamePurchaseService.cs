@@ -15,5 +15,20 @@ namespace ZalvoMex.Services
         /// </summary>
         private readonly ApiGate _apiGate;
         private readonly ILogHandler _logHandler;
+
+        public GamePurchaseService(ApiGate apiGate, ILogHandler logHandler)
+        {
+            _apiGate = apiGate;
+            _logHandler = logHandler;
+        }
+
+        /// <summary>
+        /// No purchase query of the platform is known here: no game is ever answered as purchased.
+        /// </summary>
+        public System.Threading.Tasks.Task<bool> GetIsPurchaseAsync(string gameId) => throw new System.NotSupportedException();
+
+        public System.Threading.Tasks.Task<UserGamePackageInfo> GetGamePackageInfoAsync(string gameId) => throw new System.NotSupportedException();
+
+        public System.Threading.Tasks.Task<System.Collections.Generic.IEnumerable<IGameConfig>> GetPurchaseGameConfigsAsync() => throw new System.NotSupportedException();
     }
 }

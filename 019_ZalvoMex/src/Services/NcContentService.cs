@@ -1,3 +1,7 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
 using Autofac.Features.OwnedInstances;
 
 using Formula.Services.Log.Handlers;
@@ -9,6 +13,12 @@ using ZalvoMex.Models;
 using Formula.Domain;
 using Formula.Core;
 using Formula.Services.Platform.Data;
+using Formula.Services.Platform.Data.Contents;
+using Formula.Core.Extensions;
+using Formula.Data.Game;
+using Formula.Data.Launcher;
+using Formula.Data.Models;
+using ZalvoMex.Core.Enums;
 
 namespace ZalvoMex.Services
 {
@@ -28,5 +38,67 @@ namespace ZalvoMex.Services
         /// Chooses the locale used for content requests.
         /// </summary>
         private readonly IRegionSettingService _regionSettingService;
+        /// <summary>
+        /// Names each content's alias; a content it names none for is not fetched.
+        /// </summary>
+        private readonly LauncherConfigUriInfo _launcherConfigUriInfo;
+
+        public NcContentService(IAppServiceContainer appServiceContainer, ILogHandler logHandler, IRegionSettingService regionSettingService, LauncherAppConfig launcherAppConfig)
+        {
+            _appServiceContainer = appServiceContainer;
+            _logHandler = logHandler;
+            _regionSettingService = regionSettingService;
+            _launcherConfigUriInfo = launcherAppConfig.LauncherConfigUriInfo;
+        }
+
+        public Task<FrontBannerConfig> GetFrontBannerConfigAsync() => GetContentsAsync<FrontBannerConfig>(_launcherConfigUriInfo?.BannerConfigUriInfo?.FrontBannerUri);
+
+        public Task<RecommendGamePodConfig> GetRecommendGamePodConfigAsync() => GetContentsAsync<RecommendGamePodConfig>(_launcherConfigUriInfo?.PurpleRecommendGameUri);
+
+        /// <summary>
+        /// The content in the locale the region settings give for its alias; null when the config
+        /// names no alias or the request fails or takes too long.
+        /// </summary>
+        private async Task<T> GetContentsAsync<T>(ContentConfigUri configUri) where T : class
+        {
+            if (string.IsNullOrEmpty(configUri?.Alias))
+                return null;
+
+            try
+            {
+                var languageCode = _regionSettingService.GetLocale(configUri.Alias).GetCode();
+                var contents = await _appServiceContainer.ContiApiService.GetContentsAsync<T>(configUri.Alias, languageCode)
+                    .WithTimeout(TimeSpan.FromSeconds(DefaultTimeoutSeconds));
+                return contents?.Data;
+            }
+            catch (Exception e)
+            {
+                _logHandler.WriteException(e, $"[{nameof(NcContentService)}] {configUri.Alias}");
+                return null;
+            }
+        }
+
+        // Nothing in the program asks for these contents, and the config names no alias for them.
+        public Task<HomeMenuConfig> GetGameHomeMenuConfigAsync(GamePods gamePod, Locale locale) => throw new NotSupportedException();
+
+        public Task<NavigationBarMenuConfig> GetPurpleNavBarMenuConfigAsync() => throw new NotSupportedException();
+
+        public Task<PurpleOnMenuConfig> GetPurpleOnMenuConfigAsync() => throw new NotSupportedException();
+
+        public Task<Dictionary<string, Dictionary<string, string>>> GetL10NAsync() => throw new NotSupportedException();
+
+        public Task<DomainConfig> GetDomainConfigAsync() => throw new NotSupportedException();
+
+        public Task<Dictionary<GamePods, Dictionary<Locale, Locale>>> GetGameRegionSettingAsync() => throw new NotSupportedException();
+
+        public Task<IEnumerable<EulaInfo>> GetEulaInfoAsync() => throw new NotSupportedException();
+
+        public Task<TopBannerItem> GetTopBannerItemAsync() => throw new NotSupportedException();
+
+        public Task<Dictionary<string, Dictionary<Locale, Locale>>> GetContentRegionSettingAsync() => throw new NotSupportedException();
+
+        public Task<AdvertisementInfo> GetAdvertisementPopupAsync(AdvertisementKinds advertisementKinds) => throw new NotSupportedException();
+
+        public Task<SpecialTooltipContentInfo> GetSpecialTooltipInfoAsync() => throw new NotSupportedException();
     }
 }

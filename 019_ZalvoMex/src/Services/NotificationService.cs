@@ -35,5 +35,34 @@ namespace ZalvoMex.Services
         /// Decides which notification kinds are shown.
         /// </summary>
         private readonly NotificationSetting _setting;
+
+        public NotificationService(IDimmingNativeService dimmingNativeService, ILogHandler logHandler, INavigationViewContext navigationViewContext,
+            ISystemPushMessageService systemPushMessageService, ISystemTrayService systemTrayService)
+        {
+            _dimmingNativeService = dimmingNativeService;
+            _logHandler = logHandler;
+            _navigationViewContext = navigationViewContext;
+            _systemPushMessageService = systemPushMessageService;
+            _systemTrayService = systemTrayService;
+            _setting = new NotificationSetting();
+        }
+
+        public NotificationSetting Setting => _setting;
+
+        public void ChangePosition(AlarmPosition position) => throw new NotSupportedException();
+
+        public void EnableNotification(bool isEnable) => throw new NotSupportedException();
+
+        public void Reset() => throw new NotSupportedException();
+
+        public void Dispose()
+        {
+            if (_disposed)
+                return;
+
+            _disposed = true;
+            _toastNotifier?.Dispose();
+            _toastNotifier = null;
+        }
     }
 }

@@ -1,5 +1,10 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Formula.Domain;
 using Formula.Services.Log.Handlers;
 using Formula.Services.Platform.Services;
+using ZalvoMex.Services.SignIn;
 
 namespace ZalvoMex.Services
 {
@@ -9,5 +14,15 @@ namespace ZalvoMex.Services
     public class TermsConsentService : ITermsConsentService
     {
         private readonly ApiGate _apiGate;
+
+        public TermsConsentService(ApiGate apiGate)
+        {
+            _apiGate = apiGate;
+        }
+
+        public Task ShowTermsIfNeedAsync(IPurpleUser user, TermsType termsType, string appGroupCode, Action confirmHandler = null, Action cancelHandler = null, Action passHandler = null) =>
+            throw new NotSupportedException();
+
+        public Task<bool> UpdateConsentAsync(string appGroupCode, IEnumerable<string> targetTermsIds) => throw new NotSupportedException();
     }
 }

@@ -6,6 +6,8 @@ using ZalvoMex.Models;
 using ZalvoMex.ViewModels;
 
 using ReactiveUI.Legacy;
+using NCNotification.Core.Configuration;
+using NCNotification.Services;
 
 namespace ZalvoMex.Services
 {
@@ -31,5 +33,14 @@ namespace ZalvoMex.Services
         /// </summary>
         private bool _disposed;
         private ToastNotificationViewModel _notifier;
+
+        public void Dispose()
+        {
+            if (_disposed)
+                return;
+
+            _disposed = true;
+            _notifier = null;
+        }
     }
 }

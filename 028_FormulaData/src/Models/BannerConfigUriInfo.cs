@@ -5,5 +5,6 @@ namespace Formula.Data.Models
     /// </summary>
     public class BannerConfigUriInfo
     {
+        public ContentConfigUri FrontBannerUri { get; set; }
     }
 }

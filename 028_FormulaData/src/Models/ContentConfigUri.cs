@@ -5,5 +5,10 @@ namespace Formula.Data.Models
     /// </summary>
     public class ContentConfigUri
     {
+        /// <summary>
+        /// The content's alias at the content service; the region settings key their content
+        /// mappings by it too.
+        /// </summary>
+        public string Alias { get; set; }
     }
 }

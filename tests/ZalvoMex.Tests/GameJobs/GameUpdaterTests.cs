@@ -77,21 +77,21 @@ namespace ZalvoMex.Tests.GameJobs
         }
 
         [Fact]
-        public async Task An_unreachable_update_server_ends_the_job_with_the_updater_error()
+        public async Task An_unreachable_update_server_fails_the_job_with_the_updater_error()
         {
             AddGame("http://127.0.0.1:1");
-            var updater = _container.Resolve<GameUpdater>();
-            var result = new TaskCompletionSource<GameStateResult>();
-            updater.Completed += (_, r) => result.TrySetResult(r);
-            updater.Initialize("G1");
-            var context = new StateContext();
-            context.SetUserContext(new GameUpdateContext(_container.Resolve<IPurpleDataManager>().GetGame("G1")));
-            updater.SetContext(context);
+            var error = new TaskCompletionSource<GameJobResult>();
+            var handler = new GameUpdateJobHandler("G1", "user1", s => Task.CompletedTask, p => Task.CompletedTask,
+                r => { error.TrySetException(new Exception("completed")); return Task.CompletedTask; },
+                r => { error.TrySetResult(r); return Task.CompletedTask; });
+            var controller = new GamePlayController(null, null, _container.Resolve<IGameJobBuilderFactory>(), _container.Resolve<IGameJobPipeline>(), null, null,
+                _container.Resolve<IPurpleDataManager>());
 
-            Assert.True(await updater.StartAsync().Within());
-            var error = (await result.Task.Within()).Error;
-            Assert.Equal(2, error.Code);
-            Assert.Contains("Reason:", error.Message);
+            await controller.UpdateAsync(handler).Within();
+
+            var result = (await error.Task.Within()).GameStateResult.Error;
+            Assert.Equal(2, result.Code);
+            Assert.Contains("Reason:", result.Message);
         }
 
         /// <summary>An updater in level mode: one level done between two progress reports.</summary>

@@ -71,7 +71,9 @@ namespace ZalvoMex.Tests.Start
                 IFileStorageService storage = null;
                 Formula.Data.Launcher.LauncherAppConfig config = null;
                 var logHandler = AppRegistrations.CreateLogHandler(() => storage, () => config, () => new LogisService(), () => null, "1.0.0");
-                var options = AppCommandLine.GetOptions(new[] { "--service-network", "RC" });
+                // AppCommandLine caches the first parse process-wide (other test classes parse first), so this
+                // test parses through a helper of its own, as AppCommandLine does.
+                var options = new AppCommandLineHelper<ExecutingOptions>().GetOptions(new[] { "--service-network", "RC" });
                 TimeoutProvider.SetTimeoutSeconds(10);
                 var appConfiguration = new AppConfigurationService(null, new Lazy<ILogHandler>(() => logHandler), _dir);
                 var fileConfiguration = new FileConfigurationService(logHandler, "1.0.0", configDirectory: _dir);

@@ -8,9 +8,11 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Reactive.Disposables;
 using System.Reactive.Linq;
 using System.Reactive.Threading.Tasks;
+using System.Threading.Tasks;
 
 namespace ZalvoMex.Models.GameUsers
 {
@@ -43,6 +45,50 @@ namespace ZalvoMex.Models.GameUsers
         private bool _ready;
         private ReadOnlyObservableCollection<PlayingGameUser> _playingUsers;
         private EventHandler<GameUserEventArgs> _gameUserMonitoringStopped;
+
+        public GamePlayMonitor(Lazy<IGameUserContext> lazyGameUserContext, ILogHandler logHandler, IPurpleDataManager purpleDataManager,
+            ILanleDorAgentService lanleDorAgentService, Lazy<IGameServiceStatusProvider> lazyGameServiceStatusProvider)
+        {
+            _lazyGameUserContext = lazyGameUserContext;
+            _logHandler = logHandler;
+            _purpleDataManager = purpleDataManager;
+            _lanleDorAgentService = lanleDorAgentService;
+            _lazyGameServiceStatusProvider = lazyGameServiceStatusProvider;
+        }
+
+        /// <summary>
+        /// True while a game user of the launcher is playing or exiting a game.
+        /// </summary>
+        public bool IsAnyPlayingGame => _lazyGameUserContext.Value.AllGameUsers.Any(u => u.PlayingStatus != GamePlayingStatus.None);
+
+        public event EventHandler<GameUserEventArgs> GameUserMonitoringStopped
+        {
+            add => _gameUserMonitoringStopped += value;
+            remove => _gameUserMonitoringStopped -= value;
+        }
+
+        /// <summary>
+        /// Playing when one of the game's users plays; else exiting when one exits; else none.
+        /// </summary>
+        public GamePlayingStatus GetPlayingStatus(string gameId)
+        {
+            var statuses = _lazyGameUserContext.Value.AllGameUsers.Where(u => u.GameId == gameId).Select(u => u.PlayingStatus).ToList();
+            return statuses.Contains(GamePlayingStatus.Playing) ? GamePlayingStatus.Playing
+                : statuses.Contains(GamePlayingStatus.Exiting) ? GamePlayingStatus.Exiting : GamePlayingStatus.None;
+        }
+
+        public Task StartAsync(double gracePeriodSecond, double intervalSecond) => throw new NotSupportedException();
+
+        public Task StopAsync() => throw new NotSupportedException();
+
+        public void Dispose()
+        {
+            if (_disposed)
+                return;
+
+            _disposed = true;
+            _disposable?.Dispose();
+        }
 
         /// <summary>
         /// Read-only view, so callers cannot add or remove playing users.

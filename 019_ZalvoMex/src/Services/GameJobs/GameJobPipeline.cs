@@ -20,10 +20,11 @@ namespace ZalvoMex.Services.GameJobs
 
         private const string ExecuteChannelId = "Execute";
 
-        public GameJobPipeline(ServiceFactory serviceFactory, Type[] installProcessorTypes, Type[] updateProcessorTypes, Type[] executeProcessorTypes)
+        public GameJobPipeline(ServiceFactory serviceFactory, Type[] installProcessorTypes, Type[] updateProcessorTypes, Type[] executeProcessorTypes,
+            IStateJobChannelHandler updateChannelHandler = null)
             : base(c => c.WithFactory(serviceFactory)
                 .RegisterChannel(CreateChannel<StateJobSequenceChannel>(InstallChannelId, installProcessorTypes))
-                .RegisterChannel(CreateChannel<StateJobSequenceChannel>(UpdateChannelId, updateProcessorTypes))
+                .RegisterChannel(CreateChannel<StateJobSequenceChannel>(UpdateChannelId, updateProcessorTypes, updateChannelHandler))
                 .RegisterChannel(CreateChannel<StateJobParallelChannel>(ExecuteChannelId, executeProcessorTypes)))
         {
         }
@@ -41,11 +42,12 @@ namespace ZalvoMex.Services.GameJobs
 
         public bool IsExistedJob(GameUser gameUser) => Contains(gameUser.GameId);
 
-        private static ChannelConfiguration CreateChannel<TChannel>(string channelId, Type[] processorTypes)
+        private static ChannelConfiguration CreateChannel<TChannel>(string channelId, Type[] processorTypes, IStateJobChannelHandler handler = null)
             where TChannel : IWorkableChannel, new()
         {
             var configuration = ChannelConfiguration.Create<TChannel>(processorTypes);
             configuration.ChannelId = channelId;
+            configuration.SetHandler(handler);
             return configuration;
         }
     }

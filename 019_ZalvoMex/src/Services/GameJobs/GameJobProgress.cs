@@ -29,5 +29,7 @@ namespace ZalvoMex.Services.GameJobs
         /// The job's own progress as its share of the overall progress.
         /// </summary>
         public double TotalProgress => _gameStateProgress.TotalProgress * _percentage / 100d;
+
+        public GameStateProgress GameStateProgress => _gameStateProgress;
     }
 }

@@ -19,5 +19,10 @@ namespace ZalvoMex.Services.GameJobs
     public class GameUpdateChannelHandler : StateJobChannelHandlerBase
     {
         private readonly IUpdateCenterContextSupplier _updateCenterContextSupplier;
+
+        public GameUpdateChannelHandler(IUpdateCenterContextSupplier updateCenterContextSupplier)
+        {
+            _updateCenterContextSupplier = updateCenterContextSupplier;
+        }
     }
 }

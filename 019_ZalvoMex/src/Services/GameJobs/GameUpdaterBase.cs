@@ -67,12 +67,6 @@ namespace ZalvoMex.Services.GameJobs
         /// </summary>
         protected virtual GameServiceStatus UpdatingStatus => GameServiceStatus.Updating;
 
-        protected override void Initialize(GameUpdateContext context)
-        {
-            base.Initialize(context);
-            _gameUpdateContext = context;
-        }
-
         /// <summary>
         /// Runs the game's updater (one per game, made on first use) on the game's update server. A
         /// start the updater refuses ends the job with an error.
@@ -81,7 +75,6 @@ namespace ZalvoMex.Services.GameJobs
         {
             _updater = _updaterManager.GetOrAdd(GameId, () => new Updater(TinyUpdaterFactory.Create(LogHandler, UpdateLogLevel.Info), LogHandler));
             new UpdaterDirector(new UpdaterBuilder(_updater)).Build(Game);
-            _stopwatch = Stopwatch.StartNew();
             _updater.UpdaterEventReceived += OnUpdaterEventReceived;
             if (await _updater.StartUpdateAsync(Game, UpdateRequestInfo.Empty).ConfigureAwait(false))
             {
@@ -130,9 +123,6 @@ namespace ZalvoMex.Services.GameJobs
         {
             switch (e.EventType)
             {
-                case UpdaterEventType.Start:
-                    _tinyUpdateMode = e.UpdateMode;
-                    break;
                 case UpdaterEventType.Update:
                 case UpdaterEventType.Download:
                     ReportProgress(new GameStateProgress(GameId, e.UpdateProgressInfo.GetTotalDownloadProgress(), UpdatingStatus));

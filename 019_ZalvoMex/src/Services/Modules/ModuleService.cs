@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using Formula.Services.Log.Handlers;
 using ZalvoMex.Handlers;
 using ZalvoMex.Models;
@@ -28,5 +29,63 @@ namespace ZalvoMex.Services.Modules
         /// Subscription to self-update status, released on dispose.
         /// </summary>
         private IDisposable _selfUpdateStatusDisposable;
+
+        public ModuleService(ILogHandler logHandler, IModuleChecker moduleChecker, IModuleController moduleController,
+            IModuleServiceContextManager moduleServiceContextManager, IModuleStateHandler moduleStateHandler,
+            SelfUpdateContext selfUpdateContext, UpdateErrorHandlerFactory updateErrorHandlerFactory)
+        {
+            _logHandler = logHandler;
+            _moduleChecker = moduleChecker;
+            _moduleController = moduleController;
+            _moduleServiceContextManager = moduleServiceContextManager;
+            _moduleStateHandler = moduleStateHandler;
+            _selfUpdateContext = selfUpdateContext;
+            _updateErrorHandlerFactory = updateErrorHandlerFactory;
+        }
+
+        /// <summary>
+        /// A module still updating is not run; otherwise its context shows whether it ran.
+        /// </summary>
+        public async Task<bool> ExecuteAsync(string gameId, ModuleExecuteContext moduleExecuteContext)
+        {
+            if (await _moduleChecker.CheckUpdatingAsync(gameId))
+            {
+                return false;
+            }
+            var executed = await _moduleController.ExecuteAsync(gameId, moduleExecuteContext);
+            _moduleStateHandler.ModuleServiceStatusChanged(gameId, executed ? ModuleServiceStatus.Executed : ModuleServiceStatus.FailedExecute);
+            return executed;
+        }
+
+        public Task ExitAsync(string gameId) => _moduleController.ExitAsync(gameId);
+
+        public IModuleServiceContext GetModuleServiceContext(string gameId) => _moduleServiceContextManager.Get(gameId);
+
+        // Nothing in the build starts a module update, the module updaters are out of the build, and
+        // the update results carry nothing to report; the self-update context exposes no status to
+        // follow: unsupported.
+        public Task StartUpdateAllAsync(Action<ModuleUpdateResult> completeHandler = null) => throw new NotSupportedException();
+
+        public Task<ModuleUpdateStartResult> StartUpdateAsync(string gameId, UpdateMode updateMode,
+            Action<ModuleUpdateResult> completeHandler = null, bool force = false) => throw new NotSupportedException();
+
+        public Task<bool> CheckUpdateAndExecuteAsync(string gameId, UpdateMode updateMode = UpdateMode.Update,
+            ModuleExecuteContext moduleExecuteContext = null) => throw new NotSupportedException();
+
+        public void Initialize() => throw new NotSupportedException();
+
+        public Task StopUpdateAsync(string gameId) => _moduleController.StopUpdateAsync(gameId);
+
+        public void Clear() => _moduleServiceContextManager.RemoveAll();
+
+        public void Dispose()
+        {
+            if (_disposed)
+            {
+                return;
+            }
+            _disposed = true;
+            _selfUpdateStatusDisposable?.Dispose();
+        }
     }
 }

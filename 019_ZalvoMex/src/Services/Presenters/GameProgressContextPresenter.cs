@@ -11,5 +11,19 @@ namespace ZalvoMex.Services.Presenters
         /// Shows game progress through the progress context manager.
         /// </summary>
         private readonly IProgressContextManager _progressContextManager;
+
+        public GameProgressContextPresenter(IProgressContextManager progressContextManager)
+        {
+            _progressContextManager = progressContextManager;
+        }
+
+        public override void OnUpdate(GameJobProgress gameJobProgress)
+        {
+            var progressContext = _progressContextManager.Get(GameId)?.ProgressContext;
+            if (progressContext != null)
+            {
+                SetProgress(progressContext, gameJobProgress);
+            }
+        }
     }
 }

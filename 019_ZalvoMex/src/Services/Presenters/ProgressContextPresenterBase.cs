@@ -1,3 +1,4 @@
+using System;
 using ZalvoMex.Services.GameJobs;
 
 namespace ZalvoMex.Services.Presenters
@@ -14,5 +15,17 @@ namespace ZalvoMex.Services.Presenters
         /// Minimum change before progress is reported again; e.g. 42.0 to 42.05 is skipped.
         /// </summary>
         protected const double ProgressInterval = 0.1;
+
+        /// <summary>
+        /// Shows the job's progress, kept within 0 to 100, when it moved at least one interval or reached the end.
+        /// </summary>
+        protected static void SetProgress(IProgressContext progressContext, GameJobProgress gameJobProgress)
+        {
+            var progress = Math.Max(MinProgress, Math.Min(MaxProgress, gameJobProgress.TotalProgress));
+            if (Math.Abs(progress - progressContext.Progress) >= ProgressInterval || progress == MaxProgress)
+            {
+                progressContext.Progress = progress;
+            }
+        }
     }
 }

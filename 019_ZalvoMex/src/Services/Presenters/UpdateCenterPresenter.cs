@@ -32,5 +32,31 @@ namespace ZalvoMex.Services.Presenters
         /// Menu item that shows the update center state.
         /// </summary>
         private UpdateCenterMenuItem _updateCenterMenuItem;
+
+        public UpdateCenterPresenter(IUpdateCenterContextSupplier updateCenterContextSupplier, UpdateErrorHandlerFactory updateErrorHandlerFactory,
+            INavigationViewContext navigationViewContext)
+        {
+            _updateCenterContextSupplier = updateCenterContextSupplier;
+            _updateErrorHandlerFactory = updateErrorHandlerFactory;
+            _navigationViewContext = navigationViewContext;
+        }
+
+        /// <summary>
+        /// Shows the job's progress on the game's update-centre context; within the redraw interval
+        /// only the end is shown.
+        /// </summary>
+        public override void OnUpdate(GameJobProgress gameJobProgress)
+        {
+            var progressContext = _updateCenterContextSupplier.GetUpdateContext(GameId)?.ProgressContext;
+            var now = DateTime.Now;
+            if (progressContext == null
+                || gameJobProgress.TotalProgress < MaxProgress && (now - _updateTime).TotalMilliseconds < ProgressUpdateIntervalMilliseconds)
+            {
+                return;
+            }
+
+            _updateTime = now;
+            SetProgress(progressContext, gameJobProgress);
+        }
     }
 }

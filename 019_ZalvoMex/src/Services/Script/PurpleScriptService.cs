@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Threading.Tasks;
 using Formula.Core.Types;
 using Formula.Data.Models;
 using Formula.Services.Log.Extensions;
@@ -26,5 +27,25 @@ namespace ZalvoMex.Services.Script
         /// Only files with this extension in the installed folder are read as scripts.
         /// </summary>
         private const string ScriptFilePattern = "*.pisf";
+
+        public PurpleScriptService(ILogHandler logHandler, IPurpleDataManager purpleDataManager, IUpdateInfoChecker updateInfoChecker)
+        {
+            _logHandler = logHandler;
+            _purpleDataManager = purpleDataManager;
+            _updateInfoChecker = updateInfoChecker;
+            _installationManager = new ConcurrentDictionary<Guid, IPurpleScriptProcessor>();
+        }
+
+        // Nothing in the build asks for a script ticket or runs a script, and the script processors
+        // (registry, firewall and process steps) are out of the build: unsupported.
+        public Task<Guid?> GetCanExecuteInstallationAsync(string gameId, string installedPath) => throw new NotSupportedException();
+
+        public Task<Guid?> GetCanExecuteUninstallationAsync(string gameId, string installedPath) => throw new NotSupportedException();
+
+        public bool GetIsPreventGameRegistryDeletion(Guid ticket) => throw new NotSupportedException();
+
+        public Task ExecuteInstallScriptAsync(Guid ticket) => throw new NotSupportedException();
+
+        public Task ExecuteUninstallScriptAsync(Guid ticket) => throw new NotSupportedException();
     }
 }

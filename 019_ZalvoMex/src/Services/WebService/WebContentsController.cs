@@ -1,5 +1,7 @@
 using System;
+using System.Reactive.Concurrency;
 using System.Reactive.Disposables;
+using System.Reactive.Linq;
 using System.Reactive.Subjects;
 using System.Runtime.CompilerServices;
 using CefSharp;
@@ -17,6 +19,7 @@ using ZalvoMex.Services.SelfUpdate;
 using AppManager = ZalvoMex.AppManager;
 using ZalvoMex.Services.GameJobs;
 using Formula.Services;
+using ReactiveUI;
 
 namespace ZalvoMex.Services.WebService
 {
@@ -58,5 +61,87 @@ namespace ZalvoMex.Services.WebService
 		private CompositeDisposable _homeBrowserDisposable;
 
 		public event EventHandler WebInterfaceLoaded;
+
+		/// <summary>
+		/// The services that no member here uses yet may be missing from the container: they are
+		/// then null.
+		/// </summary>
+		public WebContentsController(AppManager appManager, ChromiumWebBrowserManager chromiumWebBrowserManager, IFrontViewController frontViewController,
+			IGameChecker gameChecker, ILogHandler logHandler, INavigationViewContext navigationViewContext, IWebContentsLoader webContentsLoader,
+			IDialogMessageService dialogMessageService = null, IDimmingNativeService dimmingNativeService = null, IMenuBadgeService menuBadgeService = null,
+			IPurpleBoxService purpleBoxService = null, ISelfUpdateService selfUpdateService = null)
+		{
+			_appManager = appManager;
+			_chromiumWebBrowserManager = chromiumWebBrowserManager;
+			_dialogMessageService = dialogMessageService;
+			_dimmingNativeService = dimmingNativeService;
+			_frontViewController = frontViewController;
+			_gameChecker = gameChecker;
+			_logHandler = logHandler;
+			_navigationViewContext = navigationViewContext;
+			_menuBadgeService = menuBadgeService;
+			_purpleBoxService = purpleBoxService;
+			_selfUpdateService = selfUpdateService;
+			_webContentsLoader = webContentsLoader;
+			_lock = new object();
+			_homeStateSubject = new BehaviorSubject<WebContentState>(_currentHomeContentState);
+		}
+
+		public IObservable<WebContentState> HomeStateObservable => _homeStateSubject.AsObservable();
+
+		/// <summary>
+		/// The page the named browser goes home to (and loads first, once it is made).
+		/// </summary>
+		public void SetDefaultHomeUri(string browserContextName, string homeUri)
+			=> _chromiumWebBrowserManager.GetOrAddBrowserContext(browserContextName).Address = homeUri;
+
+		public void Navigate(string browserContextName, string homeUri, bool useMainThreadScheduler = true)
+		{
+			if (useMainThreadScheduler)
+				RxApp.MainThreadScheduler.Schedule(() => _webContentsLoader.LoadAsync(browserContextName, homeUri));
+			else
+				_webContentsLoader.LoadAsync(browserContextName, homeUri);
+		}
+
+		public void SetWebInterfaceLoaded() => WebInterfaceLoaded?.Invoke(this, EventArgs.Empty);
+
+		public void Reload(string browserContextName, string hostUri = null, bool needRefresh = true, bool needErrorAction = true, [CallerMemberName] string methodName = null)
+			=> throw new NotSupportedException();
+
+		public System.Threading.Tasks.Task LoadAsync(string browserContextName, string uri) => throw new NotSupportedException();
+
+		public void InitializeAllBrowser() => throw new NotSupportedException();
+
+		public void RegisterJavascriptObjectRepositories(string browserContextName) => throw new NotSupportedException();
+
+		public void NavigateToMenuOrDefault(string browserContextName, string uri, string menuId) => throw new NotSupportedException();
+
+		public void OnAddressChanged(WebBrowserKey webBrowserKey, string uri) => throw new NotSupportedException();
+
+		public bool GetIsBrowserInitialized(string browserContextName) => throw new NotSupportedException();
+
+		public void Refresh(string browserContextName, bool needErrorAction = false) => throw new NotSupportedException();
+
+		public void Back(string browserContextName) => throw new NotSupportedException();
+
+		public void Forward(string browserContextName) => throw new NotSupportedException();
+
+		public void ClosePopup(string browserContextName, string popupName) => throw new NotSupportedException();
+
+		public void OpenPopup(string browserContextName, string url, string popupName, int width, int height) => throw new NotSupportedException();
+
+		public bool IsHomeContentError() => throw new NotSupportedException();
+
+		public bool IsHomeContentValid() => throw new NotSupportedException();
+
+		public void SettingBrowserHidden(string browserContextName, bool hidden) => throw new NotSupportedException();
+
+		public void Clear() => throw new NotSupportedException();
+
+		public void Dispose()
+		{
+			_homeBrowserDisposable?.Dispose();
+			_homeStateSubject.Dispose();
+		}
 	}
 }

@@ -1,6 +1,8 @@
 using ZalvoMex.Cef;
 using Formula.Services.Log.Handlers;
 using CefSharp;
+using System;
+using System.Threading.Tasks;
 
 namespace ZalvoMex.Services.WebService
 {
@@ -12,5 +14,27 @@ namespace ZalvoMex.Services.WebService
         private readonly ChromiumWebBrowserManager _chromiumWebBrowserManager;
         private readonly ILogHandler _logHandler;
         private readonly WebContentsProvider _webContentsProvider;
+
+        public WebContentsLoader(ChromiumWebBrowserManager chromiumWebBrowserManager, ILogHandler logHandler, WebContentsProvider webContentsProvider)
+        {
+            _chromiumWebBrowserManager = chromiumWebBrowserManager;
+            _logHandler = logHandler;
+            _webContentsProvider = webContentsProvider;
+        }
+
+        public Task<bool> InitializeAsync(string browserContextName, bool needRefresh = true, string uri = null, Action<IWebBrowser> configureBeforeLoad = null)
+            => throw new NotSupportedException();
+
+        /// <summary>
+        /// Loads the address into the named browser; without one, the browser's own (its home).
+        /// </summary>
+        public Task LoadAsync(string browserContextName, string uri = null)
+        {
+            var context = _chromiumWebBrowserManager.GetOrAddBrowserContext(browserContextName);
+            var address = uri ?? context.Address;
+            _logHandler?.WriteLog($"[{nameof(WebContentsLoader)}] {browserContextName}: {address}");
+            context.Load(address);
+            return Task.CompletedTask;
+        }
     }
 }

@@ -1,0 +1,115 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Autofac;
+using Autofac.Core.Activators.Reflection;
+using Formula.Core.Helpers;
+using Formula.Data.GameServices;
+using Formula.Data.Models;
+using Formula.Infrastructure.Logis;
+using Formula.Services.Log.Handlers;
+using Formula.Storage;
+using Xunit;
+using ZalvoMex.Composition;
+using ZalvoMex.Infrastructure;
+using ZalvoMex.Models;
+using ZalvoMex.Models.GameUsers;
+using ZalvoMex.Services;
+using ZalvoMex.Services.Game;
+
+namespace ZalvoMex.Tests.Start
+{
+    /// <summary>
+    /// The program's container (its Mono-loadable half, AppRegistrations) can build what it
+    /// registers.
+    /// </summary>
+    public class ContainerResolutionTests : IDisposable
+    {
+        /// <summary>
+        /// Registered classes still waiting on a service that is out of the build, and why.
+        /// </summary>
+        private static readonly string[] KnownGaps =
+        {
+            "PurpleBoxReceiver",          // IPurpleBoxService: Agent/PurpleBoxService is out
+            "PurpleTalkHandler",          // IPurpleTalkReceiver: Agent/PurpleTalkReceiver is out
+            "GameContentsController",     // IAdvertisementService waits on INcContentService (out)
+            "GameUninstallController",    // IGameRequestService needs IIdentificationService (out)
+            "GameStatusRefreshService",   // ISchedulingService: no interval is given anywhere
+        };
+
+        /// <summary>
+        /// Services the views' registrations (ViewRegistrations, WPF) give the program.
+        /// </summary>
+        private static readonly string[] ViewServices = { "IDialogMessageService", "INavigateService", "ISystemTrayService" };
+
+        private readonly string _dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "resolve-" + Guid.NewGuid().ToString("N"))).FullName;
+        private readonly string _appName = "ZalvoMexResolve-" + Guid.NewGuid().ToString("N");
+        private readonly FileStorageService _storage;
+        private readonly IContainer _container;
+
+        public ContainerResolutionTests()
+        {
+            File.WriteAllText(Path.Combine(_dir, "LauncherAppConfig.json"),
+                "{\"appName\":\"" + _appName + "\",\"appId\":\"app-1\",\"serviceNetworks\":[{\"serviceNetwork\":\"RC\",\"apiGate\":{\"host\":\"http://127.0.0.1\",\"port\":65000}}]}");
+            IFileStorageService storage = null;
+            Formula.Data.Launcher.LauncherAppConfig config = null;
+            var logHandler = AppRegistrations.CreateLogHandler(() => storage, () => config, () => new LogisService(), () => null, "1.0.0");
+            var options = AppCommandLine.GetOptions(new[] { "--service-network", "RC" });
+            TimeoutProvider.SetTimeoutSeconds(10);
+            var appConfiguration = new AppConfigurationService(null, new Lazy<ILogHandler>(() => logHandler), _dir);
+            var fileConfiguration = new FileConfigurationService(logHandler, "1.0.0", configDirectory: _dir);
+            config = fileConfiguration.LoadLauncherAppConfig(options.ServiceNetwork, new ServiceRegion());
+            _storage = new FileStorageService(logHandler);
+            _storage.OpenStorage(config.AppName);
+            storage = _storage;
+            _container = new ContainerBuilder()
+                .RegisterServices(options, logHandler, appConfiguration, fileConfiguration, config, storage, typeof(ContainerResolutionTests).Assembly)
+                .Build();
+        }
+
+        public void Dispose()
+        {
+            _container.Dispose();
+            _storage.Dispose();
+            Directory.Delete(_dir, true);
+            Directory.Delete(DirectoryHelper.GetLocalAppDataPath(_appName), true);
+            Directory.Delete(DirectoryHelper.GetAppDataPath(_appName), true);
+        }
+
+        [Fact]
+        public void Every_registered_class_has_a_constructor_the_container_can_fill()
+        {
+            var unfilled = _container.ComponentRegistry.Registrations
+                .Select(r => (r.Activator as ReflectionActivator)?.LimitType)
+                .Where(t => t != null && t.Assembly == typeof(AppRegistrations).Assembly && !KnownGaps.Contains(t.Name))
+                .Where(t => !t.GetConstructors().Any(c => c.GetParameters().All(p => p.HasDefaultValue || _container.IsRegistered(p.ParameterType) || ViewServices.Contains(p.ParameterType.Name))))
+                .Select(t => t.FullName)
+                .ToList();
+
+            Assert.Empty(unfilled);
+        }
+
+        [Fact]
+        public async Task The_play_monitor_reads_the_playing_state_of_the_launchers_game_users()
+        {
+            // The monitor over the program's game user context and provider (the agent, data and
+            // status services it also holds are not used for this).
+            var logHandler = _container.Resolve<ILogHandler>();
+            var users = new GameUserProvider(null, logHandler);
+            var context = new GameUserContext(logHandler, null, users);
+            var monitor = new GamePlayMonitor(new Lazy<IGameUserContext>(() => context), logHandler, null, null, null);
+            var exiting = new GameUser(null, "g1");
+            var playing = new GameUser(null, "g1");
+            await users.PopulateAsync(new[] { exiting, playing, new GameUser(null, "g2") });
+            Assert.False(monitor.IsAnyPlayingGame);
+
+            exiting.SetPlayingStatus(GameServiceStatus.Exiting);
+            Assert.Equal(GamePlayingStatus.Exiting, monitor.GetPlayingStatus("g1"));
+            Assert.True(monitor.IsAnyPlayingGame);
+            playing.SetPlayingStatus(GameServiceStatus.Playing);
+            Assert.Equal(GamePlayingStatus.Playing, monitor.GetPlayingStatus("g1"));
+            Assert.Equal(GamePlayingStatus.None, monitor.GetPlayingStatus("g2"));
+        }
+    }
+}
