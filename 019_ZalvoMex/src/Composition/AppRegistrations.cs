@@ -196,6 +196,11 @@ namespace ZalvoMex.Composition
             builder.RegisterType<InternetCafeServiceHandler>().As<IInternetCafeServiceHandler>().SingleInstance();
             builder.RegisterType<ExternalBrowserController>().As<IExternalBrowserController>().SingleInstance();
             builder.RegisterType<AppServiceContainer>().As<IAppServiceContainer>().SingleInstance();
+            // Contents from the content service, in the locale the region settings give.
+            builder.RegisterType<RegionSettingService>().As<IRegionSettingService>().SingleInstance();
+            builder.RegisterType<NcContentService>().As<INcContentService>().SingleInstance();
+            builder.RegisterType<AdvertisementService>().As<IAdvertisementService>().SingleInstance();
+            builder.RegisterType<PromotionService>().As<IPromotionService>().SingleInstance();
             // One update status context per game, made on first ask, with the progress context its jobs show.
             builder.Register(c => new ProgressContextManager(gameId => new UpdateStatusContext { GameId = gameId, ProgressContext = new ProgressContext() }))
                    .As<IProgressContextManager>().SingleInstance();

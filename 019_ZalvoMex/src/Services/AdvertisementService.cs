@@ -1,5 +1,9 @@
+using System;
+using System.Threading.Tasks;
+using Formula.Data.Game;
 using Formula.Services.Log.Handlers;
 using Formula.Storage;
+using ZalvoMex.Core.Enums;
 using ZalvoMex.Handlers;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
@@ -17,5 +21,19 @@ namespace ZalvoMex.Services
         private readonly ILogDHandler _logDHandler;
         private readonly ILogHandler _logHandler;
         private readonly INcContentService _ncContentService;
+
+        public AdvertisementService(IFileStorageService fileStorageService, ILogDHandler logDHandler, ILogHandler logHandler, INcContentService ncContentService)
+        {
+            _fileStorageService = fileStorageService;
+            _lock = new object();
+            _logDHandler = logDHandler;
+            _logHandler = logHandler;
+            _ncContentService = ncContentService;
+        }
+
+        // Nothing in the program shows an ad popup yet, and no popup view stands anywhere.
+        public Task ShowWhenAvailableAsync(AdvertisementKinds advertisementKinds) => throw new NotSupportedException();
+
+        public Task ShowPurpleLivePopupAsync(GamePods gamePod) => throw new NotSupportedException();
     }
 }

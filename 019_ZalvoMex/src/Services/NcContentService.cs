@@ -19,6 +19,7 @@ using Formula.Data.Game;
 using Formula.Data.Launcher;
 using Formula.Data.Models;
 using ZalvoMex.Core.Enums;
+using TopBannerItem = Formula.Services.Platform.Data.Contents.TopBannerItem;
 
 namespace ZalvoMex.Services
 {

@@ -1,3 +1,6 @@
+using System;
+using System.Threading.Tasks;
+
 using Formula.Data.Game;
 using Formula.Data.Models;
 using Formula.Domain;
@@ -21,5 +24,15 @@ namespace ZalvoMex.Services
         /// </summary>
         private readonly ILogHandler _logHandler;
         private readonly IGameStatusManager _gameStatusManager;
+
+        public PromotionService(ILogHandler logHandler, IGameStatusManager gameStatusManager)
+        {
+            _logHandler = logHandler;
+            _gameStatusManager = gameStatusManager;
+        }
+
+        // Nothing in the program runs a promotion yet, and which promotions a game status allows
+        // is in no code or config.
+        public Task ExecuteAsync(string gameId) => throw new NotSupportedException();
     }
 }

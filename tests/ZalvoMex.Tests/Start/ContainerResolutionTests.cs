@@ -33,7 +33,6 @@ namespace ZalvoMex.Tests.Start
         {
             "PurpleBoxReceiver",          // IPurpleBoxService: Agent/PurpleBoxService is out
             "PurpleTalkHandler",          // IPurpleTalkReceiver: Agent/PurpleTalkReceiver is out
-            "GameContentsController",     // IAdvertisementService waits on INcContentService (out)
             "GameUninstallController",    // IGameRequestService needs IIdentificationService (out)
             "GameStatusRefreshService",   // ISchedulingService: no interval is given anywhere
         };
@@ -55,7 +54,7 @@ namespace ZalvoMex.Tests.Start
             IFileStorageService storage = null;
             Formula.Data.Launcher.LauncherAppConfig config = null;
             var logHandler = AppRegistrations.CreateLogHandler(() => storage, () => config, () => new LogisService(), () => null, "1.0.0");
-            var options = AppCommandLine.GetOptions(new[] { "--service-network", "RC" });
+            var options = new AppCommandLineHelper<ExecutingOptions>().GetOptions(new[] { "--service-network", "RC" });
             TimeoutProvider.SetTimeoutSeconds(10);
             var appConfiguration = new AppConfigurationService(null, new Lazy<ILogHandler>(() => logHandler), _dir);
             var fileConfiguration = new FileConfigurationService(logHandler, "1.0.0", configDirectory: _dir);
