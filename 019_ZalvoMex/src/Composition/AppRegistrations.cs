@@ -145,6 +145,11 @@ namespace ZalvoMex.Composition
             builder.RegisterType<GameSettingStorageService>().As<IGameSettingStorageService>().SingleInstance();
             builder.RegisterType<GameStatusRefreshService>().As<IGameStatusRefreshService>().SingleInstance();
             builder.RegisterType<GameUninstallController>().As<IGameUninstallController>().SingleInstance();
+            builder.RegisterType<GameAutoService>().SingleInstance();
+            // IdentificationService is out of the build (README); the request service holds it and
+            // calls none of its members.
+            builder.RegisterType<GameRequestService>().As<IGameRequestService>()
+                   .WithParameter(TypedParameter.From<PolicyValidator.IIdentificationService>(null)).SingleInstance();
             builder.RegisterType<GameUninstallRegistryService>().As<IGameUninstallRegistryService>().SingleInstance();
             builder.RegisterType<GameUninstallService>().As<IGameUninstallService>().SingleInstance();
             builder.RegisterType<RequirementDownloadService>().As<IRequirementDownloadService>().SingleInstance();

@@ -33,7 +33,7 @@ namespace ZalvoMex.Tests.Start
         {
             "PurpleBoxReceiver",          // IPurpleBoxService: Agent/PurpleBoxService is out
             "PurpleTalkHandler",          // IPurpleTalkReceiver: Agent/PurpleTalkReceiver is out
-            "GameUninstallController",    // IGameRequestService needs IIdentificationService (out)
+            "GameRequestService",         // IIdentificationService (out) is handed null: it is never called
             "GameStatusRefreshService",   // ISchedulingService: no interval is given anywhere
         };
 
