@@ -2,6 +2,7 @@ using System.Windows.Interactivity;
 using ZalvoMex.Models;
 using ReactiveUI;
 using System.Windows;
+using PurpleMenu = ZalvoMex.Models.PurpleMenuItem;
 
 namespace ZalvoMex.Behaviours
 {

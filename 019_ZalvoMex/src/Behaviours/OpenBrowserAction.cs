@@ -18,5 +18,25 @@ namespace ZalvoMex.Behaviours
         public static readonly DependencyProperty UriProperty = ReactivePropertyRegistry.Register<OpenBrowserAction, string>(x => x.Uri);
 
         public static readonly DependencyProperty NeedSsoProperty = ReactivePropertyRegistry.Register<OpenBrowserAction, bool>(x => x.NeedSso);
+
+        public string Uri
+        {
+            get => (string)GetValue(UriProperty);
+            set => SetValue(UriProperty, value);
+        }
+
+        public bool NeedSso
+        {
+            get => (bool)GetValue(NeedSsoProperty);
+            set => SetValue(NeedSsoProperty, value);
+        }
+
+        /// <summary>
+        /// Opens Uri in the user's default browser.
+        /// </summary>
+        protected override void Invoke(object parameter)
+        {
+            new Formula.Core.Browsers.DefaultBrowser().Open(Uri, System.Drawing.Rectangle.Empty, false, false);
+        }
     }
 }

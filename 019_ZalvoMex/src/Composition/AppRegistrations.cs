@@ -191,6 +191,8 @@ namespace ZalvoMex.Composition
             builder.RegisterType<SelfUpdateTaskHandler>().As<ISelfUpdateTaskHandler>();
             builder.RegisterType<SelfUpdateContext>().SingleInstance();
             builder.RegisterType<PurpleMinorUpdateService>().AsSelf().As<IPurpleUpdateCenterManager>().SingleInstance();
+            builder.RegisterType<SelfUpdateService>().As<ISelfUpdateService>().SingleInstance();
+            builder.RegisterType<SwitchSelfUpdateService>().As<ISwitchSelfUpdateService>().SingleInstance();
             builder.RegisterType<Services.Notifications.SystemPushMessageService>().As<Services.Notifications.ISystemPushMessageService>().SingleInstance();
             builder.RegisterType<DimmingNativeService>().As<IDimmingNativeService>().SingleInstance();
             builder.RegisterType<NotificationService>().As<INotificationService>().SingleInstance();

@@ -26,6 +26,72 @@ namespace ZalvoMex.Controls
         public TabControl()
         {
             InitializeComponent();
+            _navigateService = Locator.Current.GetService<INavigateService>();
+        }
+
+        public IEnumerable<ITabPageViewModel> ItemsSource
+        {
+            get => (IEnumerable<ITabPageViewModel>)GetValue(ItemsSourceProperty);
+            set => SetValue(ItemsSourceProperty, value);
+        }
+
+        public DataTemplate ItemTemplate
+        {
+            get => (DataTemplate)GetValue(ItemTemplateProperty);
+            set => SetValue(ItemTemplateProperty, value);
+        }
+
+        public Style ComboBoxStyle
+        {
+            get => (Style)GetValue(ComboBoxStyleProperty);
+            set => SetValue(ComboBoxStyleProperty, value);
+        }
+
+        public TabPageViewModel SelectedValue
+        {
+            get => (TabPageViewModel)GetValue(SelectedValueProperty);
+            set => SetValue(SelectedValueProperty, value);
+        }
+
+        public int SelectedIndex
+        {
+            get => (int)GetValue(SelectedIndexProperty);
+            set => SetValue(SelectedIndexProperty, value);
+        }
+
+        public DataTemplate ComboBoxItemTemplate
+        {
+            get => (DataTemplate)GetValue(ComboBoxItemTemplateProperty);
+            set => SetValue(ComboBoxItemTemplateProperty, value);
+        }
+
+        /// <summary>
+        /// New pages: the page at the current index becomes the selected one.
+        /// </summary>
+        private static void PagesSourcePropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var control = (TabControl)d;
+            control.SelectedValue = control.PageAt(control.SelectedIndex);
+        }
+
+        /// <summary>
+        /// A new index selects its page; a new selected page is navigated to.
+        /// </summary>
+        private static void PropertyChangedCallback(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var control = (TabControl)d;
+            if (e.Property == SelectedIndexProperty)
+            {
+                control.SelectedValue = control.PageAt((int)e.NewValue);
+                return;
+            }
+
+            control.NavigateTabPage();
+        }
+
+        private TabPageViewModel PageAt(int index)
+        {
+            return ItemsSource == null || index < 0 ? null : System.Linq.Enumerable.ElementAtOrDefault(ItemsSource, index) as TabPageViewModel;
         }
 
         /// <summary>

@@ -20,5 +20,11 @@ namespace ZalvoMex.Services
         /// Progress of a major update.
         /// </summary>
         private PurpleMajorUpdateContext _purpleMajorUpdateContext;
+
+        public SelfUpdateStatus MinorSelfUpdateStatus
+        {
+            get => _minorSelfUpdateStatus;
+            set => this.RaiseAndSetIfChanged(ref _minorSelfUpdateStatus, value);
+        }
     }
 }

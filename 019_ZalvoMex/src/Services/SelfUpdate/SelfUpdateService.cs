@@ -1,11 +1,15 @@
 using System;
 using System.Reactive;
+using System.Threading.Tasks;
+using Formula.Data.Launcher;
 using Formula.Data.Models;
+using Formula.Services.Log.Handlers;
 using ZalvoMex.Infrastructure;
 using ZalvoMex.Managers;
 using ZalvoMex.Models;
 using ZalvoMex.Models.GameUsers;
 using ZalvoMex.Services.Presenters;
+using ZalvoMex.Services.UpdateSystem;
 
 namespace ZalvoMex.Services.SelfUpdate
 {
@@ -23,5 +27,38 @@ namespace ZalvoMex.Services.SelfUpdate
         /// Used to schedule update checks and restarts.
         /// </summary>
         private readonly ISchedulingService _schedulingService;
+
+        /// <summary>
+        /// Only the minor update (through the updater) can run: the major one rests on the
+        /// launcher's major version, which the updater does not give.
+        /// </summary>
+        public SelfUpdateService(SelfUpdateContext selfUpdateContext, ILogHandler logHandler, IPurpleDataManager purpleDataManager,
+            IRoleOptionProvider roleOptionProvider, IUpdateInfoChecker updateInfoChecker, PurpleMinorUpdateService purpleMinorUpdateService,
+            LauncherAppConfig launcherAppConfig, IGamePlayMonitor gamePlayMonitor)
+            : base(selfUpdateContext, logHandler, purpleDataManager, roleOptionProvider, updateInfoChecker, purpleMinorUpdateService, launcherAppConfig)
+        {
+            _gamePlayMonitor = gamePlayMonitor;
+        }
+
+        /// <summary>
+        /// Runs the launcher's update unless its role turns self update off or a game is being
+        /// played; gives the update service that ran, or null.
+        /// </summary>
+        public async Task<IPurpleUpdateService> StartAsync()
+        {
+            if (RoleOptionProvider.GetNoSelfUpdate() || _gamePlayMonitor.IsAnyPlayingGame)
+                return null;
+            await RunPurpleUpdateAsync().ConfigureAwait(false);
+            return PurpleUpdateService;
+        }
+
+        public Task StopAsync() => PurpleUpdateService.StopAsync();
+
+        // The major version comes from UpdateInfoChecker.GetPurpleMajorVersionAsync: unsupported.
+        public Task<bool> HasMajorUpdateAsync() => throw new NotSupportedException();
+
+        public Task<bool> NeedsUpdateAsync() => CheckNeedsUpdateAsync();
+
+        public void Dispose() => DisposeSubscription();
     }
 }
