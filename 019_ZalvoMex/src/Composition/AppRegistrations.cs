@@ -193,6 +193,9 @@ namespace ZalvoMex.Composition
             builder.RegisterType<PurpleMinorUpdateService>().AsSelf().As<IPurpleUpdateCenterManager>().SingleInstance();
             builder.RegisterType<SelfUpdateService>().As<ISelfUpdateService>().SingleInstance();
             builder.RegisterType<SwitchSelfUpdateService>().As<ISwitchSelfUpdateService>().SingleInstance();
+            // DalsaNex.ini and UpdatedList.dat sit in the program's folder.
+            builder.Register(c => new DalsaNexManager(AppDomain.CurrentDomain.BaseDirectory, c.Resolve<ILogHandler>(), c.Resolve<IMaintenanceHandler>()))
+                .As<IDalsaNexManager>().SingleInstance();
             builder.RegisterType<Services.Notifications.SystemPushMessageService>().As<Services.Notifications.ISystemPushMessageService>().SingleInstance();
             builder.RegisterType<DimmingNativeService>().As<IDimmingNativeService>().SingleInstance();
             builder.RegisterType<NotificationService>().As<INotificationService>().SingleInstance();
