@@ -1,5 +1,5 @@
 // Stand-in for CefSharp.dll (CefSharp package, not served here): the browser and handler interfaces the
-// launcher's browser code implements or holds, and the load event arguments it raises. The engine itself
+// launcher's browser code implements or holds, and the load event argument types its handlers name. The engine itself
 // is not here; these declare what the code names, nothing more.
 using System;
 
@@ -21,25 +21,11 @@ namespace CefSharp
     public interface IResourceRequestHandler { }
     public interface ISchemeHandlerFactory { }
 
-    public class FrameLoadStartEventArgs : EventArgs
-    {
-        public FrameLoadStartEventArgs(string url) => Url = url;
+    /// <summary>Named only as a handler's type argument; nothing raises or reads it.</summary>
+    public class FrameLoadStartEventArgs : EventArgs { }
 
-        public string Url { get; }
-    }
-
-    public class FrameLoadEndEventArgs : EventArgs
-    {
-        public FrameLoadEndEventArgs(string url, int httpStatusCode)
-        {
-            Url = url;
-            HttpStatusCode = httpStatusCode;
-        }
-
-        public string Url { get; }
-
-        public int HttpStatusCode { get; }
-    }
+    /// <summary>Named only as a handler's type argument; nothing raises or reads it.</summary>
+    public class FrameLoadEndEventArgs : EventArgs { }
 }
 
 namespace CefSharp.Handler

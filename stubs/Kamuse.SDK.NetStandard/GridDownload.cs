@@ -91,7 +91,7 @@ namespace Kamuse.SDK.NetStandard
             if (!_initialized)
                 return eGDX_RESULT.GDX_RTN_FAIL;
             job = Interlocked.Increment(ref _lastJob);
-            Jobs[job] = new Job { Id = job, AccountName = accountName };
+            Jobs[job] = new Job { Id = job };
             return eGDX_RESULT.GDX_RTN_OK;
         }
 
@@ -242,7 +242,6 @@ namespace Kamuse.SDK.NetStandard
         private sealed class Job
         {
             public int Id;
-            public string AccountName;
             public bool ResumeAsk, Resume;
             public volatile bool Cancel;
             public Thread Worker;

@@ -14,8 +14,6 @@ namespace ReactiveUI
         public static readonly DependencyProperty ViewModelProperty = DependencyProperty.Register(
             nameof(ViewModel), typeof(TViewModel), typeof(ReactiveUserControl<TViewModel>), new PropertyMetadata(null));
 
-        public TViewModel BindingRoot => ViewModel;
-
         public TViewModel ViewModel
         {
             get => (TViewModel)GetValue(ViewModelProperty);

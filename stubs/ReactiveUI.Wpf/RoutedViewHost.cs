@@ -1,6 +1,6 @@
 // Stand-in for ReactiveUI.WPF's RoutedViewHost (ReactiveUI.WPF package, not served here): shows the view
-// for the current view model of a RoutingState, found through the view locator, or DefaultContent when
-// the navigation stack is empty.
+// for the current view model of a RoutingState, found through the view locator, or nothing when the
+// navigation stack is empty.
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -12,9 +12,6 @@ namespace ReactiveUI
         public static readonly DependencyProperty RouterProperty = DependencyProperty.Register(
             nameof(Router), typeof(RoutingState), typeof(RoutedViewHost), new PropertyMetadata(null, OnRouterChanged));
 
-        public static readonly DependencyProperty DefaultContentProperty = DependencyProperty.Register(
-            nameof(DefaultContent), typeof(object), typeof(RoutedViewHost), new PropertyMetadata(null));
-
         private IDisposable _routerSubscription;
 
         public RoutingState Router
@@ -22,16 +19,6 @@ namespace ReactiveUI
             get => (RoutingState)GetValue(RouterProperty);
             set => SetValue(RouterProperty, value);
         }
-
-        public object DefaultContent
-        {
-            get => GetValue(DefaultContentProperty);
-            set => SetValue(DefaultContentProperty, value);
-        }
-
-        public string ViewContract { get; set; }
-
-        public IViewLocator ViewLocator { get; set; }
 
         private static void OnRouterChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
@@ -44,11 +31,11 @@ namespace ReactiveUI
         {
             if (viewModel == null)
             {
-                Content = DefaultContent;
+                Content = null;
                 return;
             }
 
-            var view = (ViewLocator ?? ReactiveUI.ViewLocator.Current).ResolveView(viewModel, ViewContract)
+            var view = ViewLocator.Current.ResolveView(viewModel)
                        ?? throw new Exception($"Couldn't find view for '{viewModel}'.");
             view.ViewModel = viewModel;
             Content = view;

@@ -59,38 +59,16 @@ namespace System.Windows.Interactivity
         protected new T AssociatedObject => (T)base.AssociatedObject;
     }
 
+    /// <summary>An action a trigger runs; no trigger in the program attaches one, so only Invoke is declared.</summary>
     public abstract class TriggerAction : Animatable
     {
-        protected DependencyObject AssociatedObject { get; private set; }
-
-        public void Attach(DependencyObject dependencyObject)
-        {
-            AssociatedObject = dependencyObject;
-            OnAttached();
-        }
-
-        public void Detach()
-        {
-            OnDetaching();
-            AssociatedObject = null;
-        }
-
         protected abstract void Invoke(object parameter);
-
-        protected virtual void OnAttached()
-        {
-        }
-
-        protected virtual void OnDetaching()
-        {
-        }
 
         protected override Freezable CreateInstanceCore() => (Freezable)Activator.CreateInstance(GetType());
     }
 
     public abstract class TriggerAction<T> : TriggerAction where T : DependencyObject
     {
-        protected new T AssociatedObject => (T)base.AssociatedObject;
     }
 
     /// <summary>The behaviors of one element; each is attached to it when added and detached when removed.</summary>

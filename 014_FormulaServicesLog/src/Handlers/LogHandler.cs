@@ -145,7 +145,7 @@ namespace Formula.Services.Log.Handlers
         /// </summary>
         public void Flush()
         {
-            LogisService?.Flush();
+            LogisService.Flush();
             foreach (var logType in _logTypes.OfType<LogType>())
             {
                 GetService<ILogService>(logType)?.Flush();
@@ -154,7 +154,7 @@ namespace Formula.Services.Log.Handlers
 
         public void FlushWithSleep()
         {
-            LogisService?.Flush();
+            LogisService.Flush();
             foreach (var logType in _logTypes.OfType<LogType>())
             {
                 GetService<ILogService>(logType)?.FlushWithSleep();

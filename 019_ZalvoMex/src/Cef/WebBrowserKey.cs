@@ -20,8 +20,6 @@ namespace ZalvoMex.Cef
 
         public string Tag => _tag;
 
-        public bool IsMainWindowOwner => _isMainWindowOwner;
-
         public BrowserPlatform Platform => _platform;
 
         /// <summary>

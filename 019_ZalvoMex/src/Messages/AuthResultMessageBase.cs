@@ -19,8 +19,6 @@ namespace ZalvoMex.Messages
             this._error = error;
         }
 
-        public string AccountMarketName => this._accountMarketName;
-
         /// <summary>
         /// A result without an error is a success.
         /// </summary>

@@ -15,8 +15,6 @@ namespace ZalvoMex.Messages
             this.Error = error;
         }
 
-        public string ServiceType => this._serviceType;
-
         /// <summary>
         /// A result without an error is a success.
         /// </summary>

@@ -32,12 +32,6 @@ namespace ZalvoMex.PolicyValidator
             this._action = action;
         }
 
-        protected UserInfo UserInfo => this._userInfo;
-
-        protected ApiGate ApiGate => this._apiGate;
-
-        protected IGameConfig GameConfig => this._gameConfig;
-
         /// <summary>
         /// Runs this link's check; a failed policy ends the chain, otherwise the extra action runs
         /// when its condition holds and the next validator decides.

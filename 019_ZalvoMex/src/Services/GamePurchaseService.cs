@@ -23,7 +23,7 @@ namespace ZalvoMex.Services
         }
 
         /// <summary>
-        /// No purchase query of the platform is known here: no game is ever answered as purchased.
+        /// No purchase query of the platform is known here: these members are unsupported.
         /// </summary>
         public System.Threading.Tasks.Task<bool> GetIsPurchaseAsync(string gameId) => throw new System.NotSupportedException();
 

@@ -1,4 +1,5 @@
 using System;
+using Formula.Core.Helpers;
 using Formula.Domain;
 using Formula.Services.Log.Handlers;
 using Formula.Services.Platform.Data;
@@ -23,10 +24,6 @@ namespace ZalvoMex.Services
         /// Date part of the saved value, e.g. 20240105 is written as yyyyMMdd.
         /// </summary>
         private const string SpecialTooltipDateFormat = "yyyyMMdd";
-        /// <summary>
-        /// File storage key of the saved value.
-        /// </summary>
-        private const string SpecialTooltipKey = "SpecialTooltip";
 
         /// <summary>
         /// Format of the value stored when the tooltip is shown.
@@ -57,13 +54,13 @@ namespace ZalvoMex.Services
         public void UpdateSpecialTooltipInfo(SpecialTooltipContentInfo contentInfo)
         {
             var isShowable = contentInfo?.Property?.Show == true
-                && _fileStorageService.GetObjectOrDefaultValueSync<string>(SpecialTooltipKey, () => null) != GetSpecialTooltipValue(contentInfo);
+                && _fileStorageService.GetObjectOrDefaultValueSync<string>(FileStorageKeys.SpecialTooltipKey, () => null) != GetSpecialTooltipValue(contentInfo);
             ContentInfo = isShowable ? contentInfo : null;
         }
 
         public void SetSpecialTooltipVersionToLocal(SpecialTooltipContentInfo contentInfo)
         {
-            _fileStorageService.AddOrUpdateObjectSync(SpecialTooltipKey, GetSpecialTooltipValue(contentInfo));
+            _fileStorageService.AddOrUpdateObjectSync(FileStorageKeys.SpecialTooltipKey, GetSpecialTooltipValue(contentInfo));
         }
 
         public void Reset()

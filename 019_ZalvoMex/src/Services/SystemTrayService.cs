@@ -10,7 +10,6 @@ using ZalvoMex.Views;
 using System;
 using System.Drawing;
 using System.Reactive.Linq;
-using System.Resources;
 using System.Windows;
 
 
@@ -64,10 +63,9 @@ namespace ZalvoMex.Services
             if (_notify != null)
                 return;
 
-            var texts = new ResourceManager("Formula.Localization.Resources", typeof(Formula.Localization.AlternativeLocalization).Assembly);
             _notify = new System.Windows.Forms.NotifyIcon { Icon = _ico, ContextMenuStrip = new System.Windows.Forms.ContextMenuStrip() };
-            _notify.ContextMenuStrip.Items.Add(texts.GetString(PurpleOpenKey), null, (s, e) => Normalize());
-            _notify.ContextMenuStrip.Items.Add(texts.GetString(ShutdownKey), null, (s, e) => Application.Current.Shutdown());
+            _notify.ContextMenuStrip.Items.Add(ZalvoMex.Common.LocalizationEx.GetUiString(PurpleOpenKey, System.Globalization.CultureInfo.CurrentUICulture), null, (s, e) => Normalize());
+            _notify.ContextMenuStrip.Items.Add(ZalvoMex.Common.LocalizationEx.GetUiString(ShutdownKey, System.Globalization.CultureInfo.CurrentUICulture), null, (s, e) => Application.Current.Shutdown());
             _eventHandler = (s, e) => Normalize();
             _notify.DoubleClick += _eventHandler;
             SetTrayText();

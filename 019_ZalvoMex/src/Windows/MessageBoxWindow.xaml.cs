@@ -57,7 +57,7 @@ namespace ZalvoMex.Windows
         private void OnOutLinkClick(object sender, RoutedEventArgs e)
         {
             if (!string.IsNullOrEmpty(ViewModel?.OutLinkUri))
-                System.Diagnostics.Process.Start(ViewModel.OutLinkUri);
+                new Formula.Core.Browsers.DefaultBrowser().Open(ViewModel.OutLinkUri, System.Drawing.Rectangle.Empty, false, false);
         }
 
         /// <summary>

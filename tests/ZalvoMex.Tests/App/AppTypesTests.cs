@@ -40,8 +40,9 @@ namespace ZalvoMex.Tests.App
         public void Launcher_flags_reach_ExecutingOptions()
         {
             // AppCommandLine keeps the first parse for the process (the start tests own it), so the
-            // same parser is run here directly.
-            var options = new AppCommandLineHelper<ExecutingOptions>().Parse(new[]
+            // same parser is run here through a helper of its own.
+            var helper = new AppCommandLineHelper<ExecutingOptions>();
+            var options = helper.GetOptions(new[]
             {
                 "--auto-login", "np", "--account", "user@mail.example", "--restart-sign-in", "--uninstall",
                 "--service-network", "sandbox", "--account-company-code", "lamp", "--gpg",
@@ -55,6 +56,8 @@ namespace ZalvoMex.Tests.App
             Assert.Equal(CompanyCode.Lamp, options.AccountCompanyCode);
             Assert.True(options.LogGpg);
             Assert.False(options.IsClearCacheOption);
+            // The first parse is kept; later arguments are ignored.
+            Assert.Same(options, helper.GetOptions(new[] { "--account", "other" }));
         }
 
         [Fact]
@@ -99,24 +102,6 @@ namespace ZalvoMex.Tests.App
             Assert.Equal(2, log.Exceptions.Count);
             Assert.All(log.Exceptions, e => Assert.Same(error, e.Exception));
             new RxExceptionHandler(new ModernDependencyResolver()).OnNext(error);
-        }
-
-        [Fact]
-        public void Social_account_join_handler_needs_the_host_screen_registered()
-        {
-            Locator.CurrentMutable.UnregisterAll<IScreen>();
-            Assert.Throws<InvalidOperationException>(() => new SocialAccountJoinHandler(null, null, default(SocialAccountType)));
-
-            Locator.CurrentMutable.RegisterConstant<IScreen>(new HostScreen());
-            try
-            {
-                var handler = new SocialAccountJoinHandler(null, null, default(SocialAccountType));
-                Assert.Equal(default(SocialAccountType), handler.Type);
-            }
-            finally
-            {
-                Locator.CurrentMutable.UnregisterAll<IScreen>();
-            }
         }
 
         [Fact]
@@ -176,15 +161,6 @@ namespace ZalvoMex.Tests.App
         }
 
         [Fact]
-        public void Auth_result_is_a_success_until_an_error_is_set()
-        {
-            var result = new AuthResultMessageBase("np");
-            Assert.True(result.IsSuccess);
-            result.Error = "denied";
-            Assert.False(result.IsSuccess);
-        }
-
-        [Fact]
         public void Game_user_status_follows_the_real_time_dimmed_state()
         {
             var realTime = new RealTimeContext();
@@ -205,13 +181,6 @@ namespace ZalvoMex.Tests.App
             {
                 Locator.CurrentMutable.UnregisterAll<IRealTimeGamePlayContext>();
             }
-        }
-
-        [Fact]
-        public void Sub_user_account_rejects_a_missing_sub_user()
-        {
-            var error = Assert.Throws<ArgumentNullException>(() => new SubUserAccount(null));
-            Assert.Equal("subUser", error.ParamName);
         }
 
         [Fact]
@@ -238,18 +207,6 @@ namespace ZalvoMex.Tests.App
         }
 
         [Fact]
-        public void Alarm_setting_change_is_sent_to_the_talk_tool()
-        {
-            var sender = new TalkSender();
-            var handler = new UseAlarmChangedHandler(sender);
-
-            handler.Handle((object)true);
-            handler.Handle(false);
-
-            Assert.Equal(new[] { true, false }, sender.PushNotifyStates);
-        }
-
-        [Fact]
         public void Shared_memory_round_trips_where_the_system_has_it_and_logs_where_it_does_not()
         {
             var log = new RecordingLogHandler();
@@ -267,52 +224,6 @@ namespace ZalvoMex.Tests.App
                 }
                 Assert.False(handler.Write(new string('x', 6000), key));
             }
-        }
-
-        [Fact]
-        public void Auto_run_change_resolves_the_PurpleOn_service_once_and_sends_each_value()
-        {
-            var purpleOn = new PurpleOnService();
-            var resolved = 0;
-            var handler = new PurpleOnAutoRunChangedHandler(new Lazy<IPurpleOnService>(() => { resolved++; return purpleOn; }));
-            Assert.Equal(0, resolved);
-
-            handler.Handle((object)true);
-            handler.Handle(false);
-
-            Assert.Equal(1, resolved);
-            Assert.Equal(new[] { true, false }, purpleOn.AutoRuns);
-        }
-
-        private sealed class PurpleOnService : IPurpleOnService
-        {
-            public List<bool> AutoRuns { get; } = new List<bool>();
-
-            public void SendPurpleOnAutoRun(bool isPurpleOnAutoRun) => AutoRuns.Add(isPurpleOnAutoRun);
-            public bool IsConnected => false;
-            public void ProxyStart() => throw new NotSupportedException();
-            public void AgentStart() => throw new NotSupportedException();
-            public void AgentRestart() => throw new NotSupportedException();
-            public void ProgressChanged(string userId, string gameId, int progress, GameControlType gameControlType) => throw new NotSupportedException();
-            public void WriteSignInResult(PurpleRunStatus status) => throw new NotSupportedException();
-            public void WriteAlready() => throw new NotSupportedException();
-            public Task RefreshAgentStatusAsync() => throw new NotSupportedException();
-            public void SendGameResponse(GameControlRequest request, GameStateResult stateResult, PurpleOnResponseCode code, string logKey) => throw new NotSupportedException();
-            public void SendGameUpdateResponse(GameControlRequest request, GameStateResult stateResult, string logKey) => throw new NotSupportedException();
-            public void SendPurpleLanguage(string languageCode) => throw new NotSupportedException();
-            public void SupportPurpleOnGamesUpdated(IEnumerable<GamePods> beforeGames, IEnumerable<GamePods> currentGames) => throw new NotSupportedException();
-        }
-
-        private sealed class TalkSender : IPurpleTalkSender
-        {
-            public List<bool> PushNotifyStates { get; } = new List<bool>();
-
-            public void SetPushNotifyState(bool pushNotifyState) => PushNotifyStates.Add(pushNotifyState);
-            public void SetPushPosition(AlarmPosition alarmPosition) => throw new NotSupportedException();
-            public PurpleBoxCommonMessage GetPurpleTalkSettingCommonMessage(PurpleTalkSettingCommand purpleTalkSettingCommand) => throw new NotSupportedException();
-            public string GetCommonMessageString(object info) => throw new NotSupportedException();
-            public void SendToken(string token) => throw new NotSupportedException();
-            public void RunBenchmark(string appGroupCode) => throw new NotSupportedException();
         }
 
         [Fact]
@@ -368,11 +279,6 @@ namespace ZalvoMex.Tests.App
                 LastGameId = gameId;
                 return Dimmed;
             }
-        }
-
-        private sealed class HostScreen : IScreen
-        {
-            public RoutingState Router => null;
         }
 
         private sealed class FixedValidator : PolicyValidatorBase

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using CommandLine;
 using Formula.Core;
 using Formula.Core.Extensions;
 using Formula.Core.Helpers;
@@ -13,36 +12,6 @@ namespace ZalvoMex.Tests.Core
 {
     public class CoreHelperTests
     {
-        public enum Network { Live, Test }
-
-        // The launcher's switches, as CommandLineParser options.
-        public class LauncherOptions
-        {
-            [Option("service-network")] public Network ServiceNetwork { get; set; }
-            [Option("clear-cache")] public bool IsClearCacheOption { get; set; }
-            [Option("account")] public string Account { get; set; }
-        }
-
-        [Fact]
-        public void Command_line_is_parsed_case_insensitively_skipping_unknown_switches_and_cached()
-        {
-            var helper = new AppCommandLineHelper<LauncherOptions>();
-
-            var options = helper.GetOptions(new[] { "--service-network", "test", "--unknown", "--clear-cache", "--account", "a@b.c" });
-
-            Assert.Equal(Network.Test, options.ServiceNetwork);
-            Assert.True(options.IsClearCacheOption);
-            Assert.Equal("a@b.c", options.Account);
-            Assert.Same(options, helper.GetOptions(new[] { "--account", "other" }));
-        }
-
-        [Fact]
-        public void A_switch_with_a_bad_value_throws_the_parse_errors()
-        {
-            var error = Assert.Throws<AggregateException>(() => new AppCommandLineHelper<LauncherOptions>().Parse(new[] { "--service-network", "nowhere" }));
-            Assert.NotEmpty(error.InnerExceptions);
-        }
-
         [Fact]
         public async Task AsyncLock_admits_one_holder_and_a_second_dispose_does_not_release_twice()
         {

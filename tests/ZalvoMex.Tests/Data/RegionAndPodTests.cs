@@ -14,15 +14,6 @@ namespace ZalvoMex.Tests.Data
     public class RegionAndPodTests
     {
         [Fact]
-        public void Alternative_region_map_picks_the_fallback_set()
-        {
-            Assert.Equal("Russia", AlternativeLocalization.AlternativeRegionMap[ServiceRegionType.MOSCOW]);
-            Assert.Equal("NorthAmerica", AlternativeLocalization.AlternativeRegionMap[ServiceRegionType.WCS]);
-            Assert.False(AlternativeLocalization.AlternativeRegionMap.ContainsKey(ServiceRegionType.GNCTW));
-            Assert.Equal(33, AlternativeLocalization.AlternativeRegionMap.Count);
-        }
-
-        [Fact]
         public void Service_region_attributes_give_locale_country_and_company()
         {
             Assert.Equal(Locale.TW, ServiceRegionType.GNCTW.GetLocale());

@@ -17,6 +17,7 @@ using ZalvoMex.Services.Presenters;
 using ZalvoMex.Services.SignIn;
 using ZalvoMex.Tests.ViewCore;
 using Game = Formula.Data.Models.Game;
+using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.GameServices
 {
@@ -41,25 +42,13 @@ namespace ZalvoMex.Tests.GameServices
 
     public class GameStatusManagerTests
     {
-        private sealed class Monitor : IGamePlayMonitor
-        {
-            public readonly Dictionary<string, GamePlayingStatus> Statuses = new Dictionary<string, GamePlayingStatus>();
-            public GamePlayingStatus GetPlayingStatus(string gameId) => Statuses.TryGetValue(gameId, out var s) ? s : GamePlayingStatus.None;
-            public bool IsAnyPlayingGame => throw new NotImplementedException();
-            public ReadOnlyObservableCollection<PlayingGameUser> PlayingUsers => throw new NotImplementedException();
-            public event EventHandler<GameUserEventArgs> GameUserMonitoringStopped { add { } remove { } }
-            public Task StartAsync(double gracePeriodSecond, double intervalSecond) => throw new NotImplementedException();
-            public Task StopAsync() => throw new NotImplementedException();
-            public void Dispose() { }
-        }
-
         [Fact]
         public async Task Updates_wait_for_work_and_play_to_end_and_results_reach_the_game_and_its_users()
         {
             using (new NoDimming())
             {
                 var log = new RecordingLogHandler();
-                var monitor = new Monitor();
+                var monitor = new FakeGameMonitor();
                 var checker = new GameChecker(monitor, log, new PurpleDataManager(new Manager<Game>()), null, new GameUninstallRegistryService(), null);
                 var contexts = new ProgressContextManager(gameId => new UpdateStatusContext { GameId = gameId });
                 var provider = new GameUserProvider(null, log);

@@ -76,7 +76,7 @@ namespace ZalvoMex.Tests.LogBackends
                 AppInsights.EndpointAddress = server.BaseUri + "/v2/track";
                 Environment.SetEnvironmentVariable("AWS_ENDPOINT_URL_S3", server.BaseUri);
                 TimeoutProvider.SetTimeoutSeconds(10);
-                var logD = new LogDFactory(server.BaseUri, "device-1", "publisher-1", new CorePropertyHandler()).Create();
+                var logD = new LogDService(server.BaseUri, "device-1", "publisher-1", new CorePropertyHandler());
                 var logger = new Logger();
                 var logis = new Logis();
                 var config = new ErrorReportConfigInfo { BucketName = "reports", AccessKey = "AKIDTEST", SecretAccessKey = "secret", BucketRegion = "us-east-1" };

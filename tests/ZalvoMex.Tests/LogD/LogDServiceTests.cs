@@ -32,7 +32,7 @@ namespace ZalvoMex.Tests.LogD
             TimeoutProvider.SetTimeoutSeconds(10);
             using (var server = new LocalHttpServer(r => (200, "{}")))
             {
-                using (var service = new LogDFactory(server.BaseUri, "device-1", "publisher-1", properties).Create())
+                using (var service = new LogDService(server.BaseUri, "device-1", "publisher-1", properties))
                 {
                     await service.WriteLogAsync("KR", "user-1", EntityButtonType.TopMy, EntityActionType.Click, EntityPositionType.Empty);
                     properties.UserFlowSessionId = null;

@@ -32,14 +32,20 @@ namespace ZalvoMex.Tests.Platform2
         {
             var proxy = new Proxy();
             var service = new PurpleOnService(proxy, new RecordingLogHandler());
-            new PurpleOnAutoRunChangedHandler(new Lazy<IPurpleOnService>(() => service)).Handle(true);
+            var resolved = 0;
+            var handler = new PurpleOnAutoRunChangedHandler(new Lazy<IPurpleOnService>(() => { resolved++; return service; }));
+            Assert.Equal(0, resolved);
+            handler.Handle((object)true);
+            handler.Handle(false);
+            Assert.Equal(1, resolved);
             service.SendPurpleLanguage("ko-KR");
 
-            Assert.Equal(2, proxy.Sent.Count);
+            Assert.Equal(3, proxy.Sent.Count);
             Assert.All(proxy.Sent, x => Assert.Equal(MessageIdsToProxy.PurpleConfig, x.Id));
             var autoRun = (PurpleConfigResult)proxy.Sent[0].Data;
             Assert.Equal((PurpleConfigType.AutoRun, "1"), (autoRun.ConfigType, autoRun.PurpleOnAutoRun));
-            var language = (PurpleConfigResult)proxy.Sent[1].Data;
+            Assert.Equal("0", ((PurpleConfigResult)proxy.Sent[1].Data).PurpleOnAutoRun);
+            var language = (PurpleConfigResult)proxy.Sent[2].Data;
             Assert.Equal((PurpleConfigType.TextLang, "ko-KR"), (language.ConfigType, language.PurpleLanguage));
         }
     }

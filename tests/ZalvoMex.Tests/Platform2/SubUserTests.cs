@@ -74,7 +74,7 @@ namespace ZalvoMex.Tests.Platform2
             var cliGate = new CliGate(_log, JsonConvert.DeserializeObject<LauncherAppConfig>("{\"CliGate\":{\"Host\":\"127.0.0.1\",\"Port\":" + LocalHttpServer.FreePort() + "}}").CliGate, "app-1", "7", timeoutSeconds: 30);
             var ncClient = new NcClientFactory(null, _log).CreateNcClient(apiGate, cliGate);
             var subUsers = new SubUserInfoService(new UserInfoRepository(_log, null), _log);
-            var agent = new Agent();
+            var agent = new FakeAgent();
             var provider = new GameUserProvider(null, _log);
             GameUserContext context = null;
             var controller = new SubUserController(new Lazy<IGameUserContext>(() => context), null, null, new Lazy<ILanleDorAgentService>(() => agent),
@@ -92,37 +92,6 @@ namespace ZalvoMex.Tests.Platform2
             Assert.Equal(4, agent.Calls.Count);
             Assert.Equal(new[] { "+s1/L2M", "+s1/LM" }, agent.Calls.Take(2));
             Assert.Equal(new[] { "-s1/L2M", "-s1/LM" }, agent.Calls.Skip(2).OrderBy(x => x));
-        }
-
-        /// <summary>An agent that records the accounts it is given and taken.</summary>
-        private sealed class Agent : ILanleDorAgentService
-        {
-            public readonly List<string> Calls = new List<string>();
-            public Task<bool> AddAccountAsync(string userGuid, string gameId) { Calls.Add($"+{userGuid}/{gameId}"); return Task.FromResult(true); }
-            public Task<bool> RemoveAccountAsync(string userGuid, string gameId) { Calls.Add($"-{userGuid}/{gameId}"); return Task.FromResult(true); }
-            public bool IsConnected => true;
-            public bool UseInGameOverlay => false;
-            public event EventHandler<bool> UseInGameOverlayChanged { add { } remove { } }
-            public event EventHandler<EventArgs> Disconnected { add { } remove { } }
-            public Task<bool> SaveShortcutBossKeyAsync(string key) => throw new NotImplementedException();
-            public Task<bool> SendNotificationAsync(string gameCode, string message, bool useTts, string userGuid = null) => throw new NotImplementedException();
-            public Task<bool> SendPurpleBoxMessageAsync(string purpleBoxCode, PurpleBoxCommonMessage message) => throw new NotImplementedException();
-            public Task StartAgentAsync(MainUser mainUser, IDictionary<string, List<string>> gameUserIds) => throw new NotImplementedException();
-            public Task StopAgentAsync() => throw new NotImplementedException();
-            public Task ExitAgentAsync() => throw new NotImplementedException();
-            public Task<bool> CloseOneGameAsync(string gameId, string userId) => throw new NotImplementedException();
-            public Task<bool> CheckRunGameAnyAsync() => throw new NotImplementedException();
-            public Task<bool> CheckRunGameAsync(string gameId, string userGuid = null) => throw new NotImplementedException();
-            public void Cleanup() => throw new NotImplementedException();
-            public Task<bool> CheckUpdatingAsync(UpdateRequestParameter parameter) => throw new NotImplementedException();
-            public Task<ActionResult> StartUpdateAsync(UpdateStartRequestParameter parameter) => throw new NotImplementedException();
-            public Task<ActionResult> StopUpdateAsync(UpdateRequestParameter parameter) => throw new NotImplementedException();
-            public Task<ActionResult> RunPurpleBoxAsync(PurpleBoxParameter parameter) => throw new NotImplementedException();
-            public Task<bool> ClosePurpleBoxAsync() => throw new NotImplementedException();
-            public Task<bool> CheckRunPurpleBoxAsync(string purpleBoxCode) => throw new NotImplementedException();
-            public Task<bool> SendPurpleLanguageAsync(string language = null) => throw new NotImplementedException();
-            public Task<bool> SetControllerStateAsync(bool isEnableInputMapping) => throw new NotImplementedException();
-            public Task<bool> SetUseInGameOverlayAsync(bool useInGameOverlay) => throw new NotImplementedException();
         }
     }
 }

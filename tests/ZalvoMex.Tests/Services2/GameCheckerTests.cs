@@ -16,6 +16,7 @@ using ZalvoMex.Services.Game;
 using ZalvoMex.Services.Modules;
 using ZalvoMex.Services.SignIn;
 using ZalvoMex.Tests.ViewCore;
+using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.Services2
 {
@@ -41,49 +42,6 @@ namespace ZalvoMex.Tests.Services2
             public void CreateUninstallRegistry(string gameId) => throw new NotImplementedException();
         }
 
-        private sealed class Monitor : IGamePlayMonitor
-        {
-            public readonly Dictionary<string, GamePlayingStatus> Statuses = new Dictionary<string, GamePlayingStatus>();
-            public GamePlayingStatus GetPlayingStatus(string gameId) => Statuses.TryGetValue(gameId, out var s) ? s : GamePlayingStatus.None;
-            public bool IsAnyPlayingGame => Statuses.Count > 0;
-            public ReadOnlyObservableCollection<PlayingGameUser> PlayingUsers => throw new NotImplementedException();
-            public event EventHandler<GameUserEventArgs> GameUserMonitoringStopped { add { } remove { } }
-            public Task StartAsync(double gracePeriodSecond, double intervalSecond) => throw new NotImplementedException();
-            public Task StopAsync() => throw new NotImplementedException();
-            public void Dispose() { }
-        }
-
-        /// <summary>An agent that is connected and runs the games named.</summary>
-        private sealed class Agent : ILanleDorAgentService
-        {
-            public readonly HashSet<string> Running = new HashSet<string>();
-            public bool IsConnected => true;
-            public Task<bool> CheckRunGameAsync(string gameId, string userGuid = null) => Task.FromResult(Running.Contains(gameId));
-            public Task<bool> CheckRunGameAnyAsync() => Task.FromResult(Running.Count > 0);
-            public bool UseInGameOverlay => throw new NotImplementedException();
-            public event EventHandler<bool> UseInGameOverlayChanged { add { } remove { } }
-            public event EventHandler<EventArgs> Disconnected { add { } remove { } }
-            public Task<bool> AddAccountAsync(string userGuid, string gameId) => throw new NotImplementedException();
-            public Task<bool> RemoveAccountAsync(string userGuid, string gameId) => throw new NotImplementedException();
-            public Task<bool> SaveShortcutBossKeyAsync(string key) => throw new NotImplementedException();
-            public Task<bool> SendNotificationAsync(string gameCode, string message, bool useTts, string userGuid = null) => throw new NotImplementedException();
-            public Task<bool> SendPurpleBoxMessageAsync(string purpleBoxCode, PurpleBoxCommonMessage message) => throw new NotImplementedException();
-            public Task StartAgentAsync(MainUser mainUser, IDictionary<string, List<string>> gameUserIds) => throw new NotImplementedException();
-            public Task StopAgentAsync() => throw new NotImplementedException();
-            public Task ExitAgentAsync() => throw new NotImplementedException();
-            public Task<bool> CloseOneGameAsync(string gameId, string userId) => throw new NotImplementedException();
-            public void Cleanup() => throw new NotImplementedException();
-            public Task<bool> CheckUpdatingAsync(UpdateRequestParameter parameter) => throw new NotImplementedException();
-            public Task<ActionResult> StartUpdateAsync(UpdateStartRequestParameter parameter) => throw new NotImplementedException();
-            public Task<ActionResult> StopUpdateAsync(UpdateRequestParameter parameter) => throw new NotImplementedException();
-            public Task<ActionResult> RunPurpleBoxAsync(PurpleBoxParameter parameter) => throw new NotImplementedException();
-            public Task<bool> ClosePurpleBoxAsync() => throw new NotImplementedException();
-            public Task<bool> CheckRunPurpleBoxAsync(string purpleBoxCode) => throw new NotImplementedException();
-            public Task<bool> SendPurpleLanguageAsync(string language = null) => throw new NotImplementedException();
-            public Task<bool> SetControllerStateAsync(bool isEnableInputMapping) => throw new NotImplementedException();
-            public Task<bool> SetUseInGameOverlayAsync(bool useInGameOverlay) => throw new NotImplementedException();
-        }
-
         [Fact]
         public void A_game_is_installed_while_its_folder_exists_and_no_uninstall_runs()
         {
@@ -94,7 +52,7 @@ namespace ZalvoMex.Tests.Services2
                 data.Games["L2M"] = new Formula.Data.Models.Game { GameId = "L2M", InstallPath = folder };
                 data.Games["LM"] = new Formula.Data.Models.Game { GameId = "LM", InstallPath = Path.Combine(folder, "missing") };
                 var uninstalls = new Uninstalls();
-                var checker = new GameChecker(new Monitor(), new RecordingLogHandler(), data, new Agent(), uninstalls, null);
+                var checker = new GameChecker(new FakeGameMonitor(), new RecordingLogHandler(), data, new FakeAgent(), uninstalls, null);
 
                 Assert.True(checker.CheckInstallation(GamePods.L2M));
                 Assert.False(checker.CheckInstallation("LM"));
@@ -112,8 +70,8 @@ namespace ZalvoMex.Tests.Services2
         [Fact]
         public async Task A_game_the_monitor_does_not_watch_is_playing_when_the_agent_runs_it()
         {
-            var monitor = new Monitor();
-            var agent = new Agent();
+            var monitor = new FakeGameMonitor();
+            var agent = new FakeAgent();
             var checker = new GameChecker(monitor, new RecordingLogHandler(), new Data(), agent, new Uninstalls(), null);
 
             Assert.False(await checker.CheckAnyPlayingAsync());
