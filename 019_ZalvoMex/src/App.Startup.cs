@@ -28,10 +28,8 @@ namespace ZalvoMex
     public partial class App
     {
         private const string LogFileName = "Purple";
-        private const int TimeoutSeconds = 10;
 
-        private IFileStorageService _fileStorageService;
-        private LauncherAppConfig _launcherAppConfig;
+        private AppStart _start;
         private UnhandledExceptionHandler _unhandledExceptionHandler;
 
         /// <summary>
@@ -44,7 +42,8 @@ namespace ZalvoMex
             var version = Assembly.GetExecutingAssembly().GetName().Version.ToString();
 
             // Logging first: storage and configs are read only when a log needs them.
-            _logHandler = AppRegistrations.CreateLogHandler(() => _fileStorageService, () => _launcherAppConfig, () => new LogisService(), () => null, version);
+            _start = new AppStart(version);
+            _logHandler = _start.LogHandler;
             _unhandledExceptionHandler = new UnhandledExceptionHandler(_logHandler);
             AppDomain.CurrentDomain.UnhandledException += (s, args) => _unhandledExceptionHandler.Handle((Exception) args.ExceptionObject, "AppDomain");
             DispatcherUnhandledException += (s, args) =>
@@ -56,20 +55,8 @@ namespace ZalvoMex
 
             var options = AppCommandLine.GetOptions(e.Args);
             ConfigureLogFile(options.ServiceNetwork);
-            // The web services' timeout when they are given none.
-            TimeoutProvider.SetTimeoutSeconds(TimeoutSeconds);
 
-            var appConfigurationService = new AppConfigurationService(null, new Lazy<ILogHandler>(() => _logHandler));
-            var fileConfigurationService = new FileConfigurationService(_logHandler, version);
-            _launcherAppConfig = fileConfigurationService.LoadLauncherAppConfig(options.ServiceNetwork, new ServiceRegion());
-
-            var fileStorageService = new FileStorageService(_logHandler);
-            fileStorageService.OpenStorage(_launcherAppConfig.AppName);
-            _fileStorageService = fileStorageService;
-
-            var builder = new ContainerBuilder()
-                .RegisterServices(options, _logHandler, appConfigurationService, fileConfigurationService, _launcherAppConfig, _fileStorageService, typeof(App).Assembly)
-                .RegisterViews();
+            var builder = _start.Load(options, typeof(App).Assembly).RegisterViews();
             var resolver = new AutofacDependencyResolver(builder.Build());
             resolver.InitializeSplat();
             resolver.InitializeReactiveUI();
@@ -116,8 +103,7 @@ namespace ZalvoMex
 
             _isDisposed = true;
             (_container as IDisposable)?.Dispose();
-            _fileStorageService?.Dispose();
-            _logHandler?.Dispose();
+            _start?.Dispose();
             Log4NetHelper.FlushBuffers();
         }
     }

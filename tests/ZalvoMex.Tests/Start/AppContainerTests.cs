@@ -68,21 +68,12 @@ namespace ZalvoMex.Tests.Start
                     ["serviceNetworks"] = new JArray(new JObject { ["serviceNetwork"] = "RC", ["apiGate"] = gate })
                 }.ToString());
 
-                IFileStorageService storage = null;
-                Formula.Data.Launcher.LauncherAppConfig config = null;
-                var logHandler = AppRegistrations.CreateLogHandler(() => storage, () => config, () => new LogisService(), () => null, "1.0.0");
                 // AppCommandLine caches the first parse process-wide (other test classes parse first), so this
                 // test parses through a helper of its own, as AppCommandLine does.
                 var options = new AppCommandLineHelper<ExecutingOptions>().GetOptions(new[] { "--service-network", "RC" });
-                TimeoutProvider.SetTimeoutSeconds(10);
-                var appConfiguration = new AppConfigurationService(null, new Lazy<ILogHandler>(() => logHandler), _dir);
-                var fileConfiguration = new FileConfigurationService(logHandler, "1.0.0", configDirectory: _dir);
-                config = fileConfiguration.LoadLauncherAppConfig(options.ServiceNetwork, new ServiceRegion());
-                var fileStorage = new FileStorageService(logHandler);
-                fileStorage.OpenStorage(config.AppName);
-                storage = fileStorage;
-
-                var builder = new ContainerBuilder().RegisterServices(options, logHandler, appConfiguration, fileConfiguration, config, storage, typeof(AppContainerTests).Assembly);
+                var start = new AppStart("1.0.0", _dir);
+                var builder = start.Load(options, typeof(AppContainerTests).Assembly);
+                var storage = start.FileStorageService;
                 var recorder = new EventRecorder();
                 builder.RegisterInstance(recorder);
                 using (var container = builder.Build())
@@ -98,7 +89,7 @@ namespace ZalvoMex.Tests.Start
                     Assert.Equal(7, storage.GetObjectSync<int>("k"));
 
                     container.Resolve<IAppConfigurationService>().Save("k", "v");
-                    Assert.Equal("v", appConfiguration.Get("k"));
+                    Assert.Equal("v", new AppConfigurationService(null, null, _dir).Get("k"));
 
                     var contents = await container.Resolve<IContiApiService>().GetContentsAsync<JObject>("notice", "en");
                     Assert.Equal(5, (int) contents.Data["a"]);
@@ -118,7 +109,7 @@ namespace ZalvoMex.Tests.Start
                     Assert.True(SpinWait.SpinUntil(() => recorder.Seen.Contains("g1"), 5000));
                 }
 
-                fileStorage.Dispose();
+                start.Dispose();
             }
         }
     }

@@ -44,33 +44,22 @@ namespace ZalvoMex.Tests.Start
 
         private readonly string _dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "resolve-" + Guid.NewGuid().ToString("N"))).FullName;
         private readonly string _appName = "ZalvoMexResolve-" + Guid.NewGuid().ToString("N");
-        private readonly FileStorageService _storage;
+        private readonly AppStart _start;
         private readonly IContainer _container;
 
         public ContainerResolutionTests()
         {
             File.WriteAllText(Path.Combine(_dir, "LauncherAppConfig.json"),
                 "{\"appName\":\"" + _appName + "\",\"appId\":\"app-1\",\"serviceNetworks\":[{\"serviceNetwork\":\"RC\",\"apiGate\":{\"host\":\"http://127.0.0.1\",\"port\":65000}}]}");
-            IFileStorageService storage = null;
-            Formula.Data.Launcher.LauncherAppConfig config = null;
-            var logHandler = AppRegistrations.CreateLogHandler(() => storage, () => config, () => new LogisService(), () => null, "1.0.0");
             var options = new AppCommandLineHelper<ExecutingOptions>().GetOptions(new[] { "--service-network", "RC" });
-            TimeoutProvider.SetTimeoutSeconds(10);
-            var appConfiguration = new AppConfigurationService(null, new Lazy<ILogHandler>(() => logHandler), _dir);
-            var fileConfiguration = new FileConfigurationService(logHandler, "1.0.0", configDirectory: _dir);
-            config = fileConfiguration.LoadLauncherAppConfig(options.ServiceNetwork, new ServiceRegion());
-            _storage = new FileStorageService(logHandler);
-            _storage.OpenStorage(config.AppName);
-            storage = _storage;
-            _container = new ContainerBuilder()
-                .RegisterServices(options, logHandler, appConfiguration, fileConfiguration, config, storage, typeof(ContainerResolutionTests).Assembly)
-                .Build();
+            _start = new AppStart("1.0.0", _dir);
+            _container = _start.Load(options, typeof(ContainerResolutionTests).Assembly).Build();
         }
 
         public void Dispose()
         {
             _container.Dispose();
-            _storage.Dispose();
+            _start.Dispose();
             Directory.Delete(_dir, true);
             Directory.Delete(DirectoryHelper.GetLocalAppDataPath(_appName), true);
             Directory.Delete(DirectoryHelper.GetAppDataPath(_appName), true);
