@@ -33,6 +33,12 @@ namespace ZalvoMex
         [STAThread]
         public static void Main(string[] param)
         {
+            // A second start (the program again, or a nc-purple: link) hands its arguments to the
+            // launcher already running, and ends.
+            if (LauncherActivator.SendToRunningLauncher(param))
+            {
+                return;
+            }
             var app = new App();
 
             // Loads the resources and startup settings declared in App.xaml, so it must run before

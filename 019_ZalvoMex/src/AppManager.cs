@@ -48,5 +48,11 @@ namespace ZalvoMex
             _navigateService = navigateService;
             _restartSignInInfoService = restartSignInInfoService;
         }
+
+        /// <summary>
+        /// Acts on a start's arguments (a second start's, handed over) through a new activator.
+        /// </summary>
+        public void ActivateLauncher(System.Collections.Generic.IEnumerable<string> args)
+            => _launcherActivatorFactory.Create().Activate(args);
     }
 }

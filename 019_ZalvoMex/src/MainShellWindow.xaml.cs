@@ -12,6 +12,8 @@ namespace ZalvoMex
         public MainShellWindow()
         {
             InitializeComponent();
+            // Window messages (a second start's arguments among them) go to the launcher's handler.
+            Win32MessageHandler = (IWin32MessageHandler) Splat.Locator.Current.GetService(typeof(IWin32MessageHandler));
         }
 
         /// <summary>

@@ -157,6 +157,8 @@ namespace ZalvoMex.Composition
             builder.RegisterType<RequirementPackageService>().As<IRequirementPackageService>().SingleInstance();
             builder.RegisterType<ReservedInstallationService>().As<IReservedInstallationService>().SingleInstance();
             builder.RegisterType<LauncherActivatorFactory>().As<ILauncherActivatorFactory>().SingleInstance();
+            // Second start: the main window hands window messages to this handler.
+            builder.RegisterType<ReceiveMessageHandler>().As<Formula.View.Core.IWin32MessageHandler>().SingleInstance();
             builder.Register(c => new MainUserInfoService(c.Resolve<UserInfoRepository>(), c.Resolve<ILogHandler>(), launcherAppConfig.MultiAccountMaxCount))
                    .As<IMainUserInfoService>().SingleInstance();
             builder.RegisterType<MenuStorageService>().As<IMenuStorageService>().SingleInstance();

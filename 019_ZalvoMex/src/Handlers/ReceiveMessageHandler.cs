@@ -61,8 +61,8 @@ namespace ZalvoMex.Handlers {
         #region Methods --> Public
 
         /// <summary>
-        /// Every window message arrives here; only the launcher's own ones and WM_COPYDATA (an app
-        /// group code sent by a second start of the launcher) are acted on.
+        /// Every window message arrives here; only the launcher's own ones and WM_COPYDATA (the
+        /// arguments a second start of the launcher sends) are acted on.
         /// </summary>
         public void ReceiveMessage(Win32MessageCode messageCode, IntPtr wParam, IntPtr lParam) {
             switch (messageCode) {
@@ -83,11 +83,12 @@ namespace ZalvoMex.Handlers {
                     _systemTrayService.Normalize();
                     break;
                 case Win32MessageCode.WM_COPYDATA:
-                    string appGroupCode = ReadCopyData(lParam);
-                    _logHandler.WriteLog($"[{nameof(ReceiveMessage)}] {messageCode} {appGroupCode}");
+                    // A second start's arguments, one a line: the launcher comes to the front and acts on them.
+                    string arguments = ReadCopyData(lParam);
+                    _logHandler.WriteLog($"[{nameof(ReceiveMessage)}] {messageCode} {arguments}");
                     _systemTrayService.Normalize();
-                    if (!string.IsNullOrEmpty(appGroupCode) && appGroupCode != AppGroupCodeAll) {
-                        _navigationViewContext.SetCurrentMenu(appGroupCode);
+                    if (!string.IsNullOrEmpty(arguments)) {
+                        _appManager.ActivateLauncher(arguments.Split('\n'));
                     }
                     break;
             }
@@ -98,7 +99,8 @@ namespace ZalvoMex.Handlers {
         #region Methods --> Private
 
         /// <summary>
-        /// Reads the Unicode text of the COPYDATASTRUCT that lParam points to.
+        /// Reads the text of the COPYDATASTRUCT that lParam points to: ANSI, null-terminated, as
+        /// Win32Helper.SendMessage writes it.
         /// </summary>
         private static string ReadCopyData(IntPtr lParam) {
             if (lParam == IntPtr.Zero) {
@@ -108,7 +110,7 @@ namespace ZalvoMex.Handlers {
             if (copyData.lpData == IntPtr.Zero || copyData.cbData <= 0) {
                 return null;
             }
-            return Marshal.PtrToStringUni(copyData.lpData, copyData.cbData / 2).TrimEnd('\0');
+            return Marshal.PtrToStringAnsi(copyData.lpData);
         }
 
         #endregion

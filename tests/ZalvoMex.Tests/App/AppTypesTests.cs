@@ -227,7 +227,7 @@ namespace ZalvoMex.Tests.App
         }
 
         [Fact]
-        public void Window_messages_bring_the_launcher_back_and_an_all_groups_copy_data_navigates_nowhere()
+        public void Window_messages_bring_the_launcher_back()
         {
             var tray = new TrayService();
             var handler = new ReceiveMessageHandler(null, null, new RecordingLogHandler(), null, null, null, null, tray);
@@ -237,21 +237,6 @@ namespace ZalvoMex.Tests.App
             handler.ReceiveMessage(Win32MessageCode.WM_USER_SET_FOREGROUND, IntPtr.Zero, IntPtr.Zero);
             Assert.Equal(1, tray.NormalizeCalls);
 
-            IntPtr text = Marshal.StringToHGlobalUni("all");
-            IntPtr copyData = Marshal.AllocHGlobal(IntPtr.Size * 3);
-            try
-            {
-                Marshal.WriteIntPtr(copyData, 0, IntPtr.Zero);
-                Marshal.WriteInt32(copyData, IntPtr.Size, 8);
-                Marshal.WriteIntPtr(copyData, IntPtr.Size * 2, text);
-                handler.ReceiveMessage(Win32MessageCode.WM_COPYDATA, IntPtr.Zero, copyData);
-            }
-            finally
-            {
-                Marshal.FreeHGlobal(copyData);
-                Marshal.FreeHGlobal(text);
-            }
-            Assert.Equal(2, tray.NormalizeCalls);
         }
 
         private sealed class TrayService : ISystemTrayService

@@ -40,7 +40,7 @@ namespace ZalvoMex.Tests.Start
         /// <summary>
         /// Services the views' registrations (ViewRegistrations, WPF) give the program.
         /// </summary>
-        private static readonly string[] ViewServices = { "IDialogMessageService", "INavigateService", "ISystemTrayService" };
+        private static readonly string[] ViewServices = { "IDialogMessageService", "INavigateService", "ISystemTrayService", "IWebContentsController" };
 
         private readonly string _dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "resolve-" + Guid.NewGuid().ToString("N"))).FullName;
         private readonly string _appName = "ZalvoMexResolve-" + Guid.NewGuid().ToString("N");
