@@ -212,6 +212,8 @@ namespace ZalvoMex.Composition
             builder.RegisterType<RegionSettingService>().As<IRegionSettingService>().SingleInstance();
             builder.RegisterType<NcContentService>().As<INcContentService>().SingleInstance();
             builder.RegisterType<AdvertisementService>().As<IAdvertisementService>().SingleInstance();
+            // Terms and EULA: the game's EULA file from the content service.
+            builder.RegisterType<TermsFileManager>().As<ITermsFileManager>().SingleInstance();
             builder.RegisterType<PromotionService>().As<IPromotionService>().SingleInstance();
             // One update status context per game, made on first ask, with the progress context its jobs show.
             builder.Register(c => new ProgressContextManager(gameId => new UpdateStatusContext { GameId = gameId, ProgressContext = new ProgressContext() }))

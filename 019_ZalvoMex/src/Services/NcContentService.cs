@@ -54,6 +54,11 @@ namespace ZalvoMex.Services
 
         public Task<FrontBannerConfig> GetFrontBannerConfigAsync() => GetContentsAsync<FrontBannerConfig>(_launcherConfigUriInfo?.BannerConfigUriInfo?.FrontBannerUri);
 
+        /// <summary>
+        /// The games' EULA files (which app groups each covers, where it downloads from).
+        /// </summary>
+        public async Task<IEnumerable<EulaInfo>> GetEulaInfoAsync() => await GetContentsAsync<List<EulaInfo>>(_launcherConfigUriInfo?.PurpleEulaInfoUri);
+
         public Task<RecommendGamePodConfig> GetRecommendGamePodConfigAsync() => GetContentsAsync<RecommendGamePodConfig>(_launcherConfigUriInfo?.PurpleRecommendGameUri);
 
         /// <summary>
@@ -92,7 +97,6 @@ namespace ZalvoMex.Services
 
         public Task<Dictionary<GamePods, Dictionary<Locale, Locale>>> GetGameRegionSettingAsync() => throw new NotSupportedException();
 
-        public Task<IEnumerable<EulaInfo>> GetEulaInfoAsync() => throw new NotSupportedException();
 
         public Task<TopBannerItem> GetTopBannerItemAsync() => throw new NotSupportedException();
 

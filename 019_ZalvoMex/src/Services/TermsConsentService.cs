@@ -3,8 +3,14 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Formula.Domain;
 using Formula.Services.Log.Handlers;
+using GetAppConsentResponse = Formula.Services.Platform.Data.GetAppConsentResponse;
+using UpdateAppConsentResponse = Formula.Services.Platform.Data.UpdateAppConsentResponse;
+using AppConsentRequestBody = Formula.Services.Platform.Data.AppConsentRequestBody;
 using Formula.Services.Platform.Services;
+using Formula.View.Core;
+using Splat;
 using ZalvoMex.Services.SignIn;
+using ZalvoMex.ViewModels;
 
 namespace ZalvoMex.Services
 {
@@ -13,6 +19,11 @@ namespace ZalvoMex.Services
     /// </summary>
     public class TermsConsentService : ITermsConsentService
     {
+        /// <summary>
+        /// The user's consent to an app group's terms: read (whether it is required) and given.
+        /// </summary>
+        private const string AppConsentUri = "/purple/v1.0/me/app_consents/{0}";
+
         private readonly ApiGate _apiGate;
 
         public TermsConsentService(ApiGate apiGate)
@@ -20,9 +31,30 @@ namespace ZalvoMex.Services
             _apiGate = apiGate;
         }
 
-        public Task ShowTermsIfNeedAsync(IPurpleUser user, TermsType termsType, string appGroupCode, Action confirmHandler = null, Action cancelHandler = null, Action passHandler = null) =>
-            throw new NotSupportedException();
+        /// <summary>
+        /// When the app group's terms need the user's consent, the EULA opens over the window
+        /// (its accept gives confirmHandler, its close cancelHandler); else passHandler runs.
+        /// </summary>
+        public async Task ShowTermsIfNeedAsync(IPurpleUser user, TermsType termsType, string appGroupCode, Action confirmHandler = null, Action cancelHandler = null, Action passHandler = null)
+        {
+            var consent = await _apiGate.GetAsync<GetAppConsentResponse>(string.Format(AppConsentUri, appGroupCode)).ConfigureAwait(false);
+            if (consent?.Required != true)
+            {
+                passHandler?.Invoke();
+                return;
+            }
+            Locator.Current.GetService<INavigateService>().NavigateAdorner<GameEulaViewModel>(
+                viewModel => _ = viewModel.InitializeAsync(user, termsType, appGroupCode, null, confirmHandler, cancelHandler));
+        }
 
-        public Task<bool> UpdateConsentAsync(string appGroupCode, IEnumerable<string> targetTermsIds) => throw new NotSupportedException();
+        /// <summary>
+        /// Records the consent to the terms given; true once the gate says when it was given.
+        /// </summary>
+        public async Task<bool> UpdateConsentAsync(string appGroupCode, IEnumerable<string> targetTermsIds)
+        {
+            var response = await _apiGate.PutAsync<UpdateAppConsentResponse>(string.Format(AppConsentUri, appGroupCode), new AppConsentRequestBody { TermIds = targetTermsIds })
+                                         .ConfigureAwait(false);
+            return response != null && response.Consented != DateTime.MinValue;
+        }
     }
 }
