@@ -8,7 +8,32 @@ namespace CefSharp.WinForms
     {
         public string Address { get; private set; }
 
-        /// <summary>Takes the address; nothing is fetched.</summary>
-        public void Load(string url) => Address = url;
+        private readonly System.Collections.Generic.Stack<string> _back = new System.Collections.Generic.Stack<string>();
+        private readonly System.Collections.Generic.Stack<string> _forward = new System.Collections.Generic.Stack<string>();
+
+        /// <summary>Takes the address (the one before is kept to go back to); nothing is fetched.</summary>
+        public void Load(string url)
+        {
+            if (Address != null)
+                _back.Push(Address);
+            _forward.Clear();
+            Address = url;
+        }
+
+        public void Back()
+        {
+            if (_back.Count == 0)
+                return;
+            _forward.Push(Address);
+            Address = _back.Pop();
+        }
+
+        public void Forward()
+        {
+            if (_forward.Count == 0)
+                return;
+            _back.Push(Address);
+            Address = _forward.Pop();
+        }
     }
 }

@@ -16,8 +16,33 @@ namespace CefSharp.Wpf
             set => SetValue(AddressProperty, value);
         }
 
-        /// <summary>Takes the address; nothing is fetched.</summary>
-        public void Load(string url) => Address = url;
+        private readonly System.Collections.Generic.Stack<string> _back = new System.Collections.Generic.Stack<string>();
+        private readonly System.Collections.Generic.Stack<string> _forward = new System.Collections.Generic.Stack<string>();
+
+        /// <summary>Takes the address (the one before is kept to go back to); nothing is fetched.</summary>
+        public void Load(string url)
+        {
+            if (Address != null)
+                _back.Push(Address);
+            _forward.Clear();
+            Address = url;
+        }
+
+        public void Back()
+        {
+            if (_back.Count == 0)
+                return;
+            _forward.Push(Address);
+            Address = _back.Pop();
+        }
+
+        public void Forward()
+        {
+            if (_forward.Count == 0)
+                return;
+            _back.Push(Address);
+            Address = _forward.Pop();
+        }
 
         public void Dispose()
         {

@@ -10,6 +10,12 @@ namespace CefSharp
     {
         /// <summary>Goes to the address.</summary>
         void Load(string url);
+
+        /// <summary>Goes back to the address before, if there is one.</summary>
+        void Back();
+
+        /// <summary>Goes forward to the address gone back from, if there is one.</summary>
+        void Forward();
     }
 
     public interface ILifeSpanHandler { }

@@ -47,6 +47,11 @@ namespace ZalvoMex.Cef
         }
 
         /// <summary>
+        /// Runs the action on the browser (made if it is not yet).
+        /// </summary>
+        public void Configure(Action<IWebBrowser> configAction) => ConfigureCore(configAction);
+
+        /// <summary>
         /// Each platform subclass builds its own browser control.
         /// </summary>
         protected abstract IWebBrowser CreateBrowser();

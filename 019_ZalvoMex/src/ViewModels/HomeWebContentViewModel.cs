@@ -22,6 +22,26 @@ namespace ZalvoMex.ViewModels
         private readonly ChromiumWebBrowserManager _chromiumWebBrowserManager;
         private string _browserName;
 
+        public HomeWebContentViewModel(IWebContentsController webContentsController, ChromiumWebBrowserManager chromiumWebBrowserManager)
+        {
+            _webContentsController = webContentsController;
+            _chromiumWebBrowserManager = chromiumWebBrowserManager;
+        }
+
+        public string HomeUri => _homeUri;
+
+        /// <summary>
+        /// Shows the named browser (the home one when none is named), which goes to the home
+        /// address and keeps it as its home.
+        /// </summary>
+        public void Initialize(string browserName, string homeUri)
+        {
+            _browserName = browserName;
+            _homeUri = homeUri;
+            _webContentsController.SetDefaultHomeUri(BrowserName, homeUri);
+            _webContentsController.Navigate(BrowserName, homeUri);
+        }
+
         /// <summary>
         /// The browser this view shows: the one named for it, else the home browser.
         /// </summary>

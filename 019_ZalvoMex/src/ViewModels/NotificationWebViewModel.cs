@@ -20,5 +20,10 @@ namespace ZalvoMex.ViewModels
         /// The notification page is shown in the popup browser.
         /// </summary>
         public override string BrowserName => BrowserContextName.Popup;
+
+        /// <summary>
+        /// Shows the notification page: the popup browser readied again on its page.
+        /// </summary>
+        public void Show() => _webContentsController.Reload(BrowserName);
     }
 }

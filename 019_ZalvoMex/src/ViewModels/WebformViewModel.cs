@@ -41,5 +41,56 @@ namespace ZalvoMex.ViewModels
         /// Takes the window's CancelEventArgs, so closing can be cancelled.
         /// </summary>
         private readonly ReactiveCommand<CancelEventArgs, Unit> _closingCommand;
+
+        public WebformViewModel(ChromiumWebBrowserManager chromiumWebBrowserManager, ILogHandler logHandler, IWebContentsController webContentsController)
+        {
+            _chromiumWebBrowserManager = chromiumWebBrowserManager;
+            _logHandler = logHandler;
+            _webContentsController = webContentsController;
+            _minWidth = DefaultMinWidth;
+            _minHeight = DefaultMinHeight;
+            // Closing the window leaves its browser on a blank page.
+            _closingCommand = ReactiveCommand.Create<CancelEventArgs>(_ =>
+            {
+                _webContentsController.ClosePopup(BrowserContextName.Popup, _viewId);
+                Address = AboutBlank;
+            });
+        }
+
+        public ReactiveCommand<CancelEventArgs, Unit> ClosingCommand => _closingCommand;
+
+        public string Address
+        {
+            get => _address;
+            set => this.RaiseAndSetIfChanged(ref _address, value);
+        }
+
+        public string ViewId => _viewId;
+
+        public double MinWidth
+        {
+            get => _minWidth;
+            set => this.RaiseAndSetIfChanged(ref _minWidth, value);
+        }
+
+        public double MinHeight
+        {
+            get => _minHeight;
+            set => this.RaiseAndSetIfChanged(ref _minHeight, value);
+        }
+
+        /// <summary>
+        /// The page opens in a popup browser of the view's id, at least the size given (300 by 300
+        /// when none is).
+        /// </summary>
+        public void Initialize(string viewId, Uri targetUri, int minWidth = 0, int minHeight = 0)
+        {
+            _viewId = viewId;
+            _targetUri = targetUri;
+            MinWidth = minWidth > 0 ? minWidth : DefaultMinWidth;
+            MinHeight = minHeight > 0 ? minHeight : DefaultMinHeight;
+            Address = targetUri?.ToString() ?? AboutBlank;
+            _webContentsController.OpenPopup(BrowserContextName.Popup, Address, viewId, (int)MinWidth, (int)MinHeight);
+        }
     }
 }

@@ -41,12 +41,12 @@ namespace ZalvoMex.Tests.OtherScreens
             var options = new AppCommandLineHelper<ExecutingOptions>().GetOptions(new[] { "--service-network", "RC" });
             _start = new AppStart("1.0.0", _dir);
             var builder = _start.Load(options, typeof(ScreensStart).Assembly);
-            // INavigateService names WPF types in its members, so Mono can make no stand-in of it:
-            // what needs it is handed none.
+            // INavigateService names WPF types in its members and the browser manager makes WPF
+            // browsers, so Mono can make no stand-in of them: what needs them is handed none.
             builder.ComponentRegistryBuilder.Registered += (s, e) => e.ComponentRegistration.PipelineBuilding += (s2, pipeline) =>
                 pipeline.Use(PipelinePhase.ParameterSelection, (context, next) =>
                 {
-                    context.ChangeParameters(context.Parameters.Concat(new[] { TypedParameter.From<INavigateService>(null) }));
+                    context.ChangeParameters(context.Parameters.Concat(new[] { TypedParameter.From<INavigateService>(null), TypedParameter.From<ZalvoMex.Cef.ChromiumWebBrowserManager>(null) }));
                     next(context);
                 });
             // The state-event handlers of this test assembly hand what they hear to a recorder.

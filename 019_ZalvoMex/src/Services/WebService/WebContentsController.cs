@@ -30,6 +30,10 @@ namespace ZalvoMex.Services.WebService
 	{
         private const string UserAgentRegionElratro = "region_elratro";
 		/// <summary>
+		/// The page a closed popup's browser is left on.
+		/// </summary>
+		private const string AboutBlank = "about:blank";
+		/// <summary>
 		/// Seconds to wait for a browser before treating it as failed.
 		/// </summary>
 		private const int WebBrowserTimeoutSeconds = 20;
@@ -105,30 +109,63 @@ namespace ZalvoMex.Services.WebService
 
 		public void SetWebInterfaceLoaded() => WebInterfaceLoaded?.Invoke(this, EventArgs.Empty);
 
+		/// <summary>
+		/// Readies the browser again on the host address given, else its own.
+		/// </summary>
 		public void Reload(string browserContextName, string hostUri = null, bool needRefresh = true, bool needErrorAction = true, [CallerMemberName] string methodName = null)
-			=> throw new NotSupportedException();
+		{
+			_logHandler?.WriteLog($"[{nameof(Reload)}] {browserContextName} {hostUri} ({methodName})");
+			_ = _webContentsLoader.InitializeAsync(browserContextName, needRefresh, hostUri);
+		}
 
-		public System.Threading.Tasks.Task LoadAsync(string browserContextName, string uri) => throw new NotSupportedException();
+		public System.Threading.Tasks.Task LoadAsync(string browserContextName, string uri) => _webContentsLoader.LoadAsync(browserContextName, uri);
 
-		public void InitializeAllBrowser() => throw new NotSupportedException();
+		/// <summary>
+		/// The home and popup browsers, each on its page.
+		/// </summary>
+		public void InitializeAllBrowser()
+		{
+			foreach (var browserContextName in new[] { BrowserContextName.Home, BrowserContextName.Popup })
+				_ = _webContentsLoader.InitializeAsync(browserContextName, false);
+		}
 
 		public void RegisterJavascriptObjectRepositories(string browserContextName) => throw new NotSupportedException();
 
-		public void NavigateToMenuOrDefault(string browserContextName, string uri, string menuId) => throw new NotSupportedException();
+		/// <summary>
+		/// A menu named opens as the current menu; else the browser goes to the address.
+		/// </summary>
+		public void NavigateToMenuOrDefault(string browserContextName, string uri, string menuId)
+		{
+			if (!string.IsNullOrEmpty(menuId))
+				_navigationViewContext.SetCurrentMenu(menuId);
+			else
+				Navigate(browserContextName, uri);
+		}
 
-		public void OnAddressChanged(WebBrowserKey webBrowserKey, string uri) => throw new NotSupportedException();
+		public void OnAddressChanged(WebBrowserKey webBrowserKey, string uri) => _logHandler?.WriteLog($"[{nameof(OnAddressChanged)}] {webBrowserKey?.Tag}: {uri}");
 
 		public bool GetIsBrowserInitialized(string browserContextName) => throw new NotSupportedException();
 
-		public void Refresh(string browserContextName, bool needErrorAction = false) => throw new NotSupportedException();
+		/// <summary>
+		/// Loads the browser's own address again.
+		/// </summary>
+		public void Refresh(string browserContextName, bool needErrorAction = false) => _ = _webContentsLoader.LoadAsync(browserContextName);
 
-		public void Back(string browserContextName) => throw new NotSupportedException();
+		public void Back(string browserContextName) => _ = _webContentsLoader.InitializeAsync(browserContextName, false, null, browser => browser.Back());
 
-		public void Forward(string browserContextName) => throw new NotSupportedException();
+		public void Forward(string browserContextName) => _ = _webContentsLoader.InitializeAsync(browserContextName, false, null, browser => browser.Forward());
 
-		public void ClosePopup(string browserContextName, string popupName) => throw new NotSupportedException();
+		/// <summary>
+		/// A popup is a browser of its own name, on the address given until it is closed (then on
+		/// a blank page).
+		/// </summary>
+		public void ClosePopup(string browserContextName, string popupName) => _ = _webContentsLoader.LoadAsync(popupName, AboutBlank);
 
-		public void OpenPopup(string browserContextName, string url, string popupName, int width, int height) => throw new NotSupportedException();
+		public void OpenPopup(string browserContextName, string url, string popupName, int width, int height)
+		{
+			_logHandler?.WriteLog($"[{nameof(OpenPopup)}] {browserContextName} {popupName} {width}x{height}");
+			_ = _webContentsLoader.InitializeAsync(popupName, true, url);
+		}
 
 		public bool IsHomeContentError() => throw new NotSupportedException();
 

@@ -22,8 +22,25 @@ namespace ZalvoMex.Services.WebService
             _webContentsProvider = webContentsProvider;
         }
 
+        /// <summary>
+        /// Readies the named browser on the address given, else its own, else its content from
+        /// the web host (the notification page for the popup browser, the main page for the
+        /// others); it loads when a refresh is asked or the address is new.
+        /// </summary>
         public Task<bool> InitializeAsync(string browserContextName, bool needRefresh = true, string uri = null, Action<IWebBrowser> configureBeforeLoad = null)
-            => throw new NotSupportedException();
+        {
+            var context = _chromiumWebBrowserManager.GetOrAddBrowserContext(browserContextName);
+            var address = uri ?? context.Address
+                          ?? _webContentsProvider.GetUri(browserContextName == ZalvoMex.Core.Enums.BrowserContextName.Popup ? WebContentsProvider.Notification : WebContentsProvider.Main);
+            if (configureBeforeLoad != null)
+                context.Configure(configureBeforeLoad);
+            if (needRefresh || address != context.Address)
+            {
+                _logHandler?.WriteLog($"[{nameof(WebContentsLoader)}] {browserContextName}: {address}");
+                context.Load(address);
+            }
+            return Task.FromResult(true);
+        }
 
         /// <summary>
         /// Loads the address into the named browser; without one, the browser's own (its home).

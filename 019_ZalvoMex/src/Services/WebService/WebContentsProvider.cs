@@ -1,5 +1,6 @@
 using CefSharp;
 using System.Windows;
+using Formula.Data.Launcher;
 using Formula.Services.Log.Handlers;
 
 namespace ZalvoMex.Services.WebService
@@ -26,5 +27,17 @@ namespace ZalvoMex.Services.WebService
         #endregion
 
         private readonly ILogHandler _logHandler;
+        private readonly LauncherAppConfig _launcherAppConfig;
+
+        public WebContentsProvider(ILogHandler logHandler, LauncherAppConfig launcherAppConfig)
+        {
+            _logHandler = logHandler;
+            _launcherAppConfig = launcherAppConfig;
+        }
+
+        /// <summary>
+        /// The content's address: its id appended to the web host (the config's home domain).
+        /// </summary>
+        public string GetUri(string contentId) => _launcherAppConfig.HomeDomainUri?.TrimEnd('/') + contentId;
 	}
 }
