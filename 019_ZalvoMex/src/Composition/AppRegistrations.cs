@@ -214,6 +214,8 @@ namespace ZalvoMex.Composition
             builder.RegisterType<AdvertisementService>().As<IAdvertisementService>().SingleInstance();
             // Terms and EULA: the game's EULA file from the content service.
             builder.RegisterType<TermsFileManager>().As<ITermsFileManager>().SingleInstance();
+            // The controller settings' game pads (002).
+            builder.RegisterType<GamePadService>().As<IGamePadService>().SingleInstance();
             builder.RegisterType<PromotionService>().As<IPromotionService>().SingleInstance();
             // One update status context per game, made on first ask, with the progress context its jobs show.
             builder.Register(c => new ProgressContextManager(gameId => new UpdateStatusContext { GameId = gameId, ProgressContext = new ProgressContext() }))

@@ -38,5 +38,17 @@ namespace ZalvoMex.Models
         private bool _isDualShock;
         private GamePadBatteryStatus _gamePadBatteryStatus;
         private GamePadConnectionStatus _gamePadConnectionStatus;
+
+        public int GamePadOrder
+        {
+            get => _gamePadOrder;
+            set => this.RaiseAndSetIfChanged(ref _gamePadOrder, value);
+        }
+
+        public bool IsConnected
+        {
+            get => _isConnected;
+            set => this.RaiseAndSetIfChanged(ref _isConnected, value);
+        }
     }
 }
