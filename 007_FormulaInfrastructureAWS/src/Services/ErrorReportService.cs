@@ -46,6 +46,13 @@ namespace Formula.Infrastructure.AWS.Services
                 Timeout = TimeSpan.FromSeconds(TimeoutInterval),
                 ReadWriteTimeout = TimeSpan.FromSeconds(ReadWriteTimeout)
             };
+            if (!string.IsNullOrEmpty(this._errorReportConfigInfo.ServiceUrl))
+            {
+                // The service address takes the region endpoint's place; requests are still signed for the bucket region.
+                this._amazonS3Config.ServiceURL = this._errorReportConfigInfo.ServiceUrl;
+                this._amazonS3Config.AuthenticationRegion = this._errorReportConfigInfo.BucketRegion;
+                this._amazonS3Config.ForcePathStyle = true;
+            }
         }
 
         /// <summary>

@@ -289,7 +289,7 @@ namespace Formula.Services.Log.Handlers
         {
             if ((specificLogTypes & (LogType.Logger | LogType.File)) != 0)
             {
-                WriteLogCore(key, tracker, strProps);
+                WriteLogCore(key, tracker, strProps, specificLogTypes.HasFlag(LogType.Error) ? LogLevel.Error : LogLevel.Info);
             }
 
             if (specificLogTypes.HasFlag(LogType.AppInsights))
@@ -310,9 +310,11 @@ namespace Formula.Services.Log.Handlers
 
         public void WriteException(Exception e, string key, StringProps strProps = null, LogType specificLogTypes = LogType.Logger | LogType.Logis, string tracker = null)
         {
-            var exceptionParams = new ExceptionParams();
+            // An exception that carries its own params and Logis key is logged with them.
+            var exceptionParam = e as IExceptionParam;
+            var exceptionParams = exceptionParam?.ExceptionParam ?? new ExceptionParams();
             exceptionParams.SetExceptionData(e);
-            WriteExceptionCore(e, key, strProps, specificLogTypes, tracker, false, ExceptionPayload.Exception(LogisLogKeys.Exception, exceptionParams));
+            WriteExceptionCore(e, key, strProps, specificLogTypes, tracker, false, ExceptionPayload.Exception(exceptionParam?.LogisLogKey ?? LogisLogKeys.Exception, exceptionParams));
         }
 
         public void WriteCrash(Exception e, string key, StringProps strProps = null, LogType specificLogTypes = LogType.Logger | LogType.Logis, ErrorReportParams errorReportParams = null)
@@ -522,7 +524,7 @@ namespace Formula.Services.Log.Handlers
             WriteLog($"[AppsFlyer][{nameof(OnAppsFlyerSendData)}] {sendData}", LogType.Logger);
         }
 
-        private void WriteLogCore(string key, string tracker, StringProps strProps)
+        private void WriteLogCore(string key, string tracker, StringProps strProps, LogLevel logLevel)
         {
             var loggerService = GetService<LoggerService>(LogType.Logger);
             // An empty or null props set contributes nothing, and the Trim call then removes the
@@ -539,7 +541,7 @@ namespace Formula.Services.Log.Handlers
                 return;
             }
 
-            loggerService.Write(GetTrackerMessage(tracker, messageWithProperty.Trim()));
+            loggerService.Write(GetTrackerMessage(tracker, messageWithProperty.Trim()), logLevel);
         }
 
         private void WriteAppInsightsCore(string key, string tracker, StringProps strProps)

@@ -36,12 +36,12 @@ namespace Formula.Services.Log.Services
 		}
 
 		/// <summary>
-		/// Each write maps to a fixed Splat level: Write is Info, WriteException is Error,
-		/// WriteCrash is Fatal.
+		/// Write is Info unless the caller names a level, WriteException is Error, WriteCrash is
+		/// Fatal.
 		/// </summary>
-		public void Write(string message)
+		public void Write(string message, LogLevel logLevel = LogLevel.Info)
 		{
-			_logger?.Write(message, LogLevel.Info);
+			_logger?.Write(message, logLevel);
 		}
 
 		public void WriteException(Exception e, string message)

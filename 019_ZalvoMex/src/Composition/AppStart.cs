@@ -1,10 +1,17 @@
 using System;
+using System.Globalization;
 using Autofac;
+using Formula.AppsFlyer;
+using Formula.Core.Handlers;
 using Formula.Core.Helpers;
 using Formula.Data.Launcher;
 using Formula.Data.Models;
+using Formula.Infrastructure.ApplicationInsights;
+using Formula.Infrastructure.LogD;
 using Formula.Infrastructure.Logis;
+using Formula.Services.Log.Extensions;
 using Formula.Services.Log.Handlers;
+using Formula.Services.Platform.Services;
 using Formula.Storage;
 using ZalvoMex.Infrastructure;
 using ZalvoMex.Services;
@@ -22,20 +29,25 @@ namespace ZalvoMex.Composition
 
         private readonly string _version;
         private readonly string _configDirectory;
+        private readonly CorePropertyHandler _corePropertyHandler = new CorePropertyHandler();
 
         public AppStart(string version, string configDirectory = null)
         {
             _version = version;
             _configDirectory = configDirectory;
-            // Storage and configs are read only when a log needs them, so they may come after it.
-            LogHandler = AppRegistrations.CreateLogHandler(() => FileStorageService, () => LauncherAppConfig, () => new LogisService(), () => null, version);
+            // Storage and configs are read only when a log needs them, so they may come after it:
+            // storage is made here and opened by Load, LogD is made from the config Load reads.
+            LogHandler = AppRegistrations.CreateLogHandler(() => FileStorageService, () => LauncherAppConfig, () => new LogisService(), CreateLogDService, version);
+            FileStorageService = new FileStorageService(LogHandler);
         }
 
         public LogHandler LogHandler { get; }
 
         public LauncherAppConfig LauncherAppConfig { get; private set; }
 
-        public FileStorageService FileStorageService { get; private set; }
+        public FileStorageService FileStorageService { get; }
+
+        public string LauncherId { get; private set; }
 
         /// <summary>
         /// Reads the configs, opens storage and registers the program's services.
@@ -49,12 +61,58 @@ namespace ZalvoMex.Composition
             var fileConfigurationService = new FileConfigurationService(LogHandler, _version, configDirectory: _configDirectory);
             LauncherAppConfig = fileConfigurationService.LoadLauncherAppConfig(options.ServiceNetwork, new ServiceRegion());
 
-            var fileStorageService = new FileStorageService(LogHandler);
-            fileStorageService.OpenStorage(LauncherAppConfig.AppName);
-            FileStorageService = fileStorageService;
+            FileStorageService.OpenStorage(LauncherAppConfig.AppName);
+            LauncherId = GetLauncherId();
 
-            return new ContainerBuilder().RegisterServices(options, LogHandler, appConfigurationService, fileConfigurationService,
+            // The log back-ends the config turns on; the map log goes through the container's API gate.
+            AppInsights.EndpointAddress = LauncherAppConfig.AppInsightsEndpointUri;
+            LogHandler.ResetAppInsights(LauncherAppConfig.AppInsightsKey, LauncherId);
+            if (!string.IsNullOrEmpty(LauncherAppConfig.AppsFlyerHostUri))
+            {
+                AppsFlyerService.EventsHost = LauncherAppConfig.AppsFlyerHostUri;
+            }
+
+            var builder = new ContainerBuilder().RegisterServices(options, LogHandler, appConfigurationService, fileConfigurationService,
                 LauncherAppConfig, FileStorageService, stateEventHandlerAssemblies);
+            builder.RegisterInstance(_corePropertyHandler).As<ICorePropertyHandler>();
+            builder.RegisterBuildCallback(c => AddMapLog(c.Resolve<ApiGate>()));
+            return builder;
+        }
+
+        /// <summary>
+        /// The map log, on the API gate, with this machine's details.
+        /// </summary>
+        private void AddMapLog(ApiGate apiGate)
+        {
+            LogHandler.AddMapLogService(apiGate, LauncherAppConfig.AppId, LauncherId, _version);
+            LogHandler.SetMapInfo(DeviceInfoHelper.GetOSVersion(), RegionInfo.CurrentRegion.TwoLetterISORegionName, RegionHelper.GetCLDRStringFromTimeZone(),
+                DeviceInfoHelper.GetMacAddress(), DeviceInfoHelper.GetMainBoardInfo());
+        }
+
+        /// <summary>
+        /// The launcher's id, made on the first start and kept in storage.
+        /// </summary>
+        private string GetLauncherId()
+        {
+            var launcherId = FileStorageService.GetObjectOrDefaultValueSync(FileStorageKeys.LauncherId, () => string.Empty);
+            if (string.IsNullOrEmpty(launcherId))
+            {
+                launcherId = Guid.NewGuid().ToString();
+                FileStorageService.AddOrUpdateObjectSync(FileStorageKeys.LauncherId, launcherId);
+            }
+
+            return launcherId;
+        }
+
+        /// <summary>
+        /// None until the config names a LogD host; the session header comes from the container's
+        /// property handler.
+        /// </summary>
+        private ILogDService CreateLogDService()
+        {
+            return string.IsNullOrEmpty(LauncherAppConfig?.LogDHostUri)
+                ? null
+                : new LogDService(LauncherAppConfig.LogDHostUri, LauncherId, LauncherAppConfig.AppName, _corePropertyHandler);
         }
 
         public void Dispose()

@@ -12,5 +12,10 @@ namespace Formula.Data.Launcher
         public string SecretAccessKey { get; set; }
 
         public string BucketRegion { get; set; }
+
+        /// <summary>
+        /// Address of the storage service; null or empty sends to the bucket region's own host.
+        /// </summary>
+        public string ServiceUrl { get; set; }
     }
 }

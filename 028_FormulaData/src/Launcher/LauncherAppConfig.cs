@@ -28,6 +28,8 @@ namespace Formula.Data.Launcher
             NcGatewayInfo cliGate,
             NcGatewayInfo apiGate,
             string appInsightsKey,
+            string appInsightsEndpointUri,
+            string appsFlyerHostUri,
             IEnumerable<string> ssoDomain,
             string loginWebUri,
             string loginWebSignInUri,
@@ -90,6 +92,8 @@ namespace Formula.Data.Launcher
             CliGate = cliGate;
             ApiGate = apiGate;
             AppInsightsKey = appInsightsKey;
+            AppInsightsEndpointUri = appInsightsEndpointUri;
+            AppsFlyerHostUri = appsFlyerHostUri;
             SsoDomain = ssoDomain;
             LoginWebUri = loginWebUri;
             LoginWebSignInUri = loginWebSignInUri;
@@ -159,6 +163,13 @@ namespace Formula.Data.Launcher
         public NcGatewayInfo ApiGate { get; }
 
         public string AppInsightsKey { get; }
+
+        /// <summary>
+        /// Where AppInsights and AppsFlyer send their records; null keeps each library's own host.
+        /// </summary>
+        public string AppInsightsEndpointUri { get; }
+
+        public string AppsFlyerHostUri { get; }
 
         /// <summary>
         /// Private setter so UpdateDomains can replace the list after construction.

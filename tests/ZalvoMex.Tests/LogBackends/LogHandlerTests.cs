@@ -21,7 +21,10 @@ using Formula.Services.Log.Models.Logis;
 using Formula.Services.Log.Models.Logis.Params;
 using Formula.Services.Log.Models.Logis.Payloads;
 using Formula.Services.Platform.Services;
+using Formula.Data.Game;
 using Formula.Storage;
+using Formula.Updaters.Data;
+using Formula.Updaters.Exceptions;
 using Microsoft.Win32;
 using Splat;
 using Xunit;
@@ -96,6 +99,8 @@ namespace ZalvoMex.Tests.LogBackends
                 handler.WriteLog(EntityButtonType.TopMy);
                 await handler.WriteLogAsync("af_launch", "game-1", "KR", new AppsFlyerParameterBase { UserId = "user-1" });
                 handler.WriteException(new InvalidOperationException("boom"), "[Test]", null, LogType.Logger | LogType.AppInsights | LogType.Logis);
+                handler.WriteException(new UpdateException(new UpdateInfo { UpdateServerGameId = "g2" }, new UpdateError(42, "disk full")), "[Test]");
+                handler.WriteLog("[Test] failed", LogType.Logger | LogType.Error);
                 var log = Path.GetTempFileName();
                 var trackingId = Guid.NewGuid().ToString("N");
                 var upload = await handler.UploadFileAsync(trackingId, new[] { log });
@@ -122,6 +127,11 @@ namespace ZalvoMex.Tests.LogBackends
                 var exception = Assert.IsType<ExceptionPayload>(payloads[1]);
                 Assert.Equal("boom", exception.OuterMessage);
                 Assert.Equal("System.InvalidOperationException", exception.Type);
+                // An exception that carries its own params is logged under its own key, with them.
+                var update = Assert.IsType<ExceptionPayload>(payloads[2]);
+                Assert.Equal(LogisLogKeys.UpdateException, update.Key);
+                Assert.Equal(("g2", 42, "disk full"), (update.GameId, update.UpdateErrorCode, update.UpdateErrorMessage));
+                Assert.Contains(logger.Lines, l => l.Level == LogLevel.Error && l.Message.EndsWith("[Test] failed"));
             }
         }
     }

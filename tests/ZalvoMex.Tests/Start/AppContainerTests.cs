@@ -7,14 +7,20 @@ using Autofac;
 using Formula.Agents.Managers;
 using Formula.Agents.Models;
 using Formula.Agents.PririTro;
+using Formula.AppsFlyer;
 using Formula.Core;
 using Formula.Core.Helpers;
 using Formula.Data.Models;
+using Formula.Infrastructure.ApplicationInsights;
+using Formula.Infrastructure.LogD.Enums;
 using Formula.Infrastructure.Logis;
 using Formula.Install;
 using Formula.Install.Executor;
 using Formula.Services.Log.Enums;
+using Formula.Services.Log.Extensions;
 using Formula.Services.Log.Handlers;
+using Formula.Services.Log.Keys;
+using Formula.Services.Log.Models;
 using Formula.Services.Log.Models.Logis.Payloads;
 using Formula.Services.Platform.Services;
 using Formula.States.Events;
@@ -23,6 +29,7 @@ using Formula.Updaters;
 using ZalvoMex.Tests.States;
 using log4net.Appender;
 using log4net.Config;
+using log4net.Core;
 using Newtonsoft.Json.Linq;
 using Xunit;
 using ZalvoMex.Composition;
@@ -44,9 +51,43 @@ namespace ZalvoMex.Tests.Start
 
         public void Dispose()
         {
+            AppInsights.EndpointAddress = null;
+            AppsFlyerService.EventsHost = "https://events.appsflyer.com";
             Directory.Delete(_dir, true);
             Directory.Delete(DirectoryHelper.GetLocalAppDataPath(_appName), true);
             Directory.Delete(DirectoryHelper.GetAppDataPath(_appName), true);
+        }
+
+        /// <summary>
+        /// The shipped configs (019_ZalvoMex/Configs) in a folder of the test's; only the app's name
+        /// (its storage) changes, and, given a local listener, the addresses that must reach it.
+        /// </summary>
+        internal static void CopyShippedConfigs(string dir, string appName, string localUri = null)
+        {
+            var repo = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!Directory.Exists(Path.Combine(repo.FullName, "019_ZalvoMex", "Configs")))
+            {
+                repo = repo.Parent;
+            }
+
+            foreach (var file in Directory.GetFiles(Path.Combine(repo.FullName, "019_ZalvoMex", "Configs")))
+            {
+                File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
+            }
+
+            var path = Path.Combine(dir, "LauncherAppConfig.json");
+            var config = JObject.Parse(File.ReadAllText(path));
+            config["appName"] = appName;
+            if (localUri != null)
+            {
+                config["apiGate"] = new JObject { ["host"] = localUri, ["port"] = new Uri(localUri).Port };
+                config["logDHostUri"] = localUri;
+                config["appInsightsEndpointUri"] = localUri + "/v2/track";
+                config["appsFlyerHostUri"] = localUri;
+                config["errorReportConfigInfo"]["serviceUrl"] = localUri;
+            }
+
+            File.WriteAllText(path, config.ToString());
         }
 
         [Fact]
@@ -56,34 +97,50 @@ namespace ZalvoMex.Tests.Start
             BasicConfigurator.Configure(log);
             using (var server = new LocalHttpServer(r => r.PathAndQuery.StartsWith("/conti-view/v1.0/contents/")
                        ? (200, "{\"acceptLanguage\":\"en\",\"domAttribute\":{\"jsonData\":\"{\\\"a\\\":5}\"}}")
-                       : (404, "{}")))
+                       : (200, r.Method == "PUT" ? "" : "{}")))
             {
-                var gate = new JObject { ["host"] = server.BaseUri, ["port"] = server.Port };
-                File.WriteAllText(Path.Combine(_dir, "LauncherAppConfig.json"), new JObject
-                {
-                    ["appName"] = _appName,
-                    ["appId"] = "app-1",
-                    ["lanleDorInfo"] = new JObject { ["32Bit"] = _dir, ["64Bit"] = _dir },
-                    ["apiGate"] = new JObject { ["host"] = "http://127.0.0.1:1", ["port"] = 1 },
-                    ["serviceNetworks"] = new JArray(new JObject { ["serviceNetwork"] = "RC", ["apiGate"] = gate })
-                }.ToString());
+                CopyShippedConfigs(_dir, _appName, server.BaseUri);
+                // No agent program in the folder the agent manager looks in.
+                var configPath = Path.Combine(_dir, "LauncherAppConfig.json");
+                var config = JObject.Parse(File.ReadAllText(configPath));
+                config["lanleDorInfo"] = new JObject { ["32Bit"] = _dir, ["64Bit"] = _dir };
+                File.WriteAllText(configPath, config.ToString());
 
                 // AppCommandLine caches the first parse process-wide (other test classes parse first), so this
                 // test parses through a helper of its own, as AppCommandLine does.
-                var options = new AppCommandLineHelper<ExecutingOptions>().GetOptions(new[] { "--service-network", "RC" });
+                var options = new AppCommandLineHelper<ExecutingOptions>().GetOptions(new string[0]);
                 var start = new AppStart("1.0.0", _dir);
+                // A log before storage opens leaves nothing behind that later logs trip on.
+                start.LogHandler.WriteLog(LogKeys.RunGameStarted);
                 var builder = start.Load(options, typeof(AppContainerTests).Assembly);
                 var storage = start.FileStorageService;
                 var recorder = new EventRecorder();
                 builder.RegisterInstance(recorder);
                 using (var container = builder.Build())
                 {
+                    // One info, one error and one exception log reach every back-end the shipped config turns on.
                     var handler = container.Resolve<ILogHandler>();
-                    handler.WriteLog("StartTest", LogType.Logger);
-                    handler.WriteLog(ActivePayload.LauncherIdCreated("msi"));
+                    handler.WriteLog(LogKeys.RunGameStarted, new StringProps().Add("GameId", "g1"), LogType.Logger | LogType.AppInsights | LogType.Logis,
+                                     MapType.Start, payload: ActivePayload.LauncherIdCreated("msi"));
+                    handler.WriteLog("StartTest failed", LogType.Logger | LogType.Error);
+                    handler.WriteException(new InvalidOperationException("boom"), "[StartTest]", null, LogType.Logger | LogType.AppInsights | LogType.Logis);
+                    handler.WriteLog(EntityButtonType.TopMy);
+                    var report = Path.Combine(_dir, "Purple.log");
+                    File.WriteAllText(report, "line");
+                    var upload = await handler.UploadFileAsync("track-1", new[] { report });
                     handler.Flush();
-                    Assert.Contains(log.GetEvents(), e => e.RenderedMessage.Contains("StartTest"));
-                    Assert.Contains(log.GetEvents(), e => e.RenderedMessage.Contains("[Logis] [LauncherIdCreated]"));
+                    Assert.True(SpinWait.SpinUntil(() => server.Requests.Count(r => r.PathAndQuery == "/v2/track") > 0
+                                                     && server.Requests.Any(r => r.PathAndQuery == "/logd/log/send")
+                                                     && server.Requests.Any(r => r.PathAndQuery == "/logs/v1.0/ZALVOMEX-LAUNCHER/logs"), 10000));
+                    var events = log.GetEvents();
+                    Assert.Contains(events, e => e.Level == Level.Info && e.RenderedMessage.Contains("[RunGameStarted] GameId: g1"));
+                    Assert.Contains(events, e => e.Level == Level.Error && e.RenderedMessage.Contains("StartTest failed"));
+                    Assert.Contains(events, e => e.Level == Level.Error && e.ExceptionObject?.Message == "boom");
+                    Assert.Contains(events, e => e.RenderedMessage.Contains("[Logis] [LauncherIdCreated]"));
+                    Assert.Contains(events, e => e.RenderedMessage.Contains("[Logis] [Exception]"));
+                    Assert.True(upload.ContainsKey("ObjectURL"), string.Join(", ", upload));
+                    Assert.Contains(server.Requests, r => r.Method == "PUT" && r.PathAndQuery.StartsWith("/error-report/purple/"));
+                    Assert.Contains(start.LauncherId, server.Requests.First(r => r.PathAndQuery == "/logd/log/send").Body);
 
                     container.Resolve<IFileStorageService>().AddOrUpdateObjectSync("k", 7);
                     Assert.Equal(7, storage.GetObjectSync<int>("k"));

@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Autofac;
+using Autofac.Core;
 using Autofac.Core.Activators.Reflection;
 using Formula.Core.Helpers;
 using Formula.Data.GameServices;
@@ -49,11 +51,12 @@ namespace ZalvoMex.Tests.Start
 
         public ContainerResolutionTests()
         {
-            File.WriteAllText(Path.Combine(_dir, "LauncherAppConfig.json"),
-                "{\"appName\":\"" + _appName + "\",\"appId\":\"app-1\",\"serviceNetworks\":[{\"serviceNetwork\":\"RC\",\"apiGate\":{\"host\":\"http://127.0.0.1\",\"port\":65000}}]}");
-            var options = new AppCommandLineHelper<ExecutingOptions>().GetOptions(new[] { "--service-network", "RC" });
+            AppContainerTests.CopyShippedConfigs(_dir, _appName);
+            var options = new AppCommandLineHelper<ExecutingOptions>().GetOptions(new string[0]);
             _start = new AppStart("1.0.0", _dir);
-            _container = _start.Load(options, typeof(ContainerResolutionTests).Assembly).Build();
+            var builder = _start.Load(options, typeof(ContainerResolutionTests).Assembly);
+            builder.RegisterInstance(new States.EventRecorder());
+            _container = builder.Build();
         }
 
         public void Dispose()
@@ -76,6 +79,29 @@ namespace ZalvoMex.Tests.Start
                 .ToList();
 
             Assert.Empty(unfilled);
+        }
+
+        [Fact]
+        public void Every_registered_service_resolves_from_the_shipped_configs()
+        {
+            var failed = new List<string>();
+            foreach (var service in _container.ComponentRegistry.Registrations.SelectMany(r => r.Services).OfType<TypedService>().Distinct())
+            {
+                try
+                {
+                    _container.ResolveService(service);
+                }
+                catch (DependencyResolutionException e)
+                {
+                    // What needs a window (WPF, the views' services) or a service out of the build is left out.
+                    if (!ViewServices.Concat(KnownGaps).Append("PresentationFramework").Any(e.ToString().Contains))
+                    {
+                        failed.Add(service.ServiceType.Name + ": " + e.GetBaseException().Message);
+                    }
+                }
+            }
+
+            Assert.True(failed.Count == 0, string.Join("\n", failed));
         }
 
         [Fact]
