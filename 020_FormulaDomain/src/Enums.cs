@@ -1095,7 +1095,6 @@ namespace Formula.Domain
         NW,
 
         [LocaleCode("ko-KR")]
-        [Country("대한민국")]
         ko_KR,
 
         [CountryCode("AD")]

@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Threading.Tasks;
 using Autofac;
 using Formula.AppsFlyer;
 using Formula.Core.Handlers;
@@ -49,6 +50,8 @@ namespace ZalvoMex.Composition
 
         public string LauncherId { get; private set; }
 
+        public ServiceRegion ServiceRegion { get; private set; }
+
         /// <summary>
         /// Reads the configs, opens storage and registers the program's services.
         /// </summary>
@@ -59,7 +62,10 @@ namespace ZalvoMex.Composition
 
             var appConfigurationService = new AppConfigurationService(null, new Lazy<ILogHandler>(() => LogHandler), _configDirectory);
             var fileConfigurationService = new FileConfigurationService(LogHandler, _version, configDirectory: _configDirectory);
-            LauncherAppConfig = fileConfigurationService.LoadLauncherAppConfig(options.ServiceNetwork, new ServiceRegion());
+            // The region the user chose, GLOBAL until one is chosen; the configs are read for it.
+            Enum.TryParse(appConfigurationService.Get(AppConfigurationService.ServiceRegionKey), out ServiceRegionType serviceRegionType);
+            ServiceRegion = new ServiceRegion { RegionType = serviceRegionType };
+            LauncherAppConfig = fileConfigurationService.LoadLauncherAppConfig(options.ServiceNetwork, ServiceRegion);
 
             FileStorageService.OpenStorage(LauncherAppConfig.AppName);
             LauncherId = GetLauncherId();
@@ -75,8 +81,18 @@ namespace ZalvoMex.Composition
             var builder = new ContainerBuilder().RegisterServices(options, LogHandler, appConfigurationService, fileConfigurationService,
                 LauncherAppConfig, FileStorageService, stateEventHandlerAssemblies);
             builder.RegisterInstance(_corePropertyHandler).As<ICorePropertyHandler>();
+            builder.RegisterInstance(ServiceRegion);
             builder.RegisterBuildCallback(c => AddMapLog(c.Resolve<ApiGate>()));
+            builder.RegisterBuildCallback(c => UpdateRegionSettingsAsync(c.Resolve<INcContentService>(), c.Resolve<IRegionSettingService>()));
             return builder;
+        }
+
+        /// <summary>
+        /// The region settings the contents are asked for in, from the content service.
+        /// </summary>
+        private static async Task UpdateRegionSettingsAsync(INcContentService contentService, IRegionSettingService regionSettingService)
+        {
+            regionSettingService.UpdateDictionary(await contentService.GetContentRegionSettingAsync());
         }
 
         /// <summary>

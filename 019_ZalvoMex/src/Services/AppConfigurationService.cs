@@ -14,6 +14,10 @@ namespace ZalvoMex.Services
         /// </summary>
         private const string PurpleDomeConfig = "PurpleDome.config";
         private const string ConfigurationElement = "configuration";
+        /// <summary>
+        /// The service region the user chose, by its ServiceRegionType name.
+        /// </summary>
+        public const string ServiceRegionKey = "ServiceRegion";
         private readonly IDictionary<string, string> _defaultDictionary;
         private readonly Lazy<ILogHandler> _lazyLogHandler;
         private readonly string _configPath;

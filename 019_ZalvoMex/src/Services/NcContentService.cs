@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 
 using Autofac.Features.OwnedInstances;
@@ -96,7 +97,15 @@ namespace ZalvoMex.Services
 
         public Task<TopBannerItem> GetTopBannerItemAsync() => throw new NotSupportedException();
 
-        public Task<Dictionary<string, Dictionary<Locale, Locale>>> GetContentRegionSettingAsync() => throw new NotSupportedException();
+        /// <summary>
+        /// Each content's mapping of client locales, keyed by the content's alias; null when the
+        /// config names no alias for the region settings or the request fails.
+        /// </summary>
+        public async Task<Dictionary<string, Dictionary<Locale, Locale>>> GetContentRegionSettingAsync()
+        {
+            var regionSettings = await GetContentsAsync<List<RegionSettingInfo>>(_launcherConfigUriInfo?.RegionSettingUriInfo?.ContentRegionSettingUri);
+            return regionSettings?.Where(x => !string.IsNullOrEmpty(x.ContentAlias)).GroupBy(x => x.ContentAlias).ToDictionary(x => x.Key, x => x.First().RegionByCountry);
+        }
 
         public Task<AdvertisementInfo> GetAdvertisementPopupAsync(AdvertisementKinds advertisementKinds) => throw new NotSupportedException();
 

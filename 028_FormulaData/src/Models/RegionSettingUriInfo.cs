@@ -5,5 +5,9 @@ namespace Formula.Data.Models
     /// </summary>
     public class RegionSettingUriInfo
     {
+        /// <summary>
+        /// The region settings of the contents, each keyed by its content's alias.
+        /// </summary>
+        public ContentConfigUri ContentRegionSettingUri { get; set; }
     }
 }

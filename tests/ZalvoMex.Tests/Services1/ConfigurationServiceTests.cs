@@ -27,7 +27,7 @@ namespace ZalvoMex.Tests.Services1
 
             var launcher = service.LoadLauncherAppConfig(ServiceNetwork.Live, Region);
             Assert.Equal("127.0.0.1", launcher.CliGate.Host);
-            Assert.Equal("127.0.0.1", launcher.ApiGate.Host);
+            Assert.Equal("http://127.0.0.1:6601", launcher.ApiGate.HostWithProtocol);
             Assert.StartsWith("http://127.0.0.1", launcher.LoginWebUri);
 
             Assert.True(service.UpdateGameConfig(ServiceNetwork.Live, Region, out var games));

@@ -10,7 +10,9 @@ using Formula.Agents.PririTro;
 using Formula.AppsFlyer;
 using Formula.Core;
 using Formula.Core.Helpers;
+using Formula.Data.Game;
 using Formula.Data.Models;
+using Formula.Domain;
 using Formula.Infrastructure.ApplicationInsights;
 using Formula.Infrastructure.LogD.Enums;
 using Formula.Infrastructure.Logis;
@@ -31,10 +33,12 @@ using log4net.Appender;
 using log4net.Config;
 using log4net.Core;
 using Newtonsoft.Json.Linq;
+using Splat;
 using Xunit;
 using ZalvoMex.Composition;
 using ZalvoMex.Infrastructure;
 using ZalvoMex.Services;
+using ZalvoMex.Services.Game;
 using ZalvoMex.Services.GameJobs;
 using ZalvoMex.Tests.Support;
 
@@ -95,16 +99,23 @@ namespace ZalvoMex.Tests.Start
         {
             var log = new MemoryAppender();
             BasicConfigurator.Configure(log);
+            // The region settings map the US client's locale for the banner to Japan's.
+            var regionSettings = new JArray(new JObject { ["contentAlias"] = "banner", ["regionByCountry"] = new JArray(new JObject { ["Key"] = "일본", ["Value"] = new JArray("미국") }) });
             using (var server = new LocalHttpServer(r => r.PathAndQuery.StartsWith("/conti-view/v1.0/contents/")
-                       ? (200, "{\"acceptLanguage\":\"en\",\"domAttribute\":{\"jsonData\":\"{\\\"a\\\":5}\"}}")
+                       ? (200, new JObject { ["acceptLanguage"] = "en", ["domAttribute"] = new JObject { ["jsonData"] = r.PathAndQuery.Contains("/region-setting?") ? regionSettings.ToString() : "{\"a\":5}" } }.ToString())
                        : (200, r.Method == "PUT" ? "" : "{}")))
             {
                 CopyShippedConfigs(_dir, _appName, server.BaseUri);
-                // No agent program in the folder the agent manager looks in.
+                // No agent program in the folder the agent manager looks in; the configs hold a region's own settings.
                 var configPath = Path.Combine(_dir, "LauncherAppConfig.json");
                 var config = JObject.Parse(File.ReadAllText(configPath));
                 config["lanleDorInfo"] = new JObject { ["32Bit"] = _dir, ["64Bit"] = _dir };
+                config["serviceRegions"] = new JArray(new JObject { ["serviceRegion"] = new JObject { ["include"] = new JArray("GNCJP") }, ["title"] = "ZalvoMex JP" });
                 File.WriteAllText(configPath, config.ToString());
+                File.WriteAllText(Path.Combine(_dir, "GameConfig_GNCJP.json"),
+                    "{\"serviceNetworks\":[{\"serviceNetwork\":\"Live\",\"gamePods\":[{\"gamePod\":\"B2\",\"games\":[{\"gameId\":\"B2\",\"gamePod\":\"B2\",\"isVisible\":true}]}]}]}");
+                // The region the user chose.
+                new AppConfigurationService(null, null, _dir).Save(AppConfigurationService.ServiceRegionKey, "GNCJP");
 
                 // AppCommandLine caches the first parse process-wide (other test classes parse first), so this
                 // test parses through a helper of its own, as AppCommandLine does.
@@ -118,6 +129,20 @@ namespace ZalvoMex.Tests.Start
                 builder.RegisterInstance(recorder);
                 using (var container = builder.Build())
                 {
+                    Assert.Equal("ZalvoMex JP", start.LauncherAppConfig.Title);
+                    Assert.True(SpinWait.SpinUntil(() => container.Resolve<IRegionSettingService>().GetLocale("banner") == Locale.Japan, 10000));
+                    var locator = Locator.GetLocator();
+                    Locator.SetLocator(new AutofacDependencyResolver(container));
+                    try
+                    {
+                        var myGames = new MyGameService(null, null, null, start.LogHandler, null, container.Resolve<IFileConfigurationService>(), options);
+                        Assert.Equal(GamePods.B2, Assert.Single(myGames.GetOrderedAllGame()));
+                    }
+                    finally
+                    {
+                        Locator.SetLocator(locator);
+                    }
+
                     // One info, one error and one exception log reach every back-end the shipped config turns on.
                     var handler = container.Resolve<ILogHandler>();
                     handler.WriteLog(LogKeys.RunGameStarted, new StringProps().Add("GameId", "g1"), LogType.Logger | LogType.AppInsights | LogType.Logis,

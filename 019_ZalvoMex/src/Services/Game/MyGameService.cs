@@ -227,7 +227,7 @@ namespace ZalvoMex.Services.Game
         {
             if (_gameConfigs == null)
             {
-                _fileConfigurationService.UpdateGameConfig(_serviceNetwork, new ServiceRegion(), out var gameConfigs, true);
+                _fileConfigurationService.UpdateGameConfig(_serviceNetwork, (ServiceRegion) Splat.Locator.Current.GetService(typeof(ServiceRegion)) ?? new ServiceRegion(), out var gameConfigs, true);
                 _gameConfigs = gameConfigs ?? new List<IGameConfig>();
             }
 
