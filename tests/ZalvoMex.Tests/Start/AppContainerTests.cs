@@ -32,6 +32,7 @@ using ZalvoMex.Tests.States;
 using log4net.Appender;
 using log4net.Config;
 using log4net.Core;
+using Microsoft.Win32;
 using Newtonsoft.Json.Linq;
 using Splat;
 using Xunit;
@@ -40,6 +41,7 @@ using ZalvoMex.Infrastructure;
 using ZalvoMex.Services;
 using ZalvoMex.Services.Game;
 using ZalvoMex.Services.GameJobs;
+using ZalvoMex.Services.Logging;
 using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.Start
@@ -50,6 +52,7 @@ namespace ZalvoMex.Tests.Start
     /// </summary>
     public class AppContainerTests : IDisposable
     {
+        private const string RegistryRoot = @"Software\ZalvoMexStartTests";
         private readonly string _dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "start-" + Guid.NewGuid().ToString("N"))).FullName;
         private readonly string _appName = "ZalvoMexStart-" + Guid.NewGuid().ToString("N");
 
@@ -57,6 +60,7 @@ namespace ZalvoMex.Tests.Start
         {
             AppInsights.EndpointAddress = null;
             AppsFlyerService.EventsHost = "https://events.appsflyer.com";
+            Registry.LocalMachine.DeleteSubKeyTree(RegistryRoot, false);
             Directory.Delete(_dir, true);
             Directory.Delete(DirectoryHelper.GetLocalAppDataPath(_appName), true);
             Directory.Delete(DirectoryHelper.GetAppDataPath(_appName), true);
@@ -149,7 +153,12 @@ namespace ZalvoMex.Tests.Start
                                      MapType.Start, payload: ActivePayload.LauncherIdCreated("msi"));
                     handler.WriteLog("StartTest failed", LogType.Logger | LogType.Error);
                     handler.WriteException(new InvalidOperationException("boom"), "[StartTest]", null, LogType.Logger | LogType.AppInsights | LogType.Logis);
-                    handler.WriteLog(EntityButtonType.TopMy);
+                    // The game logger's LogD and AppsFlyer writes, for a game with an AppsFlyer service.
+                    var gameLogger = new GameLogger(null, null, null, handler);
+                    gameLogger.WriteLog(EntityButtonType.TopMy, "g1");
+                    handler.AddAppsFlyerServices(new[] { new AppsFlyerServiceInfo("g1", "af-app", "dev-key", "pkg", "1.0.0", RegistryRoot, "wifi") });
+                    Assert.True(SpinWait.SpinUntil(() => handler.GetAppsFlyerServiceKeys().Contains("g1"), 10000));
+                    gameLogger.WriteInstallToAppsFlyerLog("g1", 3, 100, _dir);
                     var report = Path.Combine(_dir, "Purple.log");
                     File.WriteAllText(report, "line");
                     var upload = await handler.UploadFileAsync("track-1", new[] { report });
@@ -165,7 +174,11 @@ namespace ZalvoMex.Tests.Start
                     Assert.Contains(events, e => e.RenderedMessage.Contains("[Logis] [Exception]"));
                     Assert.True(upload.ContainsKey("ObjectURL"), string.Join(", ", upload));
                     Assert.Contains(server.Requests, r => r.Method == "PUT" && r.PathAndQuery.StartsWith("/error-report/purple/"));
-                    Assert.Contains(start.LauncherId, server.Requests.First(r => r.PathAndQuery == "/logd/log/send").Body);
+                    var logD = server.Requests.First(r => r.PathAndQuery == "/logd/log/send").Body;
+                    Assert.Contains(start.LauncherId, logD);
+                    Assert.Contains("\"string1\":\"g1\"", logD);
+                    Assert.True(SpinWait.SpinUntil(() => server.Requests.Any(r => r.PathAndQuery == "/v1.0/c2s/inapp/app/nativepc/af-app"), 10000));
+                    Assert.Contains("purple_game_installation", server.Requests.Single(r => r.PathAndQuery.Contains("/inapp/")).Body);
 
                     container.Resolve<IFileStorageService>().AddOrUpdateObjectSync("k", 7);
                     Assert.Equal(7, storage.GetObjectSync<int>("k"));

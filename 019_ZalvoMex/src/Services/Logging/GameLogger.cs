@@ -2,6 +2,9 @@ using System;
 using Formula.Infrastructure.LogD.Enums;
 using Formula.Services.Log.Enums;
 using Formula.Services.Log.Models;
+using Formula.Services.Log.Keys;
+using Formula.Infrastructure.LogD.Models;
+using System.Threading.Tasks;
 using ZalvoMex.Models;
 using ZalvoMex.Services.GameJobs;
 using Formula.Data.GameServices;
@@ -23,6 +26,18 @@ namespace ZalvoMex.Services.Logging
     /// </summary>
     public class GameLogger : IGameLogger
     {
+        /// <summary>
+        /// AppsFlyer's event for a finished installation.
+        /// </summary>
+        private const string InstallationEventName = "purple_game_installation";
+
+        private const string GameIdKey = "GameId";
+
+        /// <summary>
+        /// The "all" writes go to the local log, AppInsights and Logis.
+        /// </summary>
+        private const LogType AllLogTypes = LogType.Logger | LogType.AppInsights | LogType.Logis;
+
         private readonly IAppsFlyerHandlerManager _appsFlyerHandlerManager;
 
         private readonly IGameUserContext _gameUserContext;
@@ -44,39 +59,66 @@ namespace ZalvoMex.Services.Logging
             _logHandler = logHandler;
         }
 
-        // Nothing in the build calls these yet: unsupported.
-        public void SetLoggerName(string name) => throw new NotSupportedException();
+        public void SetLoggerName(string name) => _loggerName = name;
 
-        public void LogTrackException(Exception exception, StringProps props = null) => throw new NotSupportedException();
+        /// <summary>
+        /// An exception to AppInsights only.
+        /// </summary>
+        public void LogTrackException(Exception exception, StringProps props = null) =>
+            _logHandler.WriteException(exception, GetMessage(exception?.Message), props, LogType.AppInsights);
 
-        public void LogTrackPage(string pageName, StringProps props = null) => throw new NotSupportedException();
+        /// <summary>
+        /// A page view to AppInsights only.
+        /// </summary>
+        public void LogTrackPage(string pageName, StringProps props = null) => _logHandler.WriteLog(pageName, props, LogType.AppInsights);
 
-        public void WriteLog(Exception exception, string message) => throw new NotSupportedException();
+        public void WriteLog(Exception exception, string message) => _logHandler.WriteException(exception, GetMessage(message));
 
-        public void WriteLog(Exception exception, string message, string gameId) => throw new NotSupportedException();
+        public void WriteLog(Exception exception, string message, string gameId) =>
+            _logHandler.WriteException(exception, GetMessage(message), new StringProps().Add(GameIdKey, gameId));
 
-        public void WriteLog(string message) => throw new NotSupportedException();
+        public void WriteLog(string message) => _logHandler.WriteLog(GetMessage(message), LogType.Logger);
 
-        public void WriteLog(EntityButtonType entityButtonType, string gameId) => throw new NotSupportedException();
+        /// <summary>
+        /// A button of the game's to LogD, the game's id in the record's first custom string.
+        /// </summary>
+        public void WriteLog(EntityButtonType entityButtonType, string gameId) =>
+            _logHandler.WriteLog(entityButtonType, customData: new DataMessage(gameId));
 
-        public void WriteAllLog(string key, StringProps props = null, string tracker = null) => throw new NotSupportedException();
+        public void WriteAllLog(string key, StringProps props = null, string tracker = null) =>
+            _logHandler.WriteLog(key, props, AllLogTypes, tracker: tracker);
 
-        public void WriteAllLog(Exception exception, string message, StringProps props = null) => throw new NotSupportedException();
+        public void WriteAllLog(Exception exception, string message, StringProps props = null) =>
+            _logHandler.WriteException(exception, GetMessage(message), props, AllLogTypes);
 
-        public void WriteAllLog(Exception exception, string message, string gameId, StringProps props = null) => throw new NotSupportedException();
+        public void WriteAllLog(Exception exception, string message, string gameId, StringProps props = null) =>
+            WriteAllLog(exception, message, (props ?? new StringProps()).Add(GameIdKey, gameId));
 
-        public void LogRunGameStarted(string gameId, UserInfo userInfo) => throw new NotSupportedException();
+        public void LogRunGameStarted(string gameId, UserInfo userInfo) =>
+            _logHandler.WriteLog(LogKeys.RunGameStarted, new StringProps().Add(GameIdKey, gameId).Add("UserId", userInfo?.UserId), AllLogTypes, MapType.Start);
 
         public void LogCustomMap(MapCategory category, MapCustomName mapCustomName, MapCustomParams customParams,
-            string appGroupCode, StringProps usersProps = null, NumberProps numProps = null) => throw new NotSupportedException();
+            string appGroupCode, StringProps usersProps = null, NumberProps numProps = null) =>
+            _logHandler.WriteLog(category, mapCustomName, customParams, usersProps, numProps, appGroupCode);
 
-        public void WriteInstallToAppsFlyerLog(string gameId, int globalVersion, long installedFullSize, string installPath) => throw new NotSupportedException();
+        /// <summary>
+        /// The installation to the game's AppsFlyer service (none when the game has none).
+        /// </summary>
+        public void WriteInstallToAppsFlyerLog(string gameId, int globalVersion, long installedFullSize, string installPath)
+        {
+            WriteLog($"[{nameof(WriteInstallToAppsFlyerLog)}] {gameId} {globalVersion} {installedFullSize} {installPath}");
+            _logHandler.WriteLogAsync(InstallationEventName, gameId, null, new AppsFlyerParameterBase())
+                       .ContinueWith(t => WriteLog(t.Exception, nameof(WriteInstallToAppsFlyerLog), gameId), TaskContinuationOptions.OnlyOnFaulted);
+        }
 
+        // Nothing in the build calls these yet: unsupported.
         public void WriteLog(string key, StringProps stringProps, string gameId, MapCategory mapCategory,
             MapCustomName mapCustomName, string appGroupCode) => throw new NotSupportedException();
 
         public void WriteAllLog(string key, StringProps stringProps, string gameId, MapCategory mapCategory,
             MapCustomName mapCustomName, string appGroupCode) => throw new NotSupportedException();
+
+        private string GetMessage(string message) => string.IsNullOrEmpty(_loggerName) ? message : $"[{_loggerName}] {message}";
 
         public void WriteUpdateStarted(GameJobProgress progress) => throw new NotSupportedException();
 
