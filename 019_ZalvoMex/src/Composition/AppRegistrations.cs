@@ -45,7 +45,8 @@ namespace ZalvoMex.Composition
     {
         /// <summary>
         /// The log handler the start makes first; storage, configs and the Logis client are read
-        /// only when a log needs them, so they may come after it.
+        /// only when a log needs them, so they may come after it. The handler keeps the first value
+        /// each gives, so storage must be there (opened or not) before the first log.
         /// </summary>
         public static LogHandler CreateLogHandler(Func<IFileStorageService> fileStorageService, Func<LauncherAppConfig> launcherAppConfig,
             Func<ILogisService> logisService, Func<ILogDService> logDService, string appVersion)

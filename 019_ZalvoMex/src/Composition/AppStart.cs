@@ -21,7 +21,8 @@ namespace ZalvoMex.Composition
 {
     /// <summary>
     /// The start's steps before any window, in the program's order: the log handler first, then
-    /// (with the command line's options) the configs, storage and the container's registrations.
+    /// (with the command line's options) the configs, storage, the log back-ends and the
+    /// container's registrations.
     /// App.OnStartup runs them; the tests run them the same way, on a config folder of their own.
     /// </summary>
     public sealed class AppStart : IDisposable
@@ -53,7 +54,8 @@ namespace ZalvoMex.Composition
         public ServiceRegion ServiceRegion { get; private set; }
 
         /// <summary>
-        /// Reads the configs, opens storage and registers the program's services.
+        /// Reads the configs for the user's region, opens storage, joins the log back-ends the config
+        /// turns on and registers the program's services.
         /// </summary>
         public ContainerBuilder Load(ExecutingOptions options, params System.Reflection.Assembly[] stateEventHandlerAssemblies)
         {
@@ -70,7 +72,7 @@ namespace ZalvoMex.Composition
             FileStorageService.OpenStorage(LauncherAppConfig.AppName);
             LauncherId = GetLauncherId();
 
-            // The log back-ends the config turns on; the map log goes through the container's API gate.
+            // The log back-ends the config turns on.
             AppInsights.EndpointAddress = LauncherAppConfig.AppInsightsEndpointUri;
             LogHandler.ResetAppInsights(LauncherAppConfig.AppInsightsKey, LauncherId);
             if (!string.IsNullOrEmpty(LauncherAppConfig.AppsFlyerHostUri))
@@ -82,8 +84,13 @@ namespace ZalvoMex.Composition
                 LauncherAppConfig, FileStorageService, stateEventHandlerAssemblies);
             builder.RegisterInstance(_corePropertyHandler).As<ICorePropertyHandler>();
             builder.RegisterInstance(ServiceRegion);
-            builder.RegisterBuildCallback(c => AddMapLog(c.Resolve<ApiGate>()));
-            builder.RegisterBuildCallback(c => UpdateRegionSettingsAsync(c.Resolve<INcContentService>(), c.Resolve<IRegionSettingService>()));
+            // The map log and the contents' region settings go through the API gate the config names.
+            if (LauncherAppConfig.ApiGate != null)
+            {
+                builder.RegisterBuildCallback(c => AddMapLog(c.Resolve<ApiGate>()));
+                builder.RegisterBuildCallback(c => UpdateRegionSettingsAsync(c.Resolve<INcContentService>(), c.Resolve<IRegionSettingService>()));
+            }
+
             return builder;
         }
 
