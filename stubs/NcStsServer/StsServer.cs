@@ -1,7 +1,10 @@
 // Stand-in for the STS sign-in server that CliGate (NcStsSocket) talks to: listens on 127.0.0.1,
 // answers Auth/LoginTokenStart, Auth/TokenKeyData (RSA + AES key exchange, token check),
-// Auth/LoginFinish and Auth/LogoutMyClient, RC4-encrypts the session after the key exchange,
-// and can push a Presence/UserLogout (kick) notification.
+// Auth/LoginFinish (the user the token names), Auth/RequestToken (a new token for the signed-in
+// user), Auth/LogoutMyClient, Push/RequestDeviceToken and Push/RefreshDeviceTokens (device tokens
+// kept per user and app under an update key), IpAuthz/SendIpAuthCode and IpAuthz/AddIp (for a
+// signed-in user), RC4-encrypts the session after the key exchange, and can push a
+// Presence/UserLogout (kick) notification.
 using System;
 using System.Collections.Concurrent;
 using System.Linq;
@@ -21,8 +24,9 @@ namespace NcStsServer
     {
         private readonly TcpListener _listener = new TcpListener(IPAddress.Loopback, 0);
         private readonly RSAParameters _rsa;
-        private readonly string _validToken;
-        private readonly string _userId;
+        private readonly ConcurrentDictionary<string, User> _users = new ConcurrentDictionary<string, User>();
+        private readonly ConcurrentDictionary<string, (User User, string AppId, string Token)> _deviceTokens = new ConcurrentDictionary<string, (User, string, string)>();
+        private User _user;
         private NetworkStream _stream;
         private RC4 _sendRc4;
         private RC4 _recvRc4;
@@ -32,8 +36,7 @@ namespace NcStsServer
 
         public StsServer(string validToken, string userId)
         {
-            _validToken = validToken;
-            _userId = userId;
+            AddUser(validToken, userId, userId, 1);
             using (var rsa = new RSACryptoServiceProvider(1024)) _rsa = rsa.ExportParameters(true);
             _listener.Start();
             Port = ((IPEndPoint)_listener.LocalEndpoint).Port;
@@ -45,9 +48,15 @@ namespace NcStsServer
         /// <summary>Every request seen, as "Protocol/Command".</summary>
         public ConcurrentQueue<string> Requests { get; } = new ConcurrentQueue<string>();
 
+        /// <summary>A sign-in token that names the user; the user's roles go back in the login reply.</summary>
+        public void AddUser(string token, string userId, string loginName, params int[] roles)
+        {
+            _users[token] = new User { UserId = userId, LoginName = loginName, Roles = roles };
+        }
+
         public void Kick(int reason)
         {
-            Send($"POST /Presence/UserLogout STS/1.0\r\n", null, $"<Message><UserId>{_userId}</UserId><Reason>{reason}</Reason></Message>\r\n");
+            Send($"POST /Presence/UserLogout STS/1.0\r\n", null, $"<Message><UserId>{_user?.UserId}</UserId><Reason>{reason}</Reason></Message>\r\n");
         }
 
         private async Task AcceptLoopAsync()
@@ -58,6 +67,7 @@ namespace NcStsServer
                 try { client = await _listener.AcceptTcpClientAsync().ConfigureAwait(false); }
                 catch { return; }
                 _sendRc4 = _recvRc4 = null;
+                _user = null;
                 _stream = client.GetStream();
                 try { await ReadLoopAsync(_stream).ConfigureAwait(false); } catch { }
             }
@@ -97,6 +107,12 @@ namespace NcStsServer
             var request = Regex.Match(header, @"POST /([a-zA-Z]+/[a-zA-Z]+) STS");
             var id = Regex.Match(header, @"s:([0-9]+)").Groups[1].Value;
             Requests.Enqueue(request.Groups[1].Value);
+            if (_user == null && Regex.IsMatch(request.Groups[1].Value, "^(Push/|IpAuthz/|Auth/RequestToken|Auth/LoginFinish)"))
+            {
+                Reply(id, 400, "<Error code=\"20002\" text=\"NotLoggedIn\" />\r\n");
+                return;
+            }
+
             switch (request.Groups[1].Value)
             {
                 case "Auth/LoginTokenStart":
@@ -109,7 +125,7 @@ namespace NcStsServer
                     var aesKey = RsaDecrypt(Convert.FromBase64String(Element(body, "EncryptionKey")));
                     var premaster = AesDecrypt(Element(body, "PremasterSecret"), aesKey);
                     var token = Encoding.UTF8.GetString(AesDecrypt(Element(body, "AuthnToken"), aesKey));
-                    if (token != _validToken)
+                    if (!_users.TryGetValue(token, out _user))
                     {
                         Reply(id, 400, "<Error code=\"20001\" text=\"InvalidToken\" />\r\n");
                         break;
@@ -121,9 +137,42 @@ namespace NcStsServer
                     _recvRc4 = new RC4(clientKey);
                     break;
                 case "Auth/LoginFinish":
-                    Reply(id, 200, $"<Reply><LoginName>tester</LoginName><Session>{Guid.NewGuid()}</Session><UserCenter>1</UserCenter><Roles><Role>1</Role></Roles><UserId>{_userId}</UserId><UserName>tester</UserName></Reply>\r\n");
+                    var roles = string.Concat(_user.Roles.Select(r => $"<Role>{r}</Role>"));
+                    Reply(id, 200, $"<Reply><LoginName>{_user.LoginName}</LoginName><Session>{Guid.NewGuid()}</Session><UserCenter>1</UserCenter><Roles>{roles}</Roles><UserId>{_user.UserId}</UserId><UserName>{_user.LoginName}</UserName></Reply>\r\n");
+                    break;
+                case "Auth/RequestToken":
+                    var appToken = Guid.NewGuid().ToString("N");
+                    _users[appToken] = _user;
+                    Reply(id, 200, $"<Reply><AuthnToken>{appToken}</AuthnToken></Reply>\r\n");
+                    break;
+                case "Push/RequestDeviceToken":
+                    var appId = Element(body, "AppId");
+                    var key = Element(body, "UpdateKey");
+                    if (string.IsNullOrEmpty(key) || !_deviceTokens.TryGetValue(key, out var device) || device.User != _user || device.AppId != appId)
+                    {
+                        key = Guid.NewGuid().ToString("N");
+                        _deviceTokens[key] = device = (_user, appId, Guid.NewGuid().ToString("N"));
+                    }
+
+                    Reply(id, 200, $"<Reply><Token>{device.Token}</Token><UpdateKey>{key}</UpdateKey></Reply>\r\n");
+                    break;
+                case "Push/RefreshDeviceTokens":
+                    if (!_deviceTokens.TryRemove(Element(body, "UpdateKey") ?? string.Empty, out var refreshed))
+                    {
+                        Reply(id, 400, "<Error code=\"20003\" text=\"UnknownUpdateKey\" />\r\n");
+                        break;
+                    }
+
+                    var newKey = Guid.NewGuid().ToString("N");
+                    _deviceTokens[newKey] = refreshed;
+                    Reply(id, 200, $"<Reply><UpdateKey>{newKey}</UpdateKey></Reply>\r\n");
                     break;
                 case "Auth/LogoutMyClient":
+                    _user = null;
+                    Reply(id, 200, "<Reply></Reply>\r\n");
+                    break;
+                case "IpAuthz/AddIp":
+                case "IpAuthz/SendIpAuthCode":
                 case "Sts/Ping":
                     Reply(id, 200, "<Reply></Reply>\r\n");
                     break;
@@ -178,6 +227,13 @@ namespace NcStsServer
                 var data = Convert.FromBase64String(base64);
                 return decryptor.TransformFinalBlock(data, 0, data.Length);
             }
+        }
+
+        private sealed class User
+        {
+            public string UserId;
+            public string LoginName;
+            public int[] Roles;
         }
 
         public void Dispose()

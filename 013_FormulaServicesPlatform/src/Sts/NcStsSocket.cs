@@ -180,6 +180,10 @@ namespace Formula.Services.Platform.Sts
 				case StsMessageType.RequestAuthRequestToken:
 					OnAuthRequestToken(stsMessage);
 					break;
+				case StsMessageType.RequestAuthLogoutMyClient when stsMessage.StatusCode == StsStatusCode.OK:
+					IsAuthenticated = false;
+					LoginResult = null;
+					break;
 				case StsMessageType.NotificationPresenceUserLogout:
 					OnPresenceUserLogout(stsMessage);
 					break;
@@ -554,13 +558,14 @@ namespace Formula.Services.Platform.Sts
 						sendEventArgs.SetBuffer(sendDataBytes, 0, sendDataBytes.Length);
 						sendEventArgs.Completed -= OnSendCompleted;
 						sendEventArgs.Completed += OnSendCompleted;
-						_clientSocket.SendAsync(sendEventArgs);
-
+						// Registered before sending, so a reply that comes back at once finds its request.
 						if (sendMessage.TransactionId != null)
 						{
 							var content = new StsMessageContext(sendMessage.MessageType, tcs);
 							_requestedQueue.Add((long)sendMessage.TransactionId, content);
 						}
+
+						_clientSocket.SendAsync(sendEventArgs);
 					}
 				}
 				else

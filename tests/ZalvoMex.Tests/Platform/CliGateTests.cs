@@ -6,6 +6,7 @@ using Formula.Data.Launcher;
 using Formula.Services.Platform.Data;
 using Formula.Services.Platform.Services;
 using Formula.Services.Platform.Sts.Data;
+using Formula.Services.Platform.Sts.Result;
 using NcStsServer;
 using Newtonsoft.Json;
 using Xunit;
@@ -41,8 +42,10 @@ namespace ZalvoMex.Tests.Platform
                 Assert.True(cliGate.IsAuthenticated);
 
                 cliGate.Logout();
-                await WaitForAsync(() => server.Requests.Contains("Auth/LogoutMyClient"));
+                await WaitForAsync(() => !cliGate.IsAuthenticated);
                 Assert.Contains("Auth/LogoutMyClient", server.Requests);
+                Assert.False(cliGate.IsAuthenticated);
+                Assert.Null(cliGate.UserId);
 
                 var kicked = new TaskCompletionSource<KickReason>();
                 cliGate.Kicked += (s, reason) => kicked.TrySetResult(reason);
@@ -50,6 +53,39 @@ namespace ZalvoMex.Tests.Platform
                 Assert.Same(kicked.Task, await Task.WhenAny(kicked.Task, Task.Delay(15000)));
                 Assert.Equal(KickReason.DoubleLogin, await kicked.Task);
                 Assert.False(cliGate.IsAuthenticated);
+            }
+        }
+
+        [Fact]
+        public async Task Signed_in_user_gets_an_app_token_that_signs_in_the_same_user_and_a_push_token()
+        {
+            using (var server = new StsServer("token-1", "user-9"))
+            {
+                server.AddUser("token-2", "user-7", "seven", 3, 4);
+                string appToken;
+                using (var cliGate = Create(server))
+                {
+                    var result = await cliGate.TokenLoginAsync("token-2");
+                    Assert.Equal(("user-7", "seven"), (result.LoginResult.UserId, result.LoginResult.LoginName));
+                    Assert.Equal(new[] { 3, 4 }, result.LoginResult.Roles);
+
+                    appToken = await cliGate.RequestTokenAsync("app-1");
+                    Assert.False(string.IsNullOrEmpty(appToken));
+
+                    var push = (PushTokenResult)(await cliGate.GetPushTokenAsync("app-1")).Body;
+                    Assert.False(string.IsNullOrEmpty(push.Token));
+                    var again = (PushTokenResult)(await cliGate.GetPushTokenAsync("app-1", push.UpdateKey)).Body;
+                    Assert.Equal(push.Token, again.Token);
+                    var refreshed = (RefreshUpdateKeyResult)(await cliGate.RefreshUpdateKeyAsync(push.UpdateKey)).Body;
+                    Assert.NotEqual(push.UpdateKey, refreshed.UpdateKey);
+                    Assert.Equal(NPCliGateResultStatus.OK, (await cliGate.SaveMyIpAsync()).Status);
+                }
+
+                using (var cliGate = Create(server))
+                {
+                    Assert.Equal(ValidateResultStatus.SUCCESS, (await cliGate.TokenLoginAsync(appToken)).ValidateResultStatus);
+                    Assert.Equal("user-7", cliGate.UserId);
+                }
             }
         }
 
