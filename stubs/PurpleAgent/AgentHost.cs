@@ -1,6 +1,8 @@
 // Stand-in for the local game agent program: a WebSocket server on 127.0.0.1 that writes its port file
-// into its root folder, keeps game instances by game id, runs an update as timed progress steps and
-// answers each request of the PurpleAgentRemote client with {"cmd": name, "data": {...}}.
+// into its root folder, keeps game instances by game id, the instances it runs and the boxes it has
+// opened, runs an update as timed progress steps and answers each request of the PurpleAgentRemote
+// client with {"cmd": name, "data": {...}}: checks from what runs, notifications to a running game,
+// language and controller state to the running boxes, an error for a command it does not know.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -27,6 +29,8 @@ namespace PurpleAgent
         private readonly object _lock = new object();
         private readonly Dictionary<string, List<InstanceInfo>> _instances = new Dictionary<string, List<InstanceInfo>>();
         private readonly Dictionary<string, (JObject Request, CancellationTokenSource Cancel)> _updates = new Dictionary<string, (JObject, CancellationTokenSource)>();
+        private readonly HashSet<(string GameId, string UserGuid)> _running = new HashSet<(string, string)>();
+        private readonly HashSet<string> _boxes = new HashSet<string>();
         private WebSocketServer _server;
 
         public AgentHost(string rootPath, int updateSteps = 3, int stepMilliseconds = 50)
@@ -42,6 +46,15 @@ namespace PurpleAgent
         public ConcurrentQueue<(string Command, JObject Data)> Received { get; } = new ConcurrentQueue<(string, JObject)>();
 
         public ManualResetEventSlim Stopped { get; } = new ManualResetEventSlim();
+
+        /// <summary>What the agent's own window does: runs a game instance it keeps; false when it keeps none for that account.</summary>
+        public bool RunGame(string gameId, string userGuid)
+        {
+            lock (_lock)
+            {
+                return _instances.TryGetValue(gameId, out var list) && list.Any(i => i.UserGuid == userGuid) && _running.Add((gameId, userGuid));
+            }
+        }
 
         public void Start()
         {
@@ -122,11 +135,46 @@ namespace PurpleAgent
                     case "CheckUpdating":
                         session.Reply(command, new { instanceInfo_ = new InstanceInfo { Return = _updates.ContainsKey(S("Path")).ToString() } });
                         return;
+                    case "CheckRunGame":
+                    case "CheckRunGameId":
+                    case "CheckRunInstance":
+                        var result = _running.Any(r => (S("GameId") == null || r.GameId == S("GameId")) && (S("UserGuid") == null || r.UserGuid == S("UserGuid")));
+                        session.Reply(command, new { result_ = result });
+                        return;
+                    case "Close":
+                        _running.RemoveWhere(r => r.GameId == S("GameId") && (string.IsNullOrEmpty(S("UserId")) || r.UserGuid == S("UserId")));
+                        return;
+                    case "KickEvent":
+                        _running.Clear();
+                        return;
+                    case "Notification":
+                        if (_running.Any(r => r.GameId == S("GameId") && (string.IsNullOrEmpty(S("UserGuid")) || r.UserGuid == S("UserGuid")))) session.Reply(command, new { });
+                        else session.Reply("Error", new { Command = command, GameId = S("GameId"), Reason = $"{S("GameId")} does not run" });
+                        return;
+                    case "RunPurpleBox":
+                        _boxes.Add(S("PurpleBoxCode"));
+                        session.Reply(command, new { code_ = 0 });
+                        session.Reply("OpenNotice", new { instanceInfo_ = new InstanceInfo { GameId = "PurpleBox", PurpleBoxCode = S("PurpleBoxCode") } });
+                        return;
+                    case "CheckRunPurpleBox":
+                        session.Reply(command, new { result_ = _boxes.Contains(S("PurpleBoxCode")) });
+                        return;
+                    case "SetPurpleLanguage":
+                    case "SetPurpleControllerState":
+                    case "ShortcutBosskey":
+                        var refusal = data.Properties().Any(p => string.IsNullOrEmpty((string)p.Value)) ? "No value"
+                            : _boxes.Count == 0 && command != "ShortcutBosskey" ? "No PurpleBox runs" : null;
+                        if (refusal != null) session.Reply("Error", new { Command = command, Reason = refusal });
+                        else session.Reply(command, new { });
+                        return;
+                    case "Common":
+                    case "UseGameOverlay":
+                        return;
                     case "Stop":
                         Task.Run(() => Dispose());
                         return;
                     default:
-                        session.Reply(command, new { });
+                        session.Reply("Error", new { Command = command, Reason = $"Unknown command {command}" });
                         return;
                 }
             }

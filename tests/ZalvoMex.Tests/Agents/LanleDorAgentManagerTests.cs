@@ -95,14 +95,30 @@ namespace ZalvoMex.Tests.Agents
         }
 
         [Fact]
-        public async Task Notification_reaches_the_agent_with_speech_on()
+        public async Task Run_checks_notifications_and_box_settings_follow_what_the_agent_runs()
         {
             await ConnectAsync();
+            Assert.False(await _manager.CheckRunGameAsync());
+            Assert.False(await _manager.SendNotificationAsync("g1", "u1", "hello", true));
 
+            Assert.True(await _manager.CreateInstanceAsync("g1", "u1"));
+            Assert.True(_host.RunGame("g1", "u1"));
+            Assert.True(await _manager.CheckRunGameAsync());
+            Assert.True(await _manager.CheckRunGameAsync("g1"));
+            Assert.False(await _manager.CheckRunGameAsync("g1", "u2"));
             Assert.True(await _manager.SendNotificationAsync("g1", "u1", "hello", true));
-            var sent = _host.Received.Single(r => r.Command == "Notification").Data;
-            Assert.Equal("hello", (string)sent["Message"]);
-            Assert.Equal("on", (string)sent["Tts"]);
+            var sent = _host.Received.Last(r => r.Command == "Notification").Data;
+            Assert.Equal(("hello", "on"), ((string)sent["Message"], (string)sent["Tts"]));
+            Assert.True(await _manager.CloseOneGameAsync("g1", "u1"));
+            Assert.False(await _manager.CheckRunGameAsync("g1"));
+
+            Assert.False(await _manager.SendPurpleLanguageAsync("en-US"));
+            Assert.False(await _manager.CheckRunPurpleBoxAsync("box-1"));
+            var box = new PurpleBoxParameter { PurpleBoxCode = "box-1", Token = "t", Delay = 5, CheckOpenNotice = true };
+            Assert.True((await _manager.RunPurpleBoxAsync(box)).Success);
+            Assert.True(await _manager.CheckRunPurpleBoxAsync("box-1"));
+            Assert.True(await _manager.SendPurpleLanguageAsync("en-US"));
+            Assert.True(await _manager.SetControllerStateAsync(true));
         }
 
         private sealed class CloseProbe : LanleDorAgentEventHandlerBase
