@@ -92,7 +92,7 @@ namespace ZalvoMex.Services.Logging
             _logHandler.WriteException(exception, GetMessage(message), props, AllLogTypes);
 
         public void WriteAllLog(Exception exception, string message, string gameId, StringProps props = null) =>
-            WriteAllLog(exception, message, (props ?? new StringProps()).Add(GameIdKey, gameId));
+            WriteAllLog(exception, message, new StringProps(props).Add(GameIdKey, gameId));
 
         public void LogRunGameStarted(string gameId, UserInfo userInfo) =>
             _logHandler.WriteLog(LogKeys.RunGameStarted, new StringProps().Add(GameIdKey, gameId).Add("UserId", userInfo?.UserId), AllLogTypes, MapType.Start);
@@ -111,15 +111,16 @@ namespace ZalvoMex.Services.Logging
                        .ContinueWith(t => WriteLog(t.Exception, nameof(WriteInstallToAppsFlyerLog), gameId), TaskContinuationOptions.OnlyOnFaulted);
         }
 
-        // Nothing in the build calls these yet: unsupported.
+        /// <summary>
+        /// The record to the local log and, as a custom record of the game's, to the map log.
+        /// </summary>
         public void WriteLog(string key, StringProps stringProps, string gameId, MapCategory mapCategory,
-            MapCustomName mapCustomName, string appGroupCode) => throw new NotSupportedException();
+            MapCustomName mapCustomName, string appGroupCode) => WriteLog(key, stringProps, gameId, mapCategory, mapCustomName, appGroupCode, LogType.Logger);
 
         public void WriteAllLog(string key, StringProps stringProps, string gameId, MapCategory mapCategory,
-            MapCustomName mapCustomName, string appGroupCode) => throw new NotSupportedException();
+            MapCustomName mapCustomName, string appGroupCode) => WriteLog(key, stringProps, gameId, mapCategory, mapCustomName, appGroupCode, AllLogTypes);
 
-        private string GetMessage(string message) => string.IsNullOrEmpty(_loggerName) ? message : $"[{_loggerName}] {message}";
-
+        // The update and file-check logs: nothing in the build calls them yet, unsupported.
         public void WriteUpdateStarted(GameJobProgress progress) => throw new NotSupportedException();
 
         public void WriteUpdateErrorOccured(GameJobResult result) => throw new NotSupportedException();
@@ -135,5 +136,15 @@ namespace ZalvoMex.Services.Logging
         public void WriteCheckFileCompleted(GameJobResult result, double peakDownloadDeltaBytes) => throw new NotSupportedException();
 
         public void WriteCheckFileCanceled(GameJobResult result, double peakDownloadDeltaBytes) => throw new NotSupportedException();
+
+        private void WriteLog(string key, StringProps stringProps, string gameId, MapCategory mapCategory,
+            MapCustomName mapCustomName, string appGroupCode, LogType logTypes)
+        {
+            var props = new StringProps(stringProps).Add(GameIdKey, gameId);
+            _logHandler.WriteLog(key, props, logTypes);
+            _logHandler.WriteLog(mapCategory, mapCustomName, null, props, null, appGroupCode);
+        }
+
+        private string GetMessage(string message) => string.IsNullOrEmpty(_loggerName) ? message : $"[{_loggerName}] {message}";
     }
 }
