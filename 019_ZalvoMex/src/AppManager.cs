@@ -9,6 +9,9 @@ using ZalvoMex.ViewModels;
 using ZalvoMex.Services.Agent;
 using ReactiveUI;
 using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Splat;
 
 namespace ZalvoMex
 {
@@ -48,5 +51,57 @@ namespace ZalvoMex
             _navigateService = navigateService;
             _restartSignInInfoService = restartSignInInfoService;
         }
+
+        /// <summary>
+        /// The start after a sign-in: the services the main shell needs are started for the user,
+        /// then the main shell opens (and the sign-in shell, the window before it, closes).
+        /// </summary>
+        public async Task StartAfterSignInAsync(MainUser mainUser)
+        {
+            // Resolved now, not in the constructor: the agent service is built from AppManager.
+            _moduleService = Locator.Current.GetService<IModuleService>();
+            _lanleDorAgentService = Locator.Current.GetService<ILanleDorAgentService>();
+            _logHandler.WriteLog($"[AppManager] signed in: {mainUser.Info.UserId}");
+
+            // The starts that follow a sign-in go here, in this order (game list, self-update,
+            // modules, notifications, front views after the main shell opens).
+            await _lanleDorAgentService.StartAgentAsync(mainUser, new Dictionary<string, List<string>>()).ConfigureAwait(false);
+
+            await OpenShellAsync<MainShellViewModel>().ConfigureAwait(false);
+        }
+
+        /// <summary>
+        /// True once the user signed out: the sign-in shell then signs in no one by itself.
+        /// </summary>
+        public bool HasSignedOut { get; private set; }
+
+        /// <summary>
+        /// Log-out (the saved session is forgotten) or change of account (it is kept, so the saved
+        /// account signs in again): the gates' user is cleared, what was started for the user
+        /// stops, and the sign-in shell opens again (the main shell closes).
+        /// </summary>
+        public async Task SignOutAsync(bool keepSession)
+        {
+            HasSignedOut = true;
+            await Locator.Current.GetService<MainSignInService>().SignOutAsync(keepSession).ConfigureAwait(false);
+            _moduleService?.Clear();
+            if (_lanleDorAgentService != null)
+            {
+                await _lanleDorAgentService.StopAgentAsync().ConfigureAwait(false);
+            }
+
+            await OpenShellAsync<SignInShellViewModel>().ConfigureAwait(false);
+        }
+
+        /// <summary>
+        /// Opens the shell's window; the window before it closes (NavigateService).
+        /// </summary>
+        protected virtual Task OpenShellAsync<TShellViewModel>() where TShellViewModel : ShellViewModelBase =>
+            _navigateService.NavigateWindowAsync<TShellViewModel>(null, false);
+
+        /// <summary>
+        /// Ends the program: closing the last window does not (the app shuts down explicitly).
+        /// </summary>
+        public void Shutdown() => System.Windows.Application.Current.Shutdown();
     }
 }

@@ -179,6 +179,17 @@ namespace ZalvoMex.Composition
             builder.RegisterType<PurpleTalkSender>().As<IPurpleTalkSender>().SingleInstance();
             builder.RegisterType<PurpleDataManager>().As<IPurpleDataManager>().SingleInstance();
             builder.RegisterType<SignInProvider>().As<ISignInProvider>().SingleInstance();
+            // Sign-in: the main sign-in service on the container's gates, its workflows, and the
+            // automatic steps the sign-in shell runs by type.
+            builder.RegisterType<SignInWebViewController>().SingleInstance();
+            builder.RegisterType<SignInWorkflowFactory>().As<ISignInWorkflowFactory>().SingleInstance();
+            builder.RegisterType<UserInfoFactory>().As<IUserInfoFactory>().SingleInstance();
+            builder.RegisterType<MainSignInValidator>().SingleInstance();
+            builder.RegisterType<MainSignInService>().AsSelf().As<ISignInService>().SingleInstance();
+            builder.RegisterType<TokenSignInStep>().Keyed<ISignInStep>(AutoSignInStepType.Token);
+            builder.RegisterType<SessionSignInStep>().Keyed<ISignInStep>(AutoSignInStepType.Session);
+            builder.RegisterType<RestartSignInStep>().Keyed<ISignInStep>(AutoSignInStepType.Restart);
+            builder.RegisterType<ChangeAccountHandler>().As<IChangeAccountHandler>().SingleInstance();
             builder.RegisterType<SignUpService>().As<ISignUpService>().SingleInstance();
             builder.RegisterType<SignUpWebViewController>().SingleInstance();
             builder.RegisterType<SingleSignOnService>().SingleInstance();

@@ -27,10 +27,14 @@ namespace ZalvoMex.Composition
             builder.RegisterType<ZalvoMex.Services.WebService.WebContentsLoader>().As<ZalvoMex.Services.WebService.IWebContentsLoader>().SingleInstance();
             builder.RegisterType<ZalvoMex.Services.WebService.WebContentsController>().As<ZalvoMex.Services.WebService.IWebContentsController>().SingleInstance();
 
+            // The real view of each view model: a view class that other views derive from (the
+            // Views/Bases classes, with no XAML) is not registered, or it could win over its view.
             var assembly = typeof(ViewRegistrations).Assembly;
+            var baseTypes = new System.Collections.Generic.HashSet<System.Type>(System.Linq.Enumerable.Select(assembly.GetTypes(), t => t.BaseType));
             builder.RegisterAssemblyTypes(assembly)
-                   .Where(t => t.IsClosedTypeOf(typeof(IViewFor<>)))
+                   .Where(t => t.IsClosedTypeOf(typeof(IViewFor<>)) && !baseTypes.Contains(t))
                    .AsClosedTypesOf(typeof(IViewFor<>));
+
             builder.RegisterAssemblyTypes(assembly)
                    .Where(t => typeof(NGPViewModelBase).IsAssignableFrom(t))
                    .AsSelf();

@@ -9,5 +9,15 @@ namespace ZalvoMex.Models
     {
         private readonly UserInfo _userInfo;
         private readonly string _token;
+
+        public PurpleSignInSession(UserInfo userInfo, string token)
+        {
+            _userInfo = userInfo;
+            _token = token;
+        }
+
+        public UserInfo UserInfo => _userInfo;
+
+        public string Token => _token;
     }
 }

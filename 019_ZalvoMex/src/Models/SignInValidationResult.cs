@@ -6,5 +6,17 @@ namespace ZalvoMex.Models
     public class SignInValidationResult
     {
         private readonly string _errorMessage;
+
+        /// <summary>
+        /// Valid unless an error message is given.
+        /// </summary>
+        public SignInValidationResult(string errorMessage = null)
+        {
+            _errorMessage = errorMessage;
+        }
+
+        public bool IsValid => _errorMessage == null;
+
+        public string ErrorMessage => _errorMessage;
     }
 }

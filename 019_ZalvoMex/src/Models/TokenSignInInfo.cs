@@ -12,5 +12,26 @@ namespace ZalvoMex.Models
         private readonly SignInType _signInType;
         private readonly AccountType _accountType;
         private readonly AccountMarketType _accountMarketType;
+        /// <summary>
+        /// The account type the token goes with at the CLI gate (the default "np").
+        /// </summary>
+        private readonly string _providerCode;
+
+        public TokenSignInInfo(string userId, string token, SignInType signInType, AccountType accountType = AccountType.None,
+            AccountMarketType accountMarketType = default, string providerCode = "np")
+        {
+            _userId = userId;
+            _token = token;
+            _signInType = signInType;
+            _accountType = accountType;
+            _accountMarketType = accountMarketType;
+            _providerCode = providerCode;
+        }
+
+        public string Token => _token;
+
+        public SignInType SignInType => _signInType;
+
+        public string ProviderCode => _providerCode;
     }
 }

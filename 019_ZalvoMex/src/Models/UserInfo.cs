@@ -49,6 +49,23 @@ namespace ZalvoMex.Models
         private string _profileMessage;
         private string _region;
 
+        [JsonConstructor]
+        private UserInfo()
+        {
+        }
+
+        /// <summary>
+        /// A user signed in now.
+        /// </summary>
+        public UserInfo(string userId, string name, string email, string country)
+        {
+            _userId = userId;
+            _name = name;
+            _email = email;
+            _country = country;
+            _signInAt = DateTime.Now;
+        }
+
         public string UserId
         {
             get
@@ -67,6 +84,11 @@ namespace ZalvoMex.Models
                 return this._email;
             }
         }
+
+        /// <summary>
+        /// When the user last signed in.
+        /// </summary>
+        public DateTime SignInAt => _signInAt;
 
         public string Name
         {

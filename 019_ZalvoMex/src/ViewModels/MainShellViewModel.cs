@@ -1,4 +1,7 @@
+using System;
+using System.Threading.Tasks;
 using System.Windows.Input;
+using ReactiveUI;
 using Formula.Core;
 using Formula.Services.Log.Handlers;
 using ZalvoMex.Cef;
@@ -84,5 +87,46 @@ namespace ZalvoMex.ViewModels
         private ICommand _refreshCommand;
         private readonly ICommand _openSettingCommand;
         private readonly ICommand _exitCommand;
+
+        public MainShellViewModel(AppManager appManager, IChangeAccountHandler changeAccountHandler, ILogHandler logHandler)
+        {
+            _appManager = appManager;
+            _changeAccountHandler = changeAccountHandler;
+            _logHandler = logHandler;
+            _lock = new object();
+            _asyncLock = new AsyncLock();
+            _logoutCommand = ReactiveCommand.CreateFromTask(LogoutAsync);
+            _exitCommand = ReactiveCommand.Create(appManager.Shutdown);
+        }
+
+        public ICommand LogoutCommand => _logoutCommand;
+
+        public ICommand ExitCommand => _exitCommand;
+
+        /// <summary>
+        /// Log-out back to the sign-in shell; one already in progress is not started again, and
+        /// it is given LogoutTimeoutSeconds.
+        /// </summary>
+        private async Task LogoutAsync()
+        {
+            if (_isLoggingOut)
+            {
+                return;
+            }
+
+            _isLoggingOut = true;
+            try
+            {
+                var signOut = _appManager.SignOutAsync(keepSession: false);
+                if (await Task.WhenAny(signOut, Task.Delay(TimeSpan.FromSeconds(LogoutTimeoutSeconds))).ConfigureAwait(false) != signOut)
+                {
+                    _logHandler.WriteLog("[MainShellViewModel] log-out timed out");
+                }
+            }
+            finally
+            {
+                _isLoggingOut = false;
+            }
+        }
     }
 }

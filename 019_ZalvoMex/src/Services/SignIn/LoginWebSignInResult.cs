@@ -15,6 +15,18 @@ namespace ZalvoMex.Services.SignIn
         private readonly int _errorCode;
         private readonly string _errorMessage;
 
+        public LoginWebSignInResult(string result, int errorCode = 0, string errorMessage = null)
+        {
+            _result = result;
+            _errorCode = errorCode;
+            _errorMessage = errorMessage;
+        }
+
+        /// <summary>
+        /// The login token the page hands back.
+        /// </summary>
+        public string Result => _result;
+
         public bool IsSuccess => _errorCode == 0;
 
         public string ErrorMessage => _errorMessage;

@@ -1,4 +1,10 @@
+using System.Threading.Tasks;
+using Formula.Domain;
+using Formula.Services.Log.Handlers;
+using ZalvoMex.Models;
+using TokenSignInInfo = ZalvoMex.Models.TokenSignInInfo;
 using ZalvoMex.Services.Agent;
+using ZalvoMex.Services.PurpleOn;
 
 namespace ZalvoMex.Services.SignIn
 {
@@ -12,5 +18,27 @@ namespace ZalvoMex.Services.SignIn
         /// sign in.
         /// </summary>
         private readonly IRestartSignInInfoService _restartSignInInfoService;
+
+        public RestartSignInStep(IPurpleOnService purpleOnService, MainSignInService mainSignInService, ILogHandler logHandler,
+            IRestartSignInInfoService restartSignInInfoService) : base(purpleOnService, mainSignInService, logHandler)
+        {
+            _restartSignInInfoService = restartSignInInfoService;
+        }
+
+        /// <summary>
+        /// The kept token is used once: it is deleted before the sign-in.
+        /// </summary>
+        protected override async Task<SignInResult> SignInProcessAsync()
+        {
+            var signInSession = await _restartSignInInfoService.GetAsync().ConfigureAwait(false);
+            if (string.IsNullOrEmpty(signInSession?.Token))
+            {
+                return new SignInResult(null, true);
+            }
+
+            await _restartSignInInfoService.DeleteAsync().ConfigureAwait(false);
+            return await MainSignInService.SignInAsync(new TokenSignInInfo(signInSession.UserInfo?.UserId, signInSession.Token, SignInType.PurpleSignInSession), true)
+                .ConfigureAwait(false);
+        }
     }
 }

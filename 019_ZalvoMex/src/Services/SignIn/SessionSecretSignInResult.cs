@@ -12,5 +12,16 @@ namespace ZalvoMex.Services.SignIn
         /// auto sign-in.
         /// </summary>
         private UserSession _userSession;
+
+        public SessionSecretSignInResult(Formula.Services.Platform.Data.Login.LoginResult loginResult, UserSession userSession) : base(loginResult)
+        {
+            _userSession = userSession;
+        }
+
+        public SessionSecretSignInResult(Formula.Services.Platform.Data.IErrorResult errorResult) : base(errorResult)
+        {
+        }
+
+        public UserSession UserSession => _userSession;
     }
 }

@@ -1,6 +1,10 @@
 using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
 using Formula.Services.Log.Extensions;
+using Formula.Services.Log.Handlers;
 using ZalvoMex.Models;
+using ZalvoMex.Services.PurpleOn;
 
 namespace ZalvoMex.Services.SignIn
 {
@@ -16,5 +20,31 @@ namespace ZalvoMex.Services.SignIn
         /// signed in.
         /// </summary>
         private IEnumerable<ISignInFilter> _signInFilters;
+
+        public SessionSignInStep(IPurpleOnService purpleOnService, MainSignInService mainSignInService, ILogHandler logHandler,
+            IMainUserInfoService mainUserInfoService, IEnumerable<ISignInFilter> signInFilters) : base(purpleOnService, mainSignInService, logHandler)
+        {
+            _mainUserInfoService = mainUserInfoService;
+            _signInFilters = signInFilters;
+        }
+
+        /// <summary>
+        /// The most recently signed-in of the saved users that kept a session; with none, the step
+        /// ends canceled.
+        /// </summary>
+        protected override async Task<SignInResult> SignInProcessAsync()
+        {
+            IEnumerable<UserInfo> userInfos = (await _mainUserInfoService.GetAllAsync().ConfigureAwait(false)).OrderByDescending(u => u.SignInAt).ToList();
+            userInfos = _signInFilters.Aggregate(userInfos, (users, filter) => filter.Filter(users));
+            foreach (var userInfo in userInfos)
+            {
+                if (await _mainUserInfoService.GetSessionSecretAsync(userInfo).ConfigureAwait(false) != null)
+                {
+                    return await MainSignInService.SignInAsync(userInfo).ConfigureAwait(false);
+                }
+            }
+
+            return new SignInResult(null, true);
+        }
     }
 }

@@ -26,6 +26,10 @@ namespace ZalvoMex.Services.SignIn
         private readonly CliGate _cliGate;
         private readonly ILogHandler _logHandler;
 
+        // No library names the API gate's session sign-in address: this is the program's own, in
+        // the form of 013's API services, to be set to the real platform's.
+        private const string SessionSignInUri = "/purple/v1.0/auth/session";
+
         public SignInProvider(ApiGate apiGate, CliGate cliGate, ILogHandler logHandler)
         {
             _apiGate = apiGate;
@@ -55,12 +59,28 @@ namespace ZalvoMex.Services.SignIn
             return new SignInResult(validateResult.LoginResult);
         }
 
-        // No library names an API-gate token or session sign-in address: unsupported.
+        // No library names an API-gate token sign-in address: unsupported.
         public Task<string> GetTokenFromApiGateAsync() => throw new NotSupportedException();
 
         public Task<SignInResult> SignInToApiGateAsync(string token) => throw new NotSupportedException();
 
-        public Task<SessionSecretSignInResult> SignInToApiGateAsync(string userId, UserSession userSession) => throw new NotSupportedException();
+        /// <summary>
+        /// The saved session of a user is taken back by the API gate, which answers with the login
+        /// (and its renewed session), or its error.
+        /// </summary>
+        public async Task<SessionSecretSignInResult> SignInToApiGateAsync(string userId, UserSession userSession)
+        {
+            try
+            {
+                var loginResult = await _apiGate.PostAsync<LoginResult>(SessionSignInUri, new { user_id = userId, session = userSession.SessionId }).ConfigureAwait(false);
+                return new SessionSecretSignInResult(loginResult, new UserSession(loginResult.UserId, loginResult.Session));
+            }
+            catch (ApiExceptionBase e)
+            {
+                _logHandler.WriteLog($"[SignInProvider] Api gate session sign-in failed: {e.Result?.Error}");
+                return new SessionSecretSignInResult(e.Result ?? new AppErrorResult { Text = e.Message });
+            }
+        }
 
         /// <summary>
         /// Drops the CLI gate's connection, so a login in progress gets no answer.

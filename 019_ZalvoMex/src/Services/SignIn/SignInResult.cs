@@ -39,6 +39,8 @@ namespace ZalvoMex.Services.SignIn
 
         public bool IsCanceled => _isCanceled;
 
+        public LoginResult LoginResult => _loginResult;
+
         public bool IsSuccess => _loginResult != null && !_isCanceled;
     }
 }

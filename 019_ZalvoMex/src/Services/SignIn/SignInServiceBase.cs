@@ -4,6 +4,7 @@ using Formula.Data.Models;
 using Formula.Domain;
 using Formula.Services.Log.Extensions;
 using Formula.Services.Log.Handlers;
+using Formula.Services.Platform.Data;
 using Formula.Services.Platform.Data.Login;
 using Formula.Services.Platform.Services;
 using ZalvoMex.Handlers;
@@ -51,8 +52,11 @@ namespace ZalvoMex.Services.SignIn
         /// returned.
         /// </summary>
         protected SignInServiceBase(IGateFactory gateFactory, SignInWebViewController signInWebViewController, ISignInWorkflowFactory signInWorkflowFactory,
-            ISignUpService signUpService, IUserInfoService userInfoService, IUserInfoFactory userInfoFactory, ISignInProvider signInProvider, ILogHandler logHandler)
+            ISignUpService signUpService, IUserInfoService userInfoService, IUserInfoFactory userInfoFactory, ISignInProvider signInProvider, ILogHandler logHandler,
+            ApiGate apiGate = null, CliGate cliGate = null)
         {
+            _apiGate = apiGate;
+            _cliGate = cliGate;
             _gateFactory = gateFactory;
             _signInWebViewController = signInWebViewController;
             _signInWorkflowFactory = signInWorkflowFactory;
@@ -66,10 +70,19 @@ namespace ZalvoMex.Services.SignIn
         public Task<SignInResult> SignInAsync(TokenSignInInfo tokenSignInInfo, bool isStaySignedIn)
         {
             _isStaySignedIn = isStaySignedIn;
+            _signInType = tokenSignInInfo.SignInType;
             return SignInWithWorkflowAsync(tokenSignInInfo);
         }
 
-        public Task<SignInResult> SignInAsync(UserInfo userInfo) => SignInWithWorkflowAsync(userInfo);
+        /// <summary>
+        /// A saved session is kept saved.
+        /// </summary>
+        public Task<SignInResult> SignInAsync(UserInfo userInfo)
+        {
+            _isStaySignedIn = true;
+            _signInType = SignInType.Session;
+            return SignInWithWorkflowAsync(userInfo);
+        }
 
         /// <summary>
         /// Signs in through the web page for the account type.
@@ -78,7 +91,15 @@ namespace ZalvoMex.Services.SignIn
         {
             _accountType = accountType;
             _isStaySignedIn = isStaySignedIn;
-            var signInResult = await _signInWebViewController.ShowAsync(accountType).ConfigureAwait(false);
+            _signInType = SignInType.LogInWeb;
+            var pageResult = await _signInWebViewController.ShowAsync(accountType).ConfigureAwait(false);
+            if (pageResult is LoginWebSignInResult loginWebResult && loginWebResult.IsSuccess)
+            {
+                // The page hands back a login token; the CLI gate signs in with it.
+                return await SignInWithWorkflowAsync(new TokenSignInInfo(null, loginWebResult.Result, SignInType.LogInWeb, accountType)).ConfigureAwait(false);
+            }
+
+            var signInResult = pageResult as SignInResult ?? new SignInResult(new AppErrorResult { Error = pageResult.Error, Text = pageResult.ErrorMessage });
             return await ProcessSignInResultAsync(signInResult).ConfigureAwait(false);
         }
 
@@ -90,6 +111,18 @@ namespace ZalvoMex.Services.SignIn
             var signInResult = await workflow.SignInAsync(signInInfo).ConfigureAwait(false);
             return await ProcessSignInResultAsync(signInResult).ConfigureAwait(false);
         }
+
+        protected ApiGate ApiGate => _apiGate;
+
+        protected CliGate CliGate => _cliGate;
+
+        protected IUserInfoFactory UserInfoFactory => _userInfoFactory;
+
+        protected bool IsStaySignedIn => _isStaySignedIn;
+
+        protected SignInType SignInType => _signInType;
+
+        protected ILogHandler LogHandler => _logHandler;
 
         protected abstract System.Threading.Tasks.Task<SignInResult> ProcessSignInResultAsync(SignInResult signInResult);
     }

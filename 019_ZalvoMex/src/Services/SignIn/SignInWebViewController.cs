@@ -5,19 +5,19 @@ namespace ZalvoMex.Services.SignIn
 {
     /// <summary>
     /// Hands the sign-in web page's outcome back to the sign-in service: ShowAsync waits until
-    /// the page completes or is canceled.
+    /// the page completes (with its LoginWebSignInResult) or is canceled.
     /// </summary>
     public class SignInWebViewController
     {
-        private TaskCompletionSource<SignInResult> _taskCompletionSource;
+        private TaskCompletionSource<ISignResult> _taskCompletionSource;
 
-        public Task<SignInResult> ShowAsync(AccountType accountType)
+        public Task<ISignResult> ShowAsync(AccountType accountType)
         {
-            _taskCompletionSource = new TaskCompletionSource<SignInResult>(TaskCreationOptions.RunContinuationsAsynchronously);
+            _taskCompletionSource = new TaskCompletionSource<ISignResult>(TaskCreationOptions.RunContinuationsAsynchronously);
             return _taskCompletionSource.Task;
         }
 
-        public void Complete(SignInResult signInResult) => _taskCompletionSource?.TrySetResult(signInResult);
+        public void Complete(ISignResult signInResult) => _taskCompletionSource?.TrySetResult(signInResult);
 
         public void Cancel() => _taskCompletionSource?.TrySetResult(new SignInResult(null, true));
     }

@@ -1,7 +1,13 @@
+using System.Threading.Tasks;
 using Formula.Core.Extensions;
+using Formula.Domain;
+using Formula.Services.Log.Handlers;
 using Formula.Services.Platform.Exceptions;
+using ZalvoMex.Infrastructure;
 using ZalvoMex.Models;
+using TokenSignInInfo = ZalvoMex.Models.TokenSignInInfo;
 using ZalvoMex.Services.Game;
+using ZalvoMex.Services.PurpleOn;
 
 namespace ZalvoMex.Services.SignIn
 {
@@ -15,5 +21,22 @@ namespace ZalvoMex.Services.SignIn
         /// Provider code that goes with the token when signing in to the Cli gate.
         /// </summary>
         private readonly string _providerCode;
+        /// <summary>
+        /// The token (--auto-login) and the account it is for (--account).
+        /// </summary>
+        private readonly ExecutingOptions _options;
+
+        public TokenSignInStep(IPurpleOnService purpleOnService, MainSignInService mainSignInService, ILogHandler logHandler,
+            ExecutingOptions options) : base(purpleOnService, mainSignInService, logHandler)
+        {
+            _options = options;
+            _providerCode = "np";
+        }
+
+        /// <summary>
+        /// The session of a token sign-in is kept, so the next start signs in with it.
+        /// </summary>
+        protected override Task<SignInResult> SignInProcessAsync() =>
+            MainSignInService.SignInAsync(new TokenSignInInfo(_options.Account, _options.AutoLogin, SignInType.LogInWeb, providerCode: _providerCode), true);
     }
 }

@@ -1,0 +1,202 @@
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Autofac;
+using Formula.Core.Helpers;
+using Formula.Services.Platform.Services;
+using Formula.Services.Log.Handlers;
+using NcStsServer;
+using Newtonsoft.Json.Linq;
+using Splat;
+using Xunit;
+using ZalvoMex.Composition;
+using ZalvoMex.Infrastructure;
+using ZalvoMex.Services;
+using ZalvoMex.Tests.Support;
+using ZalvoMex.ViewModels;
+
+namespace ZalvoMex.Tests.SignIn
+{
+    /// <summary>
+    /// Sign-in and log-out as the program joins them: the start's container (AppStart), the
+    /// sign-in shell shown (activated), the CLI gate on the STS stand-in, the API gate on a local
+    /// listener; windows are followed through the navigation calls.
+    /// </summary>
+    public class SignInJobTests : IDisposable
+    {
+        private readonly string _dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "signin-" + Guid.NewGuid().ToString("N"))).FullName;
+        private readonly string _appName = "ZalvoMexSignIn-" + Guid.NewGuid().ToString("N");
+        private readonly StsServer _sts = new StsServer("token-1", "user-9");
+        private readonly ConcurrentQueue<string> _apiGateBodies = new ConcurrentQueue<string>();
+        private readonly LocalHttpServer _apiGate;
+
+        public SignInJobTests()
+        {
+            // The API gate takes a saved session back and renews it.
+            _apiGate = new LocalHttpServer(r =>
+            {
+                _apiGateBodies.Enqueue(r.Body);
+                return r.PathAndQuery == "/purple/v1.0/auth/session"
+                    ? (200, "{\"user_id\":\"user-9\",\"session\":\"renewed\",\"user_name\":\"tester\"}")
+                    : (404, "{}");
+            });
+            var cliGate = new JObject { ["host"] = "127.0.0.1", ["port"] = _sts.Port };
+            var apiGate = new JObject { ["host"] = _apiGate.BaseUri, ["port"] = _apiGate.Port };
+            File.WriteAllText(Path.Combine(_dir, "LauncherAppConfig.json"), new JObject
+            {
+                ["appName"] = _appName,
+                ["appId"] = "app-1",
+                ["multiAccountMaxCount"] = 2,
+                ["lanleDorInfo"] = new JObject { ["32Bit"] = _dir, ["64Bit"] = _dir },
+                ["serviceNetworks"] = new JArray(new JObject { ["serviceNetwork"] = "RC", ["apiGate"] = apiGate, ["cliGate"] = cliGate })
+            }.ToString());
+        }
+
+        public void Dispose()
+        {
+            _sts.Dispose();
+            _apiGate.Dispose();
+            Directory.Delete(_dir, true);
+            foreach (var path in new[] { DirectoryHelper.GetLocalAppDataPath(_appName), DirectoryHelper.GetAppDataPath(_appName) })
+                if (Directory.Exists(path)) Directory.Delete(path, true);
+        }
+
+        [Fact]
+        public async Task Auto_login_opens_the_main_shell_with_the_session_on_the_api_gate()
+        {
+            using (var start = await StartAsync("--auto-login", "token-1"))
+            {
+                await start.Navigation.WaitForAsync(nameof(MainShellViewModel));
+                var gate = start.Container.Resolve<ApiGate>();
+                Assert.Equal("user-9", gate.UserId);
+                Assert.False(string.IsNullOrEmpty(gate.Session));
+                Assert.True(start.Container.Resolve<CliGate>().IsAuthenticated);
+                Assert.Equal("user-9", (await start.Container.Resolve<IMainUserInfoService>().GetAllAsync()).Single().UserId);
+            }
+        }
+
+        [Fact]
+        public async Task A_wrong_token_shows_its_error_and_stays_on_the_sign_in_shell()
+        {
+            using (var start = await StartAsync("--auto-login", "stale-token"))
+            {
+                Assert.True(SpinWait.SpinUntil(() => start.Shell.IsShownErrorMessage, 30000));
+                Assert.Equal("InvalidToken", start.Shell.ErrorMessage);
+                Assert.DoesNotContain(nameof(MainShellViewModel), start.Navigation.Windows);
+                Assert.Null(start.Container.Resolve<ApiGate>().Session);
+            }
+        }
+
+        [Fact]
+        public async Task The_next_start_signs_in_from_the_saved_session()
+        {
+            string firstSession;
+            using (var first = await StartAsync("--auto-login", "token-1"))
+            {
+                await first.Navigation.WaitForAsync(nameof(MainShellViewModel));
+                firstSession = first.Container.Resolve<ApiGate>().Session;
+            }
+
+            using (var next = await StartAsync())
+            {
+                await next.Navigation.WaitForAsync(nameof(MainShellViewModel));
+                Assert.Contains(_apiGateBodies, b => b.Contains(firstSession));
+                Assert.Equal("renewed", next.Container.Resolve<ApiGate>().Session);
+            }
+        }
+
+        [Fact]
+        public async Task Log_out_clears_the_gates_and_returns_to_the_sign_in_shell()
+        {
+            using (var start = await StartAsync("--auto-login", "token-1"))
+            {
+                await start.Navigation.WaitForAsync(nameof(MainShellViewModel));
+                start.Container.Resolve<MainShellViewModel>().LogoutCommand.Execute(null);
+
+                await start.Navigation.WaitForAsync(nameof(SignInShellViewModel));
+                var gate = start.Container.Resolve<ApiGate>();
+                Assert.Null(gate.UserId);
+                Assert.Null(gate.Session);
+                Assert.True(SpinWait.SpinUntil(() => _sts.Requests.Contains("Auth/LogoutMyClient"), 10000));
+                var users = start.Container.Resolve<IMainUserInfoService>();
+                Assert.Null(await users.GetSessionSecretAsync((await users.GetAllAsync()).Single()));
+            }
+        }
+
+        /// <summary>
+        /// The program's start with these arguments, up to the sign-in shell being shown.
+        /// </summary>
+        private Task<Started> StartAsync(params string[] args)
+        {
+            var options = new AppCommandLineHelper<ExecutingOptions>().GetOptions(new[] { "--service-network", "RC" }.Concat(args).ToArray());
+            var appStart = new AppStart("1.0.0", _dir);
+            var builder = appStart.Load(options, typeof(SignInJobTests).Assembly);
+            // As ViewRegistrations (WPF) registers them.
+            builder.RegisterType<SignInShellViewModel>();
+            builder.RegisterType<MainShellViewModel>();
+            builder.RegisterType<Navigation>().As<AppManager>().SingleInstance();
+            var container = builder.Build();
+            var navigation = (Navigation) container.Resolve<AppManager>();
+            Locator.SetLocator(new AutofacDependencyResolver(container));
+            var shell = container.Resolve<SignInShellViewModel>();
+            shell.Activator.Activate();
+            return Task.FromResult(new Started(appStart, container, navigation, shell));
+        }
+
+        private sealed class Started : IDisposable
+        {
+            private readonly AppStart _start;
+
+            public Started(AppStart start, IContainer container, Navigation navigation, SignInShellViewModel shell)
+            {
+                _start = start;
+                Container = container;
+                Navigation = navigation;
+                Shell = shell;
+            }
+
+            public IContainer Container { get; }
+
+            public Navigation Navigation { get; }
+
+            public SignInShellViewModel Shell { get; }
+
+            public void Dispose()
+            {
+                Container.Dispose();
+                _start.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// The program's app manager, with the shell windows (WPF: NavigateService cannot load
+        /// here) it opens written down rather than shown.
+        /// </summary>
+        private sealed class Navigation : AppManager
+        {
+            public Navigation(ILauncherActivatorFactory launcherActivatorFactory, Lazy<INotificationService> lazyNotificationService, ILogHandler logHandler,
+                IRestartSignInInfoService restartSignInInfoService)
+                : base(launcherActivatorFactory, lazyNotificationService, logHandler, null, restartSignInInfoService)
+            {
+            }
+
+            public ConcurrentQueue<string> Windows { get; } = new ConcurrentQueue<string>();
+
+            public async Task WaitForAsync(string shell)
+            {
+                for (var i = 0; i < 300 && !Windows.Contains(shell); i++)
+                    await Task.Delay(100);
+                Assert.Contains(shell, Windows);
+            }
+
+            protected override Task OpenShellAsync<TShellViewModel>()
+            {
+                Windows.Enqueue(typeof(TShellViewModel).Name);
+                return Task.CompletedTask;
+            }
+        }
+    }
+}
