@@ -140,19 +140,22 @@ namespace ZalvoMex.Tests.SignIn
             builder.RegisterType<Navigation>().As<AppManager>().SingleInstance();
             var container = builder.Build();
             var navigation = (Navigation) container.Resolve<AppManager>();
+            var locator = Locator.GetLocator();
             Locator.SetLocator(new AutofacDependencyResolver(container));
             var shell = container.Resolve<SignInShellViewModel>();
             shell.Activator.Activate();
-            return Task.FromResult(new Started(appStart, container, navigation, shell));
+            return Task.FromResult(new Started(appStart, container, navigation, shell, () => Locator.SetLocator(locator)));
         }
 
         private sealed class Started : IDisposable
         {
             private readonly AppStart _start;
+            private readonly Action _restoreLocator;
 
-            public Started(AppStart start, IContainer container, Navigation navigation, SignInShellViewModel shell)
+            public Started(AppStart start, IContainer container, Navigation navigation, SignInShellViewModel shell, Action restoreLocator)
             {
                 _start = start;
+                _restoreLocator = restoreLocator;
                 Container = container;
                 Navigation = navigation;
                 Shell = shell;
@@ -166,6 +169,7 @@ namespace ZalvoMex.Tests.SignIn
 
             public void Dispose()
             {
+                _restoreLocator();
                 Container.Dispose();
                 _start.Dispose();
             }
