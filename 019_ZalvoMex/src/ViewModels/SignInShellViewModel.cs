@@ -61,9 +61,15 @@ namespace ZalvoMex.ViewModels
                 }
             }
 
-            // The login web page (the CefSharp stand-in shows nothing) ends with the page's result.
-            var pageResult = await _mainSignInService.SignInAsync(AccountType.None, true).ConfigureAwait(false);
-            await OnSignInResultAsync(pageResult).ConfigureAwait(false);
+            // The login web page (the CefSharp stand-in shows nothing), until it signs someone in or
+            // is closed; each error it ends with shows here.
+            SignInResult pageResult;
+            do
+            {
+                pageResult = await _mainSignInService.SignInAsync(AccountType.None, true).ConfigureAwait(false);
+                await OnSignInResultAsync(pageResult).ConfigureAwait(false);
+            }
+            while (!pageResult.IsSuccess && !pageResult.IsCanceled);
         }
 
         public void ShowErrorMessage(SignInResult signInResult, bool needNavigateBack = true)

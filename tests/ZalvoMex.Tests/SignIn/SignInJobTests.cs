@@ -15,6 +15,7 @@ using Xunit;
 using ZalvoMex.Composition;
 using ZalvoMex.Infrastructure;
 using ZalvoMex.Services;
+using ZalvoMex.Services.SignIn;
 using ZalvoMex.Tests.Support;
 using ZalvoMex.ViewModels;
 
@@ -88,6 +89,29 @@ namespace ZalvoMex.Tests.SignIn
                 Assert.DoesNotContain(nameof(MainShellViewModel), start.Navigation.Windows);
                 Assert.Null(start.Container.Resolve<ApiGate>().Session);
             }
+        }
+
+        [Fact]
+        public async Task The_login_web_page_shows_its_error_then_signs_in_with_its_token()
+        {
+            using (var start = await StartAsync())
+            {
+                // Nothing saved: the shell waits on the login web page, whose results come back here.
+                var page = start.Container.Resolve<SignInWebViewController>();
+                Assert.True(SpinWait.SpinUntil(() => Complete(page, new LoginWebSignInResult(null, 30001, "Denied")) && start.Shell.IsShownErrorMessage, 10000));
+                Assert.Equal("Denied", start.Shell.ErrorMessage);
+
+                Assert.True(SpinWait.SpinUntil(() => Complete(page, new LoginWebSignInResult("token-1")) && start.Navigation.Windows.Contains(nameof(MainShellViewModel)), 30000));
+                Assert.Equal("user-9", start.Container.Resolve<ApiGate>().UserId);
+                Assert.False(start.Shell.IsShownErrorMessage);
+            }
+        }
+
+        private static bool Complete(SignInWebViewController page, ISignResult result)
+        {
+            page.Complete(result);
+            Thread.Sleep(50);
+            return true;
         }
 
         [Fact]
