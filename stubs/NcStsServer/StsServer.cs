@@ -1,6 +1,6 @@
 // Stand-in for the STS sign-in server that CliGate (NcStsSocket) talks to: listens on 127.0.0.1,
 // answers Auth/LoginTokenStart, Auth/TokenKeyData (RSA + AES key exchange, token check),
-// Auth/LoginFinish and Auth/LogoutMyClient, RC4-encrypts the session after the key exchange,
+// Auth/LoginFinish, Auth/RequestToken and Auth/LogoutMyClient, RC4-encrypts the session after the key exchange,
 // and can push a Presence/UserLogout (kick) notification.
 using System;
 using System.Collections.Concurrent;
@@ -122,6 +122,10 @@ namespace NcStsServer
                     break;
                 case "Auth/LoginFinish":
                     Reply(id, 200, $"<Reply><LoginName>tester</LoginName><Session>{Guid.NewGuid()}</Session><UserCenter>1</UserCenter><Roles><Role>1</Role></Roles><UserId>{_userId}</UserId><UserName>tester</UserName></Reply>\r\n");
+                    break;
+                case "Auth/RequestToken":
+                    // The stand-in issues the one token it takes.
+                    Reply(id, 200, $"<Reply><AuthnToken>{_validToken}</AuthnToken></Reply>\r\n");
                     break;
                 case "Auth/LogoutMyClient":
                 case "Sts/Ping":

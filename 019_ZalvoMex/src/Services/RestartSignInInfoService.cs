@@ -5,7 +5,10 @@ using System.Threading.Tasks;
 using Formula.Domain;
 using Formula.Services.Log.Handlers;
 
+using Formula.Services.Platform.Exceptions;
+using Splat;
 using ZalvoMex.Models;
+using ZalvoMex.Services.SignIn;
 
 namespace ZalvoMex.Services
 {
@@ -28,10 +31,29 @@ namespace ZalvoMex.Services
         }
 
         /// <summary>
-        /// Nothing in the program calls this, and no service holds the signed-in session to save:
-        /// it is left unsupported.
+        /// Keeps the signed-in main user with a token the CLI gate issues now, for the sign-in after
+        /// the restart; false when no one is signed in or the gate issues no token.
         /// </summary>
-        public Task<bool> SaveAsync() => throw new NotSupportedException();
+        public async Task<bool> SaveAsync()
+        {
+            var mainUser = Locator.Current.GetService<MainSignInService>()?.MainUser;
+            if (mainUser == null)
+            {
+                return false;
+            }
+
+            try
+            {
+                var token = await Locator.Current.GetService<ISignInProvider>().GetTokenFromCliGateAsync().ConfigureAwait(false);
+                await _userInfoRepository.AddOrUpdateAsync(Key, new PurpleSignInSession(mainUser.Info, token)).ConfigureAwait(false);
+                return true;
+            }
+            catch (TokenContentNullException e)
+            {
+                _logHandler.WriteException(e, nameof(RestartSignInInfoService));
+                return false;
+            }
+        }
 
         public Task DeleteAsync() => _userInfoRepository.DeleteAsync(Key);
 

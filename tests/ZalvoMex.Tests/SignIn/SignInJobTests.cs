@@ -133,6 +133,26 @@ namespace ZalvoMex.Tests.SignIn
         }
 
         [Fact]
+        public async Task With_no_session_saved_the_token_kept_over_a_restart_signs_in_once()
+        {
+            using (var first = await StartAsync("--auto-login", "token-1"))
+            {
+                await first.Navigation.WaitForAsync(nameof(MainShellViewModel));
+                Assert.True(await first.Container.Resolve<IRestartSignInInfoService>().SaveAsync());
+                var users = first.Container.Resolve<IMainUserInfoService>();
+                await users.DeleteSessionSecretAsync((await users.GetAllAsync()).Single());
+            }
+
+            using (var next = await StartAsync())
+            {
+                await next.Navigation.WaitForAsync(nameof(MainShellViewModel));
+                Assert.Equal(2, _sts.Requests.Count(r => r == "Auth/LoginFinish"));
+                Assert.Empty(_apiGateBodies);
+                Assert.Null(await next.Container.Resolve<IRestartSignInInfoService>().GetAsync());
+            }
+        }
+
+        [Fact]
         public async Task Log_out_clears_the_gates_and_returns_to_the_sign_in_shell()
         {
             using (var start = await StartAsync("--auto-login", "token-1"))
