@@ -28,17 +28,18 @@ namespace ZalvoMex.Tests.OtherScreens
         private readonly AppStart _start;
         private readonly IReadonlyDependencyResolver _savedLocator = Locator.Current;
 
-        public ScreensStart(JObject config = null, Action<ContainerBuilder> register = null)
+        public ScreensStart(JObject config = null, Action<ContainerBuilder> register = null, params string[] args)
         {
             config = config ?? new JObject();
             config["appName"] = _appName;
             config["appId"] = "app-1";
             // The gates point at this machine unless the test names its own stand-in.
             var apiGate = config["apiGate"] ?? new JObject { ["host"] = "http://127.0.0.1", ["port"] = 65000 };
-            config["serviceNetworks"] = new JArray(new JObject { ["serviceNetwork"] = "RC", ["apiGate"] = apiGate });
-            config["cliGate"] = config["cliGate"] ?? new JObject { ["host"] = "127.0.0.1", ["port"] = 65001 };
+            var cliGate = config["cliGate"] ?? new JObject { ["host"] = "127.0.0.1", ["port"] = 65001 };
+            config["lanleDorInfo"] = new JObject { ["32Bit"] = _dir, ["64Bit"] = _dir };
+            config["serviceNetworks"] = new JArray(new JObject { ["serviceNetwork"] = "RC", ["apiGate"] = apiGate, ["cliGate"] = cliGate });
             File.WriteAllText(Path.Combine(_dir, "LauncherAppConfig.json"), config.ToString());
-            var options = new AppCommandLineHelper<ExecutingOptions>().GetOptions(new[] { "--service-network", "RC" });
+            var options = new AppCommandLineHelper<ExecutingOptions>().GetOptions(new[] { "--service-network", "RC" }.Concat(args).ToArray());
             _start = new AppStart("1.0.0", _dir);
             var builder = _start.Load(options, typeof(ScreensStart).Assembly);
             // INavigateService names WPF types in its members and the browser manager makes WPF

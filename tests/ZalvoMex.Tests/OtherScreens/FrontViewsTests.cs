@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Concurrent;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Autofac;
+using Formula.Services.Log.Handlers;
+using NcStsServer;
+using Newtonsoft.Json.Linq;
+using Xunit;
+using ZalvoMex.Services;
+using ZalvoMex.Services.SignIn;
+using ZalvoMex.Tests.Support;
+using ZalvoMex.ViewModels;
+
+namespace ZalvoMex.Tests.OtherScreens
+{
+    /// <summary>
+    /// The front views after a sign-in (the --auto-login token, on the STS stand-in): the tutorial,
+    /// then the beta guide, then the front banner from the content service (a local listener).
+    /// </summary>
+    public class FrontViewsTests
+    {
+        [Fact]
+        public void After_sign_in_the_front_views_show_one_at_a_time_over_the_main_shell()
+        {
+            LocalHttpServer apiGate = null;
+            apiGate = new LocalHttpServer(r =>
+                r.PathAndQuery == "/purple/v1.0/auth/session" ? (200, "{\"user_id\":\"user-9\",\"session\":\"s-1\",\"user_name\":\"tester\"}")
+                : r.PathAndQuery.StartsWith("/conti-view/v1.0/contents/") ? (200, new JObject
+                  {
+                      ["acceptLanguage"] = "en",
+                      ["domAttribute"] = new JObject { ["jsonData"] = "{\"version\":3,\"frontBanners\":[{\"landingUri\":\"http://127.0.0.1/event\",\"isShow\":true}]}" }
+                  }.ToString())
+                : (404, "{}"));
+            using (var sts = new StsServer("token-1", "user-9"))
+            using (apiGate)
+            using (var start = new ScreensStart(new JObject
+                   {
+                       ["apiGate"] = new JObject { ["host"] = apiGate.BaseUri, ["port"] = apiGate.Port },
+                       ["cliGate"] = new JObject { ["host"] = "127.0.0.1", ["port"] = sts.Port },
+                       ["launcherConfigUriInfo"] = new JObject { ["bannerConfigUriInfo"] = new JObject { ["frontBannerUri"] = new JObject { ["alias"] = "frontBanner" } } }
+                   }, b =>
+                   {
+                       // As ViewRegistrations registers them; the shells' windows are written down.
+                       foreach (var type in new[] { typeof(SignInShellViewModel), typeof(TutorialViewModel), typeof(BetaGuideViewModel), typeof(FrontBannerViewModel) })
+                           b.RegisterType(type);
+                       b.RegisterType<Shells>().As<AppManager>().SingleInstance();
+                   }, "--auto-login", "token-1"))
+            {
+                var front = start.Get<IFrontViewController>();
+                var shown = new BlockingCollection<FrontViewStatus>();
+                front.StatusChanged += (s, e) => shown.Add(e.Status);
+                start.Get<SignInShellViewModel>().Activator.Activate();
+
+                Assert.True(shown.TryTake(out var status, 30000));
+                Assert.Equal(FrontViewStatus.Showing, status);
+                Assert.Contains(nameof(MainShellViewModel), ((Shells) start.Get<AppManager>()).Windows);
+                // Tutorial, beta guide, front banner: each closed by the user in turn.
+                for (var i = 0; i < 3 && !shown.TryTake(out status, 500); i++)
+                    front.CloseFrontView();
+                Assert.Equal(FrontViewStatus.Finished, status);
+                Assert.Contains(apiGate.Requests, r => r.PathAndQuery.Contains("/frontBanner?"));
+
+            }
+        }
+
+        /// <summary>
+        /// The program's app manager, with the shell windows it opens (WPF) written down.
+        /// </summary>
+        private sealed class Shells : AppManager
+        {
+            public Shells(ILauncherActivatorFactory launcherActivatorFactory, Lazy<INotificationService> lazyNotificationService, ILogHandler logHandler,
+                IRestartSignInInfoService restartSignInInfoService)
+                : base(launcherActivatorFactory, lazyNotificationService, logHandler, null, restartSignInInfoService)
+            {
+            }
+
+            public ConcurrentQueue<string> Windows { get; } = new ConcurrentQueue<string>();
+
+            protected override Task OpenShellAsync<TShellViewModel>()
+            {
+                Windows.Enqueue(typeof(TShellViewModel).Name);
+                return Task.CompletedTask;
+            }
+        }
+    }
+}
