@@ -9,6 +9,7 @@ using ZalvoMex.ViewModels;
 using ZalvoMex.Services.Agent;
 using ReactiveUI;
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Splat;
@@ -68,6 +69,10 @@ namespace ZalvoMex
             await _lanleDorAgentService.StartAgentAsync(mainUser, new Dictionary<string, List<string>>()).ConfigureAwait(false);
 
             await OpenShellAsync<MainShellViewModel>().ConfigureAwait(false);
+
+            // The start's own arguments (a nc-purple: link that started the launcher among them)
+            // are acted on as a second start's are.
+            ActivateLauncher(Environment.GetCommandLineArgs().Skip(1));
 
             // The front views (tutorial, beta guide, front banner) show over the main shell, one
             // after another, each while it needs showing.
