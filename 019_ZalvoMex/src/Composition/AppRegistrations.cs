@@ -250,7 +250,7 @@ namespace ZalvoMex.Composition
             builder.RegisterType<Services.PurpleOn.PurpleOnService>().As<Services.PurpleOn.IPurpleOnService>().SingleInstance();
 
             // The game job pipeline: its channels' processors come from the container.
-            Type[] installProcessors = { typeof(GameOutLinkInstaller), typeof(GameUninstaller) };
+            Type[] installProcessors = { typeof(GameOutLinkInstaller), typeof(GameDownloadInstaller), typeof(GameUninstaller) };
             Type[] updateProcessors = { typeof(GameUpdater), typeof(GameFileInspector), typeof(PurpleUpdater) };
             Type[] executeProcessors = { typeof(PcGameExecutor) };
             builder.RegisterTypes(installProcessors.Concat(updateProcessors).Concat(executeProcessors).ToArray());

@@ -4,5 +4,8 @@ namespace ZalvoMex.Exceptions
 {
     public class GameUninstallException : Exception
     {
+        public GameUninstallException(string message, Exception innerException = null) : base(message, innerException)
+        {
+        }
     }
 }

@@ -1,3 +1,5 @@
+using System.Linq;
+
 namespace ZalvoMex.Models
 {
     /// <summary>
@@ -23,5 +25,22 @@ namespace ZalvoMex.Models
         /// Hash of the boot options.
         /// </summary>
         private readonly string _bootOptionHash;
+
+        public GameArgumentsInfo(string gameLanguage, UserInfo userInfo, string accessToken, string localPath)
+        {
+            _gameLanguage = gameLanguage;
+            _userInfo = userInfo;
+            _accessToken = accessToken;
+            _localPath = localPath;
+        }
+
+        /// <summary>
+        /// The command line the game is started with: each value that is set, as /Name:value.
+        /// </summary>
+        public override string ToString() => string.Join(" ", new[]
+            {
+                ("LocalPath", _localPath), ("UserId", _userInfo?.UserId), ("AccessToken", _accessToken), ("Language", _gameLanguage),
+            }
+            .Where(x => !string.IsNullOrEmpty(x.Item2)).Select(x => $"/{x.Item1}:\"{x.Item2}\""));
     }
 }

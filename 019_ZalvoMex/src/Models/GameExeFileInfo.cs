@@ -15,5 +15,15 @@ namespace ZalvoMex.Models
         /// </summary>
         private string _runGameExe;
         private string _gameExeVersion;
+
+        public GameExeFileInfo(string gameExe, string runGameExe = null)
+        {
+            _gameExe = gameExe;
+            _runGameExe = runGameExe ?? gameExe;
+        }
+
+        public string GameExe => _gameExe;
+
+        public string RunGameExe => _runGameExe;
     }
 }

@@ -22,5 +22,7 @@ namespace ZalvoMex.Models
         {
             _gameInstallationPath = gameInstallationPath;
         }
+
+        public string GameInstallationPath => _gameInstallationPath;
     }
 }

@@ -21,7 +21,10 @@ namespace ZalvoMex.Services
         /// </summary>
         private const string NpAuthProviderCode = "np";
 
-        // Nothing in the build calls this yet: unsupported.
-        public Task<GameArgumentsInfo> CreateAsync(GameUser gameUser, Formula.Data.Models.Game game, string authToken, int updatedLevel) => throw new NotSupportedException();
+        /// <summary>
+        /// The game's folder, its user and the user's token.
+        /// </summary>
+        public Task<GameArgumentsInfo> CreateAsync(GameUser gameUser, Formula.Data.Models.Game game, string authToken, int updatedLevel) =>
+            Task.FromResult(new GameArgumentsInfo(null, gameUser?.User?.Info, authToken, game.InstallPath));
     }
 }

@@ -18,7 +18,11 @@ namespace ZalvoMex.Tests.GameServices
     {
         private readonly string _dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "mygame-" + Guid.NewGuid().ToString("N"))).FullName;
 
-        public void Dispose() => Directory.Delete(_dir, true);
+        public void Dispose()
+        {
+            Directory.Delete(_dir, true);
+            Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(@"Software\Microsoft\Windows\CurrentVersion\Uninstall\tl1", false);
+        }
 
         /// <summary>
         /// The configs the start reads (GameConfig.json), with the installed games the game checker finds.
@@ -36,7 +40,7 @@ namespace ZalvoMex.Tests.GameServices
             games.Add("tl1", new Game { GameId = "tl1", InstallPath = _dir });
             var checker = new GameChecker(null, log, new PurpleDataManager(games), null, new GameUninstallRegistryService(), null);
             IMyGameService service = new MyGameService(null, null, checker, log, null, new FileConfigurationService(log, "1.0", configDirectory: _dir),
-                new ExecutingOptions { ServiceNetwork = ServiceNetwork.Live });
+                new ExecutingOptions { ServiceNetwork = ServiceNetwork.Live }, games, new GameInfoService(null));
 
             // An ended game counts while it is installed; the installed config is the latest one.
             Assert.Equal(new[] { GamePods.LM, GamePods.TL }, service.GetOrderedAllGame().ToArray());
@@ -49,7 +53,8 @@ namespace ZalvoMex.Tests.GameServices
             var changed = 0;
             service.MyGamesChanged += (s, e) => changed++;
             Assert.Null(service.AllInstalledGamePods);
-            games.Add("tl1", new Game { GameId = "tl1", InstallPath = _dir });
+            // Initializing reads each game's folder from its uninstall entry.
+            Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Uninstall\tl1").SetValue("InstalledPath", _dir);
             await service.InitializeAsync();
             Assert.Equal(1, changed);
             Assert.Equal(new[] { GamePods.TL }, service.AllInstalledGamePods.ToArray());

@@ -1,4 +1,7 @@
 using System;
+using System.IO;
+using Formula.Core.Helpers;
+using ZalvoMex.Services.Game.Keys;
 using System.Threading.Tasks;
 using Formula.Data.Models;
 using Formula.Services.Log.Extensions;
@@ -40,9 +43,19 @@ namespace ZalvoMex.Services.Game
             _updateInfoChecker = updateInfoChecker;
         }
 
-        // Nothing in the build calls these yet: unsupported.
-        public string GetGameClientPath(Formula.Data.Models.Game game, string exeFileName) => throw new NotSupportedException();
+        /// <summary>
+        /// The client in the game's folder: the file named, else the 64-bit client.
+        /// </summary>
+        public string GetGameClientPath(Formula.Data.Models.Game game, string exeFileName) =>
+            Path.Combine(game.InstallPath, (string.IsNullOrEmpty(exeFileName) ? Game64BitClientDefaultPath : exeFileName).Replace('\\', Path.DirectorySeparatorChar));
 
-        public Task UpdateGameInfoAsync(Formula.Data.Models.Game game) => throw new NotSupportedException();
+        /// <summary>
+        /// The game's folder is the one its uninstall entry names; a game with none is not installed.
+        /// </summary>
+        public Task UpdateGameInfoAsync(Formula.Data.Models.Game game)
+        {
+            game.InstallPath = RegistryHelper.GetLocalMachineRegistryString($"{GameUninstallRegistryService.UninstallRegistryPath}\\{game.GameId}", RegistryKeys.InstalledPath);
+            return Task.CompletedTask;
+        }
     }
 }

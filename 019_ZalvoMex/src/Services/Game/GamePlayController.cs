@@ -81,29 +81,52 @@ namespace ZalvoMex.Services.Game
         /// </summary>
         public Task UpdateAsync(GameUpdateJobHandler handler)
         {
-            var context = new GameUpdateContext(_purpleDataManager.GetGame(handler.GameId), handler.UpdateMode);
+            var context = new GameUpdateContext(_purpleDataManager.GetGame(handler.GameId), handler.UpdateMode, handler.UpdateRequestType == UpdateRequestType.ForceUpdate);
             return _gameJobPipeline.StartAsync(handler.GameId, _gameJobBuilderFactory.Get(context, handler));
         }
 
-        // Nothing in the build calls the members below yet: unsupported.
-        public Task InstallAsync(GameInstallJobHandler handler) => throw new NotSupportedException();
+        public Task InstallAsync(GameInstallJobHandler handler)
+        {
+            var context = new GameInstallContext(_purpleDataManager.GetGame(handler.GameId), handler.GameInstallationOptions);
+            return _gameJobPipeline.StartAsync(handler.GameId, _gameJobBuilderFactory.Get(context, handler));
+        }
 
-        public Task UninstallAsync(GameUninstallJobHandler handler) => throw new NotSupportedException();
+        public Task UninstallAsync(GameUninstallJobHandler handler)
+        {
+            var context = new GameUninstallContext(_purpleDataManager.GetGame(handler.GameId), handler.Forcedly, null);
+            return _gameJobPipeline.StartAsync(handler.GameId, _gameJobBuilderFactory.Get(context, handler));
+        }
 
-        public Task CheckFilesAsync(GameCheckFilesJobHandler handler) => throw new NotSupportedException();
+        /// <summary>
+        /// A file check on the update channel; a force-update request fetches every file again.
+        /// </summary>
+        public Task CheckFilesAsync(GameCheckFilesJobHandler handler)
+        {
+            var context = new GameUpdateContext(_purpleDataManager.GetGame(handler.GameId), UpdateMode.CheckFiles, handler.UpdateRequestType == UpdateRequestType.ForceUpdate);
+            return _gameJobPipeline.StartAsync(handler.GameId, _gameJobBuilderFactory.Get(context, handler));
+        }
 
-        public Task CancelUpdateAsync(string gameId, bool clearAll) => throw new NotSupportedException();
+        public Task CancelUpdateAsync(string gameId, bool clearAll) => StopJobAsync(gameId, clearAll);
 
-        public Task CancelCheckFilesAsync(string gameId, bool clearAll) => throw new NotSupportedException();
+        public Task CancelCheckFilesAsync(string gameId, bool clearAll) => StopJobAsync(gameId, clearAll);
 
-        public Task PauseUpdateAsync(string gameId) => throw new NotSupportedException();
+        public Task CancelInstallAsync(string gameId, bool clearAll) => StopJobAsync(gameId, clearAll);
 
-        public Task ResumeUpdateAsync(string gameId) => throw new NotSupportedException();
+        public Task PauseUpdateAsync(string gameId) => _gameJobPipeline.GetStateJob(gameId)?.PauseAsync() ?? Task.CompletedTask;
 
-        public Task CancelInstallAsync(string gameId, bool clearAll) => throw new NotSupportedException();
+        public Task ResumeUpdateAsync(string gameId) => _gameJobPipeline.GetStateJob(gameId)?.ResumeAsync() ?? Task.CompletedTask;
 
-        public Task RunAsync(GameUser gameUser, Formula.Data.Models.Game game, GameExeFileInfo gameExeFileInfo, GameExecuteJobHandler handler, AppConfigPurpleDataResult purpleResult) =>
-            throw new NotSupportedException();
+        /// <summary>
+        /// Starts the game's process on the execute channel, with the arguments built for the user.
+        /// </summary>
+        public async Task RunAsync(GameUser gameUser, Formula.Data.Models.Game game, GameExeFileInfo gameExeFileInfo, GameExecuteJobHandler handler, AppConfigPurpleDataResult purpleResult)
+        {
+            var arguments = await _gameArgumentsFactory.CreateAsync(gameUser, game, null, 0).ConfigureAwait(false);
+            var context = new GameExecuteContext(game, arguments, gameExeFileInfo, purpleResult);
+            await _gameJobPipeline.StartAsync(handler.GameId, _gameJobBuilderFactory.Get(context, handler)).ConfigureAwait(false);
+        }
+
+        private Task StopJobAsync(string gameId, bool clearAll) => _gameJobPipeline.GetStateJob(gameId)?.StopAsync(clearAll) ?? Task.CompletedTask;
 
         public Task<string[]> CancelAllAsync() => throw new NotSupportedException();
 

@@ -12,6 +12,7 @@ using ZalvoMex.Services.Notifications;
 using ZalvoMex.Services.Script;
 using ZalvoMex.Services.UpdateCenter;
 using System;
+using System.Linq;
 using System.Threading.Tasks;
 using Formula.Data.GameServices;
 using ZalvoMex.Services.GameJobs;
@@ -165,18 +166,70 @@ namespace ZalvoMex.Services.Game
             return true;
         }
 
-        // Nothing in the build calls the members below yet: unsupported.
-        public Task StartCheckFilesAsync(string userId, string gameId, UpdateRequestType updateRequestType) => throw new NotSupportedException();
+        /// <summary>
+        /// Checks every file of the game and fetches the damaged ones again, when the game may be
+        /// updated now; a force-update request fetches every file.
+        /// </summary>
+        public async Task StartCheckFilesAsync(string userId, string gameId, UpdateRequestType updateRequestType)
+        {
+            GetGame(gameId);
+            if (!_gameStatusManager.CanUpdateGame(gameId, updateRequestType, updateRequestType == UpdateRequestType.ForceUpdate))
+            {
+                return;
+            }
 
-        public Task StartInstallAsync(string gameId, UpdateRequestType updateRequestType, GameInstallationOptions gameInstallationOptions = null) => throw new NotSupportedException();
+            var handler = new GameCheckFilesJobHandler(gameId, userId, _gameStatusManager.SetChangedStateAsync, _gameStatusManager.SetProgressAsync,
+                result => _gameStatusManager.SetUpdateCompletedStateAsync(result), _gameStatusManager.SetErrorStateAsync,
+                updateMode: UpdateMode.CheckFiles, updateRequestType: updateRequestType);
+            await _gamePlayController.CheckFilesAsync(handler).ConfigureAwait(false);
+        }
 
+        /// <summary>
+        /// Without options the user first chooses them on the installation options screen, whose
+        /// confirmation starts the install. The game's installer type comes from its config; once
+        /// installed, the game data is read again so the game is found installed.
+        /// </summary>
+        public async Task StartInstallAsync(string gameId, UpdateRequestType updateRequestType, GameInstallationOptions gameInstallationOptions = null)
+        {
+            GetGame(gameId);
+            var config = _myGameService.GetOrderedAllGame().SelectMany(_myGameService.GetInServiceOrInstalledGameConfigs).First(x => x.GameId == gameId);
+            if (gameInstallationOptions == null)
+            {
+                _navigateService.NavigateAdorner<ViewModels.GameInstallationOptionsViewModel>(
+                    viewModel => viewModel.Initialize(config, options => _ = StartInstallAsync(gameId, updateRequestType, options)));
+                return;
+            }
+
+            var handler = new GameInstallJobHandler(gameId, null, config.GameInstallerType, gameInstallationOptions,
+                _gameStatusManager.SetChangedStateAsync, _gameStatusManager.SetProgressAsync,
+                async result =>
+                {
+                    await _myGameService.UpdateMyGamesAsync().ConfigureAwait(false);
+                    await _gameStatusManager.SetUpdateCompletedStateAsync(result).ConfigureAwait(false);
+                },
+                _gameStatusManager.SetErrorStateAsync);
+            await _gamePlayController.InstallAsync(handler).ConfigureAwait(false);
+        }
+
+        // Reinstalling is not in the build: unsupported.
         public Task StartReinstallAsync(string gameId) => throw new NotSupportedException();
 
-        public Task StartUninstallAsync(string gameId) => throw new NotSupportedException();
+        public Task StartUninstallAsync(string gameId) => UninstallAsync(gameId, false);
 
-        public Task CancelAsync(string gameId) => throw new NotSupportedException();
+        public Task CancelAsync(string gameId) => _gamePlayController.CancelUpdateAsync(gameId, false);
 
-        public Task RunGameAsync(string userId, string gameId, bool isRemote = false, bool ignoreRunningProcess = false) => throw new NotSupportedException();
+        /// <summary>
+        /// Starts the game's client for the user, with the arguments built for them.
+        /// </summary>
+        public async Task RunGameAsync(string userId, string gameId, bool isRemote = false, bool ignoreRunningProcess = false)
+        {
+            var game = GetGame(gameId);
+            var gameUser = _gameUserContext.AllGameUsers.FirstOrDefault(x => x.GameId == gameId && x.User?.Info?.UserId == userId) ?? new GameUser(null, gameId);
+            var gameExeFileInfo = await _gamePlayPreparationService.VerifyGameExeFileAsync(gameUser, game).ConfigureAwait(false);
+            var handler = new GameExecuteJobHandler(gameId, userId, _gameStatusManager.SetChangedStateAsync, _gameStatusManager.SetProgressAsync,
+                result => _gameStatusManager.SetUpdateCompletedStateAsync(result), _gameStatusManager.SetErrorStateAsync);
+            await _gamePlayController.RunAsync(gameUser, game, gameExeFileInfo, handler, null).ConfigureAwait(false);
+        }
 
         public Task CancelAllAsync() => throw new NotSupportedException();
 
@@ -196,12 +249,48 @@ namespace ZalvoMex.Services.Game
 
         public Task StopAsync() => throw new NotSupportedException();
 
-        public Task<bool> UninstallGameAsync(string gameId, bool reinstall = false) => throw new NotSupportedException();
+        /// <summary>
+        /// Uninstalls the game and waits for the end: true when its files and entry are gone.
+        /// </summary>
+        public async Task<bool> UninstallGameAsync(string gameId, bool reinstall = false)
+        {
+            var done = new TaskCompletionSource<bool>();
+            await UninstallAsync(gameId, reinstall, done).ConfigureAwait(false);
+            return await done.Task.ConfigureAwait(false);
+        }
 
         public Task OccurUpdateErrorAsync(string gameId) => throw new NotSupportedException();
 
-        public Task PauseUpdateAsync(string gameId) => throw new NotSupportedException();
+        public Task PauseUpdateAsync(string gameId) => _gamePlayController.PauseUpdateAsync(gameId);
 
-        public Task ResumeUpdateAsync(string gameId) => throw new NotSupportedException();
+        public Task ResumeUpdateAsync(string gameId) => _gamePlayController.ResumeUpdateAsync(gameId);
+
+        /// <summary>
+        /// A game id the configs do not give is refused.
+        /// </summary>
+        private Formula.Data.Models.Game GetGame(string gameId) =>
+            _purpleDataManager.GetGame(gameId) ?? throw new ArgumentException($"Unknown game {gameId}", nameof(gameId));
+
+        /// <summary>
+        /// The uninstall job; at its end the game data is read again, so the game is no longer
+        /// found installed.
+        /// </summary>
+        private Task UninstallAsync(string gameId, bool reinstall, TaskCompletionSource<bool> done = null)
+        {
+            GetGame(gameId);
+            var handler = new GameUninstallJobHandler(gameId, null, false, reinstall, null, _gameStatusManager.SetChangedStateAsync, _gameStatusManager.SetProgressAsync,
+                async result =>
+                {
+                    await _myGameService.UpdateMyGamesAsync().ConfigureAwait(false);
+                    await _gameStatusManager.SetUpdateCompletedStateAsync(result).ConfigureAwait(false);
+                    done?.TrySetResult(true);
+                },
+                async result =>
+                {
+                    await _gameStatusManager.SetErrorStateAsync(result).ConfigureAwait(false);
+                    done?.TrySetResult(false);
+                });
+            return _gamePlayController.UninstallAsync(handler);
+        }
     }
 }

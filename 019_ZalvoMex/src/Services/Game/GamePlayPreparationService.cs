@@ -89,7 +89,23 @@ namespace ZalvoMex.Services.Game
 
         public void ProcessModuleUpdate() => throw new NotSupportedException();
 
-        public Task<GameExeFileInfo> VerifyGameExeFileAsync(GameUser gameUser, Formula.Data.Models.Game game) => throw new NotSupportedException();
+        /// <summary>
+        /// The client the update server's execution info names for this system's bitness, else
+        /// the default client; it must be in the game's folder.
+        /// </summary>
+        public async Task<GameExeFileInfo> VerifyGameExeFileAsync(GameUser gameUser, Formula.Data.Models.Game game)
+        {
+            string exeFileName = null;
+            if (game.UseGameExecutionInfo)
+            {
+                var info = await _updateInfoChecker.GetGameExecutionInfoAsync(game).ConfigureAwait(false);
+                exeFileName = Environment.Is64BitOperatingSystem && info?.Game64BitExecution?.IsUse == true ? info.Game64BitExecution.Path
+                    : info?.Game32BitExecution?.IsUse == true ? info.Game32BitExecution.Path : null;
+            }
+
+            var path = _gameInfoService.GetGameClientPath(game, exeFileName);
+            return System.IO.File.Exists(path) ? new GameExeFileInfo(path) : throw new System.IO.FileNotFoundException($"No client for {game.GameId}", path);
+        }
 
         public Task<bool> VerifyGameUserAsync(GameUser gameUser) => throw new NotSupportedException();
 

@@ -16,5 +16,15 @@ namespace ZalvoMex.Services.Game
         /// 예외
         /// </summary>
         private GameUninstallException _exception;
+
+        public GameUninstallEventArgs(GameUninstallStatus status, GameUninstallException exception = null)
+        {
+            _status = status;
+            _exception = exception;
+        }
+
+        public GameUninstallStatus Status => _status;
+
+        public GameUninstallException Exception => _exception;
     }
 }

@@ -23,7 +23,7 @@ namespace ZalvoMex.Services.Game
         /// <summary>
         /// 제거 항목 경로
         /// </summary>
-        private const string UninstallRegistryPath = "Software\\Microsoft\\Windows\\CurrentVersion\\Uninstall";
+        public const string UninstallRegistryPath = "Software\\Microsoft\\Windows\\CurrentVersion\\Uninstall";
 
         /// <summary>
         /// A game is mid-uninstall while its uninstall entry holds the Uninstalling mark.

@@ -1,7 +1,15 @@
+using Formula.Core.Helpers;
 using Formula.Install;
+using Formula.Install.Exceptions;
+using Formula.Install.Executor;
+using ZalvoMex.Exceptions;
+using ZalvoMex.Services.Game.Keys;
 using ZalvoMex.Services.Logging;
 using ZalvoMex.Services.Script;
 using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using System.Security.Principal;
 using System.Text.Json;
 
@@ -60,7 +68,55 @@ namespace ZalvoMex.Services.Game
             remove => _statusChanged -= value;
         }
 
-        // Nothing in the build calls this yet: unsupported.
-        public bool Uninstall(string gameId, bool isIgnoreError, string keepFilePattern) => throw new NotSupportedException();
+        /// <summary>
+        /// Runs the uninstaller the game's uninstall entry names (an MSI or InstallShield one), then
+        /// removes the game's folder, keeping the files whose names match keepFilePattern, and the
+        /// entry. The entry is marked uninstalling meanwhile. An error leaves the game installed
+        /// unless it is to be ignored.
+        /// </summary>
+        public bool Uninstall(string gameId, bool isIgnoreError, string keepFilePattern)
+        {
+            var entry = $"{GameUninstallRegistryService.UninstallRegistryPath}\\{gameId}";
+            var installedPath = RegistryHelper.GetLocalMachineRegistryString(entry, RegistryKeys.InstalledPath);
+            var uninstallString = RegistryHelper.GetLocalMachineRegistryString(entry, RegistryKeys.UninstallString);
+            _statusChanged?.Invoke(this, new GameUninstallEventArgs(GameUninstallStatus.Uninstalling));
+            RegistryHelper.SetLocalMachineRegistry(entry, RegistryKeys.Uninstalling, bool.TrueString);
+            try
+            {
+                if (!string.IsNullOrEmpty(uninstallString))
+                {
+                    var result = _installerExecutorFactory.Create(uninstallString).ExecuteAsync().GetAwaiter().GetResult();
+                    if (result.ExecutionStatus != ExecutionStatus.Success && !isIgnoreError)
+                    {
+                        throw new GameUninstallException($"The uninstaller ended with {result.ExecutionStatus} ({result.ExitCode})");
+                    }
+                }
+
+                if (Directory.Exists(installedPath))
+                {
+                    if (string.IsNullOrEmpty(keepFilePattern))
+                    {
+                        Directory.Delete(installedPath, true);
+                    }
+                    else
+                    {
+                        foreach (var file in Directory.GetFiles(installedPath, "*", SearchOption.AllDirectories).Where(x => !Regex.IsMatch(Path.GetFileName(x), keepFilePattern)))
+                        {
+                            File.Delete(file);
+                        }
+                    }
+                }
+
+                RegistryHelper.DeleteLocalMachineRegistry(entry);
+                _statusChanged?.Invoke(this, new GameUninstallEventArgs(GameUninstallStatus.Success));
+                return true;
+            }
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is InstallerException || e is GameUninstallException)
+            {
+                RegistryHelper.DeleteValueLocalMachineRegistry(entry, RegistryKeys.Uninstalling);
+                _statusChanged?.Invoke(this, new GameUninstallEventArgs(GameUninstallStatus.Error, e as GameUninstallException ?? new GameUninstallException(e.Message, e)));
+                return false;
+            }
+        }
     }
 }

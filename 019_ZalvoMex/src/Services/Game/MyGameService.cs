@@ -50,6 +50,13 @@ namespace ZalvoMex.Services.Game
 
         private readonly ServiceNetwork _serviceNetwork;
 
+        /// <summary>
+        /// The games the data manager looks up, one per game config.
+        /// </summary>
+        private readonly IManager<Formula.Data.Models.Game> _gameManager;
+
+        private readonly IGameInfoService _gameInfoService;
+
         private IList<IGameConfig> _gameConfigs;
 
         /// <summary>
@@ -131,8 +138,11 @@ namespace ZalvoMex.Services.Game
         event EventHandler IMyGameService.MyGamesChanged { add => _myGamesChanged += value; remove => _myGamesChanged -= value; }
 
         public MyGameService(IAppServiceContainer appServiceContainer, IFileStorageService fileStorageService, IGameChecker gameChecker, ILogHandler logHandler,
-            INavigationViewContext navigationViewContext, IFileConfigurationService fileConfigurationService, ExecutingOptions options)
+            INavigationViewContext navigationViewContext, IFileConfigurationService fileConfigurationService, ExecutingOptions options,
+            IManager<Formula.Data.Models.Game> gameManager, IGameInfoService gameInfoService)
         {
+            _gameManager = gameManager;
+            _gameInfoService = gameInfoService;
             _appServiceContainer = appServiceContainer;
             _fileStorageService = fileStorageService;
             _gameChecker = gameChecker;
@@ -167,20 +177,31 @@ namespace ZalvoMex.Services.Game
         public Task InitializeAsync() => UpdateMyGamesAsync();
 
         /// <summary>
-        /// Re-reads the game configs and sorts the installed pods into in service and ended; an
-        /// update already under way is not repeated.
+        /// Re-reads the game configs, gives the data manager a game for each (its folder from the
+        /// game info) and sorts the installed pods into in service and ended; an update already
+        /// under way is not repeated.
         /// </summary>
-        public Task UpdateMyGamesAsync(bool needUpdateAll = false)
+        public async Task UpdateMyGamesAsync(bool needUpdateAll = false)
         {
             if (_isUpdating)
             {
-                return Task.CompletedTask;
+                return;
             }
 
             _isUpdating = true;
             try
             {
                 _gameConfigs = null;
+                foreach (var config in GetGameConfigs())
+                {
+                    var game = _gameManager.GetOrAdd(config.GameId, () => new Formula.Data.Models.Game { GetLanguagePak = () => string.Empty });
+                    game.GameId = config.GameId;
+                    game.UpdateServerAddress = config.UpdateServerAddress;
+                    game.UpdateServerCompanyId = config.UpdateServerCompanyId;
+                    game.UseGameExecutionInfo = config.UseGameExecutionInfo;
+                    await _gameInfoService.UpdateGameInfoAsync(game).ConfigureAwait(false);
+                }
+
                 var installed = GetGameConfigs().Where(x => _gameChecker.CheckInstallation(x.GameId)).ToList();
                 var inService = installed.Where(x => x.IsVisible).Select(x => x.GamePod).Distinct().ToList();
                 _allInstalledGamePods = installed.Select(x => x.GamePod).Distinct().ToList();
@@ -194,7 +215,6 @@ namespace ZalvoMex.Services.Game
             }
 
             _myGamesChanged?.Invoke(this, EventArgs.Empty);
-            return Task.CompletedTask;
         }
 
         // Nothing in the build calls the members below yet: unsupported.

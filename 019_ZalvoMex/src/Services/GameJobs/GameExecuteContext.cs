@@ -14,5 +14,17 @@ namespace ZalvoMex.Services.GameJobs
         private readonly GameExeFileInfo _gameExeFileInfo;
 
         private readonly AppConfigPurpleDataResult _appConfigPurpleDataResult;
+
+        public GameExecuteContext(Formula.Data.Models.Game game, GameArgumentsInfo gameArgumentsInfo, GameExeFileInfo gameExeFileInfo,
+            AppConfigPurpleDataResult appConfigPurpleDataResult) : base(game)
+        {
+            _gameArgumentsInfo = gameArgumentsInfo;
+            _gameExeFileInfo = gameExeFileInfo;
+            _appConfigPurpleDataResult = appConfigPurpleDataResult;
+        }
+
+        public GameArgumentsInfo GameArgumentsInfo => _gameArgumentsInfo;
+
+        public GameExeFileInfo GameExeFileInfo => _gameExeFileInfo;
     }
 }

@@ -6,5 +6,8 @@ namespace ZalvoMex.Services.GameJobs
     public abstract class GameExecutorBase<TContext> : GameProcessorBase<TContext, GameStateProgress, GameStateResult>
         where TContext : GameExecuteContext
     {
+        protected GameExecutorBase(Formula.Services.Log.Handlers.ILogHandler logHandler = null) : base(logHandler)
+        {
+        }
     }
 }

@@ -9,5 +9,12 @@ namespace ZalvoMex.Services.GameJobs
     public class GameInstallContext : GameUpdateContext
     {
         private readonly GameInstallationOptions _gameInstallationOption;
+
+        public GameInstallContext(Formula.Data.Models.Game game, GameInstallationOptions gameInstallationOption) : base(game)
+        {
+            _gameInstallationOption = gameInstallationOption;
+        }
+
+        public GameInstallationOptions GameInstallationOption => _gameInstallationOption;
     }
 }

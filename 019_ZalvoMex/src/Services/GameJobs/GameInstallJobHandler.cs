@@ -23,5 +23,9 @@ namespace ZalvoMex.Services.GameJobs
             _gameInstallerType = gameInstallerType;
             _gameInstallationOptions = gameInstallationOptions;
         }
+
+        public GameInstallerType GameInstallerType => _gameInstallerType;
+
+        public GameInstallationOptions GameInstallationOptions => _gameInstallationOptions;
     }
 }

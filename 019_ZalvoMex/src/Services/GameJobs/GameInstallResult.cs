@@ -1,4 +1,5 @@
 using Formula.Agents.PririTro.Models;
+using Formula.Data.GameServices;
 using Formula.States.Data;
 using Formula.Updaters.Data;
 using ZalvoMex.Models;
@@ -11,5 +12,19 @@ namespace ZalvoMex.Services.GameJobs
     public class GameInstallResult : GameStateResult
     {
         private readonly GameInstallationOptions _gameInstallationOptions;
+
+        public GameInstallResult()
+        {
+        }
+
+        public GameInstallResult(string gameId, GameServiceStatus gameServiceStatus, GameInstallationOptions gameInstallationOptions = null)
+            : base(gameId, gameServiceStatus)
+        {
+            _gameInstallationOptions = gameInstallationOptions;
+        }
+
+        public GameInstallResult(string gameId, StateJobError error) : base(gameId, error)
+        {
+        }
     }
 }

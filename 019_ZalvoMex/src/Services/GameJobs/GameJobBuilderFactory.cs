@@ -1,4 +1,5 @@
 using System;
+using Formula.Data.Game;
 using Formula.States.Configuration;
 
 namespace ZalvoMex.Services.GameJobs
@@ -24,14 +25,38 @@ namespace ZalvoMex.Services.GameJobs
                 .WithProgress(handler.OnProgressAsync)
                 .WithCompleted(handler.OnCompletedAsync);
 
-        // Nothing in the build asks for the other jobs yet: unsupported.
-        public IStateJobBuilder<GameStateProgress, GameStateResult> Get(GameInstallContext context, GameInstallJobHandler handler) => throw new NotSupportedException();
+        /// <summary>
+        /// An install job: an outside link only opens the game's page; every other installer type
+        /// downloads the installer and runs it.
+        /// </summary>
+        public IStateJobBuilder<GameStateProgress, GameStateResult> Get(GameInstallContext context, GameInstallJobHandler handler)
+        {
+            var builder = handler.GameInstallerType == GameInstallerType.OutLink
+                ? _gameJobPipeline.GetStateJobBuilder<GameOutLinkInstaller, GameStateProgress, GameInstallResult>(handler.GameId)
+                : _gameJobPipeline.GetStateJobBuilder<GameDownloadInstaller, GameStateProgress, GameInstallResult>(handler.GameId);
+            return builder.WithUserContext(context).WithProgress(handler.OnProgressAsync).WithCompleted(handler.OnCompletedAsync);
+        }
 
-        public IStateJobBuilder<GameStateProgress, GameStateResult> Get(GameUninstallContext context, GameUninstallJobHandler handler) => throw new NotSupportedException();
+        public IStateJobBuilder<GameStateProgress, GameStateResult> Get(GameUninstallContext context, GameUninstallJobHandler handler) =>
+            _gameJobPipeline.GetStateJobBuilder<GameUninstaller, GameStateProgress, GameUninstallResult>(handler.GameId)
+                .WithUserContext(context)
+                .WithProgress(handler.OnProgressAsync)
+                .WithCompleted(handler.OnCompletedAsync);
 
-        public IStateJobBuilder<GameStateProgress, GameStateResult> Get(GameUpdateContext context, GameCheckFilesJobHandler handler) => throw new NotSupportedException();
+        /// <summary>
+        /// A file check: the update job that checks every file and fetches the damaged ones.
+        /// </summary>
+        public IStateJobBuilder<GameStateProgress, GameStateResult> Get(GameUpdateContext context, GameCheckFilesJobHandler handler) =>
+            _gameJobPipeline.GetStateJobBuilder<GameFileInspector, GameStateProgress, GameStateResult>(handler.GameId)
+                .WithUserContext(context)
+                .WithProgress(handler.OnProgressAsync)
+                .WithCompleted(handler.OnCompletedAsync);
 
-        public IStateJobBuilder<GameStateProgress, GameStateResult> Get(GameExecuteContext context, GameExecuteJobHandler handler) => throw new NotSupportedException();
+        public IStateJobBuilder<GameStateProgress, GameStateResult> Get(GameExecuteContext context, GameExecuteJobHandler handler) =>
+            _gameJobPipeline.GetStateJobBuilder<PcGameExecutor, GameStateProgress, GameStateResult>(handler.GameId)
+                .WithUserContext(context)
+                .WithProgress(handler.OnProgressAsync)
+                .WithCompleted(handler.OnCompletedAsync);
 
         public IStateJobBuilder<GameStateProgress, GameStateResult> GetPurpleBuilder(PurpleUpdateContext context, GameCheckFilesJobHandler handler) => throw new NotSupportedException();
     }

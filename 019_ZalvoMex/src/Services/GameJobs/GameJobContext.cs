@@ -19,5 +19,7 @@ namespace ZalvoMex.Services.GameJobs
         }
 
         public Formula.Data.Models.Game Game => _game;
+
+        public UpdateMode UpdateMode => _updateMode;
     }
 }

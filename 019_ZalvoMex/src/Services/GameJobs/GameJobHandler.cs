@@ -81,6 +81,8 @@ namespace ZalvoMex.Services.GameJobs
 
         public UpdateMode UpdateMode => _updateMode;
 
+        public UpdateRequestType UpdateRequestType => _updateRequestType;
+
         /// <summary>
         /// Reports the status the progress moves to when it differs from the last one, then the
         /// progress itself.

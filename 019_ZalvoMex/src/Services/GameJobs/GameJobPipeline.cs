@@ -23,9 +23,9 @@ namespace ZalvoMex.Services.GameJobs
         public GameJobPipeline(ServiceFactory serviceFactory, Type[] installProcessorTypes, Type[] updateProcessorTypes, Type[] executeProcessorTypes,
             IStateJobChannelHandler updateChannelHandler = null)
             : base(c => c.WithFactory(serviceFactory)
-                .RegisterChannel(CreateChannel<StateJobSequenceChannel>(InstallChannelId, installProcessorTypes))
+                .RegisterChannel(CreateChannel<StateJobSequenceChannel>(InstallChannelId, installProcessorTypes, new StateJobChannelHandlerBase()))
                 .RegisterChannel(CreateChannel<StateJobSequenceChannel>(UpdateChannelId, updateProcessorTypes, updateChannelHandler))
-                .RegisterChannel(CreateChannel<StateJobParallelChannel>(ExecuteChannelId, executeProcessorTypes)))
+                .RegisterChannel(CreateChannel<StateJobParallelChannel>(ExecuteChannelId, executeProcessorTypes, new StateJobChannelHandlerBase())))
         {
         }
 

@@ -10,5 +10,13 @@ namespace ZalvoMex.Services.GameJobs
         private readonly bool _forcedly;
 
         private readonly string _userName;
+
+        public GameUninstallContext(Formula.Data.Models.Game game, bool forcedly, string userName) : base(game)
+        {
+            _forcedly = forcedly;
+            _userName = userName;
+        }
+
+        public bool Forcedly => _forcedly;
     }
 }

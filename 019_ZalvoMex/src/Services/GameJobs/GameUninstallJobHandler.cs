@@ -24,5 +24,9 @@ namespace ZalvoMex.Services.GameJobs
             _rollback = rollback;
             _keepFilePattern = keepFilePattern;
         }
+
+        public bool Forcedly => _forcedly;
+
+        public string KeepFilePattern => _keepFilePattern;
     }
 }

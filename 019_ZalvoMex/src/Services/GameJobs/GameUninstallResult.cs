@@ -1,3 +1,5 @@
+using Formula.Data.GameServices;
+using Formula.States.Data;
 using ZalvoMex.Exceptions;
 
 namespace ZalvoMex.Services.GameJobs
@@ -8,5 +10,19 @@ namespace ZalvoMex.Services.GameJobs
     public class GameUninstallResult : GameStateResult
     {
         private readonly GameUninstallException _gameUninstallException;
+
+        public GameUninstallResult()
+        {
+        }
+
+        public GameUninstallResult(string gameId, GameServiceStatus gameServiceStatus) : base(gameId, gameServiceStatus)
+        {
+        }
+
+        public GameUninstallResult(string gameId, GameUninstallException gameUninstallException)
+            : base(gameId, new StateJobError(gameUninstallException.Message, exception: gameUninstallException))
+        {
+            _gameUninstallException = gameUninstallException;
+        }
     }
 }

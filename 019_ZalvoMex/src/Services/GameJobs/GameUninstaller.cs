@@ -1,4 +1,7 @@
+using System;
+using System.Threading.Tasks;
 using Formula.Data.Game;
+using ZalvoMex.Exceptions;
 using Formula.Data.GameServices;
 using Formula.Services.Log.Handlers;
 using ZalvoMex.Services.Dialog;
@@ -36,6 +39,46 @@ namespace ZalvoMex.Services.GameJobs
         private string _keepFilePattern;
 
         private IGameUninstallService _gameUninstallService;
+
+        public GameUninstaller(ILogHandler logHandler, IGameUninstallService gameUninstallService) : base(logHandler)
+        {
+            _gameUninstallService = gameUninstallService;
+        }
+
+        protected override void Initialize(GameUninstallContext context)
+        {
+            base.Initialize(context);
+            _isForceUninstall = context?.Forcedly == true;
+        }
+
+        /// <summary>
+        /// Removes the game in the background; the game is installable again when it is gone.
+        /// </summary>
+        protected override Task<bool> StartCoreAsync()
+        {
+            Task.Run(() =>
+            {
+                OnProgressChanged(new GameStateProgress(GameId, 0, GameServiceStatus.Uninstalling));
+                GameUninstallException error = null;
+                EventHandler<GameUninstallEventArgs> onStatusChanged = (s, e) => error = e.Exception ?? error;
+                _gameUninstallService.StatusChanged += onStatusChanged;
+                try
+                {
+                    var uninstalled = _gameUninstallService.Uninstall(GameId, _isForceUninstall, _keepFilePattern);
+                    OnCompleted(uninstalled ? new GameUninstallResult(GameId, GameServiceStatus.Installable)
+                        : new GameUninstallResult(GameId, error ?? new GameUninstallException($"{GameId} was not uninstalled")));
+                }
+                catch (Exception e)
+                {
+                    OnCompleted(new GameUninstallResult(GameId, new GameUninstallException(e.Message, e)));
+                }
+                finally
+                {
+                    _gameUninstallService.StatusChanged -= onStatusChanged;
+                }
+            });
+            return Task.FromResult(true);
+        }
 
         protected override void ValidateUserContext(GameUninstallContext userContext)
         {

@@ -17,8 +17,16 @@ namespace ZalvoMex.Services.GameJobs
         /// </summary>
         private int _retryCount;
 
-        public GameUpdateContext(Formula.Data.Models.Game game = null, UpdateMode updateMode = default) : base(game, updateMode)
+        /// <summary>
+        /// A forced update fetches every file again, whatever the local version.
+        /// </summary>
+        private readonly bool _isForceUpdate;
+
+        public GameUpdateContext(Formula.Data.Models.Game game = null, UpdateMode updateMode = default, bool isForceUpdate = false) : base(game, updateMode)
         {
+            _isForceUpdate = isForceUpdate;
         }
+
+        public bool IsForceUpdate => _isForceUpdate;
     }
 }

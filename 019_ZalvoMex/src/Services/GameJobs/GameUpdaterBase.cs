@@ -76,7 +76,7 @@ namespace ZalvoMex.Services.GameJobs
             _updater = _updaterManager.GetOrAdd(GameId, () => new Updater(TinyUpdaterFactory.Create(LogHandler, UpdateLogLevel.Info), LogHandler));
             new UpdaterDirector(new UpdaterBuilder(_updater)).Build(Game);
             _updater.UpdaterEventReceived += OnUpdaterEventReceived;
-            if (await _updater.StartUpdateAsync(Game, UpdateRequestInfo.Empty).ConfigureAwait(false))
+            if (await StartUpdaterAsync(_updater).ConfigureAwait(false))
             {
                 return true;
             }
@@ -84,6 +84,18 @@ namespace ZalvoMex.Services.GameJobs
             _updater.UpdaterEventReceived -= OnUpdaterEventReceived;
             OnCompleted(new GameStateResult(GameId, new StateJobError("The updater did not start.")));
             return false;
+        }
+
+        /// <summary>
+        /// An update; a forced one fetches every file again.
+        /// </summary>
+        protected virtual Task<bool> StartUpdaterAsync(IUpdater updater) =>
+            updater.StartUpdateAsync(Game, UpdateRequestInfo.Empty, _gameUpdateContext?.IsForceUpdate == true);
+
+        protected override void Initialize(GameUpdateContext context)
+        {
+            base.Initialize(context);
+            _gameUpdateContext = context;
         }
 
         protected override async Task<bool> CancelCoreAsync(bool force)

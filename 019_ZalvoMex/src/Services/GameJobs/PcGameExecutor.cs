@@ -11,7 +11,13 @@ using ZalvoMex.Services.Game;
 using ZalvoMex.Services.Logging;
 using ZalvoMex.Services.Modules;
 using System;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.IO;
 using System.Security.Principal;
+using System.Threading.Tasks;
+using Formula.Data.GameServices;
+using Formula.States.Data;
 
 namespace ZalvoMex.Services.GameJobs
 {
@@ -42,6 +48,37 @@ namespace ZalvoMex.Services.GameJobs
         private readonly IRoleOptionProvider _roleOptionProvider;
 
         private readonly ISharedMemoryHandler _sharedMemoryHandler;
+
+        public PcGameExecutor(ILogHandler logHandler = null) : base(logHandler)
+        {
+        }
+
+        /// <summary>
+        /// Starts the game's executable in its folder with the arguments built for the user; the
+        /// game is playing once its process runs. A process that does not start ends the job with
+        /// an error.
+        /// </summary>
+        protected override Task<bool> StartCoreAsync()
+        {
+            var context = GetUserContext();
+            var exe = context.GameExeFileInfo.RunGameExe;
+            try
+            {
+                var process = Process.Start(new ProcessStartInfo(exe, context.GameArgumentsInfo?.ToString() ?? string.Empty)
+                {
+                    UseShellExecute = false,
+                    WorkingDirectory = Path.GetDirectoryName(exe),
+                });
+                LogHandler?.WriteLog($"[{nameof(PcGameExecutor)}] {GameId} started {exe} ({process?.Id})");
+                OnCompleted(new GameStateResult(GameId, GameServiceStatus.Playing));
+                return Task.FromResult(true);
+            }
+            catch (Exception e) when (e is Win32Exception || e is InvalidOperationException || e is FileNotFoundException)
+            {
+                OnCompleted(new GameStateResult(GameId, new StateJobError(e.Message, exception: e)));
+                return Task.FromResult(false);
+            }
+        }
 
         protected override void ValidateUserContext(GameExecuteContext userContext)
         {

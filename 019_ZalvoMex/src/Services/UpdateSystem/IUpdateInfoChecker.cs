@@ -84,7 +84,19 @@ namespace ZalvoMex.Services.UpdateSystem
 
 		public Task<int> GetPurpleMajorVersionAsync(Game game) => throw new System.NotSupportedException();
 
-		public Task<GameExecutionInfo> GetGameExecutionInfoAsync(Game game) => throw new System.NotSupportedException();
+		/// <summary>
+		/// The execution entries of the game argument the update server gives.
+		/// </summary>
+		public async Task<GameExecutionInfo> GetGameExecutionInfoAsync(Game game)
+		{
+			var argument = (await GetCompanyServiceInfoAsync(game).ConfigureAwait(false))?.GameArgument;
+			var parser = new Formula.Updaters.Parsers.GameArgumentParser();
+			return new GameExecutionInfo
+			{
+				Game64BitExecution = parser.TryParse<Game64BitExecution>(argument, out var x64) ? x64 : null,
+				Game32BitExecution = parser.TryParse<Game32BitExecution>(argument, out var x86) ? x86 : null,
+			};
+		}
 
 		public Task<bool> NeedsLanguagePakUpdateAsync(Game game) => throw new System.NotSupportedException();
 

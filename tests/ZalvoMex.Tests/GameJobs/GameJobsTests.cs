@@ -1,0 +1,210 @@
+using System;
+using System.CodeDom.Compiler;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Threading;
+using System.Threading.Tasks;
+using Autofac;
+using Autofac.Core.Resolving.Pipeline;
+using Formula.Core.Helpers;
+using Formula.Data.Game;
+using Formula.Data.GameServices;
+using Formula.View.Core;
+using Microsoft.CSharp;
+using Microsoft.Win32;
+using Xunit;
+using ZalvoMex.Composition;
+using ZalvoMex.Infrastructure;
+using ZalvoMex.Managers;
+using ZalvoMex.Models;
+using ZalvoMex.Services;
+using ZalvoMex.Services.Dialog;
+using ZalvoMex.Services.Game;
+using ZalvoMex.Tests.States;
+using ZalvoMex.Tests.Support;
+using ZalvoMex.Tests.Updaters;
+
+namespace ZalvoMex.Tests.GameJobs
+{
+    /// <summary>
+    /// The game jobs through the program's container (AppStart), on two games of GameConfig.json:
+    /// the update server stand-in, a local download server for the installer, and small programs
+    /// for the installer and the game.
+    /// </summary>
+    public class GameJobsTests : IDisposable
+    {
+        private const string UninstallPath = @"Software\Microsoft\Windows\CurrentVersion\Uninstall\";
+
+        private static readonly Lazy<string> Programs = new Lazy<string>(CompilePrograms);
+
+        private readonly string _dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "jobs-" + Guid.NewGuid().ToString("N"))).FullName;
+        private readonly string _appName = "ZalvoMexJobs-" + Guid.NewGuid().ToString("N");
+        private readonly string _installed = "a" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        private readonly string _other = "b" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        private readonly UpdateServerStandIn _updateServer;
+        private readonly AppStart _start;
+        private readonly IContainer _container;
+
+        public GameJobsTests()
+        {
+            _updateServer = new UpdateServerStandIn(_installed);
+            File.WriteAllText(Path.Combine(_dir, "LauncherAppConfig.json"),
+                "{\"appName\":\"" + _appName + "\",\"appId\":\"app-1\",\"serviceNetworks\":[{\"serviceNetwork\":\"RC\",\"apiGate\":{\"host\":\"http://127.0.0.1\",\"port\":65000}}]}");
+            File.WriteAllText(Path.Combine(_dir, "GameConfig.json"), "{ 'serviceNetworks': [ { 'serviceNetwork': 'RC', 'updateServerAddress': '" + _updateServer.Address + "', 'gamePods': [" +
+                " { 'gamePod': 'LM', 'games': [ { 'gameId': '" + _installed + "', 'gamePod': 'LM', 'gameInstallerType': 'Download' } ] }," +
+                " { 'gamePod': 'TL', 'games': [ { 'gameId': '" + _other + "', 'gamePod': 'TL', 'gameInstallerType': 'Download' } ] } ] } ] }");
+            // The first game is installed: its uninstall entry names its folder.
+            Registry.LocalMachine.CreateSubKey(UninstallPath + _installed).SetValue("InstalledPath", Directory.CreateDirectory(Path.Combine(_dir, _installed)).FullName);
+
+            var options = new AppCommandLineHelper<ExecutingOptions>().GetOptions(new[] { "--service-network", "RC" });
+            _start = new AppStart("1.0.0", _dir);
+            var builder = _start.Load(options, typeof(GameJobsTests).Assembly);
+            builder.RegisterInstance(new EventRecorder());
+            // The screen services come from the views (WPF), which Mono cannot load, and the menus'
+            // context holds WPF styles: every class is handed none.
+            builder.ComponentRegistryBuilder.Registered += (s, e) => e.ComponentRegistration.PipelineBuilding += (s2, pipeline) =>
+                pipeline.Use(PipelinePhase.ParameterSelection, (context, next) =>
+                {
+                    context.ChangeParameters(context.Parameters.Concat(new[]
+                        { TypedParameter.From<INavigateService>(null), TypedParameter.From<IDialogMessageService>(null), TypedParameter.From<ISystemTrayService>(null),
+                          TypedParameter.From<INavigationViewContext>(null) }));
+                    next(context);
+                });
+            _container = builder.Build();
+        }
+
+        private T Get<T>() => _container.Resolve<T>();
+
+        private IGamePlayManager Manager => Get<IGamePlayManager>();
+
+        private GameServiceStatus? StatusOf(string gameId) => Get<IProgressContextManager>().Get(gameId)?.GameServiceStatus;
+
+        private static void Until(Func<bool> condition) => Assert.True(SpinWait.SpinUntil(condition, 20000));
+
+        [Fact]
+        public async Task The_game_list_holds_both_games_and_finds_the_installed_one()
+        {
+            await Get<IMyGameService>().InitializeAsync().Within();
+
+            Assert.Equal(new[] { GamePods.LM, GamePods.TL }, Get<IMyGameService>().GetOrderedAllGame().ToArray());
+            Assert.Equal(new[] { GamePods.LM }, Get<IMyGameService>().AllInstalledGamePods.ToArray());
+            Assert.Equal(_updateServer.Address, Get<IPurpleDataManager>().GetGame(_other).UpdateServerAddress);
+            Assert.False(Get<IGameChecker>().CheckInstallation(_other));
+            // A game id the configs do not give is refused.
+            await Assert.ThrowsAsync<ArgumentException>(() => Manager.RunGameAsync("user1", "unknown"));
+        }
+
+        [Fact]
+        public async Task The_game_runs_its_client_with_the_arguments_built_for_it()
+        {
+            var folder = Path.Combine(_dir, _installed);
+            Directory.CreateDirectory(Path.Combine(folder, "bin64"));
+            File.Copy(Path.Combine(Programs.Value, "Client.exe"), Path.Combine(folder, "bin64", "Client.exe"));
+            await Get<IMyGameService>().InitializeAsync().Within();
+
+            await Manager.RunGameAsync("user1", _installed).Within();
+
+            var ran = Path.Combine(folder, "bin64", "ran.txt");
+            Until(() => File.Exists(ran) && File.ReadAllText(ran).Contains("@"));
+            Assert.Equal($"/LocalPath:{folder}@{Path.Combine(folder, "bin64")}", File.ReadAllText(ran));
+            Until(() => StatusOf(_installed) == GameServiceStatus.Playing);
+        }
+
+        [Fact]
+        public async Task A_game_installs_from_the_download_server_and_becomes_playable()
+        {
+            using (var downloads = new FileServer(Programs.Value))
+            {
+                _updateServer.Service = $"fullDownloadUrl={downloads.Address}/Setup.exe;{downloads.Address}/Client.exe\nexeFileName=Setup.exe\nexeArgument=/S";
+                await Get<IMyGameService>().InitializeAsync().Within();
+                var folder = Path.Combine(_dir, "games", _other);
+
+                await Manager.StartInstallAsync(_other, UpdateRequestType.Normal, new GameInstallationOptions(folder)).Within();
+
+                Until(() => StatusOf(_other) == GameServiceStatus.Playable);
+                Assert.True(File.Exists(Path.Combine(folder, "bin64", "Client.exe")));
+                Assert.True(Get<IGameChecker>().CheckInstallation(_other));
+                Assert.Contains(GamePods.TL, Get<IMyGameService>().AllInstalledGamePods);
+            }
+        }
+
+        [Fact]
+        public async Task An_installed_game_uninstalls_and_its_files_are_gone()
+        {
+            var folder = Path.Combine(_dir, _installed);
+            File.WriteAllText(Path.Combine(folder, "data.pak"), "data");
+            await Get<IMyGameService>().InitializeAsync().Within();
+
+            Assert.True(await Manager.UninstallGameAsync(_installed).Within());
+
+            Assert.False(Directory.Exists(folder));
+            Assert.Null(Registry.LocalMachine.OpenSubKey(UninstallPath + _installed));
+            Assert.False(Get<IGameChecker>().CheckInstallation(_installed));
+            Assert.Empty(Get<IMyGameService>().AllInstalledGamePods);
+        }
+
+        /// <summary>
+        /// Compiles the stand-in programs: an installer that copies the client beside it into the
+        /// folder its /D= argument names, and a game client that writes its arguments and folder.
+        /// </summary>
+        private static string CompilePrograms()
+        {
+            var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "jobs-programs-" + Guid.NewGuid().ToString("N"))).FullName;
+            void Compile(string name, string main)
+            {
+                var result = new CSharpCodeProvider().CompileAssemblyFromSource(
+                    new CompilerParameters(new[] { "System.Core.dll" }) { GenerateExecutable = true, OutputAssembly = Path.Combine(dir, name) },
+                    "using System; using System.IO; using System.Linq; class P { static void Main(string[] a) { " + main + " } }");
+                Assert.Empty(result.Errors);
+            }
+
+            Compile("Client.exe", "File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, \"ran.txt\"), string.Join(\" \", a) + \"@\" + Environment.CurrentDirectory);");
+            Compile("Setup.exe", "var target = a.First(x => x.StartsWith(\"/D=\")).Substring(3); Directory.CreateDirectory(Path.Combine(target, \"bin64\"));" +
+                " File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, \"Client.exe\"), Path.Combine(target, \"bin64\", \"Client.exe\"));");
+            return dir;
+        }
+
+        public void Dispose()
+        {
+            _container.Dispose();
+            _start.Dispose();
+            _updateServer.Dispose();
+            Registry.LocalMachine.DeleteSubKeyTree(UninstallPath + _installed, false);
+            Registry.LocalMachine.DeleteSubKeyTree(UninstallPath + _other, false);
+            Directory.Delete(_dir, true);
+            Directory.Delete(DirectoryHelper.GetLocalAppDataPath(_appName), true);
+            Directory.Delete(DirectoryHelper.GetAppDataPath(_appName), true);
+        }
+
+        /// <summary>
+        /// A download server on 127.0.0.1 serving the files of a folder as they are.
+        /// </summary>
+        private sealed class FileServer : IDisposable
+        {
+            private readonly HttpListener _listener = new HttpListener();
+
+            public FileServer(string folder)
+            {
+                Address = $"http://127.0.0.1:{LocalHttpServer.FreePort()}";
+                _listener.Prefixes.Add(Address + "/");
+                _listener.Start();
+                Task.Run(async () =>
+                {
+                    while (_listener.IsListening)
+                    {
+                        var context = await _listener.GetContextAsync().ConfigureAwait(false);
+                        var bytes = File.ReadAllBytes(Path.Combine(folder, context.Request.Url.AbsolutePath.TrimStart('/')));
+                        context.Response.ContentLength64 = bytes.Length;
+                        context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                        context.Response.Close();
+                    }
+                });
+            }
+
+            public string Address { get; }
+
+            public void Dispose() => _listener.Close();
+        }
+    }
+}
