@@ -21,6 +21,8 @@ using ZalvoMex.Models;
 using ZalvoMex.Services;
 using ZalvoMex.Services.Dialog;
 using ZalvoMex.Services.Game;
+using ZalvoMex.Services.GameJobs;
+using ZalvoMex.Services.UpdateCenter;
 using ZalvoMex.Tests.States;
 using ZalvoMex.Tests.Support;
 using ZalvoMex.Tests.Updaters;
@@ -142,6 +144,25 @@ namespace ZalvoMex.Tests.GameJobs
             Assert.Null(Registry.LocalMachine.OpenSubKey(UninstallPath + _installed));
             Assert.False(Get<IGameChecker>().CheckInstallation(_installed));
             Assert.Empty(Get<IMyGameService>().AllInstalledGamePods);
+        }
+
+        [Fact]
+        public async Task A_damaged_file_is_fetched_again_by_a_forced_update_and_by_a_file_check()
+        {
+            _updateServer.Files["a.txt"] = "hello";
+            var file = Path.Combine(_dir, _installed, "a.txt");
+            await Get<IMyGameService>().InitializeAsync().Within();
+            await Manager.StartUpdateAsync(null, _installed, UpdateRequestType.Normal).Within();
+            Until(() => File.Exists(file) && StatusOf(_installed) == GameServiceStatus.Playable && !Get<IGameJobPipeline>().Contains(_installed));
+
+            // The update centre's retry: a forced update fetches every file, though the version is the latest.
+            File.WriteAllText(file, "broken");
+            await Get<IUpdateCenterTaskHandler>().ForceUpdateAsync(_installed).Within();
+            Until(() => File.ReadAllText(file) == "hello" && !Get<IGameJobPipeline>().Contains(_installed));
+
+            File.WriteAllText(file, "broken");
+            await Get<IUpdateCenterTaskHandler>().ForceCheckFilesAsync(_installed).Within();
+            Until(() => File.ReadAllText(file) == "hello" && StatusOf(_installed) == GameServiceStatus.Playable && !Get<IGameJobPipeline>().Contains(_installed));
         }
 
         /// <summary>
