@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
+using System.Threading;
 using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.Updaters
@@ -26,6 +27,9 @@ namespace ZalvoMex.Tests.Updaters
         public uint Version { get; set; } = 1;
         public string Service { get; set; } = string.Empty;
         public ConcurrentDictionary<string, string> Files { get; } = new ConcurrentDictionary<string, string>();
+        /// <summary>While reset, the named file is held back (10 s at most).</summary>
+        public ManualResetEventSlim Held { get; } = new ManualResetEventSlim(true);
+        public string HeldFile { get; set; }
 
         private (int, string) Handle(ReceivedRequest request)
         {
@@ -34,6 +38,8 @@ namespace ZalvoMex.Tests.Updaters
                 return (200, $"version {Version}\n" + string.Concat(Files.Select(f => $"file {f.Key} {Encoding.UTF8.GetByteCount(f.Value)} {Md5(f.Value)}\n")));
             if (path == "service")
                 return (200, Service);
+            if (path == "files/" + HeldFile)
+                Held.Wait(10000);
             return path.StartsWith("files/") && Files.TryGetValue(path.Substring(6), out var content) ? (200, content) : (404, string.Empty);
         }
 
