@@ -18,6 +18,15 @@ namespace ZalvoMex.Models
         /// </summary>
         private GamePods _myGamePod;
 
+        public MyGameCachedItem(string gameId = null, GamePods myGamePod = default, GameInfo partnersGameInfo = null)
+        {
+            _gameId = gameId;
+            _myGamePod = myGamePod;
+            _partnersGameInfo = partnersGameInfo;
+        }
+
         public GamePods MyGamePod => _myGamePod;
+
+        public string GameId => _gameId;
     }
 }

@@ -6,6 +6,7 @@ using Formula.View.Core;
 using Formula.View.Core.Adorner;
 using Formula.Data.Game;
 using ZalvoMex.Services.Game;
+using ReactiveUI;
 using Splat;
 using Formula.Services.Log.Handlers;
 
@@ -29,5 +30,62 @@ namespace ZalvoMex.ViewModels
 		private TaskCompletionSource<bool> _tcs;
 		private IEnumerable<IGameConfig> _gameConfigs;
 		private readonly ICommand _closeCommand;
+
+		public EosGameUninstallViewModel(INavigateService navigateService, IGamePlayManager gamePlayManager, ILogHandler logHandler)
+		{
+			_navigateService = navigateService;
+			_gamePlayManager = gamePlayManager;
+			_logHandler = logHandler;
+			_tcs = new TaskCompletionSource<bool>();
+			_closeCommand = ReactiveCommand.Create(() =>
+			{
+				_tcs.TrySetResult(false);
+				_navigateService.CloseAdornerView();
+			});
+		}
+
+		public EosGameUninstallStatus UninstallStatus
+		{
+			get => _uninstallStatus;
+			private set => this.RaiseAndSetIfChanged(ref _uninstallStatus, value);
+		}
+
+		public string ErrorMessage
+		{
+			get => _errorMessage;
+			private set => this.RaiseAndSetIfChanged(ref _errorMessage, value);
+		}
+
+		public ICommand CloseCommand => _closeCommand;
+
+		/// <summary>
+		/// The ended games this screen removes.
+		/// </summary>
+		public void Initialize(IEnumerable<IGameConfig> gameConfigs)
+		{
+			_gameConfigs = gameConfigs;
+		}
+
+		/// <summary>
+		/// Removes the games one after another: true when all are gone; a game that stays shows
+		/// the error until the screen is closed.
+		/// </summary>
+		public async Task<bool> UninstallAsync()
+		{
+			UninstallStatus = EosGameUninstallStatus.Uninstalling;
+			foreach (var gameConfig in _gameConfigs)
+			{
+				if (!await _gamePlayManager.UninstallGameAsync(gameConfig.GameId))
+				{
+					_logHandler?.WriteLog($"[{nameof(UninstallAsync)}] {gameConfig.GameId} not uninstalled");
+					ErrorMessage = gameConfig.GameId;
+					UninstallStatus = EosGameUninstallStatus.Error;
+					return await _tcs.Task;
+				}
+			}
+
+			_tcs.TrySetResult(true);
+			return true;
+		}
 	}
 }

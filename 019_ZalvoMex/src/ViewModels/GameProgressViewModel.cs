@@ -1,3 +1,4 @@
+using System.Linq;
 using Formula.View.Core;
 using ZalvoMex.Services.Install;
 using System;
@@ -142,5 +143,52 @@ namespace ZalvoMex.ViewModels
 		private readonly ICommand _viewMenuHandler;
 		private readonly ICommand _webSettingHandler;
 		private Formula.Data.Game.GamePods _gamePod;
+
+        /// <summary>
+        /// The game's play, uninstall and repair commands go to the play manager, the uninstall
+        /// controller and the update centre.
+        /// </summary>
+        public GameProgressViewModel(IGamePlayManager gamePlayManager, IGameUninstallController gameUninstallController, IUpdateCenterTaskHandler updateCenterTaskHandler,
+            IGameUserContext gameUserContext, IGameChecker gameChecker, IMyGameService myGameService, ILogHandler logHandler)
+        {
+            _gamePlayManager = gamePlayManager;
+            _gameUninstallController = gameUninstallController;
+            _updateCenterTaskHandler = updateCenterTaskHandler;
+            _gameUserContext = gameUserContext;
+            _gameChecker = gameChecker;
+            _myGameService = myGameService;
+            _logHandler = logHandler;
+            // The game's main user plays: the first of its game users.
+            _startHandler = ReactiveCommand.CreateFromTask(() =>
+                _gamePlayManager.RunGameAsync(_gameUserContext.AllGameUsers.FirstOrDefault(x => x.GameId == _gameId)?.User?.Info?.UserId, _gameId));
+            // A game whose service has ended is removed on its own screen.
+            _uninstallHandler = ReactiveCommand.CreateFromTask(() =>
+                _myGameService.GetOrderedAllGame().SelectMany(_myGameService.GetInServiceOrInstalledGameConfigs).Any(x => x.GameId == _gameId && !x.IsVisible)
+                    ? _gameUninstallController.UninstallEosGameAsync(_gameId)
+                    : _gamePlayManager.StartUninstallAsync(_gameId));
+            _fixGameHandler = ReactiveCommand.CreateFromTask(() => _updateCenterTaskHandler.ForceCheckFilesAsync(_gameId));
+        }
+
+        public string GameId
+        {
+            get => _gameId;
+            set
+            {
+                this.RaiseAndSetIfChanged(ref _gameId, value);
+                IsInstalled = _gameChecker.CheckInstallation(value);
+            }
+        }
+
+        public bool IsInstalled
+        {
+            get => _isInstalled;
+            private set => this.RaiseAndSetIfChanged(ref _isInstalled, value);
+        }
+
+        public ICommand StartHandler => _startHandler;
+
+        public ICommand UninstallHandler => _uninstallHandler;
+
+        public ICommand FixGameHandler => _fixGameHandler;
 	}
 }

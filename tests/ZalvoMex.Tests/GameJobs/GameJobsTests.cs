@@ -27,6 +27,8 @@ using ZalvoMex.Services.UpdateCenter;
 using ZalvoMex.Tests.States;
 using ZalvoMex.Tests.Support;
 using ZalvoMex.Tests.Updaters;
+using ZalvoMex.ViewModels;
+using Formula.Services.Log.Handlers;
 
 namespace ZalvoMex.Tests.GameJobs
 {
@@ -88,9 +90,13 @@ namespace ZalvoMex.Tests.GameJobs
         [Fact]
         public async Task The_game_list_holds_both_games_and_finds_the_installed_one()
         {
+            File.WriteAllText(Path.Combine(_dir, "ImageResourceConfig.json"), "{ 'images': [ { 'gamePod': 'LM', 'source': 'http://127.0.0.1/lm.png' } ] }");
             await Get<IMyGameService>().InitializeAsync().Within();
 
             Assert.Equal(new[] { GamePods.LM, GamePods.TL }, Get<IMyGameService>().GetOrderedAllGame().ToArray());
+            // The game list screens' cards: the pod's image and its game.
+            Assert.Equal("http://127.0.0.1/lm.png", Get<IMyGameService>().GetGameCardImageUri(GamePods.LM));
+            Assert.Equal(_other, Get<IMyGameService>().GetPartnersGameInfo(GamePods.TL).GameId);
             Assert.Equal(new[] { GamePods.LM }, Get<IMyGameService>().AllInstalledGamePods.ToArray());
             Assert.Equal(_updateServer.Address, Get<IPurpleDataManager>().GetGame(_other).UpdateServerAddress);
             Assert.False(Get<IGameChecker>().CheckInstallation(_other));
@@ -106,7 +112,11 @@ namespace ZalvoMex.Tests.GameJobs
             File.Copy(Path.Combine(Programs.Value, "Client.exe"), Path.Combine(folder, "bin64", "Client.exe"));
             await Get<IMyGameService>().InitializeAsync().Within();
 
-            await Manager.RunGameAsync("user1", _installed).Within();
+            var screen = new GameProgressViewModel(Manager, Get<IGameUninstallController>(), Get<IUpdateCenterTaskHandler>(), Get<IGameUserContext>(),
+                Get<IGameChecker>(), Get<IMyGameService>(), Get<ILogHandler>()) { GameId = _installed };
+            Assert.True(screen.IsInstalled);
+
+            screen.StartHandler.Execute(null);
 
             var ran = Path.Combine(folder, "bin64", "ran.txt");
             Until(() => File.Exists(ran) && File.ReadAllText(ran).Contains("@"));
@@ -133,13 +143,15 @@ namespace ZalvoMex.Tests.GameJobs
         }
 
         [Fact]
-        public async Task An_installed_game_uninstalls_and_its_files_are_gone()
+        public async Task An_installed_game_uninstalls_on_its_screen_and_its_files_are_gone()
         {
             var folder = Path.Combine(_dir, _installed);
             File.WriteAllText(Path.Combine(folder, "data.pak"), "data");
             await Get<IMyGameService>().InitializeAsync().Within();
+            var screen = new EosGameUninstallViewModel(null, Manager, Get<ILogHandler>());
+            screen.Initialize(Get<IMyGameService>().GetInServiceOrInstalledGameConfigs(GamePods.LM));
 
-            Assert.True(await Manager.UninstallGameAsync(_installed).Within());
+            Assert.True(await screen.UninstallAsync().Within());
 
             Assert.False(Directory.Exists(folder));
             Assert.Null(Registry.LocalMachine.OpenSubKey(UninstallPath + _installed));

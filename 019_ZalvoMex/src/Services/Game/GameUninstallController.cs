@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using Formula.Data;
 using Formula.Data.Game;
@@ -67,9 +69,33 @@ namespace ZalvoMex.Services.Game
             _gameRequestService = gameRequestService;
         }
 
-        // Nothing in the build calls these yet: unsupported.
-        public Task UninstallEosGameAsync(Formula.Data.Game.GamePods gamePod) => throw new NotSupportedException();
+        /// <summary>
+        /// The pod's installed games whose service has ended are removed on their screen.
+        /// </summary>
+        public Task UninstallEosGameAsync(Formula.Data.Game.GamePods gamePod) =>
+            UninstallAsync(_myGameService.GetInServiceOrInstalledGameConfigs(gamePod).Where(x => !x.IsVisible && _gameChecker.CheckInstallation(x.GameId)).ToList());
 
-        public Task UninstallEosGameAsync(string gameId) => throw new NotSupportedException();
+        public Task UninstallEosGameAsync(string gameId) =>
+            UninstallAsync(_myGameService.GetOrderedAllGame().SelectMany(_myGameService.GetInServiceOrInstalledGameConfigs)
+                .Where(x => x.GameId == gameId && !x.IsVisible && _gameChecker.CheckInstallation(x.GameId)).ToList());
+
+        private async Task UninstallAsync(IList<Formula.Data.Game.IGameConfig> gameConfigs)
+        {
+            if (gameConfigs.Count == 0)
+            {
+                return;
+            }
+
+            ViewModels.EosGameUninstallViewModel viewModel = null;
+            _navigateService.NavigateAdorner<ViewModels.EosGameUninstallViewModel>(x =>
+            {
+                viewModel = x;
+                x.Initialize(gameConfigs);
+            });
+            if (await viewModel.UninstallAsync().ConfigureAwait(false))
+            {
+                _navigateService.CloseAdornerView();
+            }
+        }
     }
 }

@@ -228,9 +228,33 @@ namespace ZalvoMex.Services.Game
 
         public Task UpdateLastPresenceGamePodsAsync() => throw new NotSupportedException();
 
-        public string GetGameCardImageUri(GamePods gamePod) => throw new NotSupportedException();
+        /// <summary>
+        /// The pod's image in the image resource config, the one of its game's image feature first.
+        /// </summary>
+        public string GetGameCardImageUri(GamePods gamePod)
+        {
+            _fileConfigurationService.UpdateImageResourceConfig(new ServiceRegion(), out var images);
+            var feature = GetGameConfigs().FirstOrDefault(x => x.GamePod == gamePod)?.ImageFeature;
+            var image = images?.Where(x => x.GamePod == gamePod).OrderByDescending(x => x.Feature == feature).FirstOrDefault();
+            return image?.Source ?? image?.Path;
+        }
 
-        public MyGameCachedItem GetPartnersGameInfo(GamePods gamePods) => throw new NotSupportedException();
+        /// <summary>
+        /// The pod's game (its newest config), kept per pod.
+        /// </summary>
+        public MyGameCachedItem GetPartnersGameInfo(GamePods gamePods)
+        {
+            lock (_partnersGameInfoDictionary)
+            {
+                if (!_partnersGameInfoDictionary.TryGetValue(gamePods, out var item))
+                {
+                    var gameId = GetInServiceOrInstalledGameConfigs(gamePods).OrderByDescending(x => x.ReleaseDate).FirstOrDefault()?.GameId;
+                    _partnersGameInfoDictionary[gamePods] = item = new MyGameCachedItem(gameId, gamePods);
+                }
+
+                return item;
+            }
+        }
 
         public Task UpdateGameDataAsync() => throw new NotSupportedException();
 
