@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Threading.Tasks;
 using Autofac;
 using Formula.AppsFlyer;
 using Formula.Core.Handlers;
@@ -20,7 +21,8 @@ namespace ZalvoMex.Composition
 {
     /// <summary>
     /// The start's steps before any window, in the program's order: the log handler first, then
-    /// (with the command line's options) the configs, storage and the container's registrations.
+    /// (with the command line's options) the configs, storage, the log back-ends and the
+    /// container's registrations.
     /// App.OnStartup runs them; the tests run them the same way, on a config folder of their own.
     /// </summary>
     public sealed class AppStart : IDisposable
@@ -49,8 +51,11 @@ namespace ZalvoMex.Composition
 
         public string LauncherId { get; private set; }
 
+        public ServiceRegion ServiceRegion { get; private set; }
+
         /// <summary>
-        /// Reads the configs, opens storage and registers the program's services.
+        /// Reads the configs for the user's region, opens storage, joins the log back-ends the config
+        /// turns on and registers the program's services.
         /// </summary>
         public ContainerBuilder Load(ExecutingOptions options, params System.Reflection.Assembly[] stateEventHandlerAssemblies)
         {
@@ -59,12 +64,15 @@ namespace ZalvoMex.Composition
 
             var appConfigurationService = new AppConfigurationService(null, new Lazy<ILogHandler>(() => LogHandler), _configDirectory);
             var fileConfigurationService = new FileConfigurationService(LogHandler, _version, configDirectory: _configDirectory);
-            LauncherAppConfig = fileConfigurationService.LoadLauncherAppConfig(options.ServiceNetwork, new ServiceRegion());
+            // The region the user chose, GLOBAL until one is chosen; the configs are read for it.
+            Enum.TryParse(appConfigurationService.Get(AppConfigurationService.ServiceRegionKey), out ServiceRegionType serviceRegionType);
+            ServiceRegion = new ServiceRegion { RegionType = serviceRegionType };
+            LauncherAppConfig = fileConfigurationService.LoadLauncherAppConfig(options.ServiceNetwork, ServiceRegion);
 
             FileStorageService.OpenStorage(LauncherAppConfig.AppName);
             LauncherId = GetLauncherId();
 
-            // The log back-ends the config turns on; the map log goes through the container's API gate.
+            // The log back-ends the config turns on.
             AppInsights.EndpointAddress = LauncherAppConfig.AppInsightsEndpointUri;
             LogHandler.ResetAppInsights(LauncherAppConfig.AppInsightsKey, LauncherId);
             if (!string.IsNullOrEmpty(LauncherAppConfig.AppsFlyerHostUri))
@@ -75,8 +83,23 @@ namespace ZalvoMex.Composition
             var builder = new ContainerBuilder().RegisterServices(options, LogHandler, appConfigurationService, fileConfigurationService,
                 LauncherAppConfig, FileStorageService, stateEventHandlerAssemblies);
             builder.RegisterInstance(_corePropertyHandler).As<ICorePropertyHandler>();
-            builder.RegisterBuildCallback(c => AddMapLog(c.Resolve<ApiGate>()));
+            builder.RegisterInstance(ServiceRegion);
+            // The map log and the contents' region settings go through the API gate the config names.
+            if (LauncherAppConfig.ApiGate != null)
+            {
+                builder.RegisterBuildCallback(c => AddMapLog(c.Resolve<ApiGate>()));
+                builder.RegisterBuildCallback(c => UpdateRegionSettingsAsync(c.Resolve<INcContentService>(), c.Resolve<IRegionSettingService>()));
+            }
+
             return builder;
+        }
+
+        /// <summary>
+        /// The region settings the contents are asked for in, from the content service.
+        /// </summary>
+        private static async Task UpdateRegionSettingsAsync(INcContentService contentService, IRegionSettingService regionSettingService)
+        {
+            regionSettingService.UpdateDictionary(await contentService.GetContentRegionSettingAsync());
         }
 
         /// <summary>
