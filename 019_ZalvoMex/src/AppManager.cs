@@ -65,6 +65,8 @@ namespace ZalvoMex
 
             // The starts that follow a sign-in go here, in this order (game list, self-update,
             // modules, notifications, front views after the main shell opens).
+            await Locator.Current.GetService<Services.Game.IMyGameService>().InitializeAsync().ConfigureAwait(false);
+            await Locator.Current.GetService<Services.Game.IGameUserContext>().PopulateAsync(mainUser).ConfigureAwait(false);
             await _lanleDorAgentService.StartAgentAsync(mainUser, new Dictionary<string, List<string>>()).ConfigureAwait(false);
 
             await OpenShellAsync<MainShellViewModel>().ConfigureAwait(false);

@@ -6,7 +6,6 @@ using System.Net;
 using System.Threading;
 using System.Threading.Tasks;
 using Autofac;
-using Autofac.Core.Resolving.Pipeline;
 using Formula.Core.Helpers;
 using Formula.Data.Game;
 using Formula.Data.GameServices;
@@ -66,16 +65,7 @@ namespace ZalvoMex.Tests.GameJobs
             _start = new AppStart("1.0.0", _dir);
             var builder = _start.Load(options, typeof(GameJobsTests).Assembly);
             builder.RegisterInstance(new EventRecorder());
-            // The screen services come from the views (WPF), which Mono cannot load, and the menus'
-            // context holds WPF styles: every class is handed none.
-            builder.ComponentRegistryBuilder.Registered += (s, e) => e.ComponentRegistration.PipelineBuilding += (s2, pipeline) =>
-                pipeline.Use(PipelinePhase.ParameterSelection, (context, next) =>
-                {
-                    context.ChangeParameters(context.Parameters.Concat(new[]
-                        { TypedParameter.From<INavigateService>(null), TypedParameter.From<IDialogMessageService>(null), TypedParameter.From<ISystemTrayService>(null),
-                          TypedParameter.From<INavigationViewContext>(null) }));
-                    next(context);
-                });
+            builder.WithoutViewServices();
             _container = builder.Build();
         }
 
@@ -86,6 +76,21 @@ namespace ZalvoMex.Tests.GameJobs
         private GameServiceStatus? StatusOf(string gameId) => Get<IProgressContextManager>().Get(gameId)?.GameServiceStatus;
 
         private static void Until(Func<bool> condition) => Assert.True(SpinWait.SpinUntil(condition, 20000));
+
+        /// <summary>
+        /// The file's text; null while the updater still writes it.
+        /// </summary>
+        private static string Read(string file)
+        {
+            try
+            {
+                return File.ReadAllText(file);
+            }
+            catch (IOException)
+            {
+                return null;
+            }
+        }
 
         [Fact]
         public async Task The_game_list_holds_both_games_and_finds_the_installed_one()
@@ -119,7 +124,7 @@ namespace ZalvoMex.Tests.GameJobs
             screen.StartHandler.Execute(null);
 
             var ran = Path.Combine(folder, "bin64", "ran.txt");
-            Until(() => File.Exists(ran) && File.ReadAllText(ran).Contains("@"));
+            Until(() => Read(ran)?.Contains("@") == true);
             Assert.Equal($"/LocalPath:{folder}@{Path.Combine(folder, "bin64")}", File.ReadAllText(ran));
             Until(() => StatusOf(_installed) == GameServiceStatus.Playing);
         }
@@ -171,11 +176,11 @@ namespace ZalvoMex.Tests.GameJobs
             // The update centre's retry: a forced update fetches every file, though the version is the latest.
             File.WriteAllText(file, "broken");
             await Get<IUpdateCenterTaskHandler>().ForceUpdateAsync(_installed).Within();
-            Until(() => File.ReadAllText(file) == "hello" && !Get<IGameJobPipeline>().Contains(_installed));
+            Until(() => Read(file) == "hello" && !Get<IGameJobPipeline>().Contains(_installed));
 
             File.WriteAllText(file, "broken");
             await Get<IUpdateCenterTaskHandler>().ForceCheckFilesAsync(_installed).Within();
-            Until(() => File.ReadAllText(file) == "hello" && StatusOf(_installed) == GameServiceStatus.Playable && !Get<IGameJobPipeline>().Contains(_installed));
+            Until(() => Read(file) == "hello" && StatusOf(_installed) == GameServiceStatus.Playable && !Get<IGameJobPipeline>().Contains(_installed));
         }
 
         [Fact]

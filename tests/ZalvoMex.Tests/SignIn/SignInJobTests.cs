@@ -54,6 +54,7 @@ namespace ZalvoMex.Tests.SignIn
                 ["lanleDorInfo"] = new JObject { ["32Bit"] = _dir, ["64Bit"] = _dir },
                 ["serviceNetworks"] = new JArray(new JObject { ["serviceNetwork"] = "RC", ["apiGate"] = apiGate, ["cliGate"] = cliGate })
             }.ToString());
+            File.WriteAllText(Path.Combine(_dir, "GameConfig.json"), "{ 'serviceNetworks': [ { 'serviceNetwork': 'RC', 'gamePods': [ { 'gamePod': 'LM', 'games': [ { 'gameId': 'lm1', 'gamePod': 'LM' } ] } ] } ] }");
         }
 
         public void Dispose()
@@ -76,6 +77,9 @@ namespace ZalvoMex.Tests.SignIn
                 Assert.False(string.IsNullOrEmpty(gate.Session));
                 Assert.True(start.Container.Resolve<CliGate>().IsAuthenticated);
                 Assert.Equal("user-9", (await start.Container.Resolve<IMainUserInfoService>().GetAllAsync()).Single().UserId);
+                // The game list's start after sign-in: the configs' games and the user's game users.
+                Assert.NotNull(start.Container.Resolve<ZalvoMex.Managers.IPurpleDataManager>().GetGame("lm1"));
+                Assert.Contains(start.Container.Resolve<ZalvoMex.Services.Game.IGameUserContext>().AllGameUsers, x => x.GameId == "lm1" && x.User.Info.UserId == "user-9");
             }
         }
 
@@ -182,6 +186,7 @@ namespace ZalvoMex.Tests.SignIn
             builder.RegisterType<SignInShellViewModel>();
             builder.RegisterType<MainShellViewModel>();
             builder.RegisterType<Navigation>().As<AppManager>().SingleInstance();
+            builder.WithoutViewServices();
             var container = builder.Build();
             var navigation = (Navigation) container.Resolve<AppManager>();
             var locator = Locator.GetLocator();

@@ -139,7 +139,7 @@ namespace ZalvoMex.Tests.Start
                     Locator.SetLocator(new AutofacDependencyResolver(container));
                     try
                     {
-                        var myGames = new MyGameService(null, null, null, start.LogHandler, null, container.Resolve<IFileConfigurationService>(), options);
+                        var myGames = new MyGameService(null, null, null, start.LogHandler, null, container.Resolve<IFileConfigurationService>(), options, null, null);
                         Assert.Equal(GamePods.B2, Assert.Single(myGames.GetOrderedAllGame()));
                     }
                     finally
