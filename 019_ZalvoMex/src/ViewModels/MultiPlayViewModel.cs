@@ -55,5 +55,29 @@ namespace ZalvoMex.ViewModels
         /// Separate from _manageUserCommand; both commands exist side by side.
         /// </summary>
         private ICommand _openUserManagementCommand;
+
+        public MultiPlayViewModel(IGamePlayManager gamePlayManager, IGameUserCharacterHandler gameUserCharacterHandler, IGameUserContext gameUserContext,
+            IGameUserProvider gameUserProvider, ILogHandler logHandler, INavigateService navigateService, IProgressContextManager progressContextManager,
+            ISubUserInfoService subUserInfoService)
+        {
+            _gamePlayManager = gamePlayManager;
+            _gameUserCharacterHandler = gameUserCharacterHandler;
+            _gameUserContext = gameUserContext;
+            _gameUserProvider = gameUserProvider;
+            _logHandler = logHandler;
+            _navigateService = navigateService;
+            _progressContextManager = progressContextManager;
+            _subUserInfoService = subUserInfoService;
+            // Each listed account plays the game with its own client.
+            _playCommand = ReactiveCommand.CreateFromTask<GameUser>(gameUser => _gamePlayManager.RunGameAsync(gameUser.User?.Info?.UserId, _gameId));
+        }
+
+        public string GameId
+        {
+            get => _gameId;
+            set => this.RaiseAndSetIfChanged(ref _gameId, value);
+        }
+
+        public ICommand PlayCommand => _playCommand;
     }
 }
