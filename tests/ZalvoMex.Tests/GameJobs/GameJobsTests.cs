@@ -148,6 +148,25 @@ namespace ZalvoMex.Tests.GameJobs
         }
 
         [Fact]
+        public async Task A_failed_install_frees_the_install_channel_for_the_next()
+        {
+            _updateServer.Service = "fullDownloadUrl=http://127.0.0.1:1/Setup.exe\nexeFileName=Setup.exe";
+            await Get<IMyGameService>().InitializeAsync().Within();
+            var folder = Path.Combine(_dir, "games", _other);
+
+            await Manager.StartInstallAsync(_other, UpdateRequestType.Normal, new GameInstallationOptions(folder)).Within();
+            Until(() => !Get<IGameJobPipeline>().Contains(_other));
+            Assert.False(Get<IGameChecker>().CheckInstallation(_other));
+
+            using (var downloads = new FileServer(Programs.Value))
+            {
+                _updateServer.Service = $"fullDownloadUrl={downloads.Address}/Setup.exe;{downloads.Address}/Client.exe\nexeFileName=Setup.exe";
+                await Manager.StartInstallAsync(_other, UpdateRequestType.Normal, new GameInstallationOptions(folder)).Within();
+                Until(() => StatusOf(_other) == GameServiceStatus.Playable);
+            }
+        }
+
+        [Fact]
         public async Task An_installed_game_uninstalls_on_its_screen_and_its_files_are_gone()
         {
             var folder = Path.Combine(_dir, _installed);
