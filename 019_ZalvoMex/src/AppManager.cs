@@ -65,8 +65,16 @@ namespace ZalvoMex
 
             // The starts that follow a sign-in go here, in this order (game list, self-update,
             // modules, notifications, front views after the main shell opens).
-            await Locator.Current.GetService<Services.Game.IMyGameService>().InitializeAsync().ConfigureAwait(false);
+            var myGameService = Locator.Current.GetService<Services.Game.IMyGameService>();
+            await myGameService.InitializeAsync().ConfigureAwait(false);
             await Locator.Current.GetService<Services.Game.IGameUserContext>().PopulateAsync(mainUser).ConfigureAwait(false);
+            // Started with --uninstall: the game of --game-id is removed.
+            var options = Locator.Current.GetService<Infrastructure.ExecutingOptions>();
+            var uninstallConfig = options.IsUninstall ? await myGameService.GetLatestGameConfigAsync(options.GamePod).ConfigureAwait(false) : null;
+            if (uninstallConfig != null)
+            {
+                await Locator.Current.GetService<Services.Game.IGamePlayManager>().UninstallGameAsync(uninstallConfig.GameId).ConfigureAwait(false);
+            }
             await _lanleDorAgentService.StartAgentAsync(mainUser, new Dictionary<string, List<string>>()).ConfigureAwait(false);
 
             await OpenShellAsync<MainShellViewModel>().ConfigureAwait(false);

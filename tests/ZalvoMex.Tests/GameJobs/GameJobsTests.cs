@@ -13,6 +13,9 @@ using Formula.Updaters;
 using Formula.View.Core;
 using Microsoft.CSharp;
 using Microsoft.Win32;
+using Splat;
+using Formula.Services.Platform.Services;
+using ZalvoMex.Services.SignIn;
 using Xunit;
 using ZalvoMex.Composition;
 using ZalvoMex.Infrastructure;
@@ -47,29 +50,49 @@ namespace ZalvoMex.Tests.GameJobs
         private readonly string _installed = "a" + Guid.NewGuid().ToString("N").Substring(0, 8);
         private readonly string _other = "b" + Guid.NewGuid().ToString("N").Substring(0, 8);
         private readonly UpdateServerStandIn _updateServer;
-        private readonly AppStart _start;
-        private readonly IContainer _container;
+        private AppStart _start;
+        private IContainer _container;
+        private readonly IDependencyResolver _locator = Locator.GetLocator();
 
         public GameJobsTests()
         {
             _updateServer = new UpdateServerStandIn(_installed);
             File.WriteAllText(Path.Combine(_dir, "LauncherAppConfig.json"),
-                "{\"appName\":\"" + _appName + "\",\"appId\":\"app-1\",\"serviceNetworks\":[{\"serviceNetwork\":\"RC\",\"apiGate\":{\"host\":\"http://127.0.0.1\",\"port\":65000}}]}");
+                "{\"appName\":\"" + _appName + "\",\"appId\":\"app-1\",\"serviceNetworks\":[{\"serviceNetwork\":\"RC\",\"apiGate\":{\"host\":\"http://127.0.0.1\",\"port\":65000},\"cliGate\":{\"host\":\"127.0.0.1\",\"port\":65001}}]}");
             File.WriteAllText(Path.Combine(_dir, "GameConfig.json"), "{ 'serviceNetworks': [ { 'serviceNetwork': 'RC', 'updateServerAddress': '" + _updateServer.Address + "', 'gamePods': [" +
                 " { 'gamePod': 'LM', 'games': [ { 'gameId': '" + _installed + "', 'gamePod': 'LM', 'gameInstallerType': 'Download' } ] }," +
                 " { 'gamePod': 'TL', 'games': [ { 'gameId': '" + _other + "', 'gamePod': 'TL', 'gameInstallerType': 'Download' } ] } ] } ] }");
             // The first game is installed: its uninstall entry names its folder.
             Registry.LocalMachine.CreateSubKey(UninstallPath + _installed).SetValue("InstalledPath", Directory.CreateDirectory(Path.Combine(_dir, _installed)).FullName);
+        }
 
-            var options = new AppCommandLineHelper<ExecutingOptions>().GetOptions(new[] { "--service-network", "RC" });
+        /// <summary>
+        /// The program's start with these arguments, up to the container; the first call of Get
+        /// builds it with none.
+        /// </summary>
+        private IContainer Build(params string[] args)
+        {
+            var options = new AppCommandLineHelper<ExecutingOptions>().GetOptions(new[] { "--service-network", "RC" }.Concat(args).ToArray());
             _start = new AppStart("1.0.0", _dir);
             var builder = _start.Load(options, typeof(GameJobsTests).Assembly);
             builder.RegisterInstance(new EventRecorder());
+            builder.RegisterType<ShellsNotShown>().As<AppManager>().SingleInstance();
             builder.WithoutViewServices();
-            _container = builder.Build();
+            return _container = builder.Build();
         }
 
-        private T Get<T>() => _container.Resolve<T>();
+        private T Get<T>() => (_container ?? Build()).Resolve<T>();
+
+        /// <summary>
+        /// The start after the user signed in (AppManager), as the sign-in shell runs it.
+        /// </summary>
+        private Task SignedInAsync()
+        {
+            var container = _container ?? Build();
+            Locator.SetLocator(new AutofacDependencyResolver(container));
+            var client = Get<INcClientFactory>().CreateNcClient(Get<ApiGate>(), Get<CliGate>());
+            return Get<AppManager>().StartAfterSignInAsync(new MainUser(null, client, new UserInfo("user1", "tester", null, null))).Within();
+        }
 
         private IGamePlayManager Manager => Get<IGamePlayManager>();
 
@@ -96,7 +119,7 @@ namespace ZalvoMex.Tests.GameJobs
         public async Task The_game_list_holds_both_games_and_finds_the_installed_one()
         {
             File.WriteAllText(Path.Combine(_dir, "ImageResourceConfig.json"), "{ 'images': [ { 'gamePod': 'LM', 'source': 'http://127.0.0.1/lm.png' } ] }");
-            await Get<IMyGameService>().InitializeAsync().Within();
+            await SignedInAsync();
 
             Assert.Equal(new[] { GamePods.LM, GamePods.TL }, Get<IMyGameService>().GetOrderedAllGame().ToArray());
             // The game list screens' cards: the pod's image and its game.
@@ -115,7 +138,7 @@ namespace ZalvoMex.Tests.GameJobs
             var folder = Path.Combine(_dir, _installed);
             Directory.CreateDirectory(Path.Combine(folder, "bin64"));
             File.Copy(Path.Combine(Programs.Value, "Client.exe"), Path.Combine(folder, "bin64", "Client.exe"));
-            await Get<IMyGameService>().InitializeAsync().Within();
+            await SignedInAsync();
 
             var screen = new GameProgressViewModel(Manager, Get<IGameUninstallController>(), Get<IUpdateCenterTaskHandler>(), Get<IGameUserContext>(),
                 Get<IGameChecker>(), Get<IMyGameService>(), Get<ILogHandler>()) { GameId = _installed };
@@ -125,7 +148,7 @@ namespace ZalvoMex.Tests.GameJobs
 
             var ran = Path.Combine(folder, "bin64", "ran.txt");
             Until(() => Read(ran)?.Contains("@") == true);
-            Assert.Equal($"/LocalPath:{folder}@{Path.Combine(folder, "bin64")}", File.ReadAllText(ran));
+            Assert.Equal($"/LocalPath:{folder} /UserId:user1@{Path.Combine(folder, "bin64")}", File.ReadAllText(ran));
             Until(() => StatusOf(_installed) == GameServiceStatus.Playing);
         }
 
@@ -181,6 +204,17 @@ namespace ZalvoMex.Tests.GameJobs
             Assert.Null(Registry.LocalMachine.OpenSubKey(UninstallPath + _installed));
             Assert.False(Get<IGameChecker>().CheckInstallation(_installed));
             Assert.Empty(Get<IMyGameService>().AllInstalledGamePods);
+        }
+
+        [Fact]
+        public async Task Started_with_the_uninstall_option_the_game_is_removed_after_sign_in()
+        {
+            Build("--uninstall", "--game-id", "LM");
+
+            await SignedInAsync();
+
+            Assert.False(Directory.Exists(Path.Combine(_dir, _installed)));
+            Assert.False(Get<IGameChecker>().CheckInstallation(_installed));
         }
 
         [Fact]
@@ -263,14 +297,29 @@ namespace ZalvoMex.Tests.GameJobs
 
         public void Dispose()
         {
-            _container.Dispose();
-            _start.Dispose();
+            Locator.SetLocator(_locator);
+            _container?.Dispose();
+            _start?.Dispose();
             _updateServer.Dispose();
             Registry.LocalMachine.DeleteSubKeyTree(UninstallPath + _installed, false);
             Registry.LocalMachine.DeleteSubKeyTree(UninstallPath + _other, false);
             Directory.Delete(_dir, true);
             Directory.Delete(DirectoryHelper.GetLocalAppDataPath(_appName), true);
             Directory.Delete(DirectoryHelper.GetAppDataPath(_appName), true);
+        }
+
+        /// <summary>
+        /// The program's app manager, with the shell windows (WPF) it opens not shown.
+        /// </summary>
+        private sealed class ShellsNotShown : AppManager
+        {
+            public ShellsNotShown(ILauncherActivatorFactory launcherActivatorFactory, Lazy<INotificationService> lazyNotificationService, ILogHandler logHandler,
+                IRestartSignInInfoService restartSignInInfoService)
+                : base(launcherActivatorFactory, lazyNotificationService, logHandler, null, restartSignInInfoService)
+            {
+            }
+
+            protected override Task OpenShellAsync<TShellViewModel>() => Task.CompletedTask;
         }
 
         /// <summary>
