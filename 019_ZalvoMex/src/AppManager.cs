@@ -63,8 +63,9 @@ namespace ZalvoMex
             _lanleDorAgentService = Locator.Current.GetService<ILanleDorAgentService>();
             _logHandler.WriteLog($"[AppManager] signed in: {mainUser.Info.UserId}");
 
-            // The starts that follow a sign-in go here, in this order (game list, self-update,
-            // modules, notifications, front views after the main shell opens).
+            // The starts that follow a sign-in go here, in this one place: the user's game list
+            // (MyGameService), the launcher's self-update (UpdateServiceStarter), the modules
+            // (_moduleService) and notifications; the front views go after the main shell opens.
             await _lanleDorAgentService.StartAgentAsync(mainUser, new Dictionary<string, List<string>>()).ConfigureAwait(false);
 
             await OpenShellAsync<MainShellViewModel>().ConfigureAwait(false);

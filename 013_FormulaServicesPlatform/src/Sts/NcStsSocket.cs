@@ -554,13 +554,14 @@ namespace Formula.Services.Platform.Sts
 						sendEventArgs.SetBuffer(sendDataBytes, 0, sendDataBytes.Length);
 						sendEventArgs.Completed -= OnSendCompleted;
 						sendEventArgs.Completed += OnSendCompleted;
-						_clientSocket.SendAsync(sendEventArgs);
-
+						// The request is written down before it goes, so a quick reply finds its type.
 						if (sendMessage.TransactionId != null)
 						{
 							var content = new StsMessageContext(sendMessage.MessageType, tcs);
 							_requestedQueue.Add((long)sendMessage.TransactionId, content);
 						}
+
+						_clientSocket.SendAsync(sendEventArgs);
 					}
 				}
 				else

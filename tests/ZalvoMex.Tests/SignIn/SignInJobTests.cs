@@ -13,6 +13,7 @@ using Newtonsoft.Json.Linq;
 using Splat;
 using Xunit;
 using ZalvoMex.Composition;
+using ZalvoMex.Handlers;
 using ZalvoMex.Infrastructure;
 using ZalvoMex.Services;
 using ZalvoMex.Services.SignIn;
@@ -167,6 +168,27 @@ namespace ZalvoMex.Tests.SignIn
                 Assert.True(SpinWait.SpinUntil(() => _sts.Requests.Contains("Auth/LogoutMyClient"), 10000));
                 var users = start.Container.Resolve<IMainUserInfoService>();
                 Assert.Null(await users.GetSessionSecretAsync((await users.GetAllAsync()).Single()));
+            }
+        }
+
+        [Fact]
+        public async Task Change_of_account_keeps_the_saved_account_and_the_sign_in_shell_then_waits_on_the_page()
+        {
+            using (var start = await StartAsync("--auto-login", "token-1"))
+            {
+                await start.Navigation.WaitForAsync(nameof(MainShellViewModel));
+                await start.Container.Resolve<IChangeAccountHandler>().ChangeAccountAsync();
+
+                Assert.Contains(nameof(SignInShellViewModel), start.Navigation.Windows);
+                Assert.Null(start.Container.Resolve<ApiGate>().Session);
+                var users = start.Container.Resolve<IMainUserInfoService>();
+                Assert.NotNull(await users.GetSessionSecretAsync((await users.GetAllAsync()).Single()));
+
+                // Shown again, the sign-in shell signs no one in by itself (not with the start's token).
+                start.Container.Resolve<SignInShellViewModel>().Activator.Activate();
+                await Task.Delay(1000);
+                Assert.Single(start.Navigation.Windows, nameof(MainShellViewModel));
+                Assert.Single(_sts.Requests, "Auth/LoginFinish");
             }
         }
 
