@@ -183,6 +183,11 @@ namespace Formula.Services.Platform.Sts
 				case StsMessageType.NotificationPresenceUserLogout:
 					OnPresenceUserLogout(stsMessage);
 					break;
+				case StsMessageType.RequestAuthLogoutMyClient:
+					// Logged out: the socket holds no user any more.
+					IsAuthenticated = false;
+					LoginResult = null;
+					break;
 				case StsMessageType.Ping:
 					_unreceivedPingReplyCount = 0;
 					break;

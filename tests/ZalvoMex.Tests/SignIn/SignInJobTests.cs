@@ -165,7 +165,8 @@ namespace ZalvoMex.Tests.SignIn
                 var gate = start.Container.Resolve<ApiGate>();
                 Assert.Null(gate.UserId);
                 Assert.Null(gate.Session);
-                Assert.True(SpinWait.SpinUntil(() => _sts.Requests.Contains("Auth/LogoutMyClient"), 10000));
+                var cliGate = start.Container.Resolve<CliGate>();
+                Assert.True(SpinWait.SpinUntil(() => !cliGate.IsAuthenticated && cliGate.UserId == null, 10000));
                 var users = start.Container.Resolve<IMainUserInfoService>();
                 Assert.Null(await users.GetSessionSecretAsync((await users.GetAllAsync()).Single()));
             }
