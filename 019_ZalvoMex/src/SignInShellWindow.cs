@@ -14,6 +14,8 @@ namespace ZalvoMex
         public SignInShellWindow()
         {
             InitializeComponent();
+            // Shown, the window activates its view model, which then signs in.
+            this.WhenActivated(disposeAction => _disposeAction = disposeAction);
         }
 
         /// <summary>
