@@ -2,14 +2,25 @@ using System;
 using System.Collections.Generic;
 using System.Reactive.Disposables;
 using System.Threading.Tasks;
+using System.Windows;
 using System.Windows.Input;
 using Autofac.Features.Indexed;
-using Formula.Core.Extensions;
 using Formula.Domain;
 using Formula.Services.Log.Handlers;
+using Formula.Services.ThirdPartySignIn;
+using ZalvoMex.Cef;
+using ZalvoMex.Core.Enums;
+using ZalvoMex.Handlers;
 using ZalvoMex.Infrastructure;
+using ZalvoMex.Managers;
+using ZalvoMex.PolicyValidator;
+using ZalvoMex.Services;
 using ZalvoMex.Services.SignIn;
+using ZalvoMex.Services.WebService;
+using ZalvoMex.ViewModels.Bases;
+using ZalvoMex.Views;
 using ReactiveUI;
+using Splat;
 
 namespace ZalvoMex.ViewModels
 {
