@@ -116,6 +116,10 @@ namespace ZalvoMex.Composition
                    .SingleInstance();
             builder.RegisterType<AppManager>().SingleInstance();
             builder.RegisterType<AppSettingProcessor>().SingleInstance();
+            // Settings (issue 25): each setting kept in file storage, saved as it changes.
+            builder.RegisterType<AppSettingService>().SingleInstance();
+            builder.RegisterType<AppSetting>().SingleInstance();
+            builder.RegisterType<UserSettingContext>().As<IUserSettingContext>().SingleInstance();
             builder.RegisterType<LanleDorAgentService>().As<ILanleDorAgentService>().SingleInstance();
             builder.RegisterType<PurpleBoxHandlerManager>().SingleInstance();
             builder.RegisterType<RoleService>().SingleInstance();

@@ -4,5 +4,11 @@ namespace ZalvoMex.Events
 {
     public class SettingChangedEventArgs : EventArgs
     {
+        public SettingChangedEventArgs(string propertyName)
+        {
+            PropertyName = propertyName;
+        }
+
+        public string PropertyName { get; }
     }
 }

@@ -49,5 +49,17 @@ namespace ZalvoMex.Models
         /// Shows the overlay inside games.
         /// </summary>
         private bool _useInGameOverlay;
+
+        public AppLanguage AppLanguage
+        {
+            get => _appLanguage;
+            set => this.RaiseAndSetIfChanged(ref _appLanguage, value);
+        }
+
+        public StartGameAppBehavior StartGameAppBehavior
+        {
+            get => _startGameAppBehavior;
+            set => this.RaiseAndSetIfChanged(ref _startGameAppBehavior, value);
+        }
     }
 }

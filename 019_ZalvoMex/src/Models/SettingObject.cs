@@ -16,5 +16,23 @@ namespace ZalvoMex.Models
         /// </summary>
         private bool _ignoreObjectChanged;
         private EventHandler<SettingChangedEventArgs> _settingChanged;
+
+        public SettingObject()
+        {
+            PropertyChanged += (s, e) =>
+            {
+                if (!_ignoreObjectChanged)
+                    _settingChanged?.Invoke(this, new SettingChangedEventArgs(e.PropertyName));
+            };
+        }
+
+        /// <summary>
+        /// Raised after one of the setting's properties changes.
+        /// </summary>
+        public event EventHandler<SettingChangedEventArgs> SettingChanged
+        {
+            add => _settingChanged += value;
+            remove => _settingChanged -= value;
+        }
     }
 }

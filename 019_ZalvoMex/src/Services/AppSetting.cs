@@ -23,6 +23,11 @@ namespace ZalvoMex.Services
         private IsInternetCafe _isInternetCafe;
         private readonly AutorunSetting _autorunSetting;
 
+        public AppSetting(AppSettingService appSettingService)
+        {
+            _appSettingService = appSettingService;
+        }
+
         /// <summary>
         /// 일반 설정입니다.
         /// </summary>

@@ -7,6 +7,7 @@ using ZalvoMex.Services.Dialog;
 using ZalvoMex.Services.Game;
 using Splat;
 using System;
+using Formula.Domain;
 using System.Collections.Concurrent;
 
 namespace ZalvoMex.Services
@@ -29,5 +30,29 @@ namespace ZalvoMex.Services
         /// </summary>
         private bool _isProcessingEndGameAppBehavior;
         private EventHandler<EventArgs> _settingChanged;
+
+        public AppSettingProcessor(AppManager appManager, AppSetting appSetting, IDialogMessageService dialogMessageService, ILogHandler logHandler,
+            ISystemTrayService systemTrayService, IGameUserContext gameUserContext, IGamePlayMonitor gamePlayMonitor)
+        {
+            _appManager = appManager;
+            _appSetting = appSetting;
+            _dialogMessageService = dialogMessageService;
+            _logHandler = logHandler;
+            _systemTrayService = systemTrayService;
+            _gameUserContext = gameUserContext;
+            _gamePlayMonitor = gamePlayMonitor;
+            _lock = new object();
+        }
+
+        /// <summary>
+        /// What the launcher does as a game starts, by the general setting: to the tray, or left open.
+        /// </summary>
+        public void ProcessStartGameAppBehavior()
+        {
+            var behavior = _appSetting.GeneralSetting.StartGameAppBehavior;
+            _logHandler.WriteLog($"[AppSettingProcessor] start game behavior: {behavior}");
+            if (behavior == StartGameAppBehavior.SystemTray)
+                _systemTrayService.Minimize();
+        }
     }
 }

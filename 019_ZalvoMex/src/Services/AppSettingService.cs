@@ -31,11 +31,22 @@ namespace ZalvoMex.Services
 
         /// <summary>
         /// The current setting under a key (by default its type name): read once from file storage,
-        /// or a fresh one when none is stored.
+        /// or a fresh one when none is stored; each change to it is saved under the same key.
         /// </summary>
         public T GetSetting<T>(string key = null) where T : SettingObject, new()
         {
-            return (T)_currentSettings.GetOrAdd(key ?? typeof(T).Name, k => _fileStorageService.GetObjectOrDefaultValueSync(k, () => new T()));
+            return (T)_currentSettings.GetOrAdd(key ?? typeof(T).Name, k =>
+            {
+                var setting = _fileStorageService.GetObjectOrDefaultValueSync(k, () => new T());
+                setting.SettingChanged += (s, e) => SaveSetting(k, setting);
+                return setting;
+            });
+        }
+
+        public void SaveSetting<T>(string key, T setting) where T : SettingObject
+        {
+            _fileStorageService.AddOrUpdateObjectSync(key, setting);
+            _logHandler.WriteLog($"[AppSettingService] {key} saved");
         }
     }
 }
