@@ -173,6 +173,15 @@ namespace ZalvoMex.Composition
             builder.RegisterType<ModuleStateHandler>().As<IModuleStateHandler>().SingleInstance();
             builder.RegisterType<ModuleController>().As<IModuleController>().SingleInstance();
             builder.RegisterType<ModuleService>().As<IModuleService>().SingleInstance();
+            // Modules and the box tool (issue 25): each game's module executor is made from the
+            // modules ModuleConfig.json lists for this network.
+            fileConfigurationService.UpdateModuleConfig(options.ServiceNetwork, new Formula.Data.Models.ServiceRegion(), out var moduleConfigs);
+            builder.RegisterInstance(moduleConfigs ?? new System.Collections.Generic.List<Formula.Data.Modules.IModuleConfig>())
+                   .As<System.Collections.Generic.IList<Formula.Data.Modules.IModuleConfig>>();
+            builder.RegisterType<ModuleProcessorManagerFactory>().SingleInstance();
+            builder.Register(c => new Manager<IModuleExecutor>(c.Resolve<ModuleProcessorManagerFactory>().CreateModuleExecutor))
+                   .As<IManager<IModuleExecutor>>().SingleInstance();
+            builder.RegisterType<PurpleBoxService>().As<IPurpleBoxService>().SingleInstance();
             builder.RegisterType<Services.Script.PurpleScriptService>().As<Services.Script.IPurpleScriptService>().SingleInstance();
             builder.RegisterType<NcMaintenanceServiceFactory>().As<INcMaintenanceServiceFactory>().SingleInstance();
             builder.RegisterType<OpenBrowserHandler>().As<IOpenBrowserHandler>().SingleInstance();

@@ -55,5 +55,45 @@ namespace ZalvoMex.Services
         /// Raised after the main user changes.
         /// </summary>
         public static event EventHandler<MainUserUpdatedEventArgs> MainUserUpdated;
+
+        /// <summary>
+        /// The signed-in main user, or null before sign-in.
+        /// </summary>
+        public static MainUser MainUser => _mainUser;
+
+        /// <summary>
+        /// The services the context works with, set once at the start.
+        /// </summary>
+        public static void Initialize(IAppServiceContainer appServiceContainer, ISubUserInfoService subUserInfoService, IUserSettingContext userSettingContext,
+            IAppConfigurationService appConfigurationService, IGameContext gameContext, ILogHandler logHandler, ICorePropertyHandler corePropertyHandler)
+        {
+            _appServiceContainer = appServiceContainer;
+            _subUserInfoService = subUserInfoService;
+            _userSettingContext = userSettingContext;
+            _appConfigurationService = appConfigurationService;
+            _gameContext = gameContext;
+            _logHandler = logHandler;
+            _corePropertyHandler = corePropertyHandler;
+            IsInitialized = true;
+        }
+
+        /// <summary>
+        /// Takes the user just signed in (null after sign-out) and loads that user's settings.
+        /// </summary>
+        public static async System.Threading.Tasks.Task LoadAsync(MainUser mainUser)
+        {
+            using (await _asyncLock.LockAsync().ConfigureAwait(false))
+            {
+                _mainUser = mainUser;
+                if (mainUser?.Info != null)
+                    _userSettingContext?.LoadSetting(mainUser.Info.UserId);
+                else
+                    _userSettingContext?.Clear();
+                IsLoaded = mainUser != null;
+                _logHandler?.WriteLog($"[UserContext] main user loaded: {IsLoaded}");
+            }
+
+            MainUserUpdated?.Invoke(null, new MainUserUpdatedEventArgs());
+        }
     }
 }

@@ -31,7 +31,6 @@ namespace ZalvoMex.Tests.Start
         /// </summary>
         private static readonly string[] KnownGaps =
         {
-            "PurpleBoxReceiver",          // IPurpleBoxService: Agent/PurpleBoxService is out
             "PurpleTalkHandler",          // IPurpleTalkReceiver: Agent/PurpleTalkReceiver is out
             "GameRequestService",         // IIdentificationService (out) is handed null: it is never called
             "GameStatusRefreshService",   // ISchedulingService: no interval is given anywhere

@@ -7,7 +7,9 @@ using Formula.Agents.Models;
 using ZalvoMex.Exceptions;
 using Formula.Domain;
 using ZalvoMex.Services.WebService;
-using static Formula.Services.TaskHandler;
+using System;
+using System.Threading.Tasks;
+using Formula.Data.Launcher;
 
 namespace ZalvoMex.Services.Agent
 {
@@ -37,5 +39,72 @@ namespace ZalvoMex.Services.Agent
         /// Counts runs toward the retry limit.
         /// </summary>
         private int _executionCount;
+        /// <summary>
+        /// The box's app id (the agent's, else the launcher's), for which the user's token is asked.
+        /// </summary>
+        private readonly string _appId;
+
+        public PurpleBoxService(IDialogMessageService dialogMessageService, ILogHandler logHandler, IModuleChecker moduleChecker, IModuleService moduleService,
+            IModuleServiceContextManager moduleServiceContextManager, IPurpleBoxSender purpleBoxSender, IPurpleTalkSender purpleTalkSender,
+            ILanleDorAgentService lanleDorAgentService, LauncherAppConfig launcherAppConfig)
+        {
+            _dialogMessageService = dialogMessageService;
+            _logHandler = logHandler;
+            _moduleChecker = moduleChecker;
+            _moduleService = moduleService;
+            _moduleServiceContextManager = moduleServiceContextManager;
+            _purpleBoxSender = purpleBoxSender;
+            _purpleTalkSender = purpleTalkSender;
+            _lanleDorAgentService = lanleDorAgentService;
+            _appId = string.IsNullOrEmpty(launcherAppConfig?.PurpleAgentInfo?.AppId) ? launcherAppConfig?.AppId : launcherAppConfig.PurpleAgentInfo.AppId;
+        }
+
+        /// <summary>
+        /// Asks the agent to run the box with the signed-in user's token, up to the retry count,
+        /// each try bounded by the default timeout.
+        /// </summary>
+        public async Task<bool> ExecutePurpleBoxAsync(PurpleBoxExecuteContext purpleBoxExecuteContext)
+        {
+            var token = await GetTokenAsync().ConfigureAwait(false);
+            var parameter = new PurpleBoxParameter
+            {
+                Token = token,
+                PurpleBoxCode = PurpleBoxCode.Box,
+                IsLogin = !string.IsNullOrEmpty(token),
+                Show = purpleBoxExecuteContext?.ExecuteOption != ModuleExecuteOption.Background,
+            };
+            for (_executionCount = 1; _executionCount <= RetryCount; _executionCount++)
+            {
+                var run = _lanleDorAgentService.RunPurpleBoxAsync(parameter);
+                if (await Task.WhenAny(run, Task.Delay(TimeSpan.FromSeconds(DefaultPurpleBoxTimeout))).ConfigureAwait(false) == run && run.Result?.Success == true)
+                    return true;
+                _logHandler.WriteLog($"[PurpleBoxService] run {_executionCount} failed: {(run.IsCompleted ? run.Result?.ToString() : "timeout")}");
+            }
+
+            return false;
+        }
+
+        /// <summary>
+        /// Hands the box the signed-in user's token (asked for through the user's CLI gate).
+        /// </summary>
+        public async Task SendPurpleBoxTokenAsync()
+        {
+            _purpleBoxSender.SendToken(await GetTokenAsync().ConfigureAwait(false));
+        }
+
+        // The talk commands and the benchmark are on no job's chain: unsupported.
+        public Task SendPurpleTalkTokenAsync() => throw new NotSupportedException();
+
+        public Task SendPurpleTalkSettingCommandAsync(PurpleTalkSettingCommand purpleTalkSettingCommand) => throw new NotSupportedException();
+
+        public Task SendPurpleTalkGoToCommandAsync(object info, ModuleExecuteOption moduleExecuteOption = ModuleExecuteOption.Foreground) => throw new NotSupportedException();
+
+        public Task RunBenchmarkAsync(string appGroupCode) => throw new NotSupportedException();
+
+        private async Task<string> GetTokenAsync()
+        {
+            var user = UserContext.MainUser;
+            return user == null ? string.Empty : await user.GetTokenAsync(_appId).ConfigureAwait(false);
+        }
     }
 }

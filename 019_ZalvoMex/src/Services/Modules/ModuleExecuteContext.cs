@@ -12,5 +12,11 @@ namespace ZalvoMex.Services.Modules
         /// Read-only, so the enabled flag cannot change after construction.
         /// </summary>
         private readonly bool _isEnabled;
+
+        public ModuleExecuteOption ExecuteOption
+        {
+            get => _executeOption;
+            set => _executeOption = value;
+        }
     }
 }

@@ -69,10 +69,17 @@ namespace ZalvoMex.Services.Modules
         public Task<ModuleUpdateStartResult> StartUpdateAsync(string gameId, UpdateMode updateMode,
             Action<ModuleUpdateResult> completeHandler = null, bool force = false) => throw new NotSupportedException();
 
+        /// <summary>
+        /// Module updates cannot run (the module updaters stand outside the build), so a module
+        /// still updating is left alone and any other is run.
+        /// </summary>
         public Task<bool> CheckUpdateAndExecuteAsync(string gameId, UpdateMode updateMode = UpdateMode.Update,
-            ModuleExecuteContext moduleExecuteContext = null) => throw new NotSupportedException();
+            ModuleExecuteContext moduleExecuteContext = null) => ExecuteAsync(gameId, moduleExecuteContext ?? new ModuleExecuteContext());
 
-        public void Initialize() => throw new NotSupportedException();
+        /// <summary>
+        /// A new sign-in starts with no module state of the one before.
+        /// </summary>
+        public void Initialize() => Clear();
 
         public Task StopUpdateAsync(string gameId) => _moduleController.StopUpdateAsync(gameId);
 

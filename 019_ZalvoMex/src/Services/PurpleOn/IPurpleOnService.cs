@@ -23,6 +23,11 @@ namespace ZalvoMex.Services.PurpleOn
         void ProxyStart();
 
         /// <summary>
+        /// Ends the proxy program and the connection to it.
+        /// </summary>
+        void ProxyClose();
+
+        /// <summary>
         /// Starts the agent.
         /// </summary>
         void AgentStart();

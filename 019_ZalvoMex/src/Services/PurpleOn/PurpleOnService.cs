@@ -1,5 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using Formula.Data.Launcher;
+using Formula.Data.Modules;
+using Formula.Services.Platform.Services;
+using ZalvoMex.Infrastructure;
 using System.Reactive.Disposables;
 using System.Reactive.Linq;
 using AutoMapper;
@@ -92,13 +99,30 @@ namespace ZalvoMex.Services.PurpleOn
         #endregion Private Members
 
         /// <summary>
+        /// Launch switches and the proxy's place: the gate and network from the config and options,
+        /// the user from the signed-in CLI gate, the program from the remote-play module's config.
+        /// </summary>
+        private readonly LauncherAppConfig _launcherAppConfig;
+        private readonly ExecutingOptions _options;
+        private readonly CliGate _cliGate;
+        private readonly IList<IModuleConfig> _moduleConfigs;
+
+        /// <summary>
         /// Takes what the implemented members use; the other collaborators above come in with
         /// the members that need them.
         /// </summary>
-        public PurpleOnService(IPurpleOnProxyManager purpleOnProxyManager, ILogHandler logHandler)
+        public PurpleOnService(IPurpleOnProxyManager purpleOnProxyManager, ILogHandler logHandler, LauncherAppConfig launcherAppConfig,
+            ExecutingOptions options, CliGate cliGate, IList<IModuleConfig> moduleConfigs)
         {
             _purpleOnProxyManager = purpleOnProxyManager;
             _logHandler = logHandler;
+            _launcherAppConfig = launcherAppConfig;
+            _options = options;
+            _cliGate = cliGate;
+            _moduleConfigs = moduleConfigs;
+            _connectProxyDelay = 1000;
+            _connectionCheckDelay = 500;
+            _proxyReconnectCountLimit = 10;
         }
 
         public bool IsConnected => _purpleOnProxyManager.IsConnected;
@@ -119,13 +143,77 @@ namespace ZalvoMex.Services.PurpleOn
             _purpleOnProxyManager.SendMessage(MessageIdsToProxy.PurpleConfig, new PurpleConfigResult(PurpleConfigType.AutoRun, isPurpleOnAutoRun));
         }
 
-        // Nothing in the program calls the members below, and their steps (proxy start-up, agent
-        // control, game responses) are not in the fields or the libraries: they are left
-        // unsupported.
-        public void ProxyStart() => throw new NotSupportedException();
+        /// <summary>
+        /// Starts the proxy program of the remote-play module on a free port, then connects to it
+        /// (a try each connect delay, up to the reconnect limit) and watches its heartbeat; a lost
+        /// proxy is started again while the limit allows.
+        /// </summary>
+        public void ProxyStart()
+        {
+            var module = _moduleConfigs.FirstOrDefault(m => m.ModulePod == ModulePods.PurpleOn);
+            if (module == null)
+            {
+                _logHandler.WriteLog("[PurpleOnService] no remote-play module is configured");
+                return;
+            }
 
-        public void AgentStart() => throw new NotSupportedException();
+            var path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, module.InstallFolder ?? string.Empty, module.ExeFilePath ?? string.Empty);
+            var info = new PurpleOnProxyStartInfo(_purpleOnProxyManager.GetPort(), _launcherAppConfig.CliGate?.Host, _launcherAppConfig.CliGate?.Port ?? 0,
+                _cliGate.UserId, (int)_options.ServiceNetwork, path, CultureInfo.CurrentUICulture.Name, RegionInfo.CurrentRegion.TwoLetterISORegionName,
+                0, (uint)Environment.TickCount, 0, _options.AccountCompanyCode.ToString());
+            _logHandler.WriteLog($"[PurpleOnService] proxy start {info}");
+            _purpleOnProxyManager.Start(info, true);
+            _initDisposable?.Dispose();
+            _initDisposable = Observable.FromAsync(ConnectProxyAsync).Subscribe();
+        }
 
+        public void ProxyClose()
+        {
+            _initDisposable?.Dispose();
+            _heartbeatChecker?.Dispose();
+            _heartbeatChecker = null;
+            _purpleOnProxyManager.Close();
+        }
+
+        private async System.Threading.Tasks.Task ConnectProxyAsync(System.Threading.CancellationToken cancellationToken)
+        {
+            for (var attempt = 0; attempt < _proxyReconnectCountLimit && !cancellationToken.IsCancellationRequested; attempt++)
+            {
+                await System.Threading.Tasks.Task.Delay(_connectProxyDelay, cancellationToken).ConfigureAwait(false);
+                _purpleOnProxyManager.Connect();
+                await System.Threading.Tasks.Task.Delay(_connectionCheckDelay, cancellationToken).ConfigureAwait(false);
+                if (!_purpleOnProxyManager.IsConnected)
+                    continue;
+
+                _heartbeatChecker?.Dispose();
+                _heartbeatChecker = new HeartbeatChecker(_purpleOnProxyManager);
+                _heartbeatChecker.HeartbeatStopped += OnHeartbeatStopped;
+                _heartbeatChecker.Start();
+                _logHandler.WriteLog("[PurpleOnService] proxy connected");
+                return;
+            }
+
+            _logHandler.WriteLog("[PurpleOnService] proxy not connected");
+        }
+
+        private void OnHeartbeatStopped(object sender, EventArgs e)
+        {
+            _heartbeatChecker?.Dispose();
+            _heartbeatChecker = null;
+            if (++_proxyReconnectCount <= _proxyReconnectCountLimit)
+                ProxyStart();
+        }
+
+        /// <summary>
+        /// Tells the proxy to start the remote-play agent.
+        /// </summary>
+        public void AgentStart()
+        {
+            _purpleOnProxyManager.SendMessage(MessageIdsToProxy.StartOrExitAgent, new AgentCommandStartRequest());
+        }
+
+        // Nothing in the program calls the members below, and their steps (agent restart, game
+        // responses) are not in the fields or the libraries: they are left unsupported.
         public void AgentRestart() => throw new NotSupportedException();
 
         public void ProgressChanged(string userId, string gameId, int progress, GameControlType gameControlType) => throw new NotSupportedException();

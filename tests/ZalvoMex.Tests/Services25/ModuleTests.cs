@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Autofac;
+using Formula.Agents.PririTro;
+using NcStsServer;
+using Newtonsoft.Json.Linq;
+using WebSocketSharp;
+using Xunit;
+using ZalvoMex.Services.Modules;
+using ZalvoMex.Services.PurpleOn;
+using ZalvoMex.Services.SignIn;
+
+namespace ZalvoMex.Tests.Services25
+{
+    /// <summary>
+    /// Modules and remote play, signed in on the STS stand-in: the remote-play module of
+    /// ModuleConfig.json runs through its executor, which starts the proxy stand-in and connects.
+    /// </summary>
+    public class ModuleTests
+    {
+        private static Task<bool> WaitAsync(Func<bool> condition) => Task.Run(() => SpinWait.SpinUntil(condition, TimeSpan.FromSeconds(15)));
+
+        [Fact]
+        public void The_remote_play_module_runs_the_proxy_which_hears_the_program_and_exits_with_it()
+        {
+            using (var sts = new StsServer("token-1", "user-9"))
+            using (var program = new ProgramStart(sts.Port, new JArray(
+                new JObject { ["modulePod"] = "PurpleOn", ["gameId"] = "purpleon", ["exeFilePath"] = "purple-on" })))
+            {
+                // The module's program sits beside the launcher. Under Mono shell execute finds a bare
+                // file name on PATH: a script there runs the stand-in.
+                var script = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "purple-on");
+                File.WriteAllText(script, $"#!/bin/sh\nexec mono \"{typeof(PurpleOnProxy.Program).Assembly.Location}\" \"$@\"\n");
+                Process.Start("chmod", $"+x \"{script}\"").WaitForExit();
+                Environment.SetEnvironmentVariable("PATH", AppDomain.CurrentDomain.BaseDirectory + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
+
+                program.Run(c =>
+                {
+                    Assert.True(c.Resolve<ISignInProvider>().SignInToCliGateAsync("token-1").Result.IsSuccess);
+                    var modules = c.Resolve<IModuleService>();
+                    // A game with no module configured runs none.
+                    Assert.False(modules.ExecuteAsync("no-module", new ModuleExecuteContext()).Result);
+
+                    Assert.True(modules.ExecuteAsync("purpleon", new ModuleExecuteContext()).Result);
+                    var proxyManager = c.Resolve<IPurpleOnProxyManager>();
+                    Assert.True(WaitAsync(() => proxyManager.IsConnected).Result);
+                    var pid = int.Parse(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PurpleOnProxy.pid")));
+
+                    var toDevice = new ConcurrentQueue<string>();
+                    using (var device = new WebSocket($"ws://127.0.0.1:{proxyManager.GetPort()}/device"))
+                    {
+                        device.OnMessage += (s, e) => toDevice.Enqueue(e.Data);
+                        device.Connect();
+                        c.Resolve<IPurpleOnService>().SendPurpleLanguage("ko-KR");
+                        Assert.True(WaitAsync(() => !toDevice.IsEmpty).Result);
+                        Assert.Equal(1101, (int)JObject.Parse(toDevice.Single())["id"]);
+                    }
+
+                    Assert.True(modules.ExitAsync("purpleon").Wait(5000));
+                    Assert.True(Process.GetProcessById(pid).WaitForExit(10000));
+                    Assert.False(proxyManager.IsConnected);
+                });
+            }
+        }
+    }
+}

@@ -1,0 +1,56 @@
+using System;
+using System.IO;
+using Autofac;
+using Formula.Core.Helpers;
+using Newtonsoft.Json.Linq;
+using ZalvoMex.Composition;
+using ZalvoMex.Infrastructure;
+using ZalvoMex.Services;
+using ZalvoMex.Services.Dialog;
+using ZalvoMex.Tests.UpdateCenter;
+
+namespace ZalvoMex.Tests.Services25
+{
+    /// <summary>
+    /// The program's start (AppStart) on a config folder of the test's, with the WPF-side services
+    /// recorded; each Run is one start of the program, on the same storage.
+    /// </summary>
+    internal sealed class ProgramStart : IDisposable
+    {
+        public readonly string Dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "p25-" + Guid.NewGuid().ToString("N"))).FullName;
+        public readonly string AppName = "ZalvoMex25-" + Guid.NewGuid().ToString("N");
+        public readonly CallRecorder<ISystemTrayService> Tray = new CallRecorder<ISystemTrayService>();
+
+        public ProgramStart(int cliGatePort = 1, JArray modules = null, JObject config = null)
+        {
+            var launcher = config ?? new JObject();
+            launcher["appName"] = AppName;
+            launcher["appId"] = "app-1";
+            launcher["cliGate"] = new JObject { ["host"] = "127.0.0.1", ["port"] = cliGatePort };
+            launcher["apiGate"] = launcher["apiGate"] ?? new JObject { ["host"] = "http://127.0.0.1:" + cliGatePort, ["port"] = cliGatePort };
+            File.WriteAllText(Path.Combine(Dir, "LauncherAppConfig.json"), launcher.ToString());
+            File.WriteAllText(Path.Combine(Dir, "ModuleConfig.json"),
+                new JObject { ["serviceNetworks"] = new JArray(new JObject { ["serviceNetwork"] = "Live", ["modules"] = modules ?? new JArray() }) }.ToString());
+        }
+
+        public void Run(Action<IContainer> action)
+        {
+            var options = new AppCommandLineHelper<ExecutingOptions>().GetOptions(new string[0]);
+            using (var start = new AppStart("1.0.0", Dir))
+            {
+                var builder = start.Load(options, typeof(ProgramStart).Assembly);
+                builder.RegisterInstance(Tray.Instance).As<ISystemTrayService>();
+                builder.RegisterInstance(new CallRecorder<IDialogMessageService>().Instance).As<IDialogMessageService>();
+                using (var container = builder.Build())
+                    action(container);
+            }
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(Dir, true);
+            foreach (var path in new[] { DirectoryHelper.GetLocalAppDataPath(AppName), DirectoryHelper.GetAppDataPath(AppName) })
+                if (Directory.Exists(path)) Directory.Delete(path, true);
+        }
+    }
+}
