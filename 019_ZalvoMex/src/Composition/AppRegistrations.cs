@@ -206,6 +206,23 @@ namespace ZalvoMex.Composition
             builder.RegisterType<PurpleMinorUpdateService>().AsSelf().As<IPurpleUpdateCenterManager>().SingleInstance();
             builder.RegisterType<SelfUpdateService>().As<ISelfUpdateService>().SingleInstance();
             builder.RegisterType<SwitchSelfUpdateService>().As<ISwitchSelfUpdateService>().SingleInstance();
+            // The start after sign-in (issue 25): modules and the launcher's own update, on the
+            // scheduler's timers (no config names their intervals: game status every 10 minutes,
+            // self-update checks every hour).
+            builder.RegisterType<UpdateServiceStarter>().SingleInstance();
+            builder.RegisterType<ModuleUpdateHandlerManager>().SingleInstance();
+            builder.Register(c => new SchedulingService(c.Resolve<ILogHandler>(), TimeSpan.FromMinutes(10).TotalMilliseconds, TimeSpan.FromHours(1).TotalMilliseconds))
+                   .As<ISchedulingService>().SingleInstance();
+            // The launcher's own entry among the games, for its self-update: the config's game id and
+            // update server, installed in the program's folder.
+            if (!string.IsNullOrEmpty(launcherAppConfig.GameId) && !string.IsNullOrEmpty(launcherAppConfig.UpdateServerAddress))
+                builder.RegisterBuildCallback(c => c.Resolve<IManager<Formula.Data.Models.Game>>().AddOrUpdate(launcherAppConfig.GameId, new Formula.Data.Models.Game
+                {
+                    GameId = launcherAppConfig.GameId,
+                    UpdateServerAddress = launcherAppConfig.UpdateServerAddress,
+                    InstallPath = AppDomain.CurrentDomain.BaseDirectory,
+                    GetLanguagePak = () => string.Empty,
+                }));
             // DalsaNex.ini and UpdatedList.dat sit in the program's folder.
             builder.Register(c => new DalsaNexManager(AppDomain.CurrentDomain.BaseDirectory, c.Resolve<ILogHandler>(), c.Resolve<IMaintenanceHandler>()))
                 .As<IDalsaNexManager>().SingleInstance();

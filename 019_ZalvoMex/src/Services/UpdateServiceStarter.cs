@@ -54,6 +54,80 @@ namespace ZalvoMex.Services
         private TaskCompletionSource<bool> _startTaskCompletionSource;
         private TaskCompletionSource<bool> _stopTaskCompletionSource;
 
+        public UpdateServiceStarter(GameAutoService gameAutoService, IGameRequestService gameRequestService, IGamePlayManager gamePlayManager,
+            IGameStatusRefreshService gameStatusRefreshService, ILogHandler logHandler, IModuleService moduleService, IModuleStateHandler moduleStateHandler,
+            ModuleUpdateHandlerManager moduleUpdateHandlerManager, SelfUpdateContext selfUpdateContext, ISelfUpdateService selfUpdateService,
+            IUpdateCenterTaskHandler updateCenterTaskHandler)
+        {
+            _gameAutoService = gameAutoService;
+            _gameRequestService = gameRequestService;
+            _gamePlayManager = gamePlayManager;
+            _gameStatusRefreshService = gameStatusRefreshService;
+            _logHandler = logHandler;
+            _moduleService = moduleService;
+            _moduleStateHandler = moduleStateHandler;
+            _moduleUpdateHandlerManager = moduleUpdateHandlerManager;
+            _selfUpdateContext = selfUpdateContext;
+            _selfUpdateService = selfUpdateService;
+            _updateCenterTaskHandler = updateCenterTaskHandler;
+            _lock = new object();
+        }
+
+        /// <summary>
+        /// The start after sign-in: the module service is made ready, then the launcher's own update
+        /// runs. A start asked while one runs gives the running one.
+        /// </summary>
+        public Task<bool> StartAsync()
+        {
+            lock (_lock)
+            {
+                if (_isStarted)
+                    return _startTaskCompletionSource.Task;
+                _isStarted = true;
+                _startCancellationSource = new CancellationTokenSource();
+                _startTaskCompletionSource = new TaskCompletionSource<bool>();
+            }
+
+            var completion = _startTaskCompletionSource;
+            Task.Run(async () =>
+            {
+                try
+                {
+                    _moduleService.Initialize();
+                    var updateService = await _selfUpdateService.StartAsync().ConfigureAwait(false);
+                    _logHandler.WriteLog($"[UpdateServiceStarter] started, self update: {updateService?.SelfUpdateType.ToString() ?? "none"}");
+                    completion.TrySetResult(!_startCancellationSource.IsCancellationRequested);
+                }
+                catch (Exception e)
+                {
+                    _logHandler.WriteException(e, "[UpdateServiceStarter] start failed");
+                    completion.TrySetResult(false);
+                }
+            });
+            return completion.Task;
+        }
+
+        /// <summary>
+        /// Stops a start still running and the launcher's update, waiting at most the stop timeout.
+        /// </summary>
+        public async Task StopAsync()
+        {
+            Task start;
+            lock (_lock)
+            {
+                if (!_isStarted)
+                    return;
+                _isStarted = false;
+                _startCancellationSource?.Cancel();
+                start = _startTaskCompletionSource.Task;
+                _stopTaskCompletionSource = new TaskCompletionSource<bool>();
+            }
+
+            await Task.WhenAny(Task.WhenAll(start, _selfUpdateService.StopAsync()), Task.Delay(TimeSpan.FromSeconds(WaitStopServiceTimeout))).ConfigureAwait(false);
+            _moduleService.Clear();
+            _stopTaskCompletionSource.TrySetResult(true);
+        }
+
         public void Dispose()
         {
             if (_disposed)

@@ -33,7 +33,7 @@ namespace ZalvoMex.Tests.Services25
                 new JObject { ["serviceNetworks"] = new JArray(new JObject { ["serviceNetwork"] = "Live", ["modules"] = modules ?? new JArray() }) }.ToString());
         }
 
-        public void Run(Action<IContainer> action)
+        public void Run(Action<IContainer> action, Action<ContainerBuilder> configure = null)
         {
             var options = new AppCommandLineHelper<ExecutingOptions>().GetOptions(new string[0]);
             using (var start = new AppStart("1.0.0", Dir))
@@ -41,6 +41,12 @@ namespace ZalvoMex.Tests.Services25
                 var builder = start.Load(options, typeof(ProgramStart).Assembly);
                 builder.RegisterInstance(Tray.Instance).As<ISystemTrayService>();
                 builder.RegisterInstance(new CallRecorder<IDialogMessageService>().Instance).As<IDialogMessageService>();
+                // The navigation service is WPF, which cannot load under Mono: the app manager goes without it.
+                builder.Register(c => new AppManager(c.Resolve<ILauncherActivatorFactory>(), c.Resolve<Lazy<INotificationService>>(), c.Resolve<Formula.Services.Log.Handlers.ILogHandler>(),
+                    null, c.Resolve<IRestartSignInInfoService>())).SingleInstance();
+                // The test assembly's state event handlers (scanned with the program's) record what they hear.
+                builder.RegisterInstance(new ZalvoMex.Tests.States.EventRecorder());
+                configure?.Invoke(builder);
                 using (var container = builder.Build())
                     action(container);
             }

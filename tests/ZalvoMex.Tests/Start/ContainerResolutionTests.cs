@@ -33,7 +33,6 @@ namespace ZalvoMex.Tests.Start
         {
             "PurpleTalkHandler",          // IPurpleTalkReceiver: Agent/PurpleTalkReceiver is out
             "GameRequestService",         // IIdentificationService (out) is handed null: it is never called
-            "GameStatusRefreshService",   // ISchedulingService: no interval is given anywhere
         };
 
         /// <summary>

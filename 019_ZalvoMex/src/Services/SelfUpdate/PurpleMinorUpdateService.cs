@@ -30,8 +30,9 @@ namespace ZalvoMex.Services.SelfUpdate
         /// </summary>
         private GameServiceStatus _purpleServiceStatus;
 
-        public PurpleMinorUpdateService(ISelfUpdateTaskHandler selfUpdateTaskHandler, ISelfUpdateLogger selfUpdateLogger, SelfUpdateContext selfUpdateContext)
-            : base(selfUpdateTaskHandler, selfUpdateLogger, selfUpdateContext, SelfUpdateType.Minor, PresenterType.PurpleMinor)
+        public PurpleMinorUpdateService(ISelfUpdateTaskHandler selfUpdateTaskHandler, ISelfUpdateLogger selfUpdateLogger, SelfUpdateContext selfUpdateContext,
+            Notifications.ISystemPushMessageService systemPushMessageService)
+            : base(selfUpdateTaskHandler, selfUpdateLogger, selfUpdateContext, SelfUpdateType.Minor, PresenterType.PurpleMinor, systemPushMessageService)
         {
         }
 

@@ -57,8 +57,9 @@ namespace ZalvoMex.Services.SelfUpdate
         /// Takes the task handler for this kind of update and passes on its status changes.
         /// </summary>
         protected PurpleUpdateServiceBase(ISelfUpdateTaskHandler selfUpdateTaskHandler, ISelfUpdateLogger selfUpdateLogger, SelfUpdateContext selfUpdateContext,
-            SelfUpdateType selfUpdateType, PresenterType presenterType)
+            SelfUpdateType selfUpdateType, PresenterType presenterType, ISystemPushMessageService systemPushMessageService)
         {
+            _systemPushMessageService = systemPushMessageService;
             _selfUpdateTaskHandler = selfUpdateTaskHandler;
             _selfUpdateLogger = selfUpdateLogger;
             _selfUpdateContext = selfUpdateContext;
@@ -108,7 +109,15 @@ namespace ZalvoMex.Services.SelfUpdate
 
         protected Task StopSelfUpdateAsync() => _selfUpdateTaskHandler.StopAsync();
 
-        private void OnTaskStatusChanged(object sender, SelfUpdateEventArgs e) => CurrentStatusChanged?.Invoke(this, e);
+        /// <summary>
+        /// Hands each status on; an update that finished is also told as a notification.
+        /// </summary>
+        private void OnTaskStatusChanged(object sender, SelfUpdateEventArgs e)
+        {
+            CurrentStatusChanged?.Invoke(this, e);
+            if (e.Status == SelfUpdateStatus.Finished)
+                _systemPushMessageService?.NotifySelfUpdateCompleted();
+        }
 
         /// <summary>
         /// 셀프 업데이트 시작

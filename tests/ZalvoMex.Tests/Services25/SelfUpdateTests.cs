@@ -1,0 +1,70 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Autofac;
+using NcStsServer;
+using Newtonsoft.Json.Linq;
+using Xunit;
+using ZalvoMex.Events;
+using ZalvoMex.Services;
+using ZalvoMex.Services.Notifications;
+using ZalvoMex.Services.SelfUpdate;
+using ZalvoMex.Services.SignIn;
+using ZalvoMex.Models.GameUsers;
+using ZalvoMex.Services.Game;
+using ZalvoMex.Tests.ViewCore;
+using ZalvoMex.Tests.UpdateCenter;
+using ZalvoMex.Tests.Updaters;
+
+namespace ZalvoMex.Tests.Services25
+{
+    /// <summary>
+    /// The start after sign-in, signed in on the STS stand-in: the launcher's own update runs against
+    /// the update-server stand-in, and its end is told as a notification.
+    /// </summary>
+    public class SelfUpdateTests
+    {
+        private const string GameId = "PURPLE25";
+
+        [Fact]
+        public void After_sign_in_the_launcher_updates_itself_and_its_end_is_notified()
+        {
+            var updated = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "selfupdate-25.txt");
+            using (var server = new UpdateServerStandIn(GameId) { Version = 2, Service = "globalVersion=2" })
+            using (var sts = new StsServer("token-1", "user-9"))
+            using (var program = new ProgramStart(sts.Port, config: new JObject { ["gameId"] = GameId, ["updateServerAddress"] = server.Address }))
+            {
+                server.Files["selfupdate-25.txt"] = "new launcher";
+                try
+                {
+                    program.Run(c =>
+                    {
+                        Assert.True(c.Resolve<ISignInProvider>().SignInToCliGateAsync("token-1").Result.IsSuccess);
+                        var notices = new List<SystemPushMessageType>();
+                        c.Resolve<ISystemPushMessageService>().MessageReceived += (s, e) => notices.Add(e.MessageType);
+
+                        Assert.True(c.Resolve<UpdateServiceStarter>().StartAsync().Result);
+
+                        Assert.Equal(SelfUpdateStatus.Finished, c.Resolve<SelfUpdateContext>().MinorSelfUpdateStatus);
+                        Assert.Equal("new launcher", File.ReadAllText(updated));
+                        Assert.Equal(SystemPushMessageType.SelfUpdateCompleted, Assert.Single(notices));
+                    }, b =>
+                    {
+                        // The game services take the WPF navigation service, which cannot load under Mono.
+                        b.RegisterInstance(new CallRecorder<IGamePlayManager>().Instance).As<IGamePlayManager>();
+                        b.RegisterInstance(new CallRecorder<IGameRequestService>().Instance).As<IGameRequestService>();
+                        // The play monitor over the program's game user classes: its registered chain reaches the WPF menus.
+                        var log = new RecordingLogHandler();
+                        var users = new GameUserProvider(null, log);
+                        b.RegisterInstance(new GamePlayMonitor(new Lazy<IGameUserContext>(() => new GameUserContext(log, null, users)), log, null, null, null)).As<IGamePlayMonitor>();
+                    });
+                }
+                finally
+                {
+                    File.Delete(updated);
+                    File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, GameId + ".version"));
+                }
+            }
+        }
+    }
+}
