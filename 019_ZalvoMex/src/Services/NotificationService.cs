@@ -45,15 +45,44 @@ namespace ZalvoMex.Services
             _systemPushMessageService = systemPushMessageService;
             _systemTrayService = systemTrayService;
             _setting = new NotificationSetting();
+            _systemPushMessageService.MessageReceived += OnMessageReceived;
+            // The tray icon shows while notifications are routed (the main shell's lifetime).
+            _systemTrayService.Create();
         }
 
         public NotificationSetting Setting => _setting;
 
-        public void ChangePosition(AlarmPosition position) => throw new NotSupportedException();
+        /// <summary>
+        /// The toasts the push messages became.
+        /// </summary>
+        public ToastNotifier ToastNotifier => _toastNotifier;
 
-        public void EnableNotification(bool isEnable) => throw new NotSupportedException();
+        public void ChangePosition(AlarmPosition position) => _setting.Position = position;
 
-        public void Reset() => throw new NotSupportedException();
+        public void EnableNotification(bool isEnable) => _setting.IsEnabled = isEnable;
+
+        public void Reset()
+        {
+            _setting.IsEnabled = true;
+            _setting.Position = default(AlarmPosition);
+        }
+
+        /// <summary>
+        /// A push message (an update's end or error) shows as a toast while notifications are on;
+        /// its text is the UI string of its kind.
+        /// </summary>
+        private void OnMessageReceived(object sender, Events.SystemPushMessageEventArgs e)
+        {
+            if (_disposed || !_setting.IsEnabled)
+                return;
+
+            var culture = System.Globalization.CultureInfo.CurrentUICulture;
+            IToastMessage message = new ToastMessage();
+            message.Title = ZalvoMex.Common.LocalizationEx.GetUiString(e.MessageType.ToString(), culture);
+            message.Message = e.GameId ?? string.Empty;
+            _logHandler.WriteLog($"[NotificationService] {e.MessageType} {e.GameId}");
+            (_toastNotifier ?? (_toastNotifier = new ToastNotifier())).Show(this, message);
+        }
 
         public void Dispose()
         {
@@ -61,6 +90,8 @@ namespace ZalvoMex.Services
                 return;
 
             _disposed = true;
+            _systemPushMessageService.MessageReceived -= OnMessageReceived;
+            _systemTrayService.RemoveSystemTray();
             _toastNotifier?.Dispose();
             _toastNotifier = null;
         }

@@ -13,5 +13,12 @@ namespace ZalvoMex.Services
         /// Off by default: reward completion notices are not shown unless turned on.
         /// </summary>
         bool _showRewardCompleted = false;
+
+        /// <summary>
+        /// Whether notifications are shown (they are by default).
+        /// </summary>
+        public bool IsEnabled { get; set; } = true;
+
+        public ZalvoMex.Models.AlarmPosition Position { get; set; }
     }
 }

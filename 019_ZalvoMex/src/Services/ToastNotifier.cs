@@ -34,12 +34,37 @@ namespace ZalvoMex.Services
         private bool _disposed;
         private ToastNotificationViewModel _notifier;
 
+        public ToastNotifier()
+        {
+            _notificationConfiguration = new NotificationConfiguration { TemplateName = DefaultTemplateName, Width = DefaultToastWidth, Height = DefaultToastHeight, Margin = DefaultMargin };
+            _dialogService = _dialogService ?? new NotificationDialogService();
+        }
+
+        /// <summary>
+        /// The toast shown last, or null.
+        /// </summary>
+        public ToastNotificationViewModel Notifier => _notifier;
+
+        /// <summary>
+        /// Shows a message as a toast, in place of the one before.
+        /// </summary>
+        public void Show(INotificationService notificationService, IToastMessage toastMessage)
+        {
+            if (_disposed)
+                return;
+
+            _dialogService.ClearNotifications();
+            _notifier = new ToastNotificationViewModel(notificationService, toastMessage);
+            _dialogService.ShowNotificationWindow(_notifier, _notificationConfiguration);
+        }
+
         public void Dispose()
         {
             if (_disposed)
                 return;
 
             _disposed = true;
+            _dialogService.ClearNotifications();
             _notifier = null;
         }
     }

@@ -27,5 +27,21 @@ namespace ZalvoMex.ViewModels
         private IToastMessage _toastMessage;
         private ICommand _clickCommand;
         private readonly ICommand _closeCommand;
+
+        public ToastNotificationViewModel(INotificationService notificationService, IToastMessage toastMessage)
+        {
+            _notificationService = notificationService;
+            _toastMessage = toastMessage;
+            _title = toastMessage.Title;
+            _innerMessage = toastMessage.Message;
+            _thumbnailUri = toastMessage.ImageUri;
+            _clickAction = toastMessage.ClickAction;
+            _settingAction = toastMessage.SettingAction;
+            _isSettingVisible = toastMessage.SettingAction != null;
+        }
+
+        public string Title => _title;
+
+        public string InnerMessage => _innerMessage;
     }
 }

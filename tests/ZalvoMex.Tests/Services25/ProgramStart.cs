@@ -41,6 +41,8 @@ namespace ZalvoMex.Tests.Services25
                 var builder = start.Load(options, typeof(ProgramStart).Assembly);
                 builder.RegisterInstance(Tray.Instance).As<ISystemTrayService>();
                 builder.RegisterInstance(new CallRecorder<IDialogMessageService>().Instance).As<IDialogMessageService>();
+                // The navigation context holds the WPF menus, which cannot load under Mono.
+                builder.RegisterInstance(new CallRecorder<INavigationViewContext>().Instance).As<INavigationViewContext>();
                 // The navigation service is WPF, which cannot load under Mono: the app manager goes without it.
                 builder.Register(c => new AppManager(c.Resolve<ILauncherActivatorFactory>(), c.Resolve<Lazy<INotificationService>>(), c.Resolve<Formula.Services.Log.Handlers.ILogHandler>(),
                     null, c.Resolve<IRestartSignInInfoService>())).SingleInstance();

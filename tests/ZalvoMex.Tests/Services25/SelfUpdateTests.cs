@@ -42,12 +42,17 @@ namespace ZalvoMex.Tests.Services25
                         Assert.True(c.Resolve<ISignInProvider>().SignInToCliGateAsync("token-1").Result.IsSuccess);
                         var notices = new List<SystemPushMessageType>();
                         c.Resolve<ISystemPushMessageService>().MessageReceived += (s, e) => notices.Add(e.MessageType);
+                        var notifications = (NotificationService)c.Resolve<INotificationService>();
 
                         Assert.True(c.Resolve<UpdateServiceStarter>().StartAsync().Result);
 
                         Assert.Equal(SelfUpdateStatus.Finished, c.Resolve<SelfUpdateContext>().MinorSelfUpdateStatus);
                         Assert.Equal("new launcher", File.ReadAllText(updated));
                         Assert.Equal(SystemPushMessageType.SelfUpdateCompleted, Assert.Single(notices));
+                        // It shows as a toast, with the tray icon up.
+                        Assert.Equal(ZalvoMex.Common.LocalizationEx.GetUiString("SelfUpdateCompleted", System.Globalization.CultureInfo.CurrentUICulture),
+                            notifications.ToastNotifier.Notifier.Title);
+                        Assert.Contains("Create ", program.Tray.Calls);
                     }, b =>
                     {
                         // The game services take the WPF navigation service, which cannot load under Mono.
