@@ -21,7 +21,7 @@ namespace ZalvoMex.Tests.Services25
         public readonly string AppName = "ZalvoMex25-" + Guid.NewGuid().ToString("N");
         public readonly CallRecorder<ISystemTrayService> Tray = new CallRecorder<ISystemTrayService>();
 
-        public ProgramStart(int cliGatePort = 1, JArray modules = null, JObject config = null)
+        public ProgramStart(int cliGatePort = 65000, JArray modules = null, JObject config = null)
         {
             var launcher = config ?? new JObject();
             launcher["appName"] = AppName;
