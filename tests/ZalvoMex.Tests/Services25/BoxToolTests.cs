@@ -1,0 +1,73 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Autofac;
+using Formula.Services.Platform.Services;
+using NcStsServer;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using PurpleAgent;
+using Xunit;
+using ZalvoMex.Infrastructure;
+using ZalvoMex.Models;
+using ZalvoMex.Services;
+using ZalvoMex.Services.Agent;
+using ZalvoMex.Services.Modules;
+using ZalvoMex.Services.SignIn;
+
+namespace ZalvoMex.Tests.Services25
+{
+    /// <summary>
+    /// The box tool, signed in on the STS stand-in and joined to the agent stand-in: the box module
+    /// runs through its executor, and the box is handed a token of the signed-in user.
+    /// </summary>
+    public class BoxToolTests
+    {
+        [Fact]
+        public void The_box_runs_as_a_module_and_gets_a_token_of_the_signed_in_user()
+        {
+            var agentRoot = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "agent25-" + Guid.NewGuid().ToString("N"))).FullName;
+            using (var sts = new StsServer("token-1", "user-9"))
+            using (var program = new ProgramStart(sts.Port, new JArray(new JObject { ["modulePod"] = "PurpleBox", ["gameId"] = "purplebox" }),
+                new JObject { ["lanleDorInfo"] = new JObject { ["32Bit"] = agentRoot, ["64Bit"] = agentRoot } }))
+            {
+                using (var agent = new AgentHost(agentRoot))
+                {
+                    agent.Start();
+                    program.Run(c =>
+                    {
+                        Assert.True(c.Resolve<ISignInProvider>().SignInToCliGateAsync("token-1").Result.IsSuccess);
+                        var mainUser = new MainUser(c.Resolve<IMainUserInfoService>(), c.Resolve<INcClientFactory>().CreateNcClient(c.Resolve<ApiGate>(), c.Resolve<CliGate>()),
+                            JsonConvert.DeserializeObject<UserInfo>("{\"_userId\":\"user-9\"}"));
+                        UserContext.LoadAsync(mainUser).Wait();
+                        try
+                        {
+                            c.Resolve<ILanleDorAgentService>().StartAgentAsync(mainUser, new Dictionary<string, List<string>>()).Wait();
+
+                            Assert.True(c.Resolve<IModuleService>().ExecuteAsync("purplebox", new PurpleBoxExecuteContext()).Result);
+                            Assert.True(c.Resolve<IModuleServiceContextManager>().Get("purplebox") != null);
+
+                            // The box asks for a token: it gets one the STS issued for the signed-in user's session.
+                            c.Resolve<IPurpleBoxReceiver>().GetToken(null);
+                            Assert.True(SpinWait.SpinUntil(() => agent.Received.Any(r => r.Command == "Common"), 10000));
+                            var message = JObject.Parse((string)agent.Received.Last(r => r.Command == "Common").Data["Message"]);
+                            Assert.Equal(Formula.Agents.Models.PurpleBoxCommands.GetToken, (string)message["cmd"]);
+                            var token = (string)message["token"];
+                            Assert.False(string.IsNullOrEmpty(token));
+                            Assert.NotEqual("token-1", token);
+                            Assert.Contains("Auth/RequestToken", sts.Requests);
+                        }
+                        finally
+                        {
+                            UserContext.LoadAsync(null).Wait();
+                        }
+                    });
+                }
+            }
+
+            Directory.Delete(agentRoot, true);
+        }
+    }
+}
