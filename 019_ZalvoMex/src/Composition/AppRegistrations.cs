@@ -120,6 +120,8 @@ namespace ZalvoMex.Composition
             builder.RegisterType<AppSettingService>().SingleInstance();
             builder.RegisterType<AppSetting>().SingleInstance();
             builder.RegisterType<UserSettingContext>().As<IUserSettingContext>().SingleInstance();
+            builder.RegisterType<AppLanguageController>().As<IAppLanguageController>().SingleInstance();
+            builder.RegisterBuildCallback(c => UserContext.Initialize(c.Resolve<IUserSettingContext>(), c.Resolve<ILogHandler>()));
             builder.RegisterType<LanleDorAgentService>().As<ILanleDorAgentService>().SingleInstance();
             builder.RegisterType<PurpleBoxHandlerManager>().SingleInstance();
             builder.RegisterType<RoleService>().SingleInstance();

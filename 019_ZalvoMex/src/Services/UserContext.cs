@@ -62,18 +62,12 @@ namespace ZalvoMex.Services
         public static MainUser MainUser => _mainUser;
 
         /// <summary>
-        /// The services the context works with, set once at the start.
+        /// The services loading a user works with, set once the container is built.
         /// </summary>
-        public static void Initialize(IAppServiceContainer appServiceContainer, ISubUserInfoService subUserInfoService, IUserSettingContext userSettingContext,
-            IAppConfigurationService appConfigurationService, IGameContext gameContext, ILogHandler logHandler, ICorePropertyHandler corePropertyHandler)
+        public static void Initialize(IUserSettingContext userSettingContext, ILogHandler logHandler)
         {
-            _appServiceContainer = appServiceContainer;
-            _subUserInfoService = subUserInfoService;
             _userSettingContext = userSettingContext;
-            _appConfigurationService = appConfigurationService;
-            _gameContext = gameContext;
             _logHandler = logHandler;
-            _corePropertyHandler = corePropertyHandler;
             IsInitialized = true;
         }
 

@@ -56,9 +56,11 @@ namespace ZalvoMex.Tests.Services25
                     {
                         device.OnMessage += (s, e) => toDevice.Enqueue(e.Data);
                         device.Connect();
-                        c.Resolve<IPurpleOnService>().SendPurpleLanguage("ko-KR");
+                        c.Resolve<ZalvoMex.Services.IAppLanguageController>().ChangeLanguage(Formula.Domain.AppLanguage.en_US);
                         Assert.True(WaitAsync(() => !toDevice.IsEmpty).Result);
-                        Assert.Equal(1101, (int)JObject.Parse(toDevice.Single())["id"]);
+                        var sent = JObject.Parse(toDevice.Single());
+                        Assert.Equal(1101, (int)sent["id"]);
+                        Assert.Contains("en-US", sent["data"].ToString());
                     }
 
                     Assert.True(modules.ExitAsync("purpleon").Wait(5000));

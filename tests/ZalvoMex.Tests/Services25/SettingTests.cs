@@ -1,7 +1,10 @@
+using System.Globalization;
+using System.Threading;
 using Autofac;
 using Formula.Domain;
 using Xunit;
 using ZalvoMex.Services;
+using ZalvoMex.ViewModels.Settings;
 
 namespace ZalvoMex.Tests.Services25
 {
@@ -14,11 +17,19 @@ namespace ZalvoMex.Tests.Services25
         [Fact]
         public void A_setting_changed_is_read_back_after_a_restart()
         {
+            var (defaultCulture, culture) = (CultureInfo.DefaultThreadCurrentUICulture, CultureInfo.CurrentUICulture);
             using (var program = new ProgramStart())
             {
-                program.Run(c => c.Resolve<AppSetting>().GeneralSetting.AppLanguage = AppLanguage.ko_KR);
+                // The language chosen on the general settings page.
+                program.Run(c => new GeneralSettingViewModel(c.Resolve<AppSettingService>(), c.Resolve<IAppLanguageController>(), c.Resolve<AppManager>(), null, null,
+                        null, null, c.Resolve<SelfUpdateContext>())
+                    .ChangeLanguageCommand.Execute(AppLanguage.ko_KR));
+                Assert.Equal("ko-KR", CultureInfo.DefaultThreadCurrentUICulture.Name);
                 program.Run(c => Assert.Equal(AppLanguage.ko_KR, c.Resolve<AppSetting>().GeneralSetting.AppLanguage));
             }
+
+            CultureInfo.DefaultThreadCurrentUICulture = defaultCulture;
+            Thread.CurrentThread.CurrentUICulture = culture;
         }
 
         [Fact]

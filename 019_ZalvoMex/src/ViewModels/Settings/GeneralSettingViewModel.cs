@@ -1,4 +1,5 @@
 using System.Windows;
+using Formula.Domain;
 using System.Windows.Input;
 using Formula.View.Core;
 using MvvmDialogs;
@@ -29,5 +30,25 @@ namespace ZalvoMex.ViewModels.Settings
         private readonly ICommand _addShortCutCommand;
         private readonly ICommand _changeLanguageCommand;
         private readonly ICommand _openLogFileCommand;
+
+        public GeneralSettingViewModel(AppSettingService appSettingService, IAppLanguageController appLanguageController, AppManager appManager,
+            IDialogService dialogService, ILogDHandler logDHandler, INavigationViewContext navigationViewContext, ILanleDorAgentService lanleDorAgentService,
+            SelfUpdateContext selfUpdateContext)
+            : base(appSettingService)
+        {
+            _appLanguageController = appLanguageController;
+            _appManager = appManager;
+            _dialogService = dialogService;
+            _logDHandler = logDHandler;
+            _navigationViewContext = navigationViewContext;
+            _lanleDorAgentService = lanleDorAgentService;
+            _selfUpdateContext = selfUpdateContext;
+            _changeLanguageCommand = ReactiveUI.ReactiveCommand.Create<AppLanguage>(language => _appLanguageController.ChangeLanguage(language));
+        }
+
+        /// <summary>
+        /// Takes the language chosen on the page.
+        /// </summary>
+        public ICommand ChangeLanguageCommand => _changeLanguageCommand;
     }
 }

@@ -9,11 +9,26 @@ namespace ZalvoMex.ViewModels.Settings;
 /// 설정 화면 뷰모델 추상 클래스입니다.
 /// </summary>
 public abstract class SettingViewModelBase<T> : SettingTabViewModelBase
-    where T : SettingObject
+    where T : SettingObject, new()
 {
     private readonly AppSettingService _appSettingService;
     private T _setting;
     private readonly ICommand _resetToDefaultCommand;
+
+    protected SettingViewModelBase()
+    {
+    }
+
+    protected SettingViewModelBase(AppSettingService appSettingService)
+    {
+        _appSettingService = appSettingService;
+        _setting = appSettingService.GetSetting<T>();
+    }
+
+    /// <summary>
+    /// The setting the page shows; a change to it is saved as it is made.
+    /// </summary>
+    public T Setting => _setting;
 
     /// <summary>
     /// Exposed read-only so views can bind to it without replacing the command instance.
