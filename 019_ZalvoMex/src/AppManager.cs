@@ -37,6 +37,10 @@ namespace ZalvoMex
         private IModuleService _moduleService;
         private ILanleDorAgentService _lanleDorAgentService;
         private EventHandler _eventHandler;
+        /// <summary>
+        /// The update services started after the sign-in, stopped at sign-out.
+        /// </summary>
+        private UpdateServiceStarter _updateServiceStarter;
 
         public AppManager(
             ILauncherActivatorFactory launcherActivatorFactory,
@@ -65,9 +69,29 @@ namespace ZalvoMex
 
             // The starts that follow a sign-in go here, in this order (game list, self-update,
             // modules, notifications, front views after the main shell opens).
+            await UserContext.LoadAsync(mainUser).ConfigureAwait(false);
             await _lanleDorAgentService.StartAgentAsync(mainUser, new Dictionary<string, List<string>>()).ConfigureAwait(false);
+            StartUpdateServices();
 
             await OpenShellAsync<MainShellViewModel>().ConfigureAwait(false);
+        }
+
+        /// <summary>
+        /// Notifications (with the tray icon), then the launcher's own update and the modules, which
+        /// run beside the main shell; a start that fails is logged.
+        /// </summary>
+        private void StartUpdateServices()
+        {
+            try
+            {
+                _ = _lazyNotificationService.Value;
+                _updateServiceStarter = Locator.Current.GetService<UpdateServiceStarter>();
+                _updateServiceStarter?.StartAsync();
+            }
+            catch (Exception e)
+            {
+                _logHandler.WriteException(e, "[AppManager] the update services did not start");
+            }
         }
 
         /// <summary>
@@ -85,6 +109,12 @@ namespace ZalvoMex
             HasSignedOut = true;
             await Locator.Current.GetService<MainSignInService>().SignOutAsync(keepSession).ConfigureAwait(false);
             _moduleService?.Clear();
+            if (_updateServiceStarter != null)
+            {
+                await _updateServiceStarter.StopAsync().ConfigureAwait(false);
+            }
+
+            await UserContext.LoadAsync(null).ConfigureAwait(false);
             if (_lanleDorAgentService != null)
             {
                 await _lanleDorAgentService.StopAgentAsync().ConfigureAwait(false);

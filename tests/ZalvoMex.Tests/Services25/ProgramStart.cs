@@ -43,14 +43,45 @@ namespace ZalvoMex.Tests.Services25
                 builder.RegisterInstance(new CallRecorder<IDialogMessageService>().Instance).As<IDialogMessageService>();
                 // The navigation context holds the WPF menus, which cannot load under Mono.
                 builder.RegisterInstance(new CallRecorder<INavigationViewContext>().Instance).As<INavigationViewContext>();
-                // The navigation service is WPF, which cannot load under Mono: the app manager goes without it.
-                builder.Register(c => new AppManager(c.Resolve<ILauncherActivatorFactory>(), c.Resolve<Lazy<INotificationService>>(), c.Resolve<Formula.Services.Log.Handlers.ILogHandler>(),
-                    null, c.Resolve<IRestartSignInInfoService>())).SingleInstance();
+                // The navigation service is WPF, which cannot load under Mono: the app manager writes the shells it opens down.
+                builder.RegisterType<Shells>().As<AppManager>().AsSelf().SingleInstance();
                 // The test assembly's state event handlers (scanned with the program's) record what they hear.
                 builder.RegisterInstance(new ZalvoMex.Tests.States.EventRecorder());
                 configure?.Invoke(builder);
                 using (var container = builder.Build())
-                    action(container);
+                {
+                    // The start points Splat at the container, as App.OnStartup does.
+                    var locator = Splat.Locator.GetLocator();
+                    Splat.Locator.SetLocator(new AutofacDependencyResolver(container));
+                    try
+                    {
+                        action(container);
+                    }
+                    finally
+                    {
+                        Splat.Locator.SetLocator(locator);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// The program's app manager, with the shell windows it opens written down rather than shown.
+        /// </summary>
+        internal sealed class Shells : AppManager
+        {
+            public Shells(ILauncherActivatorFactory launcherActivatorFactory, Lazy<INotificationService> lazyNotificationService,
+                Formula.Services.Log.Handlers.ILogHandler logHandler, IRestartSignInInfoService restartSignInInfoService)
+                : base(launcherActivatorFactory, lazyNotificationService, logHandler, null, restartSignInInfoService)
+            {
+            }
+
+            public System.Collections.Concurrent.ConcurrentQueue<string> Opened { get; } = new System.Collections.Concurrent.ConcurrentQueue<string>();
+
+            protected override System.Threading.Tasks.Task OpenShellAsync<TShellViewModel>()
+            {
+                Opened.Enqueue(typeof(TShellViewModel).Name);
+                return System.Threading.Tasks.Task.CompletedTask;
             }
         }
 

@@ -2,6 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Autofac;
+using Formula.Services.Platform.Services;
+using Newtonsoft.Json;
+using ZalvoMex.Infrastructure;
+using ZalvoMex.Models;
 using NcStsServer;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -42,9 +46,14 @@ namespace ZalvoMex.Tests.Services25
                         Assert.True(c.Resolve<ISignInProvider>().SignInToCliGateAsync("token-1").Result.IsSuccess);
                         var notices = new List<SystemPushMessageType>();
                         c.Resolve<ISystemPushMessageService>().MessageReceived += (s, e) => notices.Add(e.MessageType);
-                        var notifications = (NotificationService)c.Resolve<INotificationService>();
+                        var mainUser = new MainUser(c.Resolve<IMainUserInfoService>(), c.Resolve<INcClientFactory>().CreateNcClient(c.Resolve<ApiGate>(), c.Resolve<CliGate>()),
+                            JsonConvert.DeserializeObject<UserInfo>("{\"_userId\":\"user-9\"}"));
 
+                        // The sign-in's success path starts the update services beside the main shell.
+                        c.Resolve<AppManager>().StartAfterSignInAsync(mainUser).Wait();
+                        Assert.Contains("MainShellViewModel", c.Resolve<ProgramStart.Shells>().Opened);
                         Assert.True(c.Resolve<UpdateServiceStarter>().StartAsync().Result);
+                        var notifications = (NotificationService)c.Resolve<INotificationService>();
 
                         Assert.Equal(SelfUpdateStatus.Finished, c.Resolve<SelfUpdateContext>().MinorSelfUpdateStatus);
                         Assert.Equal("new launcher", File.ReadAllText(updated));
@@ -66,6 +75,7 @@ namespace ZalvoMex.Tests.Services25
                 }
                 finally
                 {
+                    UserContext.LoadAsync(null).Wait();
                     File.Delete(updated);
                     File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, GameId + ".version"));
                 }

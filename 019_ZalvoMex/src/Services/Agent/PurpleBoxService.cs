@@ -60,8 +60,8 @@ namespace ZalvoMex.Services.Agent
         }
 
         /// <summary>
-        /// Asks the agent to run the box with the signed-in user's token, up to the retry count,
-        /// each try bounded by the default timeout.
+        /// Asks the agent to run the box with the signed-in user's token, up to the retry count; the
+        /// agent's answer is awaited the default timeout, a try at most the longest.
         /// </summary>
         public async Task<bool> ExecutePurpleBoxAsync(PurpleBoxExecuteContext purpleBoxExecuteContext)
         {
@@ -72,11 +72,13 @@ namespace ZalvoMex.Services.Agent
                 PurpleBoxCode = PurpleBoxCode.Box,
                 IsLogin = !string.IsNullOrEmpty(token),
                 Show = purpleBoxExecuteContext?.ExecuteOption != ModuleExecuteOption.Background,
+                // The agent's answer is awaited this many seconds.
+                Delay = DefaultPurpleBoxTimeout,
             };
             for (_executionCount = 1; _executionCount <= RetryCount; _executionCount++)
             {
                 var run = _lanleDorAgentService.RunPurpleBoxAsync(parameter);
-                if (await Task.WhenAny(run, Task.Delay(TimeSpan.FromSeconds(DefaultPurpleBoxTimeout))).ConfigureAwait(false) == run && run.Result?.Success == true)
+                if (await Task.WhenAny(run, Task.Delay(TimeSpan.FromSeconds(MaxRunPurpleBoxTimeout))).ConfigureAwait(false) == run && run.Result?.Success == true)
                     return true;
                 _logHandler.WriteLog($"[PurpleBoxService] run {_executionCount} failed: {(run.IsCompleted ? run.Result?.ToString() : "timeout")}");
             }
