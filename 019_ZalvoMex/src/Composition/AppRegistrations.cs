@@ -117,6 +117,12 @@ namespace ZalvoMex.Composition
                    .SingleInstance();
             builder.RegisterType<AppManager>().SingleInstance();
             builder.RegisterType<AppSettingProcessor>().SingleInstance();
+            // Settings (issue 25): each setting kept in file storage, saved as it changes.
+            builder.RegisterType<AppSettingService>().SingleInstance();
+            builder.RegisterType<AppSetting>().SingleInstance();
+            builder.RegisterType<UserSettingContext>().As<IUserSettingContext>().SingleInstance();
+            builder.RegisterType<AppLanguageController>().As<IAppLanguageController>().SingleInstance();
+            builder.RegisterBuildCallback(c => UserContext.Initialize(c.Resolve<IUserSettingContext>(), c.Resolve<ILogHandler>()));
             builder.RegisterType<LanleDorAgentService>().As<ILanleDorAgentService>().SingleInstance();
             builder.RegisterType<PurpleBoxHandlerManager>().SingleInstance();
             builder.RegisterType<RoleService>().SingleInstance();
@@ -170,6 +176,15 @@ namespace ZalvoMex.Composition
             builder.RegisterType<ModuleStateHandler>().As<IModuleStateHandler>().SingleInstance();
             builder.RegisterType<ModuleController>().As<IModuleController>().SingleInstance();
             builder.RegisterType<ModuleService>().As<IModuleService>().SingleInstance();
+            // Modules and the box tool (issue 25): each game's module executor is made from the
+            // modules ModuleConfig.json lists for this network.
+            fileConfigurationService.UpdateModuleConfig(options.ServiceNetwork, new Formula.Data.Models.ServiceRegion(), out var moduleConfigs);
+            builder.RegisterInstance(moduleConfigs ?? new System.Collections.Generic.List<Formula.Data.Modules.IModuleConfig>())
+                   .As<System.Collections.Generic.IList<Formula.Data.Modules.IModuleConfig>>();
+            builder.RegisterType<ModuleProcessorManagerFactory>().SingleInstance();
+            builder.Register(c => new Manager<IModuleExecutor>(c.Resolve<ModuleProcessorManagerFactory>().CreateModuleExecutor))
+                   .As<IManager<IModuleExecutor>>().SingleInstance();
+            builder.RegisterType<PurpleBoxService>().As<IPurpleBoxService>().SingleInstance();
             builder.RegisterType<Services.Script.PurpleScriptService>().As<Services.Script.IPurpleScriptService>().SingleInstance();
             builder.RegisterType<NcMaintenanceServiceFactory>().As<INcMaintenanceServiceFactory>().SingleInstance();
             builder.RegisterType<OpenBrowserHandler>().As<IOpenBrowserHandler>().SingleInstance();
@@ -205,6 +220,23 @@ namespace ZalvoMex.Composition
             builder.RegisterType<PurpleMinorUpdateService>().AsSelf().As<IPurpleUpdateCenterManager>().SingleInstance();
             builder.RegisterType<SelfUpdateService>().As<ISelfUpdateService>().SingleInstance();
             builder.RegisterType<SwitchSelfUpdateService>().As<ISwitchSelfUpdateService>().SingleInstance();
+            // The start after sign-in (issue 25): modules and the launcher's own update, on the
+            // scheduler's timers (no config names their intervals: game status every 10 minutes,
+            // self-update checks every hour).
+            builder.RegisterType<UpdateServiceStarter>().SingleInstance();
+            builder.RegisterType<ModuleUpdateHandlerManager>().SingleInstance();
+            builder.Register(c => new SchedulingService(c.Resolve<ILogHandler>(), TimeSpan.FromMinutes(10).TotalMilliseconds, TimeSpan.FromHours(1).TotalMilliseconds))
+                   .As<ISchedulingService>().SingleInstance();
+            // The launcher's own entry among the games, for its self-update: the config's game id and
+            // update server, installed in the program's folder.
+            if (!string.IsNullOrEmpty(launcherAppConfig.GameId) && !string.IsNullOrEmpty(launcherAppConfig.UpdateServerAddress))
+                builder.RegisterBuildCallback(c => c.Resolve<IManager<Formula.Data.Models.Game>>().AddOrUpdate(launcherAppConfig.GameId, new Formula.Data.Models.Game
+                {
+                    GameId = launcherAppConfig.GameId,
+                    UpdateServerAddress = launcherAppConfig.UpdateServerAddress,
+                    InstallPath = AppDomain.CurrentDomain.BaseDirectory,
+                    GetLanguagePak = () => string.Empty,
+                }));
             // DalsaNex.ini and UpdatedList.dat sit in the program's folder.
             builder.Register(c => new DalsaNexManager(AppDomain.CurrentDomain.BaseDirectory, c.Resolve<ILogHandler>(), c.Resolve<IMaintenanceHandler>()))
                 .As<IDalsaNexManager>().SingleInstance();

@@ -1,0 +1,55 @@
+using System.Globalization;
+using System.Threading;
+using Autofac;
+using Formula.Domain;
+using Xunit;
+using ZalvoMex.Services;
+using ZalvoMex.ViewModels.Settings;
+
+namespace ZalvoMex.Tests.Services25
+{
+    /// <summary>
+    /// Settings through the program's container: a setting changed is kept in file storage; the
+    /// notification setting decides whether push messages show.
+    /// </summary>
+    public class SettingTests
+    {
+        [Fact]
+        public void A_setting_changed_is_read_back_after_a_restart()
+        {
+            var (defaultCulture, culture) = (CultureInfo.DefaultThreadCurrentUICulture, CultureInfo.CurrentUICulture);
+            using (var program = new ProgramStart())
+            {
+                // The language chosen on the general settings page.
+                program.Run(c => new GeneralSettingViewModel(c.Resolve<AppSettingService>(), c.Resolve<IAppLanguageController>(), c.Resolve<AppManager>(), null, null,
+                        null, null, c.Resolve<SelfUpdateContext>())
+                    .ChangeLanguageCommand.Execute(AppLanguage.ko_KR));
+                Assert.Equal("ko-KR", CultureInfo.DefaultThreadCurrentUICulture.Name);
+                program.Run(c => Assert.Equal(AppLanguage.ko_KR, c.Resolve<AppSetting>().GeneralSetting.AppLanguage));
+            }
+
+            CultureInfo.DefaultThreadCurrentUICulture = defaultCulture;
+            Thread.CurrentThread.CurrentUICulture = culture;
+        }
+
+        [Fact]
+        public void Notifications_turned_off_show_no_toast_until_reset()
+        {
+            using (var program = new ProgramStart())
+            {
+                program.Run(c =>
+                {
+                    var notifications = (NotificationService)c.Resolve<INotificationService>();
+                    var push = c.Resolve<ZalvoMex.Services.Notifications.ISystemPushMessageService>();
+                    notifications.EnableNotification(false);
+                    push.NotifyGameUpdateError("g1");
+                    Assert.Null(notifications.ToastNotifier);
+
+                    notifications.Reset();
+                    push.NotifyGameUpdateError("g1");
+                    Assert.Equal("g1", notifications.ToastNotifier.Notifier.InnerMessage);
+                });
+            }
+        }
+    }
+}
