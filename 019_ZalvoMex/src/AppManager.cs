@@ -77,6 +77,14 @@ namespace ZalvoMex
             StartUpdateServices();
 
             await OpenShellAsync<MainShellViewModel>().ConfigureAwait(false);
+
+            // The front views (tutorial, beta guide, front banner) show over the main shell, one
+            // after another, each while it needs showing.
+            var frontViewController = Locator.Current.GetService<IFrontViewController>();
+            frontViewController.Register(Locator.Current.GetService<TutorialViewModel>(), Locator.Current.GetService<BetaGuideViewModel>(),
+                Locator.Current.GetService<FrontBannerViewModel>());
+            _ = frontViewController.ShowFrontViewsAsync()
+                .ContinueWith(t => _logHandler.WriteException(t.Exception, nameof(StartAfterSignInAsync)), TaskContinuationOptions.OnlyOnFaulted);
         }
 
         /// <summary>
@@ -136,5 +144,11 @@ namespace ZalvoMex
         /// Ends the program: closing the last window does not (the app shuts down explicitly).
         /// </summary>
         public void Shutdown() => System.Windows.Application.Current.Shutdown();
+
+        /// <summary>
+        /// Acts on a start's arguments (a second start's, handed over) through a new activator.
+        /// </summary>
+        public void ActivateLauncher(System.Collections.Generic.IEnumerable<string> args)
+            => _launcherActivatorFactory.Create().Activate(args);
     }
 }
