@@ -58,18 +58,27 @@ namespace ZalvoMex.ViewModels
 
         /// <summary>
         /// The automatic steps first (at the program's start only), then the login web page; a
-        /// sign-in that succeeds starts the main shell, one that fails shows its error here.
+        /// sign-in that succeeds starts the main shell, one that fails shows its error here and the
+        /// page stays to sign in with.
         /// </summary>
         public async Task SignInAsync()
         {
             foreach (var stepType in GetAutoSignInSteps())
             {
                 var stepResult = await _signInSteps[stepType].ExecuteAsync().ConfigureAwait(false);
-                if (!stepResult.IsCanceled)
+                if (stepResult.IsCanceled)
                 {
-                    await OnSignInResultAsync(stepResult).ConfigureAwait(false);
+                    continue;
+                }
+
+                await OnSignInResultAsync(stepResult).ConfigureAwait(false);
+                if (stepResult.IsSuccess)
+                {
                     return;
                 }
+
+                // A step that failed leaves its error showing over the login web page.
+                break;
             }
 
             // The login web page (the CefSharp stand-in shows nothing), until it signs someone in or

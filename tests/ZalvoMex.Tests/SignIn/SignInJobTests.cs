@@ -89,6 +89,10 @@ namespace ZalvoMex.Tests.SignIn
                 Assert.Equal("InvalidToken", start.Shell.ErrorMessage);
                 Assert.DoesNotContain(nameof(MainShellViewModel), start.Navigation.Windows);
                 Assert.Null(start.Container.Resolve<ApiGate>().Session);
+
+                // The login web page stays to sign in with.
+                var page = start.Container.Resolve<SignInWebViewController>();
+                Assert.True(SpinWait.SpinUntil(() => Complete(page, new LoginWebSignInResult("token-1")) && start.Navigation.Windows.Contains(nameof(MainShellViewModel)), 30000));
             }
         }
 
