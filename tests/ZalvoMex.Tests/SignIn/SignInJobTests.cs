@@ -69,7 +69,7 @@ namespace ZalvoMex.Tests.SignIn
         [Fact]
         public async Task Auto_login_opens_the_main_shell_with_the_session_on_the_api_gate()
         {
-            using (var start = await StartAsync("--auto-login", "token-1"))
+            using (var start = Start("--auto-login", "token-1"))
             {
                 await start.Navigation.WaitForAsync(nameof(MainShellViewModel));
                 var gate = start.Container.Resolve<ApiGate>();
@@ -83,7 +83,7 @@ namespace ZalvoMex.Tests.SignIn
         [Fact]
         public async Task A_wrong_token_shows_its_error_and_stays_on_the_sign_in_shell()
         {
-            using (var start = await StartAsync("--auto-login", "stale-token"))
+            using (var start = Start("--auto-login", "stale-token"))
             {
                 Assert.True(SpinWait.SpinUntil(() => start.Shell.IsShownErrorMessage, 30000));
                 Assert.Equal("InvalidToken", start.Shell.ErrorMessage);
@@ -99,7 +99,7 @@ namespace ZalvoMex.Tests.SignIn
         [Fact]
         public async Task The_login_web_page_shows_its_error_then_signs_in_with_its_token()
         {
-            using (var start = await StartAsync())
+            using (var start = Start())
             {
                 // Nothing saved: the shell waits on the login web page, whose results come back here.
                 var page = start.Container.Resolve<SignInWebViewController>();
@@ -123,13 +123,13 @@ namespace ZalvoMex.Tests.SignIn
         public async Task The_next_start_signs_in_from_the_saved_session()
         {
             string firstSession;
-            using (var first = await StartAsync("--auto-login", "token-1"))
+            using (var first = Start("--auto-login", "token-1"))
             {
                 await first.Navigation.WaitForAsync(nameof(MainShellViewModel));
                 firstSession = first.Container.Resolve<ApiGate>().Session;
             }
 
-            using (var next = await StartAsync())
+            using (var next = Start())
             {
                 await next.Navigation.WaitForAsync(nameof(MainShellViewModel));
                 Assert.Contains(_apiGateBodies, b => b.Contains(firstSession));
@@ -140,7 +140,7 @@ namespace ZalvoMex.Tests.SignIn
         [Fact]
         public async Task With_no_session_saved_the_token_kept_over_a_restart_signs_in_once()
         {
-            using (var first = await StartAsync("--auto-login", "token-1"))
+            using (var first = Start("--auto-login", "token-1"))
             {
                 await first.Navigation.WaitForAsync(nameof(MainShellViewModel));
                 Assert.True(await first.Container.Resolve<IRestartSignInInfoService>().SaveAsync());
@@ -148,7 +148,7 @@ namespace ZalvoMex.Tests.SignIn
                 await users.DeleteSessionSecretAsync((await users.GetAllAsync()).Single());
             }
 
-            using (var next = await StartAsync())
+            using (var next = Start())
             {
                 await next.Navigation.WaitForAsync(nameof(MainShellViewModel));
                 Assert.Equal(2, _sts.Requests.Count(r => r == "Auth/LoginFinish"));
@@ -160,7 +160,7 @@ namespace ZalvoMex.Tests.SignIn
         [Fact]
         public async Task Log_out_clears_the_gates_and_returns_to_the_sign_in_shell()
         {
-            using (var start = await StartAsync("--auto-login", "token-1"))
+            using (var start = Start("--auto-login", "token-1"))
             {
                 await start.Navigation.WaitForAsync(nameof(MainShellViewModel));
                 start.Container.Resolve<MainShellViewModel>().LogoutCommand.Execute(null);
@@ -179,7 +179,7 @@ namespace ZalvoMex.Tests.SignIn
         [Fact]
         public async Task Change_of_account_keeps_the_saved_account_and_the_sign_in_shell_then_waits_on_the_page()
         {
-            using (var start = await StartAsync("--auto-login", "token-1"))
+            using (var start = Start("--auto-login", "token-1"))
             {
                 await start.Navigation.WaitForAsync(nameof(MainShellViewModel));
                 await start.Container.Resolve<IChangeAccountHandler>().ChangeAccountAsync();
@@ -200,7 +200,7 @@ namespace ZalvoMex.Tests.SignIn
         /// <summary>
         /// The program's start with these arguments, up to the sign-in shell being shown.
         /// </summary>
-        private Task<Started> StartAsync(params string[] args)
+        private Started Start(params string[] args)
         {
             var options = new AppCommandLineHelper<ExecutingOptions>().GetOptions(new[] { "--service-network", "RC" }.Concat(args).ToArray());
             var appStart = new AppStart("1.0.0", _dir);
@@ -215,7 +215,7 @@ namespace ZalvoMex.Tests.SignIn
             Locator.SetLocator(new AutofacDependencyResolver(container));
             var shell = container.Resolve<SignInShellViewModel>();
             shell.Activator.Activate();
-            return Task.FromResult(new Started(appStart, container, navigation, shell, () => Locator.SetLocator(locator)));
+            return new Started(appStart, container, navigation, shell, () => Locator.SetLocator(locator));
         }
 
         private sealed class Started : IDisposable
