@@ -66,6 +66,8 @@ namespace ZalvoMex
             // The starts that follow a sign-in go here, in this one place: the user's game list
             // (MyGameService), the launcher's self-update (UpdateServiceStarter), the modules
             // (_moduleService) and notifications; the front views go after the main shell opens.
+            await Locator.Current.GetService<Services.Game.IMyGameService>().InitializeAsync().ConfigureAwait(false);
+            await Locator.Current.GetService<Services.Game.IGameUserContext>().PopulateAsync(mainUser).ConfigureAwait(false);
             await _lanleDorAgentService.StartAgentAsync(mainUser, new Dictionary<string, List<string>>()).ConfigureAwait(false);
 
             await OpenShellAsync<MainShellViewModel>().ConfigureAwait(false);

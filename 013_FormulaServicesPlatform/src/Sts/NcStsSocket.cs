@@ -180,13 +180,12 @@ namespace Formula.Services.Platform.Sts
 				case StsMessageType.RequestAuthRequestToken:
 					OnAuthRequestToken(stsMessage);
 					break;
-				case StsMessageType.NotificationPresenceUserLogout:
-					OnPresenceUserLogout(stsMessage);
-					break;
-				case StsMessageType.RequestAuthLogoutMyClient:
-					// Logged out: the socket holds no user any more.
+				case StsMessageType.RequestAuthLogoutMyClient when stsMessage.StatusCode == StsStatusCode.OK:
 					IsAuthenticated = false;
 					LoginResult = null;
+					break;
+				case StsMessageType.NotificationPresenceUserLogout:
+					OnPresenceUserLogout(stsMessage);
 					break;
 				case StsMessageType.Ping:
 					_unreceivedPingReplyCount = 0;
@@ -559,7 +558,7 @@ namespace Formula.Services.Platform.Sts
 						sendEventArgs.SetBuffer(sendDataBytes, 0, sendDataBytes.Length);
 						sendEventArgs.Completed -= OnSendCompleted;
 						sendEventArgs.Completed += OnSendCompleted;
-						// The request is written down before it goes, so a quick reply finds its type.
+						// Registered before sending, so a reply that comes back at once finds its request.
 						if (sendMessage.TransactionId != null)
 						{
 							var content = new StsMessageContext(sendMessage.MessageType, tcs);

@@ -45,7 +45,8 @@ namespace ZalvoMex.Composition
     {
         /// <summary>
         /// The log handler the start makes first; storage, configs and the Logis client are read
-        /// only when a log needs them, so they may come after it.
+        /// only when a log needs them, so they may come after it. The handler keeps the first value
+        /// each gives, so storage must be there (opened or not) before the first log.
         /// </summary>
         public static LogHandler CreateLogHandler(Func<IFileStorageService> fileStorageService, Func<LauncherAppConfig> launcherAppConfig,
             Func<ILogisService> logisService, Func<ILogDService> logDService, string appVersion)
@@ -261,7 +262,7 @@ namespace ZalvoMex.Composition
             builder.RegisterType<Services.PurpleOn.PurpleOnService>().As<Services.PurpleOn.IPurpleOnService>().SingleInstance();
 
             // The game job pipeline: its channels' processors come from the container.
-            Type[] installProcessors = { typeof(GameOutLinkInstaller), typeof(GameUninstaller) };
+            Type[] installProcessors = { typeof(GameOutLinkInstaller), typeof(GameDownloadInstaller), typeof(GameUninstaller) };
             Type[] updateProcessors = { typeof(GameUpdater), typeof(GameFileInspector), typeof(PurpleUpdater) };
             Type[] executeProcessors = { typeof(PcGameExecutor) };
             builder.RegisterTypes(installProcessors.Concat(updateProcessors).Concat(executeProcessors).ToArray());

@@ -7,14 +7,22 @@ using Autofac;
 using Formula.Agents.Managers;
 using Formula.Agents.Models;
 using Formula.Agents.PririTro;
+using Formula.AppsFlyer;
 using Formula.Core;
 using Formula.Core.Helpers;
+using Formula.Data.Game;
 using Formula.Data.Models;
+using Formula.Domain;
+using Formula.Infrastructure.ApplicationInsights;
+using Formula.Infrastructure.LogD.Enums;
 using Formula.Infrastructure.Logis;
 using Formula.Install;
 using Formula.Install.Executor;
 using Formula.Services.Log.Enums;
+using Formula.Services.Log.Extensions;
 using Formula.Services.Log.Handlers;
+using Formula.Services.Log.Keys;
+using Formula.Services.Log.Models;
 using Formula.Services.Log.Models.Logis.Payloads;
 using Formula.Services.Platform.Services;
 using Formula.States.Events;
@@ -23,12 +31,17 @@ using Formula.Updaters;
 using ZalvoMex.Tests.States;
 using log4net.Appender;
 using log4net.Config;
+using log4net.Core;
+using Microsoft.Win32;
 using Newtonsoft.Json.Linq;
+using Splat;
 using Xunit;
 using ZalvoMex.Composition;
 using ZalvoMex.Infrastructure;
 using ZalvoMex.Services;
+using ZalvoMex.Services.Game;
 using ZalvoMex.Services.GameJobs;
+using ZalvoMex.Services.Logging;
 using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.Start
@@ -39,14 +52,50 @@ namespace ZalvoMex.Tests.Start
     /// </summary>
     public class AppContainerTests : IDisposable
     {
+        private const string RegistryRoot = @"Software\ZalvoMexStartTests";
         private readonly string _dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "start-" + Guid.NewGuid().ToString("N"))).FullName;
         private readonly string _appName = "ZalvoMexStart-" + Guid.NewGuid().ToString("N");
 
         public void Dispose()
         {
+            AppInsights.EndpointAddress = null;
+            AppsFlyerService.EventsHost = "https://events.appsflyer.com";
+            Registry.LocalMachine.DeleteSubKeyTree(RegistryRoot, false);
             Directory.Delete(_dir, true);
             Directory.Delete(DirectoryHelper.GetLocalAppDataPath(_appName), true);
             Directory.Delete(DirectoryHelper.GetAppDataPath(_appName), true);
+        }
+
+        /// <summary>
+        /// The shipped configs (019_ZalvoMex/Configs) in a folder of the test's; only the app's name
+        /// (its storage) changes, and, given a local listener, the addresses that must reach it.
+        /// </summary>
+        internal static void CopyShippedConfigs(string dir, string appName, string localUri = null)
+        {
+            var repo = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!Directory.Exists(Path.Combine(repo.FullName, "019_ZalvoMex", "Configs")))
+            {
+                repo = repo.Parent;
+            }
+
+            foreach (var file in Directory.GetFiles(Path.Combine(repo.FullName, "019_ZalvoMex", "Configs")))
+            {
+                File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
+            }
+
+            var path = Path.Combine(dir, "LauncherAppConfig.json");
+            var config = JObject.Parse(File.ReadAllText(path));
+            config["appName"] = appName;
+            if (localUri != null)
+            {
+                config["apiGate"] = new JObject { ["host"] = localUri, ["port"] = new Uri(localUri).Port };
+                config["logDHostUri"] = localUri;
+                config["appInsightsEndpointUri"] = localUri + "/v2/track";
+                config["appsFlyerHostUri"] = localUri;
+                config["errorReportConfigInfo"]["serviceUrl"] = localUri;
+            }
+
+            File.WriteAllText(path, config.ToString());
         }
 
         [Fact]
@@ -54,36 +103,82 @@ namespace ZalvoMex.Tests.Start
         {
             var log = new MemoryAppender();
             BasicConfigurator.Configure(log);
+            // The region settings map the US client's locale for the banner to Japan's.
+            var regionSettings = new JArray(new JObject { ["contentAlias"] = "banner", ["regionByCountry"] = new JArray(new JObject { ["Key"] = "일본", ["Value"] = new JArray("미국") }) });
             using (var server = new LocalHttpServer(r => r.PathAndQuery.StartsWith("/conti-view/v1.0/contents/")
-                       ? (200, "{\"acceptLanguage\":\"en\",\"domAttribute\":{\"jsonData\":\"{\\\"a\\\":5}\"}}")
-                       : (404, "{}")))
+                       ? (200, new JObject { ["acceptLanguage"] = "en", ["domAttribute"] = new JObject { ["jsonData"] = r.PathAndQuery.Contains("/region-setting?") ? regionSettings.ToString() : "{\"a\":5}" } }.ToString())
+                       : (200, r.Method == "PUT" ? "" : "{}")))
             {
-                var gate = new JObject { ["host"] = server.BaseUri, ["port"] = server.Port };
-                File.WriteAllText(Path.Combine(_dir, "LauncherAppConfig.json"), new JObject
-                {
-                    ["appName"] = _appName,
-                    ["appId"] = "app-1",
-                    ["lanleDorInfo"] = new JObject { ["32Bit"] = _dir, ["64Bit"] = _dir },
-                    ["apiGate"] = new JObject { ["host"] = "http://127.0.0.1:1", ["port"] = 1 },
-                    ["serviceNetworks"] = new JArray(new JObject { ["serviceNetwork"] = "RC", ["apiGate"] = gate })
-                }.ToString());
+                CopyShippedConfigs(_dir, _appName, server.BaseUri);
+                // No agent program in the folder the agent manager looks in; the configs hold a region's own settings.
+                var configPath = Path.Combine(_dir, "LauncherAppConfig.json");
+                var config = JObject.Parse(File.ReadAllText(configPath));
+                config["lanleDorInfo"] = new JObject { ["32Bit"] = _dir, ["64Bit"] = _dir };
+                config["serviceRegions"] = new JArray(new JObject { ["serviceRegion"] = new JObject { ["include"] = new JArray("GNCJP") }, ["title"] = "ZalvoMex JP" });
+                File.WriteAllText(configPath, config.ToString());
+                File.WriteAllText(Path.Combine(_dir, "GameConfig_GNCJP.json"),
+                    "{\"serviceNetworks\":[{\"serviceNetwork\":\"Live\",\"gamePods\":[{\"gamePod\":\"B2\",\"games\":[{\"gameId\":\"B2\",\"gamePod\":\"B2\",\"isVisible\":true}]}]}]}");
+                // The region the user chose.
+                new AppConfigurationService(null, null, _dir).Save(AppConfigurationService.ServiceRegionKey, "GNCJP");
 
                 // AppCommandLine caches the first parse process-wide (other test classes parse first), so this
                 // test parses through a helper of its own, as AppCommandLine does.
-                var options = new AppCommandLineHelper<ExecutingOptions>().GetOptions(new[] { "--service-network", "RC" });
+                var options = new AppCommandLineHelper<ExecutingOptions>().GetOptions(new string[0]);
                 var start = new AppStart("1.0.0", _dir);
+                // A log before storage opens leaves nothing behind that later logs trip on.
+                start.LogHandler.WriteLog(LogKeys.RunGameStarted);
                 var builder = start.Load(options, typeof(AppContainerTests).Assembly);
                 var storage = start.FileStorageService;
                 var recorder = new EventRecorder();
                 builder.RegisterInstance(recorder);
                 using (var container = builder.Build())
                 {
+                    Assert.Equal("ZalvoMex JP", start.LauncherAppConfig.Title);
+                    Assert.True(SpinWait.SpinUntil(() => container.Resolve<IRegionSettingService>().GetLocale("banner") == Locale.Japan, 10000));
+                    var locator = Locator.GetLocator();
+                    Locator.SetLocator(new AutofacDependencyResolver(container));
+                    try
+                    {
+                        var myGames = new MyGameService(null, null, null, start.LogHandler, null, container.Resolve<IFileConfigurationService>(), options, null, null);
+                        Assert.Equal(GamePods.B2, Assert.Single(myGames.GetOrderedAllGame()));
+                    }
+                    finally
+                    {
+                        Locator.SetLocator(locator);
+                    }
+
+                    // One info, one error and one exception log reach every back-end the shipped config turns on.
                     var handler = container.Resolve<ILogHandler>();
-                    handler.WriteLog("StartTest", LogType.Logger);
-                    handler.WriteLog(ActivePayload.LauncherIdCreated("msi"));
+                    handler.WriteLog(LogKeys.RunGameStarted, new StringProps().Add("GameId", "g1"), LogType.Logger | LogType.AppInsights | LogType.Logis,
+                                     MapType.Start, payload: ActivePayload.LauncherIdCreated("msi"));
+                    handler.WriteLog("StartTest failed", LogType.Logger | LogType.Error);
+                    handler.WriteException(new InvalidOperationException("boom"), "[StartTest]", null, LogType.Logger | LogType.AppInsights | LogType.Logis);
+                    // The game logger's LogD and AppsFlyer writes, for a game with an AppsFlyer service.
+                    var gameLogger = new GameLogger(null, null, null, handler);
+                    gameLogger.WriteLog(EntityButtonType.TopMy, "g1");
+                    handler.AddAppsFlyerServices(new[] { new AppsFlyerServiceInfo("g1", "af-app", "dev-key", "pkg", "1.0.0", RegistryRoot, "wifi") });
+                    Assert.True(SpinWait.SpinUntil(() => handler.GetAppsFlyerServiceKeys().Contains("g1"), 10000));
+                    gameLogger.WriteInstallToAppsFlyerLog("g1", 3, 100, _dir);
+                    var report = Path.Combine(_dir, "Purple.log");
+                    File.WriteAllText(report, "line");
+                    var upload = await handler.UploadFileAsync("track-1", new[] { report });
                     handler.Flush();
-                    Assert.Contains(log.GetEvents(), e => e.RenderedMessage.Contains("StartTest"));
-                    Assert.Contains(log.GetEvents(), e => e.RenderedMessage.Contains("[Logis] [LauncherIdCreated]"));
+                    Assert.True(SpinWait.SpinUntil(() => server.Requests.Count(r => r.PathAndQuery == "/v2/track") > 0
+                                                     && server.Requests.Any(r => r.PathAndQuery == "/logd/log/send")
+                                                     && server.Requests.Any(r => r.PathAndQuery == "/logs/v1.0/ZALVOMEX-LAUNCHER/logs"), 10000));
+                    var events = log.GetEvents();
+                    Assert.Contains(events, e => e.Level == Level.Info && e.RenderedMessage.Contains("[RunGameStarted] GameId: g1"));
+                    Assert.Contains(events, e => e.Level == Level.Error && e.RenderedMessage.Contains("StartTest failed"));
+                    Assert.Contains(events, e => e.Level == Level.Error && e.ExceptionObject?.Message == "boom");
+                    Assert.Contains(events, e => e.RenderedMessage.Contains("[Logis] [LauncherIdCreated]"));
+                    Assert.Contains(events, e => e.RenderedMessage.Contains("[Logis] [Exception]"));
+                    Assert.True(upload.ContainsKey("ObjectURL"), string.Join(", ", upload));
+                    Assert.Contains(server.Requests, r => r.Method == "PUT" && r.PathAndQuery.StartsWith("/error-report/purple/"));
+                    var logD = server.Requests.First(r => r.PathAndQuery == "/logd/log/send").Body;
+                    Assert.Contains(start.LauncherId, logD);
+                    Assert.Contains("\"string1\":\"g1\"", logD);
+                    Assert.True(SpinWait.SpinUntil(() => server.Requests.Any(r => r.PathAndQuery == "/v1.0/c2s/inapp/app/nativepc/af-app"), 10000));
+                    Assert.Contains("purple_game_installation", server.Requests.Single(r => r.PathAndQuery.Contains("/inapp/")).Body);
 
                     container.Resolve<IFileStorageService>().AddOrUpdateObjectSync("k", 7);
                     Assert.Equal(7, storage.GetObjectSync<int>("k"));
