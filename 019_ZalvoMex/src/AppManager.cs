@@ -37,6 +37,10 @@ namespace ZalvoMex
         private IModuleService _moduleService;
         private ILanleDorAgentService _lanleDorAgentService;
         private EventHandler _eventHandler;
+        /// <summary>
+        /// The update services started after the sign-in, stopped at sign-out.
+        /// </summary>
+        private UpdateServiceStarter _updateServiceStarter;
 
         public AppManager(
             ILauncherActivatorFactory launcherActivatorFactory,
@@ -63,8 +67,10 @@ namespace ZalvoMex
             _lanleDorAgentService = Locator.Current.GetService<ILanleDorAgentService>();
             _logHandler.WriteLog($"[AppManager] signed in: {mainUser.Info.UserId}");
 
-            // The starts that follow a sign-in go here, in this order (game list, self-update,
-            // modules, notifications, front views after the main shell opens).
+            // The starts that follow a sign-in go here, in this one place: the user's game list
+            // (MyGameService), the launcher's self-update (UpdateServiceStarter), the modules
+            // (_moduleService) and notifications; the front views go after the main shell opens.
+            await UserContext.LoadAsync(mainUser).ConfigureAwait(false);
             var myGameService = Locator.Current.GetService<Services.Game.IMyGameService>();
             await myGameService.InitializeAsync().ConfigureAwait(false);
             await Locator.Current.GetService<Services.Game.IGameUserContext>().PopulateAsync(mainUser).ConfigureAwait(false);
@@ -76,8 +82,35 @@ namespace ZalvoMex
                 await Locator.Current.GetService<Services.Game.IGamePlayManager>().UninstallGameAsync(uninstallConfig.GameId).ConfigureAwait(false);
             }
             await _lanleDorAgentService.StartAgentAsync(mainUser, new Dictionary<string, List<string>>()).ConfigureAwait(false);
+            StartUpdateServices();
 
             await OpenShellAsync<MainShellViewModel>().ConfigureAwait(false);
+
+            // The front views (tutorial, beta guide, front banner) show over the main shell, one
+            // after another, each while it needs showing.
+            var frontViewController = Locator.Current.GetService<IFrontViewController>();
+            frontViewController.Register(Locator.Current.GetService<TutorialViewModel>(), Locator.Current.GetService<BetaGuideViewModel>(),
+                Locator.Current.GetService<FrontBannerViewModel>());
+            _ = frontViewController.ShowFrontViewsAsync()
+                .ContinueWith(t => _logHandler.WriteException(t.Exception, nameof(StartAfterSignInAsync)), TaskContinuationOptions.OnlyOnFaulted);
+        }
+
+        /// <summary>
+        /// Notifications (with the tray icon), then the launcher's own update and the modules, which
+        /// run beside the main shell; a start that fails is logged.
+        /// </summary>
+        private void StartUpdateServices()
+        {
+            try
+            {
+                _ = _lazyNotificationService.Value;
+                _updateServiceStarter = Locator.Current.GetService<UpdateServiceStarter>();
+                _updateServiceStarter?.StartAsync();
+            }
+            catch (Exception e)
+            {
+                _logHandler.WriteException(e, "[AppManager] the update services did not start");
+            }
         }
 
         /// <summary>
@@ -95,6 +128,12 @@ namespace ZalvoMex
             HasSignedOut = true;
             await Locator.Current.GetService<MainSignInService>().SignOutAsync(keepSession).ConfigureAwait(false);
             _moduleService?.Clear();
+            if (_updateServiceStarter != null)
+            {
+                await _updateServiceStarter.StopAsync().ConfigureAwait(false);
+            }
+
+            await UserContext.LoadAsync(null).ConfigureAwait(false);
             if (_lanleDorAgentService != null)
             {
                 await _lanleDorAgentService.StopAgentAsync().ConfigureAwait(false);
@@ -113,5 +152,11 @@ namespace ZalvoMex
         /// Ends the program: closing the last window does not (the app shuts down explicitly).
         /// </summary>
         public void Shutdown() => System.Windows.Application.Current.Shutdown();
+
+        /// <summary>
+        /// Acts on a start's arguments (a second start's, handed over) through a new activator.
+        /// </summary>
+        public void ActivateLauncher(System.Collections.Generic.IEnumerable<string> args)
+            => _launcherActivatorFactory.Create().Activate(args);
     }
 }

@@ -33,16 +33,14 @@ namespace ZalvoMex.Tests.Start
         /// </summary>
         private static readonly string[] KnownGaps =
         {
-            "PurpleBoxReceiver",          // IPurpleBoxService: Agent/PurpleBoxService is out
             "PurpleTalkHandler",          // IPurpleTalkReceiver: Agent/PurpleTalkReceiver is out
             "GameRequestService",         // IIdentificationService (out) is handed null: it is never called
-            "GameStatusRefreshService",   // ISchedulingService: no interval is given anywhere
         };
 
         /// <summary>
         /// Services the views' registrations (ViewRegistrations, WPF) give the program.
         /// </summary>
-        private static readonly string[] ViewServices = { "IDialogMessageService", "INavigateService", "ISystemTrayService" };
+        private static readonly string[] ViewServices = { "IDialogMessageService", "INavigateService", "ISystemTrayService", "IWebContentsController" };
 
         private readonly string _dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "resolve-" + Guid.NewGuid().ToString("N"))).FullName;
         private readonly string _appName = "ZalvoMexResolve-" + Guid.NewGuid().ToString("N");
