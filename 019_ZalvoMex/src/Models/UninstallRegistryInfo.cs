@@ -13,6 +13,15 @@ namespace ZalvoMex.Models
         private string _displayIconPath;
         private string _uninstallString;
 
+        public UninstallRegistryInfo(string displayName, BinaryType binaryType, string removeCommand, string displayIconPath, string uninstallString)
+        {
+            this._displayName = displayName;
+            this._binaryType = binaryType;
+            this._removeCommand = removeCommand;
+            this._displayIconPath = displayIconPath;
+            this._uninstallString = uninstallString;
+        }
+
         public string DisplayName
         {
             get

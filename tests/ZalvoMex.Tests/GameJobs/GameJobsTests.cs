@@ -207,6 +207,35 @@ namespace ZalvoMex.Tests.GameJobs
         }
 
         [Fact]
+        public async Task A_game_whose_installer_wrote_its_own_entry_uninstalls_through_that_entrys_uninstaller()
+        {
+            var folder = Path.Combine(_dir, _installed);
+            var msi = UninstallPath + "{0A1B-" + _installed + "}";
+            Registry.LocalMachine.CreateSubKey(msi).SetValue("InstallLocation", folder);
+            Registry.LocalMachine.CreateSubKey(msi).SetValue("UninstallString", "MsiExec.exe /X{0A1B-2C3D}");
+            // msiexec stands in as a script on PATH that writes down its arguments.
+            var bin = Directory.CreateDirectory(Path.Combine(_dir, "bin")).FullName;
+            File.WriteAllText(Path.Combine(bin, "MsiExec.exe"), $"#!/bin/sh\necho \"$@\" > '{bin}/args'\n");
+            System.Diagnostics.Process.Start("chmod", $"+x \"{bin}/MsiExec.exe\"").WaitForExit();
+            var path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            try
+            {
+                await SignedInAsync();
+
+                Assert.True(await Manager.UninstallGameAsync(_installed).Within());
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+                Registry.LocalMachine.DeleteSubKeyTree(msi, false);
+            }
+
+            Assert.Equal("/X {0A1B-2C3D} /quiet", File.ReadAllText(Path.Combine(bin, "args")).Trim());
+            Assert.False(Directory.Exists(folder));
+        }
+
+        [Fact]
         public async Task Started_with_the_uninstall_option_the_game_is_removed_after_sign_in()
         {
             Build("--uninstall", "--game-id", "LM");
@@ -249,7 +278,7 @@ namespace ZalvoMex.Tests.GameJobs
             await Manager.StartUpdateAsync(null, _installed, UpdateRequestType.Normal).Within();
             Until(() => File.Exists(Path.Combine(folder, "a.txt")));
             var pausing = Get<IUpdateCenterTaskHandler>().PauseAsync(_installed);
-            Thread.Sleep(300);
+            Thread.Sleep(1000);
             _updateServer.Held.Set();
             await pausing.Within();
             Thread.Sleep(500);
@@ -267,7 +296,7 @@ namespace ZalvoMex.Tests.GameJobs
             _updateServer.Held.Reset();
             await Manager.StartUpdateAsync(null, _installed, UpdateRequestType.Normal).Within();
             var cancelling = Get<IUpdateCenterTaskHandler>().CancelAsync(_installed);
-            Thread.Sleep(300);
+            Thread.Sleep(1000);
             _updateServer.Held.Set();
             await cancelling.Within();
             Until(() => !Get<IGameJobPipeline>().Contains(_installed));

@@ -1,6 +1,7 @@
 using System;
 using System.Text.RegularExpressions;
 using Formula.Core.Helpers;
+using Formula.Core.Types;
 using Formula.Data.Game;
 using Formula.Data.Models;
 using Formula.Services.Log.Handlers;
@@ -37,7 +38,25 @@ namespace ZalvoMex.Services.Game
         public string GetPath(string data) => Regex.Match(data ?? string.Empty, PathRegex).Value;
 
         // Nothing in the build calls the members below yet: unsupported.
-        public UninstallRegistryInfo GetUninstallRegistryInfo(string gameInstalledPath, GameUninstallConfig gameUninstallConfig) => throw new NotSupportedException();
+        /// <summary>
+        /// The uninstall entry a game's own installer wrote: the one whose install location is
+        /// the game's folder; null when there is none.
+        /// </summary>
+        public UninstallRegistryInfo GetUninstallRegistryInfo(string gameInstalledPath, GameUninstallConfig gameUninstallConfig)
+        {
+            foreach (var name in RegistryHelper.GetRegistrySubKeyNames(UninstallRegistryPath))
+            {
+                var entry = $"{UninstallRegistryPath}\\{name}";
+                var location = RegistryHelper.GetLocalMachineRegistryString(entry, RegistryKeys.InstallLocation)?.TrimEnd('\\', '/');
+                if (!string.IsNullOrEmpty(location) && string.Equals(location, gameInstalledPath?.TrimEnd('\\', '/'), StringComparison.OrdinalIgnoreCase))
+                {
+                    return new UninstallRegistryInfo(RegistryHelper.GetLocalMachineRegistryString(entry, RegistryKeys.DisplayName), BinaryType.AnyCpu, null,
+                        RegistryHelper.GetLocalMachineRegistryString(entry, RegistryKeys.DisplayIcon), RegistryHelper.GetLocalMachineRegistryString(entry, RegistryKeys.UninstallString));
+                }
+            }
+
+            return null;
+        }
 
         public UninstallRegistryInfo GetUnsupportedUninstallRegistryInfo(string gameInstalledPath) => throw new NotSupportedException();
 

@@ -78,7 +78,9 @@ namespace ZalvoMex.Services.Game
         {
             var entry = $"{GameUninstallRegistryService.UninstallRegistryPath}\\{gameId}";
             var installedPath = RegistryHelper.GetLocalMachineRegistryString(entry, RegistryKeys.InstalledPath);
-            var uninstallString = RegistryHelper.GetLocalMachineRegistryString(entry, RegistryKeys.UninstallString);
+            // The game's own uninstaller is named by its entry, else by the entry its installer wrote.
+            var uninstallString = RegistryHelper.GetLocalMachineRegistryString(entry, RegistryKeys.UninstallString)
+                ?? _gameUninstallRegistryService.GetUninstallRegistryInfo(installedPath, null)?.UninstallString;
             _statusChanged?.Invoke(this, new GameUninstallEventArgs(GameUninstallStatus.Uninstalling));
             RegistryHelper.SetLocalMachineRegistry(entry, RegistryKeys.Uninstalling, bool.TrueString);
             try
