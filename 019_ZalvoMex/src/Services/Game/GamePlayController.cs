@@ -128,6 +128,7 @@ namespace ZalvoMex.Services.Game
 
         private Task StopJobAsync(string gameId, bool clearAll) => _gameJobPipeline.GetStateJob(gameId)?.StopAsync(clearAll) ?? Task.CompletedTask;
 
+        // Nothing in the build calls the members below yet: unsupported.
         public Task<string[]> CancelAllAsync() => throw new NotSupportedException();
 
         public Task<string[]> CancelAllPendingAsync() => throw new NotSupportedException();

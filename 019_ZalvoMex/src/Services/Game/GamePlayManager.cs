@@ -231,6 +231,7 @@ namespace ZalvoMex.Services.Game
             await _gamePlayController.RunAsync(gameUser, game, gameExeFileInfo, handler, null).ConfigureAwait(false);
         }
 
+        // Nothing in the build calls the members below yet: unsupported.
         public Task CancelAllAsync() => throw new NotSupportedException();
 
         public Task CancelAllPendingAsync() => throw new NotSupportedException();

@@ -37,7 +37,6 @@ namespace ZalvoMex.Services.Game
         /// </summary>
         public string GetPath(string data) => Regex.Match(data ?? string.Empty, PathRegex).Value;
 
-        // Nothing in the build calls the members below yet: unsupported.
         /// <summary>
         /// The uninstall entry a game's own installer wrote: the one whose install location is
         /// the game's folder; null when there is none.
@@ -58,6 +57,7 @@ namespace ZalvoMex.Services.Game
             return null;
         }
 
+        // Nothing in the build calls the members below yet: unsupported.
         public UninstallRegistryInfo GetUnsupportedUninstallRegistryInfo(string gameInstalledPath) => throw new NotSupportedException();
 
         public void BackupGameUninstallInfos(GameUninstallInfo gameUninstallInfo) => throw new NotSupportedException();

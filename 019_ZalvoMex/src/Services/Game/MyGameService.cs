@@ -217,17 +217,6 @@ namespace ZalvoMex.Services.Game
             _myGamesChanged?.Invoke(this, EventArgs.Empty);
         }
 
-        // Nothing in the build calls the members below yet: unsupported.
-        public IGameConfig GetGameConfigByCommandGameId(IEnumerable<IGameConfig> gameConfigs = null, bool checkInService = true) => throw new NotSupportedException();
-
-        public IGameConfig GetGameConfigByCommandAppGroupCode(bool checkInService = true) => throw new NotSupportedException();
-
-        public Task<MyGameServiceResult> GetLastPlayGameConfigsAsync(bool useLastGameCharacterData) => throw new NotSupportedException();
-
-        public Task UpdateAllAsync() => throw new NotSupportedException();
-
-        public Task UpdateLastPresenceGamePodsAsync() => throw new NotSupportedException();
-
         /// <summary>
         /// The pod's image in the image resource config, the one of its game's image feature first.
         /// </summary>
@@ -255,6 +244,17 @@ namespace ZalvoMex.Services.Game
                 return item;
             }
         }
+
+        // Nothing in the build calls the members below yet: unsupported.
+        public IGameConfig GetGameConfigByCommandGameId(IEnumerable<IGameConfig> gameConfigs = null, bool checkInService = true) => throw new NotSupportedException();
+
+        public IGameConfig GetGameConfigByCommandAppGroupCode(bool checkInService = true) => throw new NotSupportedException();
+
+        public Task<MyGameServiceResult> GetLastPlayGameConfigsAsync(bool useLastGameCharacterData) => throw new NotSupportedException();
+
+        public Task UpdateAllAsync() => throw new NotSupportedException();
+
+        public Task UpdateLastPresenceGamePodsAsync() => throw new NotSupportedException();
 
         public Task UpdateGameDataAsync() => throw new NotSupportedException();
 

@@ -79,7 +79,7 @@ namespace ZalvoMex.Services.UpdateSystem
 		public async Task<string> GetInstallFileNameAsync(Game game) => (await GetCompanyServiceInfoAsync(game).ConfigureAwait(false)).ExeFileName;
 
 		// The updater library gives no source for the values below (launcher versions, the
-		// execution and package files, the language pack and hash-check flags): unsupported.
+		// package files, the language pack and hash-check flags): unsupported.
 		public Task<string> GetPurpleUpdateVersionAsync(Game game) => throw new System.NotSupportedException();
 
 		public Task<int> GetPurpleMajorVersionAsync(Game game) => throw new System.NotSupportedException();
