@@ -31,16 +31,15 @@ namespace ZalvoMex.Services
         private bool _isProcessingEndGameAppBehavior;
         private EventHandler<EventArgs> _settingChanged;
 
-        public AppSettingProcessor(AppManager appManager, AppSetting appSetting, IDialogMessageService dialogMessageService, ILogHandler logHandler,
-            ISystemTrayService systemTrayService, IGameUserContext gameUserContext, IGamePlayMonitor gamePlayMonitor)
+        /// <summary>
+        /// Takes what the implemented members use; the other collaborators above come in with the
+        /// members that need them.
+        /// </summary>
+        public AppSettingProcessor(AppSetting appSetting, ILogHandler logHandler, ISystemTrayService systemTrayService)
         {
-            _appManager = appManager;
             _appSetting = appSetting;
-            _dialogMessageService = dialogMessageService;
             _logHandler = logHandler;
             _systemTrayService = systemTrayService;
-            _gameUserContext = gameUserContext;
-            _gamePlayMonitor = gamePlayMonitor;
             _lock = new object();
         }
 

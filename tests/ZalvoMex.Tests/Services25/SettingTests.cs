@@ -51,5 +51,21 @@ namespace ZalvoMex.Tests.Services25
                 });
             }
         }
+
+        [Fact]
+        public void A_game_start_sends_the_launcher_to_the_tray_only_when_the_setting_says_so()
+        {
+            using (var program = new ProgramStart())
+            {
+                program.Run(c =>
+                {
+                    var processor = c.Resolve<AppSettingProcessor>();
+                    processor.ProcessStartGameAppBehavior();
+                    c.Resolve<AppSetting>().GeneralSetting.StartGameAppBehavior = StartGameAppBehavior.SystemTray;
+                    processor.ProcessStartGameAppBehavior();
+                    Assert.Equal(new[] { "Minimize " }, program.Tray.Calls);
+                });
+            }
+        }
     }
 }
