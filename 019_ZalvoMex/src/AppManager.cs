@@ -67,13 +67,24 @@ namespace ZalvoMex
             _lanleDorAgentService = Locator.Current.GetService<ILanleDorAgentService>();
             _logHandler.WriteLog($"[AppManager] signed in: {mainUser.Info.UserId}");
 
-            // The starts that follow a sign-in go here, in this order (game list, self-update,
-            // modules, notifications, front views after the main shell opens).
+            // The starts that follow a sign-in go here, in this one place: the user's game list
+            // (MyGameService), the launcher's self-update (UpdateServiceStarter), the modules
+            // (_moduleService) and notifications; the front views go after the main shell opens.
             await UserContext.LoadAsync(mainUser).ConfigureAwait(false);
+            await Locator.Current.GetService<Services.Game.IMyGameService>().InitializeAsync().ConfigureAwait(false);
+            await Locator.Current.GetService<Services.Game.IGameUserContext>().PopulateAsync(mainUser).ConfigureAwait(false);
             await _lanleDorAgentService.StartAgentAsync(mainUser, new Dictionary<string, List<string>>()).ConfigureAwait(false);
             StartUpdateServices();
 
             await OpenShellAsync<MainShellViewModel>().ConfigureAwait(false);
+
+            // The front views (tutorial, beta guide, front banner) show over the main shell, one
+            // after another, each while it needs showing.
+            var frontViewController = Locator.Current.GetService<IFrontViewController>();
+            frontViewController.Register(Locator.Current.GetService<TutorialViewModel>(), Locator.Current.GetService<BetaGuideViewModel>(),
+                Locator.Current.GetService<FrontBannerViewModel>());
+            _ = frontViewController.ShowFrontViewsAsync()
+                .ContinueWith(t => _logHandler.WriteException(t.Exception, nameof(StartAfterSignInAsync)), TaskContinuationOptions.OnlyOnFaulted);
         }
 
         /// <summary>
@@ -133,5 +144,11 @@ namespace ZalvoMex
         /// Ends the program: closing the last window does not (the app shuts down explicitly).
         /// </summary>
         public void Shutdown() => System.Windows.Application.Current.Shutdown();
+
+        /// <summary>
+        /// Acts on a start's arguments (a second start's, handed over) through a new activator.
+        /// </summary>
+        public void ActivateLauncher(System.Collections.Generic.IEnumerable<string> args)
+            => _launcherActivatorFactory.Create().Activate(args);
     }
 }

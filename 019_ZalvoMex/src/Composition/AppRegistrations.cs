@@ -164,6 +164,8 @@ namespace ZalvoMex.Composition
             builder.RegisterType<RequirementPackageService>().As<IRequirementPackageService>().SingleInstance();
             builder.RegisterType<ReservedInstallationService>().As<IReservedInstallationService>().SingleInstance();
             builder.RegisterType<LauncherActivatorFactory>().As<ILauncherActivatorFactory>().SingleInstance();
+            // Second start: the main window hands window messages to this handler.
+            builder.RegisterType<ReceiveMessageHandler>().As<Formula.View.Core.IWin32MessageHandler>().SingleInstance();
             builder.Register(c => new MainUserInfoService(c.Resolve<UserInfoRepository>(), c.Resolve<ILogHandler>(), launcherAppConfig.MultiAccountMaxCount))
                    .As<IMainUserInfoService>().SingleInstance();
             builder.RegisterType<MenuStorageService>().As<IMenuStorageService>().SingleInstance();
@@ -254,6 +256,10 @@ namespace ZalvoMex.Composition
             builder.RegisterType<RegionSettingService>().As<IRegionSettingService>().SingleInstance();
             builder.RegisterType<NcContentService>().As<INcContentService>().SingleInstance();
             builder.RegisterType<AdvertisementService>().As<IAdvertisementService>().SingleInstance();
+            // Terms and EULA: the game's EULA file from the content service.
+            builder.RegisterType<TermsFileManager>().As<ITermsFileManager>().SingleInstance();
+            // The controller settings' game pads (002).
+            builder.RegisterType<GamePadService>().As<IGamePadService>().SingleInstance();
             builder.RegisterType<PromotionService>().As<IPromotionService>().SingleInstance();
             // One update status context per game, made on first ask, with the progress context its jobs show.
             builder.Register(c => new ProgressContextManager(gameId => new UpdateStatusContext { GameId = gameId, ProgressContext = new ProgressContext() }))
@@ -294,7 +300,7 @@ namespace ZalvoMex.Composition
             builder.RegisterType<Services.PurpleOn.PurpleOnService>().As<Services.PurpleOn.IPurpleOnService>().SingleInstance();
 
             // The game job pipeline: its channels' processors come from the container.
-            Type[] installProcessors = { typeof(GameOutLinkInstaller), typeof(GameUninstaller) };
+            Type[] installProcessors = { typeof(GameOutLinkInstaller), typeof(GameDownloadInstaller), typeof(GameUninstaller) };
             Type[] updateProcessors = { typeof(GameUpdater), typeof(GameFileInspector), typeof(PurpleUpdater) };
             Type[] executeProcessors = { typeof(PcGameExecutor) };
             builder.RegisterTypes(installProcessors.Concat(updateProcessors).Concat(executeProcessors).ToArray());

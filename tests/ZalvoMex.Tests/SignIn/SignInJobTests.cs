@@ -13,6 +13,7 @@ using Newtonsoft.Json.Linq;
 using Splat;
 using Xunit;
 using ZalvoMex.Composition;
+using ZalvoMex.Handlers;
 using ZalvoMex.Infrastructure;
 using ZalvoMex.Services;
 using ZalvoMex.Services.SignIn;
@@ -54,6 +55,7 @@ namespace ZalvoMex.Tests.SignIn
                 ["lanleDorInfo"] = new JObject { ["32Bit"] = _dir, ["64Bit"] = _dir },
                 ["serviceNetworks"] = new JArray(new JObject { ["serviceNetwork"] = "RC", ["apiGate"] = apiGate, ["cliGate"] = cliGate })
             }.ToString());
+            File.WriteAllText(Path.Combine(_dir, "GameConfig.json"), "{ 'serviceNetworks': [ { 'serviceNetwork': 'RC', 'gamePods': [ { 'gamePod': 'LM', 'games': [ { 'gameId': 'lm1', 'gamePod': 'LM' } ] } ] } ] }");
         }
 
         public void Dispose()
@@ -76,6 +78,9 @@ namespace ZalvoMex.Tests.SignIn
                 Assert.False(string.IsNullOrEmpty(gate.Session));
                 Assert.True(start.Container.Resolve<CliGate>().IsAuthenticated);
                 Assert.Equal("user-9", (await start.Container.Resolve<IMainUserInfoService>().GetAllAsync()).Single().UserId);
+                // The game list's start after sign-in: the configs' games and the user's game users.
+                Assert.NotNull(start.Container.Resolve<ZalvoMex.Managers.IPurpleDataManager>().GetGame("lm1"));
+                Assert.Contains(start.Container.Resolve<ZalvoMex.Services.Game.IGameUserContext>().AllGameUsers, x => x.GameId == "lm1" && x.User.Info.UserId == "user-9");
             }
         }
 
@@ -164,9 +169,31 @@ namespace ZalvoMex.Tests.SignIn
                 var gate = start.Container.Resolve<ApiGate>();
                 Assert.Null(gate.UserId);
                 Assert.Null(gate.Session);
-                Assert.True(SpinWait.SpinUntil(() => _sts.Requests.Contains("Auth/LogoutMyClient"), 10000));
+                var cliGate = start.Container.Resolve<CliGate>();
+                Assert.True(SpinWait.SpinUntil(() => !cliGate.IsAuthenticated && cliGate.UserId == null, 10000));
                 var users = start.Container.Resolve<IMainUserInfoService>();
                 Assert.Null(await users.GetSessionSecretAsync((await users.GetAllAsync()).Single()));
+            }
+        }
+
+        [Fact]
+        public async Task Change_of_account_keeps_the_saved_account_and_the_sign_in_shell_then_waits_on_the_page()
+        {
+            using (var start = await StartAsync("--auto-login", "token-1"))
+            {
+                await start.Navigation.WaitForAsync(nameof(MainShellViewModel));
+                await start.Container.Resolve<IChangeAccountHandler>().ChangeAccountAsync();
+
+                Assert.Contains(nameof(SignInShellViewModel), start.Navigation.Windows);
+                Assert.Null(start.Container.Resolve<ApiGate>().Session);
+                var users = start.Container.Resolve<IMainUserInfoService>();
+                Assert.NotNull(await users.GetSessionSecretAsync((await users.GetAllAsync()).Single()));
+
+                // Shown again, the sign-in shell signs no one in by itself (not with the start's token).
+                start.Container.Resolve<SignInShellViewModel>().Activator.Activate();
+                await Task.Delay(1000);
+                Assert.Single(start.Navigation.Windows, nameof(MainShellViewModel));
+                Assert.Single(_sts.Requests, "Auth/LoginFinish");
             }
         }
 
@@ -182,6 +209,7 @@ namespace ZalvoMex.Tests.SignIn
             builder.RegisterType<SignInShellViewModel>();
             builder.RegisterType<MainShellViewModel>();
             builder.RegisterType<Navigation>().As<AppManager>().SingleInstance();
+            builder.WithoutViewServices();
             var container = builder.Build();
             var navigation = (Navigation) container.Resolve<AppManager>();
             var locator = Locator.GetLocator();

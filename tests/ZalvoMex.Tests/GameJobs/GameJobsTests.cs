@@ -1,0 +1,287 @@
+using System;
+using System.CodeDom.Compiler;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Threading;
+using System.Threading.Tasks;
+using Autofac;
+using Formula.Core.Helpers;
+using Formula.Data.Game;
+using Formula.Data.GameServices;
+using Formula.Updaters;
+using Formula.View.Core;
+using Microsoft.CSharp;
+using Microsoft.Win32;
+using Xunit;
+using ZalvoMex.Composition;
+using ZalvoMex.Infrastructure;
+using ZalvoMex.Managers;
+using ZalvoMex.Models;
+using ZalvoMex.Services;
+using ZalvoMex.Services.Dialog;
+using ZalvoMex.Services.Game;
+using ZalvoMex.Services.GameJobs;
+using ZalvoMex.Services.UpdateCenter;
+using ZalvoMex.Tests.States;
+using ZalvoMex.Tests.Support;
+using ZalvoMex.Tests.Updaters;
+using ZalvoMex.ViewModels;
+using Formula.Services.Log.Handlers;
+
+namespace ZalvoMex.Tests.GameJobs
+{
+    /// <summary>
+    /// The game jobs through the program's container (AppStart), on two games of GameConfig.json:
+    /// the update server stand-in, a local download server for the installer, and small programs
+    /// for the installer and the game.
+    /// </summary>
+    public class GameJobsTests : IDisposable
+    {
+        private const string UninstallPath = @"Software\Microsoft\Windows\CurrentVersion\Uninstall\";
+
+        private static readonly Lazy<string> Programs = new Lazy<string>(CompilePrograms);
+
+        private readonly string _dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "jobs-" + Guid.NewGuid().ToString("N"))).FullName;
+        private readonly string _appName = "ZalvoMexJobs-" + Guid.NewGuid().ToString("N");
+        private readonly string _installed = "a" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        private readonly string _other = "b" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        private readonly UpdateServerStandIn _updateServer;
+        private readonly AppStart _start;
+        private readonly IContainer _container;
+
+        public GameJobsTests()
+        {
+            _updateServer = new UpdateServerStandIn(_installed);
+            File.WriteAllText(Path.Combine(_dir, "LauncherAppConfig.json"),
+                "{\"appName\":\"" + _appName + "\",\"appId\":\"app-1\",\"serviceNetworks\":[{\"serviceNetwork\":\"RC\",\"apiGate\":{\"host\":\"http://127.0.0.1\",\"port\":65000}}]}");
+            File.WriteAllText(Path.Combine(_dir, "GameConfig.json"), "{ 'serviceNetworks': [ { 'serviceNetwork': 'RC', 'updateServerAddress': '" + _updateServer.Address + "', 'gamePods': [" +
+                " { 'gamePod': 'LM', 'games': [ { 'gameId': '" + _installed + "', 'gamePod': 'LM', 'gameInstallerType': 'Download' } ] }," +
+                " { 'gamePod': 'TL', 'games': [ { 'gameId': '" + _other + "', 'gamePod': 'TL', 'gameInstallerType': 'Download' } ] } ] } ] }");
+            // The first game is installed: its uninstall entry names its folder.
+            Registry.LocalMachine.CreateSubKey(UninstallPath + _installed).SetValue("InstalledPath", Directory.CreateDirectory(Path.Combine(_dir, _installed)).FullName);
+
+            var options = new AppCommandLineHelper<ExecutingOptions>().GetOptions(new[] { "--service-network", "RC" });
+            _start = new AppStart("1.0.0", _dir);
+            var builder = _start.Load(options, typeof(GameJobsTests).Assembly);
+            builder.RegisterInstance(new EventRecorder());
+            builder.WithoutViewServices();
+            _container = builder.Build();
+        }
+
+        private T Get<T>() => _container.Resolve<T>();
+
+        private IGamePlayManager Manager => Get<IGamePlayManager>();
+
+        private GameServiceStatus? StatusOf(string gameId) => Get<IProgressContextManager>().Get(gameId)?.GameServiceStatus;
+
+        private static void Until(Func<bool> condition) => Assert.True(SpinWait.SpinUntil(condition, 20000));
+
+        /// <summary>
+        /// The file's text; null while the updater still writes it.
+        /// </summary>
+        private static string Read(string file)
+        {
+            try
+            {
+                return File.ReadAllText(file);
+            }
+            catch (IOException)
+            {
+                return null;
+            }
+        }
+
+        [Fact]
+        public async Task The_game_list_holds_both_games_and_finds_the_installed_one()
+        {
+            File.WriteAllText(Path.Combine(_dir, "ImageResourceConfig.json"), "{ 'images': [ { 'gamePod': 'LM', 'source': 'http://127.0.0.1/lm.png' } ] }");
+            await Get<IMyGameService>().InitializeAsync().Within();
+
+            Assert.Equal(new[] { GamePods.LM, GamePods.TL }, Get<IMyGameService>().GetOrderedAllGame().ToArray());
+            // The game list screens' cards: the pod's image and its game.
+            Assert.Equal("http://127.0.0.1/lm.png", Get<IMyGameService>().GetGameCardImageUri(GamePods.LM));
+            Assert.Equal(_other, Get<IMyGameService>().GetPartnersGameInfo(GamePods.TL).GameId);
+            Assert.Equal(new[] { GamePods.LM }, Get<IMyGameService>().AllInstalledGamePods.ToArray());
+            Assert.Equal(_updateServer.Address, Get<IPurpleDataManager>().GetGame(_other).UpdateServerAddress);
+            Assert.False(Get<IGameChecker>().CheckInstallation(_other));
+            // A game id the configs do not give is refused.
+            await Assert.ThrowsAsync<ArgumentException>(() => Manager.RunGameAsync("user1", "unknown"));
+        }
+
+        [Fact]
+        public async Task The_game_runs_its_client_with_the_arguments_built_for_it()
+        {
+            var folder = Path.Combine(_dir, _installed);
+            Directory.CreateDirectory(Path.Combine(folder, "bin64"));
+            File.Copy(Path.Combine(Programs.Value, "Client.exe"), Path.Combine(folder, "bin64", "Client.exe"));
+            await Get<IMyGameService>().InitializeAsync().Within();
+
+            var screen = new GameProgressViewModel(Manager, Get<IGameUninstallController>(), Get<IUpdateCenterTaskHandler>(), Get<IGameUserContext>(),
+                Get<IGameChecker>(), Get<IMyGameService>(), Get<ILogHandler>()) { GameId = _installed };
+            Assert.True(screen.IsInstalled);
+
+            screen.StartHandler.Execute(null);
+
+            var ran = Path.Combine(folder, "bin64", "ran.txt");
+            Until(() => Read(ran)?.Contains("@") == true);
+            Assert.Equal($"/LocalPath:{folder}@{Path.Combine(folder, "bin64")}", File.ReadAllText(ran));
+            Until(() => StatusOf(_installed) == GameServiceStatus.Playing);
+        }
+
+        [Fact]
+        public async Task A_game_installs_from_the_download_server_and_becomes_playable()
+        {
+            using (var downloads = new FileServer(Programs.Value))
+            {
+                _updateServer.Service = $"fullDownloadUrl={downloads.Address}/Setup.exe;{downloads.Address}/Client.exe\nexeFileName=Setup.exe\nexeArgument=/S";
+                await Get<IMyGameService>().InitializeAsync().Within();
+                var folder = Path.Combine(_dir, "games", _other);
+
+                await Manager.StartInstallAsync(_other, UpdateRequestType.Normal, new GameInstallationOptions(folder)).Within();
+
+                Until(() => StatusOf(_other) == GameServiceStatus.Playable);
+                Assert.True(File.Exists(Path.Combine(folder, "bin64", "Client.exe")));
+                Assert.True(Get<IGameChecker>().CheckInstallation(_other));
+                Assert.Contains(GamePods.TL, Get<IMyGameService>().AllInstalledGamePods);
+            }
+        }
+
+        [Fact]
+        public async Task An_installed_game_uninstalls_on_its_screen_and_its_files_are_gone()
+        {
+            var folder = Path.Combine(_dir, _installed);
+            File.WriteAllText(Path.Combine(folder, "data.pak"), "data");
+            await Get<IMyGameService>().InitializeAsync().Within();
+            var screen = new EosGameUninstallViewModel(null, Manager, Get<ILogHandler>());
+            screen.Initialize(Get<IMyGameService>().GetInServiceOrInstalledGameConfigs(GamePods.LM));
+
+            Assert.True(await screen.UninstallAsync().Within());
+
+            Assert.False(Directory.Exists(folder));
+            Assert.Null(Registry.LocalMachine.OpenSubKey(UninstallPath + _installed));
+            Assert.False(Get<IGameChecker>().CheckInstallation(_installed));
+            Assert.Empty(Get<IMyGameService>().AllInstalledGamePods);
+        }
+
+        [Fact]
+        public async Task A_damaged_file_is_fetched_again_by_a_forced_update_and_by_a_file_check()
+        {
+            _updateServer.Files["a.txt"] = "hello";
+            var file = Path.Combine(_dir, _installed, "a.txt");
+            await Get<IMyGameService>().InitializeAsync().Within();
+            await Manager.StartUpdateAsync(null, _installed, UpdateRequestType.Normal).Within();
+            Until(() => File.Exists(file) && StatusOf(_installed) == GameServiceStatus.Playable && !Get<IGameJobPipeline>().Contains(_installed));
+
+            // The update centre's retry: a forced update fetches every file, though the version is the latest.
+            File.WriteAllText(file, "broken");
+            await Get<IUpdateCenterTaskHandler>().ForceUpdateAsync(_installed).Within();
+            Until(() => Read(file) == "hello" && !Get<IGameJobPipeline>().Contains(_installed));
+
+            File.WriteAllText(file, "broken");
+            await Get<IUpdateCenterTaskHandler>().ForceCheckFilesAsync(_installed).Within();
+            Until(() => Read(file) == "hello" && StatusOf(_installed) == GameServiceStatus.Playable && !Get<IGameJobPipeline>().Contains(_installed));
+        }
+
+        [Fact]
+        public async Task An_update_pauses_resumes_and_cancels()
+        {
+            _updateServer.Files["a.txt"] = "hello";
+            _updateServer.Files["b.txt"] = "world";
+            _updateServer.HeldFile = "b.txt";
+            _updateServer.Held.Reset();
+            var folder = Path.Combine(_dir, _installed);
+            await Get<IMyGameService>().InitializeAsync().Within();
+
+            await Manager.StartUpdateAsync(null, _installed, UpdateRequestType.Normal).Within();
+            Until(() => File.Exists(Path.Combine(folder, "a.txt")));
+            var pausing = Get<IUpdateCenterTaskHandler>().PauseAsync(_installed);
+            Thread.Sleep(300);
+            _updateServer.Held.Set();
+            await pausing.Within();
+            Thread.Sleep(500);
+            Assert.True(Get<IGameJobPipeline>().Contains(_installed));
+            Assert.Equal(0, Get<IUpdateSystem>().GetLocalVersion(Get<IPurpleDataManager>().GetGame(_installed)));
+
+            await Get<IUpdateCenterTaskHandler>().ResumeAsync(_installed).Within();
+            Until(() => StatusOf(_installed) == GameServiceStatus.Playable && !Get<IGameJobPipeline>().Contains(_installed));
+            Assert.Equal("world", File.ReadAllText(Path.Combine(folder, "b.txt")));
+
+            // A newer version whose new file is held back: the update is cancelled before it ends.
+            _updateServer.Version = 2;
+            _updateServer.Files["c.txt"] = "more";
+            _updateServer.HeldFile = "c.txt";
+            _updateServer.Held.Reset();
+            await Manager.StartUpdateAsync(null, _installed, UpdateRequestType.Normal).Within();
+            var cancelling = Get<IUpdateCenterTaskHandler>().CancelAsync(_installed);
+            Thread.Sleep(300);
+            _updateServer.Held.Set();
+            await cancelling.Within();
+            Until(() => !Get<IGameJobPipeline>().Contains(_installed));
+            Assert.Equal(1, Get<IUpdateSystem>().GetLocalVersion(Get<IPurpleDataManager>().GetGame(_installed)));
+        }
+
+        /// <summary>
+        /// Compiles the stand-in programs: an installer that copies the client beside it into the
+        /// folder its /D= argument names, and a game client that writes its arguments and folder.
+        /// </summary>
+        private static string CompilePrograms()
+        {
+            var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "jobs-programs-" + Guid.NewGuid().ToString("N"))).FullName;
+            void Compile(string name, string main)
+            {
+                var result = new CSharpCodeProvider().CompileAssemblyFromSource(
+                    new CompilerParameters(new[] { "System.Core.dll" }) { GenerateExecutable = true, OutputAssembly = Path.Combine(dir, name) },
+                    "using System; using System.IO; using System.Linq; class P { static void Main(string[] a) { " + main + " } }");
+                Assert.Empty(result.Errors);
+            }
+
+            Compile("Client.exe", "File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, \"ran.txt\"), string.Join(\" \", a) + \"@\" + Environment.CurrentDirectory);");
+            Compile("Setup.exe", "var target = a.First(x => x.StartsWith(\"/D=\")).Substring(3); Directory.CreateDirectory(Path.Combine(target, \"bin64\"));" +
+                " File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, \"Client.exe\"), Path.Combine(target, \"bin64\", \"Client.exe\"));");
+            return dir;
+        }
+
+        public void Dispose()
+        {
+            _container.Dispose();
+            _start.Dispose();
+            _updateServer.Dispose();
+            Registry.LocalMachine.DeleteSubKeyTree(UninstallPath + _installed, false);
+            Registry.LocalMachine.DeleteSubKeyTree(UninstallPath + _other, false);
+            Directory.Delete(_dir, true);
+            Directory.Delete(DirectoryHelper.GetLocalAppDataPath(_appName), true);
+            Directory.Delete(DirectoryHelper.GetAppDataPath(_appName), true);
+        }
+
+        /// <summary>
+        /// A download server on 127.0.0.1 serving the files of a folder as they are.
+        /// </summary>
+        private sealed class FileServer : IDisposable
+        {
+            private readonly HttpListener _listener = new HttpListener();
+
+            public FileServer(string folder)
+            {
+                Address = $"http://127.0.0.1:{LocalHttpServer.FreePort()}";
+                _listener.Prefixes.Add(Address + "/");
+                _listener.Start();
+                Task.Run(async () =>
+                {
+                    while (_listener.IsListening)
+                    {
+                        var context = await _listener.GetContextAsync().ConfigureAwait(false);
+                        var bytes = File.ReadAllBytes(Path.Combine(folder, context.Request.Url.AbsolutePath.TrimStart('/')));
+                        context.Response.ContentLength64 = bytes.Length;
+                        context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                        context.Response.Close();
+                    }
+                });
+            }
+
+            public string Address { get; }
+
+            public void Dispose() => _listener.Close();
+        }
+    }
+}
