@@ -229,6 +229,7 @@ namespace ZalvoMex.Services.Game
             var handler = new GameExecuteJobHandler(gameId, userId, _gameStatusManager.SetChangedStateAsync, _gameStatusManager.SetProgressAsync,
                 result => _gameStatusManager.SetUpdateCompletedStateAsync(result), _gameStatusManager.SetErrorStateAsync);
             await _gamePlayController.RunAsync(gameUser, game, gameExeFileInfo, handler, null).ConfigureAwait(false);
+            _appSettingProcessor.ProcessStartGameAppBehavior();
         }
 
         public Task CancelAllAsync() => throw new NotSupportedException();
