@@ -39,5 +39,30 @@ namespace ZalvoMex.ViewModels
         private ICommand _closeCommand;
         private ICommand _readAllCommand;
         private ICommand _openNotificationCommand;
+
+        /// <summary>
+        /// Takes what the implemented command uses; the other members above come in with the
+        /// commands that need them.
+        /// </summary>
+        public PurpleOnViewModel(ILogHandler logHandler, IPurpleOnService purpleOnService)
+        {
+            _logHandler = logHandler;
+            _purpleOnService = purpleOnService;
+            _confirmCommand = ReactiveCommand.Create(Confirm);
+        }
+
+        /// <summary>
+        /// Starts remote play: the proxy first, then (once it is connected) its agent.
+        /// </summary>
+        public ICommand ConfirmCommand => _confirmCommand;
+
+        private void Confirm()
+        {
+            _logHandler.WriteLog($"[PurpleOnViewModel] confirm, proxy connected: {_purpleOnService.IsConnected}");
+            if (_purpleOnService.IsConnected)
+                _purpleOnService.AgentStart();
+            else
+                _purpleOnService.ProxyStart();
+        }
     }
 }

@@ -58,9 +58,16 @@ namespace ZalvoMex.Tests.Services25
                         device.Connect();
                         c.Resolve<ZalvoMex.Services.IAppLanguageController>().ChangeLanguage(Formula.Domain.AppLanguage.en_US);
                         Assert.True(WaitAsync(() => !toDevice.IsEmpty).Result);
+                        Assert.True(WaitAsync(() => toDevice.Count == 1).Result);
                         var sent = JObject.Parse(toDevice.Single());
                         Assert.Equal(1101, (int)sent["id"]);
                         Assert.Contains("en-US", sent["data"].ToString());
+
+                        // The remote-play screen's confirm starts the agent once the proxy is connected.
+                        new ZalvoMex.ViewModels.PurpleOnViewModel(c.Resolve<Formula.Services.Log.Handlers.ILogHandler>(), c.Resolve<IPurpleOnService>())
+                            .ConfirmCommand.Execute(null);
+                        Assert.True(WaitAsync(() => toDevice.Count == 2).Result);
+                        Assert.Equal(301, (int)JObject.Parse(toDevice.Last())["id"]);
                     }
 
                     Assert.True(modules.ExitAsync("purpleon").Wait(5000));
