@@ -195,6 +195,11 @@ namespace ZalvoMex.Composition
             builder.RegisterType<PurpleBoxReceiver>().As<IPurpleBoxReceiver>().SingleInstance();
             builder.RegisterType<PurpleBoxSender>().As<IPurpleBoxSender>().SingleInstance();
             builder.RegisterType<PurpleTalkSender>().As<IPurpleTalkSender>().SingleInstance();
+            // The talk tool's calls (issue 25): its token, the talk menu's badge, the benchmark
+            // dialog's state and the pages it opens.
+            builder.RegisterType<PurpleTalkReceiver>().As<IPurpleTalkReceiver>().SingleInstance();
+            builder.RegisterType<MenuBadgeService>().As<IMenuBadgeService>().SingleInstance();
+            builder.RegisterType<BenchmarkService>().As<IBenchmarkService>().SingleInstance();
             builder.RegisterType<PurpleDataManager>().As<IPurpleDataManager>().SingleInstance();
             builder.RegisterType<SignInProvider>().As<ISignInProvider>().SingleInstance();
             // Sign-in: the main sign-in service on the container's gates, its workflows, and the

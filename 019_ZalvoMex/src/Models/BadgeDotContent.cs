@@ -44,6 +44,20 @@ namespace ZalvoMex.Models
         /// </summary>
         private bool _hasKeepNotification;
 
+        public BadgeDotContent(PurpleMenuItem menuItem)
+        {
+            _menuItem = menuItem;
+        }
+
+        /// <summary>
+        /// A one-time notification dot (e.g. the talk tool's new messages).
+        /// </summary>
+        public bool HasNotification
+        {
+            get => _hasNotification;
+            set => this.RaiseAndSetIfChanged(ref _hasNotification, value);
+        }
+
         /// <summary>
         /// No subscription is held by this class's own fields, so there is nothing to release yet.
         /// </summary>

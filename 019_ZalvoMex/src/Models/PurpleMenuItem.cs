@@ -100,6 +100,11 @@ namespace ZalvoMex.Models
         /// </summary>
         private IEnumerable<string> curBadgeDotRecords;
 
+        /// <summary>
+        /// The item's badge dot, made on first use.
+        /// </summary>
+        public BadgeDotContent BadgeContent => _badgeContent ?? (_badgeContent = new BadgeDotContent(this));
+
         public string Id
         {
             get => this._id;

@@ -16,6 +16,8 @@ using ZalvoMex.Services;
 using ZalvoMex.Services.Agent;
 using ZalvoMex.Services.Modules;
 using ZalvoMex.Services.SignIn;
+using ZalvoMex.Services.WebService;
+using ZalvoMex.Tests.UpdateCenter;
 
 namespace ZalvoMex.Tests.Services25
 {
@@ -65,6 +67,47 @@ namespace ZalvoMex.Tests.Services25
                         }
                     });
                 }
+            }
+
+            Directory.Delete(agentRoot, true);
+        }
+
+        [Fact]
+        public void The_talk_tools_calls_reach_the_talk_tool_and_the_pages()
+        {
+            var agentRoot = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "agent25-" + Guid.NewGuid().ToString("N"))).FullName;
+            var pages = new CallRecorder<IWebContentsController>();
+            using (var sts = new StsServer("token-1", "user-9"))
+            using (var program = new ProgramStart(sts.Port, config: new JObject { ["lanleDorInfo"] = new JObject { ["32Bit"] = agentRoot, ["64Bit"] = agentRoot } }))
+            using (var agent = new AgentHost(agentRoot))
+            {
+                agent.Start();
+                program.Run(c =>
+                {
+                    Assert.True(c.Resolve<ISignInProvider>().SignInToCliGateAsync("token-1").Result.IsSuccess);
+                    var mainUser = new MainUser(c.Resolve<IMainUserInfoService>(), c.Resolve<INcClientFactory>().CreateNcClient(c.Resolve<ApiGate>(), c.Resolve<CliGate>()),
+                        JsonConvert.DeserializeObject<UserInfo>("{\"_userId\":\"user-9\"}"));
+                    UserContext.LoadAsync(mainUser).Wait();
+                    try
+                    {
+                        c.Resolve<ILanleDorAgentService>().StartAgentAsync(mainUser, new Dictionary<string, List<string>>()).Wait();
+                        var talk = c.Resolve<IEnumerable<IPurpleBoxHandler>>().OfType<PurpleTalkHandler>().Single();
+
+                        // The talk tool asks for a token: the talk tool gets one the STS issued for the user's session.
+                        talk.ExecuteFunction(new Formula.Agents.Models.PurpleBoxCommonResponseMessage { Command = Formula.Agents.Models.PurpleBoxCommands.GetToken });
+                        Assert.True(SpinWait.SpinUntil(() => agent.Received.Any(r => r.Command == "Common"), 10000));
+                        var request = agent.Received.Last(r => r.Command == "Common").Data;
+                        Assert.Equal(Formula.Agents.Models.PurpleBoxCode.Talk, (string)request["Code"]);
+                        Assert.False(string.IsNullOrEmpty((string)JObject.Parse((string)request["Message"])["token"]));
+
+                        talk.ExecuteFunction(new Formula.Agents.Models.PurpleBoxCommonResponseMessage { Command = "goTo", Arguments = "http://127.0.0.1/event" });
+                        Assert.Contains("Navigate Home,http://127.0.0.1/event,True", pages.Calls);
+                    }
+                    finally
+                    {
+                        UserContext.LoadAsync(null).Wait();
+                    }
+                }, builder => builder.RegisterInstance(pages.Instance).As<IWebContentsController>());
             }
 
             Directory.Delete(agentRoot, true);

@@ -33,7 +33,6 @@ namespace ZalvoMex.Tests.Start
         /// </summary>
         private static readonly string[] KnownGaps =
         {
-            "PurpleTalkHandler",          // IPurpleTalkReceiver: Agent/PurpleTalkReceiver is out
             "GameRequestService",         // IIdentificationService (out) is handed null: it is never called
         };
 

@@ -94,8 +94,15 @@ namespace ZalvoMex.Services.Agent
             _purpleBoxSender.SendToken(await GetTokenAsync().ConfigureAwait(false));
         }
 
-        // The talk commands and the benchmark are on no job's chain: unsupported.
-        public Task SendPurpleTalkTokenAsync() => throw new NotSupportedException();
+        /// <summary>
+        /// Hands the talk tool the signed-in user's token, as the box's.
+        /// </summary>
+        public async Task SendPurpleTalkTokenAsync()
+        {
+            _purpleTalkSender.SendToken(await GetTokenAsync().ConfigureAwait(false));
+        }
+
+        // The other talk commands and the benchmark are on no job's chain: unsupported.
 
         public Task SendPurpleTalkSettingCommandAsync(PurpleTalkSettingCommand purpleTalkSettingCommand) => throw new NotSupportedException();
 
