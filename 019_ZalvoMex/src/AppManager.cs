@@ -38,6 +38,10 @@ namespace ZalvoMex
         private IModuleService _moduleService;
         private ILanleDorAgentService _lanleDorAgentService;
         private EventHandler _eventHandler;
+        /// <summary>
+        /// The update services started after the sign-in, stopped at sign-out.
+        /// </summary>
+        private UpdateServiceStarter _updateServiceStarter;
 
         public AppManager(
             ILauncherActivatorFactory launcherActivatorFactory,
@@ -64,9 +68,22 @@ namespace ZalvoMex
             _lanleDorAgentService = Locator.Current.GetService<ILanleDorAgentService>();
             _logHandler.WriteLog($"[AppManager] signed in: {mainUser.Info.UserId}");
 
-            // The starts that follow a sign-in go here, in this order (game list, self-update,
-            // modules, notifications, front views after the main shell opens).
+            // The starts that follow a sign-in go here, in this one place: the user's game list
+            // (MyGameService), the launcher's self-update (UpdateServiceStarter), the modules
+            // (_moduleService) and notifications; the front views go after the main shell opens.
+            await UserContext.LoadAsync(mainUser).ConfigureAwait(false);
+            var myGameService = Locator.Current.GetService<Services.Game.IMyGameService>();
+            await myGameService.InitializeAsync().ConfigureAwait(false);
+            await Locator.Current.GetService<Services.Game.IGameUserContext>().PopulateAsync(mainUser).ConfigureAwait(false);
+            // Started with --uninstall: the game of --game-id is removed.
+            var options = Locator.Current.GetService<Infrastructure.ExecutingOptions>();
+            var uninstallConfig = options.IsUninstall ? await myGameService.GetLatestGameConfigAsync(options.GamePod).ConfigureAwait(false) : null;
+            if (uninstallConfig != null)
+            {
+                await Locator.Current.GetService<Services.Game.IGamePlayManager>().UninstallGameAsync(uninstallConfig.GameId).ConfigureAwait(false);
+            }
             await _lanleDorAgentService.StartAgentAsync(mainUser, new Dictionary<string, List<string>>()).ConfigureAwait(false);
+            StartUpdateServices();
 
             await OpenShellAsync<MainShellViewModel>().ConfigureAwait(false);
 
@@ -84,6 +101,24 @@ namespace ZalvoMex
         }
 
         /// <summary>
+        /// Notifications (with the tray icon), then the launcher's own update and the modules, which
+        /// run beside the main shell; a start that fails is logged.
+        /// </summary>
+        private void StartUpdateServices()
+        {
+            try
+            {
+                _ = _lazyNotificationService.Value;
+                _updateServiceStarter = Locator.Current.GetService<UpdateServiceStarter>();
+                _updateServiceStarter?.StartAsync();
+            }
+            catch (Exception e)
+            {
+                _logHandler.WriteException(e, "[AppManager] the update services did not start");
+            }
+        }
+
+        /// <summary>
         /// True once the user signed out: the sign-in shell then signs in no one by itself.
         /// </summary>
         public bool HasSignedOut { get; private set; }
@@ -98,6 +133,12 @@ namespace ZalvoMex
             HasSignedOut = true;
             await Locator.Current.GetService<MainSignInService>().SignOutAsync(keepSession).ConfigureAwait(false);
             _moduleService?.Clear();
+            if (_updateServiceStarter != null)
+            {
+                await _updateServiceStarter.StopAsync().ConfigureAwait(false);
+            }
+
+            await UserContext.LoadAsync(null).ConfigureAwait(false);
             if (_lanleDorAgentService != null)
             {
                 await _lanleDorAgentService.StopAgentAsync().ConfigureAwait(false);

@@ -55,5 +55,39 @@ namespace ZalvoMex.Services
         /// Raised after the main user changes.
         /// </summary>
         public static event EventHandler<MainUserUpdatedEventArgs> MainUserUpdated;
+
+        /// <summary>
+        /// The signed-in main user, or null before sign-in.
+        /// </summary>
+        public static MainUser MainUser => _mainUser;
+
+        /// <summary>
+        /// The services loading a user works with, set once the container is built.
+        /// </summary>
+        public static void Initialize(IUserSettingContext userSettingContext, ILogHandler logHandler)
+        {
+            _userSettingContext = userSettingContext;
+            _logHandler = logHandler;
+            IsInitialized = true;
+        }
+
+        /// <summary>
+        /// Takes the user just signed in (null after sign-out) and loads that user's settings.
+        /// </summary>
+        public static async System.Threading.Tasks.Task LoadAsync(MainUser mainUser)
+        {
+            using (await _asyncLock.LockAsync().ConfigureAwait(false))
+            {
+                _mainUser = mainUser;
+                if (mainUser?.Info != null)
+                    _userSettingContext?.LoadSetting(mainUser.Info.UserId);
+                else
+                    _userSettingContext?.Clear();
+                IsLoaded = mainUser != null;
+                _logHandler?.WriteLog($"[UserContext] main user loaded: {IsLoaded}");
+            }
+
+            MainUserUpdated?.Invoke(null, new MainUserUpdatedEventArgs());
+        }
     }
 }

@@ -2,14 +2,25 @@ using System;
 using System.Collections.Generic;
 using System.Reactive.Disposables;
 using System.Threading.Tasks;
+using System.Windows;
 using System.Windows.Input;
 using Autofac.Features.Indexed;
-using Formula.Core.Extensions;
 using Formula.Domain;
 using Formula.Services.Log.Handlers;
+using Formula.Services.ThirdPartySignIn;
+using ZalvoMex.Cef;
+using ZalvoMex.Core.Enums;
+using ZalvoMex.Handlers;
 using ZalvoMex.Infrastructure;
+using ZalvoMex.Managers;
+using ZalvoMex.PolicyValidator;
+using ZalvoMex.Services;
 using ZalvoMex.Services.SignIn;
+using ZalvoMex.Services.WebService;
+using ZalvoMex.ViewModels.Bases;
+using ZalvoMex.Views;
 using ReactiveUI;
+using Splat;
 
 namespace ZalvoMex.ViewModels
 {
@@ -47,18 +58,27 @@ namespace ZalvoMex.ViewModels
 
         /// <summary>
         /// The automatic steps first (at the program's start only), then the login web page; a
-        /// sign-in that succeeds starts the main shell, one that fails shows its error here.
+        /// sign-in that succeeds starts the main shell, one that fails shows its error here and the
+        /// page stays to sign in with.
         /// </summary>
         public async Task SignInAsync()
         {
             foreach (var stepType in GetAutoSignInSteps())
             {
                 var stepResult = await _signInSteps[stepType].ExecuteAsync().ConfigureAwait(false);
-                if (!stepResult.IsCanceled)
+                if (stepResult.IsCanceled)
                 {
-                    await OnSignInResultAsync(stepResult).ConfigureAwait(false);
+                    continue;
+                }
+
+                await OnSignInResultAsync(stepResult).ConfigureAwait(false);
+                if (stepResult.IsSuccess)
+                {
                     return;
                 }
+
+                // A step that failed leaves its error showing over the login web page.
+                break;
             }
 
             // The login web page (the CefSharp stand-in shows nothing), until it signs someone in or

@@ -13,6 +13,7 @@ using Newtonsoft.Json.Linq;
 using Splat;
 using Xunit;
 using ZalvoMex.Composition;
+using ZalvoMex.Handlers;
 using ZalvoMex.Infrastructure;
 using ZalvoMex.Services;
 using ZalvoMex.Services.SignIn;
@@ -54,6 +55,7 @@ namespace ZalvoMex.Tests.SignIn
                 ["lanleDorInfo"] = new JObject { ["32Bit"] = _dir, ["64Bit"] = _dir },
                 ["serviceNetworks"] = new JArray(new JObject { ["serviceNetwork"] = "RC", ["apiGate"] = apiGate, ["cliGate"] = cliGate })
             }.ToString());
+            File.WriteAllText(Path.Combine(_dir, "GameConfig.json"), "{ 'serviceNetworks': [ { 'serviceNetwork': 'RC', 'gamePods': [ { 'gamePod': 'LM', 'games': [ { 'gameId': 'lm1', 'gamePod': 'LM' } ] } ] } ] }");
         }
 
         public void Dispose()
@@ -68,7 +70,7 @@ namespace ZalvoMex.Tests.SignIn
         [Fact]
         public async Task Auto_login_opens_the_main_shell_with_the_session_on_the_api_gate()
         {
-            using (var start = await StartAsync("--auto-login", "token-1"))
+            using (var start = Start("--auto-login", "token-1"))
             {
                 await start.Navigation.WaitForAsync(nameof(MainShellViewModel));
                 var gate = start.Container.Resolve<ApiGate>();
@@ -76,25 +78,32 @@ namespace ZalvoMex.Tests.SignIn
                 Assert.False(string.IsNullOrEmpty(gate.Session));
                 Assert.True(start.Container.Resolve<CliGate>().IsAuthenticated);
                 Assert.Equal("user-9", (await start.Container.Resolve<IMainUserInfoService>().GetAllAsync()).Single().UserId);
+                // The game list's start after sign-in: the configs' games and the user's game users.
+                Assert.NotNull(start.Container.Resolve<ZalvoMex.Managers.IPurpleDataManager>().GetGame("lm1"));
+                Assert.Contains(start.Container.Resolve<ZalvoMex.Services.Game.IGameUserContext>().AllGameUsers, x => x.GameId == "lm1" && x.User.Info.UserId == "user-9");
             }
         }
 
         [Fact]
         public async Task A_wrong_token_shows_its_error_and_stays_on_the_sign_in_shell()
         {
-            using (var start = await StartAsync("--auto-login", "stale-token"))
+            using (var start = Start("--auto-login", "stale-token"))
             {
                 Assert.True(SpinWait.SpinUntil(() => start.Shell.IsShownErrorMessage, 30000));
                 Assert.Equal("InvalidToken", start.Shell.ErrorMessage);
                 Assert.DoesNotContain(nameof(MainShellViewModel), start.Navigation.Windows);
                 Assert.Null(start.Container.Resolve<ApiGate>().Session);
+
+                // The login web page stays to sign in with.
+                var page = start.Container.Resolve<SignInWebViewController>();
+                Assert.True(SpinWait.SpinUntil(() => Complete(page, new LoginWebSignInResult("token-1")) && start.Navigation.Windows.Contains(nameof(MainShellViewModel)), 30000));
             }
         }
 
         [Fact]
         public async Task The_login_web_page_shows_its_error_then_signs_in_with_its_token()
         {
-            using (var start = await StartAsync())
+            using (var start = Start())
             {
                 // Nothing saved: the shell waits on the login web page, whose results come back here.
                 var page = start.Container.Resolve<SignInWebViewController>();
@@ -118,13 +127,13 @@ namespace ZalvoMex.Tests.SignIn
         public async Task The_next_start_signs_in_from_the_saved_session()
         {
             string firstSession;
-            using (var first = await StartAsync("--auto-login", "token-1"))
+            using (var first = Start("--auto-login", "token-1"))
             {
                 await first.Navigation.WaitForAsync(nameof(MainShellViewModel));
                 firstSession = first.Container.Resolve<ApiGate>().Session;
             }
 
-            using (var next = await StartAsync())
+            using (var next = Start())
             {
                 await next.Navigation.WaitForAsync(nameof(MainShellViewModel));
                 Assert.Contains(_apiGateBodies, b => b.Contains(firstSession));
@@ -135,7 +144,7 @@ namespace ZalvoMex.Tests.SignIn
         [Fact]
         public async Task With_no_session_saved_the_token_kept_over_a_restart_signs_in_once()
         {
-            using (var first = await StartAsync("--auto-login", "token-1"))
+            using (var first = Start("--auto-login", "token-1"))
             {
                 await first.Navigation.WaitForAsync(nameof(MainShellViewModel));
                 Assert.True(await first.Container.Resolve<IRestartSignInInfoService>().SaveAsync());
@@ -143,7 +152,7 @@ namespace ZalvoMex.Tests.SignIn
                 await users.DeleteSessionSecretAsync((await users.GetAllAsync()).Single());
             }
 
-            using (var next = await StartAsync())
+            using (var next = Start())
             {
                 await next.Navigation.WaitForAsync(nameof(MainShellViewModel));
                 Assert.Equal(2, _sts.Requests.Count(r => r == "Auth/LoginFinish"));
@@ -155,7 +164,7 @@ namespace ZalvoMex.Tests.SignIn
         [Fact]
         public async Task Log_out_clears_the_gates_and_returns_to_the_sign_in_shell()
         {
-            using (var start = await StartAsync("--auto-login", "token-1"))
+            using (var start = Start("--auto-login", "token-1"))
             {
                 await start.Navigation.WaitForAsync(nameof(MainShellViewModel));
                 start.Container.Resolve<MainShellViewModel>().LogoutCommand.Execute(null);
@@ -164,16 +173,38 @@ namespace ZalvoMex.Tests.SignIn
                 var gate = start.Container.Resolve<ApiGate>();
                 Assert.Null(gate.UserId);
                 Assert.Null(gate.Session);
-                Assert.True(SpinWait.SpinUntil(() => _sts.Requests.Contains("Auth/LogoutMyClient"), 10000));
+                var cliGate = start.Container.Resolve<CliGate>();
+                Assert.True(SpinWait.SpinUntil(() => !cliGate.IsAuthenticated && cliGate.UserId == null, 10000));
                 var users = start.Container.Resolve<IMainUserInfoService>();
                 Assert.Null(await users.GetSessionSecretAsync((await users.GetAllAsync()).Single()));
+            }
+        }
+
+        [Fact]
+        public async Task Change_of_account_keeps_the_saved_account_and_the_sign_in_shell_then_waits_on_the_page()
+        {
+            using (var start = Start("--auto-login", "token-1"))
+            {
+                await start.Navigation.WaitForAsync(nameof(MainShellViewModel));
+                await start.Container.Resolve<IChangeAccountHandler>().ChangeAccountAsync();
+
+                Assert.Contains(nameof(SignInShellViewModel), start.Navigation.Windows);
+                Assert.Null(start.Container.Resolve<ApiGate>().Session);
+                var users = start.Container.Resolve<IMainUserInfoService>();
+                Assert.NotNull(await users.GetSessionSecretAsync((await users.GetAllAsync()).Single()));
+
+                // Shown again, the sign-in shell signs no one in by itself (not with the start's token).
+                start.Container.Resolve<SignInShellViewModel>().Activator.Activate();
+                await Task.Delay(1000);
+                Assert.Single(start.Navigation.Windows, nameof(MainShellViewModel));
+                Assert.Single(_sts.Requests, "Auth/LoginFinish");
             }
         }
 
         /// <summary>
         /// The program's start with these arguments, up to the sign-in shell being shown.
         /// </summary>
-        private Task<Started> StartAsync(params string[] args)
+        private Started Start(params string[] args)
         {
             var options = new AppCommandLineHelper<ExecutingOptions>().GetOptions(new[] { "--service-network", "RC" }.Concat(args).ToArray());
             var appStart = new AppStart("1.0.0", _dir);
@@ -182,13 +213,14 @@ namespace ZalvoMex.Tests.SignIn
             builder.RegisterType<SignInShellViewModel>();
             builder.RegisterType<MainShellViewModel>();
             builder.RegisterType<Navigation>().As<AppManager>().SingleInstance();
+            builder.WithoutViewServices();
             var container = builder.Build();
             var navigation = (Navigation) container.Resolve<AppManager>();
             var locator = Locator.GetLocator();
             Locator.SetLocator(new AutofacDependencyResolver(container));
             var shell = container.Resolve<SignInShellViewModel>();
             shell.Activator.Activate();
-            return Task.FromResult(new Started(appStart, container, navigation, shell, () => Locator.SetLocator(locator)));
+            return new Started(appStart, container, navigation, shell, () => Locator.SetLocator(locator));
         }
 
         private sealed class Started : IDisposable
