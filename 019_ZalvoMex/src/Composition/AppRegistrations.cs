@@ -265,6 +265,8 @@ namespace ZalvoMex.Composition
             builder.RegisterType<TermsFileManager>().As<ITermsFileManager>().SingleInstance();
             // The controller settings' game pads (002).
             builder.RegisterType<GamePadService>().As<IGamePadService>().SingleInstance();
+            // Each game's setting, for the game settings page.
+            builder.RegisterType<GameSettingHandler>().SingleInstance();
             builder.RegisterType<PromotionService>().As<IPromotionService>().SingleInstance();
             // One update status context per game, made on first ask, with the progress context its jobs show.
             builder.Register(c => new ProgressContextManager(gameId => new UpdateStatusContext { GameId = gameId, ProgressContext = new ProgressContext() }))

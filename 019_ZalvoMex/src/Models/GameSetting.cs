@@ -29,5 +29,29 @@ namespace ZalvoMex.Models
         /// Tells whether this setting has been filled in yet.
         /// </summary>
         private bool _isInitialized;
+
+        public string GameId
+        {
+            get => _gameId;
+            set => this.RaiseAndSetIfChanged(ref _gameId, value);
+        }
+
+        public bool IsAutoUpdate
+        {
+            get => _isAutoUpdate;
+            set => this.RaiseAndSetIfChanged(ref _isAutoUpdate, value);
+        }
+
+        public bool IsCloudSaveOn
+        {
+            get => _isCloudSaveOn;
+            set => this.RaiseAndSetIfChanged(ref _isCloudSaveOn, value);
+        }
+
+        public bool IsNewsAlarm
+        {
+            get => _isNewsAlarm;
+            set => this.RaiseAndSetIfChanged(ref _isNewsAlarm, value);
+        }
     }
 }

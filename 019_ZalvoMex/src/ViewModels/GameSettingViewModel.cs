@@ -91,5 +91,51 @@ namespace ZalvoMex.ViewModels
         private readonly ICommand _addShortcutCommand;
         private readonly ICommand _resetSettingCommand;
         private readonly ICommand _openAlarmSettingCommand;
+
+        public GameSettingViewModel(IGameChecker gameChecker, IGameContentsController gameContentsController, IGamePlayManager gamePlayManager,
+            IProgressContextManager progressContextManager, SelfUpdateContext selfUpdateContext, IPurpleDataManager purpleDataManager,
+            IBenchmarkService benchmarkService, IGameSettingStorageService gameSettingStorageService, GameSettingHandler gameSettingHandler)
+        {
+            _gameChecker = gameChecker;
+            _gameContentsController = gameContentsController;
+            _gamePlayManager = gamePlayManager;
+            _progressContextManager = progressContextManager;
+            _selfUpdateContext = selfUpdateContext;
+            _purpleDataManager = purpleDataManager;
+            _benchmarkService = benchmarkService;
+            _gameSettingStorageService = gameSettingStorageService;
+            _gameSettingHandler = gameSettingHandler;
+            _saveCommand = ReactiveCommand.Create(() => _gameSettingHandler.SaveGameSetting(_setting));
+            // Cloud save is the game's switch: on, its saves follow the user to the cloud.
+            _cloudSaveCommand = ReactiveCommand.Create(() => _setting.IsCloudSaveOn = !_setting.IsCloudSaveOn);
+            // Back to a new setting's values.
+            _resetSettingCommand = ReactiveCommand.Create(() =>
+            {
+                _setting.IsAutoUpdate = false;
+                _setting.IsCloudSaveOn = false;
+                _setting.IsNewsAlarm = false;
+            });
+        }
+
+        public ICommand SaveCommand => _saveCommand;
+
+        public ICommand CloudSaveCommand => _cloudSaveCommand;
+
+        public ICommand ResetSettingCommand => _resetSettingCommand;
+
+        public GameSetting Setting
+        {
+            get => _setting;
+            private set => this.RaiseAndSetIfChanged(ref _setting, value);
+        }
+
+        /// <summary>
+        /// The page shows the game's setting.
+        /// </summary>
+        public void Initialize(string gameId)
+        {
+            _gameId = gameId;
+            Setting = _gameSettingHandler.GetGameSetting(gameId);
+        }
     }
 }
