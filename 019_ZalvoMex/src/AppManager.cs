@@ -94,6 +94,7 @@ namespace ZalvoMex
             // The front views (tutorial, beta guide, front banner) show over the main shell, one
             // after another, each while it needs showing.
             var frontViewController = Locator.Current.GetService<IFrontViewController>();
+            frontViewController.UnRegisterAll();
             frontViewController.Register(Locator.Current.GetService<TutorialViewModel>(), Locator.Current.GetService<BetaGuideViewModel>(),
                 Locator.Current.GetService<FrontBannerViewModel>());
             _ = frontViewController.ShowFrontViewsAsync()
