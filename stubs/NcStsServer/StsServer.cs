@@ -4,7 +4,8 @@
 // user), Auth/LogoutMyClient, Push/RequestDeviceToken and Push/RefreshDeviceTokens (device tokens
 // kept per user and app under an update key), IpAuthz/SendIpAuthCode and IpAuthz/AddIp (for a
 // signed-in user), RC4-encrypts the session after the key exchange, and can push a
-// Presence/UserLogout (kick) notification.
+// Presence/UserLogout (kick) notification. Each client connection has its own session, so several
+// gates (a main and a sub user's) sign in side by side.
 using System;
 using System.Collections.Concurrent;
 using System.Linq;
@@ -33,6 +34,8 @@ namespace NcStsServer
         private byte[] _serverRand;
         private byte[] _clientRand;
         private readonly object _sendLock = new object();
+        private readonly ConcurrentQueue<StsServer> _connections = new ConcurrentQueue<StsServer>();
+        private StsServer _current;
 
         public StsServer(string validToken, string userId)
         {
@@ -41,6 +44,17 @@ namespace NcStsServer
             _listener.Start();
             Port = ((IPEndPoint)_listener.LocalEndpoint).Port;
             Task.Run(AcceptLoopAsync);
+        }
+
+        // One client's connection (each gate signs in on its own): the server's users and keys,
+        // its own session.
+        private StsServer(StsServer server, NetworkStream stream)
+        {
+            _rsa = server._rsa;
+            _users = server._users;
+            _deviceTokens = server._deviceTokens;
+            Requests = server.Requests;
+            _stream = stream;
         }
 
         public int Port { get; }
@@ -54,9 +68,11 @@ namespace NcStsServer
             _users[token] = new User { UserId = userId, LoginName = loginName, Roles = roles };
         }
 
+        /// <summary>The kick goes to the connection opened last.</summary>
         public void Kick(int reason)
         {
-            Send($"POST /Presence/UserLogout STS/1.0\r\n", null, $"<Message><UserId>{_user?.UserId}</UserId><Reason>{reason}</Reason></Message>\r\n");
+            var connection = _current ?? this;
+            connection.Send($"POST /Presence/UserLogout STS/1.0\r\n", null, $"<Message><UserId>{connection._user?.UserId}</UserId><Reason>{reason}</Reason></Message>\r\n");
         }
 
         private async Task AcceptLoopAsync()
@@ -66,10 +82,12 @@ namespace NcStsServer
                 TcpClient client;
                 try { client = await _listener.AcceptTcpClientAsync().ConfigureAwait(false); }
                 catch { return; }
-                _sendRc4 = _recvRc4 = null;
-                _user = null;
-                _stream = client.GetStream();
-                try { await ReadLoopAsync(_stream).ConfigureAwait(false); } catch { }
+                var connection = _current = new StsServer(this, client.GetStream());
+                _connections.Enqueue(connection);
+                _ = Task.Run(async () =>
+                {
+                    try { await connection.ReadLoopAsync(connection._stream).ConfigureAwait(false); } catch { }
+                });
             }
         }
 
@@ -239,6 +257,7 @@ namespace NcStsServer
         public void Dispose()
         {
             try { _listener.Stop(); _stream?.Dispose(); } catch { }
+            foreach (var connection in _connections) connection.Dispose();
         }
     }
 }

@@ -212,6 +212,11 @@ namespace ZalvoMex.Composition
             builder.RegisterType<TokenSignInStep>().Keyed<ISignInStep>(AutoSignInStepType.Token);
             builder.RegisterType<SessionSignInStep>().Keyed<ISignInStep>(AutoSignInStepType.Session);
             builder.RegisterType<RestartSignInStep>().Keyed<ISignInStep>(AutoSignInStepType.Restart);
+            // More accounts (issue 26): each sub-user signs in on gates of its own, made by the
+            // gate factory, and at most the config's count of them is kept.
+            builder.RegisterType<GateFactory>().As<IGateFactory>().SingleInstance();
+            builder.RegisterType<SubSignInValidator>().SingleInstance();
+            builder.RegisterType<SubSignInService>().WithParameter(new NamedParameter("multiAccountMaxCount", launcherAppConfig.MultiAccountMaxCount));
             builder.RegisterType<ChangeAccountHandler>().As<IChangeAccountHandler>().SingleInstance();
             builder.RegisterType<SignUpService>().As<ISignUpService>().SingleInstance();
             builder.RegisterType<SignUpWebViewController>().SingleInstance();

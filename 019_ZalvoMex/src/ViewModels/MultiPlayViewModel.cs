@@ -10,6 +10,10 @@ using ZalvoMex.Models;
 using ZalvoMex.PolicyValidator;
 using ZalvoMex.Services;
 using ZalvoMex.Services.Game;
+using ZalvoMex.Services.SignIn;
+using Formula.Domain;
+using System.Threading.Tasks;
+using Formula.Services.Log.Extensions;
 using ReactiveUI;
 using Splat;
 
@@ -70,6 +74,28 @@ namespace ZalvoMex.ViewModels
             _subUserInfoService = subUserInfoService;
             // Each listed account plays the game with its own client.
             _playCommand = ReactiveCommand.CreateFromTask<GameUser>(gameUser => _gamePlayManager.RunGameAsync(gameUser.User?.Info?.UserId, _gameId));
+            _addUserCommand = ReactiveCommand.CreateFromTask(AddUserAsync);
+            _manageUserCommand = ReactiveCommand.Create(() => _navigateService.NavigateAdorner<SubUserAccountSettingViewModel>());
+        }
+
+        /// <summary>
+        /// Another account signs in through the login web page (a sub sign-in of its own each
+        /// time); signed in, it is registered for this game and becomes one of its game users.
+        /// </summary>
+        private async Task<SignInResult> AddUserAsync()
+        {
+            var subSignInService = Locator.Current.GetService<SubSignInService>();
+            var signInResult = await subSignInService.SignInAsync(AccountType.None, true);
+            if (!signInResult.IsSuccess)
+            {
+                _logHandler.WriteLog($"[MultiPlayViewModel] no account added for {_gameId}: {signInResult.ErrorMessage}");
+                return signInResult;
+            }
+
+            var subUser = subSignInService.SubUser;
+            _subUserInfoService.UpdateRegisteredGame(subUser.Info, _gameId, true);
+            await _gameUserProvider.AddOrUpdateAsync(subUser, _gameId);
+            return signInResult;
         }
 
         public string GameId
@@ -79,5 +105,9 @@ namespace ZalvoMex.ViewModels
         }
 
         public ICommand PlayCommand => _playCommand;
+
+        public ICommand AddUserCommand => _addUserCommand;
+
+        public ICommand ManageUserCommand => _manageUserCommand;
     }
 }

@@ -107,9 +107,26 @@ namespace ZalvoMex.Services.SignIn
 
         private async Task<SignInResult> SignInWithWorkflowAsync<T>(T signInInfo) where T : ISignInInfo
         {
+            CreateGates();
             var workflow = _signInWorkflowFactory.Create(signInInfo, _signInProvider, _userInfoService);
             var signInResult = await workflow.SignInAsync(signInInfo).ConfigureAwait(false);
             return await ProcessSignInResultAsync(signInResult).ConfigureAwait(false);
+        }
+
+        /// <summary>
+        /// A service handed no gates signs in on gates of its own from the factory, and its
+        /// provider is made anew on them.
+        /// </summary>
+        private void CreateGates()
+        {
+            if (_cliGate != null || _gateFactory == null)
+            {
+                return;
+            }
+
+            _apiGate = _gateFactory.CreateApiGate();
+            _cliGate = _gateFactory.CreateCliGate();
+            _signInProvider = new SignInProvider(_apiGate, _cliGate, _logHandler);
         }
 
         protected ApiGate ApiGate => _apiGate;

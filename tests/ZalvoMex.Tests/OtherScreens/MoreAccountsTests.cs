@@ -1,0 +1,105 @@
+using System.Linq;
+using System.Reactive.Threading.Tasks;
+using System.Threading;
+using System.Threading.Tasks;
+using Autofac;
+using Formula.Domain;
+using Formula.Services.Platform.Services;
+using NcStsServer;
+using Newtonsoft.Json.Linq;
+using ReactiveUI;
+using Xunit;
+using ZalvoMex.Models;
+using ZalvoMex.Services;
+using ZalvoMex.Services.Agent;
+using ZalvoMex.Services.Game;
+using ZalvoMex.Services.SignIn;
+using ZalvoMex.Tests.Support;
+using ZalvoMex.ViewModels;
+
+namespace ZalvoMex.Tests.OtherScreens
+{
+    /// <summary>
+    /// More accounts from the multi-play panel: the main user signed in on the STS stand-in, each
+    /// other account signs in through the login web page on a gate of its own; the agent's account
+    /// calls are written down.
+    /// </summary>
+    public class MoreAccountsTests
+    {
+        [Fact]
+        public async Task An_added_account_signs_in_on_its_own_gate_is_saved_and_handed_to_the_agent()
+        {
+            var agent = new FakeAgent();
+            using (var sts = new StsServer("token-1", "user-9"))
+            using (var start = Start(sts, agent, 2))
+            {
+                sts.AddUser("token-2", "user-2", "second");
+                var multiPlay = await SignInAsync(start);
+
+                var result = await AddUserAsync(start, multiPlay, "token-2");
+
+                Assert.True(result.IsSuccess);
+                var saved = (await start.Get<ISubUserInfoService>().GetAllAsync()).Single();
+                Assert.Equal("user-2", saved.UserId);
+                Assert.Contains(saved.RegisteredGameList, x => x.RegisteredGameId == "lm1");
+                Assert.Contains("+user-2/lm1", agent.Calls);
+                Assert.Contains(start.Get<IGameUserContext>().AllGameUsers, x => x.GameId == "lm1" && x.User is SubUser && x.User.Info.UserId == "user-2");
+                // The main user stays signed in on the start's gate.
+                Assert.Equal("user-9", start.Get<CliGate>().UserId);
+            }
+        }
+
+        [Fact]
+        public async Task An_account_past_the_limit_is_refused_and_not_saved()
+        {
+            var agent = new FakeAgent();
+            using (var sts = new StsServer("token-1", "user-9"))
+            using (var start = Start(sts, agent, 1))
+            {
+                sts.AddUser("token-2", "user-2", "second");
+                sts.AddUser("token-3", "user-3", "third");
+                var multiPlay = await SignInAsync(start);
+                Assert.True((await AddUserAsync(start, multiPlay, "token-2")).IsSuccess);
+
+                var refused = await AddUserAsync(start, multiPlay, "token-3");
+
+                Assert.False(refused.IsSuccess);
+                Assert.Equal(new[] { "user-2" }, (await start.Get<ISubUserInfoService>().GetAllAsync()).Select(x => x.UserId));
+                Assert.DoesNotContain("+user-3/lm1", agent.Calls);
+                // The account already kept signs in again within the limit.
+                Assert.True((await AddUserAsync(start, multiPlay, "token-2")).IsSuccess);
+            }
+        }
+
+        private static ScreensStart Start(StsServer sts, FakeAgent agent, int maxCount) =>
+            new ScreensStart(new JObject
+            {
+                ["multiAccountMaxCount"] = maxCount,
+                ["cliGate"] = new JObject { ["host"] = "127.0.0.1", ["port"] = sts.Port }
+            }, b =>
+            {
+                b.RegisterType<MultiPlayViewModel>();
+                b.RegisterInstance(agent).As<ILanleDorAgentService>();
+            });
+
+        // The main user's sign-in and the game users the start makes after it (AppManager).
+        private static async Task<MultiPlayViewModel> SignInAsync(ScreensStart start)
+        {
+            var main = start.Get<MainSignInService>();
+            Assert.True((await main.SignInAsync(new ZalvoMex.Models.TokenSignInInfo(null, "token-1", SignInType.LogInWeb), true)).IsSuccess);
+            await start.Get<IGameUserContext>().PopulateAsync(main.MainUser);
+            var multiPlay = start.Get<MultiPlayViewModel>();
+            multiPlay.GameId = "lm1";
+            return multiPlay;
+        }
+
+        // The panel's add command, answered on the login web page with the account's token.
+        private static async Task<SignInResult> AddUserAsync(ScreensStart start, MultiPlayViewModel multiPlay, string token)
+        {
+            var pending = ((ReactiveCommand<System.Reactive.Unit, SignInResult>) multiPlay.AddUserCommand).Execute().ToTask();
+            var page = start.Get<SignInWebViewController>();
+            Assert.True(SpinWait.SpinUntil(() => { page.Complete(new LoginWebSignInResult(token)); return pending.Wait(50); }, 30000));
+            return await pending;
+        }
+    }
+}
