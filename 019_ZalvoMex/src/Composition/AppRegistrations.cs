@@ -216,7 +216,7 @@ namespace ZalvoMex.Composition
             // gate factory, and at most the config's count of them is kept.
             builder.RegisterType<GateFactory>().As<IGateFactory>().SingleInstance();
             builder.RegisterType<SubSignInValidator>().SingleInstance();
-            builder.RegisterType<SubSignInService>().WithParameter(new NamedParameter("multiAccountMaxCount", launcherAppConfig.MultiAccountMaxCount));
+            builder.RegisterType<SubSignInService>();
             builder.RegisterType<ChangeAccountHandler>().As<IChangeAccountHandler>().SingleInstance();
             builder.RegisterType<SignUpService>().As<ISignUpService>().SingleInstance();
             builder.RegisterType<SignUpWebViewController>().SingleInstance();

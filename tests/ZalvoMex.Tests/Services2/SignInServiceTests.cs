@@ -11,7 +11,7 @@ namespace ZalvoMex.Tests.Services2
         [Fact]
         public async Task Closing_the_sign_in_page_ends_the_pending_sign_in_as_canceled()
         {
-            var service = new SubSignInService(null, new SignInWebViewController(), null, null, null, null, null, null, null, null, null, null, 0);
+            var service = new SubSignInService(null, new SignInWebViewController(), null, null, null, null, null, null, null, null, null, null, Newtonsoft.Json.JsonConvert.DeserializeObject<Formula.Data.Launcher.LauncherAppConfig>("{}"));
             var pending = service.SignInAsync(AccountType.None, isStaySignedIn: true);
             Assert.False(pending.IsCompleted);
 

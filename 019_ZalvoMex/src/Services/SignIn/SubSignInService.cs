@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Threading.Tasks;
+using Formula.Data.Launcher;
 using Formula.Services.Log.Handlers;
 using Formula.Services.Platform.Data;
 using Formula.Core.Extensions;
@@ -34,7 +35,7 @@ namespace ZalvoMex.Services.SignIn
         public SubSignInService(IGateFactory gateFactory, SignInWebViewController signInWebViewController, ISignInWorkflowFactory signInWorkflowFactory,
             ISignUpService signUpService, ISubUserInfoService subUserInfoService, IUserInfoFactory userInfoFactory, ISignInProvider signInProvider,
             ILogHandler logHandler, IGameContext gameContext, IGameUserProvider gameUserProvider, INcClientFactory ncClientFactory, SubSignInValidator subSignInValidator,
-            int multiAccountMaxCount)
+            LauncherAppConfig launcherAppConfig)
             : base(gateFactory, signInWebViewController, signInWorkflowFactory, signUpService, subUserInfoService, userInfoFactory, signInProvider, logHandler)
         {
             _gameContext = gameContext;
@@ -42,7 +43,7 @@ namespace ZalvoMex.Services.SignIn
             _ncClientFactory = ncClientFactory;
             _subSignInValidator = subSignInValidator;
             _subUserInfoService = subUserInfoService;
-            _multiAccountMaxCount = multiAccountMaxCount;
+            _multiAccountMaxCount = launcherAppConfig.MultiAccountMaxCount;
         }
 
         /// <summary>
