@@ -18,6 +18,7 @@ using Formula.Services.Platform.Services;
 using ZalvoMex.Services.SignIn;
 using Xunit;
 using ZalvoMex.Composition;
+using ZalvoMex.Handlers;
 using ZalvoMex.Infrastructure;
 using ZalvoMex.Managers;
 using ZalvoMex.Models;
@@ -150,6 +151,34 @@ namespace ZalvoMex.Tests.GameJobs
             Until(() => Read(ran)?.Contains("@") == true);
             Assert.Equal($"/LocalPath:{folder} /UserId:user1@{Path.Combine(folder, "bin64")}", File.ReadAllText(ran));
             Until(() => StatusOf(_installed) == GameServiceStatus.Playing);
+        }
+
+        [Fact]
+        public async Task With_the_games_cloud_save_on_the_run_first_asks_the_cloud_for_its_save()
+        {
+            using (var apiGate = new LocalHttpServer(r =>
+                       r.PathAndQuery == "/game_account/v1.0/me/app_groups/L2M/game_accounts" ? (200, "[{\"game_account_id\":\"acc-1\"}]")
+                       : r.PathAndQuery == "/purple/v1.0/checkpoint/L2M/downloadUrl" ? (200, "{\"count\":0,\"downloadInfoList\":[]}")
+                       : (404, "{}")))
+            {
+                var launcherConfig = Path.Combine(_dir, "LauncherAppConfig.json");
+                File.WriteAllText(launcherConfig, File.ReadAllText(launcherConfig).Replace("http://127.0.0.1\",\"port\":65000", apiGate.BaseUri + "\",\"port\":" + apiGate.Port));
+                var gameConfig = Path.Combine(_dir, "GameConfig.json");
+                File.WriteAllText(gameConfig, File.ReadAllText(gameConfig).Replace("'gamePod': 'LM', 'gameInstallerType'",
+                    "'gamePod': 'LM', 'appGroupCodes': { '0': 'L2M' }, 'packageGameSaveFolderPath': { 'specialFolder': 'LocalApplicationData', 'path': 'saves-" + _appName + "/{ACCOUNT_ID}' }, 'gameInstallerType'"));
+                var folder = Path.Combine(_dir, _installed);
+                Directory.CreateDirectory(Path.Combine(folder, "bin64"));
+                File.Copy(Path.Combine(Programs.Value, "Client.exe"), Path.Combine(folder, "bin64", "Client.exe"));
+                await SignedInAsync();
+                var setting = Get<GameSettingHandler>().GetGameSetting(_installed);
+                setting.IsCloudSaveOn = true;
+                Get<GameSettingHandler>().SaveGameSetting(setting);
+
+                await Manager.RunGameAsync("user1", _installed).Within();
+
+                Assert.Contains(apiGate.Requests, r => r.PathAndQuery == "/purple/v1.0/checkpoint/L2M/downloadUrl");
+                Until(() => StatusOf(_installed) == GameServiceStatus.Playing);
+            }
         }
 
         [Fact]

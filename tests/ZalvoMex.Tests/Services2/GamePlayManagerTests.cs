@@ -77,7 +77,7 @@ namespace ZalvoMex.Tests.Services2
             using (var pipeline = new GameJobPipeline(container.Resolve, new Type[0], new[] { typeof(StepUpdater) }, new Type[0]))
             {
                 var controller = new GamePlayController(null, null, new GameJobBuilderFactory(pipeline), pipeline, null, null, data);
-                var manager = new GamePlayManager(null, null, null, null, null, controller, null, null, status, null, null, null, null, data, null, null, null, null);
+                var manager = new GamePlayManager(null, null, null, null, null, controller, null, null, status, null, null, null, null, data, null, null, null, null, null);
                 var started = await manager.StartUpdateAsync("user1", "G1", UpdateRequestType.Normal).Within();
                 await then(pipeline);
                 return started;

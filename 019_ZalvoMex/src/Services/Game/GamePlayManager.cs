@@ -66,6 +66,11 @@ namespace ZalvoMex.Services.Game
         private readonly IGameServiceStatusProvider _gameServiceStatusProvider;
 
         /// <summary>
+        /// 게임 설정 핸들러
+        /// </summary>
+        private readonly GameSettingHandler _gameSettingHandler;
+
+        /// <summary>
         /// 게임 상태 관리자
         /// </summary>
         private readonly IGameStatusManager _gameStatusManager;
@@ -119,7 +124,7 @@ namespace ZalvoMex.Services.Game
             IGameServiceStatusProvider gameServiceStatusProvider, IGameStatusManager gameStatusManager, IGameUserContext gameUserContext,
             IMaintenanceHandler maintenanceHandler, IMyGameService myGameService, INavigateService navigateService, IPurpleDataManager purpleDataManager,
             IPurpleScriptService purpleScriptService, IRequirementPackageService requirementPackageService, ISystemPushMessageService systemPushMessageService,
-            IUpdateCenterContextSupplier updateCenterContextSupplier)
+            IUpdateCenterContextSupplier updateCenterContextSupplier, GameSettingHandler gameSettingHandler)
         {
             _appSettingProcessor = appSettingProcessor;
             _cloudFileSyncController = cloudFileSyncController;
@@ -139,6 +144,7 @@ namespace ZalvoMex.Services.Game
             _requirementPackageService = requirementPackageService;
             _systemPushMessageService = systemPushMessageService;
             _updateCenterContextSupplier = updateCenterContextSupplier;
+            _gameSettingHandler = gameSettingHandler;
         }
 
         public Task<bool> NeedsUpdateAsync(string gameId) => _gameChecker.NeedsUpdateAsync(gameId);
@@ -226,6 +232,10 @@ namespace ZalvoMex.Services.Game
             var game = GetGame(gameId);
             var gameUser = _gameUserContext.AllGameUsers.FirstOrDefault(x => x.GameId == gameId && x.User?.Info?.UserId == userId) ?? new GameUser(null, gameId);
             var gameExeFileInfo = await _gamePlayPreparationService.VerifyGameExeFileAsync(gameUser, game).ConfigureAwait(false);
+            // With the game's cloud save on, the newer save (the cloud's or this machine's) is in
+            // place before the game runs.
+            if (gameUser.User != null && _gameSettingHandler.GetGameSetting(gameId).IsCloudSaveOn)
+                await _cloudFileSyncController.SyncAsync(gameUser.User.CloudUserService, GetCloudGameInfo(gameId)).ConfigureAwait(false);
             var handler = new GameExecuteJobHandler(gameId, userId, _gameStatusManager.SetChangedStateAsync, _gameStatusManager.SetProgressAsync,
                 result => _gameStatusManager.SetUpdateCompletedStateAsync(result), _gameStatusManager.SetErrorStateAsync);
             await _gamePlayController.RunAsync(gameUser, game, gameExeFileInfo, handler, null).ConfigureAwait(false);
@@ -272,6 +282,19 @@ namespace ZalvoMex.Services.Game
         /// </summary>
         private Formula.Data.Models.Game GetGame(string gameId) =>
             _purpleDataManager.GetGame(gameId) ?? throw new ArgumentException($"Unknown game {gameId}", nameof(gameId));
+
+        /// <summary>
+        /// The game as the cloud service takes it: its app group code and save folder from its config.
+        /// </summary>
+        private GameInfo GetCloudGameInfo(string gameId)
+        {
+            var config = _myGameService.GetOrderedAllGame().SelectMany(_myGameService.GetInServiceOrInstalledGameConfigs).First(x => x.GameId == gameId);
+            var group = new GameGroupInfo(config.GamePod.ToString(), GameGroupType.Live);
+            var gameInfo = new GameInfo(group, new BuildId(group.GroupId, gameId),
+                new GameCommonInfo(gameId) { AppGroupCode = config.AppGroupCodes?.GetAppInfoOrDefault((Formula.Domain.AppInfoType?)null) });
+            gameInfo.CloudInfo.PackageGameSaveFolderPath = config.PackageGameSaveFolderPath;
+            return gameInfo;
+        }
 
         /// <summary>
         /// The uninstall job; at its end the game data is read again, so the game is no longer
