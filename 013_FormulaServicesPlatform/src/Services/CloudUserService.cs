@@ -468,9 +468,8 @@ namespace Formula.Services.Platform.Services
 
         private (string, string) GetBaseUriAndPath(Uri uri)
         {
-            // Only scheme and host are kept, so an explicit port or user info in the URI is
-            // dropped; the path keeps its query string.
-            var baseUri = $"{uri.Scheme}://{uri.Host}";
+            // Scheme, host and port make the base; the path keeps its query string.
+            var baseUri = $"{uri.Scheme}://{uri.Authority}";
             var pathUri = uri.PathAndQuery;
             return (baseUri, pathUri);
         }
