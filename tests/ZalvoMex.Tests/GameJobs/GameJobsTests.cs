@@ -287,7 +287,7 @@ namespace ZalvoMex.Tests.GameJobs
             // The update centre's retry: a forced update fetches every file, though the version is the latest.
             File.WriteAllText(file, "broken");
             await Get<IUpdateCenterTaskHandler>().ForceUpdateAsync(_installed).Within();
-            Until(() => Read(file) == "hello" && !Get<IGameJobPipeline>().Contains(_installed));
+            Until(() => Read(file) == "hello" && StatusOf(_installed) == GameServiceStatus.Playable && !Get<IGameJobPipeline>().Contains(_installed));
 
             File.WriteAllText(file, "broken");
             await Get<IUpdateCenterTaskHandler>().ForceCheckFilesAsync(_installed).Within();
