@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using Autofac;
-using Autofac.Core.Resolving.Pipeline;
 using Formula.Core.Helpers;
 using Formula.View.Core;
 using Newtonsoft.Json.Linq;
@@ -13,6 +12,7 @@ using ZalvoMex.Services;
 using ZalvoMex.Services.Dialog;
 using ZalvoMex.Services.WebService;
 using ZalvoMex.Tests.Screens2;
+using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.OtherScreens
 {
@@ -44,12 +44,7 @@ namespace ZalvoMex.Tests.OtherScreens
             var builder = _start.Load(options, typeof(ScreensStart).Assembly);
             // INavigateService names WPF types in its members and the browser manager makes WPF
             // browsers, so Mono can make no stand-in of them: what needs them is handed none.
-            builder.ComponentRegistryBuilder.Registered += (s, e) => e.ComponentRegistration.PipelineBuilding += (s2, pipeline) =>
-                pipeline.Use(PipelinePhase.ParameterSelection, (context, next) =>
-                {
-                    context.ChangeParameters(context.Parameters.Concat(new[] { TypedParameter.From<INavigateService>(null), TypedParameter.From<ZalvoMex.Cef.ChromiumWebBrowserManager>(null) }));
-                    next(context);
-                });
+            builder.HandingNone(typeof(INavigateService), typeof(ZalvoMex.Cef.ChromiumWebBrowserManager));
             // The state-event handlers of this test assembly hand what they hear to a recorder.
             builder.RegisterInstance(new ZalvoMex.Tests.States.EventRecorder());
             builder.RegisterInstance(Dialogs.Instance).As<IDialogMessageService>();

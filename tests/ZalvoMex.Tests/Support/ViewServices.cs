@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Autofac;
 using Autofac.Core.Resolving.Pipeline;
@@ -13,16 +14,20 @@ namespace ZalvoMex.Tests.Support
         /// The screen services come from the views (WPF), which Mono cannot load, and the menus'
         /// context holds WPF styles: every class of the container is handed none.
         /// </summary>
-        public static ContainerBuilder WithoutViewServices(this ContainerBuilder builder)
+        public static ContainerBuilder WithoutViewServices(this ContainerBuilder builder) =>
+            builder.HandingNone(typeof(INavigateService), typeof(IDialogMessageService), typeof(ISystemTrayService), typeof(INavigationViewContext));
+
+        /// <summary>
+        /// Every class of the container is handed none (null) of the given types, whatever is
+        /// registered for them.
+        /// </summary>
+        public static ContainerBuilder HandingNone(this ContainerBuilder builder, params Type[] types)
         {
+            var none = types.Select(type => new TypedParameter(type, null)).ToArray();
             builder.ComponentRegistryBuilder.Registered += (s, e) => e.ComponentRegistration.PipelineBuilding += (s2, pipeline) =>
                 pipeline.Use(PipelinePhase.ParameterSelection, (context, next) =>
                 {
-                    context.ChangeParameters(context.Parameters.Concat(new[]
-                    {
-                        TypedParameter.From<INavigateService>(null), TypedParameter.From<IDialogMessageService>(null),
-                        TypedParameter.From<ISystemTrayService>(null), TypedParameter.From<INavigationViewContext>(null),
-                    }));
+                    context.ChangeParameters(context.Parameters.Concat(none));
                     next(context);
                 });
             return builder;
