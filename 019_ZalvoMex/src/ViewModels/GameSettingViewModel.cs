@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.Reactive;
 using System.Reactive.Concurrency;
 using System.Reactive.Linq;
@@ -115,6 +116,11 @@ namespace ZalvoMex.ViewModels
                 _setting.IsCloudSaveOn = false;
                 _setting.IsNewsAlarm = false;
             });
+            // The page's file check and uninstall go to the play manager, as the game screen's do.
+            _checkFilesCommand = ReactiveCommand.CreateFromTask(() => _gamePlayManager.StartCheckFilesAsync(null, _gameId, UpdateRequestType.Normal));
+            _uninstallCommand = ReactiveCommand.CreateFromTask(() => _gamePlayManager.StartUninstallAsync(_gameId));
+            // The folder its uninstall entry names.
+            _openGameFolderCommand = ReactiveCommand.Create(() => { Process.Start(_purpleDataManager.GetGame(_gameId).InstallPath); });
         }
 
         public ICommand SaveCommand => _saveCommand;
@@ -122,6 +128,12 @@ namespace ZalvoMex.ViewModels
         public ICommand CloudSaveCommand => _cloudSaveCommand;
 
         public ICommand ResetSettingCommand => _resetSettingCommand;
+
+        public ICommand CheckFilesCommand => _checkFilesCommand;
+
+        public ICommand UninstallCommand => _uninstallCommand;
+
+        public ICommand OpenGameFolderCommand => _openGameFolderCommand;
 
         public GameSetting Setting
         {

@@ -78,6 +78,7 @@ namespace ZalvoMex.Tests.GameJobs
             var builder = _start.Load(options, typeof(GameJobsTests).Assembly);
             builder.RegisterInstance(new EventRecorder());
             builder.RegisterType<ShellsNotShown>().As<AppManager>().SingleInstance();
+            builder.RegisterType<GameSettingViewModel>();
             builder.WithoutViewServices();
             return _container = builder.Build();
         }
@@ -273,6 +274,19 @@ namespace ZalvoMex.Tests.GameJobs
 
             Assert.False(Directory.Exists(Path.Combine(_dir, _installed)));
             Assert.False(Get<IGameChecker>().CheckInstallation(_installed));
+        }
+
+        [Fact]
+        public async Task The_game_settings_page_uninstalls_the_game()
+        {
+            await SignedInAsync();
+            var page = Get<GameSettingViewModel>();
+            page.Initialize(_installed);
+
+            page.UninstallCommand.Execute(null);
+
+            Until(() => !Get<IGameChecker>().CheckInstallation(_installed));
+            Assert.False(Directory.Exists(Path.Combine(_dir, _installed)));
         }
 
         [Fact]
