@@ -1,3 +1,4 @@
+using System;
 using System.Reactive.Linq;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
@@ -9,6 +10,7 @@ using ZalvoMex.Managers;
 using ZalvoMex.Models;
 using ZalvoMex.Services;
 using ZalvoMex.Services.Agent;
+using ZalvoMex.Services.Modules;
 using ZalvoMex.Services.WebService;
 using ReactiveUI;
 using Splat;
@@ -51,5 +53,40 @@ namespace ZalvoMex.ViewModels
         /// </summary>
         private readonly AccountListViewModel _accountListViewModel;
         private ICommand _openPurpleBoxCommand;
+
+        /// <summary>
+        /// Shown, the page reads the signed-in main user's profile; sign-out goes back to the
+        /// sign-in shell, as the main shell's log-out does, and the box runs through the agent.
+        /// </summary>
+        public MyPageViewModel(IMainUserInfoService mainUserInfoService, IPurpleBoxService purpleBoxService)
+        {
+            _mainUserInfoService = mainUserInfoService;
+            _purpleBoxService = purpleBoxService;
+            _signOutCommand = ReactiveCommand.CreateFromTask(() => Locator.Current.GetService<AppManager>().SignOutAsync(keepSession: false));
+            _openPurpleBoxCommand = ReactiveCommand.CreateFromTask(() => _purpleBoxService.ExecutePurpleBoxAsync(new PurpleBoxExecuteContext()));
+            this.WhenActivated(disposables => disposables(Observable
+                .FromAsync(() => _mainUserInfoService.GetOneAsync(x => x.UserId == UserContext.MainUser?.Info?.UserId))
+                .Subscribe(user => PurpleProfileId = user?.UserId)));
+        }
+
+        public ICommand SignOutCommand => _signOutCommand;
+
+        public ICommand OpenPurpleBoxCommand => _openPurpleBoxCommand;
+
+        public string PurpleProfileId
+        {
+            get => _purpleProfileId;
+            private set
+            {
+                this.RaiseAndSetIfChanged(ref _purpleProfileId, value);
+                HasPurpleId = !string.IsNullOrEmpty(value);
+            }
+        }
+
+        public bool HasPurpleId
+        {
+            get => _hasPurpleId;
+            private set => this.RaiseAndSetIfChanged(ref _hasPurpleId, value);
+        }
     }
 }

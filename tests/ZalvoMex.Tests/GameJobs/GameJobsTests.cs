@@ -285,8 +285,10 @@ namespace ZalvoMex.Tests.GameJobs
 
             page.UninstallCommand.Execute(null);
 
-            Until(() => !Get<IGameChecker>().CheckInstallation(_installed));
+            // The uninstall entry goes last.
+            Until(() => Registry.LocalMachine.OpenSubKey(UninstallPath + _installed) == null);
             Assert.False(Directory.Exists(Path.Combine(_dir, _installed)));
+            Assert.False(Get<IGameChecker>().CheckInstallation(_installed));
         }
 
         [Fact]
