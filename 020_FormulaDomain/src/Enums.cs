@@ -1090,6 +1090,7 @@ namespace Formula.Domain
         /// company locales (KO, TW, NW) and All for queries over every locale. Each ISO member
         /// carries its two-letter country code.
         /// </summary>
+        [LocaleCode("all")]
         All,
         KO,
         NW,

@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using Formula.Attributes;
 using Formula.Core.Extensions;
 
@@ -9,11 +12,21 @@ namespace Formula.Domain
     public static class LocaleExtension
     {
         /// <summary>
-        /// The language-region code, e.g. "ko-KR"; null for a member without LocaleCode.
+        /// The named members' codes by their region part ("de-DE" under "DE").
+        /// </summary>
+        private static readonly Dictionary<string, string> CodesByCountry = Enum.GetValues(typeof(Locale)).Cast<Locale>()
+            .Select(l => l.GetAttribute<LocaleCodeAttribute>()?.Code).Where(c => c != null && c.Contains('-'))
+            .GroupBy(c => c.Substring(c.LastIndexOf('-') + 1)).ToDictionary(g => g.Key, g => g.First());
+
+        /// <summary>
+        /// The language-region code, e.g. "ko-KR"; a two-letter member takes the code of the named
+        /// member of its country ("DE" gives "de-DE"); null when neither is there.
         /// </summary>
         public static string GetCode(this Locale locale)
         {
-            return locale.GetAttribute<LocaleCodeAttribute>()?.Code;
+            var countryCode = locale.GetAttribute<CountryCodeAttribute>()?.CountryCode;
+            return locale.GetAttribute<LocaleCodeAttribute>()?.Code
+                ?? (countryCode != null && CodesByCountry.TryGetValue(countryCode, out var code) ? code : null);
         }
 
         public static string GetCodeAsUnderscore(this Locale locale)

@@ -92,6 +92,9 @@ namespace ZalvoMex.Tests.Core
             Assert.Equal(WindowsVersion.Windows10_22H2, new Version(10, 0, 19045).ConvertToWindowsVersion());
             Assert.Equal(WindowsVersion.Windows11_24H2, new Version(10, 0, 26100).ConvertToWindowsVersion());
             Assert.Equal(WindowsVersion.Windows7, new Version(6, 1).ConvertToWindowsVersion());
+            Assert.Equal(WindowsVersion.Windows7, new Version(6, 1, 7601, 0).ConvertToWindowsVersion());
+            Assert.Equal(WindowsVersion.Windows10_21H1, new Version(10, 0, 19043, 1237).ConvertToWindowsVersion());
+            Assert.Equal(WindowsVersion.Windows10_1903, new Version(10, 0, 18362, 1).ConvertToWindowsVersion());
             Assert.Null(new Version(5, 1).ConvertToWindowsVersion());
 
             Assert.Equal("Windows 11", ((WindowsVersion?)WindowsVersion.Windows11_23H2).GetOperatingSystemName());

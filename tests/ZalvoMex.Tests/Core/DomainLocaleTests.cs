@@ -19,7 +19,9 @@ namespace ZalvoMex.Tests.Core
         {
             Assert.Equal("zh-HK", Locale.HongKong.GetLanguagePakCode());
             Assert.Equal("ja-JP", Locale.Japan.GetLanguagePakCode());
-            Assert.Null(Locale.All.GetCode());
+            Assert.Equal("all", Locale.All.GetCode());
+            Assert.Equal("de-DE", Locale.DE.GetCode());
+            Assert.Equal("zh-TW", Locale.TW.GetCode());
         }
 
         [Fact]
