@@ -129,8 +129,9 @@ namespace ZalvoMex.Tests.Data
             Assert.Equal(TermsType.Eula, terms.Single().Type);
             Assert.Equal("eula.html", terms.Single().FileName);
 
-            var bans = new BanConfigParser(logger).Parse("{ 'bans': [ {}, {} ] }");
-            Assert.Equal(2, bans.Count);
+            var bans = new BanConfigParser(logger).Parse("{ 'bans': [ { 'appGroupCode': 'allgameapps', 'banCodes': [ 3, 7 ] }, { 'appGroupCode': 'LM' } ] }");
+            Assert.Equal(new[] { "allgameapps", "LM" }, bans.Select(x => x.AppGroupCode).ToArray());
+            Assert.Equal(new[] { 3, 7 }, bans[0].BanCodes);
 
             var images = new ImageResourceConfigParser(logger).Parse(
                 "{ 'images': [ { 'path': 'a.png', 'gamePod': 'LM', 'type': 'Icon' }, { 'path': 'b.png', 'feature': 'Home' } ] }");
