@@ -447,7 +447,12 @@ namespace Formula.Agents.Managers
                 {
                     _updateEventManager.RemoveHandler(parameter.GameId);
                 });
-            _updateEventManager.AddHandler(parameter.GameId, eventHandler);
+            // A second start for a game whose update runs is refused here, so the running update's
+            // handler stays and its end is still reported.
+            if (!_updateEventManager.AddHandler(parameter.GameId, eventHandler))
+            {
+                return new ActionResult(ActionResultCode.DuplicatedRequest, $"An update of {parameter.GameId} runs.");
+            }
 
             var action = new LanleDorAgentUpdateStartRequest(parameter);
             var result = await _lanleDorAgentActionInvoker.InvokeAsync<ActionResult>(action).ConfigureAwait(false);

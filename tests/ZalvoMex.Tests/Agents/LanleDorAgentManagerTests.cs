@@ -73,6 +73,7 @@ namespace ZalvoMex.Tests.Agents
             var result = await _manager.StartUpdateAsync(Update("g1"));
 
             Assert.True(result.Success);
+            Assert.Equal((int)ActionResultCode.DuplicatedRequest, (await _manager.StartUpdateAsync(Update("g1"))).Code);
             Assert.True(await WaitAsync(() => _finished.IsSet));
             Assert.Equal(Enumerable.Range(1, 20).Select(i => (ulong)i), _progress);
         }
