@@ -18,9 +18,10 @@ namespace Formula.Data.Game
         public bool RelayDownload { get; set; } = true;
         public string InstallPath { get; set; }
         /// <summary>
-        /// A delegate that gives the language pak when called. It is null until assigned.
+        /// A delegate that gives the language pak when called; empty (no language pak, as for the
+        /// launcher itself) until a game assigns its own.
         /// </summary>
-        public Func<string> GetLanguagePak { get; set; }
+        public Func<string> GetLanguagePak { get; set; } = () => string.Empty;
         public string DownloadPath { get; set; }
     }
 }

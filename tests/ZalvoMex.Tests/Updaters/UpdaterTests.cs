@@ -30,7 +30,7 @@ namespace ZalvoMex.Tests.Updaters
         {
             _server.Files["a.txt"] = new string('a', 10000);
             _server.Files["data/b.txt"] = new string('b', 5000);
-            _game = new Game { GameId = GameId, UpdateServerAddress = _server.Address, InstallPath = _dir, GetLanguagePak = () => string.Empty };
+            _game = new Game { GameId = GameId, UpdateServerAddress = _server.Address, InstallPath = _dir };
             _updater = new Updater(TinyUpdaterFactory.Create(_log, UpdateLogLevel.Info), _log);
             _updater.UpdaterEventReceived += (s, e) =>
             {
