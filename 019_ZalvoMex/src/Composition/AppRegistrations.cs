@@ -173,7 +173,7 @@ namespace ZalvoMex.Composition
             builder.RegisterType<NcMaintenanceServiceFactory>().As<INcMaintenanceServiceFactory>().SingleInstance();
             builder.RegisterType<OpenBrowserHandler>().As<IOpenBrowserHandler>().SingleInstance();
             builder.RegisterType<PurpleBoxHandler>().As<IPurpleBoxHandler>().SingleInstance();
-            builder.RegisterType<PurpleTalkHandler>().As<IPurpleBoxHandler>().SingleInstance();
+            builder.RegisterType<PurpleTalkHandler>().As<IPurpleBoxHandler>().PreserveExistingDefaults().SingleInstance();
             builder.RegisterType<PurpleBoxReceiver>().As<IPurpleBoxReceiver>().SingleInstance();
             builder.RegisterType<PurpleBoxSender>().As<IPurpleBoxSender>().SingleInstance();
             builder.RegisterType<PurpleTalkSender>().As<IPurpleTalkSender>().SingleInstance();

@@ -16,6 +16,7 @@ using ZalvoMex.Infrastructure;
 using ZalvoMex.Models;
 using ZalvoMex.Models.GameUsers;
 using ZalvoMex.Services;
+using ZalvoMex.Services.Agent;
 using ZalvoMex.Services.Game;
 
 namespace ZalvoMex.Tests.Start
@@ -76,6 +77,13 @@ namespace ZalvoMex.Tests.Start
                 .ToList();
 
             Assert.Empty(unfilled);
+        }
+
+        [Fact]
+        public void The_box_tools_handler_is_the_one_resolved_for_box_messages()
+        {
+            Assert.IsType<PurpleBoxHandler>(_container.Resolve<IPurpleBoxHandler>());
+            Assert.Equal(2, _container.ComponentRegistry.RegistrationsFor(new Autofac.Core.TypedService(typeof(IPurpleBoxHandler))).Count());
         }
 
         [Fact]
