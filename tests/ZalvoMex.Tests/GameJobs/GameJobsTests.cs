@@ -77,7 +77,7 @@ namespace ZalvoMex.Tests.GameJobs
             _start = new AppStart("1.0.0", _dir);
             var builder = _start.Load(options, typeof(GameJobsTests).Assembly);
             builder.RegisterInstance(new EventRecorder());
-            builder.RegisterType<ShellsNotShown>().As<AppManager>().SingleInstance();
+            builder.RegisterType<ShellNavigation>().As<AppManager>().SingleInstance();
             builder.RegisterType<GameSettingViewModel>();
             builder.WithoutViewServices();
             return _container = builder.Build();
@@ -380,20 +380,6 @@ namespace ZalvoMex.Tests.GameJobs
             Directory.Delete(_dir, true);
             Directory.Delete(DirectoryHelper.GetLocalAppDataPath(_appName), true);
             Directory.Delete(DirectoryHelper.GetAppDataPath(_appName), true);
-        }
-
-        /// <summary>
-        /// The program's app manager, with the shell windows (WPF) it opens not shown.
-        /// </summary>
-        private sealed class ShellsNotShown : AppManager
-        {
-            public ShellsNotShown(ILauncherActivatorFactory launcherActivatorFactory, Lazy<INotificationService> lazyNotificationService, ILogHandler logHandler,
-                IRestartSignInInfoService restartSignInInfoService)
-                : base(launcherActivatorFactory, lazyNotificationService, logHandler, null, restartSignInInfoService)
-            {
-            }
-
-            protected override Task OpenShellAsync<TShellViewModel>() => Task.CompletedTask;
         }
 
         /// <summary>

@@ -45,7 +45,7 @@ namespace ZalvoMex.Tests.OtherScreens
                        // As ViewRegistrations registers them; the shells' windows are written down.
                        foreach (var type in new[] { typeof(SignInShellViewModel), typeof(TutorialViewModel), typeof(BetaGuideViewModel), typeof(FrontBannerViewModel) })
                            b.RegisterType(type);
-                       b.RegisterType<Shells>().As<AppManager>().SingleInstance();
+                       b.RegisterType<ShellNavigation>().As<AppManager>().SingleInstance();
                    }, "--auto-login", "token-1"))
             {
                 var front = start.Get<IFrontViewController>();
@@ -55,7 +55,7 @@ namespace ZalvoMex.Tests.OtherScreens
 
                 Assert.True(shown.TryTake(out var status, 30000));
                 Assert.Equal(FrontViewStatus.Showing, status);
-                Assert.Contains(nameof(MainShellViewModel), ((Shells) start.Get<AppManager>()).Windows);
+                Assert.Contains(nameof(MainShellViewModel), ((ShellNavigation) start.Get<AppManager>()).Windows);
                 // Tutorial, beta guide, front banner: each closed by the user in turn.
                 for (var i = 0; i < 3 && !shown.TryTake(out status, 500); i++)
                     front.CloseFrontView();
@@ -65,24 +65,5 @@ namespace ZalvoMex.Tests.OtherScreens
             }
         }
 
-        /// <summary>
-        /// The program's app manager, with the shell windows it opens (WPF) written down.
-        /// </summary>
-        private sealed class Shells : AppManager
-        {
-            public Shells(ILauncherActivatorFactory launcherActivatorFactory, Lazy<INotificationService> lazyNotificationService, ILogHandler logHandler,
-                IRestartSignInInfoService restartSignInInfoService)
-                : base(launcherActivatorFactory, lazyNotificationService, logHandler, null, restartSignInInfoService)
-            {
-            }
-
-            public ConcurrentQueue<string> Windows { get; } = new ConcurrentQueue<string>();
-
-            protected override Task OpenShellAsync<TShellViewModel>()
-            {
-                Windows.Enqueue(typeof(TShellViewModel).Name);
-                return Task.CompletedTask;
-            }
-        }
     }
 }

@@ -9,6 +9,8 @@ using ZalvoMex.Services;
 using ZalvoMex.Services.Dialog;
 using ZalvoMex.Tests.UpdateCenter;
 
+using ZalvoMex.Tests.Support;
+
 namespace ZalvoMex.Tests.Services25
 {
     /// <summary>
@@ -44,7 +46,7 @@ namespace ZalvoMex.Tests.Services25
                 // The navigation context holds the WPF menus, which cannot load under Mono.
                 builder.RegisterInstance(new CallRecorder<INavigationViewContext>().Instance).As<INavigationViewContext>();
                 // The navigation service is WPF, which cannot load under Mono: the app manager writes the shells it opens down.
-                builder.RegisterType<Shells>().As<AppManager>().AsSelf().SingleInstance();
+                builder.RegisterType<ShellNavigation>().As<AppManager>().AsSelf().SingleInstance();
                 // The test assembly's state event handlers (scanned with the program's) record what they hear.
                 builder.RegisterInstance(new ZalvoMex.Tests.States.EventRecorder());
                 configure?.Invoke(builder);
@@ -62,26 +64,6 @@ namespace ZalvoMex.Tests.Services25
                         Splat.Locator.SetLocator(locator);
                     }
                 }
-            }
-        }
-
-        /// <summary>
-        /// The program's app manager, with the shell windows it opens written down rather than shown.
-        /// </summary>
-        internal sealed class Shells : AppManager
-        {
-            public Shells(ILauncherActivatorFactory launcherActivatorFactory, Lazy<INotificationService> lazyNotificationService,
-                Formula.Services.Log.Handlers.ILogHandler logHandler, IRestartSignInInfoService restartSignInInfoService)
-                : base(launcherActivatorFactory, lazyNotificationService, logHandler, null, restartSignInInfoService)
-            {
-            }
-
-            public System.Collections.Concurrent.ConcurrentQueue<string> Opened { get; } = new System.Collections.Concurrent.ConcurrentQueue<string>();
-
-            protected override System.Threading.Tasks.Task OpenShellAsync<TShellViewModel>()
-            {
-                Opened.Enqueue(typeof(TShellViewModel).Name);
-                return System.Threading.Tasks.Task.CompletedTask;
             }
         }
 

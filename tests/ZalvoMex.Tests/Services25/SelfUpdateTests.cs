@@ -20,6 +20,8 @@ using ZalvoMex.Tests.ViewCore;
 using ZalvoMex.Tests.UpdateCenter;
 using ZalvoMex.Tests.Updaters;
 
+using ZalvoMex.Tests.Support;
+
 namespace ZalvoMex.Tests.Services25
 {
     /// <summary>
@@ -51,7 +53,7 @@ namespace ZalvoMex.Tests.Services25
 
                         // The sign-in's success path starts the update services beside the main shell.
                         c.Resolve<AppManager>().StartAfterSignInAsync(mainUser).Wait();
-                        Assert.Contains("MainShellViewModel", c.Resolve<ProgramStart.Shells>().Opened);
+                        Assert.Contains("MainShellViewModel", c.Resolve<ShellNavigation>().Windows);
                         Assert.True(c.Resolve<UpdateServiceStarter>().StartAsync().Result);
                         var notifications = (NotificationService)c.Resolve<INotificationService>();
 

@@ -212,10 +212,10 @@ namespace ZalvoMex.Tests.SignIn
             // As ViewRegistrations (WPF) registers them.
             builder.RegisterType<SignInShellViewModel>();
             builder.RegisterType<MainShellViewModel>();
-            builder.RegisterType<Navigation>().As<AppManager>().SingleInstance();
+            builder.RegisterType<ShellNavigation>().As<AppManager>().SingleInstance();
             builder.WithoutViewServices();
             var container = builder.Build();
-            var navigation = (Navigation) container.Resolve<AppManager>();
+            var navigation = (ShellNavigation) container.Resolve<AppManager>();
             var locator = Locator.GetLocator();
             Locator.SetLocator(new AutofacDependencyResolver(container));
             var shell = container.Resolve<SignInShellViewModel>();
@@ -228,7 +228,7 @@ namespace ZalvoMex.Tests.SignIn
             private readonly AppStart _start;
             private readonly Action _restoreLocator;
 
-            public Started(AppStart start, IContainer container, Navigation navigation, SignInShellViewModel shell, Action restoreLocator)
+            public Started(AppStart start, IContainer container, ShellNavigation navigation, SignInShellViewModel shell, Action restoreLocator)
             {
                 _start = start;
                 _restoreLocator = restoreLocator;
@@ -239,7 +239,7 @@ namespace ZalvoMex.Tests.SignIn
 
             public IContainer Container { get; }
 
-            public Navigation Navigation { get; }
+            public ShellNavigation Navigation { get; }
 
             public SignInShellViewModel Shell { get; }
 
@@ -251,32 +251,5 @@ namespace ZalvoMex.Tests.SignIn
             }
         }
 
-        /// <summary>
-        /// The program's app manager, with the shell windows (WPF: NavigateService cannot load
-        /// here) it opens written down rather than shown.
-        /// </summary>
-        private sealed class Navigation : AppManager
-        {
-            public Navigation(ILauncherActivatorFactory launcherActivatorFactory, Lazy<INotificationService> lazyNotificationService, ILogHandler logHandler,
-                IRestartSignInInfoService restartSignInInfoService)
-                : base(launcherActivatorFactory, lazyNotificationService, logHandler, null, restartSignInInfoService)
-            {
-            }
-
-            public ConcurrentQueue<string> Windows { get; } = new ConcurrentQueue<string>();
-
-            public async Task WaitForAsync(string shell)
-            {
-                for (var i = 0; i < 300 && !Windows.Contains(shell); i++)
-                    await Task.Delay(100);
-                Assert.Contains(shell, Windows);
-            }
-
-            protected override Task OpenShellAsync<TShellViewModel>()
-            {
-                Windows.Enqueue(typeof(TShellViewModel).Name);
-                return Task.CompletedTask;
-            }
-        }
     }
 }
