@@ -38,34 +38,21 @@ namespace ZalvoMex.Tests.Services25
                 using (var agent = new AgentHost(agentRoot))
                 {
                     agent.Start();
-                    program.Run(c =>
+                    program.Run(c => SignedInWithAgent(c, () =>
                     {
-                        Assert.True(c.Resolve<ISignInProvider>().SignInToCliGateAsync("token-1").Result.IsSuccess);
-                        var mainUser = new MainUser(c.Resolve<IMainUserInfoService>(), c.Resolve<INcClientFactory>().CreateNcClient(c.Resolve<ApiGate>(), c.Resolve<CliGate>()),
-                            JsonConvert.DeserializeObject<UserInfo>("{\"_userId\":\"user-9\"}"));
-                        UserContext.LoadAsync(mainUser).Wait();
-                        try
-                        {
-                            c.Resolve<ILanleDorAgentService>().StartAgentAsync(mainUser, new Dictionary<string, List<string>>()).Wait();
+                        Assert.True(c.Resolve<IModuleService>().ExecuteAsync("purplebox", new PurpleBoxExecuteContext()).Result);
+                        Assert.True(c.Resolve<IModuleServiceContextManager>().Get("purplebox") != null);
 
-                            Assert.True(c.Resolve<IModuleService>().ExecuteAsync("purplebox", new PurpleBoxExecuteContext()).Result);
-                            Assert.True(c.Resolve<IModuleServiceContextManager>().Get("purplebox") != null);
-
-                            // The box asks for a token: it gets one the STS issued for the signed-in user's session.
-                            c.Resolve<IPurpleBoxReceiver>().GetToken(null);
-                            Assert.True(SpinWait.SpinUntil(() => agent.Received.Any(r => r.Command == "Common"), 10000));
-                            var message = JObject.Parse((string)agent.Received.Last(r => r.Command == "Common").Data["Message"]);
-                            Assert.Equal(Formula.Agents.Models.PurpleBoxCommands.GetToken, (string)message["cmd"]);
-                            var token = (string)message["token"];
-                            Assert.False(string.IsNullOrEmpty(token));
-                            Assert.NotEqual("token-1", token);
-                            Assert.Contains("Auth/RequestToken", sts.Requests);
-                        }
-                        finally
-                        {
-                            UserContext.LoadAsync(null).Wait();
-                        }
-                    });
+                        // The box asks for a token: it gets one the STS issued for the signed-in user's session.
+                        c.Resolve<IPurpleBoxReceiver>().GetToken(null);
+                        Assert.True(SpinWait.SpinUntil(() => agent.Received.Any(r => r.Command == "Common"), 10000));
+                        var message = JObject.Parse((string)agent.Received.Last(r => r.Command == "Common").Data["Message"]);
+                        Assert.Equal(Formula.Agents.Models.PurpleBoxCommands.GetToken, (string)message["cmd"]);
+                        var token = (string)message["token"];
+                        Assert.False(string.IsNullOrEmpty(token));
+                        Assert.NotEqual("token-1", token);
+                        Assert.Contains("Auth/RequestToken", sts.Requests);
+                    }));
                 }
             }
 
@@ -82,35 +69,44 @@ namespace ZalvoMex.Tests.Services25
             using (var agent = new AgentHost(agentRoot))
             {
                 agent.Start();
-                program.Run(c =>
+                program.Run(c => SignedInWithAgent(c, () =>
                 {
-                    Assert.True(c.Resolve<ISignInProvider>().SignInToCliGateAsync("token-1").Result.IsSuccess);
-                    var mainUser = new MainUser(c.Resolve<IMainUserInfoService>(), c.Resolve<INcClientFactory>().CreateNcClient(c.Resolve<ApiGate>(), c.Resolve<CliGate>()),
-                        JsonConvert.DeserializeObject<UserInfo>("{\"_userId\":\"user-9\"}"));
-                    UserContext.LoadAsync(mainUser).Wait();
-                    try
-                    {
-                        c.Resolve<ILanleDorAgentService>().StartAgentAsync(mainUser, new Dictionary<string, List<string>>()).Wait();
-                        var talk = c.Resolve<IEnumerable<IPurpleBoxHandler>>().OfType<PurpleTalkHandler>().Single();
+                    var talk = c.Resolve<IEnumerable<IPurpleBoxHandler>>().OfType<PurpleTalkHandler>().Single();
 
-                        // The talk tool asks for a token: the talk tool gets one the STS issued for the user's session.
-                        talk.ExecuteFunction(new Formula.Agents.Models.PurpleBoxCommonResponseMessage { Command = Formula.Agents.Models.PurpleBoxCommands.GetToken });
-                        Assert.True(SpinWait.SpinUntil(() => agent.Received.Any(r => r.Command == "Common"), 10000));
-                        var request = agent.Received.Last(r => r.Command == "Common").Data;
-                        Assert.Equal(Formula.Agents.Models.PurpleBoxCode.Talk, (string)request["Code"]);
-                        Assert.False(string.IsNullOrEmpty((string)JObject.Parse((string)request["Message"])["token"]));
+                    // The talk tool asks for a token: the talk tool gets one the STS issued for the user's session.
+                    talk.ExecuteFunction(new Formula.Agents.Models.PurpleBoxCommonResponseMessage { Command = Formula.Agents.Models.PurpleBoxCommands.GetToken });
+                    Assert.True(SpinWait.SpinUntil(() => agent.Received.Any(r => r.Command == "Common"), 10000));
+                    var request = agent.Received.Last(r => r.Command == "Common").Data;
+                    Assert.Equal(Formula.Agents.Models.PurpleBoxCode.Talk, (string)request["Code"]);
+                    Assert.False(string.IsNullOrEmpty((string)JObject.Parse((string)request["Message"])["token"]));
 
-                        talk.ExecuteFunction(new Formula.Agents.Models.PurpleBoxCommonResponseMessage { Command = "goTo", Arguments = "http://127.0.0.1/event" });
-                        Assert.Contains("Navigate Home,http://127.0.0.1/event,True", pages.Calls);
-                    }
-                    finally
-                    {
-                        UserContext.LoadAsync(null).Wait();
-                    }
-                }, builder => builder.RegisterInstance(pages.Instance).As<IWebContentsController>());
+                    talk.ExecuteFunction(new Formula.Agents.Models.PurpleBoxCommonResponseMessage { Command = "goTo", Arguments = "http://127.0.0.1/event" });
+                    Assert.Contains("Navigate Home,http://127.0.0.1/event,True", pages.Calls);
+                }), builder => builder.RegisterInstance(pages.Instance).As<IWebContentsController>());
             }
 
             Directory.Delete(agentRoot, true);
+        }
+
+        /// <summary>
+        /// Signs the STS stand-in's user in at the CLI gate, makes it the signed-in user and joins
+        /// the agent, then runs the test's action.
+        /// </summary>
+        private static void SignedInWithAgent(IContainer c, Action action)
+        {
+            Assert.True(c.Resolve<ISignInProvider>().SignInToCliGateAsync("token-1").Result.IsSuccess);
+            var mainUser = new MainUser(c.Resolve<IMainUserInfoService>(), c.Resolve<INcClientFactory>().CreateNcClient(c.Resolve<ApiGate>(), c.Resolve<CliGate>()),
+                JsonConvert.DeserializeObject<UserInfo>("{\"_userId\":\"user-9\"}"));
+            UserContext.LoadAsync(mainUser).Wait();
+            try
+            {
+                c.Resolve<ILanleDorAgentService>().StartAgentAsync(mainUser, new Dictionary<string, List<string>>()).Wait();
+                action();
+            }
+            finally
+            {
+                UserContext.LoadAsync(null).Wait();
+            }
         }
     }
 }
