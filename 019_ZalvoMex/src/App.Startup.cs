@@ -17,6 +17,7 @@ using log4net.Config;
 using log4net.Layout;
 using ReactiveUI;
 using Splat;
+using ZalvoMex.Cef.CefHandlers;
 using ZalvoMex.Composition;
 using ZalvoMex.Handlers;
 using ZalvoMex.Infrastructure;
@@ -63,6 +64,11 @@ namespace ZalvoMex
             Locator.SetLocator(resolver);
             _container = resolver;
             RxApp.DefaultExceptionHandler = new RxExceptionHandler(resolver);
+            // The browser engine starts with the program's own scheme, which takes the login web
+            // page's result to the sign-in.
+            var cefSettings = new CefSharp.Wpf.CefSettings();
+            cefSettings.RegisterScheme(new CefSharp.CefCustomScheme { SchemeName = SchemeHandlerFactory.CustomScheme, SchemeHandlerFactory = resolver.GetService<SchemeHandlerFactory>() });
+            CefSharp.Cef.Initialize(cefSettings);
 
             // The first window: the sign-in shell, left behind the others when started in the
             // background.

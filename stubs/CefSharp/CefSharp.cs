@@ -1,6 +1,7 @@
 // Stand-in for CefSharp.dll (CefSharp package, not served here): the browser and handler interfaces the
-// launcher's browser code implements or holds, and the load event argument types its handlers name. The engine itself
-// is not here; these declare what the code names, nothing more.
+// launcher's browser code implements or holds, the load event argument types its handlers name, and the engine's start
+// with the schemes of the program's own (the factory that serves a scheme's requests). The engine itself is not here:
+// nothing renders, and no page makes a request.
 using System;
 
 namespace CefSharp
@@ -25,7 +26,63 @@ namespace CefSharp
     public interface IDownloadHandler { }
     public interface IRequestHandler { }
     public interface IResourceRequestHandler { }
-    public interface ISchemeHandlerFactory { }
+
+    /// <summary>A browser of the engine (what a handler is handed).</summary>
+    public interface IBrowser { }
+
+    /// <summary>A frame of a page.</summary>
+    public interface IFrame { }
+
+    /// <summary>What a handler gives back for a request it serves.</summary>
+    public interface IResourceHandler { }
+
+    /// <summary>A request a page makes.</summary>
+    public interface IRequest
+    {
+        string Url { get; set; }
+    }
+
+    /// <summary>A request, as the engine hands it to a handler.</summary>
+    public class Request : IRequest
+    {
+        public string Url { get; set; }
+    }
+
+    /// <summary>Serves the requests of a scheme registered for it; null lets the engine go on as it would.</summary>
+    public interface ISchemeHandlerFactory
+    {
+        IResourceHandler Create(IBrowser browser, IFrame frame, string schemeName, IRequest request);
+    }
+
+    /// <summary>A scheme of the program's own and the factory that serves its requests.</summary>
+    public class CefCustomScheme
+    {
+        public string SchemeName { get; set; }
+
+        public ISchemeHandlerFactory SchemeHandlerFactory { get; set; }
+    }
+
+    /// <summary>The engine's settings: here only the schemes registered.</summary>
+    public abstract class CefSettingsBase
+    {
+        public System.Collections.Generic.List<CefCustomScheme> CefCustomSchemes { get; } = new System.Collections.Generic.List<CefCustomScheme>();
+
+        public void RegisterScheme(CefCustomScheme scheme) => CefCustomSchemes.Add(scheme);
+    }
+
+    /// <summary>The engine's start: it keeps the settings it is started with (once a process).</summary>
+    public static class Cef
+    {
+        private static CefSettingsBase _settings;
+
+        public static bool Initialize(CefSettingsBase settings)
+        {
+            if (_settings != null)
+                return false;
+            _settings = settings;
+            return true;
+        }
+    }
 
     /// <summary>Named only as a handler's type argument; nothing raises or reads it.</summary>
     public class FrameLoadStartEventArgs : EventArgs { }

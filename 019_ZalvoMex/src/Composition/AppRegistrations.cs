@@ -205,6 +205,8 @@ namespace ZalvoMex.Composition
             // Sign-in: the main sign-in service on the container's gates, its workflows, and the
             // automatic steps the sign-in shell runs by type.
             builder.RegisterType<SignInWebViewController>().SingleInstance();
+            // The browsers' purple: scheme, where the login web page hands back its result.
+            builder.RegisterType<Cef.CefHandlers.SchemeHandlerFactory>().SingleInstance();
             builder.RegisterType<SignInWorkflowFactory>().As<ISignInWorkflowFactory>().SingleInstance();
             builder.RegisterType<UserInfoFactory>().As<IUserInfoFactory>().SingleInstance();
             builder.RegisterType<MainSignInValidator>().SingleInstance();

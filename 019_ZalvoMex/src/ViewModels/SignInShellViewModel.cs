@@ -35,22 +35,29 @@ namespace ZalvoMex.ViewModels
         private readonly IIndex<AutoSignInStepType, ISignInStep> _signInSteps;
         private readonly ExecutingOptions _options;
         private readonly ILogHandler _logHandler;
+        private readonly SignInWebViewController _signInWebViewController;
         private SignInResult _errorResult;
 
         public SignInShellViewModel(AppManager appManager, MainSignInService mainSignInService, IIndex<AutoSignInStepType, ISignInStep> signInSteps,
-            ExecutingOptions options, ILogHandler logHandler)
+            ExecutingOptions options, ILogHandler logHandler, SignInWebViewController signInWebViewController)
         {
             _appManager = appManager;
             _mainSignInService = mainSignInService;
             _signInSteps = signInSteps;
             _options = options;
             _logHandler = logHandler;
+            _signInWebViewController = signInWebViewController;
             _exitSignInCommand = ReactiveCommand.Create(appManager.Shutdown);
             // Shown, the shell signs in.
             this.WhenActivated((CompositeDisposable d) => SignInAsync().ContinueWith(t => _logHandler.WriteException(t.Exception, nameof(SignInShellViewModel)), TaskContinuationOptions.OnlyOnFaulted));
         }
 
         public ICommand ExitSignInCommand => _exitSignInCommand;
+
+        /// <summary>
+        /// The login web page, whose address the shell's browser shows while a sign-in waits on it.
+        /// </summary>
+        public SignInWebViewController SignInWebView => _signInWebViewController;
 
         public bool IsShownErrorMessage => _errorResult != null;
 
@@ -81,8 +88,8 @@ namespace ZalvoMex.ViewModels
                 break;
             }
 
-            // The login web page (the CefSharp stand-in shows nothing), until it signs someone in or
-            // is closed; each error it ends with shows here.
+            // The login web page, until it signs someone in or is closed; each error it ends with
+            // shows here.
             SignInResult pageResult;
             do
             {

@@ -11,7 +11,8 @@ namespace ZalvoMex.Tests.Services2
         [Fact]
         public async Task Closing_the_sign_in_page_ends_the_pending_sign_in_as_canceled()
         {
-            var service = new SubSignInService(null, new SignInWebViewController(), null, null, null, null, null, null, null, null, null, null, Newtonsoft.Json.JsonConvert.DeserializeObject<Formula.Data.Launcher.LauncherAppConfig>("{}"));
+            var config = Newtonsoft.Json.JsonConvert.DeserializeObject<Formula.Data.Launcher.LauncherAppConfig>("{}");
+            var service = new SubSignInService(null, new SignInWebViewController(config), null, null, null, null, null, null, null, null, null, null, config);
             var pending = service.SignInAsync(AccountType.None, isStaySignedIn: true);
             Assert.False(pending.IsCompleted);
 

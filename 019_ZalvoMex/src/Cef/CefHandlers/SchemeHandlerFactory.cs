@@ -1,7 +1,9 @@
+using System;
 using CefSharp;
 using CefSharp.Handler;
 using log4net;
 using ZalvoMex.Core;
+using ZalvoMex.Services.SignIn;
 
 namespace ZalvoMex.Cef.CefHandlers
 {
@@ -22,5 +24,42 @@ namespace ZalvoMex.Cef.CefHandlers
         public const string SignUpReturnUri = "purple://signup";
         public const string SignInReturnUri = "purple://signin";
         public const string IdentificationReturnUri = "purple://identity.example";
+
+        private readonly SignInWebViewController _signInWebViewController;
+
+        public SchemeHandlerFactory(SignInWebViewController signInWebViewController)
+        {
+            _signInWebViewController = signInWebViewController;
+        }
+
+        /// <summary>
+        /// The login web page ends by going to SignInReturnUri with its login token (or its error
+        /// code): that is the page's result, handed to the sign-in waiting on it. Nothing is served
+        /// back (null).
+        /// </summary>
+        public IResourceHandler Create(IBrowser browser, IFrame frame, string schemeName, IRequest request)
+        {
+            if (Uri.TryCreate(request.Url, UriKind.Absolute, out var uri)
+                && string.Equals(uri.GetLeftPart(UriPartial.Path).TrimEnd('/'), SignInReturnUri, StringComparison.OrdinalIgnoreCase))
+            {
+                var query = ParseQuery(uri.Query);
+                int.TryParse(query[ErrorCodeParamKey], out var errorCode);
+                _signInWebViewController.Complete(new LoginWebSignInResult(query[LoginTokenParamKey], errorCode));
+            }
+
+            return null;
+        }
+
+        private static System.Collections.Specialized.NameValueCollection ParseQuery(string query)
+        {
+            var values = new System.Collections.Specialized.NameValueCollection(StringComparer.OrdinalIgnoreCase);
+            foreach (var pair in query.TrimStart('?').Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                var parts = pair.Split(new[] { '=' }, 2);
+                values[Uri.UnescapeDataString(parts[0])] = parts.Length > 1 ? Uri.UnescapeDataString(parts[1].Replace('+', ' ')) : string.Empty;
+            }
+
+            return values;
+        }
     }
 }

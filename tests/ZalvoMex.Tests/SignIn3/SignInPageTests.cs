@@ -1,0 +1,150 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reactive.Threading.Tasks;
+using System.Threading;
+using System.Threading.Tasks;
+using Autofac;
+using CefSharp;
+using Formula.Core.Helpers;
+using Formula.Data.Launcher;
+using Formula.Services.Platform.Services;
+using NcStsServer;
+using Newtonsoft.Json.Linq;
+using ReactiveUI;
+using Splat;
+using Xunit;
+using ZalvoMex.Cef.CefHandlers;
+using ZalvoMex.Composition;
+using ZalvoMex.Infrastructure;
+using ZalvoMex.Services;
+using ZalvoMex.Services.SignIn;
+using ZalvoMex.Tests.Start;
+using ZalvoMex.Tests.Support;
+using ZalvoMex.ViewModels;
+
+namespace ZalvoMex.Tests.SignIn3
+{
+    /// <summary>
+    /// The login web page as the program joins it: the start's container on the shipped configs
+    /// (only the addresses pointed at the STS stand-in and a local API gate), the sign-in shell's
+    /// browser given the page's address, and the page's result coming back the way the page hands
+    /// it: the browser going to the purple: return address, which the engine hands to the
+    /// scheme's factory (here called as the engine would; the CefSharp stand-in loads no page).
+    /// </summary>
+    public class SignInPageTests : IDisposable
+    {
+        private readonly string _dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "signin3-" + Guid.NewGuid().ToString("N"))).FullName;
+        private readonly string _appName = "ZalvoMexSignIn3-" + Guid.NewGuid().ToString("N");
+        private readonly StsServer _sts = new StsServer("token-1", "user-9");
+        private readonly LocalHttpServer _apiGate = new LocalHttpServer(r => (404, "{}"));
+        private readonly IReadonlyDependencyResolver _savedLocator = Locator.Current;
+        private AppStart _appStart;
+        private IContainer _container;
+
+        public SignInPageTests()
+        {
+            _sts.AddUser("token-2", "user-2", "second");
+            AppContainerTests.CopyShippedConfigs(_dir, _appName, _apiGate.BaseUri);
+            var path = Path.Combine(_dir, "LauncherAppConfig.json");
+            var config = JObject.Parse(File.ReadAllText(path));
+            config["cliGate"] = new JObject { ["host"] = "127.0.0.1", ["port"] = _sts.Port };
+            // No agent program in the folder the agent manager looks in.
+            config["lanleDorInfo"] = new JObject { ["32Bit"] = _dir, ["64Bit"] = _dir };
+            File.WriteAllText(path, config.ToString());
+        }
+
+        public void Dispose()
+        {
+            Locator.SetLocator(_savedLocator as IDependencyResolver ?? new ModernDependencyResolver());
+            _container?.Dispose();
+            _appStart?.Dispose();
+            _sts.Dispose();
+            _apiGate.Dispose();
+            Directory.Delete(_dir, true);
+            foreach (var path in new[] { DirectoryHelper.GetLocalAppDataPath(_appName), DirectoryHelper.GetAppDataPath(_appName) })
+                if (Directory.Exists(path)) Directory.Delete(path, true);
+        }
+
+        [Fact]
+        public async Task With_nothing_saved_the_page_signs_a_user_in_and_after_log_out_another()
+        {
+            var container = Start();
+            var navigation = (ShellNavigation) container.Resolve<AppManager>();
+            ShowSignInShell(container);
+            PageReturns(container, "purple://signin?login_token=token-1");
+            await navigation.WaitForAsync(nameof(MainShellViewModel));
+            Assert.Equal("user-9", container.Resolve<CliGate>().UserId);
+
+            container.Resolve<MainShellViewModel>().LogoutCommand.Execute(null);
+            await navigation.WaitForAsync(nameof(SignInShellViewModel));
+            ShowSignInShell(container);
+            PageReturns(container, "purple://signin?login_token=token-2");
+
+            Assert.True(SpinWait.SpinUntil(() => navigation.Windows.Count(x => x == nameof(MainShellViewModel)) == 2, 30000));
+            Assert.Equal("user-2", container.Resolve<ApiGate>().UserId);
+            Assert.Equal("user-2", container.Resolve<MainSignInService>().MainUser.Info.UserId);
+        }
+
+        [Fact]
+        public async Task After_the_auto_login_the_multi_play_add_command_signs_a_sub_account_in_through_the_page()
+        {
+            var container = Start("--auto-login", "token-1");
+            container.Resolve<SignInShellViewModel>().Activator.Activate();
+            await ((ShellNavigation) container.Resolve<AppManager>()).WaitForAsync(nameof(MainShellViewModel));
+            var multiPlay = container.Resolve<MultiPlayViewModel>();
+            multiPlay.GameId = "LM";
+
+            var adding = ((ReactiveCommand<System.Reactive.Unit, SignInResult>) multiPlay.AddUserCommand).Execute().ToTask();
+            PageReturns(container, "purple://signin?login_token=token-2");
+
+            Assert.True((await adding).IsSuccess);
+            Assert.Equal("user-2", (await container.Resolve<ISubUserInfoService>().GetAllAsync()).Single().UserId);
+            // The main user stays signed in on the start's gate.
+            Assert.Equal("user-9", container.Resolve<CliGate>().UserId);
+        }
+
+        /// <summary>
+        /// The sign-in shell shown; with no automatic sign-in to make, its browser shows the
+        /// config's login web page.
+        /// </summary>
+        private static void ShowSignInShell(IContainer container)
+        {
+            var shell = container.Resolve<SignInShellViewModel>();
+            shell.Activator.Activate();
+            Assert.True(SpinWait.SpinUntil(() => shell.SignInWebView.Address == container.Resolve<LauncherAppConfig>().LoginWebUri, 30000));
+        }
+
+        /// <summary>
+        /// The page, once shown, goes to its return address: the engine asks the purple: scheme's
+        /// factory for it.
+        /// </summary>
+        private static void PageReturns(IContainer container, string returnUri)
+        {
+            var page = container.Resolve<SignInWebViewController>();
+            Assert.True(SpinWait.SpinUntil(() => page.Address != null, 30000));
+            Assert.Null(container.Resolve<SchemeHandlerFactory>().Create(null, null, SchemeHandlerFactory.CustomScheme, new Request { Url = returnUri }));
+        }
+
+        /// <summary>
+        /// The program's start with these arguments, as SignIn/SignInJobTests makes it.
+        /// </summary>
+        private IContainer Start(params string[] args)
+        {
+            var options = new AppCommandLineHelper<ExecutingOptions>().GetOptions(args);
+            _appStart = new AppStart("1.0.0", _dir);
+            var builder = _appStart.Load(options, typeof(SignInPageTests).Assembly);
+            // The state-event handlers of this test assembly hand what they hear to a recorder.
+            builder.RegisterInstance(new ZalvoMex.Tests.States.EventRecorder());
+            // As ViewRegistrations (WPF) registers them.
+            builder.RegisterType<SignInShellViewModel>();
+            builder.RegisterType<MainShellViewModel>();
+            builder.RegisterType<MultiPlayViewModel>();
+            builder.RegisterType<ShellNavigation>().As<AppManager>().SingleInstance();
+            builder.WithoutViewServices();
+            _container = builder.Build();
+            Locator.SetLocator(new AutofacDependencyResolver(_container));
+            return _container;
+        }
+    }
+}
