@@ -37,12 +37,13 @@ namespace ZalvoMex.Tests.SignIn
 
         public SignInJobTests()
         {
-            // The API gate takes a saved session back and renews it.
+            // The API gate takes a saved session back and renews it, and gives a token for it.
             _apiGate = new LocalHttpServer(r =>
             {
                 _apiGateBodies.Enqueue(r.Body);
                 return r.PathAndQuery == "/purple/v1.0/auth/session"
                     ? (200, "{\"user_id\":\"user-9\",\"session\":\"renewed\",\"user_name\":\"tester\"}")
+                    : r.PathAndQuery == "/purple/v1.0/auth/token" && r.Headers["Authorization"] == "Bearer renewed" ? (200, "{\"authn_token\":\"token-1\"}")
                     : (404, "{}");
             });
             var cliGate = new JObject { ["host"] = "127.0.0.1", ["port"] = _sts.Port };
@@ -138,6 +139,11 @@ namespace ZalvoMex.Tests.SignIn
                 await next.Navigation.WaitForAsync(nameof(MainShellViewModel));
                 Assert.Contains(_apiGateBodies, b => b.Contains(firstSession));
                 Assert.Equal("renewed", next.Container.Resolve<ApiGate>().Session);
+                // The CLI gate too, with the API gate's token: the user's app tokens come from it.
+                var mainUser = next.Container.Resolve<MainSignInService>().MainUser;
+                Assert.True(next.Container.Resolve<CliGate>().IsAuthenticated);
+                Assert.True(mainUser.IsLogged);
+                Assert.False(string.IsNullOrEmpty(await mainUser.GetTokenAsync("app-1")));
             }
         }
 

@@ -8,6 +8,7 @@ using Formula.Services.Platform.Data;
 using Formula.Services.Platform.Data.Login;
 using Formula.Services.Platform.Exceptions;
 using Formula.Services.Platform.Services;
+using Newtonsoft.Json.Linq;
 using ZalvoMex.Models;
 using LoginContent = Formula.Services.Platform.Data.Login.LoginContent;
 
@@ -29,6 +30,9 @@ namespace ZalvoMex.Services.SignIn
         // No library names the API gate's session sign-in address: this is the program's own, in
         // the form of 013's API services, to be set to the real platform's.
         private const string SessionSignInUri = "/purple/v1.0/auth/session";
+        // Nor its token address (a token for the signed-in session, for the CLI gate's sign-in):
+        // the program's own too, answered with the token under 013's name for it, "authn_token".
+        private const string TokenUri = "/purple/v1.0/auth/token";
 
         public SignInProvider(ApiGate apiGate, CliGate cliGate, ILogHandler logHandler)
         {
@@ -59,20 +63,32 @@ namespace ZalvoMex.Services.SignIn
             return new SignInResult(validateResult.LoginResult);
         }
 
-        // No library names an API-gate token sign-in address: unsupported.
-        public Task<string> GetTokenFromApiGateAsync() => throw new NotSupportedException();
+        /// <summary>
+        /// A token for the CLI gate's app, from the API gate's signed-in session.
+        /// </summary>
+        public async Task<string> GetTokenFromApiGateAsync()
+        {
+            var result = await _apiGate.PostAsync<JObject>(TokenUri, new { app_id = _cliGate.AppId }).ConfigureAwait(false);
+            var token = (string)result?["authn_token"];
+            if (string.IsNullOrEmpty(token))
+                throw new TokenContentNullException();
+            return token;
+        }
 
+        // No library names an API-gate token sign-in address: unsupported.
         public Task<SignInResult> SignInToApiGateAsync(string token) => throw new NotSupportedException();
 
         /// <summary>
         /// The saved session of a user is taken back by the API gate, which answers with the login
-        /// (and its renewed session), or its error.
+        /// (and its renewed session, left on the gate), or its error.
         /// </summary>
         public async Task<SessionSecretSignInResult> SignInToApiGateAsync(string userId, UserSession userSession)
         {
             try
             {
                 var loginResult = await _apiGate.PostAsync<LoginResult>(SessionSignInUri, new { user_id = userId, session = userSession.SessionId }).ConfigureAwait(false);
+                _apiGate.UserId = loginResult.UserId;
+                _apiGate.Session = loginResult.Session;
                 return new SessionSecretSignInResult(loginResult, new UserSession(loginResult.UserId, loginResult.Session));
             }
             catch (ApiExceptionBase e)

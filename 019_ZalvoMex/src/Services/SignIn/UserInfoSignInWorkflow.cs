@@ -1,5 +1,7 @@
 using System.Threading.Tasks;
 using Formula.Core.Extensions;
+using Formula.Services.Platform.Data;
+using Formula.Services.Platform.Exceptions;
 using ZalvoMex.Models;
 
 namespace ZalvoMex.Services.SignIn
@@ -23,12 +25,31 @@ namespace ZalvoMex.Services.SignIn
         }
 
         /// <summary>
-        /// Signs the stored user in again with the session secret kept for it.
+        /// Signs the stored user in again with the session secret kept for it on the API gate, then
+        /// on the CLI gate with a token the API gate gives for that session; the API gate's login
+        /// (with its renewed session) is the result, or the first error.
         /// </summary>
         public override async Task<SignInResult> SignInAsync(UserInfo userInfo)
         {
             var userSession = await _userInfoService.GetSessionSecretAsync(userInfo).ConfigureAwait(false);
-            return await SignInProvider.SignInToApiGateAsync(userInfo.UserId, userSession).ConfigureAwait(false);
+            var signInResult = await SignInProvider.SignInToApiGateAsync(userInfo.UserId, userSession).ConfigureAwait(false);
+            if (!signInResult.IsSuccess)
+            {
+                return signInResult;
+            }
+
+            string token;
+            try
+            {
+                token = await SignInProvider.GetTokenFromApiGateAsync().ConfigureAwait(false);
+            }
+            catch (TokenContentNullException e)
+            {
+                return new SignInResult(new AppErrorResult { Text = e.Message });
+            }
+
+            var cliGateResult = await SignInProvider.SignInToCliGateAsync(token).ConfigureAwait(false);
+            return cliGateResult.IsSuccess ? signInResult : cliGateResult;
         }
     }
 }
