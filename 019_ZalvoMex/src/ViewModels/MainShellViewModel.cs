@@ -97,11 +97,17 @@ namespace ZalvoMex.ViewModels
             _asyncLock = new AsyncLock();
             _logoutCommand = ReactiveCommand.CreateFromTask(LogoutAsync);
             _exitCommand = ReactiveCommand.Create(appManager.Shutdown);
+            ChangeAccountCommand = ReactiveCommand.CreateFromTask(changeAccountHandler.ChangeAccountAsync);
         }
 
         public ICommand LogoutCommand => _logoutCommand;
 
         public ICommand ExitCommand => _exitCommand;
+
+        /// <summary>
+        /// Change of account, beside log-out: back to the sign-in shell, the saved account kept.
+        /// </summary>
+        public ICommand ChangeAccountCommand { get; }
 
         /// <summary>
         /// Log-out back to the sign-in shell; one already in progress is not started again, and

@@ -13,7 +13,6 @@ using Newtonsoft.Json.Linq;
 using Splat;
 using Xunit;
 using ZalvoMex.Composition;
-using ZalvoMex.Handlers;
 using ZalvoMex.Infrastructure;
 using ZalvoMex.Services;
 using ZalvoMex.Services.SignIn;
@@ -192,9 +191,9 @@ namespace ZalvoMex.Tests.SignIn
             using (var start = Start("--auto-login", "token-1"))
             {
                 await start.Navigation.WaitForAsync(nameof(MainShellViewModel));
-                await start.Container.Resolve<IChangeAccountHandler>().ChangeAccountAsync();
+                start.Container.Resolve<MainShellViewModel>().ChangeAccountCommand.Execute(null);
 
-                Assert.Contains(nameof(SignInShellViewModel), start.Navigation.Windows);
+                await start.Navigation.WaitForAsync(nameof(SignInShellViewModel));
                 Assert.Null(start.Container.Resolve<ApiGate>().Session);
                 var users = start.Container.Resolve<IMainUserInfoService>();
                 Assert.NotNull(await users.GetSessionSecretAsync((await users.GetAllAsync()).Single()));
