@@ -77,11 +77,11 @@ namespace ZalvoMex.ViewModels
 		/// </summary>
 		public Task<FileSyncDirection?> ChooseAsync(string gameName, DateTime localDateTime, DateTime cloudDateTime)
 		{
+			_choice = new TaskCompletionSource<FileSyncDirection?>();
 			GameName = gameName;
 			LocalDateTime = localDateTime;
 			CloudDateTime = cloudDateTime;
 			FileSyncDirection = FileSyncDirection.LocalToCloud;
-			_choice = new TaskCompletionSource<FileSyncDirection?>();
 			return _choice.Task;
 		}
 	}
