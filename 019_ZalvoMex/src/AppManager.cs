@@ -85,7 +85,8 @@ namespace ZalvoMex
             await _lanleDorAgentService.StartAgentAsync(mainUser, new Dictionary<string, List<string>>()).ConfigureAwait(false);
             StartUpdateServices();
 
-            await OpenShellAsync<MainShellViewModel>().ConfigureAwait(false);
+            // The main shell opens on the main navigation (its menus and pages).
+            await OpenShellAsync<MainShellViewModel, MainNavigationViewModel>().ConfigureAwait(false);
 
             // The start's own arguments (a nc-purple: link that started the launcher among them)
             // are acted on as a second start's are.
@@ -153,6 +154,14 @@ namespace ZalvoMex
         /// </summary>
         protected virtual Task OpenShellAsync<TShellViewModel>() where TShellViewModel : ShellViewModelBase =>
             _navigateService.NavigateWindowAsync<TShellViewModel>(null, false);
+
+        /// <summary>
+        /// Opens the shell's window routed to the view model (018's navigation); the window before
+        /// it closes.
+        /// </summary>
+        protected virtual Task OpenShellAsync<TShellViewModel, TViewModel>()
+            where TShellViewModel : ShellViewModelBase where TViewModel : IRoutableViewModel =>
+            _navigateService.NavigateWindowAsync<TShellViewModel, TViewModel>(clearRouteStack: true);
 
         /// <summary>
         /// Ends the program: closing the last window does not (the app shuts down explicitly).

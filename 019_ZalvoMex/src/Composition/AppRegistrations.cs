@@ -170,6 +170,12 @@ namespace ZalvoMex.Composition
                    .As<IMainUserInfoService>().SingleInstance();
             builder.RegisterType<MenuStorageService>().As<IMenuStorageService>().SingleInstance();
             builder.RegisterType<MenuProvider>().As<IMenuProvider>().SingleInstance();
+            // The main window's menus (issue 29): MenuConfig.json, read once at the start, and its ids.
+            fileConfigurationService.UpdateMenuConfig(new Formula.Data.Models.ServiceRegion(), out var menuConfig);
+            menuConfig = menuConfig ?? new Formula.Data.Menu.MenuConfig();
+            menuConfig.Menus = menuConfig.Menus ?? new System.Collections.Generic.List<Formula.Data.Menu.MenuSummaryInfo>();
+            builder.RegisterInstance(menuConfig);
+            builder.RegisterInstance(new Formula.Data.Menu.MenuIdInfo(menuConfig));
             builder.RegisterType<NavigationViewContext>().As<INavigationViewContext>().SingleInstance();
             builder.RegisterType<DefaultMenuHandler>().As<IDefaultMenuHandler>().SingleInstance();
             builder.RegisterType<ModuleChecker>().As<IModuleChecker>().SingleInstance();

@@ -159,6 +159,15 @@ namespace ZalvoMex.Models
             set => this.RaiseAndSetIfChanged(ref this._menuSubGroup, value);
         }
 
+        /// <summary>
+        /// The view model of the menu's content (the navigation view makes it and shows its view).
+        /// </summary>
+        public Type ComponentType
+        {
+            get => this._componentType;
+            set => this.RaiseAndSetIfChanged(ref this._componentType, value);
+        }
+
         public bool Equals(PurpleMenuItem other)
         {
             return other != null && this._id == other._id;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Formula.Data.Game;
 using Formula.Data.Menu;
 using ZalvoMex.Models;
 
@@ -11,6 +12,10 @@ namespace ZalvoMex.Services
     {
         void Clear();
         IEnumerable<PurpleMenuItem> GetDefaultMenus(MenuGroup menuGroup);
+        /// <summary>
+        /// Makes the default menus again from the menu config and the user's games.
+        /// </summary>
+        void UpdateMenuConfig(MenuConfig menuConfig, IEnumerable<IGameConfig> gameConfigs);
         void UpdatePurpleHomeSubMenuItem(PurpleHomeMenuItem purpleHomeMenuItem, IEnumerable<HomeSubMenuInfo> subMenuInfos);
     }
 }

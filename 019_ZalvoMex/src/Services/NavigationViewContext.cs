@@ -303,6 +303,8 @@ namespace ZalvoMex.Services
             _menuManager.RemoveAll();
             _menuProvider.Clear();
             UpdateCollectionAll();
+            // The bound lists are emptied above; the empty groups they read are forgotten too.
+            _menuManager.RemoveAll();
         }
 
         public void UpdateCollection(MenuGroup menuGroup)

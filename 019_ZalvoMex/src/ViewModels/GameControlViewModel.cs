@@ -55,6 +55,46 @@ namespace ZalvoMex.ViewModels
         /// Pod of the shown game; changes with the selected game id.
         /// </summary>
         private Formula.Data.Game.GamePods _gamePods;
+        /// <summary>
+        /// The game's screen: its progress (install, play, update, repair, uninstall) and its
+        /// multi-play panel.
+        /// </summary>
+        private readonly GameProgressViewModel _gameProgress;
+        private readonly MultiPlayViewModel _multiPlay;
 
+        public GameControlViewModel(IGameContext gameContext, ILogHandler logHandler, IGameSettingStorageService gameSettingStorageService,
+            GameProgressViewModel gameProgress, MultiPlayViewModel multiPlay)
+        {
+            _gameContext = gameContext;
+            _logHandler = logHandler;
+            _gameSettingStorageService = gameSettingStorageService;
+            _gameProgress = gameProgress;
+            _multiPlay = multiPlay;
+        }
+
+        /// <summary>
+        /// The game the screen acts on (a game menu's id); its progress and multi-play panel follow.
+        /// </summary>
+        public string GameId
+        {
+            get => _gameId;
+            set
+            {
+                this.RaiseAndSetIfChanged(ref _gameId, value);
+                _gameProgress.GameId = value;
+                _multiPlay.GameId = value;
+                ShowGameProgress = value != null;
+            }
+        }
+
+        public GameProgressViewModel GameProgress => _gameProgress;
+
+        public MultiPlayViewModel MultiPlay => _multiPlay;
+
+        public bool ShowGameProgress
+        {
+            get => _showGameProgress;
+            private set => this.RaiseAndSetIfChanged(ref _showGameProgress, value);
+        }
 	}
 }

@@ -6,6 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using Formula.View.Core;
 using ReactiveUI;
+using Splat;
 using ZalvoMex.Controls;
 using ZalvoMex.Handlers;
 using ZalvoMex.Managers;
@@ -28,6 +29,60 @@ public partial class MainNavigationView : MainNavigationViewBase, IViewMouseEven
     public MainNavigationView()
     {
         InitializeComponent();
+        _navigationViewContext = Locator.Current.GetService<INavigationViewContext>();
+        _navigateService = Locator.Current.GetService<INavigateService>();
+        _contents = new Manager<Tuple<IViewFor, object>>();
+        _gameControls = new Manager<Tuple<IViewFor, object>>();
+        // Shown, the view shows the current menu's page, and each menu that becomes current after.
+        this.WhenActivated(d =>
+        {
+            EventHandler<Events.MenuChangedEventArgs> onMenuChanged = (s, e) => Dispatcher.Invoke(ShowCurrentMenu);
+            _navigationViewContext.CurrentMenuChanged += onMenuChanged;
+            d(System.Reactive.Disposables.Disposable.Create(() => _navigationViewContext.CurrentMenuChanged -= onMenuChanged));
+            ShowCurrentMenu();
+        });
+    }
+
+    /// <summary>
+    /// The current menu's content (made once for each menu: its view model, with the game or menu
+    /// it shows, and that view model's view) shows in the content area; a game menu's game screen
+    /// shows beside it. A menu with no content leaves the page as it was.
+    /// </summary>
+    private void ShowCurrentMenu()
+    {
+        var menu = (_navigationViewContext.CurrentGameMenu ?? _navigationViewContext.CurrentMainMenu ?? _navigationViewContext.CurrentTopMenu
+                    ?? _navigationViewContext.CurrentHideMenu)?.MenuItem;
+        if (menu?.ComponentType == null || Equals(menu, _previousNavigationBarMenu?.MenuItem))
+            return;
+
+        _previousNavigationBarMenu = new NavigationBarMenu(menu);
+        var content = _contents.GetOrAdd(menu.Id, () => Create(menu.ComponentType, viewModel =>
+        {
+            if (viewModel is IGameContentViewModel gameContent && menu is PurpleHomeMenuItem homeMenu)
+                gameContent.GamePod = homeMenu.GamePod;
+            if (viewModel is IDefaultContentViewModel defaultContent)
+                defaultContent.MenuId = menu.Id;
+        }));
+        _currentContentViewModel = content.Item2;
+        ContentHost.Content = content.Item1;
+
+        var control = menu is PurpleHomeMenuItem
+            ? _gameControls.GetOrAdd(menu.Id, () => Create(typeof(GameControlViewModel), viewModel => ((GameControlViewModel)viewModel).GameId = menu.Id))
+            : null;
+        _currentControlViewModel = control?.Item2;
+        GameControlHost.Content = control?.Item1;
+    }
+
+    /// <summary>
+    /// A view model made through the navigation service, paired with its view.
+    /// </summary>
+    private Tuple<IViewFor, object> Create(Type viewModelType, Action<object> initViewModel)
+    {
+        var viewModel = _navigateService.CreateViewModel(viewModelType, initViewModel);
+        var view = ViewLocator.Current.ResolveView(viewModel);
+        if (view != null)
+            view.ViewModel = viewModel;
+        return Tuple.Create(view, viewModel);
     }
 
     /// <summary>

@@ -55,7 +55,7 @@ namespace Formula.Data.Menu
         /// <summary>
         /// The menu item enable flag.
         /// </summary>
-        [JsonProperty(DefaultValueHandling = DefaultValueHandling.Ignore)]
+        [JsonProperty(DefaultValueHandling = DefaultValueHandling.IgnoreAndPopulate)]
         [DefaultValue(true)]
         public bool IsEnable { get; set; }
     }

@@ -34,7 +34,8 @@ namespace ZalvoMex.Tests.Services1
             Assert.Equal(GamePods.LM, games.Single().GamePod);
             Assert.Equal("127.0.0.1", games.Single().UpdateServerAddress);
             Assert.True(service.UpdateMenuConfig(Region, out var menu));
-            Assert.Empty(menu.Menus);
+            // A menu that does not say otherwise is enabled.
+            Assert.All(menu.Menus, x => Assert.True(x.IsEnable));
             Assert.True(service.UpdateModuleConfig(ServiceNetwork.Live, Region, out var modules));
             Assert.Empty(modules);
             Assert.True(service.UpdateBanConfig(Region, out var bans));

@@ -91,8 +91,9 @@ namespace ZalvoMex.Tests.Start
                 }
                 catch (DependencyResolutionException e)
                 {
-                    // What needs a window (WPF, the views' services) or a service out of the build is left out.
-                    if (!ViewServices.Concat(KnownGaps).Append("PresentationFramework").Any(e.ToString().Contains))
+                    // What needs a window (WPF, the views' services) or a service out of the build is left out
+                    // (a menu item's WPF style, once it failed to load, is named by its menu item type).
+                    if (!ViewServices.Concat(KnownGaps).Append("PresentationFramework").Append("PurpleBadgedMenuItem").Any(e.ToString().Contains))
                     {
                         failed.Add(service.ServiceType.Name + ": " + e.GetBaseException().Message);
                     }

@@ -30,6 +30,17 @@ namespace ZalvoMex.Tests.Support
             Assert.Contains(shell, Windows);
         }
 
+        /// <summary>
+        /// The view model each shell was routed to, by the shell's name.
+        /// </summary>
+        public ConcurrentDictionary<string, string> Routes { get; } = new ConcurrentDictionary<string, string>();
+
+        protected override Task OpenShellAsync<TShellViewModel, TViewModel>()
+        {
+            Routes[typeof(TShellViewModel).Name] = typeof(TViewModel).Name;
+            return OpenShellAsync<TShellViewModel>();
+        }
+
         protected override Task OpenShellAsync<TShellViewModel>()
         {
             Windows.Enqueue(typeof(TShellViewModel).Name);

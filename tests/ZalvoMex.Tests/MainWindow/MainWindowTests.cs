@@ -1,0 +1,154 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Autofac;
+using Formula.Core.Helpers;
+using Formula.Data.Game;
+using Formula.Data.Menu;
+using Microsoft.Win32;
+using NcStsServer;
+using Newtonsoft.Json.Linq;
+using Splat;
+using Xunit;
+using ZalvoMex.Composition;
+using ZalvoMex.Infrastructure;
+using ZalvoMex.Services;
+using ZalvoMex.Services.Game;
+using ZalvoMex.Tests.Support;
+using ZalvoMex.Tests.Updaters;
+using ZalvoMex.ViewModels;
+using ZalvoMex.ViewModels.Settings;
+
+namespace ZalvoMex.Tests.MainWindow
+{
+    /// <summary>
+    /// The main window after a sign-in (--auto-login on the STS stand-in), from the start's
+    /// container, with the shipped MenuConfig.json and two games in GameConfig.json (the first
+    /// installed). The menu items, the navigation context and view model, my page and the views hold
+    /// WPF types Mono cannot load: what rests on them is followed in the code (README).
+    /// </summary>
+    public class MainWindowTests : IDisposable
+    {
+        private const string UninstallPath = @"Software\Microsoft\Windows\CurrentVersion\Uninstall\";
+
+        private readonly string _dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "main-" + Guid.NewGuid().ToString("N"))).FullName;
+        private readonly string _appName = "ZalvoMexMain-" + Guid.NewGuid().ToString("N");
+        private readonly string _installed = "a" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        private readonly string _other = "b" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        private readonly StsServer _sts = new StsServer("token-1", "user-9");
+        private readonly LocalHttpServer _apiGate = new LocalHttpServer(r => r.PathAndQuery == "/purple/v1.0/auth/session"
+            ? (200, "{\"user_id\":\"user-9\",\"session\":\"s-1\",\"user_name\":\"tester\"}")
+            : (404, "{}"));
+        private readonly UpdateServerStandIn _updateServer;
+        private readonly IDependencyResolver _locator = Locator.GetLocator();
+        private IContainer _container;
+
+        public MainWindowTests()
+        {
+            _updateServer = new UpdateServerStandIn(_installed);
+            File.WriteAllText(Path.Combine(_dir, "LauncherAppConfig.json"), new JObject
+            {
+                ["appName"] = _appName,
+                ["appId"] = "app-1",
+                ["homeDomainUri"] = "http://127.0.0.1:6602/",
+                ["lanleDorInfo"] = new JObject { ["32Bit"] = _dir, ["64Bit"] = _dir },
+                ["serviceNetworks"] = new JArray(new JObject
+                {
+                    ["serviceNetwork"] = "RC",
+                    ["apiGate"] = new JObject { ["host"] = _apiGate.BaseUri, ["port"] = _apiGate.Port },
+                    ["cliGate"] = new JObject { ["host"] = "127.0.0.1", ["port"] = _sts.Port }
+                })
+            }.ToString());
+            File.WriteAllText(Path.Combine(_dir, "GameConfig.json"), "{ 'serviceNetworks': [ { 'serviceNetwork': 'RC', 'updateServerAddress': '" + _updateServer.Address + "', 'gamePods': [" +
+                " { 'gamePod': 'LM', 'games': [ { 'gameId': '" + _installed + "', 'gamePod': 'LM', 'gameInstallerType': 'Download' } ] }," +
+                " { 'gamePod': 'TL', 'games': [ { 'gameId': '" + _other + "', 'gamePod': 'TL', 'gameInstallerType': 'Download' } ] } ] } ] }");
+            // The menus the program ships.
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MenuConfig.json"), Path.Combine(_dir, "MenuConfig.json"));
+            Registry.LocalMachine.CreateSubKey(UninstallPath + _installed).SetValue("InstalledPath", Directory.CreateDirectory(Path.Combine(_dir, _installed)).FullName);
+        }
+
+        public void Dispose()
+        {
+            Locator.SetLocator(_locator);
+            _container?.Dispose();
+            _sts.Dispose();
+            _apiGate.Dispose();
+            _updateServer.Dispose();
+            Registry.LocalMachine.DeleteSubKeyTree(UninstallPath + _installed, false);
+            Directory.Delete(_dir, true);
+            foreach (var path in new[] { DirectoryHelper.GetLocalAppDataPath(_appName), DirectoryHelper.GetAppDataPath(_appName) })
+                if (Directory.Exists(path)) Directory.Delete(path, true);
+        }
+
+        private T Get<T>() => _container.Resolve<T>();
+
+        private MenuProvider Menus => (MenuProvider)Get<IMenuProvider>();
+
+        /// <summary>
+        /// The start with --auto-login, up to the main shell.
+        /// </summary>
+        private async Task<ShellNavigation> SignedInAsync()
+        {
+            var options = new AppCommandLineHelper<ExecutingOptions>().GetOptions(new[] { "--service-network", "RC", "--auto-login", "token-1" });
+            var start = new AppStart("1.0.0", _dir);
+            var builder = start.Load(options, typeof(MainWindowTests).Assembly);
+            // As ViewRegistrations (WPF) registers them.
+            foreach (var type in new[] { typeof(SignInShellViewModel), typeof(SettingNavigationViewModel), typeof(AlarmSettingViewModel), typeof(BetaSettingViewModel),
+                         typeof(ControllerSettingViewModel), typeof(GameControlViewModel), typeof(GameProgressViewModel), typeof(MultiPlayViewModel) })
+                builder.RegisterType(type);
+            builder.RegisterType<GeneralSettingViewModel>().WithParameter(TypedParameter.From<MvvmDialogs.IDialogService>(null));
+            builder.RegisterType<ShellNavigation>().As<AppManager>().SingleInstance();
+            builder.RegisterInstance(new ZalvoMex.Tests.States.EventRecorder());
+            builder.WithoutViewServices();
+            _container = builder.Build();
+            _container.Disposer.AddInstanceForDisposal(start);
+            Locator.SetLocator(new AutofacDependencyResolver(_container));
+            Get<SignInShellViewModel>().Activator.Activate();
+            var navigation = (ShellNavigation)Get<AppManager>();
+            await navigation.WaitForAsync(nameof(MainShellViewModel));
+            return navigation;
+        }
+
+        private IGameConfig[] Games => Get<IMyGameService>().GetOrderedAllGame().SelectMany(Get<IMyGameService>().GetInServiceOrInstalledGameConfigs).ToArray();
+
+        [Fact]
+        public async Task After_sign_in_the_main_shell_opens_on_the_menus_of_the_client_pages_and_of_both_games()
+        {
+            var navigation = await SignedInAsync();
+
+            Assert.Equal(nameof(MainNavigationViewModel), navigation.Routes[nameof(MainShellViewModel)]);
+            var menus = Menus.GetMenuInfos(Get<MenuConfig>(), Games).ToList();
+            // (The view models by name: my page's holds a WPF image, which Mono cannot load.)
+            Assert.Equal(new[]
+            {
+                ("Game", nameof(AllGameViewModel)), ("InstalledGame", nameof(InstalledGameViewModel)), ("UpdateCenter", nameof(UpdateCenterViewModel)),
+                ("MyPage", nameof(MyPageViewModel)), ("PurpleOn", nameof(PurpleOnViewModel)), ("Setting", nameof(SettingNavigationViewModel)),
+                ("SettingGeneral", nameof(GeneralSettingViewModel)), ("SettingAlerts", nameof(AlarmSettingViewModel)), ("Beta", nameof(BetaSettingViewModel)),
+                ("SettingController", nameof(ControllerSettingViewModel)), ("GameOrder", nameof(GameOrderSettingViewModel)),
+                (_installed, nameof(GameHomeViewModel)), (_other, nameof(GameHomeViewModel))
+            }, menus.Select(x => (x.Id, Menus.GetComponentType(x).Name)).ToArray());
+            // One game menu for each game, in the game group, for the game's pod.
+            Assert.Equal(new[] { GamePods.LM, GamePods.TL }, menus.Where(x => x.Group == MenuGroup.Game).Select(x => ((GameMenuInfo)x.Details).GamePod).ToArray());
+        }
+
+        [Fact]
+        public async Task A_web_menu_is_made_only_where_the_launcher_config_names_its_address()
+        {
+            await SignedInAsync();
+            var config = new MenuConfig
+            {
+                Menus = new[]
+                {
+                    new MenuSummaryInfo { Id = "Store", Kind = DetailKind.Store, Group = MenuGroup.Main, IsEnable = true },
+                    new MenuSummaryInfo { Id = "Community", Kind = DetailKind.General, Group = MenuGroup.Main, IsEnable = true },
+                    new MenuSummaryInfo { Id = "UpdateCenter", Kind = DetailKind.UpdateCenter, Group = MenuGroup.MyService }
+                }
+            };
+
+            // The store is on the config's home domain; the config names no community address, and
+            // a menu the config turns off is left out.
+            Assert.Equal(new[] { "Store" }, Menus.GetMenuInfos(config, new IGameConfig[0]).Select(x => x.Id).ToArray());
+        }
+    }
+}
