@@ -38,6 +38,10 @@ namespace ZalvoMex.Composition
             builder.RegisterAssemblyTypes(assembly)
                    .Where(t => typeof(NGPViewModelBase).IsAssignableFrom(t))
                    .AsSelf();
+            // The dialog library is a stand-in with no service: the general settings page holds one
+            // and calls none of its members.
+            builder.RegisterType<ZalvoMex.ViewModels.Settings.GeneralSettingViewModel>()
+                   .WithParameter(TypedParameter.From<MvvmDialogs.IDialogService>(null));
 
             return builder;
         }

@@ -150,5 +150,27 @@ namespace ZalvoMex.Tests.MainWindow
             // a menu the config turns off is left out.
             Assert.Equal(new[] { "Store" }, Menus.GetMenuInfos(config, new IGameConfig[0]).Select(x => x.Id).ToArray());
         }
+
+        [Fact]
+        public async Task The_settings_page_opens_each_of_its_pages_and_a_menu_with_no_page_leaves_it_as_it_was()
+        {
+            await SignedInAsync();
+            var page = Get<SettingNavigationViewModel>();
+            var settings = Menus.GetMenuInfos(Get<MenuConfig>(), Games).Where(x => x.Group == MenuGroup.Setting).ToDictionary(x => x.Id, Menus.CreateMenuItem);
+
+            // The game order page lists the game menus, which Mono cannot load.
+            foreach (var (id, type) in new[] { ("SettingGeneral", typeof(GeneralSettingViewModel)), ("SettingAlerts", typeof(AlarmSettingViewModel)),
+                         ("Beta", typeof(BetaSettingViewModel)), ("SettingController", typeof(ControllerSettingViewModel)) })
+            {
+                page.NavigateCommand.Execute(settings[id]);
+                Assert.Equal(id, page.CurrentMenu.Id);
+                Assert.IsType(type, page.CurrentTab);
+            }
+
+            var tab = page.CurrentTab;
+            page.NavigateCommand.Execute(Menus.CreateMenuItem(new MenuSummaryInfo { Id = "Unknown", Group = MenuGroup.Setting, IsEnable = true }));
+            Assert.Same(tab, page.CurrentTab);
+            Assert.Equal("SettingController", page.CurrentMenu.Id);
+        }
     }
 }

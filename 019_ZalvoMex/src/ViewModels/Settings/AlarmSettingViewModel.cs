@@ -20,5 +20,11 @@ namespace ZalvoMex.ViewModels.Settings
         private readonly IPurpleBoxService _purpleBoxService;
         private bool _showPurpleTalkSetting;
         private ICommand _openWindowsNotificationSettingCommand;
+
+        public AlarmSettingViewModel(AppSettingService appSettingService, IPurpleBoxService purpleBoxService)
+            : base(appSettingService)
+        {
+            _purpleBoxService = purpleBoxService;
+        }
     }
 }

@@ -24,5 +24,20 @@ namespace ZalvoMex.ViewModels.Settings
         private readonly INavigateService _navigateService;
         private readonly SelfUpdateContext _selfUpdateContext;
         private ICommand _selfUpdateTypeChangeCommand;
+
+        public BetaSettingViewModel(IDialogMessageService dialogMessageService, ISwitchSelfUpdateService switchSelfUpdateService, INavigateService navigateService,
+            SelfUpdateContext selfUpdateContext)
+        {
+            _dialogMessageService = dialogMessageService;
+            _switchSelfUpdateService = switchSelfUpdateService;
+            _navigateService = navigateService;
+            _selfUpdateContext = selfUpdateContext;
+            _selfUpdateTypeChangeCommand = ReactiveUI.ReactiveCommand.CreateFromTask(_switchSelfUpdateService.StartAsync);
+        }
+
+        /// <summary>
+        /// Switches the launcher to the beta build (its update is run).
+        /// </summary>
+        public ICommand SelfUpdateTypeChangeCommand => _selfUpdateTypeChangeCommand;
     }
 }

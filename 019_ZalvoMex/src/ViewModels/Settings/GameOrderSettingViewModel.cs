@@ -1,7 +1,10 @@
+using System.Linq;
 using System.Windows;
 using System.Windows.Input;
+using Formula.Data.Menu;
 using DynamicData;
 using DynamicData.Binding;
+using ReactiveUI;
 using Formula.View.Core;
 using ZalvoMex.Models;
 using ZalvoMex.Services;
@@ -23,5 +26,26 @@ namespace ZalvoMex.ViewModels.Settings
         private bool _isChanged;
         private ICommand _resetOrderCommand;
         private readonly ICommand _savePurpleBoxGameMenuListCommand;
+        private readonly INavigationViewContext _navigationViewContext;
+
+        public GameOrderSettingViewModel(IMyGameService myGameService, INavigationViewContext navigationViewContext)
+        {
+            _myGameService = myGameService;
+            _navigationViewContext = navigationViewContext;
+        }
+
+        /// <summary>
+        /// The game menus, in the order the navigation bar shows them.
+        /// </summary>
+        public IObservableCollection<PurpleHomeMenuItem> GameMenus => _gameMenus;
+
+        /// <summary>
+        /// Opened, the page lists the game menus.
+        /// </summary>
+        public override void OnOpened()
+        {
+            _gameMenus = new ObservableCollectionExtended<PurpleHomeMenuItem>(_navigationViewContext.GetGroupMenus<PurpleHomeMenuItem>(MenuGroup.Game));
+            this.RaisePropertyChanged(nameof(GameMenus));
+        }
     }
 }
