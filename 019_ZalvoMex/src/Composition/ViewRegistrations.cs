@@ -42,6 +42,11 @@ namespace ZalvoMex.Composition
             // and calls none of its members.
             builder.RegisterType<ZalvoMex.ViewModels.Settings.GeneralSettingViewModel>()
                    .WithParameter(TypedParameter.From<MvvmDialogs.IDialogService>(null));
+            // The front views over the main shell show the same view models the start hands the
+            // front view controller.
+            builder.RegisterType<ZalvoMex.ViewModels.TutorialViewModel>().SingleInstance();
+            builder.RegisterType<ZalvoMex.ViewModels.BetaGuideViewModel>().SingleInstance();
+            builder.RegisterType<ZalvoMex.ViewModels.FrontBannerViewModel>().SingleInstance();
 
             return builder;
         }

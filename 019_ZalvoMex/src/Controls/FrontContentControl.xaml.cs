@@ -14,6 +14,10 @@ namespace ZalvoMex.Controls
         public FrontContentControl()
         {
             InitializeComponent();
+            // The front views show the view models the start hands the front view controller.
+            TutorialView.ViewModel = Splat.Locator.Current.GetService(typeof(ZalvoMex.ViewModels.TutorialViewModel)) as ZalvoMex.ViewModels.TutorialViewModel;
+            FrontBannerView.ViewModel = Splat.Locator.Current.GetService(typeof(ZalvoMex.ViewModels.FrontBannerViewModel)) as ZalvoMex.ViewModels.FrontBannerViewModel;
+            BetaGuideView.ViewModel = Splat.Locator.Current.GetService(typeof(ZalvoMex.ViewModels.BetaGuideViewModel)) as ZalvoMex.ViewModels.BetaGuideViewModel;
         }
     }
 }

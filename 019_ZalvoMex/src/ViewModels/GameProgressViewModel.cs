@@ -158,9 +158,14 @@ namespace ZalvoMex.ViewModels
             _gameChecker = gameChecker;
             _myGameService = myGameService;
             _logHandler = logHandler;
-            // The game's main user plays: the first of its game users.
-            _startHandler = ReactiveCommand.CreateFromTask(() =>
-                _gamePlayManager.RunGameAsync(_gameUserContext.AllGameUsers.FirstOrDefault(x => x.GameId == _gameId)?.User?.Info?.UserId, _gameId));
+            // A game not installed is installed (the play manager asks for the install options);
+            // an installed one is played by its main user, the first of its game users.
+            _startHandler = ReactiveCommand.CreateFromTask(() => _gameChecker.CheckInstallation(_gameId)
+                ? _gamePlayManager.RunGameAsync(MainUserId, _gameId)
+                : _gamePlayManager.StartInstallAsync(_gameId, UpdateRequestType.Normal));
+            // The game is brought to its latest version; a job under way is stopped.
+            _requestHandler = ReactiveCommand.CreateFromTask(() => _gamePlayManager.StartUpdateAsync(MainUserId, _gameId, UpdateRequestType.Normal));
+            _stopHandler = ReactiveCommand.CreateFromTask(() => _gamePlayManager.CancelAsync(_gameId));
             // A game whose service has ended is removed on its own screen.
             _uninstallHandler = ReactiveCommand.CreateFromTask(() =>
                 _myGameService.GetOrderedAllGame().SelectMany(_myGameService.GetInServiceOrInstalledGameConfigs).Any(x => x.GameId == _gameId && !x.IsVisible)
@@ -186,6 +191,12 @@ namespace ZalvoMex.ViewModels
         }
 
         public ICommand StartHandler => _startHandler;
+
+        public ICommand RequestHandler => _requestHandler;
+
+        public ICommand StopHandler => _stopHandler;
+
+        private string MainUserId => _gameUserContext.AllGameUsers.FirstOrDefault(x => x.GameId == _gameId)?.User?.Info?.UserId;
 
         public ICommand UninstallHandler => _uninstallHandler;
 

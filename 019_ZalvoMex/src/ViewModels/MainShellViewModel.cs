@@ -88,7 +88,8 @@ namespace ZalvoMex.ViewModels
         private readonly ICommand _openSettingCommand;
         private readonly ICommand _exitCommand;
 
-        public MainShellViewModel(AppManager appManager, IChangeAccountHandler changeAccountHandler, ILogHandler logHandler)
+        public MainShellViewModel(AppManager appManager, IChangeAccountHandler changeAccountHandler, ILogHandler logHandler,
+            IWebContentsController webContentsController, INavigationViewContext navigationViewContext, IFrontViewController frontViewController)
         {
             _appManager = appManager;
             _changeAccountHandler = changeAccountHandler;
@@ -97,11 +98,111 @@ namespace ZalvoMex.ViewModels
             _asyncLock = new AsyncLock();
             _logoutCommand = ReactiveCommand.CreateFromTask(LogoutAsync);
             _exitCommand = ReactiveCommand.Create(appManager.Shutdown);
+            _webContentsController = webContentsController;
+            _navigationViewContext = navigationViewContext;
+            _frontViewController = frontViewController;
+            _openSettingCommand = ReactiveCommand.Create(() => _navigationViewContext.SetCurrentMenu(nameof(Formula.Data.Menu.MenuIdInfo.Setting)));
+            InitializeWebCommands();
         }
 
         public ICommand LogoutCommand => _logoutCommand;
 
         public ICommand ExitCommand => _exitCommand;
+
+        #region The main window's web commands, settings and front views (issue 29)
+
+        /// <summary>
+        /// The browser the back, forward and refresh commands steer: the current menu's, when it
+        /// shows a web page (a game's home, a web menu).
+        /// </summary>
+        private string _browserContextName;
+        private ICommand _closeFrontViewCommand;
+
+        public ICommand GoBackCommand => _goBackCommand;
+
+        public ICommand GoForwardCommand => _goForwardCommand;
+
+        public ICommand RefreshCommand => _refreshCommand;
+
+        /// <summary>
+        /// Opens the settings page.
+        /// </summary>
+        public ICommand OpenSettingCommand => _openSettingCommand;
+
+        /// <summary>
+        /// Closes the front view showing; the next one, if any, shows.
+        /// </summary>
+        public ICommand CloseFrontViewCommand => _closeFrontViewCommand;
+
+        public bool IsWebCommandBarEnabled
+        {
+            get => _isWebCommandBarEnabled;
+            private set => this.RaiseAndSetIfChanged(ref _isWebCommandBarEnabled, value);
+        }
+
+        /// <summary>
+        /// True while the front views (tutorial, beta guide, front banner) show over the window.
+        /// </summary>
+        public bool IsFrontViewVisible
+        {
+            get => _isFrontViewVisible;
+            private set => this.RaiseAndSetIfChanged(ref _isFrontViewVisible, value);
+        }
+
+        /// <summary>
+        /// Back, forward and refresh go to the web contents controller; a refresh is taken once in
+        /// RefreshIntervalSeconds. Shown, the shell follows the current menu and the front views.
+        /// </summary>
+        private void InitializeWebCommands()
+        {
+            _goBackCommand = ReactiveCommand.Create(() => _webContentsController.Back(_browserContextName));
+            _goForwardCommand = ReactiveCommand.Create(() => _webContentsController.Forward(_browserContextName));
+            _refreshCommand = ReactiveCommand.CreateFromTask(RefreshAsync);
+            _closeFrontViewCommand = ReactiveCommand.Create(() => _frontViewController.CloseFrontView());
+            this.WhenActivated(d =>
+            {
+                EventHandler<Events.MenuChangedEventArgs> onMenuChanged = (s, e) => OnCurrentMenuChanged();
+                EventHandler<FrontViewStatusArgs> onFrontViewStatusChanged = (s, e) => IsFrontViewVisible = e.Status == FrontViewStatus.Showing;
+                _navigationViewContext.CurrentMenuChanged += onMenuChanged;
+                _frontViewController.StatusChanged += onFrontViewStatusChanged;
+                d(System.Reactive.Disposables.Disposable.Create(() =>
+                {
+                    _navigationViewContext.CurrentMenuChanged -= onMenuChanged;
+                    _frontViewController.StatusChanged -= onFrontViewStatusChanged;
+                }));
+                IsFrontViewVisible = _frontViewController.Status == FrontViewStatus.Showing;
+                OnCurrentMenuChanged();
+            });
+        }
+
+        private void OnCurrentMenuChanged()
+        {
+            var menu = (_navigationViewContext.CurrentGameMenu ?? _navigationViewContext.CurrentMainMenu ?? _navigationViewContext.CurrentTopMenu
+                        ?? _navigationViewContext.CurrentHideMenu)?.MenuItem;
+            _browserContextName = menu is Models.PurpleHomeMenuItem ? Core.Enums.BrowserContextName.Home : menu?.Uri != null ? menu.Id : null;
+            IsWebCommandBarEnabled = _browserContextName != null;
+        }
+
+        private async Task RefreshAsync()
+        {
+            if (_isRefreshing)
+            {
+                return;
+            }
+
+            _isRefreshing = true;
+            try
+            {
+                _webContentsController.Refresh(_browserContextName);
+                await Task.Delay(TimeSpan.FromSeconds(RefreshIntervalSeconds)).ConfigureAwait(false);
+            }
+            finally
+            {
+                _isRefreshing = false;
+            }
+        }
+
+        #endregion
 
         /// <summary>
         /// Log-out back to the sign-in shell; one already in progress is not started again, and

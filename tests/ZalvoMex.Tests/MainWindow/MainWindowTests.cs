@@ -1,10 +1,12 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Autofac;
 using Formula.Core.Helpers;
 using Formula.Data.Game;
+using Formula.Data.GameServices;
 using Formula.Data.Menu;
 using Microsoft.Win32;
 using NcStsServer;
@@ -15,6 +17,7 @@ using ZalvoMex.Composition;
 using ZalvoMex.Infrastructure;
 using ZalvoMex.Services;
 using ZalvoMex.Services.Game;
+using ZalvoMex.Services.GameJobs;
 using ZalvoMex.Tests.Support;
 using ZalvoMex.Tests.Updaters;
 using ZalvoMex.ViewModels;
@@ -171,6 +174,26 @@ namespace ZalvoMex.Tests.MainWindow
             page.NavigateCommand.Execute(Menus.CreateMenuItem(new MenuSummaryInfo { Id = "Unknown", Group = MenuGroup.Setting, IsEnable = true }));
             Assert.Same(tab, page.CurrentTab);
             Assert.Equal("SettingController", page.CurrentMenu.Id);
+        }
+
+        [Fact]
+        public async Task A_game_menus_screen_updates_its_installed_game_from_the_update_server()
+        {
+            _updateServer.Files["a.txt"] = "hello";
+            await SignedInAsync();
+            var screen = Get<GameControlViewModel>();
+            screen.GameId = _other;
+            Assert.False(screen.GameProgress.IsInstalled);
+            screen.GameId = _installed;
+            Assert.True(screen.GameProgress.IsInstalled);
+            Assert.Equal(_installed, screen.MultiPlay.GameId);
+
+            screen.GameProgress.RequestHandler.Execute(null);
+
+            var file = Path.Combine(_dir, _installed, "a.txt");
+            Assert.True(SpinWait.SpinUntil(() => File.Exists(file) && Get<IProgressContextManager>().Get(_installed)?.GameServiceStatus == GameServiceStatus.Playable
+                                                 && !Get<IGameJobPipeline>().Contains(_installed), 20000));
+            Assert.Equal("hello", File.ReadAllText(file));
         }
     }
 }

@@ -15,7 +15,8 @@ namespace ZalvoMex.Tests.Support
         /// context holds WPF styles: every class of the container is handed none.
         /// </summary>
         public static ContainerBuilder WithoutViewServices(this ContainerBuilder builder) =>
-            builder.HandingNone(typeof(INavigateService), typeof(IDialogMessageService), typeof(ISystemTrayService), typeof(INavigationViewContext));
+            builder.HandingNone(typeof(INavigateService), typeof(IDialogMessageService), typeof(ISystemTrayService), typeof(INavigationViewContext),
+                typeof(ZalvoMex.Services.WebService.IWebContentsController));
 
         /// <summary>
         /// Every class of the container is handed none (null) of the given types, whatever is

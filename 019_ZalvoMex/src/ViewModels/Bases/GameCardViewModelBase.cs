@@ -6,7 +6,9 @@ using ZalvoMex.Services;
 using ZalvoMex.Services.Game;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Windows.Input;
+using ReactiveUI;
 
 namespace ZalvoMex.ViewModels.Bases
 {
@@ -38,10 +40,34 @@ namespace ZalvoMex.ViewModels.Bases
             _myGameService = myGameService;
             _logHandler = logHandler;
             _cardItems = new ObservableCollection<CardItem>();
+            _actionOpenHomePageCommand = ReactiveCommand.Create<object>(OpenGameMenu);
+            // The page's cards, one for each of its games, made again each time the page shows.
+            this.WhenActivated((System.Reactive.Disposables.CompositeDisposable d) => LoadCardItems());
         }
+
+        public ObservableCollection<CardItem> CardItems => _cardItems;
+
+        /// <summary>
+        /// Takes a card and opens its game's menu (the game's screen).
+        /// </summary>
+        public ICommand ActionOpenHomePageCommand => _actionOpenHomePageCommand;
 
         protected IMyGameService MyGameService => _myGameService;
 
         protected INavigationViewContext NavigationViewContext => _navigationViewContext;
+
+        private void LoadCardItems()
+        {
+            _cardItems.Clear();
+            foreach (var gamePod in OrderedGamePods.ToList())
+                _cardItems.Add(new GameCardItem(gamePod, _myGameService.GetGameCardImageUri(gamePod)));
+        }
+
+        private void OpenGameMenu(object item)
+        {
+            var menu = item is GameCardItem card ? _navigationViewContext.GetGameMenu(card.GamePods) : null;
+            if (menu != null)
+                _navigationViewContext.SetCurrentMenu(menu);
+        }
     }
 }
