@@ -64,7 +64,7 @@ namespace ZalvoMex.Tests.MainWindow
                 })
             }.ToString());
             File.WriteAllText(Path.Combine(_dir, "GameConfig.json"), "{ 'serviceNetworks': [ { 'serviceNetwork': 'RC', 'updateServerAddress': '" + _updateServer.Address + "', 'gamePods': [" +
-                " { 'gamePod': 'LM', 'games': [ { 'gameId': '" + _installed + "', 'gamePod': 'LM', 'gameInstallerType': 'Download' } ] }," +
+                " { 'gamePod': 'LM', 'games': [ { 'gameId': '" + _installed + "', 'gamePod': 'LM', 'appGroupCodes': { '0': 'L2M' }, 'gameInstallerType': 'Download' } ] }," +
                 " { 'gamePod': 'TL', 'games': [ { 'gameId': '" + _other + "', 'gamePod': 'TL', 'gameInstallerType': 'Download' } ] } ] } ] }");
             // The menus the program ships.
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MenuConfig.json"), Path.Combine(_dir, "MenuConfig.json"));
@@ -91,9 +91,9 @@ namespace ZalvoMex.Tests.MainWindow
         /// <summary>
         /// The start with --auto-login, up to the main shell.
         /// </summary>
-        private async Task<ShellNavigation> SignedInAsync()
+        private async Task<ShellNavigation> SignedInAsync(params string[] args)
         {
-            var options = new AppCommandLineHelper<ExecutingOptions>().GetOptions(new[] { "--service-network", "RC", "--auto-login", "token-1" });
+            var options = new AppCommandLineHelper<ExecutingOptions>().GetOptions(new[] { "--service-network", "RC", "--auto-login", "token-1" }.Concat(args).ToArray());
             var start = new AppStart("1.0.0", _dir);
             var builder = start.Load(options, typeof(MainWindowTests).Assembly);
             // As ViewRegistrations (WPF) registers them.
@@ -118,9 +118,11 @@ namespace ZalvoMex.Tests.MainWindow
         [Fact]
         public async Task After_sign_in_the_main_shell_opens_on_the_menus_of_the_client_pages_and_of_both_games()
         {
-            var navigation = await SignedInAsync();
+            var navigation = await SignedInAsync("--app-group-code", "L2M");
 
             Assert.Equal(nameof(MainNavigationViewModel), navigation.Routes[nameof(MainShellViewModel)]);
+            // Started for a game's app group code, the navigation opens on that game's menu (when installed).
+            Assert.Equal(_installed, Get<IMyGameService>().GetGameConfigByCommandAppGroupCode().GameId);
             var menus = Menus.GetMenuInfos(Get<MenuConfig>(), Games).ToList();
             // (The view models by name: my page's holds a WPF image, which Mono cannot load.)
             Assert.Equal(new[]

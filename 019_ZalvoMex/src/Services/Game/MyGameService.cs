@@ -51,6 +51,11 @@ namespace ZalvoMex.Services.Game
         private readonly ServiceNetwork _serviceNetwork;
 
         /// <summary>
+        /// The app group code the launcher was started with (a game's, from its link or shortcut).
+        /// </summary>
+        private readonly string _commandAppGroupCode;
+
+        /// <summary>
         /// The games the data manager looks up, one per game config.
         /// </summary>
         private readonly IManager<Formula.Data.Models.Game> _gameManager;
@@ -150,6 +155,7 @@ namespace ZalvoMex.Services.Game
             _navigationViewContext = navigationViewContext;
             _fileConfigurationService = fileConfigurationService;
             _serviceNetwork = options.ServiceNetwork;
+            _commandAppGroupCode = options.AppGroupCode;
             _partnersGameInfoDictionary = new Dictionary<GamePods, MyGameCachedItem>();
         }
 
@@ -248,7 +254,14 @@ namespace ZalvoMex.Services.Game
         // Nothing in the build calls the members below yet: unsupported.
         public IGameConfig GetGameConfigByCommandGameId(IEnumerable<IGameConfig> gameConfigs = null, bool checkInService = true) => throw new NotSupportedException();
 
-        public IGameConfig GetGameConfigByCommandAppGroupCode(bool checkInService = true) => throw new NotSupportedException();
+        /// <summary>
+        /// The game of the app group code the launcher was started with, among the games in service
+        /// (or, with checkInService false, among the ended ones); none without a code.
+        /// </summary>
+        public IGameConfig GetGameConfigByCommandAppGroupCode(bool checkInService = true) =>
+            string.IsNullOrEmpty(_commandAppGroupCode)
+                ? null
+                : GetGameConfigs().FirstOrDefault(x => x.IsVisible == checkInService && x.AppGroupCodes?.HasAppInfo(_commandAppGroupCode) == true);
 
         public Task<MyGameServiceResult> GetLastPlayGameConfigsAsync(bool useLastGameCharacterData) => throw new NotSupportedException();
 
