@@ -150,14 +150,16 @@ namespace ZalvoMex.ViewModels
         }
 
         /// <summary>
-        /// Back, forward and refresh go to the web contents controller; a refresh is taken once in
-        /// RefreshIntervalSeconds. Shown, the shell follows the current menu and the front views.
+        /// Back, forward and refresh go to the web contents controller while the current menu shows
+        /// a web page; a refresh is taken once in RefreshIntervalSeconds. Shown, the shell follows
+        /// the current menu and the front views.
         /// </summary>
         private void InitializeWebCommands()
         {
-            _goBackCommand = ReactiveCommand.Create(() => _webContentsController.Back(_browserContextName));
-            _goForwardCommand = ReactiveCommand.Create(() => _webContentsController.Forward(_browserContextName));
-            _refreshCommand = ReactiveCommand.CreateFromTask(RefreshAsync);
+            var canSteerWebPage = this.WhenAnyValue(x => x.IsWebCommandBarEnabled);
+            _goBackCommand = ReactiveCommand.Create(() => _webContentsController.Back(_browserContextName), canSteerWebPage);
+            _goForwardCommand = ReactiveCommand.Create(() => _webContentsController.Forward(_browserContextName), canSteerWebPage);
+            _refreshCommand = ReactiveCommand.CreateFromTask(RefreshAsync, canSteerWebPage);
             _closeFrontViewCommand = ReactiveCommand.Create(() => _frontViewController.CloseFrontView());
             this.WhenActivated(d =>
             {
