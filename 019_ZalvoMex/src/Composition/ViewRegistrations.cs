@@ -38,6 +38,15 @@ namespace ZalvoMex.Composition
             builder.RegisterAssemblyTypes(assembly)
                    .Where(t => typeof(NGPViewModelBase).IsAssignableFrom(t))
                    .AsSelf();
+            // The dialog library is a stand-in with no service: the general settings page holds one
+            // and calls none of its members.
+            builder.RegisterType<ZalvoMex.ViewModels.Settings.GeneralSettingViewModel>()
+                   .WithParameter(TypedParameter.From<MvvmDialogs.IDialogService>(null));
+            // The front views over the main shell show the same view models the start hands the
+            // front view controller.
+            builder.RegisterType<ZalvoMex.ViewModels.TutorialViewModel>().SingleInstance();
+            builder.RegisterType<ZalvoMex.ViewModels.BetaGuideViewModel>().SingleInstance();
+            builder.RegisterType<ZalvoMex.ViewModels.FrontBannerViewModel>().SingleInstance();
 
             return builder;
         }
