@@ -45,6 +45,6 @@ namespace ZalvoMex.Services.SignIn
             _subUserInfoService.AddOrUpdateAsync(Info, _ncClient.GetApiGateUserSession());
         }
 
-        public bool Equals(SubUser other) => other != null && Equals(Info, other.Info);
+        public bool Equals(SubUser other) => other != null && EqualityComparer<UserInfo>.Default.Equals(Info, other.Info);
     }
 }
