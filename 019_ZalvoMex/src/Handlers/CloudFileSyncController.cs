@@ -45,11 +45,12 @@ namespace ZalvoMex.Handlers
         /// <summary>
         /// The conflict view opens over the window; the task gives what the user chose there.
         /// </summary>
-        protected virtual Task<FileSyncDirection?> ChooseAsync(string gameName, DateTime localDateTime, DateTime cloudDateTime)
+        protected virtual async Task<FileSyncDirection?> ChooseAsync(string gameName, DateTime localDateTime, DateTime cloudDateTime)
         {
             Task<FileSyncDirection?> choice = null;
-            _navigateService.NavigateAdorner<ConflictSaveFileViewModel>(viewModel => choice = viewModel.ChooseAsync(gameName, localDateTime, cloudDateTime));
-            return choice ?? Task.FromResult<FileSyncDirection?>(null);
+            await AdornerContentHostViewModel.ShowAsync<ConflictSaveFileViewModel>(viewModel => choice = viewModel.ChooseAsync(gameName, localDateTime, cloudDateTime))
+                .ConfigureAwait(false);
+            return await choice.ConfigureAwait(false);
         }
     }
 }

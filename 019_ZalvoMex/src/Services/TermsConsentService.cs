@@ -43,8 +43,8 @@ namespace ZalvoMex.Services
                 passHandler?.Invoke();
                 return;
             }
-            Locator.Current.GetService<INavigateService>().NavigateAdorner<GameEulaViewModel>(
-                viewModel => _ = viewModel.InitializeAsync(user, termsType, appGroupCode, null, confirmHandler, cancelHandler));
+            await AdornerContentHostViewModel.ShowAsync<GameEulaViewModel>(
+                viewModel => _ = viewModel.InitializeAsync(user, termsType, appGroupCode, null, confirmHandler, cancelHandler)).ConfigureAwait(false);
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Reactive.Linq;
+using System.Threading.Tasks;
 using System.Windows.Input;
 using Formula.View.Core;
 using Formula.View.Core.Adorner;
@@ -9,6 +10,7 @@ using ZalvoMex.Properties;
 using ZalvoMex.Services;
 using System.Reactive.Subjects;
 using ReactiveUI;
+using Splat;
 
 namespace ZalvoMex.ViewModels
 {
@@ -94,6 +96,37 @@ namespace ZalvoMex.ViewModels
         {
             get => _contentViewModel;
             set => this.RaiseAndSetIfChanged(ref _contentViewModel, value);
+        }
+
+        /// <summary>
+        /// Opens the view model's view over the main window, in a content host the container makes
+        /// (or on the overlay already open, as 018's NavigateService does); the task gives the view
+        /// model once it is shown and initialised.
+        /// </summary>
+        public static Task<TViewModel> ShowAsync<TViewModel>(Action<TViewModel> initViewModel = null) where TViewModel : NGPViewModelBase
+        {
+            var shown = new TaskCompletionSource<TViewModel>(TaskCreationOptions.RunContinuationsAsynchronously);
+            Locator.Current.GetService<AdornerContentHostViewModel>().ShowAdornerView(typeof(TViewModel), viewModel =>
+            {
+                try
+                {
+                    initViewModel?.Invoke((TViewModel) viewModel);
+                    shown.TrySetResult((TViewModel) viewModel);
+                }
+                catch (Exception e)
+                {
+                    shown.TrySetException(e);
+                }
+            });
+            return shown.Task;
+        }
+
+        /// <summary>
+        /// The overlay opens on the UI thread, over the adorner of the window's screen (WPF).
+        /// </summary>
+        protected virtual void ShowAdornerView(Type viewModelType, Action<object> initViewModel)
+        {
+            _navigateService.ShowAdornerView(() => this, viewModelType, initViewModel);
         }
 	}
 }

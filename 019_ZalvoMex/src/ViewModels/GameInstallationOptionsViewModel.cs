@@ -98,7 +98,7 @@ namespace ZalvoMex.ViewModels
                 return Task.CompletedTask;
 
             ConfirmInstallationHandler?.Invoke(new GameInstallationOptions(InstallPath));
-            NavigateService.CloseAdornerView();
+            NavigateService?.CloseAdornerView();
             return Task.CompletedTask;
         }
 

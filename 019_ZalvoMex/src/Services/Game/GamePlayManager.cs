@@ -201,7 +201,7 @@ namespace ZalvoMex.Services.Game
             var config = _myGameService.GetOrderedAllGame().SelectMany(_myGameService.GetInServiceOrInstalledGameConfigs).First(x => x.GameId == gameId);
             if (gameInstallationOptions == null)
             {
-                _navigateService.NavigateAdorner<ViewModels.GameInstallationOptionsViewModel>(
+                _ = ViewModels.AdornerContentHostViewModel.ShowAsync<ViewModels.GameInstallationOptionsViewModel>(
                     viewModel => viewModel.Initialize(config, options => _ = StartInstallAsync(gameId, updateRequestType, options)));
                 return;
             }

@@ -86,15 +86,11 @@ namespace ZalvoMex.Services.Game
                 return;
             }
 
-            ViewModels.EosGameUninstallViewModel viewModel = null;
-            _navigateService.NavigateAdorner<ViewModels.EosGameUninstallViewModel>(x =>
-            {
-                viewModel = x;
-                x.Initialize(gameConfigs);
-            });
+            var viewModel = await ViewModels.AdornerContentHostViewModel.ShowAsync<ViewModels.EosGameUninstallViewModel>(x => x.Initialize(gameConfigs))
+                .ConfigureAwait(false);
             if (await viewModel.UninstallAsync().ConfigureAwait(false))
             {
-                _navigateService.CloseAdornerView();
+                _navigateService?.CloseAdornerView();
             }
         }
     }

@@ -1,0 +1,143 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reactive.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Autofac;
+using Formula.Data.Game;
+using Formula.Data.GameServices;
+using Formula.Data.Models;
+using Formula.Services.Platform.Services;
+using Microsoft.Win32;
+using Newtonsoft.Json.Linq;
+using Xunit;
+using ZalvoMex.Handlers;
+using ZalvoMex.Infrastructure;
+using ZalvoMex.Models;
+using ZalvoMex.Services.Game;
+using ZalvoMex.Tests.OtherScreens;
+using ZalvoMex.Tests.Support;
+using ZalvoMex.Tests.Updaters;
+using ZalvoMex.ViewModels;
+
+namespace ZalvoMex.Tests.Overlays
+{
+    /// <summary>
+    /// The views over the main window, each opened by its trigger in the program's content host
+    /// and answered there: what the user chooses reaches the code that opened it.
+    /// </summary>
+    public class OverlaysTests
+    {
+        private const string UninstallPath = @"Software\Microsoft\Windows\CurrentVersion\Uninstall\";
+
+        private readonly AdornerHost _host = new AdornerHost();
+        private readonly string _gameId = "o" + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+        [Fact]
+        public async Task An_install_without_options_asks_for_them_and_the_confirmed_options_start_it()
+        {
+            using (var downloads = new LocalHttpServer(r => (404, "")))
+            using (var updateServer = new UpdateServerStandIn(_gameId))
+            using (var start = Start(updateServer.Address))
+            {
+                updateServer.Service = $"fullDownloadSize=1\nfullDownloadUrl={downloads.BaseUri}/Setup.exe\nexeFileName=Setup.exe";
+                await start.Get<IMyGameService>().InitializeAsync();
+
+                await start.Get<IGamePlayManager>().StartInstallAsync(_gameId, UpdateRequestType.Normal);
+
+                var options = _host.Content<GameInstallationOptionsViewModel>();
+                Assert.Equal(_gameId, options.GameId);
+                Assert.True(SpinWait.SpinUntil(() => options.UpdateServerConnectStatus == UpdateServerConnectStatus.Success, 10000));
+                Assert.Empty(downloads.Requests);
+                options.InstallPath = Path.Combine(start.Folder, "games");
+                options.ConfirmCommand.Execute(null);
+                Assert.True(SpinWait.SpinUntil(() => downloads.Requests.Any(r => r.PathAndQuery == "/Setup.exe"), 10000));
+            }
+        }
+
+        [Fact]
+        public async Task An_ended_games_uninstall_shows_its_progress_and_the_game_is_gone_when_it_ends()
+        {
+            using (var start = Start("127.0.0.1", isVisible: false))
+            {
+                var folder = Directory.CreateDirectory(Path.Combine(start.Folder, _gameId)).FullName;
+                File.WriteAllText(Path.Combine(folder, "data.pak"), "data");
+                Registry.LocalMachine.CreateSubKey(UninstallPath + _gameId).SetValue("InstalledPath", folder);
+                await start.Get<IMyGameService>().InitializeAsync();
+
+                await start.Get<IGameUninstallController>().UninstallEosGameAsync(_gameId);
+
+                Assert.Equal(EosGameUninstallStatus.Uninstalling, _host.Content<EosGameUninstallViewModel>().UninstallStatus);
+                Assert.False(Directory.Exists(folder));
+                Assert.Null(Registry.LocalMachine.OpenSubKey(UninstallPath + _gameId));
+            }
+        }
+
+        [Fact]
+        public async Task A_local_save_newer_than_the_clouds_asks_which_to_keep_and_the_local_one_kept_is_uploaded()
+        {
+            var saveFolder = "overlay-save-" + Guid.NewGuid().ToString("N");
+            var accountFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), saveFolder, "acc-1");
+            Directory.CreateDirectory(accountFolder);
+            File.WriteAllText(Path.Combine(accountFolder, "slot1.sav"), "save");
+            try
+            {
+                using (var files = new LocalHttpServer(r => (200, "{\"error\":0,\"upload_result_list\":[{\"download_url\":\"http://127.0.0.1/save.zip\"}]}")))
+                using (var apiGate = new LocalHttpServer(r =>
+                           r.PathAndQuery == "/game_account/v1.0/me/app_groups/L2M/game_accounts" ? (200, "[{\"game_account_id\":\"acc-1\"}]")
+                           : r.PathAndQuery == "/purple/v1.0/checkpoint/L2M/downloadUrl" ? (200, "{\"count\":1,\"downloadInfoList\":[{\"downloadUrl\":\"http://127.0.0.1:65002/save.zip\",\"dateCreated\":\"2020-01-01T00:00:00Z\"}]}")
+                           : r.PathAndQuery == "/purple/v1.0/checkpoint/uploadUrl" ? (200, "{\"uploadUrl\":\"" + files.BaseUri + "/upload/save\"}")
+                           : (404, "{}")))
+                using (var start = Start("127.0.0.1", new JObject { ["apiGate"] = new JObject { ["host"] = apiGate.BaseUri, ["port"] = apiGate.Port } }))
+                {
+                    var cloud = start.Get<INcClientFactory>().CreateNcClient(start.Get<ApiGate>(), start.Get<CliGate>()).CloudUserService;
+                    var game = new GameInfo(new GameGroupInfo("L2M", GameGroupType.Live), new BuildId(new GameGroupInfo("L2M", GameGroupType.Live).GroupId, "b1"),
+                        new GameCommonInfo("L2M") { AppGroupCode = "L2M" });
+                    game.CloudInfo.PackageGameSaveFolderPath = new SpecialFolderPath { SpecialFolder = Environment.SpecialFolder.LocalApplicationData, Path = saveFolder + "/{ACCOUNT_ID}" };
+
+                    var sync = start.Get<ICloudFileSyncController>().SyncAsync(cloud, game);
+
+                    Assert.True(SpinWait.SpinUntil(() => _host.Shown is ConflictSaveFileViewModel, 10000));
+                    var conflict = _host.Content<ConflictSaveFileViewModel>();
+                    Assert.True(conflict.LocalDateTime > conflict.CloudDateTime);
+                    Assert.False(sync.IsCompleted);
+                    conflict.CloseCommand.Execute(true);
+                    Assert.Equal(CloudFileCompareStatus.Success, await sync);
+                    Assert.Contains(files.Requests, r => r.Method == "POST" && r.PathAndQuery == "/upload/save");
+                }
+            }
+            finally
+            {
+                Directory.Delete(Path.GetDirectoryName(accountFolder), true);
+            }
+        }
+
+        /// <summary>
+        /// The start with the content host and the views' view models registered (as the views'
+        /// registrations do), and one game of the test's in GameConfig.json.
+        /// </summary>
+        private ScreensStart Start(string updateServer, JObject config = null, bool isVisible = true)
+        {
+            var start = new ScreensStart(config, b =>
+            {
+                b.RegisterInstance(_host).As<AdornerContentHostViewModel>();
+                b.RegisterType<GameInstallationOptionsViewModel>();
+                b.RegisterType<EosGameUninstallViewModel>();
+                b.RegisterType<ConflictSaveFileViewModel>();
+                b.RegisterType<GameEulaViewModel>();
+            });
+            var game = new JObject { ["gameId"] = _gameId, ["gamePod"] = "LM", ["gameInstallerType"] = "Download", ["isVisible"] = isVisible };
+            File.WriteAllText(Path.Combine(start.Folder, "GameConfig.json"), new JObject
+            {
+                ["serviceNetworks"] = new JArray(new JObject
+                {
+                    ["serviceNetwork"] = "RC",
+                    ["updateServerAddress"] = updateServer,
+                    ["gamePods"] = new JArray(new JObject { ["gamePod"] = "LM", ["games"] = new JArray(game) })
+                })
+            }.ToString());
+            return start;
+        }
+    }
+}
