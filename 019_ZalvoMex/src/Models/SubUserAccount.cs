@@ -38,6 +38,17 @@ namespace ZalvoMex.Models
             this.UpdateIsStreaming(Singleton<GameStreamingMonitor>.Instance.StreamingUsers);
         }
 
+        public SubUser SubUser => this._subUser;
+
+        /// <summary>
+        /// Whether the sub-user plays the page's game.
+        /// </summary>
+        public bool IsChecked
+        {
+            get => this._isChecked;
+            set => this.RaiseAndSetIfChanged(ref this._isChecked, value);
+        }
+
         public bool IsAvailable
         {
             get => this._isAvailable;

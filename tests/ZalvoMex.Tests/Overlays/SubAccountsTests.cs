@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reactive.Linq;
 using System.Reactive.Threading.Tasks;
 using System.Threading;
 using System.Threading.Tasks;
@@ -17,6 +18,7 @@ using ZalvoMex.Services.Agent;
 using ZalvoMex.Services.Game;
 using ZalvoMex.Services.SignIn;
 using ZalvoMex.Tests.OtherScreens;
+using ZalvoMex.Tests.Support;
 using ZalvoMex.ViewModels;
 
 namespace ZalvoMex.Tests.Overlays
@@ -43,6 +45,46 @@ namespace ZalvoMex.Tests.Overlays
                 Assert.True((await AddUserAsync(start, multiPlay, "token-2")).IsSuccess);
 
                 Assert.Single(start.Get<IGameUserContext>().AllGameUsers, x => x.GameId == "lm1" && x.User is SubUser);
+            }
+        }
+
+        [Fact]
+        public async Task The_manage_command_lists_the_games_sub_accounts_and_a_change_saved_reaches_the_agent()
+        {
+            var host = new AdornerHost();
+            using (var sts = new StsServer("token-1", "user-9"))
+            using (var start = Start(sts, b =>
+                   {
+                       b.RegisterInstance(host).As<AdornerContentHostViewModel>();
+                       b.RegisterType<SubUserAccountSettingViewModel>();
+                   }))
+            using (var agent = new AgentHost(start.Folder))
+            {
+                agent.Start();
+                sts.AddUser("token-2", "user-2", "second");
+                sts.AddUser("token-3", "user-3", "third");
+                var multiPlay = await SignInAsync(start);
+                Assert.True((await AddUserAsync(start, multiPlay, "token-2")).IsSuccess);
+                Assert.True((await AddUserAsync(start, multiPlay, "token-3")).IsSuccess);
+
+                multiPlay.ManageUserCommand.Execute(null);
+
+                var page = host.Content<SubUserAccountSettingViewModel>();
+                Assert.Equal(new[] { "user-2", "user-3" }, page.SubUserAccounts.Select(x => x.SubUser.Info.UserId));
+                Assert.All(page.SubUserAccounts, x => Assert.True(x.IsChecked && x.CanRegister));
+                Assert.Equal("3", page.MultiplayerAccountCountLimit);
+
+                // The change is held until saved.
+                page.ChangeUserCommand.Execute(page.SubUserAccounts[1]);
+                Assert.False(page.SubUserAccounts[1].IsChecked);
+                Assert.Contains(start.Get<IGameUserContext>().AllGameUsers, x => x.GameId == "lm1" && x.User.Info.UserId == "user-3");
+                await ((ReactiveCommand<System.Reactive.Unit, System.Reactive.Unit>) page.SaveCommand).Execute();
+
+                Assert.DoesNotContain(start.Get<IGameUserContext>().AllGameUsers, x => x.GameId == "lm1" && x.User.Info.UserId == "user-3");
+                var saved = (await start.Get<ISubUserInfoService>().GetAllAsync()).Single(x => x.UserId == "user-3");
+                Assert.DoesNotContain(saved.RegisteredGameList, x => x.RegisteredGameId == "lm1");
+                Assert.True(SpinWait.SpinUntil(() => agent.Received.Any(r => r.Command == "DeleteInstance" && (string) r.Data["UserGuid"] == "user-3"), 10000));
+                Assert.DoesNotContain(agent.Received, r => r.Command == "DeleteInstance" && (string) r.Data["UserGuid"] == "user-2");
             }
         }
 
