@@ -160,6 +160,7 @@ namespace ZalvoMex.Tests.GameJobs
             using (var apiGate = new LocalHttpServer(r =>
                        r.PathAndQuery == "/game_account/v1.0/me/app_groups/L2M/game_accounts" ? (200, "[{\"game_account_id\":\"acc-1\"}]")
                        : r.PathAndQuery == "/purple/v1.0/checkpoint/L2M/downloadUrl" ? (200, "{\"count\":0,\"downloadInfoList\":[]}")
+                       : r.PathAndQuery == "/purple/v1.0/me/app_consents/L2M" ? (200, "{\"required\":false}")
                        : (404, "{}")))
             {
                 var launcherConfig = Path.Combine(_dir, "LauncherAppConfig.json");

@@ -10,12 +10,14 @@ using Formula.Data.GameServices;
 using Formula.Data.Models;
 using Formula.Services.Platform.Services;
 using Microsoft.Win32;
+using NcStsServer;
 using Newtonsoft.Json.Linq;
 using Xunit;
 using ZalvoMex.Handlers;
 using ZalvoMex.Infrastructure;
 using ZalvoMex.Models;
 using ZalvoMex.Services.Game;
+using ZalvoMex.Services.SignIn;
 using ZalvoMex.Tests.OtherScreens;
 using ZalvoMex.Tests.Support;
 using ZalvoMex.Tests.Updaters;
@@ -113,11 +115,81 @@ namespace ZalvoMex.Tests.Overlays
             }
         }
 
+        [Fact]
+        public async Task A_game_whose_terms_need_consent_runs_once_its_eula_is_accepted_and_not_when_it_is_closed()
+        {
+            LocalHttpServer apiGate = null;
+            apiGate = new LocalHttpServer(r =>
+                r.PathAndQuery == "/purple/v1.0/me/app_consents/L2M" ? (200, r.Method == "PUT" ? "{\"app_group_code\":\"L2M\",\"consented\":\"2026-12-14T10:00:00Z\"}" : "{\"required\":true}")
+                : r.PathAndQuery.StartsWith("/conti-view/v1.0/contents/") ? (200, new JObject
+                  {
+                      ["domAttribute"] = new JObject
+                      {
+                          ["jsonData"] = new JArray(new JObject { ["appGroupCodes"] = new JArray("L2M"), ["downloadUri"] = apiGate.BaseUri + "/eula/l2m.txt", ["fileName"] = _gameId + ".txt" }).ToString()
+                      }
+                  }.ToString())
+                : r.PathAndQuery == "/eula/l2m.txt" ? (200, "EULA of L2M")
+                : (404, "{}"));
+            using (apiGate)
+            using (var sts = new StsServer("token-1", "user-9"))
+            using (var start = Start("127.0.0.1", new JObject
+                   {
+                       ["apiGate"] = new JObject { ["host"] = apiGate.BaseUri, ["port"] = apiGate.Port },
+                       ["cliGate"] = new JObject { ["host"] = "127.0.0.1", ["port"] = sts.Port },
+                       ["launcherConfigUriInfo"] = new JObject { ["purpleEulaInfoUri"] = new JObject { ["alias"] = "eula" } }
+                   }, appGroupCode: "L2M"))
+            {
+                // The game's client: a script that writes down that it ran.
+                var bin = Directory.CreateDirectory(Path.Combine(start.Folder, _gameId, "bin64")).FullName;
+                File.WriteAllText(Path.Combine(bin, "Client.exe"), "#!/bin/sh\necho ran > \"$(dirname \"$0\")/ran.txt\"\n");
+                System.Diagnostics.Process.Start("chmod", $"+x \"{bin}/Client.exe\"").WaitForExit();
+                Registry.LocalMachine.CreateSubKey(UninstallPath + _gameId).SetValue("InstalledPath", Path.GetDirectoryName(bin));
+                var main = start.Get<MainSignInService>();
+                Assert.True((await main.SignInAsync(new TokenSignInInfo(null, "token-1", Formula.Domain.SignInType.LogInWeb), true)).IsSuccess);
+                await start.Get<IMyGameService>().InitializeAsync();
+                await start.Get<IGameUserContext>().PopulateAsync(main.MainUser);
+                try
+                {
+                    var closed = start.Get<IGamePlayManager>().RunGameAsync("user-9", _gameId);
+                    var first = await LoadedEulaAsync(null);
+                    first.CloseCommand.Execute(null);
+                    await closed;
+                    Assert.DoesNotContain(apiGate.Requests, r => r.Method == "PUT");
+
+                    var run = start.Get<IGamePlayManager>().RunGameAsync("user-9", _gameId);
+                    var eula = await LoadedEulaAsync(first);
+                    Assert.Equal("EULA of L2M", eula.TermsInfo.Contents);
+                    eula.TermsCheckCommand.Execute(null);
+                    eula.TermsAcceptCommand.Execute(null);
+                    await run;
+                    Assert.Contains(apiGate.Requests, r => r.Method == "PUT" && r.PathAndQuery == "/purple/v1.0/me/app_consents/L2M");
+                    Assert.True(SpinWait.SpinUntil(() => File.Exists(Path.Combine(bin, "ran.txt")), 10000));
+                }
+                finally
+                {
+                    Registry.LocalMachine.DeleteSubKeyTree(UninstallPath + _gameId, false);
+                    File.Delete(Path.Combine(Path.GetTempPath(), _gameId + ".txt"));
+                }
+            }
+        }
+
+        /// <summary>
+        /// The EULA shown after the one before, once its text is loaded.
+        /// </summary>
+        private async Task<GameEulaViewModel> LoadedEulaAsync(GameEulaViewModel before)
+        {
+            for (var i = 0; i < 100 && !(_host.Shown is GameEulaViewModel eula && eula != before && eula.EulaStatus == EulaStatus.Loaded); i++)
+                await Task.Delay(100);
+            var shown = _host.Content<GameEulaViewModel>();
+            Assert.Equal(EulaStatus.Loaded, shown.EulaStatus);
+            return shown;
+        }
+
         /// <summary>
         /// The start with the content host and the views' view models registered (as the views'
         /// registrations do), and one game of the test's in GameConfig.json.
         /// </summary>
-        private ScreensStart Start(string updateServer, JObject config = null, bool isVisible = true)
+        private ScreensStart Start(string updateServer, JObject config = null, bool isVisible = true, string appGroupCode = null)
         {
             var start = new ScreensStart(config, b =>
             {
@@ -128,6 +200,8 @@ namespace ZalvoMex.Tests.Overlays
                 b.RegisterType<GameEulaViewModel>();
             });
             var game = new JObject { ["gameId"] = _gameId, ["gamePod"] = "LM", ["gameInstallerType"] = "Download", ["isVisible"] = isVisible };
+            if (appGroupCode != null)
+                game["appGroupCodes"] = new JObject { ["0"] = appGroupCode };
             File.WriteAllText(Path.Combine(start.Folder, "GameConfig.json"), new JObject
             {
                 ["serviceNetworks"] = new JArray(new JObject

@@ -232,6 +232,9 @@ namespace ZalvoMex.Services.Game
             var game = GetGame(gameId);
             var gameUser = _gameUserContext.AllGameUsers.FirstOrDefault(x => x.GameId == gameId && x.User?.Info?.UserId == userId) ?? new GameUser(null, gameId);
             var gameExeFileInfo = await _gamePlayPreparationService.VerifyGameExeFileAsync(gameUser, game).ConfigureAwait(false);
+            // A game whose terms need the user's consent runs once the user accepts its EULA.
+            if (gameUser.User != null && !await AcceptTermsAsync(gameUser.User, gameId).ConfigureAwait(false))
+                return;
             // With the game's cloud save on, the newer save (the cloud's or this machine's) is in
             // place before the game runs.
             if (gameUser.User != null && _gameSettingHandler.GetGameSetting(gameId).IsCloudSaveOn)
@@ -282,6 +285,21 @@ namespace ZalvoMex.Services.Game
         /// </summary>
         private Formula.Data.Models.Game GetGame(string gameId) =>
             _purpleDataManager.GetGame(gameId) ?? throw new ArgumentException($"Unknown game {gameId}", nameof(gameId));
+
+        /// <summary>
+        /// True when the game's app group asks no consent of the user, or once the user accepts its
+        /// EULA (shown over the window); false when the user closes it.
+        /// </summary>
+        private async Task<bool> AcceptTermsAsync(Services.SignIn.IPurpleUser user, string gameId)
+        {
+            var appGroupCode = GetCloudGameInfo(gameId).AppGroupCode;
+            if (string.IsNullOrEmpty(appGroupCode))
+                return true;
+            var accepted = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            await user.TermsConsentService.ShowTermsIfNeedAsync(user, Formula.Domain.TermsType.Eula, appGroupCode,
+                () => accepted.TrySetResult(true), () => accepted.TrySetResult(false), () => accepted.TrySetResult(true)).ConfigureAwait(false);
+            return await accepted.Task.ConfigureAwait(false);
+        }
 
         /// <summary>
         /// The game as the cloud service takes it: its app group code and save folder from its config.
