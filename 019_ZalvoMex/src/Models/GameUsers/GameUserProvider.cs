@@ -58,7 +58,7 @@ namespace ZalvoMex.Models.GameUsers
         public Task AddOrUpdateAsync(SubUser subUser, string gameId)
         {
             var gameUser = new GameUser(subUser, gameId);
-            GameUser existing = this._gameUserList.Items.FirstOrDefault(x => x.GameId == gameId && subUser.Equals(x.User as SubUser));
+            GameUser existing = this._gameUserList.Items.FirstOrDefault(x => x.GameId == gameId && Equals(x.User, subUser));
             if (existing == null)
             {
                 this._gameUserList.Add(gameUser);
@@ -73,7 +73,7 @@ namespace ZalvoMex.Models.GameUsers
 
         public void RemoveUsers(SubUser subUser)
         {
-            this._gameUserList.RemoveMany(this._gameUserList.Items.Where(x => subUser.Equals(x.User as SubUser)).ToArray());
+            this._gameUserList.RemoveMany(this._gameUserList.Items.Where(x => Equals(x.User, subUser)).ToArray());
         }
 
         public void RemoveUsers(params GameUser[] gameUsers)

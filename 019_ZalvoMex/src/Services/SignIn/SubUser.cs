@@ -45,6 +45,13 @@ namespace ZalvoMex.Services.SignIn
             _subUserInfoService.AddOrUpdateAsync(Info, _ncClient.GetApiGateUserSession());
         }
 
+        /// <summary>
+        /// The same sub user is the same account (its user id), whatever sign-in made it.
+        /// </summary>
         public bool Equals(SubUser other) => other != null && EqualityComparer<UserInfo>.Default.Equals(Info, other.Info);
+
+        public override bool Equals(object obj) => Equals(obj as SubUser);
+
+        public override int GetHashCode() => Info?.UserId?.GetHashCode() ?? 0;
     }
 }
