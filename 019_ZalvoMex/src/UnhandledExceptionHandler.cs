@@ -7,8 +7,12 @@ using Splat;
 using System.Windows;
 using System;
 using System.IO;
+using System.Reactive.Linq;
+using System.Threading.Tasks;
 using Formula.Core.Helpers;
 using Formula.Infrastructure.Logging;
+using ReactiveUI;
+using ZalvoMex.ViewModels;
 
 namespace ZalvoMex
 {
@@ -38,7 +42,25 @@ namespace ZalvoMex
             }
 
             _isShowErrorDialog = true;
-            ShowErrorDialog(exception);
+            _ = ShowErrorDialogAsync(exception);
+        }
+
+        /// <summary>
+        /// The error dialog (the container's view model, the error its detail) opens on the UI
+        /// thread; closed with its share box checked, it sends the error report. Before the
+        /// container is made, the error shows in a message box.
+        /// </summary>
+        public Task ShowErrorDialogAsync(Exception exception)
+        {
+            var viewModel = Locator.Current.GetService<ErrorDialogViewModel>();
+            if (viewModel == null)
+            {
+                ShowMessageBox(exception);
+                return Task.CompletedTask;
+            }
+
+            viewModel.Exception = exception;
+            return ShowAsync(viewModel);
         }
 
         /// <summary>
@@ -56,9 +78,25 @@ namespace ZalvoMex
             return path;
         }
 
-        private static void ShowErrorDialog(Exception exception)
+        /// <summary>
+        /// The dialog's window (WPF), modal, closed once the dialog is answered.
+        /// </summary>
+        protected virtual Task ShowAsync(ErrorDialogViewModel viewModel)
         {
-            MessageBox.Show(exception.Message, nameof(UnhandledExceptionHandler), MessageBoxButton.OK, MessageBoxImage.Error);
+            return Application.Current.Dispatcher.InvokeAsync(() =>
+            {
+                var window = (Window) Locator.Current.GetService<IViewFor<ErrorDialogViewModel>>();
+                window.DataContext = viewModel;
+                using (viewModel.WhenAnyValue(x => x.DialogResult).Where(x => x != null).Subscribe(_ => window.Close()))
+                {
+                    window.ShowDialog();
+                }
+            }).Task;
+        }
+
+        private static void ShowMessageBox(Exception exception)
+        {
+            MessageBox.Show(exception?.Message, nameof(UnhandledExceptionHandler), MessageBoxButton.OK, MessageBoxImage.Error);
         }
     }
 }

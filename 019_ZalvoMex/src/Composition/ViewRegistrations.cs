@@ -17,9 +17,10 @@ namespace ZalvoMex.Composition
                    .As<INavigateService>().SingleInstance();
             // Messages show in a new message box window each time.
             builder.RegisterType<ZalvoMex.Services.Dialog.DialogMessageService>().As<ZalvoMex.Services.Dialog.IDialogMessageService>().SingleInstance();
-            // The tray icon shows the program file's own icon.
+            // The tray icon shows the program file's own icon; its menu offers the error report when the config names its storage.
             builder.Register(c => new ZalvoMex.Services.SystemTrayService(c.Resolve<AppManager>(), c.Resolve<ZalvoMex.Handlers.MaintenanceRoleCheckHandler>(),
-                       c.Resolve<Formula.Services.Log.Handlers.ILogHandler>(), System.Drawing.Icon.ExtractAssociatedIcon(typeof(ViewRegistrations).Assembly.Location)))
+                       c.Resolve<Formula.Services.Log.Handlers.ILogHandler>(), System.Drawing.Icon.ExtractAssociatedIcon(typeof(ViewRegistrations).Assembly.Location),
+                       c.Resolve<Formula.Data.Launcher.LauncherAppConfig>()))
                    .As<ZalvoMex.Services.ISystemTrayService>().SingleInstance();
             // The embedded browsers (WPF controls), kept by name, and what loads and steers them.
             builder.RegisterType<ZalvoMex.Cef.ChromiumWebBrowserManager>().SingleInstance();

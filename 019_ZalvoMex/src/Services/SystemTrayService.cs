@@ -45,18 +45,24 @@ namespace ZalvoMex.Services
         /// </summary>
         private EventHandler _eventHandler;
 
-        public SystemTrayService(AppManager appManager, MaintenanceRoleCheckHandler maintenanceRoleCheckHandler, ILogHandler logHandler, Icon ico)
+        /// <summary>
+        /// The error report is offered when the config names its storage.
+        /// </summary>
+        public SystemTrayService(AppManager appManager, MaintenanceRoleCheckHandler maintenanceRoleCheckHandler, ILogHandler logHandler, Icon ico,
+            Formula.Data.Launcher.LauncherAppConfig launcherAppConfig)
         {
             _appManager = appManager;
             _maintenanceRoleCheckHandler = maintenanceRoleCheckHandler;
             _logHandler = logHandler;
             _ico = ico;
+            _isEnableReport = launcherAppConfig?.ErrorReportConfigInfo != null;
         }
 
         public event EventHandler Normalized;
 
         /// <summary>
-        /// Shows the tray icon: a double click or "open" brings the window back, "shutdown" ends the app.
+        /// Shows the tray icon: a double click or "open" brings the window back, "send error" (when
+        /// the report is offered) opens the error dialog, "shutdown" ends the app.
         /// </summary>
         public void Create()
         {
@@ -65,6 +71,9 @@ namespace ZalvoMex.Services
 
             _notify = new System.Windows.Forms.NotifyIcon { Icon = _ico, ContextMenuStrip = new System.Windows.Forms.ContextMenuStrip() };
             _notify.ContextMenuStrip.Items.Add(ZalvoMex.Common.LocalizationEx.GetUiString(PurpleOpenKey, System.Globalization.CultureInfo.CurrentUICulture), null, (s, e) => Normalize());
+            if (_isEnableReport)
+                _notify.ContextMenuStrip.Items.Add(ZalvoMex.Common.LocalizationEx.GetUiString(SendErrorKey, System.Globalization.CultureInfo.CurrentUICulture), null,
+                    (s, e) => _ = new UnhandledExceptionHandler(_logHandler).ShowErrorDialogAsync(null));
             _notify.ContextMenuStrip.Items.Add(ZalvoMex.Common.LocalizationEx.GetUiString(ShutdownKey, System.Globalization.CultureInfo.CurrentUICulture), null, (s, e) => Application.Current.Shutdown());
             _eventHandler = (s, e) => Normalize();
             _notify.DoubleClick += _eventHandler;
