@@ -1,4 +1,7 @@
+using System;
+using System.Collections.Generic;
 using System.Reactive.Linq;
+using System.Threading.Tasks;
 using System.Windows.Input;
 using Formula.View.Core;
 using DynamicData.Binding;
@@ -36,5 +39,45 @@ namespace ZalvoMex.ViewModels
         private readonly IObservableCollection<UserInfo> _userInfos;
         private ICommand _purchasedProductListHandler;
         private ICommand _removeFromListHandler;
+
+        /// <summary>
+        /// Shown, the list holds the main accounts saved on this machine; removing one deletes it
+        /// (and its saved session) from the main user store.
+        /// </summary>
+        public AccountListViewModel(IMainUserInfoService mainUserInfoService)
+        {
+            _mainUserInfoService = mainUserInfoService;
+            _userInfos = new ObservableCollectionExtended<UserInfo>();
+            _removeFromListHandler = ReactiveCommand.CreateFromTask<UserInfo>(RemoveFromListAsync);
+            this.WhenActivated(disposables => disposables(Observable.FromAsync(() => _mainUserInfoService.GetAllAsync())
+                .ObserveOn(RxApp.MainThreadScheduler)
+                .Subscribe(Load)));
+        }
+
+        public IObservableCollection<UserInfo> UserInfos => _userInfos;
+
+        public bool HasSavedAccounts
+        {
+            get => _hasSavedAccounts;
+            private set => this.RaiseAndSetIfChanged(ref _hasSavedAccounts, value);
+        }
+
+        /// <summary>
+        /// Takes the account (its parameter) off the list and out of the main user store.
+        /// </summary>
+        public ICommand RemoveFromListHandler => _removeFromListHandler;
+
+        private void Load(IEnumerable<UserInfo> userInfos)
+        {
+            _userInfos.Load(userInfos);
+            HasSavedAccounts = _userInfos.Count > 0;
+        }
+
+        private async Task RemoveFromListAsync(UserInfo userInfo)
+        {
+            await _mainUserInfoService.DeleteOneAsync(userInfo.UserId);
+            _userInfos.Remove(userInfo);
+            HasSavedAccounts = _userInfos.Count > 0;
+        }
     }
 }

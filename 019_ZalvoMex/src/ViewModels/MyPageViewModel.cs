@@ -58,10 +58,14 @@ namespace ZalvoMex.ViewModels
         /// Shown, the page reads the signed-in main user's profile; sign-out goes back to the
         /// sign-in shell, as the main shell's log-out does, and the box runs through the agent.
         /// </summary>
-        public MyPageViewModel(IMainUserInfoService mainUserInfoService, IPurpleBoxService purpleBoxService)
+        public MyPageViewModel(IMainUserInfoService mainUserInfoService, IPurpleBoxService purpleBoxService, AccountListViewModel accountListViewModel)
         {
             _mainUserInfoService = mainUserInfoService;
             _purpleBoxService = purpleBoxService;
+            _accountListViewModel = accountListViewModel;
+            // The profile is edited in the talk tool's profile settings; the id is copied as shown.
+            _editProfileCommand = ReactiveCommand.CreateFromTask(() => _purpleBoxService.SendPurpleTalkSettingCommandAsync(Formula.Agents.Models.PurpleTalkSettingCommand.GeneralProfileEdit));
+            _copyProfileIdCommand = ReactiveCommand.Create(() => System.Windows.Clipboard.SetText(PurpleProfileId ?? string.Empty));
             _signOutCommand = ReactiveCommand.CreateFromTask(() => Locator.Current.GetService<AppManager>().SignOutAsync(keepSession: false));
             _openPurpleBoxCommand = ReactiveCommand.CreateFromTask(() => _purpleBoxService.ExecutePurpleBoxAsync(new PurpleBoxExecuteContext()));
             this.WhenActivated(disposables => disposables(Observable
@@ -72,6 +76,12 @@ namespace ZalvoMex.ViewModels
         public ICommand SignOutCommand => _signOutCommand;
 
         public ICommand OpenPurpleBoxCommand => _openPurpleBoxCommand;
+
+        public ICommand EditProfileCommand => _editProfileCommand;
+
+        public ICommand CopyProfileIdCommand => _copyProfileIdCommand;
+
+        public AccountListViewModel AccountListViewModel => _accountListViewModel;
 
         public string PurpleProfileId
         {

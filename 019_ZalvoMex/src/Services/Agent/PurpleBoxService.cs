@@ -102,9 +102,13 @@ namespace ZalvoMex.Services.Agent
             _purpleTalkSender.SendToken(await GetTokenAsync().ConfigureAwait(false));
         }
 
-        // The other talk commands and the benchmark are on no job's chain: unsupported.
+        /// <summary>
+        /// Opens the talk tool's setting page the command names, through the agent.
+        /// </summary>
+        public Task SendPurpleTalkSettingCommandAsync(PurpleTalkSettingCommand purpleTalkSettingCommand) =>
+            _lanleDorAgentService.SendPurpleBoxMessageAsync(PurpleBoxCode.Talk, _purpleTalkSender.GetPurpleTalkSettingCommonMessage(purpleTalkSettingCommand));
 
-        public Task SendPurpleTalkSettingCommandAsync(PurpleTalkSettingCommand purpleTalkSettingCommand) => throw new NotSupportedException();
+        // The other talk commands and the benchmark are on no job's chain: unsupported.
 
         public Task SendPurpleTalkGoToCommandAsync(object info, ModuleExecuteOption moduleExecuteOption = ModuleExecuteOption.Foreground) => throw new NotSupportedException();
 
