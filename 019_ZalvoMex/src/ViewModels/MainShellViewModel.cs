@@ -11,6 +11,7 @@ using ZalvoMex.Services;
 using ZalvoMex.Services.Dialog;
 using ZalvoMex.Services.Game;
 using ZalvoMex.Services.Menu;
+using ZalvoMex.Services.SignIn;
 using ZalvoMex.Services.WebService;
 // ReSharper disable ObjectCreationAsStatement
 // ReSharper disable PossibleMultipleEnumeration
@@ -89,7 +90,8 @@ namespace ZalvoMex.ViewModels
         private readonly ICommand _exitCommand;
 
         public MainShellViewModel(AppManager appManager, IChangeAccountHandler changeAccountHandler, ILogHandler logHandler,
-            IWebContentsController webContentsController, INavigationViewContext navigationViewContext, IFrontViewController frontViewController)
+            IWebContentsController webContentsController, INavigationViewContext navigationViewContext, IFrontViewController frontViewController,
+            SignInWebViewController signInWebViewController)
         {
             _appManager = appManager;
             _changeAccountHandler = changeAccountHandler;
@@ -99,6 +101,7 @@ namespace ZalvoMex.ViewModels
             _logoutCommand = ReactiveCommand.CreateFromTask(LogoutAsync);
             _exitCommand = ReactiveCommand.Create(appManager.Shutdown);
             ChangeAccountCommand = ReactiveCommand.CreateFromTask(changeAccountHandler.ChangeAccountAsync);
+            SignInWebView = signInWebViewController;
             _webContentsController = webContentsController;
             _navigationViewContext = navigationViewContext;
             _frontViewController = frontViewController;
@@ -211,6 +214,12 @@ namespace ZalvoMex.ViewModels
         /// Change of account, beside log-out: back to the sign-in shell, the saved account kept.
         /// </summary>
         public ICommand ChangeAccountCommand { get; }
+
+        /// <summary>
+        /// The login web page of a sub account's sign-in (the multi-play panel's add), shown over the
+        /// window while that sign-in waits on it.
+        /// </summary>
+        public SignInWebViewController SignInWebView { get; }
 
         /// <summary>
         /// Log-out back to the sign-in shell; one already in progress is not started again, and
