@@ -2,7 +2,8 @@
 // into its root folder, keeps game instances by game id, the instances it runs and the boxes it has
 // opened, runs an update as timed progress steps and answers each request of the PurpleAgentRemote
 // client with {"cmd": name, "data": {...}}: checks from what runs, notifications to a running game,
-// language and controller state to the running boxes, an error for a command it does not know.
+// language and controller state to the running boxes, an error for a command it does not know. A box
+// it runs can send the launcher a common message (SendFromBox); closing the boxes ends them all.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -54,6 +55,19 @@ namespace PurpleAgent
             {
                 return _instances.TryGetValue(gameId, out var list) && list.Any(i => i.UserGuid == userGuid) && _running.Add((gameId, userGuid));
             }
+        }
+
+        /// <summary>What a box tool the agent runs does: sends the launcher a message (a common message under its code); false when that tool does not run.</summary>
+        public bool SendFromBox(string purpleBoxCode, string message)
+        {
+            lock (_lock)
+            {
+                if (!_boxes.Contains(purpleBoxCode)) return false;
+            }
+
+            _server.WebSocketServices[Remote.AgentPath].Sessions.Broadcast(
+                new JObject { ["cmd"] = "Common", ["data"] = new JObject { ["Code"] = purpleBoxCode, ["Message"] = message } }.ToString(Formatting.None));
+            return true;
         }
 
         public void Start()
@@ -155,6 +169,9 @@ namespace PurpleAgent
                         _boxes.Add(S("PurpleBoxCode"));
                         session.Reply(command, new { code_ = 0 });
                         session.Reply("OpenNotice", new { instanceInfo_ = new InstanceInfo { GameId = "PurpleBox", PurpleBoxCode = S("PurpleBoxCode") } });
+                        return;
+                    case "CloseAllPurpleBox":
+                        _boxes.Clear();
                         return;
                     case "CheckRunPurpleBox":
                         session.Reply(command, new { result_ = _boxes.Contains(S("PurpleBoxCode")) });

@@ -285,7 +285,22 @@ namespace PurpleAgentRemote.protocol.Common
 
 namespace PurpleAgentRemote.protocol.Common.Response
 {
-    public class CommonEventArgs : EventArgs { }
+    /// <summary>A message another program the agent hosts (a box tool) sends the launcher: the tool's code and its message.</summary>
+    public class CommonEventArgs : EventArgs
+    {
+        public string Code { get; set; }
+        public string Message { get; set; }
+    }
+}
+
+namespace PurpleAgentRemote.protocol.CloseAllPurpleBox
+{
+    /// <summary>Closes every box tool the agent runs.</summary>
+    public class Request
+    {
+        public Request(string serviceRegion) { ServiceRegion = serviceRegion; }
+        public string ServiceRegion { get; }
+    }
 }
 
 namespace PurpleAgentRemote.protocol.KickEvent

@@ -1,10 +1,10 @@
-using PurpleAgentRemote.NetStandard;
-using PurpleAgentRemote.NetStandard.protocol.CloseAllPurpleBox;
+using PurpleAgentRemote;
+using PurpleAgentRemote.protocol.CloseAllPurpleBox;
 using System;
 
 namespace Formula.Agents.Actions
 {
-	public class LanleDorAgentCloseAllPurpleBoxRequest : LanleDorAgentActionBase<bool>
+	public class LanleDorAgentCloseAllPurpleBoxRequest : LanleDorAgentBooleanResultActionBase
 	{
 		private readonly string _serviceRegion;
 

@@ -179,6 +179,15 @@ namespace Formula.Agents.Managers
         }
 
         /// <summary>
+        /// Closes every box the agent runs, in the remote's service region.
+        /// </summary>
+        public Task<bool> CloseAllPurpleBoxAsync()
+        {
+            var action = new LanleDorAgentCloseAllPurpleBoxRequest(_remote.ServiceRegion);
+            return _lanleDorAgentActionInvoker.InvokeAsync(action);
+        }
+
+        /// <summary>
         /// 게임이 파일을 체크하고 있는지 확인함
         /// </summary>
         public Task<bool> CheckUpdatingAsync(UpdateRequestParameter parameter)

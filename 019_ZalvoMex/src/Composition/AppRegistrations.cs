@@ -186,12 +186,14 @@ namespace ZalvoMex.Composition
             builder.RegisterType<ModuleProcessorManagerFactory>().SingleInstance();
             builder.Register(c => new Manager<IModuleExecutor>(c.Resolve<ModuleProcessorManagerFactory>().CreateModuleExecutor))
                    .As<IManager<IModuleExecutor>>().SingleInstance();
+            builder.Register(c => new Manager<IModuleUpdater>(c.Resolve<ModuleProcessorManagerFactory>().CreateModuleUpdater))
+                   .As<IManager<IModuleUpdater>>().SingleInstance();
             builder.RegisterType<PurpleBoxService>().As<IPurpleBoxService>().SingleInstance();
             builder.RegisterType<Services.Script.PurpleScriptService>().As<Services.Script.IPurpleScriptService>().SingleInstance();
             builder.RegisterType<NcMaintenanceServiceFactory>().As<INcMaintenanceServiceFactory>().SingleInstance();
             builder.RegisterType<OpenBrowserHandler>().As<IOpenBrowserHandler>().SingleInstance();
-            builder.RegisterType<PurpleBoxHandler>().As<IPurpleBoxHandler>().SingleInstance();
-            builder.RegisterType<PurpleTalkHandler>().As<IPurpleBoxHandler>().PreserveExistingDefaults().SingleInstance();
+            builder.RegisterType<PurpleBoxHandler>().AsSelf().As<IPurpleBoxHandler>().SingleInstance();
+            builder.RegisterType<PurpleTalkHandler>().AsSelf().As<IPurpleBoxHandler>().PreserveExistingDefaults().SingleInstance();
             builder.RegisterType<PurpleBoxReceiver>().As<IPurpleBoxReceiver>().SingleInstance();
             builder.RegisterType<PurpleBoxSender>().As<IPurpleBoxSender>().SingleInstance();
             builder.RegisterType<PurpleTalkSender>().As<IPurpleTalkSender>().SingleInstance();

@@ -12,5 +12,19 @@ namespace ZalvoMex.Models
         /// </summary>
         private readonly bool _isUpdated;
         private readonly ModuleServiceStatus _moduleServiceStatus;
+
+        public ModuleUpdateResult(string modulePodId, bool isSuccess, bool isUpdated, ModuleServiceStatus moduleServiceStatus)
+        {
+            _modulePodId = modulePodId;
+            _isSuccess = isSuccess;
+            _isUpdated = isUpdated;
+            _moduleServiceStatus = moduleServiceStatus;
+        }
+
+        public string ModulePodId => _modulePodId;
+
+        public bool IsSuccess => _isSuccess;
+
+        public ModuleServiceStatus ModuleServiceStatus => _moduleServiceStatus;
     }
 }

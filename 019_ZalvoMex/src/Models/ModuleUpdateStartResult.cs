@@ -11,5 +11,14 @@ namespace ZalvoMex.Models
         /// Marks a forced start.
         /// </summary>
         private readonly bool _isForceStart;
+
+        public ModuleUpdateStartResult(string modulePodId, bool isSuccess, bool isForceStart)
+        {
+            _modulePodId = modulePodId;
+            _isSuccess = isSuccess;
+            _isForceStart = isForceStart;
+        }
+
+        public bool IsSuccess => _isSuccess;
     }
 }

@@ -74,8 +74,9 @@ namespace ZalvoMex.Services
         }
 
         /// <summary>
-        /// The start after sign-in: the module service is made ready, then the launcher's own update
-        /// runs. A start asked while one runs gives the running one.
+        /// The start after sign-in: the module service is made ready and its modules are brought up
+        /// to date, the game requests (links, second starts) waiting are handled, then the
+        /// launcher's own update runs. A start asked while one runs gives the running one.
         /// </summary>
         public Task<bool> StartAsync()
         {
@@ -94,6 +95,9 @@ namespace ZalvoMex.Services
                 try
                 {
                     _moduleService.Initialize();
+                    _ = _moduleService.StartUpdateAllAsync()
+                        .ContinueWith(t => _logHandler.WriteException(t.Exception, "[UpdateServiceStarter] module update failed"), TaskContinuationOptions.OnlyOnFaulted);
+                    _gameRequestService.Start();
                     var updateService = await _selfUpdateService.StartAsync().ConfigureAwait(false);
                     _logHandler.WriteLog($"[UpdateServiceStarter] started, self update: {updateService?.SelfUpdateType.ToString() ?? "none"}");
                     completion.TrySetResult(!_startCancellationSource.IsCancellationRequested);
@@ -119,6 +123,7 @@ namespace ZalvoMex.Services
                     return;
                 _isStarted = false;
                 _startCancellationSource?.Cancel();
+                _gameRequestService.Stop();
                 start = _startTaskCompletionSource.Task;
                 _stopTaskCompletionSource = new TaskCompletionSource<bool>();
             }

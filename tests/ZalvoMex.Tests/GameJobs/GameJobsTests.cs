@@ -44,13 +44,14 @@ namespace ZalvoMex.Tests.GameJobs
     {
         private const string UninstallPath = @"Software\Microsoft\Windows\CurrentVersion\Uninstall\";
 
-        private static readonly Lazy<string> Programs = new Lazy<string>(CompilePrograms);
+        internal static readonly Lazy<string> Programs = new Lazy<string>(CompilePrograms);
 
         private readonly string _dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "jobs-" + Guid.NewGuid().ToString("N"))).FullName;
         private readonly string _appName = "ZalvoMexJobs-" + Guid.NewGuid().ToString("N");
         private readonly string _installed = "a" + Guid.NewGuid().ToString("N").Substring(0, 8);
         private readonly string _other = "b" + Guid.NewGuid().ToString("N").Substring(0, 8);
         private readonly UpdateServerStandIn _updateServer;
+        private readonly NcStsServer.StsServer _sts = new NcStsServer.StsServer("token-1", "user1");
         private AppStart _start;
         private IContainer _container;
         private readonly IDependencyResolver _locator = Locator.GetLocator();
@@ -59,7 +60,7 @@ namespace ZalvoMex.Tests.GameJobs
         {
             _updateServer = new UpdateServerStandIn(_installed);
             File.WriteAllText(Path.Combine(_dir, "LauncherAppConfig.json"),
-                "{\"appName\":\"" + _appName + "\",\"appId\":\"app-1\",\"serviceNetworks\":[{\"serviceNetwork\":\"RC\",\"apiGate\":{\"host\":\"http://127.0.0.1\",\"port\":65000},\"cliGate\":{\"host\":\"127.0.0.1\",\"port\":65001}}]}");
+                "{\"appName\":\"" + _appName + "\",\"appId\":\"app-1\",\"serviceNetworks\":[{\"serviceNetwork\":\"RC\",\"apiGate\":{\"host\":\"http://127.0.0.1\",\"port\":65000},\"cliGate\":{\"host\":\"127.0.0.1\",\"port\":" + _sts.Port + "}}]}");
             File.WriteAllText(Path.Combine(_dir, "GameConfig.json"), "{ 'serviceNetworks': [ { 'serviceNetwork': 'RC', 'updateServerAddress': '" + _updateServer.Address + "', 'gamePods': [" +
                 " { 'gamePod': 'LM', 'games': [ { 'gameId': '" + _installed + "', 'gamePod': 'LM', 'gameInstallerType': 'Download' } ] }," +
                 " { 'gamePod': 'TL', 'games': [ { 'gameId': '" + _other + "', 'gamePod': 'TL', 'gameInstallerType': 'Download' } ] } ] } ] }");
@@ -86,14 +87,15 @@ namespace ZalvoMex.Tests.GameJobs
         private T Get<T>() => (_container ?? Build()).Resolve<T>();
 
         /// <summary>
-        /// The start after the user signed in (AppManager), as the sign-in shell runs it.
+        /// The start after the user signed in on the STS stand-in (AppManager), as the sign-in shell runs it.
         /// </summary>
-        private Task SignedInAsync()
+        private async Task SignedInAsync()
         {
             var container = _container ?? Build();
             Locator.SetLocator(new AutofacDependencyResolver(container));
+            Assert.True((await Get<ISignInProvider>().SignInToCliGateAsync("token-1")).IsSuccess);
             var client = Get<INcClientFactory>().CreateNcClient(Get<ApiGate>(), Get<CliGate>());
-            return Get<AppManager>().StartAfterSignInAsync(new MainUser(null, client, new UserInfo("user1", "tester", null, null))).Within();
+            await Get<AppManager>().StartAfterSignInAsync(new MainUser(null, client, new UserInfo("user1", "tester", null, null))).Within();
         }
 
         private IGamePlayManager Manager => Get<IGamePlayManager>();
@@ -352,7 +354,7 @@ namespace ZalvoMex.Tests.GameJobs
         /// Compiles the stand-in programs: an installer that copies the client beside it into the
         /// folder its /D= argument names, and a game client that writes its arguments and folder.
         /// </summary>
-        private static string CompilePrograms()
+        internal static string CompilePrograms()
         {
             var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "jobs-programs-" + Guid.NewGuid().ToString("N"))).FullName;
             void Compile(string name, string main)
@@ -375,6 +377,7 @@ namespace ZalvoMex.Tests.GameJobs
             _container?.Dispose();
             _start?.Dispose();
             _updateServer.Dispose();
+            _sts.Dispose();
             Registry.LocalMachine.DeleteSubKeyTree(UninstallPath + _installed, false);
             Registry.LocalMachine.DeleteSubKeyTree(UninstallPath + _other, false);
             Directory.Delete(_dir, true);
@@ -385,7 +388,7 @@ namespace ZalvoMex.Tests.GameJobs
         /// <summary>
         /// A download server on 127.0.0.1 serving the files of a folder as they are.
         /// </summary>
-        private sealed class FileServer : IDisposable
+        internal sealed class FileServer : IDisposable
         {
             private readonly HttpListener _listener = new HttpListener();
 

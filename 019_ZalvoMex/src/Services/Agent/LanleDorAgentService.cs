@@ -132,6 +132,22 @@ namespace ZalvoMex.Services.Agent
             _agentEvent?.Invoke(this, EventArgs.Empty);
         }
 
+        /// <summary>
+        /// A box tool's message (a call of the tool's, in JSON) goes to the handler of the tool's
+        /// code; a message of a tool with no handler is logged.
+        /// </summary>
+        public override void OnCommonResponse(PurpleAgentRemote.protocol.Common.Response.CommonEventArgs res)
+        {
+            var handler = _purpleBoxHandlerManager.Get(res.Code);
+            if (handler == null)
+            {
+                _lanleDorAgentLogger.WriteFileLog($"[{nameof(LanleDorAgentService)}] a message of {res.Code}, which has no handler");
+                return;
+            }
+
+            handler.ExecuteFunction(JsonConvert.DeserializeObject<PurpleBoxCommonResponseMessage>(res.Message));
+        }
+
         public Task<bool> AddAccountAsync(string userGuid, string gameId) => _lanleDorAgentManager.CreateInstanceAsync(gameId, userGuid);
 
         public Task<bool> RemoveAccountAsync(string userGuid, string gameId) => _lanleDorAgentManager.DeleteInstanceAsync(gameId, userGuid);
@@ -201,13 +217,7 @@ namespace ZalvoMex.Services.Agent
 
         public Task<ActionResult> RunPurpleBoxAsync(PurpleBoxParameter parameter) => _lanleDorAgentManager.RunPurpleBoxAsync(parameter);
 
-        /// <summary>
-        /// The agent library's close-all-boxes request is not in its build (005's Compile Remove list).
-        /// </summary>
-        public Task<bool> ClosePurpleBoxAsync()
-        {
-            throw new NotSupportedException("The agent library has no close-box request.");
-        }
+        public Task<bool> ClosePurpleBoxAsync() => _lanleDorAgentManager.CloseAllPurpleBoxAsync();
 
         public Task<bool> CheckRunPurpleBoxAsync(string purpleBoxCode) => _lanleDorAgentManager.CheckRunPurpleBoxAsync(purpleBoxCode);
 

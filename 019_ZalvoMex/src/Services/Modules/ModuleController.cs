@@ -40,10 +40,30 @@ namespace ZalvoMex.Services.Modules
             return moduleExecutor != null && await moduleExecutor.ExitAsync();
         }
 
-        // Nothing in the build starts a module update, and neither the start result nor the update
-        // event carries anything to report: unsupported.
-        public Task<ModuleUpdateStartResult> StartUpdateAsync(string gameId, UpdateMode updateMode, Action<ModuleUpdateEventArgs> eventHandler) =>
-            throw new NotSupportedException();
+        /// <summary>
+        /// The game's module updater starts; the handler hears its status changes until the update
+        /// ends. A game without a module updater updates nothing.
+        /// </summary>
+        public async Task<ModuleUpdateStartResult> StartUpdateAsync(string gameId, UpdateMode updateMode, Action<ModuleUpdateEventArgs> eventHandler)
+        {
+            var moduleUpdater = _moduleProcessorManager.GetModuleUpdater(gameId);
+            if (moduleUpdater == null)
+                return new ModuleUpdateStartResult(gameId, false, false);
+
+            EventHandler<ModuleUpdateEventArgs> handler = null;
+            handler = (s, e) =>
+            {
+                if (e.Status != ModuleServiceStatus.Updating)
+                    moduleUpdater.ModuleUpdateStatusChanged -= handler;
+                eventHandler?.Invoke(e);
+            };
+            moduleUpdater.ModuleUpdateStatusChanged += handler;
+            var started = await moduleUpdater.StartUpdateAsync(updateMode);
+            if (!started)
+                moduleUpdater.ModuleUpdateStatusChanged -= handler;
+            _logHandler.WriteLog($"[ModuleController] {gameId} update started: {started}");
+            return new ModuleUpdateStartResult(gameId, started, false);
+        }
 
         public async Task<bool> StopUpdateAsync(string gameId)
         {

@@ -62,5 +62,17 @@ namespace ZalvoMex.Services.Modules
                     return new ModuleExecutor(_lazyLanleDorAgentService, gameId, _logHandler);
             }
         }
+
+        /// <summary>
+        /// The updater of the module configured under a game id, in its install folder beside the
+        /// launcher; none for a game no module is configured for.
+        /// </summary>
+        public IModuleUpdater CreateModuleUpdater(string gameId)
+        {
+            var module = _moduleConfigs.FirstOrDefault(m => m.GameId == gameId);
+            return module == null ? null
+                : new ModuleUpdater(_lazyLanleDorAgentService, gameId, System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, module.InstallFolder ?? string.Empty),
+                    module.UpdateServerAddress);
+        }
     }
 }

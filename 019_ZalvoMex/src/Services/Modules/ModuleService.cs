@@ -22,6 +22,10 @@ namespace ZalvoMex.Services.Modules
         private readonly SelfUpdateContext _selfUpdateContext;
         private readonly UpdateErrorHandlerFactory _updateErrorHandlerFactory;
         /// <summary>
+        /// The modules of ModuleConfig.json, read at the start.
+        /// </summary>
+        private readonly System.Collections.Generic.IList<Formula.Data.Modules.IModuleConfig> _moduleConfigs;
+        /// <summary>
         /// Guards Dispose against running twice.
         /// </summary>
         private bool _disposed;
@@ -32,8 +36,10 @@ namespace ZalvoMex.Services.Modules
 
         public ModuleService(ILogHandler logHandler, IModuleChecker moduleChecker, IModuleController moduleController,
             IModuleServiceContextManager moduleServiceContextManager, IModuleStateHandler moduleStateHandler,
-            SelfUpdateContext selfUpdateContext, UpdateErrorHandlerFactory updateErrorHandlerFactory)
+            SelfUpdateContext selfUpdateContext, UpdateErrorHandlerFactory updateErrorHandlerFactory,
+            System.Collections.Generic.IList<Formula.Data.Modules.IModuleConfig> moduleConfigs)
         {
+            _moduleConfigs = moduleConfigs;
             _logHandler = logHandler;
             _moduleChecker = moduleChecker;
             _moduleController = moduleController;
@@ -61,20 +67,59 @@ namespace ZalvoMex.Services.Modules
 
         public IModuleServiceContext GetModuleServiceContext(string gameId) => _moduleServiceContextManager.Get(gameId);
 
-        // Nothing in the build starts a module update, the module updaters are out of the build, and
-        // the update results carry nothing to report; the self-update context exposes no status to
-        // follow: unsupported.
-        public Task StartUpdateAllAsync(Action<ModuleUpdateResult> completeHandler = null) => throw new NotSupportedException();
-
-        public Task<ModuleUpdateStartResult> StartUpdateAsync(string gameId, UpdateMode updateMode,
-            Action<ModuleUpdateResult> completeHandler = null, bool force = false) => throw new NotSupportedException();
+        /// <summary>
+        /// After sign-in every module of ModuleConfig.json is brought up to date through the agent,
+        /// one after another (none for a role that skips module updates); a module set to run by
+        /// itself runs once its update ends.
+        /// </summary>
+        public async Task StartUpdateAllAsync(Action<ModuleUpdateResult> completeHandler = null)
+        {
+            if (_moduleChecker.CheckSkipUpdate())
+                return;
+            foreach (var module in _moduleConfigs)
+            {
+                _moduleStateHandler.AutoUpdateStarted(module.GameId, module.AutoRun);
+                var done = new TaskCompletionSource<ModuleUpdateResult>();
+                var start = await StartUpdateAsync(module.GameId, UpdateMode.Update, result => done.TrySetResult(result)).ConfigureAwait(false);
+                var result = start.IsSuccess ? await done.Task.ConfigureAwait(false) : new ModuleUpdateResult(module.GameId, false, false, ModuleServiceStatus.FailedUpdate);
+                _moduleStateHandler.AutoUpdateCompleted(module.GameId);
+                completeHandler?.Invoke(result);
+                if (module.AutoRun && result.IsSuccess)
+                    await ExecuteAsync(module.GameId, new ModuleExecuteContext()).ConfigureAwait(false);
+            }
+        }
 
         /// <summary>
-        /// Module updates cannot run (the module updaters stand outside the build), so a module
-        /// still updating is left alone and any other is run.
+        /// The module's update starts; its status shows in the module's context, and the handler
+        /// hears its end.
         /// </summary>
-        public Task<bool> CheckUpdateAndExecuteAsync(string gameId, UpdateMode updateMode = UpdateMode.Update,
-            ModuleExecuteContext moduleExecuteContext = null) => ExecuteAsync(gameId, moduleExecuteContext ?? new ModuleExecuteContext());
+        public Task<ModuleUpdateStartResult> StartUpdateAsync(string gameId, UpdateMode updateMode,
+            Action<ModuleUpdateResult> completeHandler = null, bool force = false) =>
+            _moduleController.StartUpdateAsync(gameId, updateMode, e =>
+            {
+                _moduleStateHandler.ModuleServiceStatusChanged(gameId, e.Status);
+                if (e.Status != ModuleServiceStatus.Updating)
+                    completeHandler?.Invoke(new ModuleUpdateResult(gameId, e.Status == ModuleServiceStatus.CompletedUpdate,
+                        e.Status == ModuleServiceStatus.CompletedUpdate, e.Status));
+            });
+
+        /// <summary>
+        /// A module with an updater is updated first (unless the role skips module updates), then
+        /// run; one whose update fails is not run.
+        /// </summary>
+        public async Task<bool> CheckUpdateAndExecuteAsync(string gameId, UpdateMode updateMode = UpdateMode.Update,
+            ModuleExecuteContext moduleExecuteContext = null)
+        {
+            if (!_moduleChecker.CheckSkipUpdate())
+            {
+                var done = new TaskCompletionSource<bool>();
+                var start = await StartUpdateAsync(gameId, updateMode, result => done.TrySetResult(result.IsSuccess)).ConfigureAwait(false);
+                if (start.IsSuccess && !await done.Task.ConfigureAwait(false))
+                    return false;
+            }
+
+            return await ExecuteAsync(gameId, moduleExecuteContext ?? new ModuleExecuteContext()).ConfigureAwait(false);
+        }
 
         /// <summary>
         /// A new sign-in starts with no module state of the one before.

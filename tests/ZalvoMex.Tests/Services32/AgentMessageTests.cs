@@ -1,0 +1,70 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Autofac;
+using Formula.Agents.Models;
+using Formula.View.Core;
+using NcStsServer;
+using Newtonsoft.Json.Linq;
+using PurpleAgent;
+using Xunit;
+using ZalvoMex.Models;
+using ZalvoMex.Services.Agent;
+using ZalvoMex.Services.Modules;
+using ZalvoMex.Services.WebService;
+using ZalvoMex.Tests.Services25;
+using ZalvoMex.Tests.Support;
+using ZalvoMex.Tests.UpdateCenter;
+
+namespace ZalvoMex.Tests.Services32
+{
+    /// <summary>
+    /// The agent stand-in joined at sign-in: the box module of ModuleConfig.json is updated
+    /// through the agent and then runs; what the box and the talk tool send reaches their
+    /// receivers; the module's exit closes the box.
+    /// </summary>
+    public class AgentMessageTests
+    {
+        [Fact]
+        public void The_box_module_updates_at_sign_in_then_runs_and_the_tools_messages_reach_their_receivers()
+        {
+            var agentRoot = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "agent32-" + Guid.NewGuid().ToString("N"))).FullName;
+            var pages = new CallRecorder<IWebContentsController>();
+            using (var sts = new StsServer("token-1", "user-9"))
+            using (var program = new ProgramStart(sts.Port, new JArray(new JObject { ["modulePod"] = "PurpleBox", ["gameId"] = "purplebox", ["autoRun"] = true }),
+                new JObject { ["lanleDorInfo"] = new JObject { ["32Bit"] = agentRoot, ["64Bit"] = agentRoot } }))
+            using (var agent = new AgentHost(agentRoot))
+            {
+                agent.Start();
+                program.Run(c => SignedInStart.Run(c, "user-9", user =>
+                {
+                    // At sign-in the module is updated in its folder, then it runs.
+                    Assert.True(SpinWait.SpinUntil(() => agent.Received.Any(r => r.Command == "RunPurpleBox"), 20000));
+                    var commands = agent.Received.Select(r => r.Command).ToList();
+                    Assert.True(commands.IndexOf("StartUpdate") < commands.IndexOf("RunPurpleBox"));
+                    Assert.Equal("purplebox", (string)agent.Received.First(r => r.Command == "StartUpdate").Data["GameId"]);
+                    Assert.True(SpinWait.SpinUntil(() => c.Resolve<IModuleServiceContextManager>().Get("purplebox").ServiceStatus == ModuleServiceStatus.Executed, 10000));
+
+                    // The box asks for a token: it is sent one of the signed-in user's.
+                    Assert.True(agent.SendFromBox(PurpleBoxCode.Box, "{\"cmd\":\"getToken\"}"));
+                    Assert.True(SpinWait.SpinUntil(() => agent.Received.Any(r => r.Command == "Common"), 10000));
+                    var reply = agent.Received.First(r => r.Command == "Common").Data;
+                    Assert.Equal(PurpleBoxCode.Box, (string)reply["Code"]);
+                    Assert.False(string.IsNullOrEmpty((string)JObject.Parse((string)reply["Message"])["token"]));
+
+                    // The talk tool asks for a page: the home browser goes there.
+                    Assert.True(c.Resolve<ILanleDorAgentService>().RunPurpleBoxAsync(new PurpleBoxParameter { PurpleBoxCode = PurpleBoxCode.Talk, Delay = 30 }).Result.Success);
+                    Assert.True(agent.SendFromBox(PurpleBoxCode.Talk, "{\"cmd\":\"goTo\",\"arg\":\"http://127.0.0.1/event\"}"));
+                    Assert.True(SpinWait.SpinUntil(() => pages.Calls.Contains("Navigate Home,http://127.0.0.1/event,True"), 10000));
+
+                    // The box module's exit closes the box.
+                    Assert.True(c.Resolve<IModuleService>().ExitAsync("purplebox").Wait(10000));
+                    Assert.False(c.Resolve<ILanleDorAgentService>().CheckRunPurpleBoxAsync(PurpleBoxCode.Box).Result);
+                }), builder => builder.HandingNone(typeof(INavigateService)).RegisterInstance(pages.Instance).As<IWebContentsController>());
+            }
+
+            Directory.Delete(agentRoot, true);
+        }
+    }
+}
