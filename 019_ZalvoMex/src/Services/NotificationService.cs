@@ -36,15 +36,21 @@ namespace ZalvoMex.Services
         /// </summary>
         private readonly NotificationSetting _setting;
 
+        /// <summary>
+        /// Keeps the setting (as JSON) from one start to the next.
+        /// </summary>
+        private readonly Formula.Storage.IFileStorageService _fileStorageService;
+
         public NotificationService(IDimmingNativeService dimmingNativeService, ILogHandler logHandler, INavigationViewContext navigationViewContext,
-            ISystemPushMessageService systemPushMessageService, ISystemTrayService systemTrayService)
+            ISystemPushMessageService systemPushMessageService, ISystemTrayService systemTrayService, Formula.Storage.IFileStorageService fileStorageService)
         {
+            _fileStorageService = fileStorageService;
             _dimmingNativeService = dimmingNativeService;
             _logHandler = logHandler;
             _navigationViewContext = navigationViewContext;
             _systemPushMessageService = systemPushMessageService;
             _systemTrayService = systemTrayService;
-            _setting = new NotificationSetting();
+            _setting = fileStorageService.GetObjectOrDefaultValueSync(nameof(NotificationSetting), () => new NotificationSetting());
             _systemPushMessageService.MessageReceived += OnMessageReceived;
             // The tray icon shows while notifications are routed (the main shell's lifetime).
             _systemTrayService.Create();
@@ -57,15 +63,26 @@ namespace ZalvoMex.Services
         /// </summary>
         public ToastNotifier ToastNotifier => _toastNotifier;
 
-        public void ChangePosition(AlarmPosition position) => _setting.Position = position;
+        public void ChangePosition(AlarmPosition position)
+        {
+            _setting.Position = position;
+            SaveSetting();
+        }
 
-        public void EnableNotification(bool isEnable) => _setting.IsEnabled = isEnable;
+        public void EnableNotification(bool isEnable)
+        {
+            _setting.IsEnabled = isEnable;
+            SaveSetting();
+        }
 
         public void Reset()
         {
             _setting.IsEnabled = true;
             _setting.Position = default(AlarmPosition);
+            SaveSetting();
         }
+
+        private void SaveSetting() => _fileStorageService.AddOrUpdateObjectSync(nameof(NotificationSetting), _setting);
 
         /// <summary>
         /// A push message (an update's end or error) shows as a toast while notifications are on;

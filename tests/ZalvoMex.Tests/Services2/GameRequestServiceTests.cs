@@ -66,7 +66,7 @@ namespace ZalvoMex.Tests.Services2
         public async Task Requests_wait_until_start_and_only_games_that_need_it_are_updated()
         {
             var player = new Player();
-            using (var service = new GameRequestService(null, player, new Games(), null, new RecordingLogHandler(), null, null, null))
+            using (var service = new GameRequestService(new GameAutoService(new Lazy<IGamePlayManager>(() => player), new RecordingLogHandler()), player, new Games(), null, new RecordingLogHandler(), null, null, null))
             {
                 service.Request(new GamePodsCheckRequest(GamePods.L2M, null));
                 service.Request(new GameIdCheckRequest("LM_LIVE"));

@@ -14,6 +14,7 @@ using ZalvoMex.Services.Menu;
 using ZalvoMex.Services.UpdateCenter;
 using System;
 using System.Reactive.Linq;
+using System.Threading.Tasks;
 
 namespace ZalvoMex.Services.Game
 {
@@ -66,5 +67,31 @@ namespace ZalvoMex.Services.Game
         /// 예약 설치 서비스
         /// </summary>
         private readonly IReservedInstallationService _reservedInstallationService;
+
+        /// <summary>
+        /// Takes what the implemented members use; the other collaborators above come in with the
+        /// members that need them.
+        /// </summary>
+        public GameAutoService(Lazy<IGamePlayManager> lazyGamePlayManager, ILogHandler logHandler)
+        {
+            _lazyGamePlayManager = lazyGamePlayManager;
+            _logHandler = logHandler;
+        }
+
+        /// <summary>
+        /// A game the user asked to start (a link or a second start) runs for the signed-in user;
+        /// one that needs an update runs once its update ends.
+        /// </summary>
+        public async Task RunAsync(string gameId)
+        {
+            var gamePlayManager = _lazyGamePlayManager.Value;
+            var userId = UserContext.MainUser?.Info?.UserId;
+            var needsUpdate = await gamePlayManager.NeedsUpdateAsync(gameId).ConfigureAwait(false);
+            _logHandler.WriteLog($"[{nameof(GameAutoService)}] {gameId} needs update: {needsUpdate}");
+            if (needsUpdate)
+                await gamePlayManager.StartUpdateAsync(userId, gameId, UpdateRequestType.Normal, autoRun: true).ConfigureAwait(false);
+            else
+                await gamePlayManager.RunGameAsync(userId, gameId).ConfigureAwait(false);
+        }
     }
 }

@@ -16,6 +16,10 @@ using System.Linq;
 using System.Threading.Tasks;
 using Formula.Data.GameServices;
 using ZalvoMex.Services.GameJobs;
+using Formula.States.Data;
+using Formula.Infrastructure.LogD.Enums;
+using Formula.Services.Log.Enums;
+using Formula.Services.Log.Keys;
 
 
 namespace ZalvoMex.Services.Game
@@ -155,19 +159,36 @@ namespace ZalvoMex.Services.Game
         /// </summary>
         public async Task<bool> StartUpdateAsync(string userId, string gameId, UpdateRequestType updateRequestType, bool ignoreWorkingStatus = false, bool autoRun = false, bool reinstall = false)
         {
-            // Running the game afterwards and reinstalling are not in the build: unsupported.
-            if (autoRun || reinstall)
+            // Reinstalling is not in the build: unsupported.
+            if (reinstall)
             {
                 throw new NotSupportedException();
             }
 
+            GetGame(gameId);
             if (!_gameStatusManager.CanUpdateGame(gameId, updateRequestType, ignoreWorkingStatus))
             {
                 return false;
             }
 
+            // An update that ends is told as a notification, and one asked to run the game
+            // afterwards (a link's start) runs it; a failed one is told too.
             var handler = new GameUpdateJobHandler(gameId, userId, _gameStatusManager.SetChangedStateAsync, _gameStatusManager.SetProgressAsync,
-                result => _gameStatusManager.SetUpdateCompletedStateAsync(result), _gameStatusManager.SetErrorStateAsync, updateRequestType: updateRequestType);
+                async result =>
+                {
+                    await _gameStatusManager.SetUpdateCompletedStateAsync(result).ConfigureAwait(false);
+                    if (result.GameStateResult.JobStatus != JobStatus.Succeed)
+                        return;
+                    _systemPushMessageService.NotifyGameUpdateCompleted(gameId);
+                    if (autoRun)
+                        _ = Task.Run(() => RunGameAsync(userId, gameId))
+                            .ContinueWith(t => _gameLogger.WriteLog(t.Exception, nameof(RunGameAsync), gameId), TaskContinuationOptions.OnlyOnFaulted);
+                },
+                async result =>
+                {
+                    await _gameStatusManager.SetErrorStateAsync(result).ConfigureAwait(false);
+                    _systemPushMessageService.NotifyGameUpdateError(gameId);
+                }, updateRequestType: updateRequestType);
             await _gamePlayController.UpdateAsync(handler).ConfigureAwait(false);
             return true;
         }
@@ -185,7 +206,12 @@ namespace ZalvoMex.Services.Game
             }
 
             var handler = new GameCheckFilesJobHandler(gameId, userId, _gameStatusManager.SetChangedStateAsync, _gameStatusManager.SetProgressAsync,
-                result => _gameStatusManager.SetUpdateCompletedStateAsync(result), _gameStatusManager.SetErrorStateAsync,
+                result => _gameStatusManager.SetUpdateCompletedStateAsync(result),
+                async result =>
+                {
+                    await _gameStatusManager.SetErrorStateAsync(result).ConfigureAwait(false);
+                    _systemPushMessageService.NotifyGameFileCheckError(gameId);
+                },
                 updateMode: UpdateMode.CheckFiles, updateRequestType: updateRequestType);
             await _gamePlayController.CheckFilesAsync(handler).ConfigureAwait(false);
         }
@@ -206,14 +232,20 @@ namespace ZalvoMex.Services.Game
                 return;
             }
 
+            _gameLogger.WriteLog(EntityButtonType.InstallGame, gameId);
             var handler = new GameInstallJobHandler(gameId, null, config.GameInstallerType, gameInstallationOptions,
                 _gameStatusManager.SetChangedStateAsync, _gameStatusManager.SetProgressAsync,
                 async result =>
                 {
                     await _myGameService.UpdateMyGamesAsync().ConfigureAwait(false);
                     await _gameStatusManager.SetUpdateCompletedStateAsync(result).ConfigureAwait(false);
+                    _gameLogger.WriteAllLog(LogKeys.InstallGameCompleted, null, gameId, MapCategory.Game, MapCustomName.Added, null);
                 },
-                _gameStatusManager.SetErrorStateAsync);
+                async result =>
+                {
+                    await _gameStatusManager.SetErrorStateAsync(result).ConfigureAwait(false);
+                    _systemPushMessageService.NotifyGameDownloadError(gameId);
+                });
             await _gamePlayController.InstallAsync(handler).ConfigureAwait(false);
         }
 
@@ -225,12 +257,23 @@ namespace ZalvoMex.Services.Game
         public Task CancelAsync(string gameId) => _gamePlayController.CancelUpdateAsync(gameId, false);
 
         /// <summary>
-        /// Starts the game's client for the user, with the arguments built for them.
+        /// Starts the game's client for the user, with the arguments built for them, once the
+        /// preparation's checks pass (its game user and files; a refused run starts nothing); the
+        /// internet cafe's charge is asked and the modules are brought up to date first.
         /// </summary>
         public async Task RunGameAsync(string userId, string gameId, bool isRemote = false, bool ignoreRunningProcess = false)
         {
             var game = GetGame(gameId);
             var gameUser = _gameUserContext.AllGameUsers.FirstOrDefault(x => x.GameId == gameId && x.User?.Info?.UserId == userId) ?? new GameUser(null, gameId);
+            _gameLogger.WriteLog(EntityButtonType.LobbyRunGame, gameId);
+            if (!await _gamePlayPreparationService.VerifyGameUserAsync(gameUser).ConfigureAwait(false)
+                || !await _gamePlayPreparationService.ValidateFilesAsync(gameUser).ConfigureAwait(false))
+            {
+                _gameLogger.WriteLog($"[{nameof(RunGameAsync)}] {gameId} refused");
+                return;
+            }
+            await _gamePlayPreparationService.CheckInternetCafeChargeAsync(gameUser).ConfigureAwait(false);
+            _gamePlayPreparationService.ProcessModuleUpdate();
             var gameExeFileInfo = await _gamePlayPreparationService.VerifyGameExeFileAsync(gameUser, game).ConfigureAwait(false);
             // With the game's cloud save on, the newer save (the cloud's or this machine's) is in
             // place before the game runs.
@@ -239,6 +282,7 @@ namespace ZalvoMex.Services.Game
             var handler = new GameExecuteJobHandler(gameId, userId, _gameStatusManager.SetChangedStateAsync, _gameStatusManager.SetProgressAsync,
                 result => _gameStatusManager.SetUpdateCompletedStateAsync(result), _gameStatusManager.SetErrorStateAsync);
             await _gamePlayController.RunAsync(gameUser, game, gameExeFileInfo, handler, null).ConfigureAwait(false);
+            _gameLogger.LogRunGameStarted(gameId, gameUser.User?.Info);
             _appSettingProcessor.ProcessStartGameAppBehavior();
         }
 
@@ -303,6 +347,7 @@ namespace ZalvoMex.Services.Game
         private Task UninstallAsync(string gameId, bool reinstall, TaskCompletionSource<bool> done = null)
         {
             GetGame(gameId);
+            _gameLogger.WriteLog(EntityButtonType.Uninstall, gameId);
             var handler = new GameUninstallJobHandler(gameId, null, false, reinstall, null, _gameStatusManager.SetChangedStateAsync, _gameStatusManager.SetProgressAsync,
                 async result =>
                 {

@@ -82,12 +82,37 @@ namespace ZalvoMex.Services.Game
             _moduleService = moduleService;
         }
 
-        // Nothing in the build calls these yet: unsupported.
-        public bool IsInternetCafeChargeable(string gameId) => throw new NotSupportedException();
+        /// <summary>
+        /// The internet cafe's last charge answer for each game.
+        /// </summary>
+        private readonly System.Collections.Concurrent.ConcurrentDictionary<string, bool> _internetCafeCharges =
+            new System.Collections.Concurrent.ConcurrentDictionary<string, bool>();
 
-        public Task<bool> CheckInternetCafeChargeAsync(GameUser gameUser, Action<PurpleOnResponseCode> beforeDecisionAction = null) => throw new NotSupportedException();
+        /// <summary>
+        /// Whether the internet cafe paid for the game when last asked; not asked is not paid.
+        /// </summary>
+        public bool IsInternetCafeChargeable(string gameId) => _internetCafeCharges.TryGetValue(gameId, out var charged) && charged;
 
-        public void ProcessModuleUpdate() => throw new NotSupportedException();
+        /// <summary>
+        /// Asks the platform whether an internet cafe pays for the user's game (the game data
+        /// holds no app id: the game's id stands for it); an answer that cannot be had is "not
+        /// paid". The run goes on either way.
+        /// </summary>
+        public async Task<bool> CheckInternetCafeChargeAsync(GameUser gameUser, Action<PurpleOnResponseCode> beforeDecisionAction = null)
+        {
+            var userId = (gameUser.User ?? UserContext.MainUser)?.Info?.UserId;
+            var result = await _appServiceContainer.InternetCafeService.GetInternetCafeChargeAsync(gameUser.GameId, userId).ConfigureAwait(false);
+            var charged = bool.TryParse(result?.IsChargeable, out var chargeable) ? chargeable : result?.IsChargeable == "Y";
+            _internetCafeCharges[gameUser.GameId] = charged;
+            _gameLogger.WriteLog($"[{nameof(CheckInternetCafeChargeAsync)}] {gameUser.GameId} charged: {charged}");
+            return charged;
+        }
+
+        /// <summary>
+        /// The modules are brought up to date beside the game's run.
+        /// </summary>
+        public void ProcessModuleUpdate() => _ = _moduleService.StartUpdateAllAsync()
+            .ContinueWith(t => _gameLogger.WriteLog(t.Exception, nameof(ProcessModuleUpdate)), TaskContinuationOptions.OnlyOnFaulted);
 
         /// <summary>
         /// The client the update server's execution info names for this system's bitness, else
@@ -107,8 +132,27 @@ namespace ZalvoMex.Services.Game
             return System.IO.File.Exists(path) ? new GameExeFileInfo(path) : throw new System.IO.FileNotFoundException($"No client for {game.GameId}", path);
         }
 
-        public Task<bool> VerifyGameUserAsync(GameUser gameUser) => throw new NotSupportedException();
+        /// <summary>
+        /// The game's user (the main user for a game user of none) must still be signed in: a
+        /// session the platform ended (a kick, a sign-out) is refused.
+        /// </summary>
+        public Task<bool> VerifyGameUserAsync(GameUser gameUser)
+        {
+            var isLogged = (gameUser.User ?? UserContext.MainUser)?.IsLogged == true;
+            if (!isLogged)
+                _gameLogger.WriteLog($"[{nameof(VerifyGameUserAsync)}] {gameUser.GameId}: the user is not signed in");
+            return Task.FromResult(isLogged);
+        }
 
-        public Task<bool> ValidateFilesAsync(GameUser gameUser) => throw new NotSupportedException();
+        /// <summary>
+        /// The game's files must match the update server's.
+        /// </summary>
+        public async Task<bool> ValidateFilesAsync(GameUser gameUser)
+        {
+            var isValid = await _gamePlayValidator.GetIsValidFilesAsync(gameUser.GameId).ConfigureAwait(false);
+            if (!isValid)
+                _gameLogger.WriteLog($"[{nameof(ValidateFilesAsync)}] {gameUser.GameId}: its files do not match");
+            return isValid;
+        }
     }
 }

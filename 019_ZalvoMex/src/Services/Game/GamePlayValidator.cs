@@ -35,9 +35,13 @@ namespace ZalvoMex.Services.Game
             _updateInfoChecker = updateInfoChecker;
         }
 
-        // Nothing in the build calls these yet: unsupported.
-        public Task<bool> GetIsValidFilesAsync(string gameId) => throw new NotSupportedException();
+        /// <summary>
+        /// Every file the update server lists matches in the game's folder.
+        /// </summary>
+        public Task<bool> GetIsValidFilesAsync(string gameId) => _updateInfoChecker.ValidFilesHashAsync(_purpleDataManager.GetGame(gameId));
 
+        // The game data this validator reads holds no roles or app id (the game configs name them,
+        // and the validator holds none): unsupported.
         public Task<bool> HasGameMaintenanceRolesAsync(string gameId) => throw new NotSupportedException();
 
         public Task<bool> HasTestRoleAsync(string appId, params MyRoles[] roles) => throw new NotSupportedException();

@@ -147,8 +147,9 @@ namespace ZalvoMex.Services.Game
         }
 
         /// <summary>
-        /// An auto update request starts the update; a check request (a pod stands for its selected
-        /// game) starts it only for a known game that needs it.
+        /// An auto update request starts the update; a pod's request (a link, a second start) runs
+        /// the pod's selected game (each pod starts on its latest one) through the auto service;
+        /// a check request by game id starts the update only for a known game that needs it.
         /// </summary>
         private async Task ProcessRequestAsync(IGameRequest request)
         {
@@ -157,9 +158,16 @@ namespace ZalvoMex.Services.Game
                 await _gamePlayManager.StartUpdateAsync(null, request.GameId, UpdateRequestType.AutoUpdate).ConfigureAwait(false);
                 return;
             }
-            var gameId = request is GamePodsCheckRequest podRequest && Enum.TryParse(podRequest.GameId, out Formula.Data.Game.GamePods gamePod)
-                ? _gameContext.GetSelectedGameIdByGamePod(gamePod)
-                : request.GameId;
+            if (request is GamePodsCheckRequest podRequest && Enum.TryParse(podRequest.GameId, out Formula.Data.Game.GamePods gamePod))
+            {
+                if (_gameContext.GetSelectedGameIdByGamePod(gamePod) == null)
+                    await _gameContext.InitializeDefaultGameIdsAsync().ConfigureAwait(false);
+                var selectedGameId = _gameContext.GetSelectedGameIdByGamePod(gamePod);
+                if (selectedGameId != null && _gameContext.HasGame(selectedGameId))
+                    await _gameAutoService.RunAsync(selectedGameId).ConfigureAwait(false);
+                return;
+            }
+            var gameId = request.GameId;
             if (gameId != null && _gameContext.HasGame(gameId) && await _gamePlayManager.NeedsUpdateAsync(gameId).ConfigureAwait(false))
             {
                 await _gamePlayManager.StartUpdateAsync(null, gameId, UpdateRequestType.Normal).ConfigureAwait(false);

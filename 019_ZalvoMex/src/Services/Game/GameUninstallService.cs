@@ -110,12 +110,15 @@ namespace ZalvoMex.Services.Game
                 }
 
                 RegistryHelper.DeleteLocalMachineRegistry(entry);
+                _gameLogger.WriteAllLog(Formula.Services.Log.Keys.LogKeys.UninstallGameCompleted, null, gameId,
+                    Formula.Services.Log.Enums.MapCategory.Game, Formula.Services.Log.Enums.MapCustomName.Removed, null);
                 _statusChanged?.Invoke(this, new GameUninstallEventArgs(GameUninstallStatus.Success));
                 return true;
             }
             catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is InstallerException || e is GameUninstallException)
             {
                 RegistryHelper.DeleteValueLocalMachineRegistry(entry, RegistryKeys.Uninstalling);
+                _gameLogger.WriteAllLog(e, Formula.Services.Log.Keys.LogKeys.UninstallGameFailed, gameId);
                 _statusChanged?.Invoke(this, new GameUninstallEventArgs(GameUninstallStatus.Error, e as GameUninstallException ?? new GameUninstallException(e.Message, e)));
                 return false;
             }
