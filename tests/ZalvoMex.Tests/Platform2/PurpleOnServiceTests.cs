@@ -31,7 +31,7 @@ namespace ZalvoMex.Tests.Platform2
         public void The_auto_run_setting_and_the_language_reach_the_proxy_as_config_messages()
         {
             var proxy = new Proxy();
-            var service = new PurpleOnService(proxy, new RecordingLogHandler(), null, null, null, null);
+            var service = new PurpleOnService(proxy, new RecordingLogHandler(), null, null, null, null, null, null);
             var resolved = 0;
             var handler = new PurpleOnAutoRunChangedHandler(new Lazy<IPurpleOnService>(() => { resolved++; return service; }));
             Assert.Equal(0, resolved);

@@ -45,7 +45,7 @@ namespace ZalvoMex.Services.PurpleOn
         private readonly IFrontViewController _frontViewController;
         private readonly IGameChecker _gameChecker;
         private readonly IGameContext _gameContext;
-        private readonly IGamePlayManager _gamePlayManager;
+        private readonly Lazy<IGamePlayManager> _lazyGamePlayManager;
         private readonly IGamePlayValidator _gamePlayValidator;
         private readonly IGameServiceStatusProvider _gameServiceStatusProvider;
         private readonly IGameUserContext _gameUserContext;
@@ -68,7 +68,7 @@ namespace ZalvoMex.Services.PurpleOn
         /// <summary>
         /// The <see cref="ILanleDorAgentService" /> instance.
         /// </summary>
-        private readonly ILanleDorAgentService _lanleDorAgentService;
+        private readonly Lazy<ILanleDorAgentService> _lazyLanleDorAgentService;
         private readonly SelfUpdateContext _selfUpdateContext;
         private readonly ISharedMemoryHandler _sharedMemoryHandler;
         private readonly ISystemTrayService _systemTrayService;
@@ -112,9 +112,13 @@ namespace ZalvoMex.Services.PurpleOn
         /// the members that need them.
         /// </summary>
         public PurpleOnService(IPurpleOnProxyManager purpleOnProxyManager, ILogHandler logHandler, LauncherAppConfig launcherAppConfig,
-            ExecutingOptions options, CliGate cliGate, IList<IModuleConfig> moduleConfigs)
+            ExecutingOptions options, CliGate cliGate, IList<IModuleConfig> moduleConfigs, Lazy<IGamePlayManager> lazyGamePlayManager,
+            Lazy<ILanleDorAgentService> lazyLanleDorAgentService)
         {
             _purpleOnProxyManager = purpleOnProxyManager;
+            _lazyGamePlayManager = lazyGamePlayManager;
+            _lazyLanleDorAgentService = lazyLanleDorAgentService;
+            _purpleOnProxyManager.PurpleOnMessageReceived += OnPurpleOnMessageReceived;
             _logHandler = logHandler;
             _launcherAppConfig = launcherAppConfig;
             _options = options;
@@ -202,6 +206,66 @@ namespace ZalvoMex.Services.PurpleOn
             _heartbeatChecker = null;
             if (++_proxyReconnectCount <= _proxyReconnectCountLimit)
                 ProxyStart();
+        }
+
+        /// <summary>
+        /// A remote device's game control, through the proxy: the game runs, its update is checked
+        /// or started, its files are checked, or it is closed through the agent; the device is
+        /// answered with the request's command, game and account and the outcome's code.
+        /// </summary>
+        private async void OnPurpleOnMessageReceived(object sender, PurpleOnProxyEventArgs e)
+        {
+            if (!(e.Request is GameControlRequest request))
+                return;
+            try
+            {
+                PurpleOnResponseCode code;
+                try
+                {
+                    code = await ControlGameAsync(request).ConfigureAwait(false);
+                }
+                catch (ArgumentException)
+                {
+                    code = PurpleOnResponseCode.NotFoundGame;
+                }
+                catch (FileNotFoundException)
+                {
+                    code = PurpleOnResponseCode.IsNotInstalled;
+                }
+
+                _logHandler.WriteLog($"[PurpleOnService] {request}: {code}");
+                _purpleOnProxyManager.SendMessage(MessageIdsToProxy.GameControl, new GameControlResult(request.ControlType, request.GameId, request.UserId, code));
+            }
+            catch (Exception ex)
+            {
+                _logHandler.WriteException(ex, $"[PurpleOnService] {request}");
+            }
+        }
+
+        private async System.Threading.Tasks.Task<PurpleOnResponseCode> ControlGameAsync(GameControlRequest request)
+        {
+            var gamePlayManager = _lazyGamePlayManager.Value;
+            switch (request.ControlType)
+            {
+                case GameControlType.Start:
+                    await gamePlayManager.RunGameAsync(request.UserId, request.GameId, true).ConfigureAwait(false);
+                    return PurpleOnResponseCode.Success;
+                case GameControlType.Exit:
+                    return await _lazyLanleDorAgentService.Value.CloseOneGameAsync(request.GameId, request.UserId).ConfigureAwait(false)
+                        ? PurpleOnResponseCode.Success : PurpleOnResponseCode.NotFoundProcess;
+                case GameControlType.UpdateCheck:
+                    return await gamePlayManager.NeedsUpdateAsync(request.GameId).ConfigureAwait(false) ? PurpleOnResponseCode.NeedUpdate : PurpleOnResponseCode.Success;
+                case GameControlType.Update:
+                    return await gamePlayManager.StartUpdateAsync(request.UserId, request.GameId, UpdateRequestType.Normal).ConfigureAwait(false)
+                        ? PurpleOnResponseCode.Success : PurpleOnResponseCode.Updating;
+                case GameControlType.FileCheck:
+                case GameControlType.RecoveringFiles:
+                    await gamePlayManager.StartCheckFilesAsync(request.UserId, request.GameId,
+                        request.ControlType == GameControlType.RecoveringFiles ? UpdateRequestType.ForceUpdate : UpdateRequestType.Normal).ConfigureAwait(false);
+                    return PurpleOnResponseCode.Success;
+                default:
+                    return PurpleOnResponseCode.Undefined;
+            }
         }
 
         /// <summary>
