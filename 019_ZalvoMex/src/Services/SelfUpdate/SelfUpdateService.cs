@@ -34,17 +34,29 @@ namespace ZalvoMex.Services.SelfUpdate
         /// </summary>
         public SelfUpdateService(SelfUpdateContext selfUpdateContext, ILogHandler logHandler, IPurpleDataManager purpleDataManager,
             IRoleOptionProvider roleOptionProvider, IUpdateInfoChecker updateInfoChecker, PurpleMinorUpdateService purpleMinorUpdateService,
-            LauncherAppConfig launcherAppConfig, IGamePlayMonitor gamePlayMonitor)
+            LauncherAppConfig launcherAppConfig, IGamePlayMonitor gamePlayMonitor, ISchedulingService schedulingService)
             : base(selfUpdateContext, logHandler, purpleDataManager, roleOptionProvider, updateInfoChecker, purpleMinorUpdateService, launcherAppConfig)
         {
             _gamePlayMonitor = gamePlayMonitor;
+            _schedulingService = schedulingService;
+            _schedulingService.OccurredSelfUpdateTimer += (s, e) => _ = RunAsync();
+        }
+
+        /// <summary>
+        /// Runs the launcher's update; from then on the scheduler's timer runs it again, until the
+        /// update stops.
+        /// </summary>
+        public Task<IPurpleUpdateService> StartAsync()
+        {
+            _schedulingService.StartTimer();
+            return RunAsync();
         }
 
         /// <summary>
         /// Runs the launcher's update unless its role turns self update off or a game is being
         /// played; gives the update service that ran, or null.
         /// </summary>
-        public async Task<IPurpleUpdateService> StartAsync()
+        private async Task<IPurpleUpdateService> RunAsync()
         {
             if (RoleOptionProvider.GetNoSelfUpdate() || _gamePlayMonitor.IsAnyPlayingGame)
                 return null;
@@ -52,7 +64,11 @@ namespace ZalvoMex.Services.SelfUpdate
             return PurpleUpdateService;
         }
 
-        public Task StopAsync() => PurpleUpdateService.StopAsync();
+        public Task StopAsync()
+        {
+            _schedulingService.StopTimer();
+            return PurpleUpdateService.StopAsync();
+        }
 
         // The major version comes from UpdateInfoChecker.GetPurpleMajorVersionAsync: unsupported.
         public Task<bool> HasMajorUpdateAsync() => throw new NotSupportedException();

@@ -1,0 +1,69 @@
+using System;
+using System.IO;
+using System.Threading;
+using Autofac;
+using Formula.Services.Log.Handlers;
+using Formula.View.Core;
+using NcStsServer;
+using Newtonsoft.Json.Linq;
+using Xunit;
+using ZalvoMex.Services;
+using ZalvoMex.Tests.Services25;
+using ZalvoMex.Tests.Support;
+using ZalvoMex.Tests.Updaters;
+
+namespace ZalvoMex.Tests.Services32
+{
+    /// <summary>
+    /// The launcher's own update under the game id the shipped config names: it runs after sign-in
+    /// against the update server stand-in, and again on the scheduler's timer while the launcher
+    /// stays open.
+    /// </summary>
+    public class ScheduledSelfUpdateTests
+    {
+        private static string Read(string path)
+        {
+            try
+            {
+                return File.Exists(path) ? File.ReadAllText(path) : null;
+            }
+            catch (IOException)
+            {
+                return null;
+            }
+        }
+
+        [Fact]
+        public void The_shipped_launcher_game_updates_after_sign_in_and_again_on_the_timer()
+        {
+            // The config shipped beside the program.
+            var gameId = (string)JObject.Parse(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LauncherAppConfig.json")))["gameId"];
+            Assert.False(string.IsNullOrEmpty(gameId));
+            var updated = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "selfupdate-32.txt");
+            using (var server = new UpdateServerStandIn(gameId) { Version = 2 })
+            using (var sts = new StsServer("token-1", "user-9"))
+            using (var program = new ProgramStart(sts.Port, config: new JObject { ["gameId"] = gameId, ["updateServerAddress"] = server.Address }))
+            {
+                server.Files["selfupdate-32.txt"] = "second";
+                try
+                {
+                    program.Run(c => SignedInStart.Run(c, "user-9", user =>
+                    {
+                        Assert.True(SpinWait.SpinUntil(() => Read(updated) == "second", 20000));
+
+                        server.Version = 3;
+                        server.Files["selfupdate-32.txt"] = "third";
+                        Assert.True(SpinWait.SpinUntil(() => Read(updated) == "third", 20000));
+                    }), b => b.HandingNone(typeof(INavigateService))
+                        // The scheduler's self-update interval made short (the program's is an hour).
+                        .Register(c => new SchedulingService(c.Resolve<ILogHandler>(), 600000, 500)).As<ISchedulingService>().SingleInstance());
+                }
+                finally
+                {
+                    File.Delete(updated);
+                    File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, gameId + ".version"));
+                }
+            }
+        }
+    }
+}
