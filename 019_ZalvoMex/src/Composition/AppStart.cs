@@ -84,6 +84,8 @@ namespace ZalvoMex.Composition
                 LauncherAppConfig, FileStorageService, stateEventHandlerAssemblies);
             builder.RegisterInstance(_corePropertyHandler).As<ICorePropertyHandler>();
             builder.RegisterInstance(ServiceRegion);
+            // The language the user chose before (kept in the storage opened above) is the UI's from the start.
+            builder.RegisterBuildCallback(c => c.Resolve<IAppLanguageController>().ChangeLanguage(c.Resolve<AppSetting>().GeneralSetting.AppLanguage));
             // The map log and the contents' region settings go through the API gate the config names.
             if (LauncherAppConfig.ApiGate != null)
             {
