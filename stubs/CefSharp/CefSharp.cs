@@ -8,6 +8,9 @@ namespace CefSharp
     /// <summary>A browser control.</summary>
     public interface IWebBrowser : IDisposable
     {
+        /// <summary>The address of the page shown.</summary>
+        string Address { get; }
+
         /// <summary>Goes to the address.</summary>
         void Load(string url);
 

@@ -49,7 +49,12 @@ namespace ZalvoMex.Cef
         /// <summary>
         /// Runs the action on the browser (made if it is not yet).
         /// </summary>
-        public void Configure(Action<IWebBrowser> configAction) => ConfigureCore(configAction);
+        public void Configure(Action<IWebBrowser> configAction) => ConfigureCore(browser =>
+        {
+            configAction(browser);
+            // The action may have moved the browser (back, forward): its address is the page shown.
+            _address = browser.Address ?? _address;
+        });
 
         /// <summary>
         /// Each platform subclass builds its own browser control.

@@ -30,10 +30,11 @@ namespace ZalvoMex.Services.WebService
         public Task<bool> InitializeAsync(string browserContextName, bool needRefresh = true, string uri = null, Action<IWebBrowser> configureBeforeLoad = null)
         {
             var context = _chromiumWebBrowserManager.GetOrAddBrowserContext(browserContextName);
-            var address = uri ?? context.Address
-                          ?? _webContentsProvider.GetUri(browserContextName == ZalvoMex.Core.Enums.BrowserContextName.Popup ? WebContentsProvider.Notification : WebContentsProvider.Main);
+            // Configured first: an action that moves the browser (back, forward) moves its address.
             if (configureBeforeLoad != null)
                 context.Configure(configureBeforeLoad);
+            var address = uri ?? context.Address
+                          ?? _webContentsProvider.GetUri(browserContextName == ZalvoMex.Core.Enums.BrowserContextName.Popup ? WebContentsProvider.Notification : WebContentsProvider.Main);
             if (needRefresh || address != context.Address)
             {
                 _logHandler?.WriteLog($"[{nameof(WebContentsLoader)}] {browserContextName}: {address}");
