@@ -76,15 +76,16 @@ namespace Kamuse.SDK.NetStandard
         public static event GdxJobDataNotify<ST_GDX_JOB_ERROR> OnJobError;
         public static event GdxJobNotify OnJobRequestResume;
 
-        public static string ConfigName { get; private set; }
-
         public static eGDX_RESULT Initailize()
         {
             _initialized = true;
             return eGDX_RESULT.GDX_RTN_OK;
         }
 
-        public static void SetConfig(string configName) => ConfigName = configName;
+        /// <summary>The engine's config file: the stand-in has none to read.</summary>
+        public static void SetConfig(string configName)
+        {
+        }
 
         public static eGDX_RESULT CreateJob(ref int job, string jobName, string accountName)
         {

@@ -2,8 +2,9 @@
 // answers Auth/LoginTokenStart, Auth/TokenKeyData (RSA + AES key exchange, token check),
 // Auth/LoginFinish (the user the token names), Auth/RequestToken (a new token for the signed-in
 // user), Auth/LogoutMyClient, Push/RequestDeviceToken and Push/RefreshDeviceTokens (device tokens
-// kept per user and app under an update key), IpAuthz/SendIpAuthCode and IpAuthz/AddIp (for a
-// signed-in user), RC4-encrypts the session after the key exchange, and can push a
+// kept per user and app under an update key), IP authorization for a signed-in user (SendIpAuthCode
+// keeps a six-digit code for the user, the one mailed to them, Auth/VerifySecondaryAuth checks the
+// code given, IpAuthz/AddIp adds the IP only once the code was right), RC4-encrypts the session after the key exchange, and can push a
 // Presence/UserLogout (kick) notification. Each client connection has its own session, so several
 // gates (a main and a sub user's) sign in side by side.
 using System;
@@ -28,6 +29,7 @@ namespace NcStsServer
         private readonly ConcurrentDictionary<string, User> _users = new ConcurrentDictionary<string, User>();
         private readonly ConcurrentDictionary<string, (User User, string AppId, string Token)> _deviceTokens = new ConcurrentDictionary<string, (User, string, string)>();
         private User _user;
+        private bool _ipAuthVerified;
         private NetworkStream _stream;
         private RC4 _sendRc4;
         private RC4 _recvRc4;
@@ -53,6 +55,7 @@ namespace NcStsServer
             _rsa = server._rsa;
             _users = server._users;
             _deviceTokens = server._deviceTokens;
+            IpAuthCodes = server.IpAuthCodes;
             Requests = server.Requests;
             _stream = stream;
         }
@@ -61,6 +64,9 @@ namespace NcStsServer
 
         /// <summary>Every request seen, as "Protocol/Command".</summary>
         public ConcurrentQueue<string> Requests { get; } = new ConcurrentQueue<string>();
+
+        /// <summary>The IP authorization code sent to each user, by user id.</summary>
+        public ConcurrentDictionary<string, string> IpAuthCodes { get; } = new ConcurrentDictionary<string, string>();
 
         /// <summary>A sign-in token that names the user; the user's roles go back in the login reply.</summary>
         public void AddUser(string token, string userId, string loginName, params int[] roles)
@@ -125,7 +131,7 @@ namespace NcStsServer
             var request = Regex.Match(header, @"POST /([a-zA-Z]+/[a-zA-Z]+) STS");
             var id = Regex.Match(header, @"s:([0-9]+)").Groups[1].Value;
             Requests.Enqueue(request.Groups[1].Value);
-            if (_user == null && Regex.IsMatch(request.Groups[1].Value, "^(Push/|IpAuthz/|Auth/RequestToken|Auth/LoginFinish)"))
+            if (_user == null && Regex.IsMatch(request.Groups[1].Value, "^(Push/|IpAuthz/|Auth/RequestToken|Auth/LoginFinish|Auth/VerifySecondaryAuth)"))
             {
                 Reply(id, 400, "<Error code=\"20002\" text=\"NotLoggedIn\" />\r\n");
                 return;
@@ -189,8 +195,25 @@ namespace NcStsServer
                     _user = null;
                     Reply(id, 200, "<Reply></Reply>\r\n");
                     break;
-                case "IpAuthz/AddIp":
                 case "IpAuthz/SendIpAuthCode":
+                    IpAuthCodes[_user.UserId] = new Random().Next(1000000).ToString("D6");
+                    _ipAuthVerified = false;
+                    Reply(id, 200, "<Reply></Reply>\r\n");
+                    break;
+                case "Auth/VerifySecondaryAuth":
+                    _ipAuthVerified = IpAuthCodes.TryGetValue(_user.UserId, out var code) && code == Element(body, "Value");
+                    Reply(id, _ipAuthVerified ? 200 : 400, _ipAuthVerified ? "<Reply></Reply>\r\n" : "<Error code=\"20004\" text=\"InvalidAuthCode\" />\r\n");
+                    break;
+                case "IpAuthz/AddIp":
+                    if (!_ipAuthVerified || !IpAuthCodes.TryRemove(_user.UserId, out _))
+                    {
+                        Reply(id, 400, "<Error code=\"20005\" text=\"IpNotAuthorized\" />\r\n");
+                        break;
+                    }
+
+                    _ipAuthVerified = false;
+                    Reply(id, 200, "<Reply></Reply>\r\n");
+                    break;
                 case "Sts/Ping":
                     Reply(id, 200, "<Reply></Reply>\r\n");
                     break;

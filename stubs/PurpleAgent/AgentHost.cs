@@ -2,7 +2,8 @@
 // into its root folder, keeps game instances by game id, the instances it runs and the boxes it has
 // opened, runs an update as timed progress steps and answers each request of the PurpleAgentRemote
 // client with {"cmd": name, "data": {...}}: checks from what runs, notifications to a running game,
-// language and controller state to the running boxes, an error for a command it does not know.
+// language and controller state to the running boxes, an error for an empty value or a command it
+// does not know.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -152,6 +153,12 @@ namespace PurpleAgent
                         else session.Reply("Error", new { Command = command, GameId = S("GameId"), Reason = $"{S("GameId")} does not run" });
                         return;
                     case "RunPurpleBox":
+                        if (string.IsNullOrEmpty(S("PurpleBoxCode")))
+                        {
+                            session.Reply("Error", new { Command = command, Reason = "No value" });
+                            return;
+                        }
+
                         _boxes.Add(S("PurpleBoxCode"));
                         session.Reply(command, new { code_ = 0 });
                         session.Reply("OpenNotice", new { instanceInfo_ = new InstanceInfo { GameId = "PurpleBox", PurpleBoxCode = S("PurpleBoxCode") } });

@@ -22,7 +22,6 @@ namespace TinyUpdater.NET
     {
         public const uint UpdateServerError = 2;
         public const uint DownloadError = 6;
-        public const uint UpdaterIsRunning = 42;
         public const uint CheckHashError = 47;
 
         private static readonly ConcurrentDictionary<long, Engine> Engines = new ConcurrentDictionary<long, Engine>();

@@ -78,7 +78,6 @@ namespace ZalvoMex.Tests.Platform
                     Assert.Equal(push.Token, again.Token);
                     var refreshed = (RefreshUpdateKeyResult)(await cliGate.RefreshUpdateKeyAsync(push.UpdateKey)).Body;
                     Assert.NotEqual(push.UpdateKey, refreshed.UpdateKey);
-                    Assert.Equal(NPCliGateResultStatus.OK, (await cliGate.SaveMyIpAsync()).Status);
                 }
 
                 using (var cliGate = Create(server))
