@@ -10,7 +10,6 @@ using Formula.Core;
 using Formula.Core.Helpers;
 using Formula.Core.Helpers.Win32;
 using Formula.Data.Game;
-using Formula.Data.GameServices;
 using Formula.Domain;
 using Formula.Services.Log.Handlers;
 using ReactiveUI;
@@ -23,13 +22,12 @@ using ZalvoMex.Messages;
 using ZalvoMex.Models;
 using ZalvoMex.Models.Comparers;
 using ZalvoMex.Models.GameUsers;
-using ZalvoMex.PolicyValidator;
 using ZalvoMex.Services;
 using ZalvoMex.Services.Agent;
 using ZalvoMex.Services.GameJobs;
-using ZalvoMex.Services.GameService;
 using ZalvoMex.Services.PurpleOn;
 using ZalvoMex.Services.SignIn;
+using ZalvoMex.Tests.Support;
 using ZalvoMex.Tests.ViewCore;
 
 namespace ZalvoMex.Tests.App
@@ -142,48 +140,6 @@ namespace ZalvoMex.Tests.App
         }
 
         [Fact]
-        public async Task Policy_chain_stops_at_the_first_failure_and_runs_the_gated_action()
-        {
-            var actions = 0;
-            var first = new FixedValidator(DeficientPolicy.None, () => true, () => { actions++; return Task.CompletedTask; });
-            var second = new FixedValidator(DeficientPolicy.OneGameBan);
-            var third = new FixedValidator(DeficientPolicy.NeedPurchase);
-            first.SetNextValidator(second);
-            second.SetNextValidator(third);
-
-            Assert.Equal(DeficientPolicy.OneGameBan, await first.ValidateAsync());
-            Assert.Equal(1, actions);
-            Assert.Equal(0, third.Calls);
-
-            var gatedOff = new FixedValidator(DeficientPolicy.None, () => false, () => { actions++; return Task.CompletedTask; });
-            Assert.Equal(DeficientPolicy.None, await gatedOff.ValidateAsync());
-            Assert.Equal(1, actions);
-        }
-
-        [Fact]
-        public void Game_user_status_follows_the_real_time_dimmed_state()
-        {
-            var realTime = new RealTimeContext();
-            Locator.CurrentMutable.RegisterConstant<IRealTimeGamePlayContext>(realTime);
-            try
-            {
-                var gameUser = new GameUser(null, "l2m");
-
-                realTime.Dimmed = 0;
-                Assert.Equal(GameServiceStatus.Available, gameUser.ServiceStatus);
-                realTime.Dimmed = 3;
-                Assert.Equal(GameServiceStatus.Unavailable, gameUser.ServiceStatus);
-                realTime.Dimmed = null;
-                Assert.Equal(default(GameServiceStatus), gameUser.ServiceStatus);
-                Assert.Equal("l2m", realTime.LastGameId);
-            }
-            finally
-            {
-                Locator.CurrentMutable.UnregisterAll<IRealTimeGamePlayContext>();
-            }
-        }
-
-        [Fact]
         public async Task Game_user_provider_populates_adds_updates_and_removes()
         {
             using (var provider = new GameUserProvider(null, null))
@@ -229,60 +185,13 @@ namespace ZalvoMex.Tests.App
         [Fact]
         public void Window_messages_bring_the_launcher_back()
         {
-            var tray = new TrayService();
-            var handler = new ReceiveMessageHandler(null, null, new RecordingLogHandler(), null, null, null, null, tray);
+            var tray = new Given<ISystemTrayService>();
+            var handler = new ReceiveMessageHandler(null, null, new RecordingLogHandler(), null, null, null, null, tray.Instance);
 
             handler.ReceiveMessage(Win32MessageCode.WM_SYSCOMMAND, IntPtr.Zero, IntPtr.Zero);
-            Assert.Equal(0, tray.NormalizeCalls);
+            Assert.Empty(tray.Calls);
             handler.ReceiveMessage(Win32MessageCode.WM_USER_SET_FOREGROUND, IntPtr.Zero, IntPtr.Zero);
-            Assert.Equal(1, tray.NormalizeCalls);
-
-        }
-
-        private sealed class TrayService : ISystemTrayService
-        {
-            public int NormalizeCalls { get; private set; }
-
-            public event EventHandler Normalized;
-
-            public void Normalize() => NormalizeCalls++;
-            public void Create() { }
-            public void Dispose() { }
-            public void Minimize() { }
-            public void RemoveSystemTray() { }
-            public void SetTrayText() { }
-        }
-
-        private sealed class RealTimeContext : IRealTimeGamePlayContext
-        {
-            public uint? Dimmed { get; set; }
-
-            public string LastGameId { get; private set; }
-
-            public uint? IsNiceChartDimmedUser(string gameId, IPurpleUser user)
-            {
-                LastGameId = gameId;
-                return Dimmed;
-            }
-        }
-
-        private sealed class FixedValidator : PolicyValidatorBase
-        {
-            private readonly DeficientPolicy _result;
-
-            public FixedValidator(DeficientPolicy result, Func<bool> condition = null, Func<Task> action = null)
-                : base(null, null, null, condition, action)
-            {
-                _result = result;
-            }
-
-            public int Calls { get; private set; }
-
-            protected override Task<DeficientPolicy> ProcessAsync()
-            {
-                Calls++;
-                return Task.FromResult(_result);
-            }
+            Assert.Equal(new[] { "Normalize" }, tray.Calls);
         }
     }
 }

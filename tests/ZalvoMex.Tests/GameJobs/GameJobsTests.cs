@@ -13,6 +13,7 @@ using Formula.Updaters;
 using Formula.View.Core;
 using Microsoft.CSharp;
 using Microsoft.Win32;
+using Newtonsoft.Json.Linq;
 using Splat;
 using Formula.Services.Platform.Services;
 using ZalvoMex.Services.SignIn;
@@ -46,20 +47,17 @@ namespace ZalvoMex.Tests.GameJobs
 
         private static readonly Lazy<string> Programs = new Lazy<string>(CompilePrograms);
 
-        private readonly string _dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "jobs-" + Guid.NewGuid().ToString("N"))).FullName;
-        private readonly string _appName = "ZalvoMexJobs-" + Guid.NewGuid().ToString("N");
+        private readonly ProgramStart _program = new ProgramStart();
+        private readonly string _dir;
         private readonly string _installed = "a" + Guid.NewGuid().ToString("N").Substring(0, 8);
         private readonly string _other = "b" + Guid.NewGuid().ToString("N").Substring(0, 8);
         private readonly UpdateServerStandIn _updateServer;
-        private AppStart _start;
         private IContainer _container;
-        private readonly IDependencyResolver _locator = Locator.GetLocator();
 
         public GameJobsTests()
         {
             _updateServer = new UpdateServerStandIn(_installed);
-            File.WriteAllText(Path.Combine(_dir, "LauncherAppConfig.json"),
-                "{\"appName\":\"" + _appName + "\",\"appId\":\"app-1\",\"serviceNetworks\":[{\"serviceNetwork\":\"RC\",\"apiGate\":{\"host\":\"http://127.0.0.1\",\"port\":65000},\"cliGate\":{\"host\":\"127.0.0.1\",\"port\":65001}}]}");
+            _dir = _program.Folder;
             File.WriteAllText(Path.Combine(_dir, "GameConfig.json"), "{ 'serviceNetworks': [ { 'serviceNetwork': 'RC', 'updateServerAddress': '" + _updateServer.Address + "', 'gamePods': [" +
                 " { 'gamePod': 'LM', 'games': [ { 'gameId': '" + _installed + "', 'gamePod': 'LM', 'gameInstallerType': 'Download' } ] }," +
                 " { 'gamePod': 'TL', 'games': [ { 'gameId': '" + _other + "', 'gamePod': 'TL', 'gameInstallerType': 'Download' } ] } ] } ] }");
@@ -71,17 +69,7 @@ namespace ZalvoMex.Tests.GameJobs
         /// The program's start with these arguments, up to the container; the first call of Get
         /// builds it with none.
         /// </summary>
-        private IContainer Build(params string[] args)
-        {
-            var options = new AppCommandLineHelper<ExecutingOptions>().GetOptions(new[] { "--service-network", "RC" }.Concat(args).ToArray());
-            _start = new AppStart("1.0.0", _dir);
-            var builder = _start.Load(options, typeof(GameJobsTests).Assembly);
-            builder.RegisterInstance(new EventRecorder());
-            builder.RegisterType<ShellNavigation>().As<AppManager>().SingleInstance();
-            builder.RegisterType<GameSettingViewModel>();
-            builder.WithoutViewServices();
-            return _container = builder.Build();
-        }
+        private IContainer Build(params string[] args) => _container = _program.Start(b => b.RegisterType<GameSettingViewModel>(), args).Container;
 
         private T Get<T>() => (_container ?? Build()).Resolve<T>();
 
@@ -90,8 +78,6 @@ namespace ZalvoMex.Tests.GameJobs
         /// </summary>
         private Task SignedInAsync()
         {
-            var container = _container ?? Build();
-            Locator.SetLocator(new AutofacDependencyResolver(container));
             var client = Get<INcClientFactory>().CreateNcClient(Get<ApiGate>(), Get<CliGate>());
             return Get<AppManager>().StartAfterSignInAsync(new MainUser(null, client, new UserInfo("user1", "tester", null, null))).Within();
         }
@@ -163,10 +149,12 @@ namespace ZalvoMex.Tests.GameJobs
                        : (404, "{}")))
             {
                 var launcherConfig = Path.Combine(_dir, "LauncherAppConfig.json");
-                File.WriteAllText(launcherConfig, File.ReadAllText(launcherConfig).Replace("http://127.0.0.1\",\"port\":65000", apiGate.BaseUri + "\",\"port\":" + apiGate.Port));
+                var config = JObject.Parse(File.ReadAllText(launcherConfig));
+                config["serviceNetworks"][0]["apiGate"] = new JObject { ["host"] = apiGate.BaseUri, ["port"] = apiGate.Port };
+                File.WriteAllText(launcherConfig, config.ToString());
                 var gameConfig = Path.Combine(_dir, "GameConfig.json");
                 File.WriteAllText(gameConfig, File.ReadAllText(gameConfig).Replace("'gamePod': 'LM', 'gameInstallerType'",
-                    "'gamePod': 'LM', 'appGroupCodes': { '0': 'L2M' }, 'packageGameSaveFolderPath': { 'specialFolder': 'LocalApplicationData', 'path': 'saves-" + _appName + "/{ACCOUNT_ID}' }, 'gameInstallerType'"));
+                    "'gamePod': 'LM', 'appGroupCodes': { '0': 'L2M' }, 'packageGameSaveFolderPath': { 'specialFolder': 'LocalApplicationData', 'path': 'saves-" + Guid.NewGuid().ToString("N") + "/{ACCOUNT_ID}' }, 'gameInstallerType'"));
                 var folder = Path.Combine(_dir, _installed);
                 Directory.CreateDirectory(Path.Combine(folder, "bin64"));
                 File.Copy(Path.Combine(Programs.Value, "Client.exe"), Path.Combine(folder, "bin64", "Client.exe"));
@@ -311,6 +299,29 @@ namespace ZalvoMex.Tests.GameJobs
         }
 
         [Fact]
+        public async Task Update_requests_wait_for_the_start_and_a_check_updates_the_game_that_needs_it()
+        {
+            _updateServer.Files["a.txt"] = "hello";
+            var folder = Path.Combine(_dir, _installed);
+            await Get<IMyGameService>().InitializeAsync().Within();
+            var requests = Get<IGameRequestService>();
+
+            requests.Request(new GameIdCheckRequest(_installed));
+            await Task.Delay(500);
+            Assert.False(File.Exists(Path.Combine(folder, "a.txt")));
+            requests.Start();
+            Until(() => Read(Path.Combine(folder, "a.txt")) == "hello" && StatusOf(_installed) == GameServiceStatus.Playable && !Get<IGameJobPipeline>().Contains(_installed));
+
+            // Stopped, the service holds an auto update back.
+            requests.Stop();
+            _updateServer.Version = 2;
+            _updateServer.Files["b.txt"] = "world";
+            requests.Request(new GameAutoUpdateRequest(_installed));
+            await Task.Delay(500);
+            Assert.False(File.Exists(Path.Combine(folder, "b.txt")));
+        }
+
+        [Fact]
         public async Task An_update_pauses_resumes_and_cancels()
         {
             _updateServer.Files["a.txt"] = "hello";
@@ -371,15 +382,10 @@ namespace ZalvoMex.Tests.GameJobs
 
         public void Dispose()
         {
-            Locator.SetLocator(_locator);
-            _container?.Dispose();
-            _start?.Dispose();
             _updateServer.Dispose();
             Registry.LocalMachine.DeleteSubKeyTree(UninstallPath + _installed, false);
             Registry.LocalMachine.DeleteSubKeyTree(UninstallPath + _other, false);
-            Directory.Delete(_dir, true);
-            Directory.Delete(DirectoryHelper.GetLocalAppDataPath(_appName), true);
-            Directory.Delete(DirectoryHelper.GetAppDataPath(_appName), true);
+            _program.Dispose();
         }
 
         /// <summary>

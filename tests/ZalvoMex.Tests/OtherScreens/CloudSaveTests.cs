@@ -36,7 +36,7 @@ namespace ZalvoMex.Tests.OtherScreens
                            r.PathAndQuery == "/game_account/v1.0/me/app_groups/L2M/game_accounts" ? (200, "[{\"game_account_id\":\"acc-1\"}]")
                            : r.PathAndQuery == "/purple/v1.0/checkpoint/L2M/downloadUrl" ? (200, "{\"count\":1,\"downloadInfoList\":[{\"downloadUrl\":\"http://127.0.0.1:65002/save.zip\",\"dateCreated\":\"2020-01-01T00:00:00Z\"}]}")
                            : (404, "{}")))
-                using (var start = new ScreensStart(new JObject { ["apiGate"] = new JObject { ["host"] = apiGate.BaseUri, ["port"] = apiGate.Port } }, b =>
+                using (var start = new ProgramStart(new JObject { ["apiGate"] = new JObject { ["host"] = apiGate.BaseUri, ["port"] = apiGate.Port } }).Start(b =>
                        {
                            b.RegisterType<ConflictSaveFileViewModel>().SingleInstance();
                            b.RegisterType<Choosing>().As<ICloudFileSyncController>().SingleInstance();
@@ -77,7 +77,7 @@ namespace ZalvoMex.Tests.OtherScreens
                            r.PathAndQuery == "/game_account/v1.0/me/app_groups/L2M/game_accounts" ? (200, "[{\"game_account_id\":\"acc-1\"}]")
                            : r.PathAndQuery == "/purple/v1.0/checkpoint/uploadUrl" ? (200, "{\"uploadUrl\":\"" + files.BaseUri + "/upload/save\"}")
                            : (200, "{}")))
-                using (var start = new ScreensStart(new JObject { ["apiGate"] = new JObject { ["host"] = apiGate.BaseUri, ["port"] = apiGate.Port } }))
+                using (var start = new ProgramStart(new JObject { ["apiGate"] = new JObject { ["host"] = apiGate.BaseUri, ["port"] = apiGate.Port } }).Start())
                 {
                     var cloud = start.Get<INcClientFactory>().CreateNcClient(start.Get<ApiGate>(), start.Get<CliGate>()).CloudUserService;
                     var game = new GameInfo(new GameGroupInfo("L2M", GameGroupType.Live), new BuildId(new GameGroupInfo("L2M", GameGroupType.Live).GroupId, "b1"),

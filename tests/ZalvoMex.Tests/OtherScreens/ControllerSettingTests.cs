@@ -2,6 +2,7 @@ using Autofac;
 using Xunit;
 using ZalvoMex.Services;
 using ZalvoMex.ViewModels.Settings;
+using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.OtherScreens
 {
@@ -14,7 +15,7 @@ namespace ZalvoMex.Tests.OtherScreens
         [Fact]
         public void Opening_the_page_with_no_controller_component_lists_no_pad_and_tells_the_load_error()
         {
-            using (var start = new ScreensStart(register: b => b.RegisterType<ControllerSettingViewModel>()))
+            using (var start = new ProgramStart().Start(b => b.RegisterType<ControllerSettingViewModel>()))
             {
                 var page = start.Get<ControllerSettingViewModel>();
                 page.OnOpened();

@@ -26,10 +26,10 @@ namespace ZalvoMex.Tests.OtherScreens
             File.WriteAllText(log, "line");
             var status = 200;
             using (var server = new LocalHttpServer(r => (status, "")))
-            using (var start = new ScreensStart(new JObject
+            using (var start = new ProgramStart(new JObject
                    {
                        ["errorReportConfigInfo"] = new JObject { ["bucketName"] = "reports", ["accessKey"] = "AKIDTEST", ["secretAccessKey"] = "secret", ["bucketRegion"] = "us-east-1" }
-                   }, b => b.RegisterType<ErrorDialogViewModel>()))
+                   }).Start(b => b.RegisterType<ErrorDialogViewModel>()))
             {
                 Environment.SetEnvironmentVariable("AWS_ENDPOINT_URL_S3", server.BaseUri);
                 try

@@ -5,6 +5,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Autofac;
 using Formula.Services.Log.Handlers;
+using Formula.Storage;
 using NcStsServer;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -30,22 +31,21 @@ namespace ZalvoMex.Tests.OtherScreens
                 : r.PathAndQuery.StartsWith("/conti-view/v1.0/contents/") ? (200, new JObject
                   {
                       ["acceptLanguage"] = "en",
-                      ["domAttribute"] = new JObject { ["jsonData"] = "{\"version\":3,\"frontBanners\":[{\"landingUri\":\"http://127.0.0.1/event\",\"isShow\":true}]}" }
+                      ["domAttribute"] = new JObject { ["jsonData"] = "{\"version\":3,\"frontBannerDatas\":[{\"landingUri\":\"http://127.0.0.1/event\",\"isShow\":true}]}" }
                   }.ToString())
                 : (404, "{}"));
             using (var sts = new StsServer("token-1", "user-9"))
             using (apiGate)
-            using (var start = new ScreensStart(new JObject
+            using (var start = new ProgramStart(new JObject
                    {
                        ["apiGate"] = new JObject { ["host"] = apiGate.BaseUri, ["port"] = apiGate.Port },
                        ["cliGate"] = new JObject { ["host"] = "127.0.0.1", ["port"] = sts.Port },
                        ["launcherConfigUriInfo"] = new JObject { ["bannerConfigUriInfo"] = new JObject { ["frontBannerUri"] = new JObject { ["alias"] = "frontBanner" } } }
-                   }, b =>
+                   }).Start(b =>
                    {
-                       // As ViewRegistrations registers them; the shells' windows are written down.
+                       // As ViewRegistrations registers them.
                        foreach (var type in new[] { typeof(SignInShellViewModel), typeof(TutorialViewModel), typeof(BetaGuideViewModel), typeof(FrontBannerViewModel) })
                            b.RegisterType(type);
-                       b.RegisterType<ShellNavigation>().As<AppManager>().SingleInstance();
                    }, "--auto-login", "token-1"))
             {
                 var front = start.Get<IFrontViewController>();
@@ -55,15 +55,20 @@ namespace ZalvoMex.Tests.OtherScreens
 
                 Assert.True(shown.TryTake(out var status, 30000));
                 Assert.Equal(FrontViewStatus.Showing, status);
-                Assert.Contains(nameof(MainShellViewModel), ((ShellNavigation) start.Get<AppManager>()).Windows);
-                // Tutorial, beta guide, front banner: each closed by the user in turn.
-                for (var i = 0; i < 3 && !shown.TryTake(out status, 500); i++)
+                Assert.Contains(nameof(MainShellViewModel), start.Navigation.Windows);
+                // Tutorial, beta guide, front banner: each shows until the user closes it.
+                for (var i = 0; i < 3; i++)
+                {
+                    Assert.False(shown.TryTake(out status, 500));
                     front.CloseFrontView();
+                }
+
+                Assert.True(shown.TryTake(out status, 5000));
                 Assert.Equal(FrontViewStatus.Finished, status);
                 Assert.Contains(apiGate.Requests, r => r.PathAndQuery.Contains("/frontBanner?"));
-
+                // The banner showed: its version is kept, so it shows no more.
+                Assert.Equal(3L, start.Get<IFileStorageService>().GetObjectOrDefaultValueSync("FrontBanner_Version", () => 0L));
             }
         }
-
     }
 }

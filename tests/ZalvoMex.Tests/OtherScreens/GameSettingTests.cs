@@ -3,6 +3,7 @@ using Formula.Storage;
 using Xunit;
 using ZalvoMex.Models;
 using ZalvoMex.ViewModels;
+using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.OtherScreens
 {
@@ -14,7 +15,7 @@ namespace ZalvoMex.Tests.OtherScreens
         [Fact]
         public void Cloud_save_is_switched_on_and_saved_for_the_game_and_reset_switches_it_off()
         {
-            using (var start = new ScreensStart(register: b => b.RegisterType<GameSettingViewModel>()))
+            using (var start = new ProgramStart().Start(b => b.RegisterType<GameSettingViewModel>()))
             {
                 var page = start.Get<GameSettingViewModel>();
                 page.Initialize("L2M_LIVE");

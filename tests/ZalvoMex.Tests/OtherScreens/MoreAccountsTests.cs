@@ -7,11 +7,11 @@ using Formula.Domain;
 using Formula.Services.Platform.Services;
 using NcStsServer;
 using Newtonsoft.Json.Linq;
+using PurpleAgent;
 using ReactiveUI;
 using Xunit;
 using ZalvoMex.Models;
 using ZalvoMex.Services;
-using ZalvoMex.Services.Agent;
 using ZalvoMex.Services.Game;
 using ZalvoMex.Services.SignIn;
 using ZalvoMex.Tests.Support;
@@ -21,18 +21,19 @@ namespace ZalvoMex.Tests.OtherScreens
 {
     /// <summary>
     /// More accounts from the multi-play panel: the main user signed in on the STS stand-in, each
-    /// other account signs in through the login web page on a gate of its own; the agent's account
-    /// calls are written down.
+    /// other account signs in through the login web page on a gate of its own and is handed to the
+    /// agent stand-in.
     /// </summary>
     public class MoreAccountsTests
     {
         [Fact]
         public async Task An_added_account_signs_in_on_its_own_gate_is_saved_and_handed_to_the_agent()
         {
-            var agent = new FakeAgent();
             using (var sts = new StsServer("token-1", "user-9"))
-            using (var start = Start(sts, agent, 2))
+            using (var start = Start(sts, 2))
+            using (var agent = new AgentHost(start.Folder))
             {
+                agent.Start();
                 sts.AddUser("token-2", "user-2", "second");
                 var multiPlay = await SignInAsync(start);
 
@@ -42,8 +43,11 @@ namespace ZalvoMex.Tests.OtherScreens
                 var saved = (await start.Get<ISubUserInfoService>().GetAllAsync()).Single();
                 Assert.Equal("user-2", saved.UserId);
                 Assert.Contains(saved.RegisteredGameList, x => x.RegisteredGameId == "lm1");
-                Assert.Contains("+user-2/lm1", agent.Calls);
                 Assert.Contains(start.Get<IGameUserContext>().AllGameUsers, x => x.GameId == "lm1" && x.User is SubUser && x.User.Info.UserId == "user-2");
+                // The agent keeps the account for the game: its window runs it, and the game then plays.
+                Assert.True(SpinWait.SpinUntil(() => agent.RunGame("lm1", "user-2"), 10000));
+                Assert.True(await start.Get<IGameChecker>().CheckPlayingAsync("lm1"));
+                Assert.False(await start.Get<IGameChecker>().CheckPlayingAsync("lm2"));
                 // The main user stays signed in on the start's gate.
                 Assert.Equal("user-9", start.Get<CliGate>().UserId);
             }
@@ -52,10 +56,11 @@ namespace ZalvoMex.Tests.OtherScreens
         [Fact]
         public async Task An_account_past_the_limit_is_refused_and_not_saved()
         {
-            var agent = new FakeAgent();
             using (var sts = new StsServer("token-1", "user-9"))
-            using (var start = Start(sts, agent, 1))
+            using (var start = Start(sts, 1))
+            using (var agent = new AgentHost(start.Folder))
             {
+                agent.Start();
                 sts.AddUser("token-2", "user-2", "second");
                 sts.AddUser("token-3", "user-3", "third");
                 var multiPlay = await SignInAsync(start);
@@ -65,36 +70,28 @@ namespace ZalvoMex.Tests.OtherScreens
 
                 Assert.False(refused.IsSuccess);
                 Assert.Equal(new[] { "user-2" }, (await start.Get<ISubUserInfoService>().GetAllAsync()).Select(x => x.UserId));
-                Assert.DoesNotContain("+user-3/lm1", agent.Calls);
+                Assert.DoesNotContain(agent.Received, r => r.Command == "CreateInstance" && (string)r.Data["UserGuid"] == "user-3");
                 // The account already kept signs in again within the limit.
                 Assert.True((await AddUserAsync(start, multiPlay, "token-2")).IsSuccess);
             }
         }
 
-        private static ScreensStart Start(StsServer sts, FakeAgent agent, int maxCount) =>
-            new ScreensStart(new JObject
-            {
-                ["multiAccountMaxCount"] = maxCount,
-                ["cliGate"] = new JObject { ["host"] = "127.0.0.1", ["port"] = sts.Port }
-            }, b =>
-            {
-                b.RegisterType<MultiPlayViewModel>();
-                b.RegisterInstance(agent).As<ILanleDorAgentService>();
-            });
+        private static ProgramStart Start(StsServer sts, int maxCount) =>
+            new ProgramStart(new JObject { ["multiAccountMaxCount"] = maxCount }, sts: sts).Start(b => b.RegisterType<MultiPlayViewModel>());
 
-        // The main user's sign-in and the game users the start makes after it (AppManager).
-        private static async Task<MultiPlayViewModel> SignInAsync(ScreensStart start)
+        // The main user's sign-in and the start after it (AppManager: the game users, the agent).
+        private static async Task<MultiPlayViewModel> SignInAsync(ProgramStart start)
         {
             var main = start.Get<MainSignInService>();
             Assert.True((await main.SignInAsync(new ZalvoMex.Models.TokenSignInInfo(null, "token-1", SignInType.LogInWeb), true)).IsSuccess);
-            await start.Get<IGameUserContext>().PopulateAsync(main.MainUser);
+            await start.Get<AppManager>().StartAfterSignInAsync(main.MainUser);
             var multiPlay = start.Get<MultiPlayViewModel>();
             multiPlay.GameId = "lm1";
             return multiPlay;
         }
 
         // The panel's add command, answered on the login web page with the account's token.
-        private static async Task<SignInResult> AddUserAsync(ScreensStart start, MultiPlayViewModel multiPlay, string token)
+        private static async Task<SignInResult> AddUserAsync(ProgramStart start, MultiPlayViewModel multiPlay, string token)
         {
             var pending = ((ReactiveCommand<System.Reactive.Unit, SignInResult>) multiPlay.AddUserCommand).Execute().ToTask();
             var page = start.Get<SignInWebViewController>();

@@ -6,6 +6,7 @@ using Formula.View.Core;
 using log4net.Appender;
 using log4net.Config;
 using Xunit;
+using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.OtherScreens
 {
@@ -38,14 +39,14 @@ namespace ZalvoMex.Tests.OtherScreens
         {
             var log = new MemoryAppender();
             BasicConfigurator.Configure(log);
-            using (var start = new ScreensStart())
+            using (var start = new ProgramStart().Start())
             {
                 var handler = start.Get<IWin32MessageHandler>();
 
                 SendCopyData(handler, "nc-purple:?game-id=L2M&app-group-code=shop");
                 var messages = log.GetEvents().Select(e => e.RenderedMessage).ToList();
                 Assert.Contains(messages, m => m.Contains("[Request] GamePodsCheckRequest L2M"));
-                Assert.Contains("SetCurrentMenu", start.Menus.Calls);
+                Assert.Contains("SetCurrentMenu shop,False", start.Menus.Calls);
                 Assert.Contains("Normalize", start.Tray.Calls);
 
                 log.Clear();

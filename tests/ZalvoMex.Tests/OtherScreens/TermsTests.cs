@@ -11,7 +11,6 @@ using ZalvoMex.Infrastructure;
 using ZalvoMex.Models;
 using ZalvoMex.Services;
 using ZalvoMex.Services.SignIn;
-using ZalvoMex.Tests.Screens2;
 using ZalvoMex.Tests.Support;
 using ZalvoMex.ViewModels;
 
@@ -41,11 +40,11 @@ namespace ZalvoMex.Tests.OtherScreens
                     : r.Method == "PUT" && r.PathAndQuery == "/purple/v1.0/me/app_consents/L2M" ? (200, "{\"app_group_code\":\"L2M\",\"consented\":\"2026-12-14T10:00:00Z\"}")
                     : (404, "{}"));
             using (server)
-            using (var start = new ScreensStart(new JObject
+            using (var start = new ProgramStart(new JObject
                    {
                        ["apiGate"] = new JObject { ["host"] = server.BaseUri, ["port"] = server.Port },
                        ["launcherConfigUriInfo"] = new JObject { ["purpleEulaInfoUri"] = new JObject { ["alias"] = "eula" } }
-                   }, b => b.RegisterType<GameEulaViewModel>()))
+                   }).Start(b => b.RegisterType<GameEulaViewModel>()))
             {
                 var ncClient = start.Get<INcClientFactory>().CreateNcClient(start.Get<ApiGate>(), start.Get<CliGate>());
                 var user = new Given<IPurpleUser>().On("get_TermsConsentService", a => ncClient.TermsConsentService).Instance;

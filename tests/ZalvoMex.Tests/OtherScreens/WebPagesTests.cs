@@ -5,8 +5,8 @@ using Autofac;
 using Newtonsoft.Json.Linq;
 using Xunit;
 using ZalvoMex.Services.WebService;
-using ZalvoMex.Tests.UpdateCenter;
 using ZalvoMex.ViewModels;
+using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.OtherScreens
 {
@@ -21,8 +21,8 @@ namespace ZalvoMex.Tests.OtherScreens
         [Fact]
         public void Pages_reach_the_browsers_and_the_addresses_come_from_the_web_host()
         {
-            var loader = new CallRecorder<IWebContentsLoader>();
-            using (var start = new ScreensStart(new JObject { ["homeDomainUri"] = "http://127.0.0.1:6602/" }, b =>
+            var loader = new Given<IWebContentsLoader>();
+            using (var start = new ProgramStart(new JObject { ["homeDomainUri"] = "http://127.0.0.1:6602/" }).Start(b =>
                    {
                        b.RegisterType<WebContentsProvider>().SingleInstance();
                        b.RegisterInstance(loader.Instance).As<IWebContentsLoader>();
@@ -49,7 +49,7 @@ namespace ZalvoMex.Tests.OtherScreens
                     "InitializeAsync Home,False,,System.Action`1[CefSharp.IWebBrowser]",
                 }, loader.Calls);
                 Assert.Equal(300, form.MinWidth);
-                Assert.Contains("SetCurrentMenu", start.Menus.Calls);
+                Assert.Contains("SetCurrentMenu Setting,False", start.Menus.Calls);
             }
         }
     }

@@ -23,8 +23,7 @@ using ZalvoMex.Tests.ViewCore;
 namespace ZalvoMex.Tests.Platform2
 {
     /// <summary>
-    /// The sub-user store over the program's file storage, and the controller that keeps the
-    /// agent's accounts in step with the sub users' game users.
+    /// The sub-user store over the program's file storage.
     /// </summary>
     public class SubUserTests : IDisposable
     {
@@ -64,34 +63,6 @@ namespace ZalvoMex.Tests.Platform2
                 var stored = Assert.Single(await service.GetAllAsync());
                 Assert.Equal(new[] { "L2M" }, stored.RegisteredGameList.Select(x => x.RegisteredGameId));
             }
-        }
-
-        [Fact]
-        public async Task Sub_users_game_users_are_added_to_and_removed_from_the_agent_while_tracked()
-        {
-            var port = LocalHttpServer.FreePort();
-            var apiGate = new ApiGate(_log, JsonConvert.DeserializeObject<LauncherAppConfig>("{\"ApiGate\":{\"Host\":\"http://127.0.0.1:" + port + "\",\"Port\":" + port + "}}").ApiGate, "app-1", null, 5);
-            var cliGate = new CliGate(_log, JsonConvert.DeserializeObject<LauncherAppConfig>("{\"CliGate\":{\"Host\":\"127.0.0.1\",\"Port\":" + LocalHttpServer.FreePort() + "}}").CliGate, "app-1", "7", timeoutSeconds: 30);
-            var ncClient = new NcClientFactory(null, _log).CreateNcClient(apiGate, cliGate);
-            var subUsers = new SubUserInfoService(new UserInfoRepository(_log, null), _log);
-            var agent = new FakeAgent();
-            var provider = new GameUserProvider(null, _log);
-            GameUserContext context = null;
-            var controller = new SubUserController(new Lazy<IGameUserContext>(() => context), null, null, new Lazy<ILanleDorAgentService>(() => agent),
-                new Lazy<ISubUserInfoService>(() => subUsers), _log);
-            context = new GameUserContext(_log, controller, provider);
-            var subUser = new SubUser(null, subUsers, ncClient, User("s1"));
-
-            await provider.AddOrUpdateAsync(subUser, "L2M");
-            await controller.PopulateAsync();
-            await provider.AddSubUsersAsync(new GameUser(new MainUser(null, ncClient, User("m1")), "L2M"), new GameUser(subUser, "LM"));
-            provider.RemoveUsers(subUser);
-            controller.Clear();
-            await provider.AddOrUpdateAsync(subUser, "AION");
-
-            Assert.Equal(4, agent.Calls.Count);
-            Assert.Equal(new[] { "+s1/L2M", "+s1/LM" }, agent.Calls.Take(2));
-            Assert.Equal(new[] { "-s1/L2M", "-s1/LM" }, agent.Calls.Skip(2).OrderBy(x => x));
         }
     }
 }

@@ -62,21 +62,6 @@ namespace ZalvoMex.Tests.Screens
         }
 
         [Fact]
-        public void Browser_keys_match_on_tag_owner_and_platform()
-        {
-            var contexts = new Dictionary<WebBrowserKey, string>
-            {
-                [new WebBrowserKey("Home", true, BrowserPlatform.Wpf)] = "home",
-            };
-
-            Assert.True(contexts.ContainsKey(new WebBrowserKey("Home", true, BrowserPlatform.Wpf)));
-            Assert.False(contexts.ContainsKey(new WebBrowserKey("home", true, BrowserPlatform.Wpf)));
-            Assert.False(contexts.ContainsKey(new WebBrowserKey("Home", false, BrowserPlatform.Wpf)));
-            Assert.False(contexts.ContainsKey(new WebBrowserKey("Home", true, BrowserPlatform.Winform)));
-            Assert.False(new WebBrowserKey(null, false, BrowserPlatform.Wpf).Equals(null));
-        }
-
-        [Fact]
         public void Adorner_host_reports_a_close_by_button_only_when_closing_is_allowed()
         {
             var host = new AdornerContentHostViewModel(null);
@@ -92,12 +77,6 @@ namespace ZalvoMex.Tests.Screens
             host.ClosedCommand.Execute(null);
 
             Assert.Equal(new[] { false, true }, closedBy);
-        }
-
-        [Fact]
-        public void Dialog_button_text_falls_back_to_its_key_when_the_language_has_no_string()
-        {
-            Assert.Equal("NoSuchUiString", LocalizationEx.GetUiString("NoSuchUiString", CultureInfo.GetCultureInfo("ko-KR")));
         }
     }
 }

@@ -18,6 +18,7 @@ using ZalvoMex.Services.SelfUpdate;
 using ZalvoMex.Services.WebService;
 using ZalvoMex.Tests.ViewCore;
 using ZalvoMex.ViewModels;
+using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.Screens2
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Threading;
 using Autofac;
@@ -16,8 +15,7 @@ using ZalvoMex.Services;
 using ZalvoMex.Services.Agent;
 using ZalvoMex.Services.Modules;
 using ZalvoMex.Services.SignIn;
-using ZalvoMex.Services.WebService;
-using ZalvoMex.Tests.UpdateCenter;
+using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.Services25
 {
@@ -30,48 +28,41 @@ namespace ZalvoMex.Tests.Services25
         [Fact]
         public void The_box_runs_as_a_module_and_gets_a_token_of_the_signed_in_user()
         {
-            var agentRoot = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "agent25-" + Guid.NewGuid().ToString("N"))).FullName;
             using (var sts = new StsServer("token-1", "user-9"))
-            using (var program = new ProgramStart(sts.Port, new JArray(new JObject { ["modulePod"] = "PurpleBox", ["gameId"] = "purplebox" }),
-                new JObject { ["lanleDorInfo"] = new JObject { ["32Bit"] = agentRoot, ["64Bit"] = agentRoot } }))
+            using (var program = new ProgramStart(modules: new JArray(new JObject { ["modulePod"] = "PurpleBox", ["gameId"] = "purplebox" }), sts: sts))
+            using (var agent = new AgentHost(program.Folder))
             {
-                using (var agent = new AgentHost(agentRoot))
+                agent.Start();
+                SignedInWithAgent(program.Start().Container, () =>
                 {
-                    agent.Start();
-                    program.Run(c => SignedInWithAgent(c, () =>
-                    {
-                        Assert.True(c.Resolve<IModuleService>().ExecuteAsync("purplebox", new PurpleBoxExecuteContext()).Result);
-                        Assert.True(c.Resolve<IModuleServiceContextManager>().Get("purplebox") != null);
+                    var c = program.Container;
+                    Assert.True(c.Resolve<IModuleService>().ExecuteAsync("purplebox", new PurpleBoxExecuteContext()).Result);
+                    Assert.True(c.Resolve<IModuleServiceContextManager>().Get("purplebox") != null);
 
-                        // The box asks for a token: it gets one the STS issued for the signed-in user's session.
-                        c.Resolve<IPurpleBoxReceiver>().GetToken(null);
-                        Assert.True(SpinWait.SpinUntil(() => agent.Received.Any(r => r.Command == "Common"), 10000));
-                        var message = JObject.Parse((string)agent.Received.Last(r => r.Command == "Common").Data["Message"]);
-                        Assert.Equal(Formula.Agents.Models.PurpleBoxCommands.GetToken, (string)message["cmd"]);
-                        var token = (string)message["token"];
-                        Assert.False(string.IsNullOrEmpty(token));
-                        Assert.NotEqual("token-1", token);
-                        Assert.Contains("Auth/RequestToken", sts.Requests);
-                    }));
-                }
+                    // The box asks for a token: it gets one the STS issued for the signed-in user's session.
+                    c.Resolve<IPurpleBoxReceiver>().GetToken(null);
+                    Assert.True(SpinWait.SpinUntil(() => agent.Received.Any(r => r.Command == "Common"), 10000));
+                    var message = JObject.Parse((string)agent.Received.Last(r => r.Command == "Common").Data["Message"]);
+                    Assert.Equal(Formula.Agents.Models.PurpleBoxCommands.GetToken, (string)message["cmd"]);
+                    var token = (string)message["token"];
+                    Assert.False(string.IsNullOrEmpty(token));
+                    Assert.NotEqual("token-1", token);
+                    Assert.Contains("Auth/RequestToken", sts.Requests);
+                });
             }
-
-            Directory.Delete(agentRoot, true);
         }
 
         [Fact]
         public void The_talk_tools_calls_reach_the_talk_tool_and_the_pages()
         {
-            var agentRoot = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "agent25-" + Guid.NewGuid().ToString("N"))).FullName;
-            var pages = new CallRecorder<IWebContentsController>();
             using (var sts = new StsServer("token-1", "user-9"))
-            using (var program = new ProgramStart(sts.Port, config: new JObject { ["lanleDorInfo"] = new JObject { ["32Bit"] = agentRoot, ["64Bit"] = agentRoot } }))
-            using (var agent = new AgentHost(agentRoot))
+            using (var program = new ProgramStart(sts: sts))
+            using (var agent = new AgentHost(program.Folder))
             {
                 agent.Start();
-                program.Run(c => SignedInWithAgent(c, () =>
+                SignedInWithAgent(program.Start().Container, () =>
                 {
-                    var talk = c.Resolve<IEnumerable<IPurpleBoxHandler>>().OfType<PurpleTalkHandler>().Single();
+                    var talk = program.Get<IEnumerable<IPurpleBoxHandler>>().OfType<PurpleTalkHandler>().Single();
 
                     // The talk tool asks for a token: the talk tool gets one the STS issued for the user's session.
                     talk.ExecuteFunction(new Formula.Agents.Models.PurpleBoxCommonResponseMessage { Command = Formula.Agents.Models.PurpleBoxCommands.GetToken });
@@ -81,11 +72,9 @@ namespace ZalvoMex.Tests.Services25
                     Assert.False(string.IsNullOrEmpty((string)JObject.Parse((string)request["Message"])["token"]));
 
                     talk.ExecuteFunction(new Formula.Agents.Models.PurpleBoxCommonResponseMessage { Command = "goTo", Arguments = "http://127.0.0.1/event" });
-                    Assert.Contains("Navigate Home,http://127.0.0.1/event,True", pages.Calls);
-                }), builder => builder.RegisterInstance(pages.Instance).As<IWebContentsController>());
+                    Assert.Contains("Navigate Home,http://127.0.0.1/event,True", program.Web.Calls);
+                });
             }
-
-            Directory.Delete(agentRoot, true);
         }
 
         /// <summary>

@@ -14,6 +14,7 @@ using Xunit;
 using ZalvoMex.Services.Modules;
 using ZalvoMex.Services.PurpleOn;
 using ZalvoMex.Services.SignIn;
+using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.Services25
 {
@@ -29,8 +30,8 @@ namespace ZalvoMex.Tests.Services25
         public void The_remote_play_module_runs_the_proxy_which_hears_the_program_and_exits_with_it()
         {
             using (var sts = new StsServer("token-1", "user-9"))
-            using (var program = new ProgramStart(sts.Port, new JArray(
-                new JObject { ["modulePod"] = "PurpleOn", ["gameId"] = "purpleon", ["exeFilePath"] = "purple-on" })))
+            using (var program = new ProgramStart(modules: new JArray(
+                new JObject { ["modulePod"] = "PurpleOn", ["gameId"] = "purpleon", ["exeFilePath"] = "purple-on" }), sts: sts))
             {
                 // The module's program sits beside the launcher. Under Mono shell execute finds a bare
                 // file name on PATH: a script there runs the stand-in.
@@ -39,41 +40,39 @@ namespace ZalvoMex.Tests.Services25
                 Process.Start("chmod", $"+x \"{script}\"").WaitForExit();
                 Environment.SetEnvironmentVariable("PATH", AppDomain.CurrentDomain.BaseDirectory + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
 
-                program.Run(c =>
+                var c = program.Start().Container;
+                Assert.True(c.Resolve<ISignInProvider>().SignInToCliGateAsync("token-1").Result.IsSuccess);
+                var modules = c.Resolve<IModuleService>();
+                // A game with no module configured runs none.
+                Assert.False(modules.ExecuteAsync("no-module", new ModuleExecuteContext()).Result);
+
+                Assert.True(modules.ExecuteAsync("purpleon", new ModuleExecuteContext()).Result);
+                var proxyManager = c.Resolve<IPurpleOnProxyManager>();
+                Assert.True(WaitAsync(() => proxyManager.IsConnected).Result);
+                var pid = int.Parse(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PurpleOnProxy.pid")));
+
+                var toDevice = new ConcurrentQueue<string>();
+                using (var device = new WebSocket($"ws://127.0.0.1:{proxyManager.GetPort()}/device"))
                 {
-                    Assert.True(c.Resolve<ISignInProvider>().SignInToCliGateAsync("token-1").Result.IsSuccess);
-                    var modules = c.Resolve<IModuleService>();
-                    // A game with no module configured runs none.
-                    Assert.False(modules.ExecuteAsync("no-module", new ModuleExecuteContext()).Result);
+                    device.OnMessage += (s, e) => toDevice.Enqueue(e.Data);
+                    device.Connect();
+                    c.Resolve<ZalvoMex.Services.IAppLanguageController>().ChangeLanguage(Formula.Domain.AppLanguage.en_US);
+                    Assert.True(WaitAsync(() => !toDevice.IsEmpty).Result);
+                    Assert.True(WaitAsync(() => toDevice.Count == 1).Result);
+                    var sent = JObject.Parse(toDevice.Single());
+                    Assert.Equal(1101, (int)sent["id"]);
+                    Assert.Contains("en-US", sent["data"].ToString());
 
-                    Assert.True(modules.ExecuteAsync("purpleon", new ModuleExecuteContext()).Result);
-                    var proxyManager = c.Resolve<IPurpleOnProxyManager>();
-                    Assert.True(WaitAsync(() => proxyManager.IsConnected).Result);
-                    var pid = int.Parse(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PurpleOnProxy.pid")));
+                    // The remote-play screen's confirm starts the agent once the proxy is connected.
+                    new ZalvoMex.ViewModels.PurpleOnViewModel(c.Resolve<Formula.Services.Log.Handlers.ILogHandler>(), c.Resolve<IPurpleOnService>())
+                        .ConfirmCommand.Execute(null);
+                    Assert.True(WaitAsync(() => toDevice.Count == 2).Result);
+                    Assert.Equal(301, (int)JObject.Parse(toDevice.Last())["id"]);
+                }
 
-                    var toDevice = new ConcurrentQueue<string>();
-                    using (var device = new WebSocket($"ws://127.0.0.1:{proxyManager.GetPort()}/device"))
-                    {
-                        device.OnMessage += (s, e) => toDevice.Enqueue(e.Data);
-                        device.Connect();
-                        c.Resolve<ZalvoMex.Services.IAppLanguageController>().ChangeLanguage(Formula.Domain.AppLanguage.en_US);
-                        Assert.True(WaitAsync(() => !toDevice.IsEmpty).Result);
-                        Assert.True(WaitAsync(() => toDevice.Count == 1).Result);
-                        var sent = JObject.Parse(toDevice.Single());
-                        Assert.Equal(1101, (int)sent["id"]);
-                        Assert.Contains("en-US", sent["data"].ToString());
-
-                        // The remote-play screen's confirm starts the agent once the proxy is connected.
-                        new ZalvoMex.ViewModels.PurpleOnViewModel(c.Resolve<Formula.Services.Log.Handlers.ILogHandler>(), c.Resolve<IPurpleOnService>())
-                            .ConfirmCommand.Execute(null);
-                        Assert.True(WaitAsync(() => toDevice.Count == 2).Result);
-                        Assert.Equal(301, (int)JObject.Parse(toDevice.Last())["id"]);
-                    }
-
-                    Assert.True(modules.ExitAsync("purpleon").Wait(5000));
-                    Assert.True(Process.GetProcessById(pid).WaitForExit(10000));
-                    Assert.False(proxyManager.IsConnected);
-                });
+                Assert.True(modules.ExitAsync("purpleon").Wait(5000));
+                Assert.True(Process.GetProcessById(pid).WaitForExit(10000));
+                Assert.False(proxyManager.IsConnected);
             }
         }
     }

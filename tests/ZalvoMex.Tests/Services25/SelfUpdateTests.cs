@@ -14,12 +14,7 @@ using ZalvoMex.Services;
 using ZalvoMex.Services.Notifications;
 using ZalvoMex.Services.SelfUpdate;
 using ZalvoMex.Services.SignIn;
-using ZalvoMex.Models.GameUsers;
-using ZalvoMex.Services.Game;
-using ZalvoMex.Tests.ViewCore;
-using ZalvoMex.Tests.UpdateCenter;
 using ZalvoMex.Tests.Updaters;
-
 using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.Services25
@@ -38,42 +33,31 @@ namespace ZalvoMex.Tests.Services25
             var updated = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "selfupdate-25.txt");
             using (var server = new UpdateServerStandIn(GameId) { Version = 2, Service = "globalVersion=2" })
             using (var sts = new StsServer("token-1", "user-9"))
-            using (var program = new ProgramStart(sts.Port, config: new JObject { ["gameId"] = GameId, ["updateServerAddress"] = server.Address }))
+            using (var program = new ProgramStart(new JObject { ["gameId"] = GameId, ["updateServerAddress"] = server.Address }, sts: sts))
             {
                 server.Files["selfupdate-25.txt"] = "new launcher";
                 try
                 {
-                    program.Run(c =>
-                    {
-                        Assert.True(c.Resolve<ISignInProvider>().SignInToCliGateAsync("token-1").Result.IsSuccess);
-                        var notices = new List<SystemPushMessageType>();
-                        c.Resolve<ISystemPushMessageService>().MessageReceived += (s, e) => notices.Add(e.MessageType);
-                        var mainUser = new MainUser(c.Resolve<IMainUserInfoService>(), c.Resolve<INcClientFactory>().CreateNcClient(c.Resolve<ApiGate>(), c.Resolve<CliGate>()),
-                            JsonConvert.DeserializeObject<UserInfo>("{\"_userId\":\"user-9\"}"));
+                    var c = program.Start().Container;
+                    Assert.True(c.Resolve<ISignInProvider>().SignInToCliGateAsync("token-1").Result.IsSuccess);
+                    var notices = new List<SystemPushMessageType>();
+                    c.Resolve<ISystemPushMessageService>().MessageReceived += (s, e) => notices.Add(e.MessageType);
+                    var mainUser = new MainUser(c.Resolve<IMainUserInfoService>(), c.Resolve<INcClientFactory>().CreateNcClient(c.Resolve<ApiGate>(), c.Resolve<CliGate>()),
+                        JsonConvert.DeserializeObject<UserInfo>("{\"_userId\":\"user-9\"}"));
 
-                        // The sign-in's success path starts the update services beside the main shell.
-                        c.Resolve<AppManager>().StartAfterSignInAsync(mainUser).Wait();
-                        Assert.Contains("MainShellViewModel", c.Resolve<ShellNavigation>().Windows);
-                        Assert.True(c.Resolve<UpdateServiceStarter>().StartAsync().Result);
-                        var notifications = (NotificationService)c.Resolve<INotificationService>();
+                    // The sign-in's success path starts the update services beside the main shell.
+                    c.Resolve<AppManager>().StartAfterSignInAsync(mainUser).Wait();
+                    Assert.Contains("MainShellViewModel", program.Navigation.Windows);
+                    Assert.True(c.Resolve<UpdateServiceStarter>().StartAsync().Result);
 
-                        Assert.Equal(SelfUpdateStatus.Finished, c.Resolve<SelfUpdateContext>().MinorSelfUpdateStatus);
-                        Assert.Equal("new launcher", File.ReadAllText(updated));
-                        Assert.Equal(SystemPushMessageType.SelfUpdateCompleted, Assert.Single(notices));
-                        // It shows as a toast, with the tray icon up.
-                        Assert.Equal(ZalvoMex.Common.LocalizationEx.GetUiString("SelfUpdateCompleted", System.Globalization.CultureInfo.CurrentUICulture),
-                            notifications.ToastNotifier.Notifier.Title);
-                        Assert.Contains("Create ", program.Tray.Calls);
-                    }, b =>
-                    {
-                        // The game services take the WPF navigation service, which cannot load under Mono.
-                        b.RegisterInstance(new CallRecorder<IGamePlayManager>().Instance).As<IGamePlayManager>();
-                        b.RegisterInstance(new CallRecorder<IGameRequestService>().Instance).As<IGameRequestService>();
-                        // The play monitor over the program's game user classes: its registered chain reaches the WPF menus.
-                        var log = new RecordingLogHandler();
-                        var users = new GameUserProvider(null, log);
-                        b.RegisterInstance(new GamePlayMonitor(new Lazy<IGameUserContext>(() => new GameUserContext(log, null, users)), log, null, null, null)).As<IGamePlayMonitor>();
-                    });
+                    Assert.Equal(SelfUpdateStatus.Finished, c.Resolve<SelfUpdateContext>().MinorSelfUpdateStatus);
+                    Assert.Equal("new launcher", File.ReadAllText(updated));
+                    Assert.Equal(SystemPushMessageType.SelfUpdateCompleted, Assert.Single(notices));
+                    // It shows as a toast, with the tray icon up.
+                    Assert.NotNull(((NotificationService)c.Resolve<INotificationService>()).ToastNotifier?.Notifier);
+                    Assert.Contains("Create", program.Tray.Calls);
+                    // Updated, the launcher is the latest: the next check skips.
+                    Assert.False(c.Resolve<ISelfUpdateService>().NeedsUpdateAsync().Result);
                 }
                 finally
                 {

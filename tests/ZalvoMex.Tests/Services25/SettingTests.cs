@@ -1,10 +1,10 @@
 using System.Globalization;
 using System.Threading;
-using Autofac;
 using Formula.Domain;
 using Xunit;
 using ZalvoMex.Services;
 using ZalvoMex.ViewModels.Settings;
+using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.Services25
 {
@@ -21,11 +21,12 @@ namespace ZalvoMex.Tests.Services25
             using (var program = new ProgramStart())
             {
                 // The language chosen on the general settings page.
-                program.Run(c => new GeneralSettingViewModel(c.Resolve<AppSettingService>(), c.Resolve<IAppLanguageController>(), c.Resolve<AppManager>(), null, null,
-                        null, null, c.Resolve<SelfUpdateContext>())
-                    .ChangeLanguageCommand.Execute(AppLanguage.ko_KR));
+                program.Start();
+                new GeneralSettingViewModel(program.Get<AppSettingService>(), program.Get<IAppLanguageController>(), program.Get<AppManager>(), null, null,
+                        null, null, program.Get<SelfUpdateContext>())
+                    .ChangeLanguageCommand.Execute(AppLanguage.ko_KR);
                 Assert.Equal("ko-KR", CultureInfo.DefaultThreadCurrentUICulture.Name);
-                program.Run(c => Assert.Equal(AppLanguage.ko_KR, c.Resolve<AppSetting>().GeneralSetting.AppLanguage));
+                Assert.Equal(AppLanguage.ko_KR, program.Start().Get<AppSetting>().GeneralSetting.AppLanguage);
             }
 
             CultureInfo.DefaultThreadCurrentUICulture = defaultCulture;
@@ -35,36 +36,30 @@ namespace ZalvoMex.Tests.Services25
         [Fact]
         public void Notifications_turned_off_show_no_toast_until_reset()
         {
-            using (var program = new ProgramStart())
+            using (var program = new ProgramStart().Start())
             {
-                program.Run(c =>
-                {
-                    var notifications = (NotificationService)c.Resolve<INotificationService>();
-                    var push = c.Resolve<ZalvoMex.Services.Notifications.ISystemPushMessageService>();
-                    notifications.EnableNotification(false);
-                    push.NotifyGameUpdateError("g1");
-                    Assert.Null(notifications.ToastNotifier);
+                var notifications = (NotificationService)program.Get<INotificationService>();
+                var push = program.Get<ZalvoMex.Services.Notifications.ISystemPushMessageService>();
+                notifications.EnableNotification(false);
+                push.NotifyGameUpdateError("g1");
+                Assert.Null(notifications.ToastNotifier);
 
-                    notifications.Reset();
-                    push.NotifyGameUpdateError("g1");
-                    Assert.Equal("g1", notifications.ToastNotifier.Notifier.InnerMessage);
-                });
+                notifications.Reset();
+                push.NotifyGameUpdateError("g1");
+                Assert.Equal("g1", notifications.ToastNotifier.Notifier.InnerMessage);
             }
         }
 
         [Fact]
         public void A_game_start_sends_the_launcher_to_the_tray_only_when_the_setting_says_so()
         {
-            using (var program = new ProgramStart())
+            using (var program = new ProgramStart().Start())
             {
-                program.Run(c =>
-                {
-                    var processor = c.Resolve<AppSettingProcessor>();
-                    processor.ProcessStartGameAppBehavior();
-                    c.Resolve<AppSetting>().GeneralSetting.StartGameAppBehavior = StartGameAppBehavior.SystemTray;
-                    processor.ProcessStartGameAppBehavior();
-                    Assert.Equal(new[] { "Minimize " }, program.Tray.Calls);
-                });
+                var processor = program.Get<AppSettingProcessor>();
+                processor.ProcessStartGameAppBehavior();
+                program.Get<AppSetting>().GeneralSetting.StartGameAppBehavior = StartGameAppBehavior.SystemTray;
+                processor.ProcessStartGameAppBehavior();
+                Assert.Equal(new[] { "Minimize" }, program.Tray.Calls);
             }
         }
     }

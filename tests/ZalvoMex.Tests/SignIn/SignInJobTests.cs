@@ -29,11 +29,11 @@ namespace ZalvoMex.Tests.SignIn
     /// </summary>
     public class SignInJobTests : IDisposable
     {
-        private readonly string _dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "signin-" + Guid.NewGuid().ToString("N"))).FullName;
-        private readonly string _appName = "ZalvoMexSignIn-" + Guid.NewGuid().ToString("N");
         private readonly StsServer _sts = new StsServer("token-1", "user-9");
         private readonly ConcurrentQueue<string> _apiGateBodies = new ConcurrentQueue<string>();
         private readonly LocalHttpServer _apiGate;
+        private readonly ProgramStart _program;
+        private SignInShellViewModel _shell;
 
         public SignInJobTests()
         {
@@ -45,26 +45,19 @@ namespace ZalvoMex.Tests.SignIn
                     ? (200, "{\"user_id\":\"user-9\",\"session\":\"renewed\",\"user_name\":\"tester\"}")
                     : (404, "{}");
             });
-            var cliGate = new JObject { ["host"] = "127.0.0.1", ["port"] = _sts.Port };
-            var apiGate = new JObject { ["host"] = _apiGate.BaseUri, ["port"] = _apiGate.Port };
-            File.WriteAllText(Path.Combine(_dir, "LauncherAppConfig.json"), new JObject
+            _program = new ProgramStart(new JObject
             {
-                ["appName"] = _appName,
-                ["appId"] = "app-1",
                 ["multiAccountMaxCount"] = 2,
-                ["lanleDorInfo"] = new JObject { ["32Bit"] = _dir, ["64Bit"] = _dir },
-                ["serviceNetworks"] = new JArray(new JObject { ["serviceNetwork"] = "RC", ["apiGate"] = apiGate, ["cliGate"] = cliGate })
-            }.ToString());
-            File.WriteAllText(Path.Combine(_dir, "GameConfig.json"), "{ 'serviceNetworks': [ { 'serviceNetwork': 'RC', 'gamePods': [ { 'gamePod': 'LM', 'games': [ { 'gameId': 'lm1', 'gamePod': 'LM' } ] } ] } ] }");
+                ["apiGate"] = new JObject { ["host"] = _apiGate.BaseUri, ["port"] = _apiGate.Port },
+            }, sts: _sts);
+            File.WriteAllText(Path.Combine(_program.Folder, "GameConfig.json"), "{ 'serviceNetworks': [ { 'serviceNetwork': 'RC', 'gamePods': [ { 'gamePod': 'LM', 'games': [ { 'gameId': 'lm1', 'gamePod': 'LM' } ] } ] } ] }");
         }
 
         public void Dispose()
         {
             _sts.Dispose();
             _apiGate.Dispose();
-            Directory.Delete(_dir, true);
-            foreach (var path in new[] { DirectoryHelper.GetLocalAppDataPath(_appName), DirectoryHelper.GetAppDataPath(_appName) })
-                if (Directory.Exists(path)) Directory.Delete(path, true);
+            _program.Dispose();
         }
 
         [Fact]
@@ -89,8 +82,8 @@ namespace ZalvoMex.Tests.SignIn
         {
             using (var start = Start("--auto-login", "stale-token"))
             {
-                Assert.True(SpinWait.SpinUntil(() => start.Shell.IsShownErrorMessage, 30000));
-                Assert.Equal("InvalidToken", start.Shell.ErrorMessage);
+                Assert.True(SpinWait.SpinUntil(() => _shell.IsShownErrorMessage, 30000));
+                Assert.Equal("InvalidToken", _shell.ErrorMessage);
                 Assert.DoesNotContain(nameof(MainShellViewModel), start.Navigation.Windows);
                 Assert.Null(start.Container.Resolve<ApiGate>().Session);
 
@@ -107,12 +100,12 @@ namespace ZalvoMex.Tests.SignIn
             {
                 // Nothing saved: the shell waits on the login web page, whose results come back here.
                 var page = start.Container.Resolve<SignInWebViewController>();
-                Assert.True(SpinWait.SpinUntil(() => Complete(page, new LoginWebSignInResult(null, 30001, "Denied")) && start.Shell.IsShownErrorMessage, 10000));
-                Assert.Equal("Denied", start.Shell.ErrorMessage);
+                Assert.True(SpinWait.SpinUntil(() => Complete(page, new LoginWebSignInResult(null, 30001, "Denied")) && _shell.IsShownErrorMessage, 10000));
+                Assert.Equal("Denied", _shell.ErrorMessage);
 
                 Assert.True(SpinWait.SpinUntil(() => Complete(page, new LoginWebSignInResult("token-1")) && start.Navigation.Windows.Contains(nameof(MainShellViewModel)), 30000));
                 Assert.Equal("user-9", start.Container.Resolve<ApiGate>().UserId);
-                Assert.False(start.Shell.IsShownErrorMessage);
+                Assert.False(_shell.IsShownErrorMessage);
             }
         }
 
@@ -127,38 +120,30 @@ namespace ZalvoMex.Tests.SignIn
         public async Task The_next_start_signs_in_from_the_saved_session()
         {
             string firstSession;
-            using (var first = Start("--auto-login", "token-1"))
-            {
-                await first.Navigation.WaitForAsync(nameof(MainShellViewModel));
-                firstSession = first.Container.Resolve<ApiGate>().Session;
-            }
+            var first = Start("--auto-login", "token-1");
+            await first.Navigation.WaitForAsync(nameof(MainShellViewModel));
+            firstSession = first.Container.Resolve<ApiGate>().Session;
 
-            using (var next = Start())
-            {
-                await next.Navigation.WaitForAsync(nameof(MainShellViewModel));
-                Assert.Contains(_apiGateBodies, b => b.Contains(firstSession));
-                Assert.Equal("renewed", next.Container.Resolve<ApiGate>().Session);
-            }
+            var next = Start();
+            await next.Navigation.WaitForAsync(nameof(MainShellViewModel));
+            Assert.Contains(_apiGateBodies, b => b.Contains(firstSession));
+            Assert.Equal("renewed", next.Container.Resolve<ApiGate>().Session);
         }
 
         [Fact]
         public async Task With_no_session_saved_the_token_kept_over_a_restart_signs_in_once()
         {
-            using (var first = Start("--auto-login", "token-1"))
-            {
-                await first.Navigation.WaitForAsync(nameof(MainShellViewModel));
-                Assert.True(await first.Container.Resolve<IRestartSignInInfoService>().SaveAsync());
-                var users = first.Container.Resolve<IMainUserInfoService>();
-                await users.DeleteSessionSecretAsync((await users.GetAllAsync()).Single());
-            }
+            var first = Start("--auto-login", "token-1");
+            await first.Navigation.WaitForAsync(nameof(MainShellViewModel));
+            Assert.True(await first.Container.Resolve<IRestartSignInInfoService>().SaveAsync());
+            var users = first.Container.Resolve<IMainUserInfoService>();
+            await users.DeleteSessionSecretAsync((await users.GetAllAsync()).Single());
 
-            using (var next = Start())
-            {
-                await next.Navigation.WaitForAsync(nameof(MainShellViewModel));
-                Assert.Equal(2, _sts.Requests.Count(r => r == "Auth/LoginFinish"));
-                Assert.Empty(_apiGateBodies);
-                Assert.Null(await next.Container.Resolve<IRestartSignInInfoService>().GetAsync());
-            }
+            var next = Start();
+            await next.Navigation.WaitForAsync(nameof(MainShellViewModel));
+            Assert.Equal(2, _sts.Requests.Count(r => r == "Auth/LoginFinish"));
+            Assert.Empty(_apiGateBodies);
+            Assert.Null(await next.Container.Resolve<IRestartSignInInfoService>().GetAsync());
         }
 
         [Fact]
@@ -204,52 +189,17 @@ namespace ZalvoMex.Tests.SignIn
         /// <summary>
         /// The program's start with these arguments, up to the sign-in shell being shown.
         /// </summary>
-        private Started Start(params string[] args)
+        private ProgramStart Start(params string[] args)
         {
-            var options = new AppCommandLineHelper<ExecutingOptions>().GetOptions(new[] { "--service-network", "RC" }.Concat(args).ToArray());
-            var appStart = new AppStart("1.0.0", _dir);
-            var builder = appStart.Load(options, typeof(SignInJobTests).Assembly);
             // As ViewRegistrations (WPF) registers them.
-            builder.RegisterType<SignInShellViewModel>();
-            builder.RegisterType<MainShellViewModel>();
-            builder.RegisterType<ShellNavigation>().As<AppManager>().SingleInstance();
-            builder.WithoutViewServices();
-            var container = builder.Build();
-            var navigation = (ShellNavigation) container.Resolve<AppManager>();
-            var locator = Locator.GetLocator();
-            Locator.SetLocator(new AutofacDependencyResolver(container));
-            var shell = container.Resolve<SignInShellViewModel>();
-            shell.Activator.Activate();
-            return new Started(appStart, container, navigation, shell, () => Locator.SetLocator(locator));
-        }
-
-        private sealed class Started : IDisposable
-        {
-            private readonly AppStart _start;
-            private readonly Action _restoreLocator;
-
-            public Started(AppStart start, IContainer container, ShellNavigation navigation, SignInShellViewModel shell, Action restoreLocator)
+            _program.Start(b =>
             {
-                _start = start;
-                _restoreLocator = restoreLocator;
-                Container = container;
-                Navigation = navigation;
-                Shell = shell;
-            }
-
-            public IContainer Container { get; }
-
-            public ShellNavigation Navigation { get; }
-
-            public SignInShellViewModel Shell { get; }
-
-            public void Dispose()
-            {
-                _restoreLocator();
-                Container.Dispose();
-                _start.Dispose();
-            }
+                b.RegisterType<SignInShellViewModel>();
+                b.RegisterType<MainShellViewModel>();
+            }, args);
+            _shell = _program.Get<SignInShellViewModel>();
+            _shell.Activator.Activate();
+            return _program;
         }
-
     }
 }

@@ -15,8 +15,8 @@ using ZalvoMex.Tests.ViewCore;
 namespace ZalvoMex.Tests.SignIn2
 {
     /// <summary>
-    /// The launcher's self-update task: version check, update through the updater and file check,
-    /// against the update-server stand-in on 127.0.0.1.
+    /// The launcher's self-update task stopped during its update, against the update-server
+    /// stand-in on 127.0.0.1 (the update itself: Services25/SelfUpdateTests).
     /// </summary>
     public class SelfUpdateTaskHandlerTests : IDisposable
     {
@@ -42,23 +42,6 @@ namespace ZalvoMex.Tests.SignIn2
             _server.Dispose();
             if (Directory.Exists(_dir))
                 Directory.Delete(_dir, true);
-        }
-
-        [Fact]
-        public async Task Start_updates_the_launcher_then_skips_once_it_is_the_latest()
-        {
-            _server.Files["Purple.exe"] = new string('p', 20000);
-            var progress = new ConcurrentQueue<double>();
-            _handler.ProgressChanged += (s, e) => progress.Enqueue(e.Progress);
-
-            Assert.True(await _handler.StartAsync(GameId));
-            Assert.Equal(new[] { SelfUpdateStatus.CheckVersion, SelfUpdateStatus.Updating, SelfUpdateStatus.CheckFiles, SelfUpdateStatus.Finished }, _statuses.ToArray());
-            Assert.Equal(_server.Files["Purple.exe"], File.ReadAllText(Path.Combine(_dir, "Purple.exe")));
-            Assert.Equal(100, progress.Last(), 3);
-            Assert.False(_handler.IsUpdating);
-
-            Assert.True(await _handler.StartAsync(GameId));
-            Assert.Equal(new[] { SelfUpdateStatus.CheckVersion, SelfUpdateStatus.Skip }, _statuses.Skip(4).ToArray());
         }
 
         [Fact]

@@ -7,6 +7,7 @@ using ZalvoMex.Services;
 using ZalvoMex.Services.GameJobs;
 using ZalvoMex.Services.Presenters;
 using ZalvoMex.Services.UpdateCenter;
+using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.UpdateCenter
 {
@@ -15,12 +16,11 @@ namespace ZalvoMex.Tests.UpdateCenter
         [Fact]
         public async Task A_jobs_progress_reaches_its_games_progress_and_update_centre_contexts_in_steps_within_0_to_100()
         {
-            // The navigation menus need WPF, which Mono cannot load: a recorder stands in for them.
-            using (var container = UpdateCenterContainer.Build(b => b.RegisterInstance(new CallRecorder<INavigationViewContext>().Instance).As<INavigationViewContext>()))
+            using (var start = new ProgramStart().Start())
             {
-                var presenters = container.Resolve<IPresenterServiceProvider>();
-                var games = container.Resolve<IProgressContextManager>();
-                var updateCentre = container.Resolve<IUpdateCenterContextSupplier>();
+                var presenters = start.Get<IPresenterServiceProvider>();
+                var games = start.Get<IProgressContextManager>();
+                var updateCentre = start.Get<IUpdateCenterContextSupplier>();
                 games.Get("g1").GameServiceStatus = GameServiceStatus.Updatable;
                 updateCentre.ResetUpdateRequiredContextList();
                 var item = updateCentre.GetUpdateContext("g1").ProgressContext;

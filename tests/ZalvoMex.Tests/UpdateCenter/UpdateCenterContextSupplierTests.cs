@@ -4,6 +4,7 @@ using Formula.Data.GameServices;
 using Xunit;
 using ZalvoMex.Services;
 using ZalvoMex.Services.UpdateCenter;
+using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.UpdateCenter
 {
@@ -12,10 +13,10 @@ namespace ZalvoMex.Tests.UpdateCenter
         [Fact]
         public void The_list_follows_the_games_waiting_for_an_update_and_can_be_reordered_and_trimmed()
         {
-            using (var container = UpdateCenterContainer.Build())
+            using (var start = new ProgramStart().Start())
             {
-                var games = container.Resolve<IProgressContextManager>();
-                var supplier = container.Resolve<IUpdateCenterContextSupplier>();
+                var games = start.Get<IProgressContextManager>();
+                var supplier = start.Get<IUpdateCenterContextSupplier>();
                 var changes = 0;
                 supplier.UpdateContextCollectionChanged += (s, e) => changes++;
 

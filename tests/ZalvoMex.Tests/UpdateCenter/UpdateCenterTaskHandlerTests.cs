@@ -6,6 +6,7 @@ using ZalvoMex.Models;
 using ZalvoMex.Services.Game;
 using ZalvoMex.Services.SelfUpdate;
 using ZalvoMex.Services.UpdateCenter;
+using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.UpdateCenter
 {
@@ -14,17 +15,17 @@ namespace ZalvoMex.Tests.UpdateCenter
         [Fact]
         public async Task A_start_waits_for_the_running_one_and_a_stop_ends_the_walk_before_the_next_game()
         {
-            var games = new CallRecorder<IGamePlayManager>();
-            var purple = new CallRecorder<IPurpleUpdateCenterManager>();
-            using (var container = UpdateCenterContainer.Build(b =>
+            var games = new Given<IGamePlayManager>();
+            var purple = new Given<IPurpleUpdateCenterManager>();
+            using (var start = new ProgramStart().Start(b =>
                    {
                        b.RegisterInstance(games.Instance).As<IGamePlayManager>();
                        b.RegisterInstance(purple.Instance).As<IPurpleUpdateCenterManager>();
                    }))
             {
-                var handler = container.Resolve<IUpdateCenterTaskHandler>();
+                var handler = start.Get<IUpdateCenterTaskHandler>();
                 var gate = new TaskCompletionSource<bool>();
-                games.Gate = gate.Task;
+                games.On(nameof(IGamePlayManager.StartUpdateAsync), _ => gate.Task);
 
                 var first = handler.StartUpdateAsync(UpdateRequestType.Normal, "g1", "g2");
                 var second = handler.ForceUpdateAsync("g3");

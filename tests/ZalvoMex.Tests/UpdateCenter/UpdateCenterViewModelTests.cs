@@ -9,6 +9,7 @@ using ZalvoMex.Services.Game;
 using ZalvoMex.Services.SelfUpdate;
 using ZalvoMex.Services.UpdateCenter;
 using ZalvoMex.ViewModels;
+using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.UpdateCenter
 {
@@ -17,19 +18,19 @@ namespace ZalvoMex.Tests.UpdateCenter
         [Fact]
         public void Items_show_the_worked_and_waiting_games_and_the_commands_reach_the_handler_and_the_list()
         {
-            var playManager = new CallRecorder<IGamePlayManager>();
-            using (var container = UpdateCenterContainer.Build(b =>
+            var playManager = new Given<IGamePlayManager>();
+            using (var start = new ProgramStart().Start(b =>
                    {
                        b.RegisterInstance(playManager.Instance).As<IGamePlayManager>();
-                       b.RegisterInstance(new CallRecorder<IPurpleUpdateCenterManager>().Instance).As<IPurpleUpdateCenterManager>();
+                       b.RegisterInstance(new Given<IPurpleUpdateCenterManager>().Instance).As<IPurpleUpdateCenterManager>();
                    }))
             {
-                var supplier = container.Resolve<IUpdateCenterContextSupplier>();
-                var viewModel = new UpdateCenterViewModel(null, container.Resolve<ILogHandler>(), supplier,
-                    container.Resolve<IUpdateCenterTaskHandler>(), new SelfUpdateContext());
+                var supplier = start.Get<IUpdateCenterContextSupplier>();
+                var viewModel = new UpdateCenterViewModel(null, start.Get<ILogHandler>(), supplier,
+                    start.Get<IUpdateCenterTaskHandler>(), new SelfUpdateContext());
                 Assert.True(viewModel.IsEmpty);
 
-                var games = container.Resolve<IProgressContextManager>();
+                var games = start.Get<IProgressContextManager>();
                 foreach (var gameId in new[] { "g1", "g2", "g3" })
                     games.Get(gameId).GameServiceStatus = GameServiceStatus.Updatable;
                 supplier.ResetUpdateRequiredContextList();

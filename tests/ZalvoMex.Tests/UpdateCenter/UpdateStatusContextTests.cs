@@ -5,6 +5,7 @@ using ZalvoMex.Models;
 using ZalvoMex.Services;
 using ZalvoMex.Services.Game;
 using ZalvoMex.Services.SelfUpdate;
+using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.UpdateCenter
 {
@@ -13,9 +14,9 @@ namespace ZalvoMex.Tests.UpdateCenter
         [Fact]
         public void The_disabled_types_follow_the_self_update_the_running_game_and_the_update_mode()
         {
-            using (var container = UpdateCenterContainer.Build())
+            using (var start = new ProgramStart().Start())
             {
-                var manager = container.Resolve<IProgressContextManager>();
+                var manager = start.Get<IProgressContextManager>();
                 var context = manager.Get("g1");
                 Assert.Same(context, manager.Get("g1"));
                 Assert.Equal("g1", context.GameId);

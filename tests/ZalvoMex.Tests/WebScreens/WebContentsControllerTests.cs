@@ -2,7 +2,7 @@ using System.Reactive.Concurrency;
 using ReactiveUI;
 using Xunit;
 using ZalvoMex.Services.WebService;
-using ZalvoMex.Tests.UpdateCenter;
+using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.WebScreens
 {
@@ -15,7 +15,7 @@ namespace ZalvoMex.Tests.WebScreens
         [Fact]
         public void Navigate_waits_for_the_main_thread_unless_told_not_to()
         {
-            var loader = new CallRecorder<IWebContentsLoader>();
+            var loader = new Given<IWebContentsLoader>();
             var controller = new WebContentsController(null, null, null, null, null, null, loader.Instance);
             var mainThread = new HistoricalScheduler();
             var saved = RxApp.MainThreadScheduler;

@@ -5,11 +5,12 @@ using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using System.Threading.Tasks;
 
-namespace ZalvoMex.Tests.Screens2
+namespace ZalvoMex.Tests.Support
 {
     /// <summary>
     /// Any interface answering as a test sets it: by member name ("get_X", "add_E", "Method"); a
-    /// member not set answers a completed task or the default value. Calls are written down.
+    /// member not set answers a completed task (of the default value) or the default value. Calls
+    /// are written down as "Method arg,arg".
     /// </summary>
     internal sealed class Given<T> : RealProxy where T : class
     {
@@ -32,13 +33,19 @@ namespace ZalvoMex.Tests.Screens2
         public override IMessage Invoke(IMessage msg)
         {
             var call = (IMethodCallMessage)msg;
-            Calls.Add(call.MethodName);
+            var args = Array.ConvertAll(call.InArgs, a => a is string[] ids ? string.Join("|", ids) : a?.ToString());
+            lock (Calls)
+                Calls.Add(args.Length == 0 ? call.MethodName : call.MethodName + " " + string.Join(",", args));
             var returnType = ((MethodInfo)call.MethodBase).ReturnType;
             object result = _answers.TryGetValue(call.MethodName, out var answer) ? answer(call.InArgs)
                 : returnType == typeof(Task) ? Task.CompletedTask
+                : returnType.IsGenericType && returnType.GetGenericTypeDefinition() == typeof(Task<>) ? Completed(returnType.GetGenericArguments()[0])
                 : returnType.IsValueType && returnType != typeof(void) ? Activator.CreateInstance(returnType)
                 : null;
             return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
         }
+
+        private static object Completed(Type type) =>
+            typeof(Task).GetMethod(nameof(Task.FromResult)).MakeGenericMethod(type).Invoke(null, new[] { type.IsValueType ? Activator.CreateInstance(type) : null });
     }
 }
