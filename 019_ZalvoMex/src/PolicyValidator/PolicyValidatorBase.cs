@@ -23,40 +23,9 @@ namespace ZalvoMex.PolicyValidator
         /// </summary>
         protected abstract Task<DeficientPolicy> ProcessAsync();
 
-        protected PolicyValidatorBase(UserInfo userInfo, ApiGate apiGate, IGameConfig gameConfig, Func<bool> condition = null, Func<Task> action = null)
-        {
-            this._userInfo = userInfo;
-            this._apiGate = apiGate;
-            this._gameConfig = gameConfig;
-            this._condition = condition;
-            this._action = action;
-        }
+        // Nothing in the build runs a validator chain (the validators are out of it): unsupported.
+        public Task<DeficientPolicy> ValidateAsync() => throw new NotSupportedException();
 
-        /// <summary>
-        /// Runs this link's check; a failed policy ends the chain, otherwise the extra action runs
-        /// when its condition holds and the next validator decides.
-        /// </summary>
-        public async Task<DeficientPolicy> ValidateAsync()
-        {
-            DeficientPolicy deficientPolicy = await this.ProcessAsync().ConfigureAwait(false);
-            if (deficientPolicy != DeficientPolicy.None)
-            {
-                return deficientPolicy;
-            }
-
-            if (this._action != null && (this._condition == null || this._condition()))
-            {
-                await this._action().ConfigureAwait(false);
-            }
-
-            return this._nextValidator == null
-                ? DeficientPolicy.None
-                : await this._nextValidator.ValidateAsync().ConfigureAwait(false);
-        }
-
-        public void SetNextValidator(IPolicyValidator nextValidator)
-        {
-            this._nextValidator = nextValidator;
-        }
+        public void SetNextValidator(IPolicyValidator nextValidator) => throw new NotSupportedException();
     }
 }

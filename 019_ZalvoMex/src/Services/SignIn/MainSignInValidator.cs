@@ -16,7 +16,7 @@ namespace ZalvoMex.Services.SignIn
                 ? new SignInValidationResult("The login holds no user or session.")
                 : new SignInValidationResult());
 
-        // Nothing tells what makes an account global: no confirmation is asked.
-        protected override Task<bool> ConfirmGlobalAccountStartAsync(LoginResult loginResult) => Task.FromResult(true);
+        // Nothing in the program asks for this confirmation: unsupported.
+        protected override Task<bool> ConfirmGlobalAccountStartAsync(LoginResult loginResult) => throw new System.NotSupportedException();
     }
 }

@@ -25,10 +25,10 @@ namespace ZalvoMex.Services.SignIn
         /// </summary>
         private readonly ILogHandler _logHandler;
 
-        // Nothing tells what a sub-user sign-in is checked against: it is accepted as it is, and
-        // no global-account confirmation is asked for a sub-user.
+        // Nothing tells what a sub-user sign-in is checked against: it is accepted as it is.
         public override Task<SignInValidationResult> PostValidateAsync(LoginResult loginResult, ApiGate apiGate) => Task.FromResult(new SignInValidationResult());
 
-        protected override Task<bool> ConfirmGlobalAccountStartAsync(LoginResult loginResult) => Task.FromResult(true);
+        // Nothing in the program asks for this confirmation: unsupported.
+        protected override Task<bool> ConfirmGlobalAccountStartAsync(LoginResult loginResult) => throw new System.NotSupportedException();
     }
 }
