@@ -52,7 +52,8 @@ namespace ZalvoMex.Tests.OtherScreens
                     Assert.True(SpinWait.SpinUntil(() => conflict.CloudDateTime != default(DateTime), 10000));
                     Assert.True(conflict.LocalDateTime > conflict.CloudDateTime);
 
-                    conflict.CloseCommand.Execute(false);
+                    // The view shows the times just before it waits on the choice: closed until the sync ends.
+                    Assert.True(SpinWait.SpinUntil(() => { conflict.CloseCommand.Execute(false); return sync.Wait(50); }, 10000));
                     Assert.Equal(CloudFileCompareStatus.Canceled, await sync);
                     Assert.DoesNotContain(apiGate.Requests, r => r.PathAndQuery.Contains("upload"));
                 }

@@ -14,6 +14,7 @@ using ZalvoMex.Models;
 using ZalvoMex.Services;
 using ZalvoMex.Services.Game;
 using ZalvoMex.Services.SignIn;
+using ZalvoMex.Tests.States;
 using ZalvoMex.Tests.Support;
 using ZalvoMex.ViewModels;
 
@@ -84,7 +85,7 @@ namespace ZalvoMex.Tests.OtherScreens
         {
             var main = start.Get<MainSignInService>();
             Assert.True((await main.SignInAsync(new ZalvoMex.Models.TokenSignInInfo(null, "token-1", SignInType.LogInWeb), true)).IsSuccess);
-            await start.Get<AppManager>().StartAfterSignInAsync(main.MainUser);
+            await start.Get<AppManager>().StartAfterSignInAsync(main.MainUser).Within();
             var multiPlay = start.Get<MultiPlayViewModel>();
             multiPlay.GameId = "lm1";
             return multiPlay;

@@ -46,9 +46,10 @@ namespace ZalvoMex.Tests.Services25
                         JsonConvert.DeserializeObject<UserInfo>("{\"_userId\":\"user-9\"}"));
 
                     // The sign-in's success path starts the update services beside the main shell.
-                    c.Resolve<AppManager>().StartAfterSignInAsync(mainUser).Wait();
+                    Assert.True(c.Resolve<AppManager>().StartAfterSignInAsync(mainUser).Wait(20000));
                     Assert.Contains("MainShellViewModel", program.Navigation.Windows);
-                    Assert.True(c.Resolve<UpdateServiceStarter>().StartAsync().Result);
+                    var started = c.Resolve<UpdateServiceStarter>().StartAsync();
+                    Assert.True(started.Wait(30000) && started.Result);
 
                     Assert.Equal(SelfUpdateStatus.Finished, c.Resolve<SelfUpdateContext>().MinorSelfUpdateStatus);
                     Assert.Equal("new launcher", File.ReadAllText(updated));
