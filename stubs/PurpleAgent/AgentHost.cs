@@ -2,8 +2,9 @@
 // into its root folder, keeps game instances by game id, the instances it runs and the boxes it has
 // opened, runs an update as timed progress steps and answers each request of the PurpleAgentRemote
 // client with {"cmd": name, "data": {...}}: checks from what runs, notifications to a running game,
-// language and controller state to the running boxes, an error for a command it does not know. A box
-// it runs can send the launcher a common message (SendFromBox); closing the boxes ends them all.
+// language and controller state to the running boxes, an error for an empty value or a command it
+// does not know. A box it runs can send the launcher a common message (SendFromBox); closing the
+// boxes ends them all.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -166,6 +167,12 @@ namespace PurpleAgent
                         else session.Reply("Error", new { Command = command, GameId = S("GameId"), Reason = $"{S("GameId")} does not run" });
                         return;
                     case "RunPurpleBox":
+                        if (string.IsNullOrEmpty(S("PurpleBoxCode")))
+                        {
+                            session.Reply("Error", new { Command = command, Reason = "No value" });
+                            return;
+                        }
+
                         _boxes.Add(S("PurpleBoxCode"));
                         session.Reply(command, new { code_ = 0 });
                         session.Reply("OpenNotice", new { instanceInfo_ = new InstanceInfo { GameId = "PurpleBox", PurpleBoxCode = S("PurpleBoxCode") } });

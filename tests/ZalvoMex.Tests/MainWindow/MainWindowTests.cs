@@ -4,17 +4,13 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Autofac;
-using Formula.Core.Helpers;
 using Formula.Data.Game;
 using Formula.Data.GameServices;
 using Formula.Data.Menu;
 using Microsoft.Win32;
 using NcStsServer;
 using Newtonsoft.Json.Linq;
-using Splat;
 using Xunit;
-using ZalvoMex.Composition;
-using ZalvoMex.Infrastructure;
 using ZalvoMex.Services;
 using ZalvoMex.Services.Game;
 using ZalvoMex.Services.GameJobs;
@@ -35,8 +31,6 @@ namespace ZalvoMex.Tests.MainWindow
     {
         private const string UninstallPath = @"Software\Microsoft\Windows\CurrentVersion\Uninstall\";
 
-        private readonly string _dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "main-" + Guid.NewGuid().ToString("N"))).FullName;
-        private readonly string _appName = "ZalvoMexMain-" + Guid.NewGuid().ToString("N");
         private readonly string _installed = "a" + Guid.NewGuid().ToString("N").Substring(0, 8);
         private readonly string _other = "b" + Guid.NewGuid().ToString("N").Substring(0, 8);
         private readonly StsServer _sts = new StsServer("token-1", "user-9");
@@ -44,25 +38,18 @@ namespace ZalvoMex.Tests.MainWindow
             ? (200, "{\"user_id\":\"user-9\",\"session\":\"s-1\",\"user_name\":\"tester\"}")
             : (404, "{}"));
         private readonly UpdateServerStandIn _updateServer;
-        private readonly IDependencyResolver _locator = Locator.GetLocator();
-        private IContainer _container;
+        private readonly ProgramStart _program;
+        private readonly string _dir;
 
         public MainWindowTests()
         {
             _updateServer = new UpdateServerStandIn(_installed);
-            File.WriteAllText(Path.Combine(_dir, "LauncherAppConfig.json"), new JObject
+            _program = new ProgramStart(new JObject
             {
-                ["appName"] = _appName,
-                ["appId"] = "app-1",
                 ["homeDomainUri"] = "http://127.0.0.1:6602/",
-                ["lanleDorInfo"] = new JObject { ["32Bit"] = _dir, ["64Bit"] = _dir },
-                ["serviceNetworks"] = new JArray(new JObject
-                {
-                    ["serviceNetwork"] = "RC",
-                    ["apiGate"] = new JObject { ["host"] = _apiGate.BaseUri, ["port"] = _apiGate.Port },
-                    ["cliGate"] = new JObject { ["host"] = "127.0.0.1", ["port"] = _sts.Port }
-                })
-            }.ToString());
+                ["apiGate"] = new JObject { ["host"] = _apiGate.BaseUri, ["port"] = _apiGate.Port }
+            }, sts: _sts);
+            _dir = _program.Folder;
             File.WriteAllText(Path.Combine(_dir, "GameConfig.json"), "{ 'serviceNetworks': [ { 'serviceNetwork': 'RC', 'updateServerAddress': '" + _updateServer.Address + "', 'gamePods': [" +
                 " { 'gamePod': 'LM', 'games': [ { 'gameId': '" + _installed + "', 'gamePod': 'LM', 'appGroupCodes': { '0': 'L2M' }, 'gameInstallerType': 'Download' } ] }," +
                 " { 'gamePod': 'TL', 'games': [ { 'gameId': '" + _other + "', 'gamePod': 'TL', 'gameInstallerType': 'Download' } ] } ] } ] }");
@@ -73,18 +60,14 @@ namespace ZalvoMex.Tests.MainWindow
 
         public void Dispose()
         {
-            Locator.SetLocator(_locator);
-            _container?.Dispose();
+            _program.Dispose();
             _sts.Dispose();
             _apiGate.Dispose();
             _updateServer.Dispose();
             Registry.LocalMachine.DeleteSubKeyTree(UninstallPath + _installed, false);
-            Directory.Delete(_dir, true);
-            foreach (var path in new[] { DirectoryHelper.GetLocalAppDataPath(_appName), DirectoryHelper.GetAppDataPath(_appName) })
-                if (Directory.Exists(path)) Directory.Delete(path, true);
         }
 
-        private T Get<T>() => _container.Resolve<T>();
+        private T Get<T>() => _program.Get<T>();
 
         private MenuProvider Menus => (MenuProvider)Get<IMenuProvider>();
 
@@ -93,24 +76,17 @@ namespace ZalvoMex.Tests.MainWindow
         /// </summary>
         private async Task<ShellNavigation> SignedInAsync(params string[] args)
         {
-            var options = new AppCommandLineHelper<ExecutingOptions>().GetOptions(new[] { "--service-network", "RC", "--auto-login", "token-1" }.Concat(args).ToArray());
-            var start = new AppStart("1.0.0", _dir);
-            var builder = start.Load(options, typeof(MainWindowTests).Assembly);
             // As ViewRegistrations (WPF) registers them.
-            foreach (var type in new[] { typeof(SignInShellViewModel), typeof(SettingNavigationViewModel), typeof(AlarmSettingViewModel), typeof(BetaSettingViewModel),
-                         typeof(ControllerSettingViewModel), typeof(GameControlViewModel), typeof(GameProgressViewModel), typeof(MultiPlayViewModel) })
-                builder.RegisterType(type);
-            builder.RegisterType<GeneralSettingViewModel>().WithParameter(TypedParameter.From<MvvmDialogs.IDialogService>(null));
-            builder.RegisterType<ShellNavigation>().As<AppManager>().SingleInstance();
-            builder.RegisterInstance(new ZalvoMex.Tests.States.EventRecorder());
-            builder.WithoutViewServices();
-            _container = builder.Build();
-            _container.Disposer.AddInstanceForDisposal(start);
-            Locator.SetLocator(new AutofacDependencyResolver(_container));
+            _program.Start(builder =>
+            {
+                foreach (var type in new[] { typeof(SignInShellViewModel), typeof(SettingNavigationViewModel), typeof(AlarmSettingViewModel), typeof(BetaSettingViewModel),
+                             typeof(ControllerSettingViewModel), typeof(GameControlViewModel), typeof(GameProgressViewModel), typeof(MultiPlayViewModel) })
+                    builder.RegisterType(type);
+                builder.RegisterType<GeneralSettingViewModel>().WithParameter(TypedParameter.From<MvvmDialogs.IDialogService>(null));
+            }, new[] { "--auto-login", "token-1" }.Concat(args).ToArray());
             Get<SignInShellViewModel>().Activator.Activate();
-            var navigation = (ShellNavigation)Get<AppManager>();
-            await navigation.WaitForAsync(nameof(MainShellViewModel));
-            return navigation;
+            await _program.Navigation.WaitForAsync(nameof(MainShellViewModel));
+            return _program.Navigation;
         }
 
         private IGameConfig[] Games => Get<IMyGameService>().GetOrderedAllGame().SelectMany(Get<IMyGameService>().GetInServiceOrInstalledGameConfigs).ToArray();

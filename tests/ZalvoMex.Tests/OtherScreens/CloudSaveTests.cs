@@ -5,9 +5,7 @@ using System.Threading.Tasks;
 using Autofac;
 using Formula.Data.Game;
 using Formula.Data.Models;
-using Formula.Services.Log.Handlers;
 using Formula.Services.Platform.Services;
-using Formula.View.Core;
 using Newtonsoft.Json.Linq;
 using Xunit;
 using ZalvoMex.Handlers;
@@ -36,11 +34,8 @@ namespace ZalvoMex.Tests.OtherScreens
                            r.PathAndQuery == "/game_account/v1.0/me/app_groups/L2M/game_accounts" ? (200, "[{\"game_account_id\":\"acc-1\"}]")
                            : r.PathAndQuery == "/purple/v1.0/checkpoint/L2M/downloadUrl" ? (200, "{\"count\":1,\"downloadInfoList\":[{\"downloadUrl\":\"http://127.0.0.1:65002/save.zip\",\"dateCreated\":\"2020-01-01T00:00:00Z\"}]}")
                            : (404, "{}")))
-                using (var start = new ScreensStart(new JObject { ["apiGate"] = new JObject { ["host"] = apiGate.BaseUri, ["port"] = apiGate.Port } }, b =>
-                       {
-                           b.RegisterType<ConflictSaveFileViewModel>().SingleInstance();
-                           b.RegisterType<Choosing>().As<ICloudFileSyncController>().SingleInstance();
-                       }))
+                using (var start = new ProgramStart(new JObject { ["apiGate"] = new JObject { ["host"] = apiGate.BaseUri, ["port"] = apiGate.Port } })
+                           .Start(b => b.RegisterType<ConflictSaveFileViewModel>()))
                 {
                     var cloud = start.Get<INcClientFactory>().CreateNcClient(start.Get<ApiGate>(), start.Get<CliGate>()).CloudUserService;
                     var game = new GameInfo(new GameGroupInfo("L2M", GameGroupType.Live), new BuildId(new GameGroupInfo("L2M", GameGroupType.Live).GroupId, "b1"),
@@ -48,8 +43,8 @@ namespace ZalvoMex.Tests.OtherScreens
                     game.CloudInfo.PackageGameSaveFolderPath = new SpecialFolderPath { SpecialFolder = Environment.SpecialFolder.LocalApplicationData, Path = saveFolder + "/{ACCOUNT_ID}" };
 
                     var sync = start.Get<ICloudFileSyncController>().SyncAsync(cloud, game);
-                    var conflict = start.Get<ConflictSaveFileViewModel>();
-                    Assert.True(SpinWait.SpinUntil(() => conflict.CloudDateTime != default(DateTime), 10000));
+                    Assert.True(SpinWait.SpinUntil(() => start.Overlay.Shown is ConflictSaveFileViewModel, 10000));
+                    var conflict = start.Overlay.Content<ConflictSaveFileViewModel>();
                     Assert.True(conflict.LocalDateTime > conflict.CloudDateTime);
 
                     conflict.CloseCommand.Execute(false);
@@ -77,7 +72,7 @@ namespace ZalvoMex.Tests.OtherScreens
                            r.PathAndQuery == "/game_account/v1.0/me/app_groups/L2M/game_accounts" ? (200, "[{\"game_account_id\":\"acc-1\"}]")
                            : r.PathAndQuery == "/purple/v1.0/checkpoint/uploadUrl" ? (200, "{\"uploadUrl\":\"" + files.BaseUri + "/upload/save\"}")
                            : (200, "{}")))
-                using (var start = new ScreensStart(new JObject { ["apiGate"] = new JObject { ["host"] = apiGate.BaseUri, ["port"] = apiGate.Port } }))
+                using (var start = new ProgramStart(new JObject { ["apiGate"] = new JObject { ["host"] = apiGate.BaseUri, ["port"] = apiGate.Port } }).Start())
                 {
                     var cloud = start.Get<INcClientFactory>().CreateNcClient(start.Get<ApiGate>(), start.Get<CliGate>()).CloudUserService;
                     var game = new GameInfo(new GameGroupInfo("L2M", GameGroupType.Live), new BuildId(new GameGroupInfo("L2M", GameGroupType.Live).GroupId, "b1"),
@@ -92,23 +87,6 @@ namespace ZalvoMex.Tests.OtherScreens
             {
                 Directory.Delete(Path.GetDirectoryName(accountFolder), true);
             }
-        }
-
-        /// <summary>
-        /// The program's controller, with its conflict view (an adorner, WPF) opened on the view
-        /// model the container makes.
-        /// </summary>
-        private sealed class Choosing : CloudFileSyncController
-        {
-            private readonly ConflictSaveFileViewModel _conflict;
-
-            public Choosing(ILogHandler logHandler, ConflictSaveFileViewModel conflict) : base(logHandler, null)
-            {
-                _conflict = conflict;
-            }
-
-            protected override Task<FileSyncDirection?> ChooseAsync(string gameName, DateTime localDateTime, DateTime cloudDateTime)
-                => _conflict.ChooseAsync(gameName, localDateTime, cloudDateTime);
         }
     }
 }

@@ -8,7 +8,6 @@ using Formula.Services.Log.Handlers;
 using Newtonsoft.Json.Linq;
 using Xunit;
 using ZalvoMex.Tests.LogBackends;
-using ZalvoMex.Tests.OtherScreens;
 using ZalvoMex.Tests.Support;
 using ZalvoMex.ViewModels;
 
@@ -28,10 +27,10 @@ namespace ZalvoMex.Tests.Overlays
             var log = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Purple-dialog-test.log");
             File.WriteAllText(log, "line");
             using (var server = new LocalHttpServer(r => (200, "")))
-            using (var start = new ScreensStart(new JObject
+            using (var start = new ProgramStart(new JObject
                    {
                        ["errorReportConfigInfo"] = new JObject { ["bucketName"] = "reports", ["accessKey"] = "AKIDTEST", ["secretAccessKey"] = "secret", ["bucketRegion"] = "us-east-1" }
-                   }, b => b.RegisterType<ErrorDialogViewModel>()))
+                   }).Start(b => b.RegisterType<ErrorDialogViewModel>()))
             {
                 Environment.SetEnvironmentVariable("AWS_ENDPOINT_URL_S3", server.BaseUri);
                 try

@@ -15,7 +15,7 @@ using ZalvoMex.Models;
 using ZalvoMex.Services;
 using ZalvoMex.Services.Agent;
 using ZalvoMex.Services.SignIn;
-using ZalvoMex.Tests.OtherScreens;
+using ZalvoMex.Tests.Support;
 using ZalvoMex.ViewModels;
 
 namespace ZalvoMex.Tests.Overlays
@@ -79,12 +79,8 @@ namespace ZalvoMex.Tests.Overlays
             }
         }
 
-        private static ScreensStart Start(StsServer sts) =>
-            new ScreensStart(new JObject
-            {
-                ["multiAccountMaxCount"] = 3,
-                ["cliGate"] = new JObject { ["host"] = "127.0.0.1", ["port"] = sts.Port }
-            }, b => b.RegisterType<AccountListViewModel>());
+        private static ProgramStart Start(StsServer sts) =>
+            new ProgramStart(new JObject { ["multiAccountMaxCount"] = 3 }, sts: sts).Start(b => b.RegisterType<AccountListViewModel>());
 
         private static async Task SignInAsync(MainSignInService main, string token) =>
             Assert.True((await main.SignInAsync(new ZalvoMex.Models.TokenSignInInfo(null, token, SignInType.LogInWeb), true)).IsSuccess);

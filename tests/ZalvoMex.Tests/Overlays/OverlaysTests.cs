@@ -18,7 +18,6 @@ using ZalvoMex.Infrastructure;
 using ZalvoMex.Models;
 using ZalvoMex.Services.Game;
 using ZalvoMex.Services.SignIn;
-using ZalvoMex.Tests.OtherScreens;
 using ZalvoMex.Tests.Support;
 using ZalvoMex.Tests.Updaters;
 using ZalvoMex.ViewModels;
@@ -33,7 +32,6 @@ namespace ZalvoMex.Tests.Overlays
     {
         private const string UninstallPath = @"Software\Microsoft\Windows\CurrentVersion\Uninstall\";
 
-        private readonly AdornerHost _host = new AdornerHost();
         private readonly string _gameId = "o" + Guid.NewGuid().ToString("N").Substring(0, 8);
 
         [Fact]
@@ -48,7 +46,7 @@ namespace ZalvoMex.Tests.Overlays
 
                 await start.Get<IGamePlayManager>().StartInstallAsync(_gameId, UpdateRequestType.Normal);
 
-                var options = _host.Content<GameInstallationOptionsViewModel>();
+                var options = start.Overlay.Content<GameInstallationOptionsViewModel>();
                 Assert.Equal(_gameId, options.GameId);
                 Assert.True(SpinWait.SpinUntil(() => options.UpdateServerConnectStatus == UpdateServerConnectStatus.Success, 10000));
                 Assert.Empty(downloads.Requests);
@@ -70,7 +68,7 @@ namespace ZalvoMex.Tests.Overlays
 
                 await start.Get<IGameUninstallController>().UninstallEosGameAsync(_gameId);
 
-                Assert.Equal(EosGameUninstallStatus.Uninstalling, _host.Content<EosGameUninstallViewModel>().UninstallStatus);
+                Assert.Equal(EosGameUninstallStatus.Uninstalling, start.Overlay.Content<EosGameUninstallViewModel>().UninstallStatus);
                 Assert.False(Directory.Exists(folder));
                 Assert.Null(Registry.LocalMachine.OpenSubKey(UninstallPath + _gameId));
             }
@@ -100,8 +98,8 @@ namespace ZalvoMex.Tests.Overlays
 
                     var sync = start.Get<ICloudFileSyncController>().SyncAsync(cloud, game);
 
-                    Assert.True(SpinWait.SpinUntil(() => _host.Shown is ConflictSaveFileViewModel, 10000));
-                    var conflict = _host.Content<ConflictSaveFileViewModel>();
+                    Assert.True(SpinWait.SpinUntil(() => start.Overlay.Shown is ConflictSaveFileViewModel, 10000));
+                    var conflict = start.Overlay.Content<ConflictSaveFileViewModel>();
                     Assert.True(conflict.LocalDateTime > conflict.CloudDateTime);
                     Assert.False(sync.IsCompleted);
                     conflict.CloseCommand.Execute(true);
@@ -135,15 +133,11 @@ namespace ZalvoMex.Tests.Overlays
             using (var start = Start("127.0.0.1", new JObject
                    {
                        ["apiGate"] = new JObject { ["host"] = apiGate.BaseUri, ["port"] = apiGate.Port },
-                       ["cliGate"] = new JObject { ["host"] = "127.0.0.1", ["port"] = sts.Port },
                        ["launcherConfigUriInfo"] = new JObject { ["purpleEulaInfoUri"] = new JObject { ["alias"] = "eula" } }
-                   }, appGroupCode: "L2M"))
+                   }, sts: sts, appGroupCode: "L2M", installedVersion: 1))
             {
-                // The game's client: a script that writes down that it ran.
-                var bin = Directory.CreateDirectory(Path.Combine(start.Folder, _gameId, "bin64")).FullName;
-                File.WriteAllText(Path.Combine(bin, "Client.exe"), "#!/bin/sh\necho ran > \"$(dirname \"$0\")/ran.txt\"\n");
-                System.Diagnostics.Process.Start("chmod", $"+x \"{bin}/Client.exe\"").WaitForExit();
-                Registry.LocalMachine.CreateSubKey(UninstallPath + _gameId).SetValue("InstalledPath", Path.GetDirectoryName(bin));
+                // The game installed with the stand-in client.
+                var folder = Path.Combine(start.Folder, _gameId);
                 var main = start.Get<MainSignInService>();
                 Assert.True((await main.SignInAsync(new TokenSignInInfo(null, "token-1", Formula.Domain.SignInType.LogInWeb), true)).IsSuccess);
                 await start.Get<IMyGameService>().InitializeAsync();
@@ -151,23 +145,23 @@ namespace ZalvoMex.Tests.Overlays
                 try
                 {
                     var closed = start.Get<IGamePlayManager>().RunGameAsync("user-9", _gameId);
-                    var first = await LoadedEulaAsync(null);
+                    var first = await LoadedEulaAsync(start.Overlay, null);
                     first.CloseCommand.Execute(null);
                     await closed;
                     Assert.DoesNotContain(apiGate.Requests, r => r.Method == "PUT");
+                    Assert.Null(ProgramStart.WaitForRun(folder, 1000));
 
                     var run = start.Get<IGamePlayManager>().RunGameAsync("user-9", _gameId);
-                    var eula = await LoadedEulaAsync(first);
+                    var eula = await LoadedEulaAsync(start.Overlay, first);
                     Assert.Equal("EULA of L2M", eula.TermsInfo.Contents);
                     eula.TermsCheckCommand.Execute(null);
                     eula.TermsAcceptCommand.Execute(null);
                     await run;
                     Assert.Contains(apiGate.Requests, r => r.Method == "PUT" && r.PathAndQuery == "/purple/v1.0/me/app_consents/L2M");
-                    Assert.True(SpinWait.SpinUntil(() => File.Exists(Path.Combine(bin, "ran.txt")), 10000));
+                    Assert.NotNull(ProgramStart.WaitForRun(folder));
                 }
                 finally
                 {
-                    Registry.LocalMachine.DeleteSubKeyTree(UninstallPath + _gameId, false);
                     File.Delete(Path.Combine(Path.GetTempPath(), _gameId + ".txt"));
                 }
             }
@@ -176,42 +170,33 @@ namespace ZalvoMex.Tests.Overlays
         /// <summary>
         /// The EULA shown after the one before, once its text is loaded.
         /// </summary>
-        private async Task<GameEulaViewModel> LoadedEulaAsync(GameEulaViewModel before)
+        private static async Task<GameEulaViewModel> LoadedEulaAsync(AdornerHost host, GameEulaViewModel before)
         {
-            for (var i = 0; i < 100 && !(_host.Shown is GameEulaViewModel eula && eula != before && eula.EulaStatus == EulaStatus.Loaded); i++)
+            for (var i = 0; i < 100 && !(host.Shown is GameEulaViewModel eula && eula != before && eula.EulaStatus == EulaStatus.Loaded); i++)
                 await Task.Delay(100);
-            var shown = _host.Content<GameEulaViewModel>();
+            var shown = host.Content<GameEulaViewModel>();
             Assert.Equal(EulaStatus.Loaded, shown.EulaStatus);
             return shown;
         }
 
         /// <summary>
-        /// The start with the content host and the views' view models registered (as the views'
-        /// registrations do), and one game of the test's in GameConfig.json.
+        /// The start with the views' view models registered (as the views' registrations do), and
+        /// one game of the test's in GameConfig.json.
         /// </summary>
-        private ScreensStart Start(string updateServer, JObject config = null, bool isVisible = true, string appGroupCode = null)
+        private ProgramStart Start(string updateServer, JObject config = null, StsServer sts = null, bool isVisible = true, string appGroupCode = null, int? installedVersion = null)
         {
-            var start = new ScreensStart(config, b =>
+            var start = new ProgramStart(config, sts: sts);
+            var game = new JObject { ["isVisible"] = isVisible };
+            if (appGroupCode != null)
+                game["appGroupCodes"] = new JObject { ["0"] = appGroupCode };
+            start.AddGame(_gameId, updateServer, installedVersion, game);
+            return start.Start(b =>
             {
-                b.RegisterInstance(_host).As<AdornerContentHostViewModel>();
                 b.RegisterType<GameInstallationOptionsViewModel>();
                 b.RegisterType<EosGameUninstallViewModel>();
                 b.RegisterType<ConflictSaveFileViewModel>();
                 b.RegisterType<GameEulaViewModel>();
             });
-            var game = new JObject { ["gameId"] = _gameId, ["gamePod"] = "LM", ["gameInstallerType"] = "Download", ["isVisible"] = isVisible };
-            if (appGroupCode != null)
-                game["appGroupCodes"] = new JObject { ["0"] = appGroupCode };
-            File.WriteAllText(Path.Combine(start.Folder, "GameConfig.json"), new JObject
-            {
-                ["serviceNetworks"] = new JArray(new JObject
-                {
-                    ["serviceNetwork"] = "RC",
-                    ["updateServerAddress"] = updateServer,
-                    ["gamePods"] = new JArray(new JObject { ["gamePod"] = "LM", ["games"] = new JArray(game) })
-                })
-            }.ToString());
-            return start;
         }
     }
 }

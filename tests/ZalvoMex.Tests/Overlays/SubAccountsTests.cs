@@ -1,12 +1,9 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Reactive.Linq;
-using System.Reactive.Threading.Tasks;
 using System.Threading;
 using System.Threading.Tasks;
 using Autofac;
-using Formula.Domain;
 using NcStsServer;
 using Newtonsoft.Json.Linq;
 using PurpleAgent;
@@ -14,12 +11,11 @@ using ReactiveUI;
 using Xunit;
 using ZalvoMex.Models;
 using ZalvoMex.Services;
-using ZalvoMex.Services.Agent;
 using ZalvoMex.Services.Game;
 using ZalvoMex.Services.SignIn;
-using ZalvoMex.Tests.OtherScreens;
 using ZalvoMex.Tests.Support;
 using ZalvoMex.ViewModels;
+using static ZalvoMex.Tests.OtherScreens.MoreAccountsTests;
 
 namespace ZalvoMex.Tests.Overlays
 {
@@ -51,13 +47,8 @@ namespace ZalvoMex.Tests.Overlays
         [Fact]
         public async Task The_manage_command_lists_the_games_sub_accounts_and_a_change_saved_reaches_the_agent()
         {
-            var host = new AdornerHost();
             using (var sts = new StsServer("token-1", "user-9"))
-            using (var start = Start(sts, b =>
-                   {
-                       b.RegisterInstance(host).As<AdornerContentHostViewModel>();
-                       b.RegisterType<SubUserAccountSettingViewModel>();
-                   }))
+            using (var start = Start(sts, b => b.RegisterType<SubUserAccountSettingViewModel>()))
             using (var agent = new AgentHost(start.Folder))
             {
                 agent.Start();
@@ -69,7 +60,7 @@ namespace ZalvoMex.Tests.Overlays
 
                 multiPlay.ManageUserCommand.Execute(null);
 
-                var page = host.Content<SubUserAccountSettingViewModel>();
+                var page = start.Overlay.Content<SubUserAccountSettingViewModel>();
                 Assert.Equal(new[] { "user-2", "user-3" }, page.SubUserAccounts.Select(x => x.SubUser.Info.UserId));
                 Assert.All(page.SubUserAccounts, x => Assert.True(x.IsChecked && x.CanRegister));
                 Assert.Equal("3", page.MultiplayerAccountCountLimit);
@@ -88,41 +79,11 @@ namespace ZalvoMex.Tests.Overlays
             }
         }
 
-        internal static ScreensStart Start(StsServer sts, Action<ContainerBuilder> register = null) =>
-            new ScreensStart(new JObject
-            {
-                ["multiAccountMaxCount"] = 3,
-                ["cliGate"] = new JObject { ["host"] = "127.0.0.1", ["port"] = sts.Port }
-            }, b =>
+        private static ProgramStart Start(StsServer sts, Action<ContainerBuilder> register = null) =>
+            new ProgramStart(new JObject { ["multiAccountMaxCount"] = 3 }, sts: sts).Start(b =>
             {
                 b.RegisterType<MultiPlayViewModel>();
                 register?.Invoke(b);
             });
-
-        /// <summary>
-        /// The main user's sign-in, the game users made after it and the agent joined for the user
-        /// (AppManager); the multi-play panel of the game lm1.
-        /// </summary>
-        internal static async Task<MultiPlayViewModel> SignInAsync(ScreensStart start)
-        {
-            var main = start.Get<MainSignInService>();
-            Assert.True((await main.SignInAsync(new ZalvoMex.Models.TokenSignInInfo(null, "token-1", SignInType.LogInWeb), true)).IsSuccess);
-            await start.Get<IGameUserContext>().PopulateAsync(main.MainUser);
-            await start.Get<ILanleDorAgentService>().StartAgentAsync(main.MainUser, new Dictionary<string, List<string>>());
-            var multiPlay = start.Get<MultiPlayViewModel>();
-            multiPlay.GameId = "lm1";
-            return multiPlay;
-        }
-
-        /// <summary>
-        /// The panel's add command, answered on the login web page with the account's token.
-        /// </summary>
-        internal static async Task<SignInResult> AddUserAsync(ScreensStart start, MultiPlayViewModel multiPlay, string token)
-        {
-            var pending = ((ReactiveCommand<System.Reactive.Unit, SignInResult>) multiPlay.AddUserCommand).Execute().ToTask();
-            var page = start.Get<SignInWebViewController>();
-            Assert.True(SpinWait.SpinUntil(() => { page.Complete(new LoginWebSignInResult(token)); return pending.Wait(50); }, 30000));
-            return await pending;
-        }
     }
 }

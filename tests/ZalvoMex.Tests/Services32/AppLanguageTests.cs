@@ -1,10 +1,9 @@
 using System.Globalization;
 using System.Threading;
-using Autofac;
 using Formula.Domain;
 using Xunit;
 using ZalvoMex.Services;
-using ZalvoMex.Tests.Services25;
+using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.Services32
 {
@@ -22,11 +21,12 @@ namespace ZalvoMex.Tests.Services32
             {
                 try
                 {
-                    program.Run(c => c.Resolve<IAppLanguageController>().ChangeLanguage(AppLanguage.ko_KR));
+                    program.Start().Get<IAppLanguageController>().ChangeLanguage(AppLanguage.ko_KR);
                     CultureInfo.DefaultThreadCurrentUICulture = culture;
                     Thread.CurrentThread.CurrentUICulture = CultureInfo.InvariantCulture;
 
-                    program.Run(c => Assert.Equal("ko-KR", CultureInfo.CurrentUICulture.Name));
+                    program.Start();
+                    Assert.Equal("ko-KR", CultureInfo.CurrentUICulture.Name);
                 }
                 finally
                 {

@@ -1,10 +1,8 @@
 using System;
 using System.IO;
 using Autofac;
-using Formula.View.Core;
 using NcStsServer;
 using Xunit;
-using ZalvoMex.Tests.Services25;
 using ZalvoMex.Tests.Support;
 using ZalvoMex.Tests.Updaters;
 
@@ -22,29 +20,21 @@ namespace ZalvoMex.Tests.Services32
             var gameId = "L" + Guid.NewGuid().ToString("N").Substring(0, 8);
             using (var server = new UpdateServerStandIn(gameId))
             using (var sts = new StsServer("token-1", "user-9"))
-            using (var program = new ProgramStart(sts.Port))
+            using (var program = new ProgramStart(sts: sts))
             {
-                var folder = SignedInStart.AddGame(program.Dir, gameId, server.Address, 1);
-                try
-                {
-                    program.Run(c => SignedInStart.Run(c, "user-9", user =>
-                    {
-                        c.Resolve<AppManager>().ActivateLauncher(new[] { "nc-purple:?game-id=LM" });
-                        Assert.EndsWith("@" + Path.Combine(folder, "bin64"), SignedInStart.WaitForRun(folder));
+                var folder = program.AddGame(gameId, server.Address, 1);
+                var c = program.Start().Container;
+                program.SignIn();
+                c.Resolve<AppManager>().ActivateLauncher(new[] { "nc-purple:?game-id=LM" });
+                Assert.EndsWith("@" + Path.Combine(folder, "bin64"), ProgramStart.WaitForRun(folder));
 
-                        // A newer version on the update server: the next link updates the game, then runs it.
-                        File.Delete(Path.Combine(folder, "bin64", "ran.txt"));
-                        server.Version = 2;
-                        server.Files["data.pak"] = "new data";
-                        c.Resolve<AppManager>().ActivateLauncher(new[] { "nc-purple:?game-id=LM" });
-                        Assert.NotNull(SignedInStart.WaitForRun(folder));
-                        Assert.Equal("new data", File.ReadAllText(Path.Combine(folder, "data.pak")));
-                    }), b => b.HandingNone(typeof(INavigateService)));
-                }
-                finally
-                {
-                    SignedInStart.RemoveGame(gameId);
-                }
+                // A newer version on the update server: the next link updates the game, then runs it.
+                File.Delete(Path.Combine(folder, "bin64", "ran.txt"));
+                server.Version = 2;
+                server.Files["data.pak"] = "new data";
+                c.Resolve<AppManager>().ActivateLauncher(new[] { "nc-purple:?game-id=LM" });
+                Assert.NotNull(ProgramStart.WaitForRun(folder));
+                Assert.Equal("new data", File.ReadAllText(Path.Combine(folder, "data.pak")));
             }
         }
     }

@@ -2,13 +2,11 @@ using System;
 using System.IO;
 using System.Threading;
 using Autofac;
-using Formula.View.Core;
 using NcStsServer;
 using Newtonsoft.Json.Linq;
 using Xunit;
 using ZalvoMex.Services.Game;
 using ZalvoMex.Services.GameJobs;
-using ZalvoMex.Tests.Services25;
 using ZalvoMex.Tests.Support;
 using ZalvoMex.Tests.Updaters;
 
@@ -27,37 +25,29 @@ namespace ZalvoMex.Tests.Services32
             using (var apiGate = new LocalHttpServer(r => (404, "{}")))
             using (var server = new UpdateServerStandIn(gameId))
             using (var sts = new StsServer("token-1", "user-9"))
-            using (var program = new ProgramStart(sts.Port, config: new JObject { ["apiGate"] = new JObject { ["host"] = apiGate.BaseUri, ["port"] = apiGate.Port } }))
+            using (var program = new ProgramStart(new JObject { ["apiGate"] = new JObject { ["host"] = apiGate.BaseUri, ["port"] = apiGate.Port } }, sts: sts))
             {
-                var folder = SignedInStart.AddGame(program.Dir, gameId, server.Address, 1);
+                var folder = program.AddGame(gameId, server.Address, 1);
                 server.Files["data.pak"] = "data";
                 File.WriteAllText(Path.Combine(folder, "data.pak"), "damaged");
-                try
-                {
-                    program.Run(c => SignedInStart.Run(c, "user-9", user =>
-                    {
-                        var manager = c.Resolve<IGamePlayManager>();
-                        Assert.True(manager.RunGameAsync("user-9", gameId).Wait(10000));
-                        Assert.False(c.Resolve<IGameJobPipeline>().Contains(gameId));
-                        Assert.Null(SignedInStart.WaitForRun(folder, 1000));
+                var c = program.Start().Container;
+                var user = program.SignIn();
+                var manager = c.Resolve<IGamePlayManager>();
+                Assert.True(manager.RunGameAsync("user-9", gameId).Wait(10000));
+                Assert.False(c.Resolve<IGameJobPipeline>().Contains(gameId));
+                Assert.Null(ProgramStart.WaitForRun(folder, 1000));
 
-                        File.WriteAllText(Path.Combine(folder, "data.pak"), "data");
-                        Assert.True(manager.RunGameAsync("user-9", gameId).Wait(10000));
-                        Assert.NotNull(SignedInStart.WaitForRun(folder));
-                        // The internet cafe's charge was asked; the API gate has no answer: not paid.
-                        Assert.False(c.Resolve<IGamePlayPreparationService>().IsInternetCafeChargeable(gameId));
+                File.WriteAllText(Path.Combine(folder, "data.pak"), "data");
+                Assert.True(manager.RunGameAsync("user-9", gameId).Wait(10000));
+                Assert.NotNull(ProgramStart.WaitForRun(folder));
+                // The internet cafe's charge was asked; the API gate has no answer: not paid.
+                Assert.False(c.Resolve<IGamePlayPreparationService>().IsInternetCafeChargeable(gameId));
 
-                        File.Delete(Path.Combine(folder, "bin64", "ran.txt"));
-                        Assert.True(user.SignOutAsync().Wait(10000));
-                        Assert.True(SpinWait.SpinUntil(() => !user.IsLogged, 10000));
-                        Assert.True(manager.RunGameAsync("user-9", gameId).Wait(10000));
-                        Assert.Null(SignedInStart.WaitForRun(folder, 1000));
-                    }), b => b.HandingNone(typeof(INavigateService)));
-                }
-                finally
-                {
-                    SignedInStart.RemoveGame(gameId);
-                }
+                File.Delete(Path.Combine(folder, "bin64", "ran.txt"));
+                Assert.True(user.SignOutAsync().Wait(10000));
+                Assert.True(SpinWait.SpinUntil(() => !user.IsLogged, 10000));
+                Assert.True(manager.RunGameAsync("user-9", gameId).Wait(10000));
+                Assert.Null(ProgramStart.WaitForRun(folder, 1000));
             }
         }
     }

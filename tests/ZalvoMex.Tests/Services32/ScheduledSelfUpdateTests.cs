@@ -3,12 +3,10 @@ using System.IO;
 using System.Threading;
 using Autofac;
 using Formula.Services.Log.Handlers;
-using Formula.View.Core;
 using NcStsServer;
 using Newtonsoft.Json.Linq;
 using Xunit;
 using ZalvoMex.Services;
-using ZalvoMex.Tests.Services25;
 using ZalvoMex.Tests.Support;
 using ZalvoMex.Tests.Updaters;
 
@@ -42,21 +40,19 @@ namespace ZalvoMex.Tests.Services32
             var updated = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "selfupdate-32.txt");
             using (var server = new UpdateServerStandIn(gameId) { Version = 2 })
             using (var sts = new StsServer("token-1", "user-9"))
-            using (var program = new ProgramStart(sts.Port, config: new JObject { ["gameId"] = gameId, ["updateServerAddress"] = server.Address }))
+            using (var program = new ProgramStart(new JObject { ["gameId"] = gameId, ["updateServerAddress"] = server.Address }, sts: sts))
             {
                 server.Files["selfupdate-32.txt"] = "second";
                 try
                 {
-                    program.Run(c => SignedInStart.Run(c, "user-9", user =>
-                    {
-                        Assert.True(SpinWait.SpinUntil(() => Read(updated) == "second", 20000));
+                    // The scheduler's self-update interval made short (the program's is an hour).
+                    program.Start(b => b.Register(c => new SchedulingService(c.Resolve<ILogHandler>(), 600000, 500)).As<ISchedulingService>().SingleInstance());
+                    program.SignIn();
+                    Assert.True(SpinWait.SpinUntil(() => Read(updated) == "second", 20000));
 
-                        server.Version = 3;
-                        server.Files["selfupdate-32.txt"] = "third";
-                        Assert.True(SpinWait.SpinUntil(() => Read(updated) == "third", 20000));
-                    }), b => b.HandingNone(typeof(INavigateService))
-                        // The scheduler's self-update interval made short (the program's is an hour).
-                        .Register(c => new SchedulingService(c.Resolve<ILogHandler>(), 600000, 500)).As<ISchedulingService>().SingleInstance());
+                    server.Version = 3;
+                    server.Files["selfupdate-32.txt"] = "third";
+                    Assert.True(SpinWait.SpinUntil(() => Read(updated) == "third", 20000));
                 }
                 finally
                 {
