@@ -129,15 +129,18 @@ namespace ZalvoMex.Tests.Overlays
                 : r.PathAndQuery == "/eula/l2m.txt" ? (200, "EULA of L2M")
                 : (404, "{}"));
             using (apiGate)
+            using (var updateServer = new UpdateServerStandIn(_gameId))
             using (var sts = new StsServer("token-1", "user-9"))
-            using (var start = Start("127.0.0.1", new JObject
+            using (var start = Start(updateServer.Address, new JObject
                    {
                        ["apiGate"] = new JObject { ["host"] = apiGate.BaseUri, ["port"] = apiGate.Port },
                        ["launcherConfigUriInfo"] = new JObject { ["purpleEulaInfoUri"] = new JObject { ["alias"] = "eula" } }
                    }, sts: sts, appGroupCode: "L2M", installedVersion: 1))
             {
-                // The game installed with the stand-in client.
+                // The game installed with the stand-in client, its files as the update server lists them.
                 var folder = Path.Combine(start.Folder, _gameId);
+                updateServer.Files["data.pak"] = "data";
+                File.WriteAllText(Path.Combine(folder, "data.pak"), "data");
                 var main = start.Get<MainSignInService>();
                 Assert.True((await main.SignInAsync(new TokenSignInInfo(null, "token-1", Formula.Domain.SignInType.LogInWeb), true)).IsSuccess);
                 await start.Get<IMyGameService>().InitializeAsync();
