@@ -92,7 +92,8 @@ namespace ZalvoMex.Tests.GameJobs
         private static void Until(Func<bool> condition) => Assert.True(SpinWait.SpinUntil(condition, 20000));
 
         /// <summary>
-        /// The file's text; null while the updater still writes it.
+        /// The file's text; null while the updater still writes it. Read once the game's job has
+        /// left the pipeline: a read while the updater opens the file makes its write fail.
         /// </summary>
         private static string Read(string file)
         {
@@ -295,11 +296,11 @@ namespace ZalvoMex.Tests.GameJobs
             // The update centre's retry: a forced update fetches every file, though the version is the latest.
             File.WriteAllText(file, "broken");
             await Get<IUpdateCenterTaskHandler>().ForceUpdateAsync(_installed).Within();
-            Until(() => Read(file) == "hello" && StatusOf(_installed) == GameServiceStatus.Playable && !Get<IGameJobPipeline>().Contains(_installed));
+            Until(() => StatusOf(_installed) == GameServiceStatus.Playable && !Get<IGameJobPipeline>().Contains(_installed) && Read(file) == "hello");
 
             File.WriteAllText(file, "broken");
             await Get<IUpdateCenterTaskHandler>().ForceCheckFilesAsync(_installed).Within();
-            Until(() => Read(file) == "hello" && StatusOf(_installed) == GameServiceStatus.Playable && !Get<IGameJobPipeline>().Contains(_installed));
+            Until(() => StatusOf(_installed) == GameServiceStatus.Playable && !Get<IGameJobPipeline>().Contains(_installed) && Read(file) == "hello");
         }
 
         [Fact]
@@ -314,7 +315,8 @@ namespace ZalvoMex.Tests.GameJobs
             await Task.Delay(500);
             Assert.False(File.Exists(Path.Combine(folder, "a.txt")));
             requests.Start();
-            Until(() => Read(Path.Combine(folder, "a.txt")) == "hello" && StatusOf(_installed) == GameServiceStatus.Playable && !Get<IGameJobPipeline>().Contains(_installed));
+            Until(() => File.Exists(Path.Combine(folder, "a.txt")) && StatusOf(_installed) == GameServiceStatus.Playable && !Get<IGameJobPipeline>().Contains(_installed));
+            Assert.Equal("hello", Read(Path.Combine(folder, "a.txt")));
 
             // Stopped, the service holds an auto update back.
             requests.Stop();
