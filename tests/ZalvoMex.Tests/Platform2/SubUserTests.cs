@@ -58,8 +58,14 @@ namespace ZalvoMex.Tests.Platform2
                 service.UpdateRegisteredGame(user, "L2M", true);
                 service.UpdateRegisteredGame(user, "g-u1", false);
                 Assert.Equal(new[] { "L2M" }, user.RegisteredGameList.Select(x => x.RegisteredGameId));
-                for (var i = 0; i < 50 && (await service.GetAllAsync()).Count == 0; i++) await Task.Delay(100);
-                service.Cleanup();
+                // Read back from storage (the cache cleared each time) once the save is written.
+                for (var i = 0; i < 50; i++)
+                {
+                    service.Cleanup();
+                    if ((await service.GetAllAsync()).Count > 0)
+                        break;
+                    await Task.Delay(100);
+                }
                 var stored = Assert.Single(await service.GetAllAsync());
                 Assert.Equal(new[] { "L2M" }, stored.RegisteredGameList.Select(x => x.RegisteredGameId));
             }
