@@ -119,6 +119,13 @@ namespace ZalvoMex.Composition
             builder.RegisterType<AppSettingProcessor>().SingleInstance();
             // Settings (issue 25): each setting kept in file storage, saved as it changes.
             builder.RegisterType<AppSettingService>().SingleInstance();
+            // A setting's change handed on: alarms to the talk tool, remote play's auto run to its proxy.
+            builder.RegisterType<UseAlarmChangedHandler>().SingleInstance();
+            builder.RegisterType<PurpleOnAutoRunChangedHandler>().SingleInstance();
+            builder.Register(c => new AppSettingMappingBuilder()
+                .Map<Models.AlarmSetting>(b => b.Add(nameof(Models.AlarmSetting.UseAlarm), c.Resolve<UseAlarmChangedHandler>()))
+                .Map<Models.GeneralSetting>(b => b.Add(nameof(Models.GeneralSetting.RunPurpleOn), c.Resolve<PurpleOnAutoRunChangedHandler>()))
+                .Build()).SingleInstance();
             builder.RegisterType<AppSetting>().SingleInstance();
             builder.RegisterType<UserSettingContext>().As<IUserSettingContext>().SingleInstance();
             builder.RegisterType<AppLanguageController>().As<IAppLanguageController>().SingleInstance();

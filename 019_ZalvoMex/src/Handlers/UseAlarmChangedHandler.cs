@@ -1,3 +1,4 @@
+using System;
 using Formula.Core.Handlers;
 using ZalvoMex.Services.Agent;
 
@@ -9,18 +10,22 @@ namespace ZalvoMex.Handlers {
 
         #region Private Readonly Fields
 
-        private readonly IPurpleTalkSender _purpleTalkSender;
+        /// <summary>
+        /// Lazy, as the remote-play handler's service is: the sender (and the agent behind it) is
+        /// made on the first change, not with the settings.
+        /// </summary>
+        private readonly Lazy<IPurpleTalkSender> _purpleTalkSender;
 
         #endregion
 
-        public UseAlarmChangedHandler(IPurpleTalkSender purpleTalkSender) {
+        public UseAlarmChangedHandler(Lazy<IPurpleTalkSender> purpleTalkSender) {
             _purpleTalkSender = purpleTalkSender;
         }
 
         #region Methods --> Public
 
         public override void Handle(bool newProperty) {
-            _purpleTalkSender.SetPushNotifyState(newProperty);
+            _purpleTalkSender.Value.SetPushNotifyState(newProperty);
         }
 
         #endregion

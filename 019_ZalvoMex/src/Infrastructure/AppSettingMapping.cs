@@ -15,5 +15,17 @@ namespace ZalvoMex.Infrastructure {
         private readonly IDictionary<Type, IDictionary<string, IPropertyHandler>> _settingPropertyHandlers;
 
         #endregion
+
+        public AppSettingMapping(IDictionary<Type, IDictionary<string, IPropertyHandler>> settingPropertyHandlers) {
+            _settingPropertyHandlers = settingPropertyHandlers;
+        }
+
+        /// <summary>
+        /// Hands a changed property's new value to the handler mapped to that property, if any.
+        /// </summary>
+        public void Handle(SettingObject setting, string propertyName) {
+            if (_settingPropertyHandlers.TryGetValue(setting.GetType(), out var handlers) && handlers.TryGetValue(propertyName, out var handler))
+                handler.Handle(setting.GetType().GetProperty(propertyName).GetValue(setting));
+        }
     }
 }

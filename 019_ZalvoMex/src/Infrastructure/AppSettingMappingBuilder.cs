@@ -9,9 +9,22 @@ namespace ZalvoMex.Infrastructure {
         #region Private Readonly Fields
 
         private readonly IDictionary<Type, SettingObject> _appSettingConfig;
-        private readonly IDictionary<Type, IDictionary<string, IPropertyHandler>> _settingPropertyHandlers;
+        private readonly IDictionary<Type, IDictionary<string, IPropertyHandler>> _settingPropertyHandlers =
+            new Dictionary<Type, IDictionary<string, IPropertyHandler>>();
 
         #endregion
+
+        /// <summary>
+        /// The property handlers of one setting type.
+        /// </summary>
+        public AppSettingMappingBuilder Map<TSource>(Action<SettingPropertyHandlerBuilder<TSource>> handlers) where TSource : SettingObject {
+            var builder = new SettingPropertyHandlerBuilder<TSource>();
+            handlers(builder);
+            _settingPropertyHandlers.Add(typeof(TSource), builder.Build());
+            return this;
+        }
+
+        public AppSettingMapping Build() => new AppSettingMapping(_settingPropertyHandlers);
 
     }
 }

@@ -11,9 +11,19 @@ namespace ZalvoMex.Infrastructure {
 
         #region Private Readonly Fields
 
-        private readonly IDictionary<string, IPropertyHandler> _propertyHandlers;
+        private readonly IDictionary<string, IPropertyHandler> _propertyHandlers = new Dictionary<string, IPropertyHandler>();
 
         #endregion
+
+        /// <summary>
+        /// The handler of one property of the setting; a second one for the same name throws.
+        /// </summary>
+        public SettingPropertyHandlerBuilder<TSource> Add(string propertyName, IPropertyHandler handler) {
+            _propertyHandlers.Add(propertyName, handler);
+            return this;
+        }
+
+        public IDictionary<string, IPropertyHandler> Build() => _propertyHandlers;
 
     }
 }

@@ -15,5 +15,14 @@ namespace ZalvoMex.Models
         private AlarmPosition _alarmPosition;
         private bool _useAlarm;
         private bool _useGameNewsAlarm;
+
+        /// <summary>
+        /// Alarms on or off; the talk tool is told of each change (UseAlarmChangedHandler).
+        /// </summary>
+        public bool UseAlarm
+        {
+            get => _useAlarm;
+            set => this.RaiseAndSetIfChanged(ref _useAlarm, value);
+        }
     }
 }

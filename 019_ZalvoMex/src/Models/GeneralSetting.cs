@@ -61,5 +61,15 @@ namespace ZalvoMex.Models
             get => _startGameAppBehavior;
             set => this.RaiseAndSetIfChanged(ref _startGameAppBehavior, value);
         }
+
+        /// <summary>
+        /// Remote play's agent starts by itself; the proxy is told of each change
+        /// (PurpleOnAutoRunChangedHandler).
+        /// </summary>
+        public bool RunPurpleOn
+        {
+            get => _runPurpleOn;
+            set => this.RaiseAndSetIfChanged(ref _runPurpleOn, value);
+        }
     }
 }

@@ -22,23 +22,29 @@ namespace ZalvoMex.Services
         private readonly ILogHandler _logHandler;
         private readonly IMapper _mapper;
 
-        public AppSettingService(IFileStorageService fileStorageService, ILogHandler logHandler)
+        public AppSettingService(IFileStorageService fileStorageService, ILogHandler logHandler, AppSettingMapping appSettingMapping)
         {
             _fileStorageService = fileStorageService;
             _logHandler = logHandler;
+            _appSettingMapping = appSettingMapping;
             _currentSettings = new ConcurrentDictionary<string, SettingObject>();
         }
 
         /// <summary>
         /// The current setting under a key (by default its type name): read once from file storage,
-        /// or a fresh one when none is stored; each change to it is saved under the same key.
+        /// or a fresh one when none is stored; each change to it is saved under the same key, then
+        /// handed to the property's handler (AppSettingMapping).
         /// </summary>
         public T GetSetting<T>(string key = null) where T : SettingObject, new()
         {
             return (T)_currentSettings.GetOrAdd(key ?? typeof(T).Name, k =>
             {
                 var setting = _fileStorageService.GetObjectOrDefaultValueSync(k, () => new T());
-                setting.SettingChanged += (s, e) => SaveSetting(k, setting);
+                setting.SettingChanged += (s, e) =>
+                {
+                    SaveSetting(k, setting);
+                    _appSettingMapping.Handle(setting, e.PropertyName);
+                };
                 return setting;
             });
         }

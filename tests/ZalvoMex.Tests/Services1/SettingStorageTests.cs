@@ -7,6 +7,7 @@ using Formula.Core.Helpers;
 using Formula.Data.Menu;
 using Formula.Storage;
 using Xunit;
+using ZalvoMex.Infrastructure;
 using ZalvoMex.Models;
 using ZalvoMex.Services;
 using ZalvoMex.Services.Menu;
@@ -56,7 +57,7 @@ namespace ZalvoMex.Tests.Services1
             using (var storage = new FileStorageService(new RecordingLogHandler()))
             {
                 storage.OpenStorage(_appName);
-                var context = new UserSettingContext(new AppSettingService(storage, new RecordingLogHandler()));
+                var context = new UserSettingContext(new AppSettingService(storage, new RecordingLogHandler(), new AppSettingMappingBuilder().Build()));
 
                 context.LoadSetting("u1");
                 var first = context.GetCurrentUserSetting();

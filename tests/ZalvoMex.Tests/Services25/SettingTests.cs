@@ -1,7 +1,13 @@
 using System.Globalization;
+using System.Linq;
 using System.Threading;
+using Formula.Agents.Models;
 using Formula.Domain;
+using NcStsServer;
+using Newtonsoft.Json.Linq;
+using PurpleAgent;
 using Xunit;
+using ZalvoMex.Models;
 using ZalvoMex.Services;
 using ZalvoMex.ViewModels.Settings;
 using ZalvoMex.Tests.Support;
@@ -31,6 +37,24 @@ namespace ZalvoMex.Tests.Services25
 
             CultureInfo.DefaultThreadCurrentUICulture = defaultCulture;
             Thread.CurrentThread.CurrentUICulture = culture;
+        }
+
+        [Fact]
+        public void An_alarm_switch_on_the_alarm_page_is_told_to_the_talk_tool_through_the_agent()
+        {
+            using (var sts = new StsServer("token-1", "user-9"))
+            using (var program = new ProgramStart(sts: sts))
+            using (var agent = new AgentHost(program.Folder))
+            {
+                agent.Start();
+                program.Start();
+                program.SignIn();
+                new AlarmSettingViewModel(program.Get<AppSettingService>(), null).Setting.UseAlarm = true;
+                Assert.True(SpinWait.SpinUntil(() => agent.Received.Any(r => r.Command == "Common"), 10000));
+                var message = agent.Received.First(r => r.Command == "Common").Data;
+                Assert.Equal(PurpleBoxCode.Talk, (string)message["Code"]);
+                Assert.Equal("true", (string)JObject.Parse((string)message["Message"])["arg"]);
+            }
         }
 
         [Fact]
