@@ -19,8 +19,13 @@ namespace ZalvoMex.Services
             _maintenanceRoleCheckHandler = maintenanceRoleCheckHandler;
         }
 
-        // The maintenance role check holds no role options (its class has no members), so no
-        // switch is on: mobile config, self, switch and module updates all stay in force.
+        // Nothing in the tree names which role or setting turns a switch on: the maintenance role
+        // check is an empty class; 028's MyRoles only lists the roles; the roles the configs carry
+        // (the game configs' TestRoles, MaintenanceRoles, ValidFilesRoles and AccessRoles, the
+        // launcher config's MaintenanceRoles and TestRoles) gate games and maintenance, not these
+        // switches; and no config key, start argument or 013 data type names them. So no switch is
+        // on for anyone: mobile config, self, switch and module updates stay in force, and the beta
+        // guide shows to every user (once).
         public bool GetNoMobileConfig() => false;
 
         public bool GetNoSelfUpdate() => false;
