@@ -141,7 +141,6 @@ namespace ZalvoMex.Tests.GameJobs
             var ran = Path.Combine(folder, "bin64", "ran.txt");
             Until(() => Read(ran)?.Contains("@") == true);
             Assert.Equal($"/LocalPath:{folder} /UserId:user1@{Path.Combine(folder, "bin64")}", File.ReadAllText(ran));
-            Until(() => StatusOf(_installed) == GameServiceStatus.Playing);
         }
 
         [Fact]
@@ -171,7 +170,7 @@ namespace ZalvoMex.Tests.GameJobs
                 await Manager.RunGameAsync("user1", _installed).Within();
 
                 Assert.Contains(apiGate.Requests, r => r.PathAndQuery == "/purple/v1.0/checkpoint/L2M/downloadUrl");
-                Until(() => StatusOf(_installed) == GameServiceStatus.Playing);
+                Until(() => Read(Path.Combine(folder, "bin64", "ran.txt"))?.Contains("@") == true);
             }
         }
 

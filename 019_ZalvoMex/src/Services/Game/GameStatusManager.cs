@@ -101,13 +101,32 @@ namespace ZalvoMex.Services.Game
             return Task.CompletedTask;
         }
 
+        /// <summary>
+        /// A cancelled job leaves its game as it was: playable at its version when installed, else
+        /// installable.
+        /// </summary>
         public Task<GameServiceStatusInfo> SetUpdateCompletedStateAsync(GameJobResult result, bool ignoreUninstall = false, bool setIsRunningProcess = false) =>
-            SetResultStateAsync(result);
+            SetResultStateAsync(result, !result.GameStateResult.IsCanceled ? result.GameServiceStatus
+                : _gameChecker.CheckInstallation(result.GameStateResult.GameId) ? GameServiceStatus.Playable : GameServiceStatus.Installable);
 
+        /// <summary>
+        /// A failed job leaves its game in error.
+        /// </summary>
         public Task<GameServiceStatusInfo> SetErrorStateAsync(GameJobResult result)
         {
             _logHandler.WriteLog($"[{nameof(SetErrorStateAsync)}] {result.GameStateResult.GameId} {result.GameStateResult.Error}");
-            return SetResultStateAsync(result);
+            return SetResultStateAsync(result, GameServiceStatus.Error);
+        }
+
+        /// <summary>
+        /// The game, and its users (or the one given), take the status; the play status stays as it was.
+        /// </summary>
+        public Task<GameServiceStatusInfo> SetGameServiceStatusAsync(string gameId, GameServiceStatus gameServiceStatus, GameUser gameUser = null)
+        {
+            var statusInfo = new GameServiceStatusInfo(gameServiceStatus, _progressContextManager.Get(gameId)?.PlayStatus ?? PlayStatus.None);
+            _progressContextManager.SetGameServiceStatusInfo(gameId, statusInfo);
+            _gameUserStateHandler.SetGameServiceStatus(gameId, statusInfo, gameUser);
+            return Task.FromResult(statusInfo);
         }
 
         // Nothing in the build calls the members below yet: unsupported.
@@ -125,9 +144,6 @@ namespace ZalvoMex.Services.Game
 
         public Task<GameServiceStatus> UpdateCheckableStatusAsync(string gameId) => throw new NotSupportedException();
 
-        public Task<GameServiceStatusInfo> SetGameServiceStatusAsync(string gameId, GameServiceStatus gameServiceStatus, GameUser gameUser = null) =>
-            throw new NotSupportedException();
-
         public Task<GameServiceStatusInfo> SetGameServiceStatusOnLevelUpdateAsync(string gameId, GameServiceStatus gameServiceStatus, GameUser gameUser) =>
             throw new NotSupportedException();
 
@@ -138,17 +154,13 @@ namespace ZalvoMex.Services.Game
         public Task SetRunGameStateAsync(GameJobResult result) => throw new NotSupportedException();
 
         /// <summary>
-        /// A finished job leaves its game, and the game's users, at the status it ended on; the
-        /// play status stays as it was.
+        /// A finished job leaves its game, and the game's users, at the status it ends on.
         /// </summary>
-        private Task<GameServiceStatusInfo> SetResultStateAsync(GameJobResult result)
+        private async Task<GameServiceStatusInfo> SetResultStateAsync(GameJobResult result, GameServiceStatus status)
         {
-            var gameId = result.GameStateResult.GameId;
-            var statusInfo = new GameServiceStatusInfo(result.GameServiceStatus, _progressContextManager.Get(gameId)?.PlayStatus ?? PlayStatus.None);
-            _progressContextManager.SetGameServiceStatusInfo(gameId, statusInfo);
-            _gameUserStateHandler.SetGameServiceStatus(gameId, statusInfo);
+            var statusInfo = await SetGameServiceStatusAsync(result.GameStateResult.GameId, status).ConfigureAwait(false);
             _presenterServiceProvider.OnProgressCompleted(result);
-            return Task.FromResult(statusInfo);
+            return statusInfo;
         }
 
         /// <summary>

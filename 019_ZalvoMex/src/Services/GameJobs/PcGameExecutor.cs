@@ -1,3 +1,4 @@
+using Formula.Core.Extensions;
 using Formula.Core.Handlers;
 using Formula.Data.Models;
 using Formula.Services.Log.Handlers;
@@ -49,14 +50,20 @@ namespace ZalvoMex.Services.GameJobs
 
         private readonly ISharedMemoryHandler _sharedMemoryHandler;
 
-        public PcGameExecutor(ILogHandler logHandler = null) : base(logHandler)
+        /// <summary>
+        /// Hears the end of the game's process: the game is playable again.
+        /// </summary>
+        private readonly IGameStatusManager _gameStatusManager;
+
+        public PcGameExecutor(IGameStatusManager gameStatusManager, ILogHandler logHandler = null) : base(logHandler)
         {
+            _gameStatusManager = gameStatusManager;
         }
 
         /// <summary>
         /// Starts the game's executable in its folder with the arguments built for the user; the
-        /// game is playing once its process runs. A process that does not start ends the job with
-        /// an error.
+        /// game is playing once its process runs, and playable again once it exits. A process that
+        /// does not start ends the job with an error.
         /// </summary>
         protected override Task<bool> StartCoreAsync()
         {
@@ -71,6 +78,7 @@ namespace ZalvoMex.Services.GameJobs
                 });
                 LogHandler?.WriteLog($"[{nameof(PcGameExecutor)}] {GameId} started {exe} ({process?.Id})");
                 OnCompleted(new GameStateResult(GameId, GameServiceStatus.Playing));
+                _ = process.WaitForExitAsync().ContinueWith(t => _gameStatusManager.SetGameServiceStatusAsync(GameId, GameServiceStatus.Playable));
                 return Task.FromResult(true);
             }
             catch (Exception e) when (e is Win32Exception || e is InvalidOperationException || e is FileNotFoundException)
