@@ -125,26 +125,6 @@ namespace ZalvoMex.Tests.GameJobs
         }
 
         [Fact]
-        public async Task The_game_runs_its_client_with_the_arguments_built_for_it()
-        {
-            var folder = Path.Combine(_dir, _installed);
-            Directory.CreateDirectory(Path.Combine(folder, "bin64"));
-            File.Copy(Path.Combine(Programs.Value, "Client.exe"), Path.Combine(folder, "bin64", "Client.exe"));
-            await SignedInAsync();
-
-            var screen = new GameProgressViewModel(Manager, Get<IGameUninstallController>(), Get<IUpdateCenterTaskHandler>(), Get<IGameUserContext>(),
-                Get<IGameChecker>(), Get<IMyGameService>(), Get<ILogHandler>()) { GameId = _installed };
-            Assert.True(screen.IsInstalled);
-
-            screen.StartHandler.Execute(null);
-
-            var ran = Path.Combine(folder, "bin64", "ran.txt");
-            Until(() => Read(ran)?.Contains("@") == true);
-            Assert.Equal($"/LocalPath:{folder} /UserId:user1@{Path.Combine(folder, "bin64")}", File.ReadAllText(ran));
-            Until(() => StatusOf(_installed) == GameServiceStatus.Playing);
-        }
-
-        [Fact]
         public async Task With_the_games_cloud_save_on_the_run_first_asks_the_cloud_for_its_save()
         {
             using (var apiGate = new LocalHttpServer(r =>
@@ -172,24 +152,6 @@ namespace ZalvoMex.Tests.GameJobs
 
                 Assert.Contains(apiGate.Requests, r => r.PathAndQuery == "/purple/v1.0/checkpoint/L2M/downloadUrl");
                 Until(() => StatusOf(_installed) == GameServiceStatus.Playing);
-            }
-        }
-
-        [Fact]
-        public async Task A_game_installs_from_the_download_server_and_becomes_playable()
-        {
-            using (var downloads = new FileServer(Programs.Value))
-            {
-                _updateServer.Service = $"fullDownloadUrl={downloads.Address}/Setup.exe;{downloads.Address}/Client.exe\nexeFileName=Setup.exe\nexeArgument=/S";
-                await Get<IMyGameService>().InitializeAsync().Within();
-                var folder = Path.Combine(_dir, "games", _other);
-
-                await Manager.StartInstallAsync(_other, UpdateRequestType.Normal, new GameInstallationOptions(folder)).Within();
-
-                Until(() => StatusOf(_other) == GameServiceStatus.Playable);
-                Assert.True(File.Exists(Path.Combine(folder, "bin64", "Client.exe")));
-                Assert.True(Get<IGameChecker>().CheckInstallation(_other));
-                Assert.Contains(GamePods.TL, Get<IMyGameService>().AllInstalledGamePods);
             }
         }
 

@@ -14,6 +14,7 @@ using Xunit;
 using ZalvoMex.Services;
 using ZalvoMex.Services.Game;
 using ZalvoMex.Services.GameJobs;
+using ZalvoMex.Tests.GameJobs;
 using ZalvoMex.Tests.Support;
 using ZalvoMex.Tests.Updaters;
 using ZalvoMex.ViewModels;
@@ -80,7 +81,8 @@ namespace ZalvoMex.Tests.MainWindow
             _program.Start(builder =>
             {
                 foreach (var type in new[] { typeof(SignInShellViewModel), typeof(SettingNavigationViewModel), typeof(AlarmSettingViewModel), typeof(BetaSettingViewModel),
-                             typeof(ControllerSettingViewModel), typeof(GameControlViewModel), typeof(GameProgressViewModel), typeof(MultiPlayViewModel) })
+                             typeof(ControllerSettingViewModel), typeof(GameControlViewModel), typeof(GameProgressViewModel), typeof(MultiPlayViewModel),
+                             typeof(GameInstallationOptionsViewModel) })
                     builder.RegisterType(type);
                 builder.RegisterType<GeneralSettingViewModel>().WithParameter(TypedParameter.From<MvvmDialogs.IDialogService>(null));
             }, new[] { "--auto-login", "token-1" }.Concat(args).ToArray());
@@ -160,8 +162,6 @@ namespace ZalvoMex.Tests.MainWindow
             _updateServer.Files["a.txt"] = "hello";
             await SignedInAsync();
             var screen = Get<GameControlViewModel>();
-            screen.GameId = _other;
-            Assert.False(screen.GameProgress.IsInstalled);
             screen.GameId = _installed;
             Assert.True(screen.GameProgress.IsInstalled);
             Assert.Equal(_installed, screen.MultiPlay.GameId);
@@ -172,6 +172,31 @@ namespace ZalvoMex.Tests.MainWindow
             Assert.True(SpinWait.SpinUntil(() => File.Exists(file) && Get<IProgressContextManager>().Get(_installed)?.GameServiceStatus == GameServiceStatus.Playable
                                                  && !Get<IGameJobPipeline>().Contains(_installed), 20000));
             Assert.Equal("hello", File.ReadAllText(file));
+        }
+
+        [Fact]
+        public async Task A_game_menus_screen_installs_its_game_through_the_options_over_the_window_and_then_runs_it()
+        {
+            using (var downloads = new GameJobsTests.FileServer(GameJobsTests.Programs.Value))
+            {
+                _updateServer.Service = $"fullDownloadUrl={downloads.Address}/Setup.exe;{downloads.Address}/Client.exe\nexeFileName=Setup.exe";
+                await SignedInAsync();
+                var screen = Get<GameControlViewModel>();
+                screen.GameId = _other;
+                Assert.False(screen.GameProgress.IsInstalled);
+
+                screen.GameProgress.StartHandler.Execute(null);
+
+                var options = _program.Overlay.Content<GameInstallationOptionsViewModel>();
+                Assert.Equal(_other, options.GameId);
+                var folder = options.InstallPath = Path.Combine(_dir, "games", _other);
+                options.ConfirmCommand.Execute(null);
+                Assert.True(SpinWait.SpinUntil(() => Get<IProgressContextManager>().Get(_other)?.GameServiceStatus == GameServiceStatus.Playable, 20000));
+                Assert.Contains(GamePods.TL, Get<IMyGameService>().AllInstalledGamePods);
+
+                screen.GameProgress.StartHandler.Execute(null);
+                Assert.Equal($"/LocalPath:{folder} /UserId:user-9@{Path.Combine(folder, "bin64")}", ProgramStart.WaitForRun(folder));
+            }
         }
     }
 }

@@ -35,28 +35,6 @@ namespace ZalvoMex.Tests.Overlays
         private readonly string _gameId = "o" + Guid.NewGuid().ToString("N").Substring(0, 8);
 
         [Fact]
-        public async Task An_install_without_options_asks_for_them_and_the_confirmed_options_start_it()
-        {
-            using (var downloads = new LocalHttpServer(r => (404, "")))
-            using (var updateServer = new UpdateServerStandIn(_gameId))
-            using (var start = Start(updateServer.Address))
-            {
-                updateServer.Service = $"fullDownloadSize=1\nfullDownloadUrl={downloads.BaseUri}/Setup.exe\nexeFileName=Setup.exe";
-                await start.Get<IMyGameService>().InitializeAsync();
-
-                await start.Get<IGamePlayManager>().StartInstallAsync(_gameId, UpdateRequestType.Normal);
-
-                var options = start.Overlay.Content<GameInstallationOptionsViewModel>();
-                Assert.Equal(_gameId, options.GameId);
-                Assert.True(SpinWait.SpinUntil(() => options.UpdateServerConnectStatus == UpdateServerConnectStatus.Success, 10000));
-                Assert.Empty(downloads.Requests);
-                options.InstallPath = Path.Combine(start.Folder, "games");
-                options.ConfirmCommand.Execute(null);
-                Assert.True(SpinWait.SpinUntil(() => downloads.Requests.Any(r => r.PathAndQuery == "/Setup.exe"), 10000));
-            }
-        }
-
-        [Fact]
         public async Task An_ended_games_uninstall_shows_its_progress_and_the_game_is_gone_when_it_ends()
         {
             using (var start = Start("127.0.0.1", isVisible: false))
@@ -195,7 +173,6 @@ namespace ZalvoMex.Tests.Overlays
             start.AddGame(_gameId, updateServer, installedVersion, game);
             return start.Start(b =>
             {
-                b.RegisterType<GameInstallationOptionsViewModel>();
                 b.RegisterType<EosGameUninstallViewModel>();
                 b.RegisterType<ConflictSaveFileViewModel>();
                 b.RegisterType<GameEulaViewModel>();
