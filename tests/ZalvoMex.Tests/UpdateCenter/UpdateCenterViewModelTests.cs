@@ -1,42 +1,45 @@
+using System;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using Autofac;
 using Formula.Data.GameServices;
-using Formula.Services.Log.Handlers;
 using Xunit;
 using ZalvoMex.Services;
 using ZalvoMex.Services.Game;
-using ZalvoMex.Services.SelfUpdate;
+using ZalvoMex.Services.GameJobs;
 using ZalvoMex.Services.UpdateCenter;
 using ZalvoMex.ViewModels;
 using ZalvoMex.Tests.Support;
+using ZalvoMex.Tests.Updaters;
 
 namespace ZalvoMex.Tests.UpdateCenter
 {
     public class UpdateCenterViewModelTests
     {
         [Fact]
-        public void Items_show_the_worked_and_waiting_games_and_the_commands_reach_the_handler_and_the_list()
+        public void Items_show_the_worked_and_waiting_games_and_start_all_updates_the_waiting_game_from_the_update_server()
         {
-            var playManager = new Given<IGamePlayManager>();
-            using (var start = new ProgramStart().Start(b =>
-                   {
-                       b.RegisterInstance(playManager.Instance).As<IGamePlayManager>();
-                       b.RegisterInstance(new Given<IPurpleUpdateCenterManager>().Instance).As<IPurpleUpdateCenterManager>();
-                   }))
+            var g2 = "u" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (var updateServer = new UpdateServerStandIn(g2))
+            using (var start = new ProgramStart())
             {
+                var folder = start.AddGame(g2, updateServer.Address, 1);
+                updateServer.Version = 2;
+                updateServer.Files["a.txt"] = "hello";
+                start.Start(b => b.RegisterType<UpdateCenterViewModel>());
+                start.Get<IMyGameService>().InitializeAsync().Wait();
                 var supplier = start.Get<IUpdateCenterContextSupplier>();
-                var viewModel = new UpdateCenterViewModel(null, start.Get<ILogHandler>(), supplier,
-                    start.Get<IUpdateCenterTaskHandler>(), new SelfUpdateContext());
+                var viewModel = start.Get<UpdateCenterViewModel>();
                 Assert.True(viewModel.IsEmpty);
 
                 var games = start.Get<IProgressContextManager>();
-                foreach (var gameId in new[] { "g1", "g2", "g3" })
+                foreach (var gameId in new[] { "g1", g2, "g3" })
                     games.Get(gameId).GameServiceStatus = GameServiceStatus.Updatable;
                 supplier.ResetUpdateRequiredContextList();
                 supplier.GetUpdateContext("g1").ServiceStatus = GameServiceStatus.Updating;
                 supplier.GetUpdateContext("g3").ServiceStatus = GameServiceStatus.Pending;
-                supplier.Sort(new[] { "g1", "g2", "g3" });
+                supplier.Sort(new[] { "g1", g2, "g3" });
 
                 Assert.Equal("Working Updatable Pending", string.Join(" ", viewModel.UpdateCenterItems.Select(x => x.UpdateCenterItemType)));
                 Assert.Equal("g1", viewModel.UpdateCenterContext.GameId);
@@ -44,13 +47,11 @@ namespace ZalvoMex.Tests.UpdateCenter
                 Assert.True(viewModel.ShowCancelButton && viewModel.HasPendingItems && viewModel.IsEnabledStartCommand);
 
                 viewModel.StartAllCommand.Execute(null);
-                Assert.True(SpinWait.SpinUntil(() => !viewModel.IsCommandProcessing && playManager.Calls.Count == 1, 5000));
-                Assert.Equal("StartUpdateAsync ,g2,Normal,False,False,False", playManager.Calls[0]);
+                Assert.True(SpinWait.SpinUntil(() => File.Exists(Path.Combine(folder, "a.txt")) && !start.Get<IGameJobPipeline>().Contains(g2), 20000));
 
-                viewModel.RemoveCommand.Execute(viewModel.UpdateCenterItems[1]);
-                Assert.True(SpinWait.SpinUntil(() => !viewModel.HasUpdatableItems && !viewModel.IsCommandProcessing, 5000));
-                Assert.Equal(new[] { "g1", "g3" }, viewModel.UpdateCenterItems.Select(x => x.Context.GameId));
-                Assert.Null(supplier.GetUpdateContext("g2"));
+                viewModel.RemoveCommand.Execute(viewModel.UpdateCenterItems.First(x => x.Context.GameId == "g3"));
+                Assert.True(SpinWait.SpinUntil(() => !viewModel.IsCommandProcessing && supplier.GetUpdateContext("g3") == null, 5000));
+                Assert.DoesNotContain(viewModel.UpdateCenterItems, x => x.Context.GameId == "g3");
             }
         }
     }
