@@ -1,67 +1,62 @@
 using System;
-using System.IO;
-using System.Threading.Tasks;
-using Formula.Data.Models;
-using Formula.Updaters.Data;
-using Formula.Updaters.Exceptions;
+using System.Linq;
+using System.Threading;
+using Autofac;
+using Formula.Data.Game;
 using Xunit;
-using ZalvoMex.Managers;
+using ZalvoMex.Models;
+using ZalvoMex.Services.Game;
 using ZalvoMex.Services.Install;
-using ZalvoMex.Services.UpdateSystem;
-using ZalvoMex.Tests.ViewCore;
-using Game = Formula.Data.Models.Game;
+using ZalvoMex.Tests.Support;
+using ZalvoMex.ViewModels;
 
 namespace ZalvoMex.Tests.GameServices
 {
     public class GameInstallServiceTests
     {
-        /// <summary>An update server that fails the first answers it is asked for.</summary>
-        private sealed class Sizes : IUpdateInfoChecker
-        {
-            public int Failures;
-            public int Asked;
-            public Task<string> GetFullDownloadSizeAsync(Game game, int? timeoutSeconds = null)
-            {
-                Asked++;
-                Assert.Equal(10, timeoutSeconds);
-                if (Asked <= Failures) throw new UpdateSystemException(null, "timeout");
-                return Task.FromResult("1234");
-            }
-
-            public Task<string> GetPurpleUpdateVersionAsync(Game game) => throw new NotImplementedException();
-            public Task<int> GetPurpleMajorVersionAsync(Game game) => throw new NotImplementedException();
-            public Task<bool> NeedsUpdateAsync(Game game) => throw new NotImplementedException();
-            public Task<GameExecutionInfo> GetGameExecutionInfoAsync(Game game) => throw new NotImplementedException();
-            public Task<string> GetInstallArgumentsAsync(Game game) => throw new NotImplementedException();
-            public Task<string> GetInstallFileNameAsync(Game game) => throw new NotImplementedException();
-            public Task<bool> ValidFilesHashAsync(Game game) => throw new NotImplementedException();
-            public Task<bool> ValidFilesHashAsync(Game game, string path) => throw new NotImplementedException();
-            public Task<int> GetLocalGlobalVersionAsync(Game game) => throw new NotImplementedException();
-            public Task<bool> NeedsLanguagePakUpdateAsync(Game game) => throw new NotImplementedException();
-            public Task<int> GetLatestGlobalVersionAsync(Game game) => throw new NotImplementedException();
-            public Task<bool> IsUseValidFilesHashAsync(Game game) => throw new NotImplementedException();
-            public Task<InstallPackageInfo> GetInstallPackageInfoAsync(Game game) => throw new NotImplementedException();
-            public Task<CompanyServiceInfo> GetCompanyServiceInfoAsync(Game game) => throw new NotImplementedException();
-        }
-
+        /// <summary>
+        /// The install options ask the game's update server (a local one that fails the first
+        /// answers) for its full size, three times at most, and hold the install back while the
+        /// folder's drive has less than that size and its margin.
+        /// </summary>
         [Fact]
-        public async Task Sizes_come_from_the_update_server_with_retries_and_from_the_drive()
+        public void Install_options_read_the_size_with_retries_and_confirm_only_with_room_for_it_and_its_margin()
         {
-            var games = new Manager<Game>();
-            games.Add("g1", new Game { GameId = "g1" });
-            var sizes = new Sizes { Failures = 2 };
-            var service = new GameInstallService(new RecordingLogHandler(), new PurpleDataManager(games), sizes);
+            var gameId = "i" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var failures = 2;
+            long size = 0;
+            using (var updateServer = new LocalHttpServer(r => r.PathAndQuery.EndsWith("/service") && Interlocked.Decrement(ref failures) >= 0 ? (500, "") : (200, "fullDownloadSize=" + size)))
+            using (var start = new ProgramStart())
+            {
+                start.AddGame(gameId, updateServer.BaseUri, null);
+                start.Start(b => b.RegisterType<GameInstallationOptionsViewModel>());
+                start.Get<IMyGameService>().InitializeAsync().Wait();
+                var game = start.Get<IMyGameService>().GetInServiceOrInstalledGameConfigs(GamePods.LM).Single();
+                var options = start.Get<GameInstallationOptionsViewModel>();
+                options.InstallPath = start.Folder;
+                var free = start.Get<IGameInstallService>().GetAvailableDiskSize(start.Folder);
+                GameInstallationOptions chosen = null;
 
-            Assert.Equal(1234, await service.GetInstalledFullSizeWithTimeOutAsync("g1"));
-            Assert.Equal(3, sizes.Asked);
-            sizes.Asked = 0;
-            sizes.Failures = 3;
-            Assert.Equal(service.NoSize, await service.GetInstalledFullSizeWithTimeOutAsync("g1"));
-            Assert.Equal(3, sizes.Asked);
-            Assert.Equal(service.NoSize, await service.GetInstalledFullSizeWithTimeOutAsync("unknown"));
+                // With the margin the size would not fit, without it it would.
+                size = (long)(free * 0.85);
+                options.Initialize(game, o => chosen = o);
+                Assert.True(SpinWait.SpinUntil(() => options.UpdateServerConnectStatus == UpdateServerConnectStatus.Success, 20000));
+                Assert.Equal(3, updateServer.Requests.Count(r => r.PathAndQuery.EndsWith("/service")));
+                Assert.True(options.IsLowDiskSpace);
+                options.ConfirmCommand.Execute(null);
+                Assert.Null(chosen);
 
-            Assert.True(service.GetAvailableDiskSize(Path.GetTempPath()) > 0);
-            Assert.Equal(service.NoSize, service.GetAvailableDiskSize(""));
+                size = (long)(free * 0.7);
+                options.Initialize(game, o => chosen = o);
+                Assert.True(SpinWait.SpinUntil(() => options.UpdateServerConnectStatus == UpdateServerConnectStatus.Success && !options.IsLowDiskSpace, 20000));
+                options.ConfirmCommand.Execute(null);
+                Assert.Equal(start.Folder, chosen.GameInstallationPath);
+
+                failures = 3;
+                options.Initialize(game, o => chosen = o);
+                Assert.True(SpinWait.SpinUntil(() => options.UpdateServerConnectStatus == UpdateServerConnectStatus.Failed, 20000));
+                Assert.Equal(7, updateServer.Requests.Count(r => r.PathAndQuery.EndsWith("/service")));
+            }
         }
     }
 }
