@@ -15,8 +15,8 @@ namespace ZalvoMex.Tests.Services32
 {
     /// <summary>
     /// The agent stand-in joined at sign-in: the box module of ModuleConfig.json is updated
-    /// through the agent and then runs; what the box and the talk tool send reaches their
-    /// receivers; the module's exit closes the box.
+    /// through the agent (not run while it updates) and then runs; what the box and the talk
+    /// tool send reaches their receivers; the module's exit closes the box.
     /// </summary>
     public class AgentMessageTests
     {
@@ -25,11 +25,15 @@ namespace ZalvoMex.Tests.Services32
         {
             using (var sts = new StsServer("token-1", "user-9"))
             using (var program = new ProgramStart(modules: new JArray(new JObject { ["modulePod"] = "PurpleBox", ["gameId"] = "purplebox", ["autoRun"] = true }), sts: sts))
-            using (var agent = new AgentHost(program.Folder))
+            using (var agent = new AgentHost(program.Folder, 20, 100))
             {
                 agent.Start();
                 var c = program.Start().Container;
                 program.SignIn();
+                // While its update runs, the module is not run.
+                Assert.True(SpinWait.SpinUntil(() => agent.Received.Any(r => r.Command == "StartUpdate"), 20000));
+                Assert.False(c.Resolve<IModuleService>().ExecuteAsync("purplebox", new PurpleBoxExecuteContext()).Result);
+                Assert.DoesNotContain(agent.Received, r => r.Command == "RunPurpleBox");
                 // At sign-in the module is updated in its folder, then it runs.
                 Assert.True(SpinWait.SpinUntil(() => agent.Received.Any(r => r.Command == "RunPurpleBox"), 20000));
                 var commands = agent.Received.Select(r => r.Command).ToList();
