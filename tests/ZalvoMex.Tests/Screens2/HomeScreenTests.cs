@@ -9,7 +9,9 @@ using Microsoft.Win32;
 using Newtonsoft.Json.Linq;
 using Xunit;
 using ZalvoMex.Models.GameCard;
+using ZalvoMex.Services;
 using ZalvoMex.Services.Game;
+using ZalvoMex.Services.SelfUpdate;
 using ZalvoMex.Tests.Support;
 using ZalvoMex.Tests.Updaters;
 using ZalvoMex.ViewModels;
@@ -144,7 +146,8 @@ namespace ZalvoMex.Tests.Screens2
                 var shown = guide.ShowAsync();
                 guide.SwitchSelfUpdateCommand.Execute(null);
                 await shown;
-                Assert.True(SpinWait.SpinUntil(() => File.Exists(Path.Combine(folder, "selfupdate-beta.txt")), 20000));
+                Assert.True(SpinWait.SpinUntil(() => Get<SelfUpdateContext>().MinorSelfUpdateStatus == SelfUpdateStatus.Finished, 20000));
+                Assert.Equal("beta", File.ReadAllText(Path.Combine(folder, "selfupdate-beta.txt")));
                 Assert.Contains("Flag=Beta", File.ReadAllLines(Path.Combine(folder, "DalsaNex.ini")));
 
                 await guide.PostShowAsync();
