@@ -137,16 +137,17 @@ namespace Formula.Infrastructure.ApplicationInsights
                         TrackException.AddOrUpdate(pair.Key, pair.Value, (key, value) => value + pair.Value);
                     }
 
+                    // Set only after a successful load, so a failed or skipped load is retried on
+                    // the next exception; set before the stale entries are deleted, so an exception
+                    // counted once they are gone does not load (and add) the counts again.
+                    _hasStorageData = true;
+
                     // Data saved during an earlier window is discarded, including counts just
                     // merged in.
                     if (!IsWithinTimeRange(BackOffDateTime))
                     {
                         Clear();
                     }
-
-                    // Set only after a successful load, so a failed or skipped load is retried on
-                    // the next exception.
-                    _hasStorageData = true;
                 }
             }
             catch (Exception e)

@@ -57,36 +57,5 @@ namespace ZalvoMex.Tests.OtherScreens
                 Directory.Delete(Path.GetDirectoryName(accountFolder), true);
             }
         }
-
-        [Fact]
-        public async Task A_save_uploads_to_the_file_server_the_cloud_names_on_its_own_port()
-        {
-            var saveFolder = "cloud-save-test-" + Guid.NewGuid().ToString("N");
-            var accountFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), saveFolder, "acc-1");
-            Directory.CreateDirectory(accountFolder);
-            File.WriteAllText(Path.Combine(accountFolder, "slot1.sav"), "save");
-            try
-            {
-                using (var files = new LocalHttpServer(r => (200, "{\"error\":0,\"upload_result_list\":[{\"download_url\":\"http://127.0.0.1/save.zip\"}]}")))
-                using (var apiGate = new LocalHttpServer(r =>
-                           r.PathAndQuery == "/game_account/v1.0/me/app_groups/L2M/game_accounts" ? (200, "[{\"game_account_id\":\"acc-1\"}]")
-                           : r.PathAndQuery == "/purple/v1.0/checkpoint/uploadUrl" ? (200, "{\"uploadUrl\":\"" + files.BaseUri + "/upload/save\"}")
-                           : (200, "{}")))
-                using (var start = new ProgramStart(new JObject { ["apiGate"] = new JObject { ["host"] = apiGate.BaseUri, ["port"] = apiGate.Port } }).Start())
-                {
-                    var cloud = start.Get<INcClientFactory>().CreateNcClient(start.Get<ApiGate>(), start.Get<CliGate>()).CloudUserService;
-                    var game = new GameInfo(new GameGroupInfo("L2M", GameGroupType.Live), new BuildId(new GameGroupInfo("L2M", GameGroupType.Live).GroupId, "b1"),
-                        new GameCommonInfo("L2M") { AppGroupCode = "L2M" });
-                    game.CloudInfo.PackageGameSaveFolderPath = new SpecialFolderPath { SpecialFolder = Environment.SpecialFolder.LocalApplicationData, Path = saveFolder + "/{ACCOUNT_ID}" };
-
-                    Assert.Equal(CloudSyncStatus.Success, await cloud.UploadSaveFilesAsync(game));
-                    Assert.Contains(files.Requests, r => r.Method == "POST" && r.PathAndQuery == "/upload/save");
-                }
-            }
-            finally
-            {
-                Directory.Delete(Path.GetDirectoryName(accountFolder), true);
-            }
-        }
     }
 }

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reactive.Linq;
 using System.Threading.Tasks;
 using Autofac;
+using Formula.Services.Log.Handlers;
 using Newtonsoft.Json.Linq;
 using Xunit;
 using ZalvoMex.Tests.LogBackends;
@@ -13,14 +14,15 @@ using ZalvoMex.ViewModels;
 namespace ZalvoMex.Tests.OtherScreens
 {
     /// <summary>
-    /// The error dialog's share box: closing it checked sends the launcher's logs to the error
-    /// report storage (a local S3 listener) under the tracking id the dialog shows.
+    /// An unhandled error opens the error dialog (its window is WPF: the handler here keeps the
+    /// dialog it shows); closing it with its share box checked sends the launcher's logs to the
+    /// error report storage (a local S3 listener) under the tracking id the dialog shows.
     /// </summary>
     [Collection(nameof(S3EndpointCollection))]
     public class ErrorReportTests
     {
         [Fact]
-        public async Task Closing_with_the_share_box_checked_uploads_the_logs_and_a_refused_upload_shows_its_error()
+        public async Task An_unhandled_error_opens_the_dialog_once_and_its_share_box_uploads_the_logs_or_shows_a_refusal()
         {
             var log = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Purple-report-test.log");
             File.WriteAllText(log, "line");
@@ -34,8 +36,12 @@ namespace ZalvoMex.Tests.OtherScreens
                 Environment.SetEnvironmentVariable("AWS_ENDPOINT_URL_S3", server.BaseUri);
                 try
                 {
-                    var dialog = start.Get<ErrorDialogViewModel>();
-                    dialog.Exception = new InvalidOperationException("home page failed");
+                    var handler = new Showing(start.Get<ILogHandler>());
+                    var error = new InvalidOperationException("home page failed");
+                    handler.Handle(error, "Dispatcher");
+                    handler.Handle(new InvalidOperationException("second"), "Dispatcher");
+                    var dialog = Assert.Single(handler.Shown);
+                    Assert.Same(error, dialog.Exception);
                     dialog.IsCheckBoxChecked = true;
                     await ((ReactiveUI.ReactiveCommand<System.Reactive.Unit, System.Reactive.Unit>) dialog.CloseCommand).Execute();
 
@@ -53,6 +59,24 @@ namespace ZalvoMex.Tests.OtherScreens
                     Environment.SetEnvironmentVariable("AWS_ENDPOINT_URL_S3", null);
                     File.Delete(log);
                 }
+            }
+        }
+
+        /// <summary>
+        /// The program's handler, with the dialogs it opens kept rather than shown in their window.
+        /// </summary>
+        private sealed class Showing : UnhandledExceptionHandler
+        {
+            public Showing(ILogHandler logHandler) : base(logHandler)
+            {
+            }
+
+            public System.Collections.Concurrent.ConcurrentQueue<ErrorDialogViewModel> Shown { get; } = new System.Collections.Concurrent.ConcurrentQueue<ErrorDialogViewModel>();
+
+            protected override Task ShowAsync(ErrorDialogViewModel viewModel)
+            {
+                Shown.Enqueue(viewModel);
+                return Task.CompletedTask;
             }
         }
     }
