@@ -53,7 +53,7 @@ namespace ZalvoMex.Tests.Overlays
         }
 
         [Fact]
-        public async Task A_local_save_newer_than_the_clouds_asks_which_to_keep_and_the_local_one_kept_is_uploaded()
+        public async Task A_local_save_newer_than_the_clouds_asks_which_to_keep_none_chosen_moves_nothing_and_the_local_one_kept_is_uploaded()
         {
             var saveFolder = "overlay-save-" + Guid.NewGuid().ToString("N");
             var accountFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), saveFolder, "acc-1");
@@ -74,12 +74,17 @@ namespace ZalvoMex.Tests.Overlays
                         new GameCommonInfo("L2M") { AppGroupCode = "L2M" });
                     game.CloudInfo.PackageGameSaveFolderPath = new SpecialFolderPath { SpecialFolder = Environment.SpecialFolder.LocalApplicationData, Path = saveFolder + "/{ACCOUNT_ID}" };
 
-                    var sync = start.Get<ICloudFileSyncController>().SyncAsync(cloud, game);
-
+                    var closed = start.Get<ICloudFileSyncController>().SyncAsync(cloud, game);
                     Assert.True(SpinWait.SpinUntil(() => start.Overlay.Shown is ConflictSaveFileViewModel, 10000));
+                    var first = start.Overlay.Content<ConflictSaveFileViewModel>();
+                    first.CloseCommand.Execute(false);
+                    Assert.Equal(CloudFileCompareStatus.Canceled, await closed);
+                    Assert.Empty(files.Requests);
+
+                    var sync = start.Get<ICloudFileSyncController>().SyncAsync(cloud, game);
+                    Assert.True(SpinWait.SpinUntil(() => start.Overlay.Shown is ConflictSaveFileViewModel shown && shown != first, 10000));
                     var conflict = start.Overlay.Content<ConflictSaveFileViewModel>();
                     Assert.True(conflict.LocalDateTime > conflict.CloudDateTime);
-                    Assert.False(sync.IsCompleted);
                     conflict.CloseCommand.Execute(true);
                     Assert.Equal(CloudFileCompareStatus.Success, await sync);
                     Assert.Contains(files.Requests, r => r.Method == "POST" && r.PathAndQuery == "/upload/save");
