@@ -147,6 +147,24 @@ namespace ZalvoMex.Controls
         /// </summary>
         private EventHandler<CardItem> _changedCurrentCardItem;
 
+        public string Title
+        {
+            get => (string)GetValue(TitleProperty);
+            set => SetValue(TitleProperty, value);
+        }
+
+        public object ItemsSource
+        {
+            get => GetValue(ItemsSourceProperty);
+            set => SetValue(ItemsSourceProperty, value);
+        }
+
+        public ReactiveCommand<object, System.Reactive.Unit> SelectCardItemCommand
+        {
+            get => (ReactiveCommand<object, System.Reactive.Unit>)GetValue(SelectCardItemCommandProperty);
+            set => SetValue(SelectCardItemCommandProperty, value);
+        }
+
         public CardItem CurrentCardItem
         {
             get => (CardItem)GetValue(CurrentCardItemProperty);

@@ -58,11 +58,19 @@ namespace ZalvoMex.ViewModels
 		private readonly ICommand _gameCardCommand;
         private readonly ICommand _randomCommand;
         private readonly ICommand _showRecentCommand;
+        /// <summary>
+        /// The page's event area: the recommended game (from the content server) and the recent games.
+        /// </summary>
+        private readonly RecommendGameViewModel _recommendGame;
+        private readonly RecentGameViewModel _recentGame;
 
         public AllGameViewModel(INavigationViewContext navigationViewContext, IMyGameService myGameService, ILogHandler logHandler,
-            INcContentService ncContentService, IWebContentsController webContentsController)
+            INcContentService ncContentService, IWebContentsController webContentsController, RecommendGameViewModel recommendGame,
+            RecentGameViewModel recentGame)
             : base(navigationViewContext, myGameService, logHandler)
         {
+            _recommendGame = recommendGame;
+            _recentGame = recentGame;
             _ncContentService = ncContentService;
             _webContentsController = webContentsController;
             _allGamePods = Enum.GetValues(typeof(Formula.Data.Game.GamePods)).Cast<Formula.Data.Game.GamePods>().Where(x => x != Formula.Data.Game.GamePods.None).ToArray();
@@ -73,6 +81,10 @@ namespace ZalvoMex.ViewModels
             _randomCommand = ReactiveCommand.Create(PickRandomGame);
             _showRecentCommand = ReactiveCommand.Create(ShowRecentGames);
         }
+
+        public RecommendGameViewModel RecommendGame => _recommendGame;
+
+        public RecentGameViewModel RecentGame => _recentGame;
 
         /// <summary>
         /// Resource key of the screen title.

@@ -1,5 +1,7 @@
 using ZalvoMex.Models.GameUsers;
+using System;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Reactive.Linq;
 using System.Windows.Input;
 using DynamicData;
@@ -78,6 +80,18 @@ namespace ZalvoMex.ViewModels
             // The game's sub accounts open over the window; its add asks this panel for another account.
             _manageUserCommand = ReactiveCommand.Create(() =>
                 _ = AdornerContentHostViewModel.ShowAsync<SubUserAccountSettingViewModel>(x => x.Initialize(_gameId, (s, e) => _addUserCommand.Execute(null))));
+            // The panel lists the game's users (each played with PlayCommand), as they change.
+            _multiPlayUsers = new ObservableCollection<GameUser>();
+            this.WhenAnyValue(x => x.GameId)
+                .Select(gameId => _gameUserContext.GetGameUsersChangeSetObservable(gameId).Select(_ => gameId).StartWith(gameId))
+                .Switch()
+                .ObserveOn(RxApp.MainThreadScheduler)
+                .Subscribe(gameId =>
+                {
+                    _multiPlayUsers.Clear();
+                    foreach (var gameUser in _gameUserContext.AllGameUsers.Where(x => x.GameId == gameId))
+                        _multiPlayUsers.Add(gameUser);
+                });
         }
 
         /// <summary>
@@ -105,6 +119,8 @@ namespace ZalvoMex.ViewModels
             get => _gameId;
             set => this.RaiseAndSetIfChanged(ref _gameId, value);
         }
+
+        public ObservableCollection<GameUser> MultiPlayUsers => _multiPlayUsers;
 
         public ICommand PlayCommand => _playCommand;
 

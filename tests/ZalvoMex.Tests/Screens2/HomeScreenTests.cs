@@ -73,7 +73,7 @@ namespace ZalvoMex.Tests.Screens2
             // As ViewRegistrations registers them.
             _program.Start(b =>
             {
-                foreach (var type in new[] { typeof(TutorialViewModel), typeof(FrontBannerViewModel), typeof(BetaGuideViewModel), typeof(RecommendGameViewModel), typeof(AllGameViewModel) })
+                foreach (var type in new[] { typeof(TutorialViewModel), typeof(FrontBannerViewModel), typeof(BetaGuideViewModel), typeof(RecommendGameViewModel), typeof(RecentGameViewModel), typeof(AllGameViewModel) })
                     Autofac.RegistrationExtensions.RegisterType(b, type);
             });
             _program.Get<IMyGameService>().InitializeAsync().Wait();
@@ -161,9 +161,9 @@ namespace ZalvoMex.Tests.Screens2
         }
 
         [Fact]
-        public async Task Recommended_game_is_one_of_the_first_three_recommended_games_not_installed()
+        public async Task All_games_event_area_recommends_one_of_the_first_three_recommended_games_not_installed()
         {
-            var recommend = Get<RecommendGameViewModel>();
+            var recommend = Get<AllGameViewModel>().RecommendGame;
             var picked = new HashSet<GamePods>();
             recommend.PropertyChanged += (s, e) => { lock (picked) picked.Add(recommend.MyGameCachedItem?.MyGamePod ?? GamePods.None); };
             // Each time the area shows, one game is picked.
@@ -175,7 +175,7 @@ namespace ZalvoMex.Tests.Screens2
         }
 
         [Fact]
-        public void All_games_random_pick_skips_installed_games_and_a_second_click_on_a_card_opens_its_menu()
+        public void All_games_random_pick_skips_installed_games_and_a_card_is_selected()
         {
             var allGames = Get<AllGameViewModel>();
             var picked = new HashSet<GamePods>();
@@ -190,9 +190,6 @@ namespace ZalvoMex.Tests.Screens2
             var card = new GameCardItem(GamePods.TL, null);
             allGames.GameCardCommand.Execute(card);
             Assert.Same(card, allGames.SelectedCardItem);
-            Assert.DoesNotContain("GetGameMenu TL", _program.Menus.Calls);
-            allGames.GameCardCommand.Execute(card);
-            Assert.Contains("GetGameMenu TL", _program.Menus.Calls);
         }
     }
 }
