@@ -14,6 +14,8 @@ using static System.Reactive.Disposables.Disposable;
 using DynamicData.Binding;
 using ZalvoMex.Services.Menu;
 using Formula.Data.GameServices;
+using System;
+using System.Reactive;
 using System.Reactive.Linq;
 using DynamicData;
 using Newtonsoft.Json;
@@ -61,15 +63,23 @@ namespace ZalvoMex.ViewModels
         /// </summary>
         private readonly GameProgressViewModel _gameProgress;
         private readonly MultiPlayViewModel _multiPlay;
+        /// <summary>
+        /// The game's settings page, opened on the screen.
+        /// </summary>
+        private readonly GameSettingViewModel _gameSetting;
 
         public GameControlViewModel(IGameContext gameContext, ILogHandler logHandler, IGameSettingStorageService gameSettingStorageService,
-            GameProgressViewModel gameProgress, MultiPlayViewModel multiPlay)
+            GameProgressViewModel gameProgress, MultiPlayViewModel multiPlay, GameSettingViewModel gameSetting)
         {
             _gameContext = gameContext;
             _logHandler = logHandler;
             _gameSettingStorageService = gameSettingStorageService;
             _gameProgress = gameProgress;
             _multiPlay = multiPlay;
+            _gameSetting = gameSetting;
+            // The panel's setting button opens the settings page; the page's close closes it.
+            ((IObservable<Unit>)gameProgress.SettingHandler).Subscribe(_ => IsOpenGameSettingView = true);
+            ((IObservable<Unit>)gameSetting.CloseCommand).Subscribe(_ => IsOpenGameSettingView = false);
         }
 
         /// <summary>
@@ -90,6 +100,23 @@ namespace ZalvoMex.ViewModels
         public GameProgressViewModel GameProgress => _gameProgress;
 
         public MultiPlayViewModel MultiPlay => _multiPlay;
+
+        public GameSettingViewModel GameSetting => _gameSetting;
+
+        /// <summary>
+        /// The settings page shows on the screen (GameProgressView); it opens on the game's setting
+        /// as it is then.
+        /// </summary>
+        public bool IsOpenGameSettingView
+        {
+            get => _isOpenGameSettingView;
+            set
+            {
+                if (value && !_isOpenGameSettingView)
+                    _gameSetting.Initialize(_gameId);
+                this.RaiseAndSetIfChanged(ref _isOpenGameSettingView, value);
+            }
+        }
 
         public bool ShowGameProgress
         {

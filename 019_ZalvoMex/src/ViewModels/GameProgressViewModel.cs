@@ -172,6 +172,9 @@ namespace ZalvoMex.ViewModels
                     ? _gameUninstallController.UninstallEosGameAsync(_gameId)
                     : _gamePlayManager.StartUninstallAsync(_gameId));
             _fixGameHandler = ReactiveCommand.CreateFromTask(() => _updateCenterTaskHandler.ForceCheckFilesAsync(_gameId));
+            // The game's settings page: the screen holding this panel (GameControlViewModel) hears
+            // the command and opens it.
+            _settingHandler = ReactiveCommand.Create(() => { });
         }
 
         public string GameId
@@ -201,5 +204,7 @@ namespace ZalvoMex.ViewModels
         public ICommand UninstallHandler => _uninstallHandler;
 
         public ICommand FixGameHandler => _fixGameHandler;
+
+        public ICommand SettingHandler => _settingHandler;
 	}
 }

@@ -106,6 +106,8 @@ namespace ZalvoMex.ViewModels
             _benchmarkService = benchmarkService;
             _gameSettingStorageService = gameSettingStorageService;
             _gameSettingHandler = gameSettingHandler;
+            // The page's opener (the game's screen) hears the command and closes the page.
+            _closeCommand = ReactiveCommand.Create(() => { });
             _saveCommand = ReactiveCommand.Create(() => _gameSettingHandler.SaveGameSetting(_setting));
             // Cloud save is the game's switch: on, its saves follow the user to the cloud.
             _cloudSaveCommand = ReactiveCommand.Create(() => _setting.IsCloudSaveOn = !_setting.IsCloudSaveOn);
@@ -122,6 +124,8 @@ namespace ZalvoMex.ViewModels
             // The folder its uninstall entry names.
             _openGameFolderCommand = ReactiveCommand.Create(() => { Process.Start(_purpleDataManager.GetGame(_gameId).InstallPath); });
         }
+
+        public ICommand CloseCommand => _closeCommand;
 
         public ICommand SaveCommand => _saveCommand;
 

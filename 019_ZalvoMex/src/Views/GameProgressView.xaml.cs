@@ -28,7 +28,17 @@ public partial class GameProgressView : GameProgressViewBase
     /// XAML.
     /// </summary>
     public static readonly DependencyProperty IsOpenMultiPlayProperty;
-    public static readonly DependencyProperty IsOpenGameSettingViewProperty;
+    public static readonly DependencyProperty IsOpenGameSettingViewProperty =
+        DependencyProperty.Register(nameof(IsOpenGameSettingView), typeof(bool), typeof(GameProgressView), new PropertyMetadata(false));
     public static readonly DependencyProperty IsOpenGameBuildListProperty;
     public static readonly DependencyProperty IsOpenPurpleMobileProperty;
+
+    /// <summary>
+    /// The game's settings page shows in the panel (the screen's GameControlViewModel.IsOpenGameSettingView).
+    /// </summary>
+    public bool IsOpenGameSettingView
+    {
+        get => (bool)GetValue(IsOpenGameSettingViewProperty);
+        set => SetValue(IsOpenGameSettingViewProperty, value);
+    }
 }

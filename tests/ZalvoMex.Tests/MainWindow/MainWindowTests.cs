@@ -81,7 +81,7 @@ namespace ZalvoMex.Tests.MainWindow
             _program.Start(builder =>
             {
                 foreach (var type in new[] { typeof(SignInShellViewModel), typeof(SettingNavigationViewModel), typeof(AlarmSettingViewModel), typeof(BetaSettingViewModel),
-                             typeof(ControllerSettingViewModel), typeof(GameControlViewModel), typeof(GameProgressViewModel), typeof(MultiPlayViewModel),
+                             typeof(ControllerSettingViewModel), typeof(GameControlViewModel), typeof(GameProgressViewModel), typeof(MultiPlayViewModel), typeof(GameSettingViewModel),
                              typeof(GameInstallationOptionsViewModel) })
                     builder.RegisterType(type);
                 builder.RegisterType<GeneralSettingViewModel>().WithParameter(TypedParameter.From<MvvmDialogs.IDialogService>(null));
