@@ -33,6 +33,25 @@ namespace ZalvoMex.Cef
         }
 
         /// <summary>
+        /// The view's element the browser shows in: the browser's host becomes its content, and
+        /// leaves the element that showed it before (a browser shows in one place at a time).
+        /// </summary>
+        public ContentControl Container
+        {
+            get => _container;
+            set
+            {
+                if (ReferenceEquals(_container, value))
+                    return;
+                if (_container != null)
+                    _container.Content = null;
+                _container = value;
+                if (_container != null)
+                    _container.Content = GetBrowserHost();
+            }
+        }
+
+        /// <summary>
         /// The browser control, made on first use.
         /// </summary>
         protected IWebBrowser Browser => _browser ?? (_browser = CreateBrowser());

@@ -20,10 +20,17 @@ namespace ZalvoMex.ViewModels
             _navigationViewContext = navigationViewContext;
         }
 
+        /// <summary>
+        /// The menu shown: its browser goes to the menu's address.
+        /// </summary>
         public string MenuId
         {
             get => _menuId;
-            set => this.RaiseAndSetIfChanged(ref _menuId, value);
+            set
+            {
+                this.RaiseAndSetIfChanged(ref _menuId, value);
+                SetHomeUri(DefaultHomeUri, true);
+            }
         }
 
         /// <summary>

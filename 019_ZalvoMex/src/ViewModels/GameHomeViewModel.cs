@@ -9,6 +9,7 @@ using ZalvoMex.Services.GameJobs;
 using ZalvoMex.Services.WebService;
 using ZalvoMex.Models;
 using ZalvoMex.Cef;
+using System.Linq;
 using System.Reactive;
 using System.Reactive.Linq;
 
@@ -22,6 +23,10 @@ namespace ZalvoMex.ViewModels
     {
         private readonly INavigationViewContext _navigationViewContext;
         /// <summary>
+        /// The games' configs, which name each game's home address.
+        /// </summary>
+        private readonly IMyGameService _myGameService;
+        /// <summary>
         /// The view places SimpleStartView over the home web view.
         /// </summary>
         private bool _isSimpleStart;
@@ -30,10 +35,11 @@ namespace ZalvoMex.ViewModels
         private GamePods _currentGamePod;
 
         public GameHomeViewModel(INavigationViewContext navigationViewContext, IWebContentsController webContentsController,
-                                 ChromiumWebBrowserManager chromiumWebBrowserManager)
+                                 ChromiumWebBrowserManager chromiumWebBrowserManager, IMyGameService myGameService)
             : base(webContentsController, chromiumWebBrowserManager)
         {
             _navigationViewContext = navigationViewContext;
+            _myGameService = myGameService;
         }
 
         /// <summary>
@@ -58,8 +64,9 @@ namespace ZalvoMex.ViewModels
         public override string BrowserName => BrowserContextName.Home;
 
         /// <summary>
-        /// The address of the game's menu; none while the game has no menu.
+        /// The game's home: the address its config names (appUri); none while the user has no game
+        /// of the pod.
         /// </summary>
-        public override string DefaultHomeUri => _navigationViewContext.GetGameMenu(_gamePod)?.Uri;
+        public override string DefaultHomeUri => _myGameService.GetInServiceOrInstalledGameConfigs(_gamePod).FirstOrDefault()?.AppUri;
     }
 }

@@ -32,15 +32,20 @@ namespace ZalvoMex.ViewModels
 
         /// <summary>
         /// Shows the named browser (the home one when none is named), which goes to the home
-        /// address and keeps it as its home.
+        /// address and keeps it as its home (the page a browser loads is its home).
         /// </summary>
         public void Initialize(string browserName, string homeUri)
         {
             _browserName = browserName;
             _homeUri = homeUri;
-            _webContentsController.SetDefaultHomeUri(BrowserName, homeUri);
             _webContentsController.Navigate(BrowserName, homeUri);
         }
+
+        /// <summary>
+        /// The browser this view shows (made by the browser manager on first ask), which its view
+        /// hosts.
+        /// </summary>
+        public WebBrowserContext BrowserContext => _chromiumWebBrowserManager.GetOrAddBrowserContext(BrowserName);
 
         /// <summary>
         /// The browser this view shows: the one named for it, else the home browser.

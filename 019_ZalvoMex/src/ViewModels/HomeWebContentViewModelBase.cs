@@ -42,6 +42,12 @@ namespace ZalvoMex.ViewModels
         /// </summary>
         public string HomeUri => string.IsNullOrEmpty(_homeUri) ? DefaultHomeUri : _homeUri;
 
+        /// <summary>
+        /// The browser this page shows (made by the browser manager on first ask), which its view
+        /// hosts.
+        /// </summary>
+        public WebBrowserContext BrowserContext => _chromiumWebBrowserManager.GetOrAddBrowserContext(BrowserName);
+
         public event EventHandler<EventArgs> HomeUriChanged
         {
             add => _homeUriChanged += value;
@@ -49,7 +55,8 @@ namespace ZalvoMex.ViewModels
         }
 
         /// <summary>
-        /// Sets the home page of this view's browser, and goes there at once when navigate is true.
+        /// Sets the home page of this view's browser, and goes there at once when navigate is true
+        /// (the page a browser loads is its home).
         /// </summary>
         public void SetHomeUri(string homeUri, bool navigate)
         {
@@ -59,9 +66,10 @@ namespace ZalvoMex.ViewModels
             _homeUri = homeUri;
             this.RaisePropertyChanged(nameof(HomeUri));
             _homeUriChanged?.Invoke(this, EventArgs.Empty);
-            _webContentsController?.SetDefaultHomeUri(BrowserName, HomeUri);
             if (navigate)
                 _webContentsController?.Navigate(BrowserName, HomeUri);
+            else
+                _webContentsController?.SetDefaultHomeUri(BrowserName, HomeUri);
         }
     }
 }

@@ -33,6 +33,11 @@ public partial class MainNavigationView : MainNavigationViewBase, IViewMouseEven
         _navigateService = Locator.Current.GetService<INavigateService>();
         _contents = new Manager<Tuple<IViewFor, object>>();
         _gameControls = new Manager<Tuple<IViewFor, object>>();
+        // The launcher's home page (the web host's main page, in the home browser) shows in the
+        // content area until a menu's page does.
+        _homeWebContentViewModel = Locator.Current.GetService<HomeWebContentViewModel>();
+        _homeWebContentViewModel.Initialize(null, Locator.Current.GetService<ZalvoMex.Services.WebService.WebContentsProvider>().GetUri(ZalvoMex.Services.WebService.WebContentsProvider.Main));
+        HomeWebContentView.ViewModel = _homeWebContentViewModel;
         // Shown, the view shows the current menu's page, and each menu that becomes current after.
         this.WhenActivated(d =>
         {

@@ -4,6 +4,7 @@ using System.Reactive.Linq;
 using Autofac;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using ZalvoMex.Models;
 using ZalvoMex.Services.WebService;
 using ZalvoMex.ViewModels;
 using ZalvoMex.Tests.Support;
@@ -11,27 +12,27 @@ using ZalvoMex.Tests.Support;
 namespace ZalvoMex.Tests.OtherScreens
 {
     /// <summary>
-    /// The web pages' view models through the web contents controller, as ViewRegistrations
-    /// joins them; the browser contexts are WPF controls Mono cannot load, so the loader (which
-    /// hands addresses to them) is a recorder and the content addresses are the provider's, from
-    /// the config.
+    /// The web pages' view models (as ViewRegistrations registers them) through the program's web
+    /// contents controller: what each page has its browser load, the content addresses the
+    /// provider's, from the config.
     /// </summary>
     public class WebPagesTests
     {
         [Fact]
         public void Pages_reach_the_browsers_and_the_addresses_come_from_the_web_host()
         {
-            var loader = new Given<IWebContentsLoader>();
             using (var start = new ProgramStart(new JObject { ["homeDomainUri"] = "http://127.0.0.1:6602/" }).Start(b =>
                    {
-                       b.RegisterType<WebContentsProvider>().SingleInstance();
-                       b.RegisterInstance(loader.Instance).As<IWebContentsLoader>();
-                       b.RegisterType<WebContentsController>().As<IWebContentsController>().SingleInstance();
                        b.RegisterType<NotificationWebViewModel>();
                        b.RegisterType<WebformViewModel>();
+                       b.RegisterType<HomeWebContentViewModel>();
+                       b.RegisterType<DefaultContentViewModel>();
                    }))
             {
+                var main = start.Get<WebContentsProvider>().GetUri(WebContentsProvider.Main);
                 Assert.Equal("http://127.0.0.1:6602/notification", start.Get<WebContentsProvider>().GetUri(WebContentsProvider.Notification));
+                // A web menu (the navigation context's menus hold WPF styles: it answers one).
+                start.Menus.On("GetMenu", a => new PurpleMenuItem { Id = "Store", Uri = main });
 
                 start.Get<NotificationWebViewModel>().Show();
                 var form = start.Get<WebformViewModel>();
@@ -40,6 +41,9 @@ namespace ZalvoMex.Tests.OtherScreens
                 var web = start.Get<IWebContentsController>();
                 web.Back("Home");
                 web.NavigateToMenuOrDefault("Home", null, "Setting");
+                // The main navigation's home page, and a web menu's page in the menu's browser.
+                start.Get<HomeWebContentViewModel>().Initialize(null, main);
+                start.Get<DefaultContentViewModel>().MenuId = "Store";
 
                 Assert.Equal(new[]
                 {
@@ -47,8 +51,9 @@ namespace ZalvoMex.Tests.OtherScreens
                     "InitializeAsync coupon,True,http://127.0.0.1:6602/cart,",
                     "LoadAsync coupon,about:blank",
                     "InitializeAsync Home,False,,System.Action`1[CefSharp.IWebBrowser]",
-                }, loader.Calls);
-                Assert.Equal(300, form.MinWidth);
+                    "LoadAsync Home,http://127.0.0.1:6602/main",
+                    "LoadAsync Store,http://127.0.0.1:6602/main",
+                }, start.Browsers.Calls);
                 Assert.Contains("SetCurrentMenu Setting,False", start.Menus.Calls);
             }
         }

@@ -72,7 +72,7 @@ namespace ZalvoMex.Tests.Services25
                     Assert.False(string.IsNullOrEmpty((string)JObject.Parse((string)request["Message"])["token"]));
 
                     talk.ExecuteFunction(new Formula.Agents.Models.PurpleBoxCommonResponseMessage { Command = "goTo", Arguments = "http://127.0.0.1/event" });
-                    Assert.Contains("Navigate Home,http://127.0.0.1/event,True", program.Web.Calls);
+                    Assert.Contains("LoadAsync Home,http://127.0.0.1/event", program.Browsers.Calls);
                 });
             }
         }

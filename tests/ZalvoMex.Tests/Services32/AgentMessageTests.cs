@@ -51,7 +51,7 @@ namespace ZalvoMex.Tests.Services32
                 // The talk tool asks for a page: the home browser goes there.
                 Assert.True(c.Resolve<ILanleDorAgentService>().RunPurpleBoxAsync(new PurpleBoxParameter { PurpleBoxCode = PurpleBoxCode.Talk, Delay = 30 }).Result.Success);
                 Assert.True(agent.SendFromBox(PurpleBoxCode.Talk, "{\"cmd\":\"goTo\",\"arg\":\"http://127.0.0.1/event\"}"));
-                Assert.True(SpinWait.SpinUntil(() => program.Web.Calls.Contains("Navigate Home,http://127.0.0.1/event,True"), 10000));
+                Assert.True(SpinWait.SpinUntil(() => program.Browsers.Calls.Contains("LoadAsync Home,http://127.0.0.1/event"), 10000));
 
                 // The box module's exit closes the box.
                 Assert.True(c.Resolve<IModuleService>().ExitAsync("purplebox").Wait(10000));

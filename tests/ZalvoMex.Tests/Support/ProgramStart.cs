@@ -29,11 +29,12 @@ namespace ZalvoMex.Tests.Support
     /// <summary>
     /// The program's start as App.OnStartup runs it (AppStart, the container exposed to Splat) on a
     /// config folder of the test's, for the service network RC. What the views (WPF) give the
-    /// program is recorded: the dialogs, the tray, the web pages and the menus (whose context holds
-    /// WPF styles); the navigation service and the browser manager name WPF types, so what needs
-    /// them is handed none, the app manager writes down the shells it opens, and the views over
-    /// the window show in the content host (Overlay). Each Start is one start of the program, on
-    /// the same configs and storage.
+    /// program is recorded: the dialogs, the tray, the menus (whose context holds WPF styles) and
+    /// what the web contents controller has the browsers load (the browser manager's browser
+    /// contexts are WPF controls Mono cannot load); the navigation service and the browser manager
+    /// name WPF types, so what needs them is handed none, the app manager writes down the shells it
+    /// opens, and the views over the window show in the content host (Overlay). Each Start is one
+    /// start of the program, on the same configs and storage.
     /// </summary>
     internal sealed class ProgramStart : IDisposable
     {
@@ -70,7 +71,11 @@ namespace ZalvoMex.Tests.Support
 
         public Given<ISystemTrayService> Tray { get; } = new Given<ISystemTrayService>();
 
-        public Given<IWebContentsController> Web { get; } = new Given<IWebContentsController>();
+        /// <summary>
+        /// The addresses the named browsers are given ("LoadAsync name,address"), as the program's
+        /// web contents controller hands them on.
+        /// </summary>
+        public Given<IWebContentsLoader> Browsers { get; } = new Given<IWebContentsLoader>();
 
         public Given<INavigationViewContext> Menus { get; } = new Given<INavigationViewContext>();
 
@@ -101,7 +106,9 @@ namespace ZalvoMex.Tests.Support
                 });
             builder.RegisterInstance(Dialogs.Instance).As<IDialogMessageService>();
             builder.RegisterInstance(Tray.Instance).As<ISystemTrayService>();
-            builder.RegisterInstance(Web.Instance).As<IWebContentsController>();
+            builder.RegisterType<WebContentsProvider>().SingleInstance();
+            builder.RegisterInstance(Browsers.Instance).As<IWebContentsLoader>();
+            builder.RegisterType<WebContentsController>().As<IWebContentsController>().SingleInstance();
             builder.RegisterInstance(Menus.Instance).As<INavigationViewContext>();
             builder.RegisterType<ShellNavigation>().As<AppManager>().AsSelf().SingleInstance();
             builder.RegisterInstance(Overlay).As<AdornerContentHostViewModel>().ExternallyOwned();
