@@ -57,7 +57,8 @@ namespace ZalvoMex
 
         /// <summary>
         /// Acts on the arguments of a start (or of a second start handed over): the app group code
-        /// opens its menu and the game id asks the game requests to check that game. Arguments
+        /// opens the menu of its game (game menus are keyed by game id) and the game id asks the
+        /// game requests to check that game. Arguments
         /// that do not parse (an unknown game id) are logged and nothing is done.
         /// </summary>
         public void Activate(IEnumerable<string> args)
@@ -73,9 +74,11 @@ namespace ZalvoMex
                 return;
             }
             _logHandler.WriteLog($"[{nameof(Activate)}] {options.AppGroupCode} {options.GamePod}");
-            if (!string.IsNullOrEmpty(options.AppGroupCode) && options.AppGroupCode != AppGroupCodeAll)
+            var gameConfig = string.IsNullOrEmpty(options.AppGroupCode) || options.AppGroupCode == AppGroupCodeAll ? null
+                : Locator.Current.GetService<IGameContext>()?.GetGameAll().FirstOrDefault(x => x.AppGroupCodes?.HasAppInfo(options.AppGroupCode) == true);
+            if (gameConfig != null)
             {
-                Locator.Current.GetService<INavigationViewContext>()?.SetCurrentMenu(options.AppGroupCode);
+                Locator.Current.GetService<INavigationViewContext>()?.SetCurrentMenu(gameConfig.GameId);
             }
             if (options.GamePod != GamePods.None)
             {

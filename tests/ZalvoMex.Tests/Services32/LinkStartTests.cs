@@ -1,40 +1,58 @@
 using System;
 using System.IO;
+using System.Threading;
 using Autofac;
+using Formula.Core.Helpers.Win32;
+using Formula.Data.Game;
+using Formula.View.Core;
 using NcStsServer;
+using Newtonsoft.Json.Linq;
 using Xunit;
+using ZalvoMex.Services.GameJobs;
 using ZalvoMex.Tests.Support;
 using ZalvoMex.Tests.Updaters;
+using ZalvoMex.ViewModels;
 
 namespace ZalvoMex.Tests.Services32
 {
     /// <summary>
-    /// A second start's nc-purple: link, handed to the running launcher after sign-in: the link's
-    /// game runs, after its update when it needs one.
+    /// A second start's nc-purple: link and update message, handed to the running launcher after
+    /// sign-in, for games whose ids are not their pods' names: the link's game runs, after its
+    /// update when it needs one; a game not installed is installed as its game screen does it.
     /// </summary>
     public class LinkStartTests
     {
         [Fact]
-        public void A_link_runs_its_installed_game_and_updates_one_that_needs_it_first()
+        public void A_link_runs_its_installed_game_the_update_message_updates_it_first_and_a_game_not_installed_shows_its_install_options()
         {
             var gameId = "L" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            // Of the same length, so the update server stand-in serves it too.
+            var notInstalled = "T" + Guid.NewGuid().ToString("N").Substring(0, 8);
             using (var server = new UpdateServerStandIn(gameId))
             using (var sts = new StsServer("token-1", "user-9"))
             using (var program = new ProgramStart(sts: sts))
             {
                 var folder = program.AddGame(gameId, server.Address, 1);
-                var c = program.Start().Container;
+                program.AddGame(notInstalled, server.Address, null, new JObject { ["gamePod"] = "TL" });
+                // As ViewRegistrations (WPF) registers it.
+                var c = program.Start(builder => builder.RegisterType<GameInstallationOptionsViewModel>()).Container;
                 program.SignIn();
                 c.Resolve<AppManager>().ActivateLauncher(new[] { "nc-purple:?game-id=LM" });
                 Assert.EndsWith("@" + Path.Combine(folder, "bin64"), ProgramStart.WaitForRun(folder));
 
-                // A newer version on the update server: the next link updates the game, then runs it.
+                // A newer version on the update server: the pod's update message updates the game, then runs it.
                 File.Delete(Path.Combine(folder, "bin64", "ran.txt"));
                 server.Version = 2;
                 server.Files["data.pak"] = "new data";
-                c.Resolve<AppManager>().ActivateLauncher(new[] { "nc-purple:?game-id=LM" });
+                c.Resolve<IWin32MessageHandler>().ReceiveMessage(Win32MessageCode.WM_USER_RUN_UPDATE, new IntPtr((int)GamePods.LM), IntPtr.Zero);
                 Assert.NotNull(ProgramStart.WaitForRun(folder));
                 Assert.Equal("new data", File.ReadAllText(Path.Combine(folder, "data.pak")));
+
+                // The game not installed: its install options show over the window; no update starts.
+                c.Resolve<AppManager>().ActivateLauncher(new[] { "nc-purple:?game-id=TL" });
+                Assert.True(SpinWait.SpinUntil(() => program.Overlay.Shown != null, 10000));
+                Assert.Equal(notInstalled, program.Overlay.Content<GameInstallationOptionsViewModel>().GameId);
+                Assert.False(c.Resolve<IGameJobPipeline>().Contains(notInstalled));
             }
         }
     }

@@ -41,6 +41,7 @@ namespace ZalvoMex.Tests.Support
         private readonly string _appName = "ZalvoMexTests-" + Guid.NewGuid().ToString("N");
         private readonly IDependencyResolver _savedLocator = Locator.GetLocator();
         private readonly List<string> _games = new List<string>();
+        private readonly JArray _gameConfigs = new JArray();
         private AppStart _start;
         private bool _signedIn;
 
@@ -128,21 +129,22 @@ namespace ZalvoMex.Tests.Support
         }
 
         /// <summary>
-        /// Writes GameConfig.json with the game (pod LM, with the given properties) on the update
-        /// server; installed (a version given), the game's folder holds the stand-in client at that
-        /// version and its uninstall entry names it until the end.
+        /// Writes GameConfig.json with the games added so far, this one last (pod LM, with the given
+        /// properties) on the update server; installed (a version given), the game's folder holds
+        /// the stand-in client at that version and its uninstall entry names it until the end.
         /// </summary>
         public string AddGame(string gameId, string updateServerAddress, int? installedVersion, JObject properties = null)
         {
             var game = new JObject { ["gameId"] = gameId, ["gamePod"] = "LM", ["gameInstallerType"] = "Download" };
             game.Merge(properties);
+            _gameConfigs.Add(game);
             File.WriteAllText(Path.Combine(Folder, "GameConfig.json"), new JObject
             {
                 ["serviceNetworks"] = new JArray(new JObject
                 {
                     ["serviceNetwork"] = "RC",
                     ["updateServerAddress"] = updateServerAddress,
-                    ["gamePods"] = new JArray(new JObject { ["gamePod"] = "LM", ["games"] = new JArray(game) })
+                    ["gamePods"] = new JArray(new JObject { ["gamePod"] = "LM", ["games"] = _gameConfigs })
                 })
             }.ToString());
             var folder = Path.Combine(Folder, gameId);

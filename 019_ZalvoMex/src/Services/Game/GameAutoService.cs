@@ -39,6 +39,11 @@ namespace ZalvoMex.Services.Game
         private readonly Lazy<IGamePlayManager> _lazyGamePlayManager;
 
         /// <summary>
+        /// 게임 상태 확인자
+        /// </summary>
+        private readonly IGameChecker _gameChecker;
+
+        /// <summary>
         /// 로그 핸들러
         /// </summary>
         private readonly ILogHandler _logHandler;
@@ -72,19 +77,26 @@ namespace ZalvoMex.Services.Game
         /// Takes what the implemented members use; the other collaborators above come in with the
         /// members that need them.
         /// </summary>
-        public GameAutoService(Lazy<IGamePlayManager> lazyGamePlayManager, ILogHandler logHandler)
+        public GameAutoService(Lazy<IGamePlayManager> lazyGamePlayManager, IGameChecker gameChecker, ILogHandler logHandler)
         {
             _lazyGamePlayManager = lazyGamePlayManager;
+            _gameChecker = gameChecker;
             _logHandler = logHandler;
         }
 
         /// <summary>
         /// A game the user asked to start (a link or a second start) runs for the signed-in user;
-        /// one that needs an update runs once its update ends.
+        /// one that needs an update runs once its update ends. A game not installed is installed
+        /// as the game screen's Start does it (the install options show over the window).
         /// </summary>
         public async Task RunAsync(string gameId)
         {
             var gamePlayManager = _lazyGamePlayManager.Value;
+            if (!_gameChecker.CheckInstallation(gameId))
+            {
+                await gamePlayManager.StartInstallAsync(gameId, UpdateRequestType.Normal).ConfigureAwait(false);
+                return;
+            }
             var userId = UserContext.MainUser?.Info?.UserId;
             var needsUpdate = await gamePlayManager.NeedsUpdateAsync(gameId).ConfigureAwait(false);
             _logHandler.WriteLog($"[{nameof(GameAutoService)}] {gameId} needs update: {needsUpdate}");

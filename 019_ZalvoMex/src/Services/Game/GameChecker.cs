@@ -8,7 +8,9 @@ using ZalvoMex.Models;
 using ZalvoMex.Services.UpdateSystem;
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
+using Splat;
 
 namespace ZalvoMex.Services.Game
 {
@@ -90,9 +92,11 @@ namespace ZalvoMex.Services.Game
         public Task<int> GetLatestGlobalVersionAsync(string gameId) => _updateInfoChecker.GetLatestGlobalVersionAsync(GetGame(gameId));
 
         /// <summary>
-        /// A pod stands under its name as a game id, as GamePodsCheckRequest names it.
+        /// A pod is installed when one of its games is (a game's id need not be its pod's name);
+        /// the game service is looked up on use, as it is built from this checker.
         /// </summary>
-        public bool CheckInstallation(GamePods gamePod) => CheckInstallation(gamePod.ToString());
+        public bool CheckInstallation(GamePods gamePod) =>
+            Locator.Current.GetService<IMyGameService>()?.GetInServiceOrInstalledGameConfigs(gamePod).Any(x => CheckInstallation(x.GameId)) == true;
 
         /// <summary>
         /// Installed: the game's install folder exists and no uninstall of it is under way.

@@ -40,8 +40,8 @@ namespace ZalvoMex.Services.Menu
         public void SetDefaultMenu()
         {
             var gameConfig = _myGameService.GetGameConfigByCommandAppGroupCode();
-            PurpleBadgedMenuItem menu = gameConfig != null && _gameChecker.CheckInstallation(gameConfig.GamePod)
-                ? _navigationViewContext.GetGameMenu(gameConfig.GamePod)
+            PurpleBadgedMenuItem menu = gameConfig != null && _gameChecker.CheckInstallation(gameConfig.GameId)
+                ? _navigationViewContext.GetBadgedMenu(gameConfig.GameId)
                 : null;
             menu = menu ?? _navigationViewContext.GetEnabledGroupMenus<PurpleBadgedMenuItem>(MenuGroup.Main).FirstOrDefault();
             _defaultMenu = menu == null ? null : new NavigationBarMenu(menu);
