@@ -1,10 +1,13 @@
 using System;
+using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using Autofac;
 using NcStsServer;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using ZalvoMex.Common;
 using ZalvoMex.Services.Game;
 using ZalvoMex.Services.GameJobs;
 using ZalvoMex.Tests.Support;
@@ -14,12 +17,13 @@ namespace ZalvoMex.Tests.Services32
 {
     /// <summary>
     /// A game's run after sign-in goes through the preparation's checks: its files must match the
-    /// update server's and its user must still be signed in at the STS stand-in.
+    /// update server's and its user must still be signed in at the STS stand-in; a run refused is
+    /// told to the user.
     /// </summary>
     public class RunPreparationTests
     {
         [Fact]
-        public void A_run_is_refused_for_damaged_files_and_for_a_user_signed_out_at_the_platform()
+        public void A_run_is_refused_with_a_message_for_damaged_files_and_for_a_user_signed_out_at_the_platform()
         {
             var gameId = "P" + Guid.NewGuid().ToString("N").Substring(0, 8);
             using (var apiGate = new LocalHttpServer(r => (404, "{}")))
@@ -36,6 +40,8 @@ namespace ZalvoMex.Tests.Services32
                 Assert.True(manager.RunGameAsync("user-9", gameId).Wait(10000));
                 Assert.False(c.Resolve<IGameJobPipeline>().Contains(gameId));
                 Assert.Null(ProgramStart.WaitForRun(folder, 1000));
+                // The user is told why, in the dialog.
+                Assert.Equal(new[] { "ShowAlertMessage " + Text("PleaseProceedAfterGameCheckFiles") }, program.Dialogs.Calls);
 
                 File.WriteAllText(Path.Combine(folder, "data.pak"), "data");
                 Assert.True(manager.RunGameAsync("user-9", gameId).Wait(10000));
@@ -48,7 +54,10 @@ namespace ZalvoMex.Tests.Services32
                 Assert.True(SpinWait.SpinUntil(() => !user.IsLogged, 10000));
                 Assert.True(manager.RunGameAsync("user-9", gameId).Wait(10000));
                 Assert.Null(ProgramStart.WaitForRun(folder, 1000));
+                Assert.Equal("ShowAlertMessage " + Text("PleaseSignInAgain"), Assert.Single(program.Dialogs.Calls.Skip(1)));
             }
         }
+
+        private static string Text(string key) => LocalizationEx.GetUiString(key, CultureInfo.CurrentUICulture);
     }
 }

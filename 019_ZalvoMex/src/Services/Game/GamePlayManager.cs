@@ -258,8 +258,9 @@ namespace ZalvoMex.Services.Game
 
         /// <summary>
         /// Starts the game's client for the user, with the arguments built for them, once the
-        /// preparation's checks pass (its game user and files; a refused run starts nothing); the
-        /// internet cafe's charge is asked and the modules are brought up to date first.
+        /// preparation's checks pass (its game user and files; a refused run starts nothing, the
+        /// preparation tells the user why); the internet cafe's charge is asked and the modules
+        /// are brought up to date first.
         /// </summary>
         public async Task RunGameAsync(string userId, string gameId, bool isRemote = false, bool ignoreRunningProcess = false)
         {

@@ -23,6 +23,12 @@ namespace ZalvoMex.Services.Game
     public class GamePlayPreparationService : IGamePlayPreparationService
     {
         /// <summary>
+        /// Keys of the texts that tell the user why a run is refused.
+        /// </summary>
+        private const string SignInAgainKey = "PleaseSignInAgain";
+        private const string CheckFilesKey = "PleaseProceedAfterGameCheckFiles";
+
+        /// <summary>
         /// 앱 서비스 컨테이너
         /// </summary>
         private readonly IAppServiceContainer _appServiceContainer;
@@ -134,25 +140,31 @@ namespace ZalvoMex.Services.Game
 
         /// <summary>
         /// The game's user (the main user for a game user of none) must still be signed in: a
-        /// session the platform ended (a kick, a sign-out) is refused.
+        /// session the platform ended (a kick, a sign-out) is refused, and the user is told.
         /// </summary>
         public Task<bool> VerifyGameUserAsync(GameUser gameUser)
         {
             var isLogged = (gameUser.User ?? UserContext.MainUser)?.IsLogged == true;
             if (!isLogged)
-                _gameLogger.WriteLog($"[{nameof(VerifyGameUserAsync)}] {gameUser.GameId}: the user is not signed in");
+                Refuse($"[{nameof(VerifyGameUserAsync)}] {gameUser.GameId}: the user is not signed in", SignInAgainKey);
             return Task.FromResult(isLogged);
         }
 
         /// <summary>
-        /// The game's files must match the update server's.
+        /// The game's files must match the update server's; else the user is told to check them.
         /// </summary>
         public async Task<bool> ValidateFilesAsync(GameUser gameUser)
         {
             var isValid = await _gamePlayValidator.GetIsValidFilesAsync(gameUser.GameId).ConfigureAwait(false);
             if (!isValid)
-                _gameLogger.WriteLog($"[{nameof(ValidateFilesAsync)}] {gameUser.GameId}: its files do not match");
+                Refuse($"[{nameof(ValidateFilesAsync)}] {gameUser.GameId}: its files do not match", CheckFilesKey);
             return isValid;
+        }
+
+        private void Refuse(string log, string messageKey)
+        {
+            _gameLogger.WriteLog(log);
+            _dialogMessageService.ShowAlertMessage(ZalvoMex.Common.LocalizationEx.GetUiString(messageKey, System.Globalization.CultureInfo.CurrentUICulture));
         }
     }
 }
