@@ -82,7 +82,7 @@ namespace ZalvoMex.Tests.MainWindow
             {
                 foreach (var type in new[] { typeof(SignInShellViewModel), typeof(SettingNavigationViewModel), typeof(AlarmSettingViewModel), typeof(BetaSettingViewModel),
                              typeof(ControllerSettingViewModel), typeof(GameControlViewModel), typeof(GameProgressViewModel), typeof(MultiPlayViewModel),
-                             typeof(GameInstallationOptionsViewModel) })
+                             typeof(GameInstallationOptionsViewModel), typeof(PurchasedGameViewModel) })
                     builder.RegisterType(type);
                 builder.RegisterType<GeneralSettingViewModel>().WithParameter(TypedParameter.From<MvvmDialogs.IDialogService>(null));
             }, new[] { "--auto-login", "token-1" }.Concat(args).ToArray());
@@ -105,7 +105,8 @@ namespace ZalvoMex.Tests.MainWindow
             // (The view models by name: my page's holds a WPF image, which Mono cannot load.)
             Assert.Equal(new[]
             {
-                ("Game", nameof(AllGameViewModel)), ("InstalledGame", nameof(InstalledGameViewModel)), ("UpdateCenter", nameof(UpdateCenterViewModel)),
+                ("Game", nameof(AllGameViewModel)), ("InstalledGame", nameof(InstalledGameViewModel)), ("PurchasedGame", nameof(PurchasedGameViewModel)),
+                ("UpdateCenter", nameof(UpdateCenterViewModel)),
                 ("MyPage", nameof(MyPageViewModel)), ("PurpleOn", nameof(PurpleOnViewModel)), ("Setting", nameof(SettingNavigationViewModel)),
                 ("SettingGeneral", nameof(GeneralSettingViewModel)), ("SettingAlerts", nameof(AlarmSettingViewModel)), ("Beta", nameof(BetaSettingViewModel)),
                 ("SettingController", nameof(ControllerSettingViewModel)), ("GameOrder", nameof(GameOrderSettingViewModel)),
@@ -113,6 +114,10 @@ namespace ZalvoMex.Tests.MainWindow
             }, menus.Select(x => (x.Id, Menus.GetComponentType(x).Name)).ToArray());
             // One game menu for each game, in the game group, for the game's pod.
             Assert.Equal(new[] { GamePods.LM, GamePods.TL }, menus.Where(x => x.Group == MenuGroup.Game).Select(x => ((GameMenuInfo)x.Details).GamePod).ToArray());
+            // The purchased games page lists the user's games.
+            var purchased = Get<PurchasedGameViewModel>();
+            purchased.Activator.Activate();
+            Assert.Equal(new[] { "LM", "TL" }, purchased.CardItems.Select(x => x.Id).ToArray());
         }
 
         [Fact]

@@ -213,6 +213,8 @@ namespace ZalvoMex.Services.Game
                 _allInstalledGamePods = installed.Select(x => x.GamePod).Distinct().ToList();
                 _inServiceInstalledGamePods = inService;
                 _endOfServiceInstalledGamePods = _allInstalledGamePods.Except(inService).ToList();
+                // The user's games, all of them (the purchased games page lists them).
+                _purchaseGamePods = GetOrderedAllGame().ToList();
                 _isInitialized = true;
             }
             finally
