@@ -49,8 +49,8 @@ public partial class MainNavigationView : MainNavigationViewBase, IViewMouseEven
     }
 
     /// <summary>
-    /// The current menu's content (made once for each menu: its view model, with the game or menu
-    /// it shows, and that view model's view) shows in the content area; a game menu's game screen
+    /// The current menu's content (made once for each menu, once for all games: its view model,
+    /// with the game or menu it shows, and that view model's view) shows in the content area; a game menu's game screen
     /// shows beside it. A menu with no content leaves the page as it was.
     /// </summary>
     private void ShowCurrentMenu()
@@ -61,13 +61,14 @@ public partial class MainNavigationView : MainNavigationViewBase, IViewMouseEven
             return;
 
         _previousNavigationBarMenu = new NavigationBarMenu(menu);
-        var content = _contents.GetOrAdd(menu.Id, () => Create(menu.ComponentType, viewModel =>
+        // The games share one page, as they share the home browser: it moves to the game shown.
+        var content = _contents.GetOrAdd(menu is PurpleHomeMenuItem ? menu.ComponentType.Name : menu.Id, () => Create(menu.ComponentType, viewModel =>
         {
-            if (viewModel is IGameContentViewModel gameContent && menu is PurpleHomeMenuItem homeMenu)
-                gameContent.GamePod = homeMenu.GamePod;
             if (viewModel is IDefaultContentViewModel defaultContent)
                 defaultContent.MenuId = menu.Id;
         }));
+        if (content.Item2 is IGameContentViewModel gameContent && menu is PurpleHomeMenuItem homeMenu)
+            gameContent.GamePod = homeMenu.GamePod;
         _currentContentViewModel = content.Item2;
         ContentHost.Content = content.Item1;
 
