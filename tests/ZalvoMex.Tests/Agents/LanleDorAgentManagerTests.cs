@@ -10,7 +10,7 @@ using Formula.Agents.Models;
 using Formula.Domain;
 using PurpleAgent;
 using Xunit;
-using ZalvoMex.Tests.ViewCore;
+using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.Agents
 {
@@ -30,7 +30,7 @@ namespace ZalvoMex.Tests.Agents
             _host = new AgentHost(_root, 20, 50);
             _host.Start();
             LanleDorAgentManager manager = null;
-            _manager = manager = new LanleDorAgentManager(new LanleDorAgentLogger(new RecordingLogHandler(), () => manager), _root, CompanyCode.Lamp);
+            _manager = manager = new LanleDorAgentManager(new LanleDorAgentLogger(ProgramLog.Handler, () => manager), _root, CompanyCode.Lamp);
         }
 
         public void Dispose()

@@ -2,33 +2,26 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Runtime.InteropServices;
 using System.Threading.Tasks;
-using Formula.Agents.Models;
 using Formula.Agents.PririTro.Models;
 using Formula.Core;
 using Formula.Core.Helpers;
 using Formula.Core.Helpers.Win32;
-using Formula.Data.Game;
 using Formula.Domain;
 using Formula.Services.Log.Handlers;
-using ReactiveUI;
 using Splat;
 using Xunit;
 using ZalvoMex.Handlers;
 using ZalvoMex.Infrastructure;
 using ZalvoMex.Managers;
-using ZalvoMex.Messages;
 using ZalvoMex.Models;
 using ZalvoMex.Models.Comparers;
 using ZalvoMex.Models.GameUsers;
-using ZalvoMex.Services;
 using ZalvoMex.Services.Agent;
 using ZalvoMex.Services.GameJobs;
 using ZalvoMex.Services.PurpleOn;
 using ZalvoMex.Services.SignIn;
 using ZalvoMex.Tests.Support;
-using ZalvoMex.Tests.ViewCore;
 
 namespace ZalvoMex.Tests.App
 {
@@ -71,7 +64,7 @@ namespace ZalvoMex.Tests.App
         [Fact]
         public void Unhandled_exception_is_appended_to_the_fatal_log_encrypted()
         {
-            var handler = new UnhandledExceptionHandler(new RecordingLogHandler());
+            var handler = new UnhandledExceptionHandler(ProgramLog.Handler);
             var marker = "fatal-" + Guid.NewGuid().ToString("N");
 
             var path = handler.WriteFatalLog(new InvalidOperationException(marker), "Dispatcher");
@@ -87,9 +80,9 @@ namespace ZalvoMex.Tests.App
         [Fact]
         public void Rx_exceptions_go_to_the_registered_log_handler_and_are_dropped_without_one()
         {
-            var log = new RecordingLogHandler();
+            var log = ProgramLog.Listen();
             var resolver = new ModernDependencyResolver();
-            resolver.RegisterConstant<ILogHandler>(log);
+            resolver.RegisterConstant<ILogHandler>(ProgramLog.Handler);
             var error = new InvalidOperationException("rx");
 
             var handler = new RxExceptionHandler(resolver);
@@ -97,9 +90,9 @@ namespace ZalvoMex.Tests.App
             handler.OnError(error);
             handler.OnCompleted();
 
-            Assert.Equal(2, log.Exceptions.Count);
-            Assert.All(log.Exceptions, e => Assert.Same(error, e.Exception));
+            Assert.Equal(new[] { error, error }, log.Exceptions(nameof(RxExceptionHandler)));
             new RxExceptionHandler(new ModernDependencyResolver()).OnNext(error);
+            Assert.Equal(2, log.Exceptions(nameof(RxExceptionHandler)).Length);
         }
 
         [Fact]
@@ -142,8 +135,9 @@ namespace ZalvoMex.Tests.App
         [Fact]
         public async Task Game_user_provider_populates_adds_updates_and_removes()
         {
-            using (var provider = new GameUserProvider(null, null))
+            using (var start = new ProgramStart().Start())
             {
+                var provider = start.Get<IGameUserProvider>();
                 var first = new GameUser(null, "a");
                 var second = new GameUser(null, "b");
                 await provider.PopulateAsync(new[] { new GameUser(null, "old") });
@@ -163,35 +157,35 @@ namespace ZalvoMex.Tests.App
         }
 
         [Fact]
-        public void Shared_memory_round_trips_where_the_system_has_it_and_logs_where_it_does_not()
+        public void Shared_memory_refuses_data_past_its_block_and_logs_a_system_without_it()
         {
-            var log = new RecordingLogHandler();
-            using (var handler = new PurpleSharedMemoryHandler(log))
+            var log = ProgramLog.Listen();
+            using (var handler = new PurpleSharedMemoryHandler(ProgramLog.Handler))
             {
-                var key = Guid.NewGuid().ToString("N");
-                if (handler.Write(new { GameId = "l2m" }, key))
-                {
-                    Assert.Equal("{\"GameId\":\"l2m\"}", handler.Read(key));
-                }
-                else
-                {
-                    Assert.Null(handler.Read(key));
-                    Assert.Equal(2, log.Exceptions.Count);
-                }
-                Assert.False(handler.Write(new string('x', 6000), key));
+                Assert.False(handler.Write(new string('x', 6000), "k"));
+                Assert.Contains(log.GetEvents(), e => e.RenderedMessage.Contains("[SharedMemory] PURPLE_k: 12002 bytes do not fit in 10000"));
+                Assert.Empty(log.Exceptions(""));
+
+                // Mono has no kernel32: the write and the read fail, each logged.
+                Assert.False(handler.Write(new { GameId = "l2m" }, "k"));
+                Assert.Null(handler.Read("k"));
+                Assert.Single(log.Exceptions("WriteText"));
+                Assert.Single(log.Exceptions("ReadText"));
             }
         }
 
         [Fact]
         public void Window_messages_bring_the_launcher_back()
         {
-            var tray = new Given<ISystemTrayService>();
-            var handler = new ReceiveMessageHandler(null, null, new RecordingLogHandler(), null, null, null, null, tray.Instance);
+            using (var start = new ProgramStart().Start())
+            {
+                var handler = start.Get<Formula.View.Core.IWin32MessageHandler>();
 
-            handler.ReceiveMessage(Win32MessageCode.WM_SYSCOMMAND, IntPtr.Zero, IntPtr.Zero);
-            Assert.Empty(tray.Calls);
-            handler.ReceiveMessage(Win32MessageCode.WM_USER_SET_FOREGROUND, IntPtr.Zero, IntPtr.Zero);
-            Assert.Equal(new[] { "Normalize" }, tray.Calls);
+                handler.ReceiveMessage(Win32MessageCode.WM_SYSCOMMAND, IntPtr.Zero, IntPtr.Zero);
+                Assert.Empty(start.Tray.Calls);
+                handler.ReceiveMessage(Win32MessageCode.WM_USER_SET_FOREGROUND, IntPtr.Zero, IntPtr.Zero);
+                Assert.Equal(new[] { "Normalize" }, start.Tray.Calls);
+            }
         }
     }
 }

@@ -3,7 +3,7 @@ using PurpleAgentRemote;
 using Xunit;
 using ZalvoMex.Models.GameUsers;
 using ZalvoMex.Services.Game;
-using ZalvoMex.Tests.ViewCore;
+using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.GameServices
 {
@@ -12,8 +12,8 @@ namespace ZalvoMex.Tests.GameServices
         [Fact]
         public void The_agent_reply_or_the_character_data_becomes_the_user_character()
         {
-            var log = new RecordingLogHandler();
-            var handler = new GameUserCharacterHandler(log);
+            var log = ProgramLog.Listen();
+            var handler = new GameUserCharacterHandler(ProgramLog.Handler);
             var user = new GameUser(null, "g1");
 
             handler.SetGameUserCharacter(user, new InstanceInfo { GameId = "g1", Return = "{ 'characterName': 'Ria', 'serverName': 'S1', 'loginAt': '2026-01-02T00:00:00' }" });
@@ -23,7 +23,7 @@ namespace ZalvoMex.Tests.GameServices
 
             handler.SetGameUserCharacter(user, new InstanceInfo { GameId = "g1", Return = "not json" });
             Assert.Equal("Ria", user.GameUserCharacter.CharacterName);
-            Assert.Single(log.Exceptions);
+            Assert.Single(log.Exceptions("[SetGameUserCharacter]"));
 
             handler.SetGameUserCharacter(user, new GameCharacterData { CharacterId = "c2", ServerId = "7" });
             Assert.Equal("c2", user.GameUserCharacter.CharacterId);

@@ -6,7 +6,7 @@ using Formula.Install;
 using Formula.Install.Exceptions;
 using Formula.Install.Executor;
 using Xunit;
-using ZalvoMex.Tests.ViewCore;
+using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.Install
 {
@@ -18,7 +18,7 @@ namespace ZalvoMex.Tests.Install
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "inst-" + Guid.NewGuid().ToString("N"));
         private readonly string _path = Environment.GetEnvironmentVariable("PATH");
-        private readonly InstallerExecutorFactory _factory = new InstallerExecutorFactory(new RecordingLogHandler());
+        private readonly InstallerExecutorFactory _factory = new InstallerExecutorFactory(ProgramLog.Handler);
 
         public InstallerExecutorTests()
         {
@@ -76,9 +76,9 @@ namespace ZalvoMex.Tests.Install
         public async Task A_failing_exit_code_is_an_error_unless_the_installer_kind_accepts_it()
         {
             var failing = await _factory.Create(Installer("game.exe", 3), _dir).ExecuteAsync("/S");
-            var directX = await new DirectXInstallerExecutor(Installer("dxsetup.exe", 3), new RecordingLogHandler()).ExecuteAsync("/ignored");
+            var directX = await new DirectXInstallerExecutor(Installer("dxsetup.exe", 3), ProgramLog.Handler).ExecuteAsync("/ignored");
             var visualCpp = Installer("vc_redist.exe", 0);
-            var repaired = await new VisualCppInstallerExecutor(visualCpp, new RecordingLogHandler()).ExecuteAsync("/ignored");
+            var repaired = await new VisualCppInstallerExecutor(visualCpp, ProgramLog.Handler).ExecuteAsync("/ignored");
 
             Assert.Equal(ExecutionStatus.Error, failing.ExecutionStatus);
             Assert.Equal(3, failing.ExitCode);

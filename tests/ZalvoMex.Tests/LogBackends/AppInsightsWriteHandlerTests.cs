@@ -7,14 +7,14 @@ using Formula.Core.Helpers;
 using Formula.Infrastructure.ApplicationInsights;
 using Formula.Storage;
 using Xunit;
-using ZalvoMex.Tests.ViewCore;
+using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.LogBackends
 {
     public class AppInsightsWriteHandlerTests : IDisposable
     {
         private readonly string _appName = "ZalvoMexTest-" + Guid.NewGuid().ToString("N");
-        private readonly FileStorageService _storage = new FileStorageService(new RecordingLogHandler());
+        private readonly FileStorageService _storage = new FileStorageService(ProgramLog.Handler);
 
         public AppInsightsWriteHandlerTests()
         {
@@ -57,7 +57,7 @@ namespace ZalvoMex.Tests.LogBackends
             // Counts left from an earlier window are dropped when the handler loads them.
             _storage.AddOrUpdateObjectSync("BackOffDateTimeKey", DateTime.UtcNow.AddDays(-3));
             _storage.AddOrUpdateObjectSync("AppInsightsExceptionCount", new Dictionary<string, int> { ["system.formatexception"] = 40 });
-            using (var handler = new AppInsightsWriteHandler(_storage, new RecordingLogHandler()))
+            using (var handler = new AppInsightsWriteHandler(_storage, ProgramLog.Handler))
             {
                 // Loading runs in the background and ends by deleting the stale entries.
                 WaitFor(() => !Stored("BackOffDateTimeKey") && !Stored("AppInsightsExceptionCount"));
@@ -80,7 +80,7 @@ namespace ZalvoMex.Tests.LogBackends
                                   .TryGetValue("system.invalidoperationexception", out var n) && n == 51);
             WaitFor(() => _storage.GetObjectOrDefaultValueSync("BackOffDateTimeKey", () => DateTime.MinValue) != DateTime.MinValue);
 
-            using (var restarted = new AppInsightsWriteHandler(_storage, new RecordingLogHandler()))
+            using (var restarted = new AppInsightsWriteHandler(_storage, ProgramLog.Handler))
             {
                 WaitFor(() => restarted.IsBackOff && restarted.TrackException.ContainsKey("system.argumentexception"));
                 Assert.True(restarted.IsExceedExceptionLimit(new FormatException()));

@@ -12,7 +12,6 @@ using Microsoft.Win32;
 using Newtonsoft.Json.Linq;
 using Xunit;
 using ZalvoMex.Tests.Support;
-using ZalvoMex.Tests.ViewCore;
 
 namespace ZalvoMex.Tests.LogBackends
 {
@@ -74,7 +73,7 @@ namespace ZalvoMex.Tests.LogBackends
         {
             var refuse = false;
             using (var server = new LocalHttpServer(r => refuse ? (400, "{\"code\":7,\"message\":\"bad log\"}") : (200, "{}")))
-            using (var logger = new MapLogger(new ApiGate(new RecordingLogHandler(), new NcGatewayInfo { Host = "127.0.0.1:" + server.Port, Port = 80 }, "app-1", null, 5),
+            using (var logger = new MapLogger(new ApiGate(ProgramLog.Handler, new NcGatewayInfo { Host = "127.0.0.1:" + server.Port, Port = 80 }, "app-1", null, 5),
                                               "app-1", "device-1", "1.0"))
             {
                 MapErrorResult error = null;

@@ -1,12 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Threading.Tasks;
 using Formula.Core.Helpers;
 using Formula.Storage;
 using Xunit;
-using ZalvoMex.Tests.ViewCore;
+using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.LogBackends
 {
@@ -25,7 +24,7 @@ namespace ZalvoMex.Tests.LogBackends
         [Fact]
         public async Task Objects_and_sign_in_data_are_kept_across_a_reopen()
         {
-            using (var storage = new FileStorageService(new RecordingLogHandler()))
+            using (var storage = new FileStorageService(ProgramLog.Handler))
             {
                 storage.OpenStorage(_appName);
                 var created = await storage.CreateAsync();
@@ -37,7 +36,7 @@ namespace ZalvoMex.Tests.LogBackends
                 Assert.Equal(created, await storage.GetCreatedTimeAsync());
             }
 
-            using (var storage = new FileStorageService(new RecordingLogHandler()))
+            using (var storage = new FileStorageService(ProgramLog.Handler))
             {
                 storage.OpenStorage(_appName);
                 Assert.Equal(1, (await storage.GetObjectAsync<Dictionary<string, int>>("a"))["x"]);
@@ -62,7 +61,7 @@ namespace ZalvoMex.Tests.LogBackends
         [Fact]
         public async Task DeleteAll_clears_the_open_stores_and_deletes_the_files_of_another_app()
         {
-            using (var storage = new FileStorageService(new RecordingLogHandler()))
+            using (var storage = new FileStorageService(ProgramLog.Handler))
             {
                 storage.OpenStorage(_appName);
                 await storage.AddOrUpdateObjectAsync("a", 1);
@@ -74,7 +73,7 @@ namespace ZalvoMex.Tests.LogBackends
 
             var blobFile = DirectoryHelper.GetLocalAppDataPath(_appName, "BlobCache", "blobs.db");
             Assert.True(File.Exists(blobFile));
-            using (var other = new FileStorageService(new RecordingLogHandler()))
+            using (var other = new FileStorageService(ProgramLog.Handler))
             {
                 other.OpenStorage(_appName + "-other");
                 other.DeleteAll(_appName);

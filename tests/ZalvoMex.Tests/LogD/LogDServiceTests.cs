@@ -17,25 +17,19 @@ namespace ZalvoMex.Tests.LogD
     [Collection(nameof(LogDServiceTests))]
     public class LogDServiceTests
     {
-        private class CoreProperties : ICorePropertyHandler
-        {
-            public string HeaderPpSidKey => "X-PP-Sid";
-            public string HeaderNcPublisherKey => "X-Nc-Publisher";
-            public string UserFlowSessionId { get; set; }
-            public void InitProperties() { }
-        }
-
         [Fact]
         public async Task Each_record_is_posted_to_logd_send_as_a_one_element_list_with_the_next_sequence()
         {
-            var properties = new CoreProperties { UserFlowSessionId = "sid-1" };
+            var properties = new CorePropertyHandler();
+            properties.InitProperties();
+            var sid = properties.UserFlowSessionId;
             TimeoutProvider.SetTimeoutSeconds(10);
             using (var server = new LocalHttpServer(r => (200, "{}")))
             {
                 using (var service = new LogDService(server.BaseUri, "device-1", "publisher-1", properties))
                 {
                     await service.WriteLogAsync("KR", "user-1", EntityButtonType.TopMy, EntityActionType.Click, EntityPositionType.Empty);
-                    properties.UserFlowSessionId = null;
+                    properties.ClearProperties();
                     await service.WriteLogAsync(LogId.PPL_CDN_Start, actorGameCode: "game-1", dataNumber1: 5);
                     service.ResetSequence();
                     await service.WriteLogAsync("KR", "user-1", "depth", "button");
@@ -49,7 +43,7 @@ namespace ZalvoMex.Tests.LogD
                     Assert.Equal("/logd/log/send", r.PathAndQuery);
                     Assert.Equal("publisher-1", r.Headers["X-Nc-Publisher"]);
                 });
-                Assert.Equal("sid-1", requests[0].Headers["X-PP-Sid"]);
+                Assert.Equal(sid, requests[0].Headers["X-PP-Sid"]);
                 Assert.Null(requests[1].Headers["X-PP-Sid"]);
 
                 var records = requests.Select(r => (JObject)JArray.Parse(r.Body).Single()).ToArray();

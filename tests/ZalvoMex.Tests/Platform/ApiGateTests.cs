@@ -9,14 +9,12 @@ using Formula.Domain;
 using Formula.Security;
 using Formula.Services.Platform.Common;
 using Formula.Services.Platform.Data;
-using Formula.Services.Platform.Data.Contents;
 using Formula.Services.Platform.Exceptions;
 using Formula.Services.Platform.Services;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xunit;
 using ZalvoMex.Tests.Support;
-using ZalvoMex.Tests.ViewCore;
 
 namespace ZalvoMex.Tests.Platform
 {
@@ -26,7 +24,7 @@ namespace ZalvoMex.Tests.Platform
     public class ApiGateTests
     {
         private const string ErrorBody = "{\"error\":31002,\"text\":\"denied\"}";
-        private readonly RecordingLogHandler _log = new RecordingLogHandler();
+        private readonly Formula.Services.Log.Handlers.ILogHandler _log = ProgramLog.Handler;
 
         private static LauncherAppConfig Config(int port) => JsonConvert.DeserializeObject<LauncherAppConfig>(
             "{\"ApiGate\":{\"Host\":\"http://127.0.0.1:" + port + "\",\"Port\":" + port + "},\"MaintenanceServiceUri\":\"http://127.0.0.1:" + port + "\"}");
@@ -40,6 +38,7 @@ namespace ZalvoMex.Tests.Platform
         [Fact]
         public async Task TypedCall_ErrorAnswer_ThrowsApiGateExceptionWithServerCode()
         {
+            var log = ProgramLog.Listen();
             using (var server = Gateway(new Dictionary<string, (int, string)> { ["GET /icafe/v1.0/me/package_games/G1"] = (403, ErrorBody) }))
             {
                 var apiGate = CreateApiGate(server);
@@ -48,7 +47,7 @@ namespace ZalvoMex.Tests.Platform
                 Assert.Equal(403, ex.ErrorResultContext.HttpStatusCode);
                 Assert.Same(ex.Result, apiGate.LastErrorResult);
                 Assert.Equal("Bearer sess-1", server.Requests.Single().Headers["Authorization"]);
-                Assert.Single(_log.Exceptions);
+                Assert.Single(log.Exceptions("ApiGateException"));
             }
         }
 

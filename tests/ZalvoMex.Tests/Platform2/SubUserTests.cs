@@ -1,24 +1,17 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using Formula.Agents.Models;
 using Formula.Core.Helpers;
-using Formula.Data.Launcher;
 using Formula.Services.Platform.Services;
 using Formula.Storage;
 using Newtonsoft.Json;
 using Xunit;
-using ZalvoMex.Infrastructure;
 using ZalvoMex.Models;
-using ZalvoMex.Models.GameUsers;
 using ZalvoMex.Services;
-using ZalvoMex.Services.Agent;
 using ZalvoMex.Services.Game;
 using ZalvoMex.Services.SignIn;
 using ZalvoMex.Tests.Support;
-using ZalvoMex.Tests.ViewCore;
 
 namespace ZalvoMex.Tests.Platform2
 {
@@ -28,7 +21,7 @@ namespace ZalvoMex.Tests.Platform2
     public class SubUserTests : IDisposable
     {
         private readonly string _appName = "platform2-" + Guid.NewGuid().ToString("N");
-        private readonly RecordingLogHandler _log = new RecordingLogHandler();
+        private readonly Formula.Services.Log.Handlers.ILogHandler _log = ProgramLog.Handler;
 
         public void Dispose()
         {

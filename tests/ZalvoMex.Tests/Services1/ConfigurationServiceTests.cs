@@ -7,7 +7,7 @@ using Formula.Data.Game;
 using Formula.Data.Models;
 using Xunit;
 using ZalvoMex.Services;
-using ZalvoMex.Tests.ViewCore;
+using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.Services1
 {
@@ -23,7 +23,7 @@ namespace ZalvoMex.Tests.Services1
         [Fact]
         public void Shipped_configs_load_into_the_data_models_with_local_endpoints()
         {
-            var service = new FileConfigurationService(new RecordingLogHandler(), "1.0");
+            var service = new FileConfigurationService(ProgramLog.Handler, "1.0");
 
             var launcher = service.LoadLauncherAppConfig(ServiceNetwork.Live, Region);
             Assert.Equal("127.0.0.1", launcher.CliGate.Host);
@@ -49,7 +49,7 @@ namespace ZalvoMex.Tests.Services1
         public void Unchanged_file_gives_no_fresh_value_until_forced_or_cleared()
         {
             File.WriteAllText(Path.Combine(_dir, "GameConfig.json"), "{ 'serviceNetworks': [ { 'serviceNetwork': 'Live', 'gamePods': [ { 'gamePod': 'LM', 'games': [ { 'gameId': 'default' } ] } ] } ] }");
-            var service = new FileConfigurationService(new RecordingLogHandler(), "1.0", true, _dir);
+            var service = new FileConfigurationService(ProgramLog.Handler, "1.0", true, _dir);
 
             Assert.True(service.UpdateGameConfig(ServiceNetwork.Live, Region, out var first));
             Assert.False(service.UpdateGameConfig(ServiceNetwork.Live, Region, out var second));
@@ -69,7 +69,7 @@ namespace ZalvoMex.Tests.Services1
         [Fact]
         public void Missing_config_files_fail()
         {
-            var service = new FileConfigurationService(new RecordingLogHandler(), "1.0", true, _dir);
+            var service = new FileConfigurationService(ProgramLog.Handler, "1.0", true, _dir);
 
             Assert.Throws<FileNotFoundException>(() => service.LoadLauncherAppConfig(ServiceNetwork.Live, Region));
             Assert.False(service.UpdateMenuConfig(Region, out var menu));
@@ -82,7 +82,7 @@ namespace ZalvoMex.Tests.Services1
         public void App_configuration_saves_reads_with_defaults_and_deletes()
         {
             var defaults = new Dictionary<string, string> { ["Theme"] = "Dark" };
-            var service = new AppConfigurationService(defaults, new Lazy<Formula.Services.Log.Handlers.ILogHandler>(() => new RecordingLogHandler()), _dir);
+            var service = new AppConfigurationService(defaults, new Lazy<Formula.Services.Log.Handlers.ILogHandler>(() => ProgramLog.Handler), _dir);
 
             Assert.Equal("Dark", service.Get("Theme"));
             Assert.Null(service.Get("Missing"));

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using Xunit;
 using ZalvoMex.Services;
 using ZalvoMex.Tests.Support;
-using ZalvoMex.Tests.ViewCore;
 
 namespace ZalvoMex.Tests.Services1
 {
@@ -14,10 +13,10 @@ namespace ZalvoMex.Tests.Services1
         public async Task Downloads_to_a_directory_under_the_address_name_and_fails_softly()
         {
             var dir = Path.Combine(Path.GetTempPath(), "svc1-dl-" + Guid.NewGuid().ToString("N"));
-            var log = new RecordingLogHandler();
+            var log = ProgramLog.Listen();
             using (var server = new LocalHttpServer(r => r.PathAndQuery.StartsWith("/files/banner.png") ? (200, "image-bytes") : (404, "")))
             {
-                var service = new DownloadService(log);
+                var service = new DownloadService(ProgramLog.Handler);
                 try
                 {
                     var path = await service.DownloadFileToDirectoryAsync(server.BaseUri + "/files/banner.png?v=2", dir);
@@ -26,7 +25,7 @@ namespace ZalvoMex.Tests.Services1
                     Assert.Equal("image-bytes", File.ReadAllText(path));
                     Assert.Null(await service.DownloadFileToDirectoryAsync(server.BaseUri + "/files/missing.png", dir));
                     Assert.False(File.Exists(Path.Combine(dir, "missing.png")));
-                    Assert.Single(log.Exceptions);
+                    Assert.Single(log.Exceptions("[DownloadService]"));
                 }
                 finally
                 {
@@ -40,7 +39,7 @@ namespace ZalvoMex.Tests.Services1
         {
             using (var server = new LocalHttpServer(r => (200, "banner")))
             {
-                var service = new DownloadService(new RecordingLogHandler());
+                var service = new DownloadService(ProgramLog.Handler);
                 var name = "svc1-" + Guid.NewGuid().ToString("N") + ".png";
                 var path = service.GetImageFullPath(ContentCategory.Banner, name);
 

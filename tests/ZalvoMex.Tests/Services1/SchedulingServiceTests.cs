@@ -1,7 +1,7 @@
 using System.Threading;
 using Xunit;
 using ZalvoMex.Services;
-using ZalvoMex.Tests.ViewCore;
+using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.Services1
 {
@@ -10,7 +10,7 @@ namespace ZalvoMex.Tests.Services1
         [Fact]
         public void Each_timer_raises_its_own_event_until_stopped()
         {
-            using (var service = new SchedulingService(new RecordingLogHandler(), 20, 30))
+            using (var service = new SchedulingService(ProgramLog.Handler, 20, 30))
             using (var refresh = new ManualResetEventSlim())
             using (var selfUpdate = new ManualResetEventSlim())
             {

@@ -11,7 +11,7 @@ using ZalvoMex.Infrastructure;
 using ZalvoMex.Models;
 using ZalvoMex.Services;
 using ZalvoMex.Services.Menu;
-using ZalvoMex.Tests.ViewCore;
+using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.Services1
 {
@@ -28,10 +28,10 @@ namespace ZalvoMex.Tests.Services1
         [Fact]
         public async Task Menu_state_is_kept_in_file_storage_by_group_board_and_sub_group()
         {
-            using (var storage = new FileStorageService(new RecordingLogHandler()))
+            using (var storage = new FileStorageService(ProgramLog.Handler))
             {
                 storage.OpenStorage(_appName);
-                var service = new MenuStorageService(storage, new RecordingLogHandler());
+                var service = new MenuStorageService(storage, ProgramLog.Handler);
 
                 Assert.Empty(await service.LoadUserMenuInfoAsync(MenuGroup.Main));
                 Assert.Equal(0, await service.LoadStoreVersionAsync());
@@ -54,10 +54,10 @@ namespace ZalvoMex.Tests.Services1
         [Fact]
         public void User_setting_follows_the_loaded_user_and_clears()
         {
-            using (var storage = new FileStorageService(new RecordingLogHandler()))
+            using (var storage = new FileStorageService(ProgramLog.Handler))
             {
                 storage.OpenStorage(_appName);
-                var context = new UserSettingContext(new AppSettingService(storage, new RecordingLogHandler(), new AppSettingMappingBuilder().Build()));
+                var context = new UserSettingContext(new AppSettingService(storage, ProgramLog.Handler, new AppSettingMappingBuilder().Build()));
 
                 context.LoadSetting("u1");
                 var first = context.GetCurrentUserSetting();
@@ -73,10 +73,10 @@ namespace ZalvoMex.Tests.Services1
         [Fact]
         public async Task User_lists_are_kept_under_their_key_until_deleted()
         {
-            using (var storage = new FileStorageService(new RecordingLogHandler()))
+            using (var storage = new FileStorageService(ProgramLog.Handler))
             {
                 storage.OpenStorage(_appName);
-                var repository = new UserInfoRepository(new RecordingLogHandler(), storage);
+                var repository = new UserInfoRepository(ProgramLog.Handler, storage);
 
                 Assert.Empty(await repository.GetAllAsync<string>("accounts"));
                 await repository.AddOrUpdateAsync<IList<string>>("accounts", new List<string> { "a", "b" });

@@ -5,7 +5,7 @@ using Formula.Services.Platform.Data.Contents;
 using Formula.Storage;
 using Xunit;
 using ZalvoMex.Services;
-using ZalvoMex.Tests.ViewCore;
+using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.Services1
 {
@@ -25,10 +25,10 @@ namespace ZalvoMex.Tests.Services1
         [Fact]
         public void Tooltip_version_is_offered_until_shown_today()
         {
-            using (var storage = new FileStorageService(new RecordingLogHandler()))
+            using (var storage = new FileStorageService(ProgramLog.Handler))
             {
                 storage.OpenStorage(_appName);
-                var service = new SpecialTooltipService(new RecordingLogHandler(), storage);
+                var service = new SpecialTooltipService(ProgramLog.Handler, storage);
                 var first = Tooltip(true, 5);
 
                 service.UpdateSpecialTooltipInfo(first);

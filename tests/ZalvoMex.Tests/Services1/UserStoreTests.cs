@@ -10,7 +10,7 @@ using Xunit;
 using ZalvoMex.Models;
 using ZalvoMex.Services;
 using ZalvoMex.Services.Menu;
-using ZalvoMex.Tests.ViewCore;
+using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.Services1
 {
@@ -31,20 +31,20 @@ namespace ZalvoMex.Tests.Services1
         private MainUserInfoService Open(FileStorageService storage)
         {
             storage.OpenStorage(_appName);
-            return new MainUserInfoService(new UserInfoRepository(new RecordingLogHandler(), storage), new RecordingLogHandler(), 2);
+            return new MainUserInfoService(new UserInfoRepository(ProgramLog.Handler, storage), ProgramLog.Handler, 2);
         }
 
         [Fact]
         public async Task Main_users_and_session_secrets_survive_a_reopen_and_the_cap_drops_the_earliest()
         {
-            using (var storage = new FileStorageService(new RecordingLogHandler()))
+            using (var storage = new FileStorageService(ProgramLog.Handler))
             {
                 var service = Open(storage);
                 await service.AddOrUpdateAsync(User("u1"), Session("u1"));
                 await service.AddOrUpdateAsync(User("u2"), Session("u2"));
                 await service.AddOrUpdateAsync(User("u2"), Session("u2"));
             }
-            using (var storage = new FileStorageService(new RecordingLogHandler()))
+            using (var storage = new FileStorageService(ProgramLog.Handler))
             {
                 var service = Open(storage);
                 var u1 = await service.GetOneAsync(x => x.UserId == "u1");
@@ -71,10 +71,10 @@ namespace ZalvoMex.Tests.Services1
         public async Task A_stored_menu_tree_keeps_its_contents()
         {
             var json = "[{\"_menuId\":\"home\",\"_isAutoClose\":true,\"_menuLabelIds\":[\"new\"],\"_supportedPathList\":[\"/h\"],\"_children\":[{\"_menuId\":\"sub\",\"_isAutoClose\":false,\"_menuLabelIds\":[],\"_supportedPathList\":[],\"_children\":[]}]}]";
-            using (var storage = new FileStorageService(new RecordingLogHandler()))
+            using (var storage = new FileStorageService(ProgramLog.Handler))
             {
                 storage.OpenStorage(_appName);
-                var service = new MenuStorageService(storage, new RecordingLogHandler());
+                var service = new MenuStorageService(storage, ProgramLog.Handler);
                 await service.SaveUserMenuInfosAsync(MenuGroup.Main, JsonConvert.DeserializeObject<MenuStorageInfo[]>(json));
                 Assert.Equal(json, JsonConvert.SerializeObject(await service.LoadUserMenuInfoAsync(MenuGroup.Main)));
             }

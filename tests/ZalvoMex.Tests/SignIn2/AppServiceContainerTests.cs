@@ -6,7 +6,6 @@ using Newtonsoft.Json.Linq;
 using Xunit;
 using ZalvoMex.Services;
 using ZalvoMex.Tests.Support;
-using ZalvoMex.Tests.ViewCore;
 
 namespace ZalvoMex.Tests.SignIn2
 {
@@ -17,13 +16,13 @@ namespace ZalvoMex.Tests.SignIn2
     {
         private const string Contents = "{\"acceptLanguage\":\"en\",\"domAttribute\":{\"jsonData\":\"{\\\"a\\\":5}\"}}";
 
-        private static ApiGate Gate(RecordingLogHandler log, LocalHttpServer server) =>
+        private static ApiGate Gate(Formula.Services.Log.Handlers.ILogHandler log, LocalHttpServer server) =>
             new ApiGate(log, JsonConvert.DeserializeObject<LauncherAppConfig>("{\"ApiGate\":{\"Host\":\"" + server.BaseUri + "\",\"Port\":" + server.Port + "}}").ApiGate, "app-1", null, 5);
 
         [Fact]
         public async Task Update_moves_the_services_to_the_new_gate_and_cleanup_drops_them()
         {
-            var log = new RecordingLogHandler();
+            var log = ProgramLog.Handler;
             using (var first = new LocalHttpServer(r => (404, "{}")))
             using (var second = new LocalHttpServer(r => (200, Contents)))
             {

@@ -3,7 +3,7 @@ using System.IO;
 using Xunit;
 using ZalvoMex.Handlers;
 using ZalvoMex.Services;
-using ZalvoMex.Tests.ViewCore;
+using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.SignIn2
 {
@@ -31,7 +31,7 @@ namespace ZalvoMex.Tests.SignIn2
         [Fact]
         public void Beta_flag_moves_the_beta_targets_to_the_newest_updated_launcher_and_keeps_the_old_one()
         {
-            var manager = new DalsaNexManager(_dir, new RecordingLogHandler(), new MaintenanceHandler());
+            var manager = new DalsaNexManager(_dir, ProgramLog.Handler, new MaintenanceHandler());
 
             manager.UpdateFlag(true);
             WriteUpdatedList("0.1.0.9", "0.1.0.10", "0.1.0.2");

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Concurrent;
 using System.IO;
-using System.Linq;
 using System.Threading.Tasks;
 using Formula.Data.Models;
 using Formula.Updaters;
@@ -10,7 +9,7 @@ using ZalvoMex.Managers;
 using ZalvoMex.Services.SelfUpdate;
 using ZalvoMex.Services.UpdateSystem;
 using ZalvoMex.Tests.Updaters;
-using ZalvoMex.Tests.ViewCore;
+using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.SignIn2
 {
@@ -28,7 +27,7 @@ namespace ZalvoMex.Tests.SignIn2
 
         public SelfUpdateTaskHandlerTests()
         {
-            var log = new RecordingLogHandler();
+            var log = ProgramLog.Handler;
             var games = new Manager<Game>();
             games.Add(GameId, new Game { GameId = GameId, UpdateServerAddress = _server.Address, InstallPath = _dir, GetLanguagePak = () => string.Empty });
             _handler = new SelfUpdateTaskHandler(new SelfUpdateCopier(), new SelfUpdateLogger(log), new SelfUpdateProcessor(log, new Manager<IUpdater>()),

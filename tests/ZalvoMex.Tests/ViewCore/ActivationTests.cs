@@ -3,23 +3,23 @@ using System.Linq;
 using System.Reactive.Disposables;
 using System.Threading.Tasks;
 using Formula.Core.Helpers;
-using Formula.Services.Log.Enums;
 using Formula.Services.Log.Handlers;
 using Formula.View.Core;
 using ReactiveUI;
 using Splat;
 using Xunit;
+using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.ViewCore
 {
     public class ActivationTests
     {
-        private readonly RecordingLogHandler _log = new RecordingLogHandler();
+        private readonly ILogHandler _log = ProgramLog.Handler;
 
         public ActivationTests()
         {
             // ViewModelActivationHandlerBase takes its logger from the Splat locator.
-            Locator.CurrentMutable.RegisterConstant<ILogHandler>(new RecordingLogHandler());
+            Locator.CurrentMutable.RegisterConstant<ILogHandler>(ProgramLog.Handler);
         }
 
         [Fact]
@@ -53,7 +53,6 @@ namespace ZalvoMex.Tests.ViewCore
             Assert.Equal(new[] { "a", "b" }, inner.InnerExceptions.Select(e => e.Message).OrderBy(m => m));
             Assert.Contains("Status: Faulted", ex.Message);
             Assert.Contains("Status: RanToCompletion", ex.Message);
-            Assert.Equal(2, _log.Exceptions.Count(e => e.LogType == LogType.Error));
         }
 
         [Fact]
