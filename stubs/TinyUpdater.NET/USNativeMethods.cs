@@ -1,6 +1,6 @@
 // Stand-in for TinyUpdater.NET (the maker's wrapper of the native update engine), with the members its
 // callers use. It talks plain HTTP to the update server at the address it is given:
-//   GET {address}/{gameId}/manifest   "version N" then one "file <path> <size> <md5>" line per file
+//   GET {address}/{gameId}/manifest   "version N" (and "mode M", the update mode) then one "file <path> <size> <md5>" line per file
 //   GET {address}/{gameId}/installer  the same format, listing the installer files
 //   GET {address}/{gameId}/files/<path>  one file
 //   GET {address}/{gameId}/service    "key=value" lines filling CompanyServiceInfo
@@ -210,7 +210,7 @@ namespace TinyUpdater.NET
 
     internal sealed class Manifest
     {
-        public uint Version;
+        public uint Version, Mode;
         public List<ManifestFile> Files = new List<ManifestFile>();
 
         public static Manifest Read(string address, string gameId, string name)
@@ -220,6 +220,8 @@ namespace TinyUpdater.NET
             {
                 if (parts[0] == "version")
                     manifest.Version = uint.Parse(parts[1]);
+                else if (parts[0] == "mode")
+                    manifest.Mode = uint.Parse(parts[1]);
                 else if (parts[0] == "file" && parts.Length == 4)
                     manifest.Files.Add(new ManifestFile { Path = parts[1], Size = ulong.Parse(parts[2]), Md5 = parts[3].ToLowerInvariant() });
             }
@@ -400,7 +402,9 @@ namespace TinyUpdater.NET
             if (job.CheckLocalFile != null && !job.CheckLocalFile(localVersion))
                 return true;
             var target = job.UpdateTarget?.Invoke(manifest.Version, manifest.Version) ?? manifest.Version;
-            job.UpdateMode?.Invoke(job.Mode);
+            // An update runs in the mode its manifest names, if any; in level mode each file is a level.
+            var mode = job.CompletedLevel != null && manifest.Mode != 0 ? manifest.Mode : job.Mode;
+            job.UpdateMode?.Invoke(mode);
 
             var files = new List<ManifestFile>();
             if (!(job.SkipWhenLatest && !job.Force && localVersion == target))
@@ -461,6 +465,8 @@ namespace TinyUpdater.NET
                 }
 
                 job.Progress?.Invoke(updated, total, ++count);
+                if (mode == 5)
+                    job.CompletedLevel?.Invoke(count);
             }
 
             job.CompletedLevel?.Invoke(1);

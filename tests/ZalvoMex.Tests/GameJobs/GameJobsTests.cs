@@ -252,11 +252,11 @@ namespace ZalvoMex.Tests.GameJobs
             _updateServer.Files["a.txt"] = "hello";
             var file = Path.Combine(_dir, _installed, "a.txt");
             await Get<IMyGameService>().InitializeAsync().Within();
-            await Manager.StartUpdateAsync(null, _installed, UpdateRequestType.Normal).Within();
-            Until(() => File.Exists(file) && StatusOf(_installed) == GameServiceStatus.Playable && !Get<IGameJobPipeline>().Contains(_installed));
+            // The installed game is at the latest version, its file damaged.
+            File.WriteAllText(Path.Combine(_dir, _installed, _installed + ".version"), "1");
+            File.WriteAllText(file, "broken");
 
             // The update centre's retry: a forced update fetches every file, though the version is the latest.
-            File.WriteAllText(file, "broken");
             await Get<IUpdateCenterTaskHandler>().ForceUpdateAsync(_installed).Within();
             Until(() => StatusOf(_installed) == GameServiceStatus.Playable && !Get<IGameJobPipeline>().Contains(_installed) && Read(file) == "hello");
 

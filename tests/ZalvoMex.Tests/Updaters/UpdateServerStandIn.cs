@@ -25,6 +25,8 @@ namespace ZalvoMex.Tests.Updaters
 
         public string Address => _server.BaseUri;
         public uint Version { get; set; } = 1;
+        /// <summary>The update mode the manifest names (none when 0).</summary>
+        public uint Mode { get; set; }
         public string Service { get; set; } = string.Empty;
         public ConcurrentDictionary<string, string> Files { get; } = new ConcurrentDictionary<string, string>();
         /// <summary>While reset, the named file is held back (10 s at most).</summary>
@@ -35,7 +37,7 @@ namespace ZalvoMex.Tests.Updaters
         {
             var path = Uri.UnescapeDataString(request.PathAndQuery).Substring(_gameId.Length + 2);
             if (path == "manifest")
-                return (200, $"version {Version}\n" + string.Concat(Files.Select(f => $"file {f.Key} {Encoding.UTF8.GetByteCount(f.Value)} {Md5(f.Value)}\n")));
+                return (200, $"version {Version}\nmode {Mode}\n" + string.Concat(Files.Select(f => $"file {f.Key} {Encoding.UTF8.GetByteCount(f.Value)} {Md5(f.Value)}\n")));
             if (path == "service")
                 return (200, Service);
             if (path == "files/" + HeldFile)

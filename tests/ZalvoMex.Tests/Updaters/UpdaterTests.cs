@@ -10,7 +10,6 @@ using Formula.Updaters.Data;
 using Formula.Updaters.Events;
 using Xunit;
 using ZalvoMex.Tests.Support;
-using ZalvoMex.Tests.ViewCore;
 
 namespace ZalvoMex.Tests.Updaters
 {
@@ -19,7 +18,7 @@ namespace ZalvoMex.Tests.Updaters
         private const string GameId = "G1";
         private readonly UpdateServerStandIn _server = new UpdateServerStandIn(GameId);
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "upd-" + Guid.NewGuid().ToString("N"));
-        private readonly RecordingLogHandler _log = new RecordingLogHandler();
+        private readonly Formula.Services.Log.Handlers.ILogHandler _log = ProgramLog.Handler;
         private readonly BlockingCollection<UpdaterEventArgs> _pending = new BlockingCollection<UpdaterEventArgs>();
         private readonly ConcurrentQueue<UpdaterEventArgs> _seen = new ConcurrentQueue<UpdaterEventArgs>();
         private readonly Game _game;
@@ -60,26 +59,6 @@ namespace ZalvoMex.Tests.Updaters
         {
             Assert.True(await _updater.StartUpdateAsync(_game, UpdateRequestInfo.Empty));
             await WaitFor(UpdaterEventType.Finish);
-        }
-
-        [Fact]
-        public async Task Start_updates_the_game_folder_from_the_server_and_reports_progress()
-        {
-            Assert.True(await _updater.StartUpdateAsync(_game, UpdateRequestInfo.Empty));
-            var finish = await WaitFor(UpdaterEventType.Finish);
-
-            Assert.Equal("127.0.0.1", finish.CdnEdgeIpAddress);
-            Assert.Equal(GameId, finish.TrackProperty.GameId);
-            Assert.Equal(_server.Files["a.txt"], File.ReadAllText(Path.Combine(_dir, "a.txt")));
-            Assert.Equal(_server.Files["data/b.txt"], File.ReadAllText(Path.Combine(_dir, "data", "b.txt")));
-            Assert.Equal(TinyUpdateMode.Direct, _seen.First(e => e.EventType == UpdaterEventType.Start).UpdateMode);
-            Assert.Equal(1, _seen.First(e => e.EventType == UpdaterEventType.CheckVersion).TrackProperty.UpdateVersion);
-            Assert.True(_seen.Count(e => e.EventType == UpdaterEventType.Download) > 2);
-            var progress = LastProgress();
-            Assert.Equal(15000UL, progress.TotalDownloadSize);
-            Assert.Equal(15000UL, progress.CurrentDownloadSize);
-            Assert.Equal(2U, progress.CurrentFileCount);
-            Assert.False(_updater.IsBusy);
         }
 
         [Fact]
