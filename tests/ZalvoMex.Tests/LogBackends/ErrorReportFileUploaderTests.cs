@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Threading.Tasks;
 using Formula.Data.Launcher;
 using Formula.Infrastructure.AWS.Models;
@@ -22,7 +21,7 @@ namespace ZalvoMex.Tests.LogBackends
             BucketName = "reports", AccessKey = "AKIDTEST", SecretAccessKey = "secret", BucketRegion = "us-east-1"
         };
 
-        internal static async Task<ErrorReportUploadResult> UploadAsync(LocalHttpServer server, params string[] files)
+        private static async Task<ErrorReportUploadResult> UploadAsync(LocalHttpServer server, params string[] files)
         {
             Environment.SetEnvironmentVariable("AWS_ENDPOINT_URL_S3", server.BaseUri);
             try
@@ -38,35 +37,6 @@ namespace ZalvoMex.Tests.LogBackends
             finally
             {
                 Environment.SetEnvironmentVariable("AWS_ENDPOINT_URL_S3", null);
-            }
-        }
-
-        [Fact]
-        public async Task Files_are_zipped_and_put_under_the_folder_and_day()
-        {
-            var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")));
-            var log = Path.Combine(dir.FullName, "PurpleLog1.log");
-            File.WriteAllText(log, "line");
-            try
-            {
-                using (var server = new LocalHttpServer(r => (200, "")))
-                {
-                    var result = await UploadAsync(server, log, "", Path.Combine(dir.FullName, "missing.log"));
-
-                    Assert.False(result.HasError, result.ExceptionData?.ToString());
-                    var day = DateTime.Now.ToString("yyyyMMdd");
-                    Assert.Equal($"purple/{day}/", result.SavedFolderPath);
-                    Assert.Equal($"https://reports.s3.us-east-1.amazonaws.com/purple/{day}/{result.FileName}", result.ObjectURL);
-                    var put = server.Requests.Single();
-                    Assert.Equal("PUT", put.Method);
-                    Assert.Equal($"/reports/purple/{day}/{result.FileName}", put.PathAndQuery);
-                    Assert.Contains("track-1/PurpleLog1.log", put.Body);
-                    Assert.False(File.Exists(Path.Combine(Path.GetTempPath(), result.FileName)));
-                }
-            }
-            finally
-            {
-                dir.Delete(true);
             }
         }
 

@@ -8,14 +8,13 @@ using Formula.Agents.Managers;
 using Formula.Agents.Models;
 using Formula.Agents.PririTro;
 using Formula.AppsFlyer;
-using Formula.Core;
 using Formula.Core.Helpers;
 using Formula.Data.Game;
 using Formula.Data.Models;
 using Formula.Domain;
 using Formula.Infrastructure.ApplicationInsights;
 using Formula.Infrastructure.LogD.Enums;
-using Formula.Infrastructure.Logis;
+using Formula.Infrastructure.LogD.Models;
 using Formula.Install;
 using Formula.Install.Executor;
 using Formula.Services.Log.Enums;
@@ -28,20 +27,19 @@ using Formula.Services.Platform.Services;
 using Formula.States.Events;
 using Formula.Storage;
 using Formula.Updaters;
+using Formula.Updaters.Data;
+using Formula.Updaters.Exceptions;
 using ZalvoMex.Tests.States;
 using log4net.Appender;
 using log4net.Config;
 using log4net.Core;
 using Microsoft.Win32;
 using Newtonsoft.Json.Linq;
-using Splat;
 using Xunit;
 using ZalvoMex.Composition;
 using ZalvoMex.Infrastructure;
 using ZalvoMex.Services;
-using ZalvoMex.Services.Game;
 using ZalvoMex.Services.GameJobs;
-using ZalvoMex.Services.Logging;
 using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.Start
@@ -135,17 +133,8 @@ namespace ZalvoMex.Tests.Start
                 {
                     Assert.Equal("ZalvoMex JP", start.LauncherAppConfig.Title);
                     Assert.True(SpinWait.SpinUntil(() => container.Resolve<IRegionSettingService>().GetLocale("banner") == Locale.Japan, 10000));
-                    var locator = Locator.GetLocator();
-                    Locator.SetLocator(new AutofacDependencyResolver(container));
-                    try
-                    {
-                        var myGames = new MyGameService(null, null, null, start.LogHandler, null, container.Resolve<IFileConfigurationService>(), options, null, null);
-                        Assert.Equal(GamePods.B2, Assert.Single(myGames.GetOrderedAllGame()));
-                    }
-                    finally
-                    {
-                        Locator.SetLocator(locator);
-                    }
+                    Assert.True(container.Resolve<IFileConfigurationService>().UpdateGameConfig(options.ServiceNetwork, container.Resolve<ServiceRegion>(), out var games, true));
+                    Assert.Equal("B2", Assert.Single(games).GameId);
 
                     // One info, one error and one exception log reach every back-end the shipped config turns on.
                     var handler = container.Resolve<ILogHandler>();
@@ -153,12 +142,13 @@ namespace ZalvoMex.Tests.Start
                                      MapType.Start, payload: ActivePayload.LauncherIdCreated("msi"));
                     handler.WriteLog("StartTest failed", LogType.Logger | LogType.Error);
                     handler.WriteException(new InvalidOperationException("boom"), "[StartTest]", null, LogType.Logger | LogType.AppInsights | LogType.Logis);
-                    // The game logger's LogD and AppsFlyer writes, for a game with an AppsFlyer service.
-                    var gameLogger = new GameLogger(null, null, null, handler);
-                    gameLogger.WriteLog(EntityButtonType.TopMy, "g1");
+                    // An exception that carries its own params is logged under its own key, with them.
+                    handler.WriteException(new UpdateException(new UpdateInfo { UpdateServerGameId = "g2" }, new UpdateError(42, "disk full")), "[StartTest]");
+                    // LogD and AppsFlyer writes, for a game with an AppsFlyer service.
+                    handler.WriteLog(EntityButtonType.TopMy, customData: new DataMessage("g1"));
                     handler.AddAppsFlyerServices(new[] { new AppsFlyerServiceInfo("g1", "af-app", "dev-key", "pkg", "1.0.0", RegistryRoot, "wifi") });
                     Assert.True(SpinWait.SpinUntil(() => handler.GetAppsFlyerServiceKeys().Contains("g1"), 10000));
-                    gameLogger.WriteInstallToAppsFlyerLog("g1", 3, 100, _dir);
+                    await handler.WriteLogAsync("purple_game_installation", "g1", null, new AppsFlyerParameterBase());
                     var report = Path.Combine(_dir, "Purple.log");
                     File.WriteAllText(report, "line");
                     var upload = await handler.UploadFileAsync("track-1", new[] { report });
@@ -172,13 +162,18 @@ namespace ZalvoMex.Tests.Start
                     Assert.Contains(events, e => e.Level == Level.Error && e.ExceptionObject?.Message == "boom");
                     Assert.Contains(events, e => e.RenderedMessage.Contains("[Logis] [LauncherIdCreated]"));
                     Assert.Contains(events, e => e.RenderedMessage.Contains("[Logis] [Exception]"));
+                    Assert.Contains(events, e => e.RenderedMessage.Contains("[Logis] [UpdateException]") && e.RenderedMessage.Contains("disk full"));
                     Assert.True(upload.ContainsKey("ObjectURL"), string.Join(", ", upload));
-                    Assert.Contains(server.Requests, r => r.Method == "PUT" && r.PathAndQuery.StartsWith("/error-report/purple/"));
+                    // The report's files, zipped, under the folder and day.
+                    var put = server.Requests.Single(r => r.Method == "PUT");
+                    Assert.StartsWith("/error-report/purple/" + DateTime.Now.ToString("yyyyMMdd") + "/track-1_", put.PathAndQuery);
+                    Assert.Contains("track-1/Purple.log", put.Body);
                     var logD = server.Requests.First(r => r.PathAndQuery == "/logd/log/send").Body;
                     Assert.Contains(start.LauncherId, logD);
                     Assert.Contains("\"string1\":\"g1\"", logD);
                     Assert.True(SpinWait.SpinUntil(() => server.Requests.Any(r => r.PathAndQuery == "/v1.0/c2s/inapp/app/nativepc/af-app"), 10000));
                     Assert.Contains("purple_game_installation", server.Requests.Single(r => r.PathAndQuery.Contains("/inapp/")).Body);
+                    Assert.Contains(server.Requests, r => r.PathAndQuery == "/v1.0/c2s/first_open/app/nativepc/af-app");
 
                     container.Resolve<IFileStorageService>().AddOrUpdateObjectSync("k", 7);
                     Assert.Equal(7, storage.GetObjectSync<int>("k"));
