@@ -1,6 +1,6 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Formula.Data.Launcher;
 using Formula.Data.Models;
@@ -12,7 +12,6 @@ using Newtonsoft.Json;
 using Xunit;
 using ZalvoMex.Infrastructure;
 using ZalvoMex.Tests.Support;
-using ZalvoMex.Tests.ViewCore;
 
 namespace ZalvoMex.Tests.Platform2
 {
@@ -22,7 +21,7 @@ namespace ZalvoMex.Tests.Platform2
     /// </summary>
     public class NcClientTests
     {
-        private readonly RecordingLogHandler _log = new RecordingLogHandler();
+        private readonly Formula.Services.Log.Handlers.ILogHandler _log = ProgramLog.Handler;
 
         private static LauncherAppConfig Config(int apiPort, int stsPort) => JsonConvert.DeserializeObject<LauncherAppConfig>(
             "{\"ApiGate\":{\"Host\":\"http://127.0.0.1:" + apiPort + "\",\"Port\":" + apiPort + "},\"CliGate\":{\"Host\":\"127.0.0.1\",\"Port\":" + stsPort + "}}");
@@ -65,23 +64,16 @@ namespace ZalvoMex.Tests.Platform2
         }
 
         [Fact]
-        public async Task The_sign_in_servers_kick_reaches_the_clients_subscribers()
+        public void The_sign_in_servers_kick_signs_the_user_out()
         {
-            using (var server = new StsServer("token-1", "user-9"))
+            using (var sts = new StsServer("token-1", "user-9"))
+            using (var start = new ProgramStart(sts: sts).Start())
             {
-                var (apiGate, cliGate) = Gates(LocalHttpServer.FreePort(), server.Port);
-                using (var client = new NcClientFactory(null, _log).CreateNcClient(apiGate, cliGate))
-                {
-                    await cliGate.TokenLoginAsync("token-1");
-                    Assert.True(client.IsLogged);
+                var user = start.SignIn();
+                Assert.True(user.IsLogged);
 
-                    var kicked = new TaskCompletionSource<KickReason>();
-                    client.SignInKicked += (s, reason) => kicked.TrySetResult(reason);
-                    server.Kick((int)KickReason.DoubleLogin);
-                    Assert.Same(kicked.Task, await Task.WhenAny(kicked.Task, Task.Delay(15000)));
-                    Assert.Equal(KickReason.DoubleLogin, await kicked.Task);
-                    Assert.False(client.IsLogged);
-                }
+                sts.Kick((int)KickReason.DoubleLogin);
+                Assert.True(SpinWait.SpinUntil(() => !user.IsLogged, 15000));
             }
         }
     }

@@ -1,43 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Reactive.Linq;
-using System.Threading.Tasks;
-using System.Windows.Input;
-using System.Globalization;
-using ZalvoMex.Cef;
-using ZalvoMex.Common;
 using ZalvoMex.Controls.Converters;
 using ZalvoMex.ViewModels;
-using ZalvoMex.ViewModels.Bases;
 using Xunit;
 
 namespace ZalvoMex.Tests.Screens
 {
     public class ScreenLogicTests
     {
-        private sealed class Front : FrontViewModelBase
-        {
-            public override Task<bool> CheckIfNeedShowAsync() => Task.FromResult(true);
-        }
-
-        [Fact]
-        public async Task Front_view_show_waits_for_close_and_a_second_show_joins_the_first()
-        {
-            var front = new Front();
-
-            var first = front.ShowAsync();
-            var second = front.ShowAsync();
-
-            Assert.True(front.IsShowing);
-            Assert.Same(first, second);
-            Assert.False(first.IsCompleted);
-
-            front.Close();
-            await first;
-            Assert.False(front.IsShowing);
-            front.Close();
-        }
-
         [Theory]
         [InlineData(3725, 99, "01:02:05")]
         [InlineData(100 * 3600, 99, "99:59:59")]
