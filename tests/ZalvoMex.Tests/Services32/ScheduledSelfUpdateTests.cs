@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using Autofac;
@@ -6,7 +7,10 @@ using Formula.Services.Log.Handlers;
 using NcStsServer;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using ZalvoMex.Events;
 using ZalvoMex.Services;
+using ZalvoMex.Services.Notifications;
+using ZalvoMex.Services.SelfUpdate;
 using ZalvoMex.Tests.Support;
 using ZalvoMex.Tests.Updaters;
 
@@ -14,8 +18,8 @@ namespace ZalvoMex.Tests.Services32
 {
     /// <summary>
     /// The launcher's own update under the game id the shipped config names: it runs after sign-in
-    /// against the update server stand-in, and again on the scheduler's timer while the launcher
-    /// stays open.
+    /// against the update server stand-in, its end notified, and again on the scheduler's timer
+    /// while the launcher stays open.
     /// </summary>
     public class ScheduledSelfUpdateTests
     {
@@ -47,8 +51,16 @@ namespace ZalvoMex.Tests.Services32
                 {
                     // The scheduler's self-update interval made short (the program's is an hour).
                     program.Start(b => b.Register(c => new SchedulingService(c.Resolve<ILogHandler>(), 600000, 500)).As<ISchedulingService>().SingleInstance());
+                    var notices = new List<SystemPushMessageType>();
+                    program.Get<ISystemPushMessageService>().MessageReceived += (s, e) => notices.Add(e.MessageType);
                     program.SignIn();
-                    Assert.True(SpinWait.SpinUntil(() => Read(updated) == "second", 20000));
+                    // Its end is told as a toast, with the tray icon up; updated, the launcher is the latest.
+                    var toasts = (NotificationService)program.Get<INotificationService>();
+                    Assert.True(SpinWait.SpinUntil(() => Read(updated) == "second" && toasts.ToastNotifier?.Notifier != null, 20000));
+                    Assert.Equal(SelfUpdateStatus.Finished, program.Get<SelfUpdateContext>().MinorSelfUpdateStatus);
+                    Assert.Equal(SystemPushMessageType.SelfUpdateCompleted, Assert.Single(notices));
+                    Assert.Contains("Create", program.Tray.Calls);
+                    Assert.False(program.Get<ISelfUpdateService>().NeedsUpdateAsync().Result);
 
                     server.Version = 3;
                     server.Files["selfupdate-32.txt"] = "third";
