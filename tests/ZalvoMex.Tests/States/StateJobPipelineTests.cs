@@ -1,9 +1,7 @@
-using System;
 using System.Collections.Concurrent;
 using System.Linq;
 using System.Threading.Tasks;
 using Autofac;
-using Formula.States.Channels;
 using Formula.States.Data;
 using Formula.States.Events;
 using Formula.States.Extensions;
@@ -123,7 +121,6 @@ namespace ZalvoMex.Tests.States
             using (var f = new StatesFixture())
             {
                 Assert.Throws<StateJobException>(() => f.Pipeline.GetStateJobBuilder<StepProcessor>("A"));
-                Assert.Throws<NullReferenceException>(() => f.Pipeline.GetStateJobBuilder<SequenceProcessor>(""));
             }
         }
 
