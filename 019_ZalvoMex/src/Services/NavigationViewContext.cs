@@ -318,6 +318,9 @@ namespace ZalvoMex.Services
                     Reset(_myServiceMenus, GetEnabledGroupMenus<PurpleBadgedMenuItem>(menuGroup));
                     break;
                 case MenuGroup.Game:
+                    // The game menus take the order of the user's games (the order they saved).
+                    var order = _lazyMyGameService.Value.GetOrderedAllGame().ToList();
+                    _menuManager.AddOrUpdate(menuGroup.ToString(), GetGroupMenus<PurpleHomeMenuItem>(menuGroup).OrderBy(x => order.IndexOf(x.GamePod)).ToList<PurpleMenuItem>());
                     Reset(_installedGameMenus, GetEnabledGameMenus());
                     break;
             }

@@ -32,6 +32,11 @@ namespace ZalvoMex.Services.Game
     /// </summary>
     public class MyGameService : IMyGameService
     {
+        /// <summary>
+        /// The storage key of the user's order of the games.
+        /// </summary>
+        private const string CustomizedGameOrderKey = "MyGame_CustomizedGameOrder";
+
         private readonly IAppServiceContainer _appServiceContainer;
 
         private readonly IFileStorageService _fileStorageService;
@@ -70,7 +75,8 @@ namespace ZalvoMex.Services.Game
         private readonly IDictionary<GamePods, MyGameCachedItem> _partnersGameInfoDictionary;
 
         /// <summary>
-        /// Unsaved custom order from UpdateCustomizedGameOrder, applied on the next reload.
+        /// The user's order of the pods (from UpdateCustomizedGameOrder, saved by
+        /// UpdateCustomizedGameOrderAsync and read again at the start); null keeps the configs' order.
         /// </summary>
         private IEnumerable<GamePods> _customizedGameOrder;
 
@@ -79,7 +85,7 @@ namespace ZalvoMex.Services.Game
         private IReadOnlyCollection<GamePods> _reservedInstallationGamePods;
 
         /// <summary>
-        /// The second flag asks for the game order to be rebuilt on the next update.
+        /// The second flag is set while an order given is not saved yet.
         /// </summary>
         private bool _throwAnyException, _needReOrderGamesSequence;
 
@@ -160,10 +166,14 @@ namespace ZalvoMex.Services.Game
         }
 
         /// <summary>
-        /// Pods in the order the game configs list them, each once.
+        /// Pods in the user's order, then the others in the order the game configs list them, each once.
         /// </summary>
-        public IEnumerable<GamePods> GetOrderedAllGame() =>
-            GetGameConfigs().Select(x => x.GamePod).Distinct().Where(x => GetInServiceOrInstalledGameConfigs(x).Any()).ToList();
+        public IEnumerable<GamePods> GetOrderedAllGame()
+        {
+            var order = _customizedGameOrder?.ToList() ?? new List<GamePods>();
+            return GetGameConfigs().Select(x => x.GamePod).Distinct().Where(x => GetInServiceOrInstalledGameConfigs(x).Any())
+                .OrderBy(x => order.Contains(x) ? order.IndexOf(x) : order.Count).ToList();
+        }
 
         /// <summary>
         /// A visible config is in service; an ended one counts while its game is installed.
@@ -180,7 +190,14 @@ namespace ZalvoMex.Services.Game
             return Task.FromResult(gameConfigs.FirstOrDefault(x => _gameChecker.CheckInstallation(x.GameId)) ?? gameConfigs.FirstOrDefault());
         }
 
-        public Task InitializeAsync() => UpdateMyGamesAsync();
+        /// <summary>
+        /// The user's saved order of the games, then the games.
+        /// </summary>
+        public async Task InitializeAsync()
+        {
+            _customizedGameOrder = await _fileStorageService.GetObjectOrDefaultValueAsync<List<GamePods>>(CustomizedGameOrderKey, () => null).ConfigureAwait(false);
+            await UpdateMyGamesAsync().ConfigureAwait(false);
+        }
 
         /// <summary>
         /// Re-reads the game configs, gives the data manager a game for each (its folder from the
@@ -251,6 +268,32 @@ namespace ZalvoMex.Services.Game
             }
         }
 
+        /// <summary>
+        /// Saves the order given (reset: forgets it, so the configs' order is back); the game menus
+        /// take the order, on the caller's thread (the views' lists are bound to them).
+        /// </summary>
+        public async Task UpdateCustomizedGameOrderAsync(bool isReset = false)
+        {
+            if (isReset)
+            {
+                _customizedGameOrder = null;
+                await _fileStorageService.DeleteObjectAsync(CustomizedGameOrderKey);
+            }
+            else if (_needReOrderGamesSequence)
+            {
+                await _fileStorageService.AddOrUpdateObjectAsync(CustomizedGameOrderKey, _customizedGameOrder.ToList());
+            }
+
+            _needReOrderGamesSequence = false;
+            _navigationViewContext.UpdateCollectionAll();
+        }
+
+        public void UpdateCustomizedGameOrder(IEnumerable<GamePods> newGameOrder)
+        {
+            _customizedGameOrder = newGameOrder.ToList();
+            _needReOrderGamesSequence = true;
+        }
+
         // Nothing in the build calls the members below yet: unsupported.
         public IGameConfig GetGameConfigByCommandGameId(IEnumerable<IGameConfig> gameConfigs = null, bool checkInService = true) => throw new NotSupportedException();
 
@@ -270,10 +313,6 @@ namespace ZalvoMex.Services.Game
         public Task UpdateLastPresenceGamePodsAsync() => throw new NotSupportedException();
 
         public Task UpdateGameDataAsync() => throw new NotSupportedException();
-
-        public Task UpdateCustomizedGameOrderAsync(bool isReset = false) => throw new NotSupportedException();
-
-        public void UpdateCustomizedGameOrder(IEnumerable<GamePods> newGameOrder) => throw new NotSupportedException();
 
         public IEnumerable<PurpleHomeMenuItem> GetEnabledAndInstalledGameMenus(bool needReorder = false) => throw new NotSupportedException();
 

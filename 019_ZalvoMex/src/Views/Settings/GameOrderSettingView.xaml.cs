@@ -28,5 +28,20 @@ namespace ZalvoMex.Views.Settings
         /// Kept in a field so the same delegate instance can be removed later.
         /// </summary>
         private DraggedEventHandler _draggedEventHandler;
+
+        private void OnMoveUp(object sender, System.Windows.RoutedEventArgs e) => Move(sender, -1);
+
+        private void OnMoveDown(object sender, System.Windows.RoutedEventArgs e) => Move(sender, 1);
+
+        /// <summary>
+        /// The button's game menu moves one place in the page's list, within its ends.
+        /// </summary>
+        private void Move(object sender, int offset)
+        {
+            var menus = ViewModel.GameMenus;
+            var index = menus.IndexOf((PurpleHomeMenuItem)((System.Windows.FrameworkElement)sender).DataContext);
+            if (index + offset >= 0 && index + offset < menus.Count)
+                menus.Move(index, index + offset);
+        }
     }
 }
