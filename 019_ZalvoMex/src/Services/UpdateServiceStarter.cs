@@ -75,7 +75,8 @@ namespace ZalvoMex.Services
 
         /// <summary>
         /// The start after sign-in: the module service is made ready and its modules are brought up
-        /// to date, the game requests (links, second starts) waiting are handled, then the
+        /// to date, each game reads its status (the update centre lists those behind the update
+        /// server), the game requests (links, second starts) waiting are handled, then the
         /// launcher's own update runs. A start asked while one runs gives the running one.
         /// </summary>
         public Task<bool> StartAsync()
@@ -97,6 +98,7 @@ namespace ZalvoMex.Services
                     _moduleService.Initialize();
                     _ = _moduleService.StartUpdateAllAsync()
                         .ContinueWith(t => _logHandler.WriteException(t.Exception, "[UpdateServiceStarter] module update failed"), TaskContinuationOptions.OnlyOnFaulted);
+                    await _gameStatusRefreshService.RefreshGameStatusAllAsync(_startCancellationSource.Token).ConfigureAwait(false);
                     _gameRequestService.Start();
                     var updateService = await _selfUpdateService.StartAsync().ConfigureAwait(false);
                     _logHandler.WriteLog($"[UpdateServiceStarter] started, self update: {updateService?.SelfUpdateType.ToString() ?? "none"}");

@@ -172,6 +172,8 @@ namespace ZalvoMex.ViewModels
                     ? _gameUninstallController.UninstallEosGameAsync(_gameId)
                     : _gamePlayManager.StartUninstallAsync(_gameId));
             _fixGameHandler = ReactiveCommand.CreateFromTask(() => _updateCenterTaskHandler.ForceCheckFilesAsync(_gameId));
+            // The games are read again at the end of an install or uninstall: the screen's game follows.
+            _myGameService.MyGamesChanged += (sender, args) => IsInstalled = _gameId != null && _gameChecker.CheckInstallation(_gameId);
         }
 
         public string GameId

@@ -72,7 +72,6 @@ namespace ZalvoMex.ViewModels
             _updateCenterTaskHandler = updateCenterTaskHandler;
             _selfUpdateContext = selfUpdateContext;
             _updateCenterItems = new ObservableCollectionExtended<UpdateCenterItem>();
-            _isEmpty = true;
 
             _openCommand = ReactiveCommand.Create(() =>
             {
@@ -84,7 +83,10 @@ namespace ZalvoMex.ViewModels
                 ItemsOf(UpdateCenterItemType.Updatable).Select(x => x.Context.GameId).ToArray()));
             _pauseAllCommand = CreateCommand(() => Task.WhenAll(ItemsOf(UpdateCenterItemType.Working).Select(x => _updateCenterTaskHandler.PauseAsync(x.Context.GameId))));
             _cancelCommand = CreateItemCommand(item => _updateCenterTaskHandler.CancelAsync(item.Context.GameId));
-            _startCommand = CreateItemCommand(item => _updateCenterTaskHandler.ForceStartAsync(item.Context.GameId));
+            // A paused update is resumed; any other item's update starts now.
+            _startCommand = CreateItemCommand(item => item.Context.ServiceStatus == GameServiceStatus.UpdatePaused
+                ? _updateCenterTaskHandler.ResumeAsync(item.Context.GameId)
+                : _updateCenterTaskHandler.ForceStartAsync(item.Context.GameId));
             _pauseCommand = CreateItemCommand(item => _updateCenterTaskHandler.PauseAsync(item.Context.GameId));
             _retryCommand = CreateItemCommand(item => _updateCenterTaskHandler.ForceUpdateAsync(item.Context.GameId));
             _removeCommand = CreateItemCommand(item =>
@@ -94,6 +96,7 @@ namespace ZalvoMex.ViewModels
             });
 
             _updateCenterContextSupplier.UpdateContextCollectionChanged += (sender, args) => Refresh();
+            Refresh();
         }
 
         public IObservableCollection<UpdateCenterItem> UpdateCenterItems => _updateCenterItems;

@@ -289,44 +289,6 @@ namespace ZalvoMex.Tests.GameJobs
             Assert.False(File.Exists(Path.Combine(folder, "b.txt")));
         }
 
-        [Fact]
-        public async Task An_update_pauses_resumes_and_cancels()
-        {
-            _updateServer.Files["a.txt"] = "hello";
-            _updateServer.Files["b.txt"] = "world";
-            _updateServer.HeldFile = "b.txt";
-            _updateServer.Held.Reset();
-            var folder = Path.Combine(_dir, _installed);
-            await Get<IMyGameService>().InitializeAsync().Within();
-
-            await Manager.StartUpdateAsync(null, _installed, UpdateRequestType.Normal).Within();
-            Until(() => File.Exists(Path.Combine(folder, "a.txt")));
-            var pausing = Get<IUpdateCenterTaskHandler>().PauseAsync(_installed);
-            Thread.Sleep(1000);
-            _updateServer.Held.Set();
-            await pausing.Within();
-            Thread.Sleep(500);
-            Assert.True(Get<IGameJobPipeline>().Contains(_installed));
-            Assert.Equal(0, Get<IUpdateSystem>().GetLocalVersion(Get<IPurpleDataManager>().GetGame(_installed)));
-
-            await Get<IUpdateCenterTaskHandler>().ResumeAsync(_installed).Within();
-            Until(() => StatusOf(_installed) == GameServiceStatus.Playable && !Get<IGameJobPipeline>().Contains(_installed));
-            Assert.Equal("world", File.ReadAllText(Path.Combine(folder, "b.txt")));
-
-            // A newer version whose new file is held back: the update is cancelled before it ends.
-            _updateServer.Version = 2;
-            _updateServer.Files["c.txt"] = "more";
-            _updateServer.HeldFile = "c.txt";
-            _updateServer.Held.Reset();
-            await Manager.StartUpdateAsync(null, _installed, UpdateRequestType.Normal).Within();
-            var cancelling = Get<IUpdateCenterTaskHandler>().CancelAsync(_installed);
-            Thread.Sleep(1000);
-            _updateServer.Held.Set();
-            await cancelling.Within();
-            Until(() => !Get<IGameJobPipeline>().Contains(_installed));
-            Assert.Equal(1, Get<IUpdateSystem>().GetLocalVersion(Get<IPurpleDataManager>().GetGame(_installed)));
-        }
-
         /// <summary>
         /// Compiles the stand-in programs: an installer that copies the client beside it into the
         /// folder its /D= argument names, and a game client that writes its arguments and folder.

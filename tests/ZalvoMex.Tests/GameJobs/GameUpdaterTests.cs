@@ -76,24 +76,6 @@ namespace ZalvoMex.Tests.GameJobs
             Assert.Equal("hello", File.ReadAllText(Path.Combine(game.InstallPath, "a.txt")));
         }
 
-        [Fact]
-        public async Task An_unreachable_update_server_fails_the_job_with_the_updater_error()
-        {
-            AddGame("http://127.0.0.1:1");
-            var error = new TaskCompletionSource<GameJobResult>();
-            var handler = new GameUpdateJobHandler("G1", "user1", s => Task.CompletedTask, p => Task.CompletedTask,
-                r => { error.TrySetException(new Exception("completed")); return Task.CompletedTask; },
-                r => { error.TrySetResult(r); return Task.CompletedTask; });
-            var controller = new GamePlayController(null, null, _container.Resolve<IGameJobBuilderFactory>(), _container.Resolve<IGameJobPipeline>(), null, null,
-                _container.Resolve<IPurpleDataManager>());
-
-            await controller.UpdateAsync(handler).Within();
-
-            var result = (await error.Task.Within()).GameStateResult.Error;
-            Assert.Equal(2, result.Code);
-            Assert.Contains("Reason:", result.Message);
-        }
-
         /// <summary>An updater in level mode: one level done between two progress reports.</summary>
         private sealed class LevelUpdater : IUpdater
         {

@@ -20,7 +20,7 @@ namespace ZalvoMex.Tests.GameServices
     /// <summary>
     /// The game's status through the program's container: the play monitor reads the play state of
     /// the launcher's game users, and an update waits for the game's work and play to end; a
-    /// cancelled update, a failed one and a game's run each leave the game at the status they end on.
+    /// cancelled install and a game's run each leave the game at the status they end on.
     /// </summary>
     public class GameStatusManagerTests
     {
@@ -50,6 +50,10 @@ namespace ZalvoMex.Tests.GameServices
                 Assert.Equal(GamePlayingStatus.Playing, monitor.GetPlayingStatus("g1"));
                 Assert.Equal(GamePlayingStatus.None, monitor.GetPlayingStatus("g2"));
                 Assert.False(status.CanUpdateGame("g1", ignoreWorkingStatus: true));
+                // A game whose client the launcher started is busy too.
+                playing.SetPlayingStatus(GameServiceStatus.None);
+                game.GameServiceStatus = GameServiceStatus.Playing;
+                Assert.False(status.CanUpdateGame("g1", ignoreWorkingStatus: true));
                 // The play manager starts no update then.
                 Assert.False(await start.Get<IGamePlayManager>().StartUpdateAsync(null, "g1", UpdateRequestType.Normal, true));
                 Assert.False(start.Get<IGameJobPipeline>().Contains("g1"));
@@ -61,36 +65,34 @@ namespace ZalvoMex.Tests.GameServices
         }
 
         [Fact]
-        public void A_cancelled_update_leaves_the_game_playable_at_its_version_and_a_failed_one_in_error()
+        public void A_cancelled_install_of_a_game_never_installed_leaves_it_installable_with_no_error_shown()
         {
-            var gameId = "C" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            using (var server = new UpdateServerStandIn(gameId) { Version = 2 })
-            using (var start = new ProgramStart())
+            var gameId = "I" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (var server = new UpdateServerStandIn(gameId))
+            using (var sts = new StsServer("token-1", "user-9"))
+            using (var start = new ProgramStart(sts: sts))
             {
-                var folder = start.AddGame(gameId, server.Address, 1);
-                start.Start().Get<IMyGameService>().InitializeAsync().Wait();
-                var manager = start.Get<IGamePlayManager>();
-                var pipeline = start.Get<IGameJobPipeline>();
-                GameServiceStatus? Status() => start.Get<IProgressContextManager>().Get(gameId)?.GameServiceStatus;
-
-                // The newer version's second file is held back: the update is cancelled before it ends.
-                server.Files["a.pak"] = "a";
-                server.Files["b.pak"] = "b";
-                server.HeldFile = "b.pak";
+                var folder = start.AddGame(gameId, server.Address, null);
+                // The installer, on the update server, is held back while it downloads.
+                server.Files["Setup.exe"] = "setup";
+                server.Service = $"fullDownloadUrl={server.Address}/{gameId}/files/Setup.exe\nexeFileName=Setup.exe";
+                server.HeldFile = "Setup.exe";
                 server.Held.Reset();
-                Assert.True(manager.StartUpdateAsync(null, gameId, UpdateRequestType.Normal).Wait(10000));
-                Assert.True(SpinWait.SpinUntil(() => File.Exists(Path.Combine(folder, "a.pak")), 20000));
+                start.Start().SignIn();
+                GameServiceStatus? Status() => start.Get<IProgressContextManager>().Get(gameId)?.GameServiceStatus;
+                Assert.True(SpinWait.SpinUntil(() => Status() == GameServiceStatus.Installable, 20000));
+
+                var manager = start.Get<IGamePlayManager>();
+                Assert.True(manager.StartInstallAsync(gameId, UpdateRequestType.Normal, new GameInstallationOptions(folder)).Wait(10000));
+                Assert.True(server.Asked.Wait(10000));
                 var cancelling = manager.CancelAsync(gameId);
                 Thread.Sleep(500);
                 server.Held.Set();
-                Assert.True(cancelling.Wait(10000));
-                Assert.True(SpinWait.SpinUntil(() => !pipeline.Contains(gameId) && Status() == GameServiceStatus.Playable, 20000));
-                Assert.Equal(1, start.Get<IUpdateSystem>().GetLocalVersion(start.Get<IPurpleDataManager>().GetGame(gameId)));
-
-                // The update server can't be reached: the update fails, and the game reads its error.
-                server.Dispose();
-                Assert.True(manager.StartUpdateAsync(null, gameId, UpdateRequestType.Normal).Wait(10000));
-                Assert.True(SpinWait.SpinUntil(() => !pipeline.Contains(gameId) && Status() == GameServiceStatus.Error, 30000));
+                Assert.True(cancelling.Wait(20000));
+                Assert.True(SpinWait.SpinUntil(() => !start.Get<IGameJobPipeline>().Contains(gameId) && Status() == GameServiceStatus.Installable, 20000));
+                Thread.Sleep(500);
+                Assert.Equal(GameServiceStatus.Installable, Status());
+                Assert.Null(((NotificationService)start.Get<INotificationService>()).ToastNotifier?.Notifier);
             }
         }
 

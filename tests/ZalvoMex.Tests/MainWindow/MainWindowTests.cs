@@ -193,6 +193,7 @@ namespace ZalvoMex.Tests.MainWindow
                 options.ConfirmCommand.Execute(null);
                 Assert.True(SpinWait.SpinUntil(() => Get<IProgressContextManager>().Get(_other)?.GameServiceStatus == GameServiceStatus.Playable, 20000));
                 Assert.Contains(GamePods.TL, Get<IMyGameService>().AllInstalledGamePods);
+                Assert.True(screen.GameProgress.IsInstalled);
 
                 screen.GameProgress.StartHandler.Execute(null);
                 Assert.Equal($"/LocalPath:{folder} /UserId:user-9@{Path.Combine(folder, "bin64")}", ProgramStart.WaitForRun(folder));

@@ -1,8 +1,11 @@
 using System;
 using System.IO;
+using System.Threading;
 using Autofac;
+using Formula.Data.GameServices;
 using NcStsServer;
 using Xunit;
+using ZalvoMex.Services;
 using ZalvoMex.Tests.Support;
 using ZalvoMex.Tests.Updaters;
 
@@ -28,7 +31,9 @@ namespace ZalvoMex.Tests.Services32
                 c.Resolve<AppManager>().ActivateLauncher(new[] { "nc-purple:?game-id=LM" });
                 Assert.EndsWith("@" + Path.Combine(folder, "bin64"), ProgramStart.WaitForRun(folder));
 
-                // A newer version on the update server: the next link updates the game, then runs it.
+                // A newer version on the update server: the next link, once the client has ended,
+                // updates the game, then runs it.
+                Assert.True(SpinWait.SpinUntil(() => c.Resolve<IProgressContextManager>().Get(gameId).GameServiceStatus == GameServiceStatus.Playable, 20000));
                 File.Delete(Path.Combine(folder, "bin64", "ran.txt"));
                 server.Version = 2;
                 server.Files["data.pak"] = "new data";

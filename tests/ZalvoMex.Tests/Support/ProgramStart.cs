@@ -128,7 +128,7 @@ namespace ZalvoMex.Tests.Support
         }
 
         /// <summary>
-        /// Writes GameConfig.json with the game (pod LM, with the given properties) on the update
+        /// Adds the game (pod LM, with the given properties) to GameConfig.json, on the update
         /// server; installed (a version given), the game's folder holds the stand-in client at that
         /// version and its uninstall entry names it until the end.
         /// </summary>
@@ -136,13 +136,16 @@ namespace ZalvoMex.Tests.Support
         {
             var game = new JObject { ["gameId"] = gameId, ["gamePod"] = "LM", ["gameInstallerType"] = "Download" };
             game.Merge(properties);
-            File.WriteAllText(Path.Combine(Folder, "GameConfig.json"), new JObject
+            var path = Path.Combine(Folder, "GameConfig.json");
+            var games = File.Exists(path) ? (JArray)JObject.Parse(File.ReadAllText(path))["serviceNetworks"][0]["gamePods"][0]["games"] : new JArray();
+            games.Add(game);
+            File.WriteAllText(path, new JObject
             {
                 ["serviceNetworks"] = new JArray(new JObject
                 {
                     ["serviceNetwork"] = "RC",
                     ["updateServerAddress"] = updateServerAddress,
-                    ["gamePods"] = new JArray(new JObject { ["gamePod"] = "LM", ["games"] = new JArray(game) })
+                    ["gamePods"] = new JArray(new JObject { ["gamePod"] = "LM", ["games"] = games })
                 })
             }.ToString());
             var folder = Path.Combine(Folder, gameId);

@@ -4,11 +4,14 @@ using System.Linq;
 using System.Threading;
 using Autofac;
 using Formula.Data.GameServices;
+using Formula.Updaters;
+using NcStsServer;
 using Xunit;
+using ZalvoMex.Managers;
+using ZalvoMex.Models;
 using ZalvoMex.Services;
 using ZalvoMex.Services.Game;
 using ZalvoMex.Services.GameJobs;
-using ZalvoMex.Services.UpdateCenter;
 using ZalvoMex.ViewModels;
 using ZalvoMex.Tests.Support;
 using ZalvoMex.Tests.Updaters;
@@ -17,41 +20,74 @@ namespace ZalvoMex.Tests.UpdateCenter
 {
     public class UpdateCenterViewModelTests
     {
+        /// <summary>
+        /// Two installed games on the update stand-in, one behind it, signed in on the STS stand-in;
+        /// the update centre's commands as its view binds them. The stand-in holds a file back
+        /// (10 s at most) where a command must find the update under way.
+        /// </summary>
         [Fact]
-        public void Items_show_the_worked_and_waiting_games_and_start_all_updates_the_waiting_game_from_the_update_server()
+        public void A_game_behind_the_update_server_is_listed_at_sign_in_and_started_paused_resumed_cancelled_and_retried_there()
         {
-            var g2 = "u" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            using (var updateServer = new UpdateServerStandIn(g2))
-            using (var start = new ProgramStart())
+            var behind = "u" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var latest = "v" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (var server = new UpdateServerStandIn(behind) { Version = 2 })
+            using (var sts = new StsServer("token-1", "user-9"))
+            using (var start = new ProgramStart(sts: sts))
             {
-                var folder = start.AddGame(g2, updateServer.Address, 1);
-                updateServer.Version = 2;
-                updateServer.Files["a.txt"] = "hello";
-                start.Start(b => b.RegisterType<UpdateCenterViewModel>());
-                start.Get<IMyGameService>().InitializeAsync().Wait();
-                var supplier = start.Get<IUpdateCenterContextSupplier>();
-                var viewModel = start.Get<UpdateCenterViewModel>();
-                Assert.True(viewModel.IsEmpty);
+                var folder = start.AddGame(behind, server.Address, 1);
+                start.AddGame(latest, server.Address, 2);
+                foreach (var name in new[] { "a", "b", "c" })
+                    server.Files[name + ".pak"] = name;
+                start.Start(b => b.RegisterType<UpdateCenterViewModel>()).SignIn();
+                GameServiceStatus Status() => start.Get<IProgressContextManager>().Get(behind).GameServiceStatus;
+                void Until(Func<bool> condition) => Assert.True(SpinWait.SpinUntil(condition, 20000));
+                void Hold(string file)
+                {
+                    server.HeldFile = file;
+                    server.Held.Reset();
+                }
 
-                var games = start.Get<IProgressContextManager>();
-                foreach (var gameId in new[] { "g1", g2, "g3" })
-                    games.Get(gameId).GameServiceStatus = GameServiceStatus.Updatable;
-                supplier.ResetUpdateRequiredContextList();
-                supplier.GetUpdateContext("g1").ServiceStatus = GameServiceStatus.Updating;
-                supplier.GetUpdateContext("g3").ServiceStatus = GameServiceStatus.Pending;
-                supplier.Sort(new[] { "g1", g2, "g3" });
+                // At sign-in each game reads its status, and the update centre lists the one behind.
+                Until(() => Status() == GameServiceStatus.Updatable && start.Get<IProgressContextManager>().Get(latest).GameServiceStatus == GameServiceStatus.Playable);
+                var centre = start.Get<UpdateCenterViewModel>();
+                var item = Assert.Single(centre.UpdateCenterItems);
+                Assert.Equal((behind, UpdateCenterItemType.Updatable), (item.Context.GameId, item.UpdateCenterItemType));
 
-                Assert.Equal("Working Updatable Pending", string.Join(" ", viewModel.UpdateCenterItems.Select(x => x.UpdateCenterItemType)));
-                Assert.Equal("g1", viewModel.UpdateCenterContext.GameId);
-                Assert.Same(supplier.GetUpdateContext("g1").ProgressContext, viewModel.ProgressContext);
-                Assert.True(viewModel.ShowCancelButton && viewModel.HasPendingItems && viewModel.IsEnabledStartCommand);
+                // Started there, the game is busy: another update is refused.
+                Hold("b.pak");
+                centre.StartAllCommand.Execute(null);
+                Until(() => File.Exists(Path.Combine(folder, "a.pak")));
+                Assert.False(start.Get<IGamePlayManager>().StartUpdateAsync(null, behind, UpdateRequestType.Normal).Result);
 
-                viewModel.StartAllCommand.Execute(null);
-                Assert.True(SpinWait.SpinUntil(() => File.Exists(Path.Combine(folder, "a.txt")) && !start.Get<IGameJobPipeline>().Contains(g2), 20000));
+                // Paused there, it reads paused; started there again, it resumes.
+                centre.PauseCommand.Execute(item);
+                Thread.Sleep(500);
+                server.Held.Set();
+                Until(() => !centre.IsCommandProcessing && Status() == GameServiceStatus.UpdatePaused && item.Context.ServiceStatus == GameServiceStatus.UpdatePaused);
+                Hold("c.pak");
+                centre.StartCommand.Execute(item);
+                Until(() => !centre.IsCommandProcessing && Status() == GameServiceStatus.Updating && item.Context.ServiceStatus == GameServiceStatus.Updating);
 
-                viewModel.RemoveCommand.Execute(viewModel.UpdateCenterItems.First(x => x.Context.GameId == "g3"));
-                Assert.True(SpinWait.SpinUntil(() => !viewModel.IsCommandProcessing && supplier.GetUpdateContext("g3") == null, 5000));
-                Assert.DoesNotContain(viewModel.UpdateCenterItems, x => x.Context.GameId == "g3");
+                // Cancelled there, the game is still behind and listed.
+                centre.CancelCommand.Execute(item);
+                Thread.Sleep(500);
+                server.Held.Set();
+                Until(() => !start.Get<IGameJobPipeline>().Contains(behind) && Status() == GameServiceStatus.Updatable);
+                Until(() => !centre.IsCommandProcessing && centre.HasUpdatableItems && centre.UpdateCenterContext == null);
+                Assert.Equal(1, start.Get<IUpdateSystem>().GetLocalVersion(start.Get<IPurpleDataManager>().GetGame(behind)));
+
+                // A file that cannot be written fails the update; retried, the game is brought up to
+                // date and leaves the update centre.
+                var c = Path.Combine(folder, "c.pak");
+                File.Delete(c);
+                Directory.CreateDirectory(c);
+                centre.StartCommand.Execute(item);
+                Until(() => Status() == GameServiceStatus.Error && item.Context.ServiceStatus == GameServiceStatus.Error);
+                Directory.Delete(c);
+                centre.RetryCommand.Execute(item);
+                Until(() => Status() == GameServiceStatus.Playable && centre.IsEmpty);
+                Assert.Equal(2, start.Get<IUpdateSystem>().GetLocalVersion(start.Get<IPurpleDataManager>().GetGame(behind)));
+                Assert.Equal("c", File.ReadAllText(c));
             }
         }
     }

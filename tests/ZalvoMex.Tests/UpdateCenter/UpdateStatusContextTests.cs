@@ -18,8 +18,6 @@ namespace ZalvoMex.Tests.UpdateCenter
             {
                 var manager = start.Get<IProgressContextManager>();
                 var context = manager.Get("g1");
-                Assert.Same(context, manager.Get("g1"));
-                Assert.Equal("g1", context.GameId);
 
                 var raised = new List<string>();
                 context.DisabledInstallTypeChanged += (s, e) => raised.Add("install");

@@ -9,8 +9,9 @@ using ZalvoMex.Tests.Support;
 namespace ZalvoMex.Tests.Updaters
 {
     /// <summary>
-    /// Stand-in for the game update server, on 127.0.0.1: serves one game's manifest, files and
-    /// service info in the protocol the TinyUpdater.NET stand-in reads.
+    /// Stand-in for the game update server, on 127.0.0.1: serves one game's manifest (its files
+    /// in the order of their names), files and service info in the protocol the TinyUpdater.NET
+    /// stand-in reads.
     /// </summary>
     internal sealed class UpdateServerStandIn : IDisposable
     {
@@ -30,16 +31,21 @@ namespace ZalvoMex.Tests.Updaters
         /// <summary>While reset, the named file is held back (10 s at most).</summary>
         public ManualResetEventSlim Held { get; } = new ManualResetEventSlim(true);
         public string HeldFile { get; set; }
+        /// <summary>Set once the held file is asked for.</summary>
+        public ManualResetEventSlim Asked { get; } = new ManualResetEventSlim();
 
         private (int, string) Handle(ReceivedRequest request)
         {
             var path = Uri.UnescapeDataString(request.PathAndQuery).Substring(_gameId.Length + 2);
             if (path == "manifest")
-                return (200, $"version {Version}\n" + string.Concat(Files.Select(f => $"file {f.Key} {Encoding.UTF8.GetByteCount(f.Value)} {Md5(f.Value)}\n")));
+                return (200, $"version {Version}\n" + string.Concat(Files.OrderBy(f => f.Key).Select(f => $"file {f.Key} {Encoding.UTF8.GetByteCount(f.Value)} {Md5(f.Value)}\n")));
             if (path == "service")
                 return (200, Service);
             if (path == "files/" + HeldFile)
+            {
+                Asked.Set();
                 Held.Wait(10000);
+            }
             return path.StartsWith("files/") && Files.TryGetValue(path.Substring(6), out var content) ? (200, content) : (404, string.Empty);
         }
 

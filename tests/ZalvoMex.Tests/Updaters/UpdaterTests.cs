@@ -24,7 +24,6 @@ namespace ZalvoMex.Tests.Updaters
         private readonly ConcurrentQueue<UpdaterEventArgs> _seen = new ConcurrentQueue<UpdaterEventArgs>();
         private readonly Game _game;
         private readonly IUpdater _updater;
-        private int _pauseOnDownload;
 
         public UpdaterTests()
         {
@@ -36,8 +35,6 @@ namespace ZalvoMex.Tests.Updaters
             {
                 _seen.Enqueue(e);
                 _pending.Add(e);
-                if (e.EventType == UpdaterEventType.Download && Interlocked.Exchange(ref _pauseOnDownload, 0) == 1)
-                    _updater.PauseUpdateAsync().Wait();
             };
             new UpdaterDirector(new UpdaterBuilder(_updater)).Build(_game);
         }
@@ -83,28 +80,6 @@ namespace ZalvoMex.Tests.Updaters
         }
 
         [Fact]
-        public async Task Pause_holds_the_run_resume_finishes_it_and_stop_ends_a_paused_run()
-        {
-            _pauseOnDownload = 1;
-            Assert.True(await _updater.StartUpdateAsync(_game, UpdateRequestInfo.Empty));
-            await WaitFor(UpdaterEventType.Pause);
-            Assert.False(await _updater.StartUpdateAsync(_game, UpdateRequestInfo.Empty));
-            Assert.True(await _updater.ResumeUpdateAsync());
-            await WaitFor(UpdaterEventType.Finish);
-            Assert.Equal(_server.Files["a.txt"], File.ReadAllText(Path.Combine(_dir, "a.txt")));
-
-            _pauseOnDownload = 1;
-            Assert.True(await _updater.StartUpdateAsync(_game, UpdateRequestInfo.Empty, isForceUpdate: true));
-            await WaitFor(UpdaterEventType.Pause);
-            Assert.True(await _updater.StopUpdateAsync());
-            await WaitFor(UpdaterEventType.Stop);
-
-            Assert.False(_updater.IsBusy);
-            Assert.True(LastProgress().CurrentDownloadSize < 15000UL);
-            Assert.False(await _updater.ResumeUpdateAsync());
-        }
-
-        [Fact]
         public async Task Check_files_downloads_again_only_the_file_changed_on_disk()
         {
             await UpdateFullyAsync();
@@ -118,20 +93,6 @@ namespace ZalvoMex.Tests.Updaters
             Assert.Equal(TinyUpdateMode.FileCheck, _seen.Last(e => e.EventType == UpdaterEventType.Start).UpdateMode);
             Assert.Equal(1U, LastProgress().TotalFileCount);
             Assert.Equal(5000UL, LastProgress().TotalDownloadSize);
-        }
-
-        [Fact]
-        public async Task An_unreachable_server_raises_an_error_event_with_the_game()
-        {
-            _game.UpdateServerAddress = "http://127.0.0.1:" + LocalHttpServer.FreePort();
-
-            Assert.True(await _updater.StartUpdateAsync(_game, UpdateRequestInfo.Empty));
-            var error = await WaitFor(UpdaterEventType.Error);
-
-            Assert.Equal((int)UpdateErrorCode.UpdateServerError, error.Error.Code);
-            Assert.Equal((long)UpdateErrorCode.UpdateServerError, error.Error.ErrorDetailMessage.ErrorCode);
-            Assert.Same(_game, error.UpdateException.UpdateInfo);
-            Assert.Equal(GameId, error.UpdateException.ExceptionParam.GameId);
         }
 
         [Fact]

@@ -171,6 +171,9 @@ namespace ZalvoMex.Services.Game
                 return false;
             }
 
+            // The game reads pending until its job moves it on (updating, paused...), so a second
+            // update asked meanwhile is refused.
+            await _gameStatusManager.SetChangedStateAsync(new GameJobState(gameId, GameServiceStatus.Pending, userId, UpdateMode.None, updateRequestType)).ConfigureAwait(false);
             // An update that ends is told as a notification, and one asked to run the game
             // afterwards (a link's start) runs it; a failed one is told too.
             var handler = new GameUpdateJobHandler(gameId, userId, _gameStatusManager.SetChangedStateAsync, _gameStatusManager.SetProgressAsync,
@@ -289,12 +292,21 @@ namespace ZalvoMex.Services.Game
             _appSettingProcessor.ProcessStartGameAppBehavior();
         }
 
+        /// <summary>
+        /// The game reads what its installation and version give (unless at work or playing), and
+        /// the update centre lists anew the games behind the update server.
+        /// </summary>
+        public async Task UpdateGameServiceStatusAsync(string gameId, GameUser gameUser = null)
+        {
+            await _gameStatusManager.UpdateStatusAsync(gameId, gameUser).ConfigureAwait(false);
+            _updateCenterContextSupplier.ResetUpdateRequiredContextList();
+        }
+
         // Nothing in the build calls the members below yet: unsupported.
         public Task CancelAllAsync() => throw new NotSupportedException();
 
         public Task CancelAllPendingAsync() => throw new NotSupportedException();
 
-        public Task UpdateGameServiceStatusAsync(string gameId, GameUser gameUser = null) => throw new NotSupportedException();
 
         public Task UpdateGameServiceStatusWithIgnoreWorkingAsync(string gameId, GameUser gameUser = null) => throw new NotSupportedException();
 

@@ -54,8 +54,15 @@ namespace ZalvoMex.Services.Game
             _selfUpdateContext = selfUpdateContext;
         }
 
-        // Nothing in the build calls these yet: unsupported.
-        public Task<GameServiceStatus> GetAsync(string gameId) => throw new NotSupportedException();
+        /// <summary>
+        /// A game not installed is installable; an installed one is updatable while its version is
+        /// behind the update server's, else playable.
+        /// </summary>
+        public async Task<GameServiceStatus> GetAsync(string gameId) =>
+            !_gameChecker.CheckInstallation(gameId) ? GameServiceStatus.Installable
+            : await _gameChecker.NeedsUpdateAsync(gameId).ConfigureAwait(false) ? GameServiceStatus.Updatable : GameServiceStatus.Playable;
+
+        // Nothing in the build calls this yet: unsupported.
 
         public Task<bool> IsMaintenanceAsync(string gameId) => throw new NotSupportedException();
     }

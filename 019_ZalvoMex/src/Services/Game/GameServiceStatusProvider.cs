@@ -61,6 +61,13 @@ namespace ZalvoMex.Services.Game
             _reservedInstallationService = reservedInstallationService;
         }
 
+        /// <summary>
+        /// The status the game's installation and version give, with the play status it has.
+        /// </summary>
+        public async Task<GameServiceStatusInfo> GetStatusInfoAsync(string gameId, GameUser gameUser = null, bool ignoreWorkingStatus = false,
+            bool ignorePlayingStatus = false, GameServiceStatus? ignoreCheckingStatus = null) =>
+            new GameServiceStatusInfo(await _gameServiceStatusCoreProvider.GetAsync(gameId).ConfigureAwait(false), _progressContextManager.Get(gameId).PlayStatus);
+
         // Nothing in the build calls these yet: unsupported.
         public GameServiceStatus GetStatusOnLevelUpdate(string gameId, GameUser gameUser, GameServiceStatus gameServiceStatus) => throw new NotSupportedException();
 
@@ -69,8 +76,5 @@ namespace ZalvoMex.Services.Game
         public GameServiceStatusInfo GetGameUserStatusInfo(string gameId, GameUser gameUser = null) => throw new NotSupportedException();
 
         public Task<bool> IsMaintenanceAsync(string gameId) => throw new NotSupportedException();
-
-        public Task<GameServiceStatusInfo> GetStatusInfoAsync(string gameId, GameUser gameUser = null, bool ignoreWorkingStatus = false,
-            bool ignorePlayingStatus = false, GameServiceStatus? ignoreCheckingStatus = null) => throw new NotSupportedException();
     }
 }

@@ -73,13 +73,15 @@ namespace ZalvoMex.Services.Game
         }
 
         /// <summary>
-        /// Not while the game runs or is being uninstalled, nor, unless told to ignore it, while
-        /// its pod is already at work.
+        /// Not while the game runs (its client started by the launcher, or a game user of it
+        /// playing) or is being uninstalled, nor, unless told to ignore it, while its pod is
+        /// already at work.
         /// </summary>
         public bool CanUpdateGame(string gameId, UpdateRequestType updateRequestType = UpdateRequestType.Normal, bool ignoreWorkingStatus = false)
         {
             var status = _progressContextManager.Get(gameId)?.GameServiceStatus;
             var canUpdate = (ignoreWorkingStatus || status == null || !IsWorking(status.Value))
+                && status != GameServiceStatus.Playing
                 && _gameChecker.GetGamePlayingStatus(gameId) == GamePlayingStatus.None
                 && !_gameChecker.CheckUninstalling(gameId);
             _logHandler.WriteLog($"[{nameof(CanUpdateGame)}] {gameId} {updateRequestType} {status} {canUpdate}");
@@ -87,12 +89,14 @@ namespace ZalvoMex.Services.Game
         }
 
         /// <summary>
-        /// The state carries no game id: only the presenters hear of it.
+        /// The game takes the state its job moves to (downloading, updating, paused...), so it reads
+        /// busy while the job runs; then its presenters hear of it.
         /// </summary>
-        public Task<GameServiceStatusInfo> SetChangedStateAsync(GameJobState state)
+        public async Task<GameServiceStatusInfo> SetChangedStateAsync(GameJobState state)
         {
+            var statusInfo = await SetGameServiceStatusAsync(state.GameId, state.GameServiceStatus).ConfigureAwait(false);
             _presenterServiceProvider.OnProgressStateChanged(state);
-            return Task.FromResult(new GameServiceStatusInfo(state.GameServiceStatus, PlayStatus.None));
+            return statusInfo;
         }
 
         public Task SetProgressAsync(GameJobProgress progress)
@@ -102,12 +106,12 @@ namespace ZalvoMex.Services.Game
         }
 
         /// <summary>
-        /// A cancelled job leaves its game as it was: playable at its version when installed, else
-        /// installable.
+        /// A cancelled job leaves its game as it was: at its version when installed (updatable
+        /// while behind the update server), else installable.
         /// </summary>
-        public Task<GameServiceStatusInfo> SetUpdateCompletedStateAsync(GameJobResult result, bool ignoreUninstall = false, bool setIsRunningProcess = false) =>
-            SetResultStateAsync(result, !result.GameStateResult.IsCanceled ? result.GameServiceStatus
-                : _gameChecker.CheckInstallation(result.GameStateResult.GameId) ? GameServiceStatus.Playable : GameServiceStatus.Installable);
+        public async Task<GameServiceStatusInfo> SetUpdateCompletedStateAsync(GameJobResult result, bool ignoreUninstall = false, bool setIsRunningProcess = false) =>
+            await SetResultStateAsync(result, !result.GameStateResult.IsCanceled ? result.GameServiceStatus
+                : (await GetStatusInfoAsync(result.GameStateResult.GameId, ignoreWorkingStatus: true).ConfigureAwait(false)).GameStatus).ConfigureAwait(false);
 
         /// <summary>
         /// A failed job leaves its game in error.
@@ -129,16 +133,30 @@ namespace ZalvoMex.Services.Game
             return Task.FromResult(statusInfo);
         }
 
+        /// <summary>
+        /// A game at work (unless told to ignore it) or playing (likewise) keeps its status; any
+        /// other reads what its installation and version give.
+        /// </summary>
+        public Task<GameServiceStatusInfo> GetStatusInfoAsync(string gameId, GameUser gameUser = null, bool ignoreWorkingStatus = false,
+            bool ignorePlayingStatus = false, GameServiceStatus? ignoreCheckingStatus = null)
+        {
+            var context = _progressContextManager.Get(gameId);
+            return !ignoreWorkingStatus && IsWorking(context.GameServiceStatus) || !ignorePlayingStatus && context.GameServiceStatus == GameServiceStatus.Playing
+                ? Task.FromResult(new GameServiceStatusInfo(context.GameServiceStatus, context.PlayStatus))
+                : _gameServiceStatusProvider.GetStatusInfoAsync(gameId, gameUser, ignoreWorkingStatus, ignorePlayingStatus, ignoreCheckingStatus);
+        }
+
+        public async Task UpdateStatusAsync(string gameId, GameUser gameUser = null, bool ignoreWorkingStatus = false,
+            bool ignorePlayingStatus = false, GameServiceStatus? ignoreCheckingStatus = null)
+        {
+            var statusInfo = await GetStatusInfoAsync(gameId, gameUser, ignoreWorkingStatus, ignorePlayingStatus, ignoreCheckingStatus).ConfigureAwait(false);
+            await SetGameServiceStatusAsync(gameId, statusInfo.GameStatus, gameUser).ConfigureAwait(false);
+        }
+
         // Nothing in the build calls the members below yet: unsupported.
         public bool CanUninstallGame(string gameId) => throw new NotSupportedException();
 
         public Task<GameServiceStatusInfo> GetCurrentStatusInfoAsync(string gameId) => throw new NotSupportedException();
-
-        public Task<GameServiceStatusInfo> GetStatusInfoAsync(string gameId, GameUser gameUser = null, bool ignoreWorkingStatus = false,
-            bool ignorePlayingStatus = false, GameServiceStatus? ignoreCheckingStatus = null) => throw new NotSupportedException();
-
-        public Task UpdateStatusAsync(string gameId, GameUser gameUser = null, bool ignoreWorkingStatus = false,
-            bool ignorePlayingStatus = false, GameServiceStatus? ignoreCheckingStatus = null) => throw new NotSupportedException();
 
         public Task UpdateUpdatableStatusAsync(string gameId) => throw new NotSupportedException();
 
@@ -154,11 +172,12 @@ namespace ZalvoMex.Services.Game
         public Task SetRunGameStateAsync(GameJobResult result) => throw new NotSupportedException();
 
         /// <summary>
-        /// A finished job leaves its game, and the game's users, at the status it ends on.
+        /// A finished job leaves its game, and the game's users, at the status it ends on, which its
+        /// presenters hear before the end.
         /// </summary>
         private async Task<GameServiceStatusInfo> SetResultStateAsync(GameJobResult result, GameServiceStatus status)
         {
-            var statusInfo = await SetGameServiceStatusAsync(result.GameStateResult.GameId, status).ConfigureAwait(false);
+            var statusInfo = await SetChangedStateAsync(new GameJobState(result.GameStateResult.GameId, status, null, default, default)).ConfigureAwait(false);
             _presenterServiceProvider.OnProgressCompleted(result);
             return statusInfo;
         }

@@ -2,6 +2,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Formula.Services.Log.Handlers;
 using System;
+using System.Linq;
 using System.Reactive.Linq;
 
 namespace ZalvoMex.Services.Game
@@ -31,15 +32,39 @@ namespace ZalvoMex.Services.Game
         /// </summary>
         private bool _disposed = false;
 
-        public GameStatusRefreshService(IGamePlayManager gamePlayManager, ILogHandler logHandler, ISchedulingService schedulingService)
+        /// <summary>
+        /// The user's games, whose statuses are refreshed.
+        /// </summary>
+        private readonly IMyGameService _myGameService;
+
+        public GameStatusRefreshService(IGamePlayManager gamePlayManager, ILogHandler logHandler, ISchedulingService schedulingService, IMyGameService myGameService)
         {
             _gamePlayManager = gamePlayManager;
+            _myGameService = myGameService;
             _logHandler = logHandler;
             _schedulingService = schedulingService;
         }
 
-        // Nothing in the build calls this yet: unsupported.
-        public Task RefreshGameStatusAllAsync(CancellationToken? cancellationToken = null) => throw new NotSupportedException();
+        /// <summary>
+        /// Each of the user's games reads its status (installable, updatable or playable) in turn,
+        /// until told to stop; one whose check fails is logged and the others go on.
+        /// </summary>
+        public async Task RefreshGameStatusAllAsync(CancellationToken? cancellationToken = null)
+        {
+            foreach (var gameId in _myGameService.GetOrderedAllGame().SelectMany(_myGameService.GetInServiceOrInstalledGameConfigs).Select(x => x.GameId).ToList())
+            {
+                if (cancellationToken?.IsCancellationRequested == true)
+                    return;
+                try
+                {
+                    await _gamePlayManager.UpdateGameServiceStatusAsync(gameId).ConfigureAwait(false);
+                }
+                catch (Exception e)
+                {
+                    _logHandler.WriteException(e, $"[{nameof(RefreshGameStatusAllAsync)}] {gameId}");
+                }
+            }
+        }
 
         public void Dispose()
         {

@@ -56,7 +56,8 @@ namespace ZalvoMex.Services.GameJobs
         }
 
         /// <summary>
-        /// The install runs in the background; its end or failure ends the job.
+        /// The install runs in the background; its end or failure ends the job. A cancelled install
+        /// is no failure: the cancel's own result ends the job.
         /// </summary>
         protected override Task<bool> StartCoreAsync()
         {
@@ -65,6 +66,9 @@ namespace ZalvoMex.Services.GameJobs
                 try
                 {
                     await StartInstallAsync().ConfigureAwait(false);
+                }
+                catch (OperationCanceledException)
+                {
                 }
                 catch (Exception e)
                 {

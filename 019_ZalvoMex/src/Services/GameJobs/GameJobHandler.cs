@@ -100,7 +100,7 @@ namespace ZalvoMex.Services.GameJobs
 
             if (changed && _changeAction != null)
             {
-                await _changeAction(new GameJobState(progress.NextStatus, _userCode, _updateMode, _updateRequestType)).ConfigureAwait(false);
+                await _changeAction(new GameJobState(_gameId, progress.NextStatus, _userCode, _updateMode, _updateRequestType)).ConfigureAwait(false);
             }
 
             if (_useProgress && _progressAction != null)

@@ -12,7 +12,7 @@ namespace ZalvoMex.Services.GameJobs
         private readonly int _order;
 
         public GameJobResult(GameStateResult gameStateResult, int order, string userCode, UpdateMode updateMode, UpdateRequestType updateRequestType)
-            : base(gameStateResult.GameServiceStatus, userCode, updateMode, updateRequestType)
+            : base(gameStateResult.GameId, gameStateResult.GameServiceStatus, userCode, updateMode, updateRequestType)
         {
             _gameStateResult = gameStateResult;
             _order = order;

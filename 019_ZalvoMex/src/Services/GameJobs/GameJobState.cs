@@ -8,6 +8,11 @@ namespace ZalvoMex.Services.GameJobs
     /// </summary>
     public class GameJobState
     {
+        /// <summary>
+        /// The game whose job it is, so its status and its presenters can be told.
+        /// </summary>
+        private readonly string _gameId;
+
         private GameServiceStatus _gameServiceStatus;
 
         private readonly string _userCode;
@@ -25,13 +30,16 @@ namespace ZalvoMex.Services.GameJobs
 
         private readonly bool _force;
 
-        public GameJobState(GameServiceStatus gameServiceStatus, string userCode, UpdateMode updateMode, UpdateRequestType updateRequestType)
+        public GameJobState(string gameId, GameServiceStatus gameServiceStatus, string userCode, UpdateMode updateMode, UpdateRequestType updateRequestType)
         {
+            _gameId = gameId;
             _gameServiceStatus = gameServiceStatus;
             _userCode = userCode;
             _updateMode = updateMode;
             _updateRequestType = updateRequestType;
         }
+
+        public string GameId => _gameId;
 
         public GameServiceStatus GameServiceStatus => _gameServiceStatus;
     }

@@ -36,6 +36,11 @@ namespace ZalvoMex.Services.GameJobs
 
         private DateTime _lastEventTime = DateTime.Now;
 
+        /// <summary>
+        /// The download's progress as last heard, which a pause and a resume report again.
+        /// </summary>
+        private double _totalProgress;
+
         private bool _hasGreenFrogEvent = false;
 
         private bool _isPreparing;
@@ -112,6 +117,9 @@ namespace ZalvoMex.Services.GameJobs
             }
         }
 
+        /// <summary>
+        /// A paused update reports its game paused at its progress, a resumed one updating again.
+        /// </summary>
         protected override async Task<bool> PauseCoreAsync()
         {
             if (_updater == null)
@@ -121,11 +129,24 @@ namespace ZalvoMex.Services.GameJobs
 
             using (var invoker = new UpdaterActionInvoker(_updater, u => u.PauseUpdateAsync(), UpdaterEventType.Pause))
             {
-                return await invoker.InvokeAsync().ConfigureAwait(false);
+                var paused = await invoker.InvokeAsync().ConfigureAwait(false);
+                if (paused)
+                {
+                    OnProgressChanged(new GameStateProgress(GameId, _totalProgress, GameServiceStatus.UpdatePaused));
+                }
+                return paused;
             }
         }
 
-        protected override Task<bool> ResumeCoreAsync() => _updater?.ResumeUpdateAsync() ?? Task.FromResult(false);
+        protected override async Task<bool> ResumeCoreAsync()
+        {
+            var resumed = _updater != null && await _updater.ResumeUpdateAsync().ConfigureAwait(false);
+            if (resumed)
+            {
+                OnProgressChanged(new GameStateProgress(GameId, _totalProgress, UpdatingStatus));
+            }
+            return resumed;
+        }
 
         /// <summary>
         /// Progress goes out at most once per interval; the newest held back is sent before the
@@ -137,7 +158,8 @@ namespace ZalvoMex.Services.GameJobs
             {
                 case UpdaterEventType.Update:
                 case UpdaterEventType.Download:
-                    ReportProgress(new GameStateProgress(GameId, e.UpdateProgressInfo.GetTotalDownloadProgress(), UpdatingStatus));
+                    _totalProgress = e.UpdateProgressInfo.GetTotalDownloadProgress();
+                    ReportProgress(new GameStateProgress(GameId, _totalProgress, UpdatingStatus));
                     break;
                 case UpdaterEventType.Finish:
                     _updater.UpdaterEventReceived -= OnUpdaterEventReceived;

@@ -27,12 +27,9 @@ namespace ZalvoMex.Services.Presenters
             }
         }
 
-        /// <summary>
-        /// Only a result names its game; a plain state (as a job handler sends it) reaches no presenter.
-        /// </summary>
         public void OnProgressStateChanged(GameJobState gameJobState, PresenterType? presenterType = null)
         {
-            foreach (var presenter in GetPresenters<IProgressPresenter>(GetGameId(gameJobState), presenterType))
+            foreach (var presenter in GetPresenters<IProgressPresenter>(gameJobState.GameId, presenterType))
             {
                 presenter.OnStateChanged(gameJobState);
             }
@@ -48,7 +45,7 @@ namespace ZalvoMex.Services.Presenters
 
         public void OnUpdateStateChanged(GameJobState gameJobState)
         {
-            foreach (var presenter in GetPresenters<IGameStatePresenter>(GetGameId(gameJobState), null))
+            foreach (var presenter in GetPresenters<IGameStatePresenter>(gameJobState.GameId, null))
             {
                 presenter.OnUpdateStateChanged(gameJobState);
             }
@@ -61,8 +58,6 @@ namespace ZalvoMex.Services.Presenters
                 presenter.OnRunGameStateChanged(gameJobResult);
             }
         }
-
-        private static string GetGameId(GameJobState gameJobState) => (gameJobState as GameJobResult)?.GameStateResult.GameId;
 
         private IEnumerable<T> GetPresenters<T>(string gameId, PresenterType? presenterType) where T : IPresenter
         {

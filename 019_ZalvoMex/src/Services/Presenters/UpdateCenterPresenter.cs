@@ -5,6 +5,7 @@ using ZalvoMex.Models;
 using ZalvoMex.Services.GameJobs;
 using ZalvoMex.Services.UpdateCenter;
 using Formula.Core.Extensions;
+using Formula.Data.GameServices;
 using Formula.Updaters.Data;
 
 namespace ZalvoMex.Services.Presenters
@@ -57,6 +58,26 @@ namespace ZalvoMex.Services.Presenters
 
             _updateTime = now;
             SetProgress(progressContext, gameJobProgress);
+        }
+
+        /// <summary>
+        /// A game the update centre lists shows the states of its jobs (updating, paused, and the
+        /// status it ends on: still behind when cancelled, in error when failed); a run is none of
+        /// the update centre's.
+        /// </summary>
+        public override void OnStateChanged(GameJobState gameJobState)
+        {
+            if (gameJobState.GameServiceStatus != GameServiceStatus.Playing && _updateCenterContextSupplier.GetUpdateContext(GameId) != null)
+                _updateCenterContextSupplier.AddUpdateContext(gameJobState);
+        }
+
+        /// <summary>
+        /// A game whose job (other than a run) succeeded leaves the update centre.
+        /// </summary>
+        public override void OnCompleted(GameJobResult gameJobResult)
+        {
+            if (gameJobResult.GameStateResult.IsSucceed && gameJobResult.GameServiceStatus != GameServiceStatus.Playing)
+                _updateCenterContextSupplier.DeleteUpdateContext(GameId);
         }
     }
 }

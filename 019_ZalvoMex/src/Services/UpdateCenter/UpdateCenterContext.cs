@@ -191,9 +191,19 @@ namespace ZalvoMex.Services.UpdateCenter
 		}
 
 		/// <summary>
-		/// A job state names no game, so no context can be keyed from it: unsupported.
+		/// The game's context takes the state of its job; a game without one gets one.
 		/// </summary>
-		public void AddUpdateContext(GameJobs.GameJobState gameJobState) => throw new NotSupportedException();
+		public void AddUpdateContext(GameJobs.GameJobState gameJobState)
+		{
+			lock (_lock)
+			{
+				var context = _updateCenterContexts.FirstOrDefault(x => x.GameId == gameJobState.GameId);
+				if (context == null)
+					_updateCenterContexts.Add(context = _updateCenterContextFactory.Create(gameJobState.GameId));
+				context.ServiceStatus = gameJobState.GameServiceStatus;
+			}
+			OnCollectionChanged();
+		}
 
 		/// <summary>
 		/// The games waiting for an update are listed anew: one no longer waiting leaves, a newly
