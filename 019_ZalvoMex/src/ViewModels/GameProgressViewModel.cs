@@ -175,6 +175,8 @@ namespace ZalvoMex.ViewModels
             // The game's settings page: the screen holding this panel (GameControlViewModel) hears
             // the command and opens it.
             _settingHandler = ReactiveCommand.Create(() => { });
+            // The games are read again at the end of an install or uninstall: the screen's game follows.
+            _myGameService.MyGamesChanged += (sender, args) => IsInstalled = _gameId != null && _gameChecker.CheckInstallation(_gameId);
         }
 
         public string GameId

@@ -5,10 +5,12 @@ using Autofac;
 using Formula.Core.Helpers.Win32;
 using Formula.Data.Game;
 using Formula.View.Core;
+using Formula.Data.GameServices;
 using NcStsServer;
 using Newtonsoft.Json.Linq;
 using Xunit;
 using ZalvoMex.Services.GameJobs;
+using ZalvoMex.Services;
 using ZalvoMex.Tests.Support;
 using ZalvoMex.Tests.Updaters;
 using ZalvoMex.ViewModels;
@@ -40,7 +42,9 @@ namespace ZalvoMex.Tests.Services32
                 c.Resolve<AppManager>().ActivateLauncher(new[] { "nc-purple:?game-id=LM" });
                 Assert.EndsWith("@" + Path.Combine(folder, "bin64"), ProgramStart.WaitForRun(folder));
 
-                // A newer version on the update server: the pod's update message updates the game, then runs it.
+                // A newer version on the update server: once the client has ended, the pod's update
+                // message updates the game, then runs it.
+                Assert.True(SpinWait.SpinUntil(() => c.Resolve<IProgressContextManager>().Get(gameId).GameServiceStatus == GameServiceStatus.Playable, 20000));
                 File.Delete(Path.Combine(folder, "bin64", "ran.txt"));
                 server.Version = 2;
                 server.Files["data.pak"] = "new data";
