@@ -1,7 +1,9 @@
 // Stand-in for the local game agent program: a WebSocket server on 127.0.0.1 that writes its port file
 // into its root folder, keeps game instances by game id, the instances it runs and the boxes it has
-// opened, runs an update as timed progress steps and answers each request of the PurpleAgentRemote
-// client with {"cmd": name, "data": {...}}: checks from what runs, notifications to a running game,
+// opened, runs a module's update or file check with the TinyUpdater.NET stand-in's engine (the files
+// listed at {UpdateServerAddress}/{GameId}/manifest, fetched into the module's Path; an update server
+// it cannot read or a file it cannot fetch ends it in UpdateError) and answers each request of the
+// PurpleAgentRemote client with {"cmd": name, "data": {...}}: checks from what runs, notifications to a running game,
 // language and controller state to the running boxes, an error for an empty value or a command it
 // does not know. A box it runs can send the launcher a common message (SendFromBox); closing the
 // boxes ends them all.
@@ -18,6 +20,7 @@ using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using PurpleAgentRemote;
+using TinyUpdater.NET;
 using WebSocketSharp;
 using WebSocketSharp.Server;
 
@@ -26,20 +29,17 @@ namespace PurpleAgent
     public sealed class AgentHost : IDisposable
     {
         private readonly string _rootPath;
-        private readonly int _updateSteps;
-        private readonly int _stepMilliseconds;
         private readonly object _lock = new object();
         private readonly Dictionary<string, List<InstanceInfo>> _instances = new Dictionary<string, List<InstanceInfo>>();
-        private readonly Dictionary<string, (JObject Request, CancellationTokenSource Cancel)> _updates = new Dictionary<string, (JObject, CancellationTokenSource)>();
+        /// <summary>The updates running, by module folder: the request and the update engine doing it.</summary>
+        private readonly Dictionary<string, (JObject Request, nint Engine)> _updates = new Dictionary<string, (JObject, nint)>();
         private readonly HashSet<(string GameId, string UserGuid)> _running = new HashSet<(string, string)>();
         private readonly HashSet<string> _boxes = new HashSet<string>();
         private WebSocketServer _server;
 
-        public AgentHost(string rootPath, int updateSteps = 3, int stepMilliseconds = 50)
+        public AgentHost(string rootPath)
         {
             _rootPath = rootPath;
-            _updateSteps = updateSteps;
-            _stepMilliseconds = stepMilliseconds;
         }
 
         public int Port { get; private set; }
@@ -85,11 +85,14 @@ namespace PurpleAgent
 
         public void Dispose()
         {
+            List<nint> engines;
             lock (_lock)
             {
-                foreach (var update in _updates.Values) update.Cancel.Cancel();
+                engines = _updates.Values.Select(u => u.Engine).ToList();
                 _updates.Clear();
             }
+
+            engines.ForEach(engine => USNativeMethods.Close(engine, null));
 
             _server?.Stop();
             File.Delete(Path.Combine(_rootPath, Remote.PortFileName));
@@ -130,9 +133,8 @@ namespace PurpleAgent
                         session.Reply(command, new { instanceInfo_ = new InstanceInfo { GameId = S("GameId"), Return = running ? "1" : "0" } });
                         if (!running)
                         {
-                            var cancel = new CancellationTokenSource();
-                            _updates[S("Path")] = (data, cancel);
-                            Task.Run(() => RunUpdate(session, command == "FileCheck" ? "FileCheckProgress" : "UpdateProgress", data, cancel.Token));
+                            _updates[S("Path")] = (data, USNativeMethods.Create());
+                            RunUpdate(session, command == "FileCheck", data, _updates[S("Path")].Engine);
                         }
                         return;
                     case "StopUpdate":
@@ -143,9 +145,8 @@ namespace PurpleAgent
                         }
 
                         _updates.Remove(S("Path"));
-                        update.Cancel.Cancel();
                         session.Reply(command, new { instanceInfo_ = new InstanceInfo { GameId = (string)update.Request["GameId"], Return = "0" } });
-                        session.Reply("UpdateStop", new { gameId = update.Request["GameId"], tag = update.Request["Tag"] });
+                        Task.Run(() => USNativeMethods.Close(update.Engine, () => session.Reply("UpdateStop", new { gameId = update.Request["GameId"], tag = update.Request["Tag"] })));
                         return;
                     case "CheckUpdating":
                         session.Reply(command, new { instanceInfo_ = new InstanceInfo { Return = _updates.ContainsKey(S("Path")).ToString() } });
@@ -204,28 +205,40 @@ namespace PurpleAgent
             }
         }
 
-        private void RunUpdate(Session session, string progressCommand, JObject request, CancellationToken cancel)
+        /// <summary>
+        /// Runs the module's update (its files checked, those that differ fetched) or file check on
+        /// the engine, reporting the files checked and the bytes fetched; its end or its error ends
+        /// the update, unless it was stopped first.
+        /// </summary>
+        private void RunUpdate(Session session, bool fileCheck, JObject request, nint engine)
         {
-            for (var check = 1; check <= _updateSteps; check++)
+            string gameId = (string)request["GameId"], path = (string)request["Path"], address = (string)request["UpdateServerAddress"], tag = (string)request["Tag"];
+            void Progress(string command, ulong check, ulong total) => session.Reply(command, new
             {
-                Thread.Sleep(_stepMilliseconds);
+                serviceNetwork = request["ServiceRegionId"].ToString(), gameId, targetDirectory = path, check, total, tag
+            });
+            void End(string command, object data)
+            {
                 lock (_lock)
                 {
-                    if (cancel.IsCancellationRequested) return;
-                    session.Reply(progressCommand, new
-                    {
-                        serviceNetwork = request["ServiceRegionId"].ToString(), gameId = request["GameId"], targetDirectory = request["Path"],
-                        check, total = _updateSteps, tag = request["Tag"]
-                    });
+                    if (!_updates.TryGetValue(path, out var update) || update.Engine != engine) return;
+                    _updates.Remove(path);
                 }
+
+                session.Reply(command, data);
             }
 
-            lock (_lock)
-            {
-                if (cancel.IsCancellationRequested) return;
-                _updates.Remove((string)request["Path"]);
-                session.Reply("UpdateFinished", new { gameId = request["GameId"], tag = request["Tag"] });
-            }
+            USNativeHandler.ErrorHandler error = (code, message) => End("UpdateError", new { gameId, code, message, tag });
+            USNativeHandler.FinishedWithIPHandler finished = ip => End("UpdateFinished", new { gameId, tag });
+            USNativeHandler.FileCheckProgressHandler checkProgress = (check, total) => Progress("FileCheckProgress", check, total);
+            USNativeHandler.ProgressHandler progress = (updated, total, count) => Progress("UpdateProgress", updated, total);
+            var started = fileCheck
+                ? USNativeMethods.CheckFiles(engine, address, gameId, 0, path, 1, 1, null, 0, null, null, null, null, null, null, null, null, null,
+                    error, null, null, progress, null, checkProgress, null, null, finished)
+                : USNativeMethods.Start(engine, address, gameId, 0, path, 1, 1, false, null, 0, null, null, null, null, null, null, null, null, null,
+                    error, null, null, progress, null, checkProgress, null, null, null, null, finished);
+            if (!started)
+                Task.Run(() => error(USNativeMethods.UpdateServerError, $"No update server, game or folder: {address} {gameId} {path}"));
         }
 
         private sealed class Session : WebSocketBehavior

@@ -10,16 +10,18 @@ using Formula.Agents.Models;
 using Formula.Domain;
 using PurpleAgent;
 using Xunit;
+using ZalvoMex.Tests.Updaters;
 using ZalvoMex.Tests.ViewCore;
 
 namespace ZalvoMex.Tests.Agents
 {
-    /// <summary>The agent manager against the agent stand-in on 127.0.0.1 (20 update steps of 50 ms).</summary>
+    /// <summary>The agent manager against the agent stand-in on 127.0.0.1 (updates from a server of 20 files, the last held).</summary>
     public sealed class LanleDorAgentManagerTests : IDisposable
     {
         private static readonly TimeSpan Wait = TimeSpan.FromSeconds(5);
         private readonly string _root = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "agent-" + Guid.NewGuid().ToString("N"))).FullName;
         private readonly AgentHost _host;
+        private readonly UpdateServerStandIn _server = new UpdateServerStandIn("g1") { HeldFile = "f20" };
         private readonly LanleDorAgentManager _manager;
         private readonly ConcurrentQueue<ulong> _progress = new ConcurrentQueue<ulong>();
         private readonly ManualResetEventSlim _finished = new ManualResetEventSlim();
@@ -27,7 +29,10 @@ namespace ZalvoMex.Tests.Agents
 
         public LanleDorAgentManagerTests()
         {
-            _host = new AgentHost(_root, 20, 50);
+            for (var i = 1; i <= 20; i++)
+                _server.Files["f" + i] = "file " + i;
+            _server.Held.Reset();
+            _host = new AgentHost(_root);
             _host.Start();
             LanleDorAgentManager manager = null;
             _manager = manager = new LanleDorAgentManager(new LanleDorAgentLogger(new RecordingLogHandler(), () => manager), _root, CompanyCode.Lamp);
@@ -36,7 +41,9 @@ namespace ZalvoMex.Tests.Agents
         public void Dispose()
         {
             _manager.Dispose();
+            _server.Held.Set();
             _host.Dispose();
+            _server.Dispose();
             Directory.Delete(_root, true);
         }
 
@@ -47,9 +54,9 @@ namespace ZalvoMex.Tests.Agents
             _manager.RunAsync(new AgentConnectParameter(userId, "1.0", false, _root, "session"));
 
         private UpdateStartRequestParameter Update(string gameId) => new UpdateStartRequestParameter(
-            gameId, Path.Combine(_root, gameId), "http://127.0.0.1", false,
+            gameId, Path.Combine(_root, gameId), _server.Address, false,
             (g, c, m, t) => { }, (g, t) => _stopped.Set(), (g, t) => _finished.Set(), (g, t) => { },
-            (n, g, d, check, total, t) => _progress.Enqueue(check), (n, g, d, check, total, t) => { }, "", "tag");
+            (n, g, d, check, total, t) => { }, (n, g, d, check, total, t) => _progress.Enqueue(check), "", "tag");
 
         [Fact]
         public async Task Connects_then_creates_lists_and_deletes_instances()
@@ -74,8 +81,10 @@ namespace ZalvoMex.Tests.Agents
 
             Assert.True(result.Success);
             Assert.Equal((int)ActionResultCode.DuplicatedRequest, (await _manager.StartUpdateAsync(Update("g1"))).Code);
+            _server.Held.Set();
             Assert.True(await WaitAsync(() => _finished.IsSet));
             Assert.Equal(Enumerable.Range(1, 20).Select(i => (ulong)i), _progress);
+            Assert.Equal("file 20", File.ReadAllText(Path.Combine(_root, "g1", "f20")));
         }
 
         [Fact]
@@ -87,6 +96,7 @@ namespace ZalvoMex.Tests.Agents
 
             var stop = new UpdateRequestParameter("g1", Path.Combine(_root, "g1"));
             Assert.True((await _manager.StopUpdateAsync(stop)).Success);
+            _server.Held.Set();
             Assert.True(await WaitAsync(() => _stopped.IsSet));
             Assert.False(_finished.IsSet);
 

@@ -22,7 +22,7 @@ namespace ZalvoMex.Tests.Services1
 
         public LanleDorAgentServiceTests()
         {
-            _host = new AgentHost(_root, 1, 10);
+            _host = new AgentHost(_root);
             _host.Start();
             LanleDorAgentManager manager = null;
             _manager = manager = new LanleDorAgentManager(new LanleDorAgentLogger(new RecordingLogHandler(), () => manager), _root, CompanyCode.Lamp);

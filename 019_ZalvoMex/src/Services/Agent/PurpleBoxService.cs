@@ -61,10 +61,18 @@ namespace ZalvoMex.Services.Agent
 
         /// <summary>
         /// Asks the agent to run the box with the signed-in user's token, up to the retry count; the
-        /// agent's answer is awaited the default timeout, a try at most the longest.
+        /// agent's answer is awaited the default timeout, a try at most the longest. The box module
+        /// is not run while its update runs.
         /// </summary>
         public async Task<bool> ExecutePurpleBoxAsync(PurpleBoxExecuteContext purpleBoxExecuteContext)
         {
+            var module = _moduleServiceContextManager.GetModuleServiceContext(Formula.Data.Modules.ModulePods.PurpleBox);
+            if (module != null && await _moduleChecker.CheckUpdatingAsync(module.GameId).ConfigureAwait(false))
+            {
+                _logHandler.WriteLog($"[PurpleBoxService] {module.GameId} is updating: not run");
+                return false;
+            }
+
             var token = await GetTokenAsync().ConfigureAwait(false);
             var parameter = new PurpleBoxParameter
             {

@@ -1,19 +1,29 @@
-using System;
+using System.Collections.Generic;
+using System.Linq;
 using Formula.Data.Modules;
 using ZalvoMex.Managers;
 
 namespace ZalvoMex.Services.Modules
 {
-    /// <summary>
-    /// One status context per module game, made on first use.
-    /// </summary>
     public class ModuleServiceContextManager : Manager<IModuleServiceContext>, IModuleServiceContextManager
     {
-        public ModuleServiceContextManager() : base(gameId => new ModuleServiceContext(gameId))
+        /// <summary>
+        /// The modules of ModuleConfig.json, which name each pod's game id.
+        /// </summary>
+        private readonly IList<IModuleConfig> _moduleConfigs;
+
+        public ModuleServiceContextManager(IList<IModuleConfig> moduleConfigs) : base(gameId => new ModuleServiceContext(gameId))
         {
+            _moduleConfigs = moduleConfigs;
         }
 
-        // Nothing in the build looks a context up by pod, and no pod-to-game map is in the build: unsupported.
-        public IModuleServiceContext GetModuleServiceContext(ModulePods modulePod) => throw new NotSupportedException();
+        /// <summary>
+        /// The context of the module configured for the pod; none when no module is.
+        /// </summary>
+        public IModuleServiceContext GetModuleServiceContext(ModulePods modulePod)
+        {
+            var module = _moduleConfigs.FirstOrDefault(m => m.ModulePod == modulePod);
+            return module == null ? null : Get(module.GameId);
+        }
     }
 }
