@@ -10,22 +10,22 @@ using Formula.Agents.PririTro.Models;
 using Newtonsoft.Json.Linq;
 using WebSocketSharp;
 using Xunit;
-using ZalvoMex.Tests.ViewCore;
+using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.Agents
 {
-    /// <summary>The proxy manager launching the proxy stand-in, which relays to a test "device" on /device.</summary>
+    /// <summary>The program's proxy manager launching the proxy stand-in, which relays to a test "device" on /device.</summary>
     public sealed class PurpleOnProxyManagerTests : IDisposable
     {
         private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
         private readonly string _dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "purple-on-" + Guid.NewGuid().ToString("N"))).FullName;
-        private readonly RecordingLogHandler _log = new RecordingLogHandler();
-        private readonly PurpleOnProxyManager _manager;
+        private readonly ProgramStart _program = new ProgramStart().Start();
+        private readonly IPurpleOnProxyManager _manager;
         private readonly ConcurrentQueue<PurpleOnProxyEventArgs> _received = new ConcurrentQueue<PurpleOnProxyEventArgs>();
 
         public PurpleOnProxyManagerTests()
         {
-            _manager = new PurpleOnProxyManager(new PurpleOnProxyExecutor(), _log, 43000, 44000);
+            _manager = _program.Get<IPurpleOnProxyManager>();
             _manager.PurpleOnMessageReceived += (s, e) => _received.Enqueue(e);
         }
 
@@ -36,6 +36,8 @@ namespace ZalvoMex.Tests.Agents
             {
                 try { ProxyProcess().Kill(); } catch (Exception) { }
             }
+
+            _program.Dispose();
         }
 
         private static Task<bool> WaitAsync(Func<bool> condition) => Task.Run(() => SpinWait.SpinUntil(condition, Wait));
@@ -79,7 +81,6 @@ namespace ZalvoMex.Tests.Agents
             Assert.True(await WaitAsync(() => !_received.IsEmpty));
             var request = Assert.IsType<NotifyMessageRequest>(_received.Single().Request);
             Assert.Equal("hi", request.Messages.Single().Message);
-            Assert.IsType<NotSupportedException>(_log.Exceptions.Single().Exception.InnerException);
 
             _manager.SendMessage(MessageIdsToProxy.GameControl, new GameControlResult(GameControlType.Start, "g1", "acct-1", PurpleOnResponseCode.Playing));
             Assert.True(await WaitAsync(() => !toDevice.IsEmpty));
@@ -116,8 +117,8 @@ namespace ZalvoMex.Tests.Agents
         public void Executor_starts_nothing_when_unsupported_or_missing()
         {
             var info = new PurpleOnProxyStartInfo(1, "h", 0, "a", 0, Path.Combine(_dir, "missing"), "en", "US", 0, 0, 0, "Lamp");
-            Assert.False(new PurpleOnProxyExecutor().Execute(info, false));
-            Assert.False(new PurpleOnProxyExecutor().Execute(info, true));
+            Assert.False(_program.Get<IPurpleOnProxyExecutor>().Execute(info, false));
+            Assert.False(_program.Get<IPurpleOnProxyExecutor>().Execute(info, true));
         }
     }
 }

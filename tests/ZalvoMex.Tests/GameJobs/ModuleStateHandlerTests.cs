@@ -1,17 +1,8 @@
-using System;
-using Autofac;
-using Formula.Data.Launcher;
-using Formula.Services.Log.Handlers;
-using Formula.Storage;
-using Newtonsoft.Json;
 using Xunit;
-using ZalvoMex.Composition;
-using ZalvoMex.Infrastructure;
 using ZalvoMex.Models;
-using ZalvoMex.Services;
 using ZalvoMex.Services.Modules;
 using ZalvoMex.Services.SelfUpdate;
-using ZalvoMex.Tests.ViewCore;
+using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.GameJobs
 {
@@ -20,14 +11,10 @@ namespace ZalvoMex.Tests.GameJobs
         [Fact]
         public void Update_and_self_update_states_reach_the_module_context()
         {
-            var log = new RecordingLogHandler();
-            var dir = System.IO.Path.GetTempPath();
-            using (var container = new ContainerBuilder().RegisterServices(AppCommandLine.GetOptions(new string[0]), log,
-                       new AppConfigurationService(null, new Lazy<ILogHandler>(() => log), dir), new FileConfigurationService(log, "1.0.0", configDirectory: dir),
-                       JsonConvert.DeserializeObject<LauncherAppConfig>("{}"), new FileStorageService(log), typeof(ModuleStateHandlerTests).Assembly).Build())
+            using (var program = new ProgramStart().Start())
             {
-                var handler = container.Resolve<IModuleStateHandler>();
-                var context = container.Resolve<IModuleServiceContextManager>().Get("box");
+                var handler = program.Get<IModuleStateHandler>();
+                var context = program.Get<IModuleServiceContextManager>().Get("box");
 
                 handler.AutoUpdateStarted("box", true);
                 Assert.Equal(UpdateMode.Update, context.UpdateMode);

@@ -56,18 +56,15 @@ namespace ZalvoMex.Tests.Services25
                 {
                     device.OnMessage += (s, e) => toDevice.Enqueue(e.Data);
                     device.Connect();
+                    // The language chosen reaches the proxy (which also hears the saved auto run once connected).
                     c.Resolve<ZalvoMex.Services.IAppLanguageController>().ChangeLanguage(Formula.Domain.AppLanguage.en_US);
-                    Assert.True(WaitAsync(() => !toDevice.IsEmpty).Result);
-                    Assert.True(WaitAsync(() => toDevice.Count == 1).Result);
-                    var sent = JObject.Parse(toDevice.Single());
-                    Assert.Equal(1101, (int)sent["id"]);
-                    Assert.Contains("en-US", sent["data"].ToString());
+                    Assert.True(WaitAsync(() => toDevice.Any(m => m.Contains("en-US"))).Result);
+                    Assert.Equal(1101, (int)JObject.Parse(toDevice.First(m => m.Contains("en-US")))["id"]);
 
                     // The remote-play screen's confirm starts the agent once the proxy is connected.
                     new ZalvoMex.ViewModels.PurpleOnViewModel(c.Resolve<Formula.Services.Log.Handlers.ILogHandler>(), c.Resolve<IPurpleOnService>())
                         .ConfirmCommand.Execute(null);
-                    Assert.True(WaitAsync(() => toDevice.Count == 2).Result);
-                    Assert.Equal(301, (int)JObject.Parse(toDevice.Last())["id"]);
+                    Assert.True(WaitAsync(() => toDevice.Any(m => (int)JObject.Parse(m)["id"] == 301)).Result);
                 }
 
                 Assert.True(modules.ExitAsync("purpleon").Wait(5000));

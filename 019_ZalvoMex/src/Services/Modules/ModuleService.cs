@@ -26,6 +26,10 @@ namespace ZalvoMex.Services.Modules
         /// </summary>
         private readonly System.Collections.Generic.IList<Formula.Data.Modules.IModuleConfig> _moduleConfigs;
         /// <summary>
+        /// The general page's remote-play auto run, which runs the remote-play module by itself.
+        /// </summary>
+        private readonly AppSetting _appSetting;
+        /// <summary>
         /// Guards Dispose against running twice.
         /// </summary>
         private bool _disposed;
@@ -37,8 +41,9 @@ namespace ZalvoMex.Services.Modules
         public ModuleService(ILogHandler logHandler, IModuleChecker moduleChecker, IModuleController moduleController,
             IModuleServiceContextManager moduleServiceContextManager, IModuleStateHandler moduleStateHandler,
             SelfUpdateContext selfUpdateContext, UpdateErrorHandlerFactory updateErrorHandlerFactory,
-            System.Collections.Generic.IList<Formula.Data.Modules.IModuleConfig> moduleConfigs)
+            System.Collections.Generic.IList<Formula.Data.Modules.IModuleConfig> moduleConfigs, AppSetting appSetting)
         {
+            _appSetting = appSetting;
             _moduleConfigs = moduleConfigs;
             _logHandler = logHandler;
             _moduleChecker = moduleChecker;
@@ -70,7 +75,8 @@ namespace ZalvoMex.Services.Modules
         /// <summary>
         /// After sign-in every module of ModuleConfig.json is brought up to date through the agent,
         /// one after another (none for a role that skips module updates); a module set to run by
-        /// itself runs once its update ends.
+        /// itself runs once its update ends, and so does the remote-play module, when it does not
+        /// run yet, while the general page's auto run is on.
         /// </summary>
         public async Task StartUpdateAllAsync(Action<ModuleUpdateResult> completeHandler = null)
         {
@@ -84,7 +90,9 @@ namespace ZalvoMex.Services.Modules
                 var result = start.IsSuccess ? await done.Task.ConfigureAwait(false) : new ModuleUpdateResult(module.GameId, false, false, ModuleServiceStatus.FailedUpdate);
                 _moduleStateHandler.AutoUpdateCompleted(module.GameId);
                 completeHandler?.Invoke(result);
-                if (module.AutoRun && result.IsSuccess)
+                var autoRun = module.AutoRun || module.ModulePod == Formula.Data.Modules.ModulePods.PurpleOn && _appSetting.GeneralSetting.RunPurpleOn
+                              && !await _moduleChecker.CheckRunAsync(module.GameId).ConfigureAwait(false);
+                if (autoRun && result.IsSuccess)
                     await ExecuteAsync(module.GameId, new ModuleExecuteContext()).ConfigureAwait(false);
             }
         }

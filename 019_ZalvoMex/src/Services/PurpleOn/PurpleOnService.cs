@@ -106,6 +106,10 @@ namespace ZalvoMex.Services.PurpleOn
         private readonly ExecutingOptions _options;
         private readonly CliGate _cliGate;
         private readonly IList<IModuleConfig> _moduleConfigs;
+        /// <summary>
+        /// The general page's remote-play auto run, told to each proxy once connected.
+        /// </summary>
+        private readonly AppSetting _appSetting;
 
         /// <summary>
         /// Takes what the implemented members use; the other collaborators above come in with
@@ -113,8 +117,9 @@ namespace ZalvoMex.Services.PurpleOn
         /// </summary>
         public PurpleOnService(IPurpleOnProxyManager purpleOnProxyManager, ILogHandler logHandler, LauncherAppConfig launcherAppConfig,
             ExecutingOptions options, CliGate cliGate, IList<IModuleConfig> moduleConfigs, Lazy<IGamePlayManager> lazyGamePlayManager,
-            Lazy<ILanleDorAgentService> lazyLanleDorAgentService)
+            Lazy<ILanleDorAgentService> lazyLanleDorAgentService, AppSetting appSetting)
         {
+            _appSetting = appSetting;
             _purpleOnProxyManager = purpleOnProxyManager;
             _lazyGamePlayManager = lazyGamePlayManager;
             _lazyLanleDorAgentService = lazyLanleDorAgentService;
@@ -149,8 +154,8 @@ namespace ZalvoMex.Services.PurpleOn
 
         /// <summary>
         /// Starts the proxy program of the remote-play module on a free port, then connects to it
-        /// (a try each connect delay, up to the reconnect limit) and watches its heartbeat; a lost
-        /// proxy is started again while the limit allows.
+        /// (a try each connect delay, up to the reconnect limit), tells it the saved auto run and
+        /// watches its heartbeat; a lost proxy is started again while the limit allows.
         /// </summary>
         public void ProxyStart()
         {
@@ -194,6 +199,7 @@ namespace ZalvoMex.Services.PurpleOn
                 _heartbeatChecker.HeartbeatStopped += OnHeartbeatStopped;
                 _heartbeatChecker.Start();
                 _logHandler.WriteLog("[PurpleOnService] proxy connected");
+                SendPurpleOnAutoRun(_appSetting.GeneralSetting.RunPurpleOn);
                 return;
             }
 
@@ -251,7 +257,10 @@ namespace ZalvoMex.Services.PurpleOn
                     await gamePlayManager.RunGameAsync(request.UserId, request.GameId, true).ConfigureAwait(false);
                     return PurpleOnResponseCode.Success;
                 case GameControlType.Exit:
-                    return await _lazyLanleDorAgentService.Value.CloseOneGameAsync(request.GameId, request.UserId).ConfigureAwait(false)
+                    // The agent does not answer a close: whether the game runs for the account is asked first.
+                    var agent = _lazyLanleDorAgentService.Value;
+                    return await agent.CheckRunGameAsync(request.GameId, request.UserId).ConfigureAwait(false)
+                           && await agent.CloseOneGameAsync(request.GameId, request.UserId).ConfigureAwait(false)
                         ? PurpleOnResponseCode.Success : PurpleOnResponseCode.NotFoundProcess;
                 case GameControlType.UpdateCheck:
                     return await gamePlayManager.NeedsUpdateAsync(request.GameId).ConfigureAwait(false) ? PurpleOnResponseCode.NeedUpdate : PurpleOnResponseCode.Success;
