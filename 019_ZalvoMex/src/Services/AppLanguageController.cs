@@ -33,9 +33,20 @@ namespace ZalvoMex.Services
             if (language == AppLanguage.None)
                 return;
 
+            // The enum's names are culture names with an underscore (ko_KR). A language whose culture
+            // this system cannot make is not taken, so it is not saved for the next start either.
+            CultureInfo culture;
+            try
+            {
+                culture = new CultureInfo(language.ToString().Replace('_', '-'));
+            }
+            catch (CultureNotFoundException e)
+            {
+                _logHandler.WriteException(e, $"[AppLanguageController] language {language} not taken");
+                return;
+            }
+
             _appSetting.GeneralSetting.AppLanguage = language;
-            // The enum's names are culture names with an underscore (ko_KR).
-            var culture = new CultureInfo(language.ToString().Replace('_', '-'));
             CultureInfo.DefaultThreadCurrentUICulture = culture;
             Thread.CurrentThread.CurrentUICulture = culture;
             _logHandler.WriteLog($"[AppLanguageController] language: {culture.Name}");

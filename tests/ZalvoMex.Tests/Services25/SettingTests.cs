@@ -1,6 +1,7 @@
 using System.Globalization;
 using System.Linq;
 using System.Threading;
+using Autofac;
 using Formula.Agents.Models;
 using Formula.Domain;
 using NcStsServer;
@@ -15,28 +16,39 @@ using ZalvoMex.Tests.Support;
 namespace ZalvoMex.Tests.Services25
 {
     /// <summary>
-    /// Settings through the program's container: a setting changed is kept in file storage; the
-    /// notification setting decides whether push messages show.
+    /// Settings through the program's container: a setting changed on its page is kept in file
+    /// storage and handed on; the notification setting decides whether push messages show.
     /// </summary>
     public class SettingTests
     {
         [Fact]
-        public void A_setting_changed_is_read_back_after_a_restart()
+        public void The_general_page_offers_the_configs_languages_and_the_one_chosen_is_the_uis_again_at_the_next_start()
         {
             var (defaultCulture, culture) = (CultureInfo.DefaultThreadCurrentUICulture, CultureInfo.CurrentUICulture);
-            using (var program = new ProgramStart())
+            using (var program = new ProgramStart(new JObject { ["supportsLanguage"] = new JArray("ko_KR", "es_XL") }))
             {
-                // The language chosen on the general settings page.
-                program.Start();
-                new GeneralSettingViewModel(program.Get<AppSettingService>(), program.Get<IAppLanguageController>(), program.Get<AppManager>(), null, null,
-                        null, null, program.Get<SelfUpdateContext>())
-                    .ChangeLanguageCommand.Execute(AppLanguage.ko_KR);
-                Assert.Equal("ko-KR", CultureInfo.DefaultThreadCurrentUICulture.Name);
-                Assert.Equal(AppLanguage.ko_KR, program.Start().Get<AppSetting>().GeneralSetting.AppLanguage);
-            }
+                try
+                {
+                    var page = program.Start(b => b.RegisterType<GeneralSettingViewModel>().WithParameter(TypedParameter.From<MvvmDialogs.IDialogService>(null)))
+                        .Get<GeneralSettingViewModel>();
+                    Assert.Equal(new[] { AppLanguage.ko_KR, AppLanguage.es_XL }, page.SupportsLanguage.ToArray());
+                    page.ChangeLanguageCommand.Execute(AppLanguage.ko_KR);
+                    Assert.Equal("ko-KR", CultureInfo.DefaultThreadCurrentUICulture.Name);
+                    // A language whose culture this system cannot make (es-XL under Mono) is not taken nor saved.
+                    page.ChangeLanguageCommand.Execute(AppLanguage.es_XL);
+                    Assert.Equal(AppLanguage.ko_KR, page.Setting.AppLanguage);
 
-            CultureInfo.DefaultThreadCurrentUICulture = defaultCulture;
-            Thread.CurrentThread.CurrentUICulture = culture;
+                    CultureInfo.DefaultThreadCurrentUICulture = defaultCulture;
+                    Thread.CurrentThread.CurrentUICulture = CultureInfo.InvariantCulture;
+                    program.Start();
+                    Assert.Equal("ko-KR", CultureInfo.CurrentUICulture.Name);
+                }
+                finally
+                {
+                    CultureInfo.DefaultThreadCurrentUICulture = defaultCulture;
+                    Thread.CurrentThread.CurrentUICulture = culture;
+                }
+            }
         }
 
         [Fact]
@@ -47,9 +59,9 @@ namespace ZalvoMex.Tests.Services25
             using (var agent = new AgentHost(program.Folder))
             {
                 agent.Start();
-                program.Start();
+                program.Start(b => b.RegisterType<AlarmSettingViewModel>());
                 program.SignIn();
-                new AlarmSettingViewModel(program.Get<AppSettingService>(), null).Setting.UseAlarm = true;
+                program.Get<AlarmSettingViewModel>().Setting.UseAlarm = true;
                 Assert.True(SpinWait.SpinUntil(() => agent.Received.Any(r => r.Command == "Common"), 10000));
                 var message = agent.Received.First(r => r.Command == "Common").Data;
                 Assert.Equal(PurpleBoxCode.Talk, (string)message["Code"]);

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Windows;
+using Formula.Data.Launcher;
 using Formula.Domain;
 using System.Windows.Input;
 using Formula.View.Core;
@@ -30,12 +32,17 @@ namespace ZalvoMex.ViewModels.Settings
         private readonly ICommand _addShortCutCommand;
         private readonly ICommand _changeLanguageCommand;
         private readonly ICommand _openLogFileCommand;
+        /// <summary>
+        /// The languages of the launcher's config (supportsLanguage), which the page offers.
+        /// </summary>
+        private readonly IEnumerable<AppLanguage> _supportsLanguage;
 
         public GeneralSettingViewModel(AppSettingService appSettingService, IAppLanguageController appLanguageController, AppManager appManager,
             IDialogService dialogService, ILogDHandler logDHandler, INavigationViewContext navigationViewContext, ILanleDorAgentService lanleDorAgentService,
-            SelfUpdateContext selfUpdateContext)
+            SelfUpdateContext selfUpdateContext, LauncherAppConfig launcherAppConfig)
             : base(appSettingService)
         {
+            _supportsLanguage = launcherAppConfig.SupportsLanguage;
             _appLanguageController = appLanguageController;
             _appManager = appManager;
             _dialogService = dialogService;
@@ -50,5 +57,7 @@ namespace ZalvoMex.ViewModels.Settings
         /// Takes the language chosen on the page.
         /// </summary>
         public ICommand ChangeLanguageCommand => _changeLanguageCommand;
+
+        public IEnumerable<AppLanguage> SupportsLanguage => _supportsLanguage;
     }
 }
