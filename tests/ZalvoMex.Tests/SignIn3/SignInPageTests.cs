@@ -59,9 +59,16 @@ namespace ZalvoMex.Tests.SignIn3
         {
             var container = Start();
             var navigation = _program.Navigation;
-            ShowSignInShell(container);
+            var shell = ShowSignInShell(container);
+            // A return with an error code shows the sign-in error with its text, one with no token
+            // signs no one in: the page is shown again each time, and its next return signs in.
+            PageReturns(container, "purple://signin?errorCode=5001");
+            Assert.True(SpinWait.SpinUntil(() => shell.IsShownErrorMessage, 10000));
+            Assert.False(string.IsNullOrEmpty(shell.ErrorMessage));
+            PageReturns(container, "purple://signin");
             PageReturns(container, "purple://signin?login_token=token-1");
             await navigation.WaitForAsync(nameof(MainShellViewModel));
+            Assert.Single(_sts.Requests, "Auth/LoginTokenStart");
             Assert.Equal("user-9", container.Resolve<CliGate>().UserId);
 
             container.Resolve<MainShellViewModel>().LogoutCommand.Execute(null);
@@ -96,11 +103,12 @@ namespace ZalvoMex.Tests.SignIn3
         /// The sign-in shell shown; with no automatic sign-in to make, its browser shows the
         /// config's login web page.
         /// </summary>
-        private static void ShowSignInShell(IContainer container)
+        private static SignInShellViewModel ShowSignInShell(IContainer container)
         {
             var shell = container.Resolve<SignInShellViewModel>();
             shell.Activator.Activate();
             Assert.True(SpinWait.SpinUntil(() => shell.SignInWebView.Address == container.Resolve<LauncherAppConfig>().LoginWebUri, 30000));
+            return shell;
         }
 
         /// <summary>

@@ -14,6 +14,10 @@ namespace ZalvoMex.Cef.CefHandlers
         private const string ErrorCodeParamKey = "errorCode";
         private const string IgnoreErrorParamKey = "ignore_error";
         /// <summary>
+        /// The UI string shown for a page return that signs no one in.
+        /// </summary>
+        private const string SignInErrorKey = "SignInErrorSystem";
+        /// <summary>
         /// Scheme names are case-insensitive. The return URIs below all start with this scheme.
         /// </summary>
         public const string CustomScheme = "purple";
@@ -34,8 +38,8 @@ namespace ZalvoMex.Cef.CefHandlers
 
         /// <summary>
         /// The login web page ends by going to SignInReturnUri with its login token (or its error
-        /// code): that is the page's result, handed to the sign-in waiting on it. Nothing is served
-        /// back (null).
+        /// code): that is the page's result, handed to the sign-in waiting on it; a return with an
+        /// error code or no token fails with the sign-in error's text. Nothing is served back (null).
         /// </summary>
         public IResourceHandler Create(IBrowser browser, IFrame frame, string schemeName, IRequest request)
         {
@@ -44,7 +48,9 @@ namespace ZalvoMex.Cef.CefHandlers
             {
                 var query = ParseQuery(uri.Query);
                 int.TryParse(query[ErrorCodeParamKey], out var errorCode);
-                _signInWebViewController.Complete(new LoginWebSignInResult(query[LoginTokenParamKey], errorCode));
+                var token = query[LoginTokenParamKey];
+                _signInWebViewController.Complete(new LoginWebSignInResult(token, errorCode, errorCode != 0 || string.IsNullOrEmpty(token)
+                    ? ZalvoMex.Common.LocalizationEx.GetUiString(SignInErrorKey, System.Globalization.CultureInfo.CurrentUICulture) : null));
             }
 
             return null;

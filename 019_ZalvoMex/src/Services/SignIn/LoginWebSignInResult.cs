@@ -27,7 +27,10 @@ namespace ZalvoMex.Services.SignIn
         /// </summary>
         public string Result => _result;
 
-        public bool IsSuccess => _errorCode == 0;
+        /// <summary>
+        /// A result with no login token signs no one in, even with no error code.
+        /// </summary>
+        public bool IsSuccess => _errorCode == 0 && !string.IsNullOrEmpty(_result);
 
         public string ErrorMessage => _errorMessage;
 
