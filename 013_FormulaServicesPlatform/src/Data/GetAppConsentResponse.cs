@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Newtonsoft.Json;
 
 namespace Formula.Services.Platform.Data
@@ -11,5 +12,10 @@ namespace Formula.Services.Platform.Data
         public bool Required { get; set; }
         [JsonProperty("country_code")]
         public string CountryCode { get; set; }
+        /// <summary>
+        /// The terms the consent is asked for, by their ids (AppConsentResponse's Terms).
+        /// </summary>
+        [JsonProperty("terms")]
+        public IEnumerable<Contents.TermsConfig> Terms { get; set; }
     }
 }

@@ -11,8 +11,8 @@ namespace ZalvoMex.Services
     {
         IEnumerable<TermsInfo> GetNcGlobalTermsInfos(IEnumerable<string> termsIds);
         /// <summary>
-        /// The EULA file is found by app group code.
+        /// The EULA file is found by app group code, in the country given (else this system's region's).
         /// </summary>
-        Task<string> GetEulaFilePathAsync(string appGroupCode);
+        Task<string> GetEulaFilePathAsync(string appGroupCode, string countryCode = null);
     }
 }

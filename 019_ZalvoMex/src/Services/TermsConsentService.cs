@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using Formula.Domain;
 using Formula.Services.Log.Handlers;
@@ -32,8 +33,9 @@ namespace ZalvoMex.Services
         }
 
         /// <summary>
-        /// When the app group's terms need the user's consent, the EULA opens over the window
-        /// (its accept gives confirmHandler, its close cancelHandler); else passHandler runs.
+        /// When the app group's terms need the user's consent, the EULA opens over the window, in the
+        /// consent's country, for the ids of the consent's terms (its accept gives confirmHandler, its
+        /// close cancelHandler); else passHandler runs.
         /// </summary>
         public async Task ShowTermsIfNeedAsync(IPurpleUser user, TermsType termsType, string appGroupCode, Action confirmHandler = null, Action cancelHandler = null, Action passHandler = null)
         {
@@ -44,7 +46,8 @@ namespace ZalvoMex.Services
                 return;
             }
             await AdornerContentHostViewModel.ShowAsync<GameEulaViewModel>(
-                viewModel => _ = viewModel.InitializeAsync(user, termsType, appGroupCode, null, confirmHandler, cancelHandler)).ConfigureAwait(false);
+                viewModel => _ = viewModel.InitializeAsync(user, termsType, appGroupCode, consent.Terms?.SelectMany(t => t.TermsIds ?? new long[0]).Select(id => id.ToString()).ToList(),
+                    confirmHandler, cancelHandler, consent.CountryCode)).ConfigureAwait(false);
         }
 
         /// <summary>

@@ -37,16 +37,16 @@ namespace ZalvoMex.Services
         public IEnumerable<TermsInfo> GetNcGlobalTermsInfos(IEnumerable<string> termsIds) => throw new NotSupportedException();
 
         /// <summary>
-        /// Downloads the EULA that names the app group (its address in the country of this
-        /// system's region) and gives the local file; null when the download fails. No EULA
-        /// naming the app group is a KeyNotFoundException.
+        /// Downloads the EULA that names the app group (its address in the country given, else in
+        /// that of this system's region) and gives the local file; null when the download fails. No
+        /// EULA naming the app group is a KeyNotFoundException.
         /// </summary>
-        public async Task<string> GetEulaFilePathAsync(string appGroupCode)
+        public async Task<string> GetEulaFilePathAsync(string appGroupCode, string countryCode = null)
         {
             var eulaInfos = await _ncContentService.GetEulaInfoAsync().ConfigureAwait(false);
             var eulaInfo = eulaInfos?.FirstOrDefault(e => e.AppGroupCodes?.Contains(appGroupCode, StringComparer.OrdinalIgnoreCase) == true)
                            ?? throw new KeyNotFoundException(appGroupCode);
-            var downloadUri = eulaInfo.DownloadUri.Replace(CountryCode, RegionInfo.CurrentRegion.TwoLetterISORegionName);
+            var downloadUri = eulaInfo.DownloadUri.Replace(CountryCode, countryCode ?? RegionInfo.CurrentRegion.TwoLetterISORegionName);
             var path = Path.Combine(Path.GetTempPath(), eulaInfo.FileName ?? Path.GetFileName(new Uri(downloadUri).LocalPath));
             _logHandler.WriteLog($"[{nameof(GetEulaFilePathAsync)}] {appGroupCode} {downloadUri}");
             return await _downloadService.DownloadFileAsync(downloadUri, path).ConfigureAwait(false) ? path : null;

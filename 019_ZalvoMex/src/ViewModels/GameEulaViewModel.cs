@@ -120,10 +120,11 @@ namespace ZalvoMex.ViewModels
 		}
 
 		/// <summary>
-		/// Loads the app group's EULA for the user: its file's text is the terms shown. No EULA
+		/// Loads the app group's EULA (in the country given) for the user: its file's text is the terms shown. No EULA
 		/// for the app group, or its download failing, is the status the view shows.
 		/// </summary>
-		public async Task InitializeAsync(IPurpleUser user, TermsType termsType, string appGroupCode, IEnumerable<string> targetTermsIds, Action onSuccess, Action onCancel)
+		public async Task InitializeAsync(IPurpleUser user, TermsType termsType, string appGroupCode, IEnumerable<string> targetTermsIds, Action onSuccess, Action onCancel,
+			string countryCode = null)
 		{
 			_user = user;
 			_termsType = termsType;
@@ -135,7 +136,7 @@ namespace ZalvoMex.ViewModels
 			string path;
 			try
 			{
-				path = await _termsFileManager.GetEulaFilePathAsync(appGroupCode);
+				path = await _termsFileManager.GetEulaFilePathAsync(appGroupCode, countryCode);
 			}
 			catch (Exception e)
 			{

@@ -36,8 +36,9 @@ namespace ZalvoMex.Tests.OtherScreens
                               ["jsonData"] = new JArray(new JObject { ["appGroupCodes"] = new JArray("L2M"), ["downloadUri"] = server.BaseUri + "/eula/{CountryCode}/l2m.txt", ["fileName"] = "l2m-eula-test.txt" }).ToString()
                           }
                       }.ToString())
-                    : r.PathAndQuery.StartsWith("/eula/") ? (200, "EULA of L2M")
+                    : r.PathAndQuery == "/eula/KR/l2m.txt" ? (200, "EULA of L2M")
                     : r.Method == "PUT" && r.PathAndQuery == "/purple/v1.0/me/app_consents/L2M" ? (200, "{\"app_group_code\":\"L2M\",\"consented\":\"2026-12-14T10:00:00Z\"}")
+                    : r.PathAndQuery == "/purple/v1.0/me/app_consents/L2M" ? (200, "{\"required\":true,\"country_code\":\"KR\",\"terms\":[{\"termsIds\":[7]}]}")
                     : (404, "{}"));
             using (server)
             using (var start = new ProgramStart(new JObject
@@ -49,9 +50,10 @@ namespace ZalvoMex.Tests.OtherScreens
                 var ncClient = start.Get<INcClientFactory>().CreateNcClient(start.Get<ApiGate>(), start.Get<CliGate>());
                 var user = new Given<IPurpleUser>().On("get_TermsConsentService", a => ncClient.TermsConsentService).Instance;
                 var accepted = false;
-                var eula = start.Get<GameEulaViewModel>();
-                await eula.InitializeAsync(user, TermsType.Eula, "L2M", new[] { "7" }, () => accepted = true, null);
-                Assert.Equal(EulaStatus.Loaded, eula.EulaStatus);
+                // The consent asked for names the terms' ids and the country of the EULA's address.
+                await user.TermsConsentService.ShowTermsIfNeedAsync(user, TermsType.Eula, "L2M", () => accepted = true);
+                Assert.True(System.Threading.SpinWait.SpinUntil(() => (start.Overlay.Shown as GameEulaViewModel)?.EulaStatus == EulaStatus.Loaded, 10000));
+                var eula = start.Overlay.Content<GameEulaViewModel>();
                 Assert.Equal("EULA of L2M", eula.TermsInfo.Contents);
 
                 var accept = (ReactiveUI.ReactiveCommand<System.Reactive.Unit, System.Reactive.Unit>) eula.TermsAcceptCommand;
