@@ -51,6 +51,9 @@ namespace ZalvoMex.Tests.OtherScreens
                 await start.Get<IGameUserContext>().PopulateAsync(main.MainUser);
                 try
                 {
+                    // Off the thread that ended the awaits above (which may be inside a scheduler's
+                    // loop), so the commands' results (on the current-thread scheduler) come at once.
+                    await Task.Yield();
                     var screen = start.Get<GameControlViewModel>();
                     screen.GameId = gameId;
 
