@@ -50,6 +50,11 @@ namespace Formula.Services.Log.Handlers
         /// Target set used by the string-key WriteLog overload when the caller names no other.
         /// </summary>
         private const LogType DefaultLogType = LogType.Logger | LogType.AppInsights | LogType.Logis;
+        /// <summary>
+        /// The flags that name a back end other than the local log; the others (Logger, File and the
+        /// categories the callers name, such as Error, Debug, Game or API) go to the local log.
+        /// </summary>
+        private const LogType RemoteLogTypes = LogType.Map | LogType.Aws | LogType.LogD | LogType.Logis | LogType.AppInsights;
         private IAppInsightsWriteHandler _appInsightsWriteHandler;
         private ILogPropsBuildHandler _logPropsBuildHandler;
 
@@ -282,12 +287,12 @@ namespace Formula.Services.Log.Handlers
         }
 
         /// <summary>
-        /// Fans one record out: Logger (or File) to the local log, AppInsights as a page view,
+        /// Fans one record out: Logger (File, or a category) to the local log, AppInsights as a page view,
         /// mapType to the map log, and the payload to Logis.
         /// </summary>
         public void WriteLog(string key, StringProps strProps, LogType specificLogTypes = DefaultLogType, MapType? mapType = null, string tracker = null, ILogisLogPayload payload = null)
         {
-            if ((specificLogTypes & (LogType.Logger | LogType.File)) != 0)
+            if ((specificLogTypes & ~RemoteLogTypes) != 0)
             {
                 WriteLogCore(key, tracker, strProps, specificLogTypes.HasFlag(LogType.Error) ? LogLevel.Error : LogLevel.Info);
             }
@@ -326,7 +331,7 @@ namespace Formula.Services.Log.Handlers
 
         private void WriteExceptionCore(Exception e, string key, StringProps strProps, LogType specificLogTypes, string tracker, bool isCrash, ILogisLogPayload payload)
         {
-            if ((specificLogTypes & (LogType.Logger | LogType.File)) != 0)
+            if ((specificLogTypes & ~RemoteLogTypes) != 0)
             {
                 var loggerService = GetService<LoggerService>(LogType.Logger);
                 var message = GetTrackerMessage(tracker, $"{key} {strProps}".Trim());

@@ -42,6 +42,7 @@ namespace ZalvoMex.Tests.ViewCore
         public async Task Processor_runs_all_handlers_then_reports_every_failure_with_handler_status()
         {
             var ran = false;
+            var log = ProgramLog.Listen();
             var processor = Processor(new Step(_ => Task.FromException(new InvalidOperationException("a"))),
                                       new Step(_ => { ran = true; return Task.CompletedTask; }),
                                       new Step(_ => Task.FromException(new TimeoutException("b"))));
@@ -53,6 +54,7 @@ namespace ZalvoMex.Tests.ViewCore
             Assert.Equal(new[] { "a", "b" }, inner.InnerExceptions.Select(e => e.Message).OrderBy(m => m));
             Assert.Contains("Status: Faulted", ex.Message);
             Assert.Contains("Status: RanToCompletion", ex.Message);
+            Assert.Equal(2, log.GetEvents().Count(e => e.ExceptionObject is ActivationHandlerException));
         }
 
         [Fact]
