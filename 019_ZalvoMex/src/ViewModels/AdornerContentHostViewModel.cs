@@ -101,12 +101,15 @@ namespace ZalvoMex.ViewModels
         /// <summary>
         /// Opens the view model's view over the main window, in a content host the container makes
         /// (or on the overlay already open, as 018's NavigateService does); the task gives the view
-        /// model once it is shown and initialised.
+        /// model once it is shown and initialised. The opener says whether the host shows its close
+        /// button (a view with no close of its own).
         /// </summary>
-        public static Task<TViewModel> ShowAsync<TViewModel>(Action<TViewModel> initViewModel = null) where TViewModel : NGPViewModelBase
+        public static Task<TViewModel> ShowAsync<TViewModel>(Action<TViewModel> initViewModel = null, bool showClose = false) where TViewModel : NGPViewModelBase
         {
             var shown = new TaskCompletionSource<TViewModel>(TaskCreationOptions.RunContinuationsAsynchronously);
-            Locator.Current.GetService<AdornerContentHostViewModel>().ShowAdornerView(typeof(TViewModel), viewModel =>
+            var host = Locator.Current.GetService<AdornerContentHostViewModel>();
+            host.ShowClose = showClose;
+            host.ShowAdornerView(typeof(TViewModel), viewModel =>
             {
                 try
                 {

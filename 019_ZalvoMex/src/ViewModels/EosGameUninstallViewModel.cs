@@ -40,7 +40,7 @@ namespace ZalvoMex.ViewModels
 			_closeCommand = ReactiveCommand.Create(() =>
 			{
 				_tcs.TrySetResult(false);
-				_navigateService.CloseAdornerView();
+				_navigateService?.CloseAdornerView();
 			});
 		}
 

@@ -75,9 +75,10 @@ namespace ZalvoMex.ViewModels
             // Each listed account plays the game with its own client.
             _playCommand = ReactiveCommand.CreateFromTask<GameUser>(gameUser => _gamePlayManager.RunGameAsync(gameUser.User?.Info?.UserId, _gameId));
             _addUserCommand = ReactiveCommand.CreateFromTask(AddUserAsync);
-            // The game's sub accounts open over the window; its add asks this panel for another account.
+            // The game's sub accounts open over the window, closed by the host's close; its add asks
+            // this panel for another account.
             _manageUserCommand = ReactiveCommand.Create(() =>
-                _ = AdornerContentHostViewModel.ShowAsync<SubUserAccountSettingViewModel>(x => x.Initialize(_gameId, (s, e) => _addUserCommand.Execute(null))));
+                _ = AdornerContentHostViewModel.ShowAsync<SubUserAccountSettingViewModel>(x => x.Initialize(_gameId, (s, e) => _addUserCommand.Execute(null)), true));
         }
 
         /// <summary>
