@@ -175,23 +175,6 @@ namespace ZalvoMex.Tests.GameJobs
         }
 
         [Fact]
-        public async Task An_installed_game_uninstalls_on_its_screen_and_its_files_are_gone()
-        {
-            var folder = Path.Combine(_dir, _installed);
-            File.WriteAllText(Path.Combine(folder, "data.pak"), "data");
-            await Get<IMyGameService>().InitializeAsync().Within();
-            var screen = new EosGameUninstallViewModel(null, Manager, Get<ILogHandler>());
-            screen.Initialize(Get<IMyGameService>().GetInServiceOrInstalledGameConfigs(GamePods.LM));
-
-            Assert.True(await screen.UninstallAsync().Within());
-
-            Assert.False(Directory.Exists(folder));
-            Assert.Null(Registry.LocalMachine.OpenSubKey(UninstallPath + _installed));
-            Assert.False(Get<IGameChecker>().CheckInstallation(_installed));
-            Assert.Empty(Get<IMyGameService>().AllInstalledGamePods);
-        }
-
-        [Fact]
         public async Task A_game_whose_installer_wrote_its_own_entry_uninstalls_through_that_entrys_uninstaller()
         {
             var folder = Path.Combine(_dir, _installed);

@@ -22,40 +22,13 @@ namespace ZalvoMex.Tests.OtherScreens
 {
     /// <summary>
     /// More accounts from the multi-play panel: the main user signed in on the STS stand-in, each
-    /// other account signs in through the login web page on a gate of its own and is handed to the
-    /// agent stand-in.
+    /// other account signs in through the login web page on a gate of its own (SignIn3's page test
+    /// takes the page's way back) and is handed to the agent stand-in.
     /// </summary>
     public class MoreAccountsTests
     {
         [Fact]
-        public async Task An_added_account_signs_in_on_its_own_gate_is_saved_and_handed_to_the_agent()
-        {
-            using (var sts = new StsServer("token-1", "user-9"))
-            using (var start = Start(sts, 2))
-            using (var agent = new AgentHost(start.Folder))
-            {
-                agent.Start();
-                sts.AddUser("token-2", "user-2", "second");
-                var multiPlay = await SignInAsync(start);
-
-                var result = await AddUserAsync(start, multiPlay, "token-2");
-
-                Assert.True(result.IsSuccess);
-                var saved = (await start.Get<ISubUserInfoService>().GetAllAsync()).Single();
-                Assert.Equal("user-2", saved.UserId);
-                Assert.Contains(saved.RegisteredGameList, x => x.RegisteredGameId == "lm1");
-                Assert.Contains(start.Get<IGameUserContext>().AllGameUsers, x => x.GameId == "lm1" && x.User is SubUser && x.User.Info.UserId == "user-2");
-                // The agent keeps the account for the game: its window runs it, and the game then plays.
-                Assert.True(SpinWait.SpinUntil(() => agent.RunGame("lm1", "user-2"), 10000));
-                Assert.True(await start.Get<IGameChecker>().CheckPlayingAsync("lm1"));
-                Assert.False(await start.Get<IGameChecker>().CheckPlayingAsync("lm2"));
-                // The main user stays signed in on the start's gate.
-                Assert.Equal("user-9", start.Get<CliGate>().UserId);
-            }
-        }
-
-        [Fact]
-        public async Task An_account_past_the_limit_is_refused_and_not_saved()
+        public async Task An_added_account_is_handed_to_the_agent_and_plays_one_past_the_limit_is_refused_and_one_added_again_stays_one_game_user()
         {
             using (var sts = new StsServer("token-1", "user-9"))
             using (var start = Start(sts, 1))
@@ -65,15 +38,22 @@ namespace ZalvoMex.Tests.OtherScreens
                 sts.AddUser("token-2", "user-2", "second");
                 sts.AddUser("token-3", "user-3", "third");
                 var multiPlay = await SignInAsync(start);
+
                 Assert.True((await AddUserAsync(start, multiPlay, "token-2")).IsSuccess);
+                Assert.Contains(start.Get<IGameUserContext>().AllGameUsers, x => x.GameId == "lm1" && x.User is SubUser && x.User.Info.UserId == "user-2");
+                // The agent keeps the account for the game: its window runs it, and the game then plays.
+                Assert.True(SpinWait.SpinUntil(() => agent.RunGame("lm1", "user-2"), 10000));
+                Assert.True(await start.Get<IGameChecker>().CheckPlayingAsync("lm1"));
+                Assert.False(await start.Get<IGameChecker>().CheckPlayingAsync("lm2"));
 
                 var refused = await AddUserAsync(start, multiPlay, "token-3");
 
                 Assert.False(refused.IsSuccess);
                 Assert.Equal(new[] { "user-2" }, (await start.Get<ISubUserInfoService>().GetAllAsync()).Select(x => x.UserId));
                 Assert.DoesNotContain(agent.Received, r => r.Command == "CreateInstance" && (string)r.Data["UserGuid"] == "user-3");
-                // The account already kept signs in again within the limit.
+                // The account already kept signs in again within the limit, still one game user.
                 Assert.True((await AddUserAsync(start, multiPlay, "token-2")).IsSuccess);
+                Assert.Single(start.Get<IGameUserContext>().AllGameUsers, x => x.GameId == "lm1" && x.User is SubUser);
             }
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reactive;
 using System.Reactive.Linq;
 using System.Threading;
 using System.Threading.Tasks;
@@ -12,12 +13,14 @@ using Formula.Services.Platform.Services;
 using Microsoft.Win32;
 using NcStsServer;
 using Newtonsoft.Json.Linq;
+using ReactiveUI;
 using Xunit;
 using ZalvoMex.Handlers;
 using ZalvoMex.Infrastructure;
 using ZalvoMex.Models;
 using ZalvoMex.Services.Game;
 using ZalvoMex.Services.SignIn;
+using ZalvoMex.Tests.States;
 using ZalvoMex.Tests.Support;
 using ZalvoMex.Tests.Updaters;
 using ZalvoMex.ViewModels;
@@ -35,20 +38,32 @@ namespace ZalvoMex.Tests.Overlays
         private readonly string _gameId = "o" + Guid.NewGuid().ToString("N").Substring(0, 8);
 
         [Fact]
-        public async Task An_ended_games_uninstall_shows_its_progress_and_the_game_is_gone_when_it_ends()
+        public async Task An_ended_games_failed_uninstall_shows_its_error_until_closed_and_once_it_uninstalls_the_game_is_gone()
         {
             using (var start = Start("127.0.0.1", isVisible: false))
             {
                 var folder = Directory.CreateDirectory(Path.Combine(start.Folder, _gameId)).FullName;
                 File.WriteAllText(Path.Combine(folder, "data.pak"), "data");
                 Registry.LocalMachine.CreateSubKey(UninstallPath + _gameId).SetValue("InstalledPath", folder);
+                // An uninstaller the program cannot run: the game stays.
+                Registry.LocalMachine.CreateSubKey(UninstallPath + _gameId).SetValue("UninstallString", "uninstall.bat");
                 await start.Get<IMyGameService>().InitializeAsync();
 
-                await start.Get<IGameUninstallController>().UninstallEosGameAsync(_gameId);
+                var failed = start.Get<IGameUninstallController>().UninstallEosGameAsync(_gameId);
+                Assert.True(SpinWait.SpinUntil(() => (start.Overlay.Shown as EosGameUninstallViewModel)?.UninstallStatus == EosGameUninstallStatus.Error, 20000));
+                var screen = start.Overlay.Content<EosGameUninstallViewModel>();
+                Assert.Equal(_gameId, screen.ErrorMessage);
+                Assert.False(failed.Wait(500));
+                screen.CloseCommand.Execute(null);
+                await failed.Within();
+                Assert.True(File.Exists(Path.Combine(folder, "data.pak")));
 
-                Assert.Equal(EosGameUninstallStatus.Uninstalling, start.Overlay.Content<EosGameUninstallViewModel>().UninstallStatus);
+                Registry.LocalMachine.OpenSubKey(UninstallPath + _gameId, true).DeleteValue("UninstallString");
+                await start.Get<IGameUninstallController>().UninstallEosGameAsync(_gameId).Within();
+
                 Assert.False(Directory.Exists(folder));
                 Assert.Null(Registry.LocalMachine.OpenSubKey(UninstallPath + _gameId));
+                Assert.False(start.Get<IGameChecker>().CheckInstallation(_gameId));
             }
         }
 
@@ -97,8 +112,10 @@ namespace ZalvoMex.Tests.Overlays
         }
 
         [Fact]
-        public async Task A_game_whose_terms_need_consent_runs_once_its_eula_is_accepted_and_not_when_it_is_closed()
+        public async Task A_game_whose_terms_need_consent_runs_once_its_eula_is_checked_and_accepted_and_not_when_it_is_closed()
         {
+            // The content service names the game's EULA once the user closed the one it did not name.
+            var eulaOf = "AION";
             LocalHttpServer apiGate = null;
             apiGate = new LocalHttpServer(r =>
                 r.PathAndQuery == "/purple/v1.0/me/app_consents/L2M" ? (200, r.Method == "PUT" ? "{\"app_group_code\":\"L2M\",\"consented\":\"2026-12-14T10:00:00Z\"}" : "{\"required\":true}")
@@ -106,7 +123,7 @@ namespace ZalvoMex.Tests.Overlays
                   {
                       ["domAttribute"] = new JObject
                       {
-                          ["jsonData"] = new JArray(new JObject { ["appGroupCodes"] = new JArray("L2M"), ["downloadUri"] = apiGate.BaseUri + "/eula/l2m.txt", ["fileName"] = _gameId + ".txt" }).ToString()
+                          ["jsonData"] = new JArray(new JObject { ["appGroupCodes"] = new JArray(eulaOf), ["downloadUri"] = apiGate.BaseUri + "/eula/l2m.txt", ["fileName"] = _gameId + ".txt" }).ToString()
                       }
                   }.ToString())
                 : r.PathAndQuery == "/eula/l2m.txt" ? (200, "EULA of L2M")
@@ -131,17 +148,20 @@ namespace ZalvoMex.Tests.Overlays
                 try
                 {
                     var closed = start.Get<IGamePlayManager>().RunGameAsync("user-9", _gameId);
-                    var first = await LoadedEulaAsync(start.Overlay, null);
+                    var first = await ShownEulaAsync(start.Overlay, null, EulaStatus.GetInfoFailure);
                     first.CloseCommand.Execute(null);
                     await closed;
                     Assert.DoesNotContain(apiGate.Requests, r => r.Method == "PUT");
                     Assert.Null(ProgramStart.WaitForRun(folder, 1000));
 
+                    eulaOf = "L2M";
                     var run = start.Get<IGamePlayManager>().RunGameAsync("user-9", _gameId);
-                    var eula = await LoadedEulaAsync(start.Overlay, first);
+                    var eula = await ShownEulaAsync(start.Overlay, first, EulaStatus.Loaded);
                     Assert.Equal("EULA of L2M", eula.TermsInfo.Contents);
+                    var accept = (ReactiveCommand<Unit, Unit>) eula.TermsAcceptCommand;
+                    Assert.False(await accept.CanExecute.FirstAsync());
                     eula.TermsCheckCommand.Execute(null);
-                    eula.TermsAcceptCommand.Execute(null);
+                    await accept.Execute();
                     await run;
                     Assert.Contains(apiGate.Requests, r => r.Method == "PUT" && r.PathAndQuery == "/purple/v1.0/me/app_consents/L2M");
                     Assert.NotNull(ProgramStart.WaitForRun(folder));
@@ -154,14 +174,14 @@ namespace ZalvoMex.Tests.Overlays
         }
 
         /// <summary>
-        /// The EULA shown after the one before, once its text is loaded.
+        /// The EULA shown after the one before, once it is loaded or has failed.
         /// </summary>
-        private static async Task<GameEulaViewModel> LoadedEulaAsync(AdornerHost host, GameEulaViewModel before)
+        private static async Task<GameEulaViewModel> ShownEulaAsync(AdornerHost host, GameEulaViewModel before, EulaStatus status)
         {
-            for (var i = 0; i < 100 && !(host.Shown is GameEulaViewModel eula && eula != before && eula.EulaStatus == EulaStatus.Loaded); i++)
+            for (var i = 0; i < 100 && !(host.Shown is GameEulaViewModel eula && eula != before && eula.EulaStatus != EulaStatus.Loading); i++)
                 await Task.Delay(100);
             var shown = host.Content<GameEulaViewModel>();
-            Assert.Equal(EulaStatus.Loaded, shown.EulaStatus);
+            Assert.Equal(status, shown.EulaStatus);
             return shown;
         }
 

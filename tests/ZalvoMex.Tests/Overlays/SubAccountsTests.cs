@@ -27,25 +27,7 @@ namespace ZalvoMex.Tests.Overlays
     public class SubAccountsTests
     {
         [Fact]
-        public async Task Re_adding_a_sub_account_keeps_one_game_user_of_it()
-        {
-            using (var sts = new StsServer("token-1", "user-9"))
-            using (var start = Start(sts))
-            using (var agent = new AgentHost(start.Folder))
-            {
-                agent.Start();
-                sts.AddUser("token-2", "user-2", "second");
-                var multiPlay = await SignInAsync(start);
-
-                Assert.True((await AddUserAsync(start, multiPlay, "token-2")).IsSuccess);
-                Assert.True((await AddUserAsync(start, multiPlay, "token-2")).IsSuccess);
-
-                Assert.Single(start.Get<IGameUserContext>().AllGameUsers, x => x.GameId == "lm1" && x.User is SubUser);
-            }
-        }
-
-        [Fact]
-        public async Task The_manage_command_lists_the_games_sub_accounts_and_a_change_saved_reaches_the_agent()
+        public async Task The_manage_command_lists_the_games_sub_accounts_with_the_hosts_close_and_a_change_saved_reaches_the_agent()
         {
             using (var sts = new StsServer("token-1", "user-9"))
             using (var start = Start(sts, b => b.RegisterType<SubUserAccountSettingViewModel>()))
@@ -61,6 +43,8 @@ namespace ZalvoMex.Tests.Overlays
                 multiPlay.ManageUserCommand.Execute(null);
 
                 var page = start.Overlay.Content<SubUserAccountSettingViewModel>();
+                // The page has no close of its own: the host shows its close.
+                Assert.True(start.Overlay.ShowClose);
                 Assert.Equal(new[] { "user-2", "user-3" }, page.SubUserAccounts.Select(x => x.SubUser.Info.UserId));
                 Assert.All(page.SubUserAccounts, x => Assert.True(x.IsChecked && x.CanRegister));
                 Assert.Equal("3", page.MultiplayerAccountCountLimit);
