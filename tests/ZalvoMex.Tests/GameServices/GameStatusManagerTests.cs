@@ -1,10 +1,13 @@
 using System;
 using System.IO;
+using System.Reactive.Linq;
+using System.Reactive.Threading.Tasks;
 using System.Threading;
 using System.Threading.Tasks;
 using Formula.Data.GameServices;
 using Formula.Updaters;
 using NcStsServer;
+using ReactiveUI;
 using Xunit;
 using ZalvoMex.Managers;
 using ZalvoMex.Models;
@@ -106,11 +109,14 @@ namespace ZalvoMex.Tests.GameServices
             {
                 var folder = start.AddGame(gameId, server.Address, 1);
                 start.Start().SignIn();
+                // Playable before the run: the exit is the Playable seen after the run's Playing.
+                var exited = start.Get<IProgressContextManager>().Get(gameId).WhenAnyValue(x => x.GameServiceStatus)
+                    .SkipWhile(s => s != GameServiceStatus.Playing).FirstAsync(s => s == GameServiceStatus.Playable).ToTask();
                 Assert.True(start.Get<IGamePlayManager>().RunGameAsync("user-9", gameId).Wait(10000));
                 Assert.NotNull(ProgramStart.WaitForRun(folder));
 
                 // The stand-in client ends once it has written what it ran with.
-                Assert.True(SpinWait.SpinUntil(() => start.Get<IProgressContextManager>().Get(gameId)?.GameServiceStatus == GameServiceStatus.Playable, 20000));
+                Assert.True(exited.Wait(20000));
             }
         }
     }

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Reactive.Linq;
+using System.Reactive.Threading.Tasks;
 using System.Threading;
 using Autofac;
 using Formula.Core.Helpers.Win32;
@@ -8,6 +10,7 @@ using Formula.View.Core;
 using Formula.Data.GameServices;
 using NcStsServer;
 using Newtonsoft.Json.Linq;
+using ReactiveUI;
 using Xunit;
 using ZalvoMex.Services.GameJobs;
 using ZalvoMex.Services;
@@ -39,12 +42,15 @@ namespace ZalvoMex.Tests.Services32
                 // As ViewRegistrations (WPF) registers it.
                 var c = program.Start(builder => builder.RegisterType<GameInstallationOptionsViewModel>()).Container;
                 program.SignIn();
+                // Playable before the run: the exit is the Playable seen after the run's Playing.
+                var exited = c.Resolve<IProgressContextManager>().Get(gameId).WhenAnyValue(x => x.GameServiceStatus)
+                    .SkipWhile(s => s != GameServiceStatus.Playing).FirstAsync(s => s == GameServiceStatus.Playable).ToTask();
                 c.Resolve<AppManager>().ActivateLauncher(new[] { "nc-purple:?game-id=LM" });
                 Assert.EndsWith("@" + Path.Combine(folder, "bin64"), ProgramStart.WaitForRun(folder));
 
                 // A newer version on the update server: once the client has ended, the pod's update
                 // message updates the game, then runs it.
-                Assert.True(SpinWait.SpinUntil(() => c.Resolve<IProgressContextManager>().Get(gameId).GameServiceStatus == GameServiceStatus.Playable, 20000));
+                Assert.True(exited.Wait(20000));
                 File.Delete(Path.Combine(folder, "bin64", "ran.txt"));
                 server.Version = 2;
                 server.Files["data.pak"] = "new data";

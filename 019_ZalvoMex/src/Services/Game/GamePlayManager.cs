@@ -287,7 +287,7 @@ namespace ZalvoMex.Services.Game
             if (gameUser.User != null && _gameSettingHandler.GetGameSetting(gameId).IsCloudSaveOn)
                 await _cloudFileSyncController.SyncAsync(gameUser.User.CloudUserService, GetCloudGameInfo(gameId)).ConfigureAwait(false);
             var handler = new GameExecuteJobHandler(gameId, userId, _gameStatusManager.SetChangedStateAsync, _gameStatusManager.SetProgressAsync,
-                result => _gameStatusManager.SetUpdateCompletedStateAsync(result), _gameStatusManager.SetErrorStateAsync);
+                _gameStatusManager.SetRunGameStateAsync, _gameStatusManager.SetErrorStateAsync);
             await _gamePlayController.RunAsync(gameUser, game, gameExeFileInfo, handler, null).ConfigureAwait(false);
             _gameLogger.LogRunGameStarted(gameId, gameUser.User?.Info);
             _appSettingProcessor.ProcessStartGameAppBehavior();

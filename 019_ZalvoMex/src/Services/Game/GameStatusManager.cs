@@ -153,6 +153,16 @@ namespace ZalvoMex.Services.Game
             await SetGameServiceStatusAsync(gameId, statusInfo.GameStatus, gameUser).ConfigureAwait(false);
         }
 
+        /// <summary>
+        /// A run's result reaches its presenters only: its executor sets the game's status (playing
+        /// once the client runs, playable once it exits), which a late result must not overwrite.
+        /// </summary>
+        public Task SetRunGameStateAsync(GameJobResult result)
+        {
+            _presenterServiceProvider.OnRunGameStateChanged(result);
+            return Task.CompletedTask;
+        }
+
         // Nothing in the build calls the members below yet: unsupported.
         public bool CanUninstallGame(string gameId) => throw new NotSupportedException();
 
@@ -168,8 +178,6 @@ namespace ZalvoMex.Services.Game
         public Task SetPlayingStatusAsync(GameUser gameUser, GameServiceStatus gameServiceStatus) => throw new NotSupportedException();
 
         public Task<GameServiceStatusInfo> SetInstallCompletedStateAsync(GameJobResult result) => throw new NotSupportedException();
-
-        public Task SetRunGameStateAsync(GameJobResult result) => throw new NotSupportedException();
 
         /// <summary>
         /// A finished job leaves its game, and the game's users, at the status it ends on, which its

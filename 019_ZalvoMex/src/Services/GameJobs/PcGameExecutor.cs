@@ -65,7 +65,7 @@ namespace ZalvoMex.Services.GameJobs
         /// game is playing once its process runs, and playable again once it exits. A process that
         /// does not start ends the job with an error.
         /// </summary>
-        protected override Task<bool> StartCoreAsync()
+        protected override async Task<bool> StartCoreAsync()
         {
             var context = GetUserContext();
             var exe = context.GameExeFileInfo.RunGameExe;
@@ -77,14 +77,17 @@ namespace ZalvoMex.Services.GameJobs
                     WorkingDirectory = Path.GetDirectoryName(exe),
                 });
                 LogHandler?.WriteLog($"[{nameof(PcGameExecutor)}] {GameId} started {exe} ({process?.Id})");
+                // Playing is set here, before the exit's Playable, not by the job's result, which the
+                // status manager hears later and which sets no status (SetRunGameStateAsync).
+                await _gameStatusManager.SetGameServiceStatusAsync(GameId, GameServiceStatus.Playing).ConfigureAwait(false);
                 OnCompleted(new GameStateResult(GameId, GameServiceStatus.Playing));
                 _ = process.WaitForExitAsync().ContinueWith(t => _gameStatusManager.SetGameServiceStatusAsync(GameId, GameServiceStatus.Playable));
-                return Task.FromResult(true);
+                return true;
             }
             catch (Exception e) when (e is Win32Exception || e is InvalidOperationException || e is FileNotFoundException)
             {
                 OnCompleted(new GameStateResult(GameId, new StateJobError(e.Message, exception: e)));
-                return Task.FromResult(false);
+                return false;
             }
         }
 
