@@ -1,3 +1,4 @@
+using Formula.Core.Helpers.Win32;
 using Formula.Services.Log.Handlers;
 using ZalvoMex.Handlers;
 using ZalvoMex.Infrastructure;
@@ -7,6 +8,7 @@ using ZalvoMex.Services.Dialog;
 using ZalvoMex.Services.Game;
 using Splat;
 using System;
+using System.Diagnostics;
 using Formula.Domain;
 using System.Collections.Concurrent;
 
@@ -44,7 +46,8 @@ namespace ZalvoMex.Services
         }
 
         /// <summary>
-        /// What the launcher does as a game starts, by the general setting: to the tray, or left open.
+        /// What the launcher does as a game starts, by the general setting: to the tray, minimized
+        /// (its main window told to minimize, as its minimize button does), or left open.
         /// </summary>
         public void ProcessStartGameAppBehavior()
         {
@@ -52,6 +55,8 @@ namespace ZalvoMex.Services
             _logHandler.WriteLog($"[AppSettingProcessor] start game behavior: {behavior}");
             if (behavior == StartGameAppBehavior.SystemTray)
                 _systemTrayService.Minimize();
+            else if (behavior == StartGameAppBehavior.Minimize)
+                Win32Helper.SendMessage(Process.GetCurrentProcess().MainWindowHandle, Win32MessageCode.WM_SYSCOMMAND, (int)Win32MessageCode.SC_MINIMIZE, IntPtr.Zero);
         }
     }
 }

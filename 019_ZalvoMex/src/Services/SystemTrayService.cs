@@ -81,11 +81,14 @@ namespace ZalvoMex.Services
             _notify.Visible = true;
         }
 
-        public void Minimize()
+        /// <summary>
+        /// On the window's thread: a game's start asks it from the thread its run ended on.
+        /// </summary>
+        public void Minimize() => Application.Current.Dispatcher.Invoke(() =>
         {
             Create();
             Application.Current.MainWindow?.Hide();
-        }
+        });
 
         public void Normalize()
         {
