@@ -25,7 +25,7 @@ namespace ZalvoMex.Infrastructure {
         /// </summary>
         public INcClient CreateNcClient(ApiGate apigate, CliGate cliGate) {
             return new NcClient(apigate, cliGate, _logHandler, _fileStorageService, new RoleService(apigate, _logHandler),
-                new GameDataService(apigate, _logHandler), new CloudUserService(_logHandler, apigate), new TermsConsentService(apigate),
+                new GameDataService(apigate, _logHandler), new CloudUserService(_logHandler, apigate), new TermsConsentService(apigate, _logHandler),
                 new AuthenticateService(apigate, cliGate), null, new GamePurchaseService(apigate, _logHandler));
         }
     }

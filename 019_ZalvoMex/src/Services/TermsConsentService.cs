@@ -27,19 +27,34 @@ namespace ZalvoMex.Services
 
         private readonly ApiGate _apiGate;
 
-        public TermsConsentService(ApiGate apiGate)
+        private readonly ILogHandler _logHandler;
+
+        public TermsConsentService(ApiGate apiGate, ILogHandler logHandler)
         {
             _apiGate = apiGate;
+            _logHandler = logHandler;
         }
 
         /// <summary>
         /// When the app group's terms need the user's consent, the EULA opens over the window, in the
         /// consent's country, for the ids of the consent's terms (its accept gives confirmHandler, its
-        /// close cancelHandler); else passHandler runs.
+        /// close cancelHandler); else passHandler runs. A consent that cannot be read shows in the EULA
+        /// as a refused one, and cancelHandler runs.
         /// </summary>
         public async Task ShowTermsIfNeedAsync(IPurpleUser user, TermsType termsType, string appGroupCode, Action confirmHandler = null, Action cancelHandler = null, Action passHandler = null)
         {
-            var consent = await _apiGate.GetAsync<GetAppConsentResponse>(string.Format(AppConsentUri, appGroupCode)).ConfigureAwait(false);
+            GetAppConsentResponse consent;
+            try
+            {
+                consent = await _apiGate.GetAsync<GetAppConsentResponse>(string.Format(AppConsentUri, appGroupCode)).ConfigureAwait(false);
+            }
+            catch (Exception e)
+            {
+                _logHandler.WriteException(e, $"[{nameof(TermsConsentService)}] {appGroupCode}");
+                await AdornerContentHostViewModel.ShowAsync<GameEulaViewModel>(viewModel => viewModel.EulaStatus = Models.EulaStatus.ConsentFailure).ConfigureAwait(false);
+                cancelHandler?.Invoke();
+                return;
+            }
             if (consent?.Required != true)
             {
                 passHandler?.Invoke();

@@ -112,14 +112,17 @@ namespace ZalvoMex.Tests.Overlays
         }
 
         [Fact]
-        public async Task A_game_whose_terms_need_consent_runs_once_its_eula_is_checked_and_accepted_and_not_when_it_is_closed()
+        public async Task A_game_whose_terms_need_consent_runs_once_its_eula_is_checked_and_accepted_and_not_when_it_is_closed_or_its_consent_cannot_be_read()
         {
-            // The content service names the game's EULA once the user closed the one it did not name;
-            // the consent asked for names the terms' ids and the country of the EULA's address.
+            // The gate fails the first consent read; the content service names the game's EULA once
+            // the user closed the one it did not name; the consent asked for names the terms' ids and
+            // the country of the EULA's address.
             var eulaOf = "AION";
+            var reads = 0;
             LocalHttpServer apiGate = null;
             apiGate = new LocalHttpServer(r =>
-                r.PathAndQuery == "/purple/v1.0/me/app_consents/L2M" ? (200, r.Method == "PUT" ? "{\"app_group_code\":\"L2M\",\"consented\":\"2026-12-14T10:00:00Z\"}"
+                r.PathAndQuery == "/purple/v1.0/me/app_consents/L2M" && r.Method == "GET" && reads++ == 0 ? (500, "Internal Server Error")
+                : r.PathAndQuery == "/purple/v1.0/me/app_consents/L2M" ? (200, r.Method == "PUT" ? "{\"app_group_code\":\"L2M\",\"consented\":\"2026-12-14T10:00:00Z\"}"
                     : "{\"required\":true,\"country_code\":\"KR\",\"terms\":[{\"termsIds\":[7]}]}")
                 : r.PathAndQuery.StartsWith("/conti-view/v1.0/contents/") ? (200, new JObject
                   {
@@ -149,8 +152,13 @@ namespace ZalvoMex.Tests.Overlays
                 await start.Get<IGameUserContext>().PopulateAsync(main.MainUser);
                 try
                 {
+                    // A consent that cannot be read shows as a refused one, and the run ends there.
+                    await start.Get<IGamePlayManager>().RunGameAsync("user-9", _gameId);
+                    var failed = await ShownEulaAsync(start.Overlay, null, EulaStatus.ConsentFailure);
+                    failed.CloseCommand.Execute(null);
+
                     var closed = start.Get<IGamePlayManager>().RunGameAsync("user-9", _gameId);
-                    var first = await ShownEulaAsync(start.Overlay, null, EulaStatus.GetInfoFailure);
+                    var first = await ShownEulaAsync(start.Overlay, failed, EulaStatus.GetInfoFailure);
                     first.CloseCommand.Execute(null);
                     await closed;
                     Assert.DoesNotContain(apiGate.Requests, r => r.Method == "PUT");
