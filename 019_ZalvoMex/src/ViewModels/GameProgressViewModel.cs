@@ -149,8 +149,9 @@ namespace ZalvoMex.ViewModels
         /// controller and the update centre.
         /// </summary>
         public GameProgressViewModel(IGamePlayManager gamePlayManager, IGameUninstallController gameUninstallController, IUpdateCenterTaskHandler updateCenterTaskHandler,
-            IGameUserContext gameUserContext, IGameChecker gameChecker, IMyGameService myGameService, ILogHandler logHandler)
+            IGameUserContext gameUserContext, IGameChecker gameChecker, IMyGameService myGameService, ILogHandler logHandler, IProgressContextManager progressContextManager)
         {
+            _progressContextManager = progressContextManager;
             _gamePlayManager = gamePlayManager;
             _gameUninstallController = gameUninstallController;
             _updateCenterTaskHandler = updateCenterTaskHandler;
@@ -186,7 +187,38 @@ namespace ZalvoMex.ViewModels
             {
                 this.RaiseAndSetIfChanged(ref _gameId, value);
                 IsInstalled = _gameChecker.CheckInstallation(value);
+                // The screen shows the game's status and its jobs' progress (GameProgressContextPresenter
+                // feeds the game's context); the previous game's are let go.
+                _gameServiceStatusDisposable?.Dispose();
+                _updateStatusContext = value == null ? null : _progressContextManager.Get(value);
+                ProgressContext = _updateStatusContext?.ProgressContext;
+                _gameServiceStatusDisposable = _updateStatusContext?.WhenAnyValue(x => x.GameServiceStatus).Subscribe(status =>
+                {
+                    GameServiceStatus = status;
+                    IsUpdating = GameStatusManager.IsWorking(status);
+                });
             }
+        }
+
+        public GameServiceStatus GameServiceStatus
+        {
+            get => _gameServiceStatus;
+            private set => this.RaiseAndSetIfChanged(ref _gameServiceStatus, value);
+        }
+
+        /// <summary>
+        /// The game is at work (installing, updating, paused...): its progress shows.
+        /// </summary>
+        public bool IsUpdating
+        {
+            get => _isUpdating;
+            private set => this.RaiseAndSetIfChanged(ref _isUpdating, value);
+        }
+
+        public IProgressContext ProgressContext
+        {
+            get => _progressContext;
+            private set => this.RaiseAndSetIfChanged(ref _progressContext, value);
         }
 
         public bool IsInstalled

@@ -14,6 +14,7 @@ using Xunit;
 using ZalvoMex.Services;
 using ZalvoMex.Services.Game;
 using ZalvoMex.Services.GameJobs;
+using ZalvoMex.Services.UpdateCenter;
 using ZalvoMex.Tests.GameJobs;
 using ZalvoMex.Tests.Support;
 using ZalvoMex.Tests.Updaters;
@@ -161,22 +162,40 @@ namespace ZalvoMex.Tests.MainWindow
             Assert.Equal("SettingController", page.CurrentMenu.Id);
         }
 
+        /// <summary>
+        /// The screen shows the status and progress of the game shown, and the update centre the
+        /// update's sizes (1.5 MB of 1.5 MB at its end).
+        /// </summary>
         [Fact]
-        public async Task A_game_menus_screen_updates_its_installed_game_from_the_update_server()
+        public async Task A_game_menus_screen_updates_its_installed_game_from_the_update_server_and_shows_its_status_and_progress()
         {
-            _updateServer.Files["a.txt"] = "hello";
+            _updateServer.Files["a.txt"] = new string('a', 3 << 19);
             await SignedInAsync();
+            var centre = Get<IUpdateCenterContextSupplier>();
+            Assert.True(SpinWait.SpinUntil(() => centre.GetUpdateContext(_installed) != null
+                                                 && Get<IProgressContextManager>().Get(_other).GameServiceStatus == GameServiceStatus.Installable, 20000));
             var screen = Get<GameControlViewModel>();
+            screen.GameId = _other;
+            Assert.Equal(GameServiceStatus.Installable, screen.GameProgress.GameServiceStatus);
             screen.GameId = _installed;
             Assert.True(screen.GameProgress.IsInstalled);
             Assert.Equal(_installed, screen.MultiPlay.GameId);
+            Assert.Equal((GameServiceStatus.Updatable, false), (screen.GameProgress.GameServiceStatus, screen.GameProgress.IsUpdating));
+            var seen = new System.Collections.Concurrent.ConcurrentQueue<bool>();
+            screen.GameProgress.PropertyChanged += (s, e) => seen.Enqueue(screen.GameProgress.IsUpdating);
+            var progress = centre.GetUpdateContext(_installed).ProgressContext;
 
             screen.GameProgress.RequestHandler.Execute(null);
 
             var file = Path.Combine(_dir, _installed, "a.txt");
-            Assert.True(SpinWait.SpinUntil(() => File.Exists(file) && Get<IProgressContextManager>().Get(_installed)?.GameServiceStatus == GameServiceStatus.Playable
-                                                 && !Get<IGameJobPipeline>().Contains(_installed), 20000));
-            Assert.Equal("hello", File.ReadAllText(file));
+            var sizes = (1.5.ToString("F2") + " MB", 1.5.ToString("F2") + " MB");
+            Assert.True(SpinWait.SpinUntil(() => File.Exists(file) && screen.GameProgress.GameServiceStatus == GameServiceStatus.Playable
+                                                 && !Get<IGameJobPipeline>().Contains(_installed) && screen.GameProgress.ProgressContext.Progress == 100
+                                                 && (progress.DownloadedSizeText, progress.TotalDownloadSizeText) == sizes, 20000));
+            Assert.Contains(true, seen);
+            Assert.False(screen.GameProgress.IsUpdating);
+            Assert.Equal(sizes, (screen.GameProgress.ProgressContext.DownloadedSizeText, screen.GameProgress.ProgressContext.TotalDownloadSizeText));
+            Assert.Equal(_updateServer.Files["a.txt"], File.ReadAllText(file));
         }
 
         [Fact]

@@ -185,7 +185,7 @@ namespace ZalvoMex.Services.Game
         /// <summary>
         /// Statuses under which the pod is busy with a job.
         /// </summary>
-        private static bool IsWorking(GameServiceStatus status)
+        internal static bool IsWorking(GameServiceStatus status)
         {
             switch (status)
             {

@@ -34,11 +34,17 @@ namespace ZalvoMex.Services.GameJobs
         {
         }
 
-        public GameStateProgress(string gameId, double totalProgress, GameServiceStatus nextStatus) : base(gameId, totalProgress)
+        /// <summary>
+        /// An update's progress carries its updater's figures (the sizes downloaded and to download).
+        /// </summary>
+        public GameStateProgress(string gameId, double totalProgress, GameServiceStatus nextStatus, UpdateProgressInfo updateProgressInfo = null) : base(gameId, totalProgress)
         {
             _nextStatus = nextStatus;
+            _updateProgressInfo = updateProgressInfo;
         }
 
         public GameServiceStatus NextStatus => _nextStatus;
+
+        public UpdateProgressInfo UpdateProgressInfo => _updateProgressInfo;
     }
 }

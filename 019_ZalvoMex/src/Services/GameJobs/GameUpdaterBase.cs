@@ -159,7 +159,7 @@ namespace ZalvoMex.Services.GameJobs
                 case UpdaterEventType.Update:
                 case UpdaterEventType.Download:
                     _totalProgress = e.UpdateProgressInfo.GetTotalDownloadProgress();
-                    ReportProgress(new GameStateProgress(GameId, _totalProgress, UpdatingStatus));
+                    ReportProgress(new GameStateProgress(GameId, _totalProgress, UpdatingStatus, e.UpdateProgressInfo));
                     break;
                 case UpdaterEventType.Finish:
                     _updater.UpdaterEventReceived -= OnUpdaterEventReceived;

@@ -1,4 +1,5 @@
 using System;
+using Formula.Core.Helpers;
 using ZalvoMex.Services.GameJobs;
 
 namespace ZalvoMex.Services.Presenters
@@ -17,7 +18,8 @@ namespace ZalvoMex.Services.Presenters
         protected const double ProgressInterval = 0.1;
 
         /// <summary>
-        /// Shows the job's progress, kept within 0 to 100, when it moved at least one interval or reached the end.
+        /// Shows the job's progress, kept within 0 to 100, when it moved at least one interval or reached the end,
+        /// and an update's sizes downloaded and to download.
         /// </summary>
         protected static void SetProgress(IProgressContext progressContext, GameJobProgress gameJobProgress)
         {
@@ -26,6 +28,18 @@ namespace ZalvoMex.Services.Presenters
             {
                 progressContext.Progress = progress;
             }
+
+            var info = gameJobProgress.GameStateProgress.UpdateProgressInfo;
+            if (info != null)
+            {
+                progressContext.DownloadedSizeText = ToSizeText(info.CurrentDownloadSize);
+                progressContext.TotalDownloadSizeText = ToSizeText(info.TotalDownloadSize);
+            }
         }
+
+        /// <summary>
+        /// A size in bytes, in megabytes to DownloadedSizeDecimals decimals (e.g. "1.50 MB").
+        /// </summary>
+        private static string ToSizeText(ulong size) => $"{((long)size).ByteTo(DataUnit.MB).ToString("F" + DownloadedSizeDecimals)} {DataUnit.MB}";
     }
 }
