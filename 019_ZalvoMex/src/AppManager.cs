@@ -74,7 +74,8 @@ namespace ZalvoMex
             await UserContext.LoadAsync(mainUser).ConfigureAwait(false);
             var myGameService = Locator.Current.GetService<Services.Game.IMyGameService>();
             await myGameService.InitializeAsync().ConfigureAwait(false);
-            await Locator.Current.GetService<Services.Game.IGameUserContext>().PopulateAsync(mainUser).ConfigureAwait(false);
+            var gameUserContext = Locator.Current.GetService<Services.Game.IGameUserContext>();
+            await gameUserContext.PopulateAsync(mainUser).ConfigureAwait(false);
             // Started with --uninstall: the game of --game-id is removed.
             var options = Locator.Current.GetService<Infrastructure.ExecutingOptions>();
             var uninstallConfig = options.IsUninstall ? await myGameService.GetLatestGameConfigAsync(options.GamePod).ConfigureAwait(false) : null;
@@ -82,7 +83,9 @@ namespace ZalvoMex
             {
                 await Locator.Current.GetService<Services.Game.IGamePlayManager>().UninstallGameAsync(uninstallConfig.GameId).ConfigureAwait(false);
             }
-            await _lanleDorAgentService.StartAgentAsync(mainUser, new Dictionary<string, List<string>>()).ConfigureAwait(false);
+            // The agent keeps the sub accounts of each game, those signed in again above among them.
+            await _lanleDorAgentService.StartAgentAsync(mainUser, gameUserContext.AllGameUsers.Where(x => x.User is SubUser)
+                .GroupBy(x => x.GameId).ToDictionary(x => x.Key, x => x.Select(u => u.User.Info.UserId).ToList())).ConfigureAwait(false);
             StartUpdateServices();
 
             // The main shell opens on the main navigation (its menus and pages).

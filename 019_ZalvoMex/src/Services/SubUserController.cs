@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Threading.Tasks;
 using System.Reactive.Concurrency;
 using System.Reactive.Linq;
@@ -15,6 +16,7 @@ using ZalvoMex.Services.SignIn;
 using DynamicData;
 using DynamicData.Alias;
 using System.Reactive.Disposables;
+using Splat;
 
 namespace ZalvoMex.Services
 {
@@ -54,15 +56,26 @@ namespace ZalvoMex.Services
         }
 
         /// <summary>
-        /// Starts tracking from now (see <see cref="RegisterEvent"/>).
+        /// Starts tracking from now (see <see cref="RegisterEvent"/>), then loads the sub users: each
+        /// account saved with its session signs in again, on gates of its own, and is a game user of
+        /// the games registered to it.
         /// </summary>
-        public Task PopulateAsync()
+        public async Task PopulateAsync()
         {
             Clear();
             _trackingTime = DateTime.Now;
             RegisterEvent();
             _logHandler?.WriteLog($"[{nameof(SubUserController)}] tracking sub users from {_trackingTime:O}");
-            return Task.CompletedTask;
+            var subUserInfoService = _lazySubUserInfoService.Value;
+            foreach (var userInfo in (await subUserInfoService.GetAllAsync().ConfigureAwait(false)).ToList())
+            {
+                if (await subUserInfoService.GetSessionSecretAsync(userInfo).ConfigureAwait(false) == null)
+                    continue;
+                var subSignInService = Locator.Current.GetService<SubSignInService>();
+                if ((await subSignInService.SignInAsync(userInfo).ConfigureAwait(false)).IsSuccess)
+                    await _lazyGameUserProvider.Value.AddSubUsersAsync(subSignInService.SubUser.Info.RegisteredGameList
+                        .Select(x => new GameUser(subSignInService.SubUser, x.RegisteredGameId)).ToArray()).ConfigureAwait(false);
+            }
         }
 
         /// <summary>

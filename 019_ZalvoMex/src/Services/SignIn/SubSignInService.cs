@@ -54,7 +54,8 @@ namespace ZalvoMex.Services.SignIn
         /// <summary>
         /// A login that passes the check is refused when it would be one sub account more than the
         /// limit (its gate is signed out); otherwise its session goes on this service's own API
-        /// gate, it gets its client and sub user, and it is saved with its session.
+        /// gate, it gets its client and sub user, and it is saved with its session and the games
+        /// registered to it before.
         /// </summary>
         protected override async Task<SignInResult> ProcessSignInResultAsync(SignInResult signInResult)
         {
@@ -82,6 +83,8 @@ namespace ZalvoMex.Services.SignIn
             ApiGate.UserId = loginResult.UserId;
             ApiGate.Session = loginResult.Session;
             var userInfo = UserInfoFactory.Create(loginResult, isStaySignedIn: IsStaySignedIn);
+            // The games registered to a kept account stay with it over each sign-in.
+            userInfo.RegisteredGameList = subUserInfos.FirstOrDefault(x => x.Equals(userInfo))?.RegisteredGameList;
             var ncClient = _ncClientFactory.CreateNcClient(ApiGate, CliGate);
             _subUser = new SubUser(this, _subUserInfoService, ncClient, userInfo);
             var userSession = (signInResult as SessionSecretSignInResult)?.UserSession ?? ncClient.GetApiGateUserSession();
