@@ -91,7 +91,7 @@ namespace ZalvoMex.ViewModels
 
         public MainShellViewModel(AppManager appManager, IChangeAccountHandler changeAccountHandler, ILogHandler logHandler,
             IWebContentsController webContentsController, INavigationViewContext navigationViewContext, IFrontViewController frontViewController,
-            SignInWebViewController signInWebViewController)
+            SignInWebViewController signInWebViewController, ISignInService signInService)
         {
             _appManager = appManager;
             _changeAccountHandler = changeAccountHandler;
@@ -102,6 +102,7 @@ namespace ZalvoMex.ViewModels
             _exitCommand = ReactiveCommand.Create(appManager.Shutdown);
             ChangeAccountCommand = ReactiveCommand.CreateFromTask(changeAccountHandler.ChangeAccountAsync);
             SignInWebView = signInWebViewController;
+            CloseSignInWebViewCommand = ReactiveCommand.Create(signInService.CloseLogInWebView);
             _webContentsController = webContentsController;
             _navigationViewContext = navigationViewContext;
             _frontViewController = frontViewController;
@@ -220,6 +221,12 @@ namespace ZalvoMex.ViewModels
         /// window while that sign-in waits on it.
         /// </summary>
         public SignInWebViewController SignInWebView { get; }
+
+        /// <summary>
+        /// Closes that page: the sign-in waiting on it ends canceled (the page is the one the sign-in
+        /// services share).
+        /// </summary>
+        public ICommand CloseSignInWebViewCommand { get; }
 
         /// <summary>
         /// Log-out back to the sign-in shell; one already in progress is not started again, and

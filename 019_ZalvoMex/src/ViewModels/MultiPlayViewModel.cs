@@ -11,6 +11,7 @@ using Formula.View.Core;
 using ZalvoMex.Models;
 using ZalvoMex.PolicyValidator;
 using ZalvoMex.Services;
+using ZalvoMex.Services.Dialog;
 using ZalvoMex.Services.Game;
 using ZalvoMex.Services.SignIn;
 using Formula.Domain;
@@ -36,6 +37,7 @@ namespace ZalvoMex.ViewModels
         private readonly INavigateService _navigateService;
         private readonly IProgressContextManager _progressContextManager;
         private readonly ISubUserInfoService _subUserInfoService;
+        private readonly IDialogMessageService _dialogMessageService;
         /// <summary>
         /// Guards against disposing twice.
         /// </summary>
@@ -64,7 +66,7 @@ namespace ZalvoMex.ViewModels
 
         public MultiPlayViewModel(IGamePlayManager gamePlayManager, IGameUserCharacterHandler gameUserCharacterHandler, IGameUserContext gameUserContext,
             IGameUserProvider gameUserProvider, ILogHandler logHandler, INavigateService navigateService, IProgressContextManager progressContextManager,
-            ISubUserInfoService subUserInfoService)
+            ISubUserInfoService subUserInfoService, IDialogMessageService dialogMessageService)
         {
             _gamePlayManager = gamePlayManager;
             _gameUserCharacterHandler = gameUserCharacterHandler;
@@ -74,6 +76,7 @@ namespace ZalvoMex.ViewModels
             _navigateService = navigateService;
             _progressContextManager = progressContextManager;
             _subUserInfoService = subUserInfoService;
+            _dialogMessageService = dialogMessageService;
             // Each listed account plays the game with its own client.
             _playCommand = ReactiveCommand.CreateFromTask<GameUser>(gameUser => _gamePlayManager.RunGameAsync(gameUser.User?.Info?.UserId, _gameId));
             _addUserCommand = ReactiveCommand.CreateFromTask(AddUserAsync);
@@ -97,7 +100,8 @@ namespace ZalvoMex.ViewModels
 
         /// <summary>
         /// Another account signs in through the login web page (a sub sign-in of its own each
-        /// time); signed in, it is registered for this game and becomes one of its game users.
+        /// time); signed in, it is registered for this game and becomes one of its game users. A
+        /// refusal (past the limit, a sign-in error) is told with its text; a page closed is not.
         /// </summary>
         private async Task<SignInResult> AddUserAsync()
         {
@@ -106,6 +110,8 @@ namespace ZalvoMex.ViewModels
             if (!signInResult.IsSuccess)
             {
                 _logHandler.WriteLog($"[MultiPlayViewModel] no account added for {_gameId}: {signInResult.ErrorMessage}");
+                if (!signInResult.IsCanceled)
+                    _dialogMessageService.ShowAlertMessage(signInResult.ErrorMessage);
                 return signInResult;
             }
 

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using System.Reactive.Threading.Tasks;
 using System.Threading;
@@ -10,6 +11,7 @@ using Newtonsoft.Json.Linq;
 using PurpleAgent;
 using ReactiveUI;
 using Xunit;
+using ZalvoMex.Common;
 using ZalvoMex.Models;
 using ZalvoMex.Services;
 using ZalvoMex.Services.Game;
@@ -23,20 +25,30 @@ namespace ZalvoMex.Tests.OtherScreens
     /// <summary>
     /// More accounts from the multi-play panel: the main user signed in on the STS stand-in, each
     /// other account signs in through the login web page on a gate of its own (SignIn3's page test
-    /// takes the page's way back) and is handed to the agent stand-in.
+    /// takes the page's way back) and is handed to the agent stand-in; at the next start each
+    /// signs in again from its saved session, which the API gate takes back.
     /// </summary>
     public class MoreAccountsTests
     {
         [Fact]
-        public async Task An_added_account_is_handed_to_the_agent_and_plays_one_past_the_limit_is_refused_and_one_added_again_stays_one_game_user()
+        public async Task Added_accounts_are_handed_to_the_agent_and_come_back_after_a_restart_one_past_the_limit_is_told_and_the_page_closes()
         {
             using (var sts = new StsServer("token-1", "user-9"))
-            using (var start = Start(sts, 1))
+            // The API gate takes a saved session back (renewed as the user's id) and gives its token.
+            using (var apiGate = new LocalHttpServer(r => r.PathAndQuery == "/purple/v1.0/auth/session" ? (200, $"{{\"user_id\":\"{JObject.Parse(r.Body)["user_id"]}\",\"session\":\"{JObject.Parse(r.Body)["user_id"]}\"}}")
+                : r.PathAndQuery == "/purple/v1.0/auth/token" ? (200, $"{{\"authn_token\":\"{r.Headers["Authorization"].Replace("Bearer user-", "token-")}\"}}") : (404, "{}")))
+            using (var start = new ProgramStart(new JObject
+            {
+                ["multiAccountMaxCount"] = 2,
+                ["apiGate"] = new JObject { ["host"] = apiGate.BaseUri, ["port"] = apiGate.Port },
+                ["loginWebUri"] = apiGate.BaseUri + "/login",
+            }, sts: sts).Start(Register))
             using (var agent = new AgentHost(start.Folder))
             {
                 agent.Start();
                 sts.AddUser("token-2", "user-2", "second");
                 sts.AddUser("token-3", "user-3", "third");
+                sts.AddUser("token-4", "user-4", "fourth");
                 var multiPlay = await SignInAsync(start);
 
                 Assert.True((await AddUserAsync(start, multiPlay, "token-2")).IsSuccess);
@@ -45,20 +57,46 @@ namespace ZalvoMex.Tests.OtherScreens
                 Assert.True(SpinWait.SpinUntil(() => agent.RunGame("lm1", "user-2"), 10000));
                 Assert.True(await start.Get<IGameChecker>().CheckPlayingAsync("lm1"));
                 Assert.False(await start.Get<IGameChecker>().CheckPlayingAsync("lm2"));
+                Assert.True((await AddUserAsync(start, multiPlay, "token-3")).IsSuccess);
 
-                var refused = await AddUserAsync(start, multiPlay, "token-3");
+                // The next start: both sign in again and are the game's users, on the panel, on the
+                // sub-account page (signed in, so they play) and kept by the agent.
+                start.Start(Register);
+                multiPlay = await SignInAsync(start);
+                Assert.Equal(new[] { "user-2", "user-3" }, multiPlay.MultiPlayUsers.Select(x => x.User.Info.UserId));
+                multiPlay.ManageUserCommand.Execute(null);
+                var page = start.Overlay.Content<SubUserAccountSettingViewModel>();
+                Assert.Equal(new[] { "user-2", "user-3" }, page.SubUserAccounts.Select(x => x.SubUser.Info.UserId));
+                Assert.All(page.SubUserAccounts, x => Assert.True(x.IsChecked && x.IsAvailable));
+                Assert.True(SpinWait.SpinUntil(() => agent.RunGame("lm1", "user-3"), 10000));
 
-                Assert.False(refused.IsSuccess);
-                Assert.Equal(new[] { "user-2" }, (await start.Get<ISubUserInfoService>().GetAllAsync()).Select(x => x.UserId));
-                Assert.DoesNotContain(agent.Received, r => r.Command == "CreateInstance" && (string)r.Data["UserGuid"] == "user-3");
+                // One more is refused, and the user is told.
+                Assert.False((await AddUserAsync(start, multiPlay, "token-4")).IsSuccess);
+                Assert.Equal(new[] { "ShowAlertMessage " + LocalizationEx.GetUiString("MultiplayerAccountCountLimit", CultureInfo.CurrentUICulture) }, start.Dialogs.Calls);
+                Assert.Equal(new[] { "user-2", "user-3" }, (await start.Get<ISubUserInfoService>().GetAllAsync()).Select(x => x.UserId));
+                Assert.DoesNotContain(agent.Received, r => r.Command == "CreateInstance" && (string)r.Data["UserGuid"] == "user-4");
                 // The account already kept signs in again within the limit, still one game user.
                 Assert.True((await AddUserAsync(start, multiPlay, "token-2")).IsSuccess);
-                Assert.Single(start.Get<IGameUserContext>().AllGameUsers, x => x.GameId == "lm1" && x.User is SubUser);
+                Assert.Single(start.Get<IGameUserContext>().AllGameUsers, x => x.GameId == "lm1" && x.User.Info.UserId == "user-2");
+
+                // The login page's close ends the add, canceled and untold.
+                var adding = ((ReactiveCommand<System.Reactive.Unit, SignInResult>) multiPlay.AddUserCommand).Execute().ToTask();
+                var web = start.Get<SignInWebViewController>();
+                Assert.True(SpinWait.SpinUntil(() => web.Address != null, 10000));
+                start.Get<MainShellViewModel>().CloseSignInWebViewCommand.Execute(null);
+                Assert.True((await adding.Within()).IsCanceled);
+                Assert.Null(web.Address);
+                Assert.Single(start.Dialogs.Calls);
             }
         }
 
-        private static ProgramStart Start(StsServer sts, int maxCount) =>
-            new ProgramStart(new JObject { ["multiAccountMaxCount"] = maxCount }, sts: sts).Start(b => b.RegisterType<MultiPlayViewModel>());
+        // As ViewRegistrations (WPF) registers them.
+        private static void Register(ContainerBuilder builder)
+        {
+            builder.RegisterType<MultiPlayViewModel>();
+            builder.RegisterType<SubUserAccountSettingViewModel>();
+            builder.RegisterType<MainShellViewModel>();
+        }
 
         // The main user's sign-in and the start after it (AppManager: the game users, the agent).
         internal static async Task<MultiPlayViewModel> SignInAsync(ProgramStart start)
