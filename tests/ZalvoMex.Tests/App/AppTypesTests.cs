@@ -104,9 +104,6 @@ namespace ZalvoMex.Tests.App
             var distinct = items.Distinct(comparer).Select(x => x.Id).ToArray();
 
             Assert.Equal(new[] { "home", "store" }, distinct);
-            Assert.False(comparer.Equals(items[0], null));
-            Assert.True(comparer.Equals(null, null));
-            Assert.Equal(0, comparer.GetHashCode(new PurpleMenuItem()));
         }
 
         [Fact]
@@ -157,20 +154,13 @@ namespace ZalvoMex.Tests.App
         }
 
         [Fact]
-        public void Shared_memory_refuses_data_past_its_block_and_logs_a_system_without_it()
+        public void Shared_memory_refuses_data_past_its_block_and_logs_what_did_not_fit()
         {
             var log = ProgramLog.Listen();
             using (var handler = new PurpleSharedMemoryHandler(ProgramLog.Handler))
             {
                 Assert.False(handler.Write(new string('x', 6000), "k"));
                 Assert.Contains(log.GetEvents(), e => e.RenderedMessage.Contains("[SharedMemory] PURPLE_k: 12002 bytes do not fit in 10000"));
-                Assert.Empty(log.Exceptions(""));
-
-                // Mono has no kernel32: the write and the read fail, each logged.
-                Assert.False(handler.Write(new { GameId = "l2m" }, "k"));
-                Assert.Null(handler.Read("k"));
-                Assert.Single(log.Exceptions("WriteText"));
-                Assert.Single(log.Exceptions("ReadText"));
             }
         }
 

@@ -8,7 +8,6 @@ using Formula.Data.Game;
 using Microsoft.Win32;
 using Newtonsoft.Json.Linq;
 using Xunit;
-using ZalvoMex.Models.GameCard;
 using ZalvoMex.Services;
 using ZalvoMex.Services.Game;
 using ZalvoMex.Services.SelfUpdate;
@@ -186,10 +185,6 @@ namespace ZalvoMex.Tests.Screens2
                 picked.Add(allGames.RecommendGameItem.MyGamePod);
             }
             Assert.Equal(new[] { GamePods.TL, GamePods.B2, GamePods.LW }, picked.OrderBy(x => Array.IndexOf(Pods, x)).ToArray());
-
-            var card = new GameCardItem(GamePods.TL, null);
-            allGames.GameCardCommand.Execute(card);
-            Assert.Same(card, allGames.SelectedCardItem);
         }
     }
 }

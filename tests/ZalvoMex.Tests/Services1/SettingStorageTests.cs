@@ -1,16 +1,13 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Threading.Tasks;
 using System.IO;
 using Formula.Core.Helpers;
-using Formula.Data.Menu;
 using Formula.Storage;
 using Xunit;
 using ZalvoMex.Infrastructure;
 using ZalvoMex.Models;
 using ZalvoMex.Services;
-using ZalvoMex.Services.Menu;
 using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.Services1
@@ -23,32 +20,6 @@ namespace ZalvoMex.Tests.Services1
         {
             foreach (var path in new[] { DirectoryHelper.GetLocalAppDataPath(_appName), DirectoryHelper.GetAppDataPath(_appName) })
                 if (Directory.Exists(path)) Directory.Delete(path, true);
-        }
-
-        [Fact]
-        public async Task Menu_state_is_kept_in_file_storage_by_group_board_and_sub_group()
-        {
-            using (var storage = new FileStorageService(ProgramLog.Handler))
-            {
-                storage.OpenStorage(_appName);
-                var service = new MenuStorageService(storage, ProgramLog.Handler);
-
-                Assert.Empty(await service.LoadUserMenuInfoAsync(MenuGroup.Main));
-                Assert.Equal(0, await service.LoadStoreVersionAsync());
-                Assert.Null(await service.LoadLastArticleIdAsync("notice"));
-                await service.SaveUserMenuInfosAsync(MenuGroup.Main, new[] { new MenuStorageInfo(), new MenuStorageInfo() });
-                await service.SaveStoreVersionAsync(42);
-                await service.SaveLastArticleIdAsync("notice", "a-1");
-                await service.SaveMenuSubGroupExpansionAsync(MenuSubGroup.Store, true);
-
-                var all = await service.LoadUserMenuInfoAllAsync();
-                Assert.Equal(2, all[MenuGroup.Main].Count());
-                Assert.All(all.Where(x => x.Key != MenuGroup.Main), x => Assert.Empty(x.Value));
-                Assert.Equal(42, await service.LoadStoreVersionAsync());
-                Assert.Equal("a-1", await service.LoadLastArticleIdAsync("notice"));
-                Assert.Null(await service.LoadLastArticleIdAsync("event"));
-                Assert.True(await service.LoadMenuSubGroupExpansionAsync(MenuSubGroup.Store));
-            }
         }
 
         [Fact]

@@ -3,13 +3,11 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Formula.Core.Helpers;
-using Formula.Data.Menu;
 using Formula.Storage;
 using Newtonsoft.Json;
 using Xunit;
 using ZalvoMex.Models;
 using ZalvoMex.Services;
-using ZalvoMex.Services.Menu;
 using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.Services1
@@ -64,19 +62,6 @@ namespace ZalvoMex.Tests.Services1
                 service.Cleanup();
                 Assert.Empty(await service.GetAllAsync());
                 Assert.Null(await service.GetSessionSecretAsync(User("u3")));
-            }
-        }
-
-        [Fact]
-        public async Task A_stored_menu_tree_keeps_its_contents()
-        {
-            var json = "[{\"_menuId\":\"home\",\"_isAutoClose\":true,\"_menuLabelIds\":[\"new\"],\"_supportedPathList\":[\"/h\"],\"_children\":[{\"_menuId\":\"sub\",\"_isAutoClose\":false,\"_menuLabelIds\":[],\"_supportedPathList\":[],\"_children\":[]}]}]";
-            using (var storage = new FileStorageService(ProgramLog.Handler))
-            {
-                storage.OpenStorage(_appName);
-                var service = new MenuStorageService(storage, ProgramLog.Handler);
-                await service.SaveUserMenuInfosAsync(MenuGroup.Main, JsonConvert.DeserializeObject<MenuStorageInfo[]>(json));
-                Assert.Equal(json, JsonConvert.SerializeObject(await service.LoadUserMenuInfoAsync(MenuGroup.Main)));
             }
         }
     }

@@ -15,7 +15,7 @@ namespace ZalvoMex.Tests.SignIn2
 {
     /// <summary>
     /// The launcher's self-update task stopped during its update, against the update-server
-    /// stand-in on 127.0.0.1 (the update itself: Services25/SelfUpdateTests).
+    /// stand-in on 127.0.0.1 (the update itself: Services32/ScheduledSelfUpdateTests).
     /// </summary>
     public class SelfUpdateTaskHandlerTests : IDisposable
     {
