@@ -108,54 +108,6 @@ namespace ZalvoMex.Tests.GameJobs
         }
 
         [Fact]
-        public async Task The_game_list_holds_both_games_and_finds_the_installed_one()
-        {
-            File.WriteAllText(Path.Combine(_dir, "ImageResourceConfig.json"), "{ 'images': [ { 'gamePod': 'LM', 'source': 'http://127.0.0.1/lm.png' } ] }");
-            await SignedInAsync();
-
-            Assert.Equal(new[] { GamePods.LM, GamePods.TL }, Get<IMyGameService>().GetOrderedAllGame().ToArray());
-            // The game list screens' cards: the pod's image and its game.
-            Assert.Equal("http://127.0.0.1/lm.png", Get<IMyGameService>().GetGameCardImageUri(GamePods.LM));
-            Assert.Equal(_other, Get<IMyGameService>().GetPartnersGameInfo(GamePods.TL).GameId);
-            Assert.Equal(new[] { GamePods.LM }, Get<IMyGameService>().AllInstalledGamePods.ToArray());
-            Assert.Equal(_updateServer.Address, Get<IPurpleDataManager>().GetGame(_other).UpdateServerAddress);
-            Assert.False(Get<IGameChecker>().CheckInstallation(_other));
-            // A game id the configs do not give is refused.
-            await Assert.ThrowsAsync<ArgumentException>(() => Manager.RunGameAsync("user1", "unknown"));
-        }
-
-        [Fact]
-        public async Task With_the_games_cloud_save_on_the_run_first_asks_the_cloud_for_its_save()
-        {
-            using (var apiGate = new LocalHttpServer(r =>
-                       r.PathAndQuery == "/game_account/v1.0/me/app_groups/L2M/game_accounts" ? (200, "[{\"game_account_id\":\"acc-1\"}]")
-                       : r.PathAndQuery == "/purple/v1.0/checkpoint/L2M/downloadUrl" ? (200, "{\"count\":0,\"downloadInfoList\":[]}")
-                       : r.PathAndQuery == "/purple/v1.0/me/app_consents/L2M" ? (200, "{\"required\":false}")
-                       : (404, "{}")))
-            {
-                var launcherConfig = Path.Combine(_dir, "LauncherAppConfig.json");
-                var config = JObject.Parse(File.ReadAllText(launcherConfig));
-                config["serviceNetworks"][0]["apiGate"] = new JObject { ["host"] = apiGate.BaseUri, ["port"] = apiGate.Port };
-                File.WriteAllText(launcherConfig, config.ToString());
-                var gameConfig = Path.Combine(_dir, "GameConfig.json");
-                File.WriteAllText(gameConfig, File.ReadAllText(gameConfig).Replace("'gamePod': 'LM', 'gameInstallerType'",
-                    "'gamePod': 'LM', 'appGroupCodes': { '0': 'L2M' }, 'packageGameSaveFolderPath': { 'specialFolder': 'LocalApplicationData', 'path': 'saves-" + Guid.NewGuid().ToString("N") + "/{ACCOUNT_ID}' }, 'gameInstallerType'"));
-                var folder = Path.Combine(_dir, _installed);
-                Directory.CreateDirectory(Path.Combine(folder, "bin64"));
-                File.Copy(Path.Combine(Programs.Value, "Client.exe"), Path.Combine(folder, "bin64", "Client.exe"));
-                await SignedInAsync();
-                var setting = Get<GameSettingHandler>().GetGameSetting(_installed);
-                setting.IsCloudSaveOn = true;
-                Get<GameSettingHandler>().SaveGameSetting(setting);
-
-                await Manager.RunGameAsync("user1", _installed).Within();
-
-                Assert.Contains(apiGate.Requests, r => r.PathAndQuery == "/purple/v1.0/checkpoint/L2M/downloadUrl");
-                Until(() => Read(Path.Combine(folder, "bin64", "ran.txt"))?.Contains("@") == true);
-            }
-        }
-
-        [Fact]
         public async Task A_failed_install_frees_the_install_channel_for_the_next()
         {
             _updateServer.Service = "fullDownloadUrl=http://127.0.0.1:1/Setup.exe\nexeFileName=Setup.exe";

@@ -32,6 +32,7 @@ namespace ZalvoMex.Tests.GameServices
                     $" {{ 'gamePod': 'LM', 'games': [ {{ 'gameId': '{lm1}', 'gamePod': 'LM', 'releaseDate': 1 }}, {{ 'gameId': '{lm2}', 'gamePod': 'LM', 'releaseDate': 2 }} ] }}," +
                     $" {{ 'gamePod': 'TL', 'games': [ {{ 'gameId': '{tl1}', 'gamePod': 'TL', 'isVisible': false }} ] }}," +
                     " { 'gamePod': 'B2', 'games': [ { 'gameId': 'b21" + id + "', 'gamePod': 'B2', 'isVisible': false } ] } ] } ] }");
+                File.WriteAllText(Path.Combine(start.Folder, "ImageResourceConfig.json"), "{ 'images': [ { 'gamePod': 'LM', 'source': 'http://127.0.0.1/lm.png' } ] }");
                 foreach (var gameId in new[] { lm1, tl1 })
                     Registry.LocalMachine.CreateSubKey(UninstallPath + gameId).SetValue("InstalledPath", Directory.CreateDirectory(Path.Combine(start.Folder, gameId)).FullName);
                 try
@@ -51,6 +52,9 @@ namespace ZalvoMex.Tests.GameServices
                     Assert.Equal(new[] { GamePods.LM, GamePods.TL }, service.AllInstalledGamePods.ToArray());
                     Assert.Equal(new[] { GamePods.LM }, service.InServiceInstalledGamePods.ToArray());
                     Assert.Equal(new[] { GamePods.TL }, service.EndOfServiceInstalledGamePods.ToArray());
+                    // The game list screens' cards: the pod's image; a game id the configs do not give is refused.
+                    Assert.Equal("http://127.0.0.1/lm.png", service.GetGameCardImageUri(GamePods.LM));
+                    await Assert.ThrowsAsync<ArgumentException>(() => start.Get<IGamePlayManager>().RunGameAsync("user-9", "unknown"));
 
                     // The order the game order page saves holds at the next start, where the game menus
                     // are made in it; reset, the configs' order is back.

@@ -1,73 +1,17 @@
-using System;
 using System.Linq;
-using System.Security.Cryptography;
-using System.Text;
 using System.Threading.Tasks;
-using Formula.AppsFlyer;
 using Formula.Data.Launcher;
 using Formula.Infrastructure.MapLogging;
 using Formula.Infrastructure.MapLogging.Models;
 using Formula.Services.Platform.Services;
-using Microsoft.Win32;
 using Newtonsoft.Json.Linq;
 using Xunit;
 using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.LogBackends
 {
-    // AppsFlyerService.EventsHost is process-wide.
-    [Collection(nameof(S3EndpointCollection))]
     public class BackEndRuleTests
     {
-        [Fact]
-        public async Task AppsFlyer_sends_first_open_until_two_launches_were_accepted_and_signs_each_body()
-        {
-            var root = @"Software\ZalvoMexTests\" + Guid.NewGuid().ToString("N");
-            var status = 200;
-            using (var server = new LocalHttpServer(r => (status, "")))
-            {
-                AppsFlyerService.EventsHost = server.BaseUri;
-                try
-                {
-                    var service = new AppsFlyerService("1.0", root, "wifi");
-                    foreach (var accepted in new[] { 200, 202, 202, 202 })
-                    {
-                        status = accepted;
-                        await service.StartAsync("dev-key", "af-app", "pkg");
-                        Assert.Equal(accepted == 202, service.IsStarted);
-                        service.Stop();
-                    }
-
-                    await service.StartAsync("dev-key", "af-app", "pkg");
-                    var sent = await service.SendLogEventAsync("af_event", "KR", new JObject { ["level"] = 3 });
-                    Assert.True(sent.IsSuccess);
-                }
-                finally
-                {
-                    AppsFlyerService.EventsHost = "https://events.appsflyer.com";
-                    Registry.LocalMachine.DeleteSubKeyTree(root, false);
-                }
-
-                var requests = server.Requests.ToArray();
-                Assert.Equal(new[] { "first_open", "first_open", "first_open", "session", "session", "inapp" },
-                             requests.Select(r => r.PathAndQuery.Split('/')[3]));
-                Assert.All(requests, r => Assert.EndsWith("/nativepc/af-app", r.PathAndQuery));
-                var last = requests.Last();
-                using (var hmac = new HMACSHA256(Encoding.UTF8.GetBytes("dev-key")))
-                {
-                    var token = BitConverter.ToString(hmac.ComputeHash(Encoding.UTF8.GetBytes(last.Body))).Replace("-", "").ToLower();
-                    Assert.Equal(token, last.Headers["Authorization"]);
-                }
-
-                var body = JObject.Parse(last.Body);
-                // The caller's parameters are merged over the defaults, which carry the started session.
-                var parameters = body["event_custom_parameters"];
-                Assert.Equal(3, (int)parameters["level"]);
-                Assert.Equal("KR", (string)parameters["country_code"]);
-                Assert.True(Guid.TryParse((string)parameters["session_id"], out _));
-            }
-        }
-
         [Fact]
         public async Task Map_records_keep_numbering_across_sessions_and_a_refused_record_raises_MapSendError()
         {

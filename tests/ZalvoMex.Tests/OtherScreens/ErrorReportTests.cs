@@ -4,10 +4,10 @@ using System.Linq;
 using System.Reactive.Linq;
 using System.Threading.Tasks;
 using Autofac;
+using Formula.Data.Launcher;
 using Formula.Services.Log.Handlers;
 using Newtonsoft.Json.Linq;
 using Xunit;
-using ZalvoMex.Tests.LogBackends;
 using ZalvoMex.Tests.Support;
 using ZalvoMex.ViewModels;
 
@@ -18,7 +18,6 @@ namespace ZalvoMex.Tests.OtherScreens
     /// dialog it shows); closing it with its share box checked sends the launcher's logs to the
     /// error report storage (a local S3 listener) under the tracking id the dialog shows.
     /// </summary>
-    [Collection(nameof(S3EndpointCollection))]
     public class ErrorReportTests
     {
         [Fact]
@@ -46,9 +45,11 @@ namespace ZalvoMex.Tests.OtherScreens
                     await ((ReactiveUI.ReactiveCommand<System.Reactive.Unit, System.Reactive.Unit>) dialog.CloseCommand).Execute();
 
                     Assert.True(dialog.DialogResult);
+                    // The logs, zipped, under the app's folder and the day.
                     var put = server.Requests.Single();
                     Assert.Equal("PUT", put.Method);
-                    Assert.Contains(dialog.TrackingId, put.PathAndQuery);
+                    Assert.Equal($"/reports/{start.Get<LauncherAppConfig>().AppName}/{DateTime.Now:yyyyMMdd}/{dialog.TrackingId}_root.zip", put.PathAndQuery);
+                    Assert.Contains(dialog.TrackingId + "/Purple-report-test.log", put.Body);
                     Assert.False(dialog.ShowDetail);
 
                     status = 403;

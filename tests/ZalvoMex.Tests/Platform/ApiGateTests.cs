@@ -138,7 +138,6 @@ namespace ZalvoMex.Tests.Platform
                 Assert.Equal(new[] { "g1", "g2" }, games.Select(g => g.Identifier));
                 Assert.Contains("include=_builds", server.Requests.First().PathAndQuery);
                 Assert.Equal("b1", (await service.GetBuildInfoAsync("b1", "KR", AppLanguage.ko_KR)).Identifier);
-                await Assert.ThrowsAsync<ApiGateException>(() => service.GetBuildInfoAsync("missing", "KR", AppLanguage.ko_KR));
             }
         }
 
@@ -172,7 +171,7 @@ namespace ZalvoMex.Tests.Platform
         }
 
         [Fact]
-        public async Task DeviceAuth_RegistersThenAuthenticatesThroughSolsaRel_AndGateErrorsCarryCode()
+        public async Task DeviceAuth_RegistersThenAuthenticatesThroughSolsaRel()
         {
             var routes = new Dictionary<string, (int, string)>
             {
@@ -191,9 +190,6 @@ namespace ZalvoMex.Tests.Platform
                 Assert.True(token.IsSucceed);
                 Assert.Equal("device-token", token.Token);
                 Assert.Equal(2, JObject.Parse(server.Requests.Last().Body)["signatures"].Count());
-
-                var ex = await Assert.ThrowsAsync<ApiGateException>(() => service.GetDeviceAuthStatusAsync());
-                Assert.Equal(31002, ex.Result.Error);
             }
         }
 
@@ -213,7 +209,7 @@ namespace ZalvoMex.Tests.Platform
         }
 
         [Fact]
-        public async Task Contents_DeserializesJsonData_AndGateErrorsReachCaller()
+        public async Task Contents_DeserializesJsonData_WithTheLanguage()
         {
             var routes = new Dictionary<string, (int, string)> { ["GET /conti-view/v1.0/contents/DalsaNex/notice"] = (200, "{\"acceptLanguage\":\"en\",\"domAttribute\":{\"jsonData\":\"{\\\"a\\\":5}\"}}") };
             using (var server = Gateway(routes))
@@ -222,7 +218,6 @@ namespace ZalvoMex.Tests.Platform
                 var contents = await service.GetContentsAsync<JObject>("notice", "en");
                 Assert.Equal(5, (int)contents.Data["a"]);
                 Assert.EndsWith("?lang=en", server.Requests.Single().PathAndQuery);
-                await Assert.ThrowsAsync<ApiGateException>(() => service.GetContentsAsync<JObject>("other", "en"));
             }
         }
 

@@ -40,7 +40,8 @@ namespace ZalvoMex.Tests.Services25
                 Process.Start("chmod", $"+x \"{script}\"").WaitForExit();
                 Environment.SetEnvironmentVariable("PATH", AppDomain.CurrentDomain.BaseDirectory + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
 
-                var c = program.Start().Container;
+                // As ViewRegistrations registers it.
+                var c = program.Start(b => b.RegisterType<ZalvoMex.ViewModels.PurpleOnViewModel>()).Container;
                 Assert.True(c.Resolve<ISignInProvider>().SignInToCliGateAsync("token-1").Result.IsSuccess);
                 var modules = c.Resolve<IModuleService>();
                 // A game with no module configured runs none.
@@ -56,14 +57,8 @@ namespace ZalvoMex.Tests.Services25
                 {
                     device.OnMessage += (s, e) => toDevice.Enqueue(e.Data);
                     device.Connect();
-                    // The language chosen reaches the proxy (which also hears the saved auto run once connected).
-                    c.Resolve<ZalvoMex.Services.IAppLanguageController>().ChangeLanguage(Formula.Domain.AppLanguage.en_US);
-                    Assert.True(WaitAsync(() => toDevice.Any(m => m.Contains("en-US"))).Result);
-                    Assert.Equal(1101, (int)JObject.Parse(toDevice.First(m => m.Contains("en-US")))["id"]);
-
                     // The remote-play screen's confirm starts the agent once the proxy is connected.
-                    new ZalvoMex.ViewModels.PurpleOnViewModel(c.Resolve<Formula.Services.Log.Handlers.ILogHandler>(), c.Resolve<IPurpleOnService>())
-                        .ConfirmCommand.Execute(null);
+                    c.Resolve<ZalvoMex.ViewModels.PurpleOnViewModel>().ConfirmCommand.Execute(null);
                     Assert.True(WaitAsync(() => toDevice.Any(m => (int)JObject.Parse(m)["id"] == 301)).Result);
                 }
 

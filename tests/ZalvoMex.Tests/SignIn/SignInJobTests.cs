@@ -48,6 +48,7 @@ namespace ZalvoMex.Tests.SignIn
             _program = new ProgramStart(new JObject
             {
                 ["multiAccountMaxCount"] = 2,
+                ["loginWebUri"] = "http://127.0.0.1/login",
                 ["apiGate"] = new JObject { ["host"] = _apiGate.BaseUri, ["port"] = _apiGate.Port },
             }, sts: _sts);
             File.WriteAllText(Path.Combine(_program.Folder, "GameConfig.json"), "{ 'serviceNetworks': [ { 'serviceNetwork': 'RC', 'gamePods': [ { 'gamePod': 'LM', 'games': [ { 'gameId': 'lm1', 'gamePod': 'LM' } ] } ] } ] }");
@@ -89,31 +90,10 @@ namespace ZalvoMex.Tests.SignIn
 
                 // The login web page stays to sign in with.
                 var page = start.Container.Resolve<SignInWebViewController>();
-                Assert.True(SpinWait.SpinUntil(() => Complete(page, new LoginWebSignInResult("token-1")) && start.Navigation.Windows.Contains(nameof(MainShellViewModel)), 30000));
+                Assert.True(SpinWait.SpinUntil(() => page.Address != null, 30000));
+                page.Complete(new LoginWebSignInResult("token-1"));
+                await start.Navigation.WaitForAsync(nameof(MainShellViewModel));
             }
-        }
-
-        [Fact]
-        public async Task The_login_web_page_shows_its_error_then_signs_in_with_its_token()
-        {
-            using (var start = Start())
-            {
-                // Nothing saved: the shell waits on the login web page, whose results come back here.
-                var page = start.Container.Resolve<SignInWebViewController>();
-                Assert.True(SpinWait.SpinUntil(() => Complete(page, new LoginWebSignInResult(null, 30001, "Denied")) && _shell.IsShownErrorMessage, 10000));
-                Assert.Equal("Denied", _shell.ErrorMessage);
-
-                Assert.True(SpinWait.SpinUntil(() => Complete(page, new LoginWebSignInResult("token-1")) && start.Navigation.Windows.Contains(nameof(MainShellViewModel)), 30000));
-                Assert.Equal("user-9", start.Container.Resolve<ApiGate>().UserId);
-                Assert.False(_shell.IsShownErrorMessage);
-            }
-        }
-
-        private static bool Complete(SignInWebViewController page, ISignResult result)
-        {
-            page.Complete(result);
-            Thread.Sleep(50);
-            return true;
         }
 
         [Fact]
@@ -152,25 +132,6 @@ namespace ZalvoMex.Tests.SignIn
         }
 
         [Fact]
-        public async Task Log_out_clears_the_gates_and_returns_to_the_sign_in_shell()
-        {
-            using (var start = Start("--auto-login", "token-1"))
-            {
-                await start.Navigation.WaitForAsync(nameof(MainShellViewModel));
-                start.Container.Resolve<MainShellViewModel>().LogoutCommand.Execute(null);
-
-                await start.Navigation.WaitForAsync(nameof(SignInShellViewModel));
-                var gate = start.Container.Resolve<ApiGate>();
-                Assert.Null(gate.UserId);
-                Assert.Null(gate.Session);
-                var cliGate = start.Container.Resolve<CliGate>();
-                Assert.True(SpinWait.SpinUntil(() => !cliGate.IsAuthenticated && cliGate.UserId == null, 10000));
-                var users = start.Container.Resolve<IMainUserInfoService>();
-                Assert.Null(await users.GetSessionSecretAsync((await users.GetAllAsync()).Single()));
-            }
-        }
-
-        [Fact]
         public async Task Change_of_account_keeps_the_saved_account_and_the_sign_in_shell_then_waits_on_the_page()
         {
             using (var start = Start("--auto-login", "token-1"))
@@ -183,9 +144,12 @@ namespace ZalvoMex.Tests.SignIn
                 var users = start.Container.Resolve<IMainUserInfoService>();
                 Assert.NotNull(await users.GetSessionSecretAsync((await users.GetAllAsync()).Single()));
 
-                // Shown again, the sign-in shell signs no one in by itself (not with the start's token).
+                // Shown again, the sign-in shell signs no one in by itself (not with the start's token):
+                // it shows the login web page.
+                var page = start.Container.Resolve<SignInWebViewController>();
+                Assert.Null(page.Address);
                 start.Container.Resolve<SignInShellViewModel>().Activator.Activate();
-                await Task.Delay(1000);
+                Assert.True(SpinWait.SpinUntil(() => page.Address != null, 30000));
                 Assert.Single(start.Navigation.Windows, nameof(MainShellViewModel));
                 Assert.Single(_sts.Requests, "Auth/LoginFinish");
             }

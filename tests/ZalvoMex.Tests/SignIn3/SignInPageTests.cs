@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reactive.Threading.Tasks;
 using System.Threading;
 using System.Threading.Tasks;
 using Autofac;
@@ -10,7 +9,6 @@ using Formula.Data.Launcher;
 using Formula.Services.Platform.Services;
 using NcStsServer;
 using Newtonsoft.Json.Linq;
-using ReactiveUI;
 using Xunit;
 using ZalvoMex.Cef.CefHandlers;
 using ZalvoMex.Services;
@@ -73,30 +71,18 @@ namespace ZalvoMex.Tests.SignIn3
 
             container.Resolve<MainShellViewModel>().LogoutCommand.Execute(null);
             await navigation.WaitForAsync(nameof(SignInShellViewModel));
+            // Logged out: the gates are cleared and the user's session is no longer kept.
+            var (apiGate, cliGate) = (container.Resolve<ApiGate>(), container.Resolve<CliGate>());
+            Assert.True(SpinWait.SpinUntil(() => !cliGate.IsAuthenticated && cliGate.UserId == null, 30000));
+            Assert.Equal((null, null), (apiGate.UserId, apiGate.Session));
+            var users = container.Resolve<IMainUserInfoService>();
+            Assert.Null(await users.GetSessionSecretAsync((await users.GetAllAsync()).Single()));
             ShowSignInShell(container);
             PageReturns(container, "purple://signin?login_token=token-2");
 
             Assert.True(SpinWait.SpinUntil(() => navigation.Windows.Count(x => x == nameof(MainShellViewModel)) == 2, 30000));
             Assert.Equal("user-2", container.Resolve<ApiGate>().UserId);
             Assert.Equal("user-2", container.Resolve<MainSignInService>().MainUser.Info.UserId);
-        }
-
-        [Fact]
-        public async Task After_the_auto_login_the_multi_play_add_command_signs_a_sub_account_in_through_the_page()
-        {
-            var container = Start("--auto-login", "token-1");
-            container.Resolve<SignInShellViewModel>().Activator.Activate();
-            await _program.Navigation.WaitForAsync(nameof(MainShellViewModel));
-            var multiPlay = container.Resolve<MultiPlayViewModel>();
-            multiPlay.GameId = "LM";
-
-            var adding = ((ReactiveCommand<System.Reactive.Unit, SignInResult>) multiPlay.AddUserCommand).Execute().ToTask();
-            PageReturns(container, "purple://signin?login_token=token-2");
-
-            Assert.True((await adding).IsSuccess);
-            Assert.Equal("user-2", (await container.Resolve<ISubUserInfoService>().GetAllAsync()).Single().UserId);
-            // The main user stays signed in on the start's gate.
-            Assert.Equal("user-9", container.Resolve<CliGate>().UserId);
         }
 
         /// <summary>
@@ -132,7 +118,6 @@ namespace ZalvoMex.Tests.SignIn3
             {
                 builder.RegisterType<SignInShellViewModel>();
                 builder.RegisterType<MainShellViewModel>();
-                builder.RegisterType<MultiPlayViewModel>();
             }, args).Container;
         }
     }

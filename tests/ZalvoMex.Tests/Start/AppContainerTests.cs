@@ -149,9 +149,6 @@ namespace ZalvoMex.Tests.Start
                     handler.AddAppsFlyerServices(new[] { new AppsFlyerServiceInfo("g1", "af-app", "dev-key", "pkg", "1.0.0", RegistryRoot, "wifi") });
                     Assert.True(SpinWait.SpinUntil(() => handler.GetAppsFlyerServiceKeys().Contains("g1"), 10000));
                     await handler.WriteLogAsync("purple_game_installation", "g1", null, new AppsFlyerParameterBase());
-                    var report = Path.Combine(_dir, "Purple.log");
-                    File.WriteAllText(report, "line");
-                    var upload = await handler.UploadFileAsync("track-1", new[] { report });
                     handler.Flush();
                     Assert.True(SpinWait.SpinUntil(() => server.Requests.Count(r => r.PathAndQuery == "/v2/track") > 0
                                                      && server.Requests.Any(r => r.PathAndQuery == "/logd/log/send")
@@ -163,11 +160,6 @@ namespace ZalvoMex.Tests.Start
                     Assert.Contains(events, e => e.RenderedMessage.Contains("[Logis] [LauncherIdCreated]"));
                     Assert.Contains(events, e => e.RenderedMessage.Contains("[Logis] [Exception]"));
                     Assert.Contains(events, e => e.RenderedMessage.Contains("[Logis] [UpdateException]") && e.RenderedMessage.Contains("disk full"));
-                    Assert.True(upload.ContainsKey("ObjectURL"), string.Join(", ", upload));
-                    // The report's files, zipped, under the folder and day.
-                    var put = server.Requests.Single(r => r.Method == "PUT");
-                    Assert.StartsWith("/error-report/purple/" + DateTime.Now.ToString("yyyyMMdd") + "/track-1_", put.PathAndQuery);
-                    Assert.Contains("track-1/Purple.log", put.Body);
                     var logD = server.Requests.First(r => r.PathAndQuery == "/logd/log/send").Body;
                     Assert.Contains(start.LauncherId, logD);
                     Assert.Contains("\"string1\":\"g1\"", logD);

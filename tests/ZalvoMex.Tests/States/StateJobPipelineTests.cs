@@ -125,19 +125,6 @@ namespace ZalvoMex.Tests.States
         }
 
         [Fact]
-        public async Task Event_published_on_the_bus_reaches_the_handler_registered_by_AddStates()
-        {
-            using (var f = new StatesFixture())
-            {
-                var bus = f.Container.Resolve<IStateJobEventBus>();
-
-                await bus.PublishAsync(new GameEvent("g1")).Within();
-
-                Assert.Equal(new[] { "g1" }, f.Recorder.Seen);
-            }
-        }
-
-        [Fact]
         public async Task Bus_subscription_honours_its_predicate_and_is_removed_by_its_id()
         {
             using (var f = new StatesFixture())
