@@ -162,24 +162,6 @@ namespace ZalvoMex.Tests.MainWindow
         }
 
         [Fact]
-        public async Task A_game_menus_screen_updates_its_installed_game_from_the_update_server()
-        {
-            _updateServer.Files["a.txt"] = "hello";
-            await SignedInAsync();
-            var screen = Get<GameControlViewModel>();
-            screen.GameId = _installed;
-            Assert.True(screen.GameProgress.IsInstalled);
-            Assert.Equal(_installed, screen.MultiPlay.GameId);
-
-            screen.GameProgress.RequestHandler.Execute(null);
-
-            var file = Path.Combine(_dir, _installed, "a.txt");
-            Assert.True(SpinWait.SpinUntil(() => File.Exists(file) && Get<IProgressContextManager>().Get(_installed)?.GameServiceStatus == GameServiceStatus.Playable
-                                                 && !Get<IGameJobPipeline>().Contains(_installed), 20000));
-            Assert.Equal("hello", File.ReadAllText(file));
-        }
-
-        [Fact]
         public async Task A_game_menus_screen_installs_its_game_through_the_options_over_the_window_and_then_runs_it()
         {
             using (var downloads = new GameJobsTests.FileServer(GameJobsTests.Programs.Value))

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -7,6 +8,7 @@ using Formula.Data.GameServices;
 using Formula.Updaters;
 using NcStsServer;
 using Xunit;
+using ZalvoMex.Common;
 using ZalvoMex.Managers;
 using ZalvoMex.Models;
 using ZalvoMex.Services;
@@ -22,11 +24,12 @@ namespace ZalvoMex.Tests.UpdateCenter
     {
         /// <summary>
         /// Two installed games on the update stand-in, one behind it, signed in on the STS stand-in;
-        /// the update centre's commands as its view binds them. The stand-in holds a file back
-        /// (10 s at most) where a command must find the update under way.
+        /// the update started from the game's screen (its Update button) and worked on with the
+        /// update centre's commands as its view binds them; its end and its failure are toasted.
+        /// The stand-in holds a file back until the updater has what a command asked of it.
         /// </summary>
         [Fact]
-        public void A_game_behind_the_update_server_is_listed_at_sign_in_and_started_paused_resumed_cancelled_and_retried_there()
+        public void A_game_behind_the_update_server_is_listed_at_sign_in_updated_from_its_screen_and_paused_resumed_cancelled_and_retried_in_the_update_centre()
         {
             var behind = "u" + Guid.NewGuid().ToString("N").Substring(0, 8);
             var latest = "v" + Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -38,8 +41,15 @@ namespace ZalvoMex.Tests.UpdateCenter
                 start.AddGame(latest, server.Address, 2);
                 foreach (var name in new[] { "a", "b", "c" })
                     server.Files[name + ".pak"] = name;
-                start.Start(b => b.RegisterType<UpdateCenterViewModel>()).SignIn();
+                // As ViewRegistrations registers them.
+                start.Start(b =>
+                {
+                    foreach (var type in new[] { typeof(UpdateCenterViewModel), typeof(GameControlViewModel), typeof(GameProgressViewModel), typeof(MultiPlayViewModel), typeof(GameSettingViewModel) })
+                        b.RegisterType(type);
+                }).SignIn();
+                var log = ProgramLog.Listen();
                 GameServiceStatus Status() => start.Get<IProgressContextManager>().Get(behind).GameServiceStatus;
+                string Toast() => ((NotificationService)start.Get<INotificationService>()).ToastNotifier?.Notifier?.Title;
                 void Until(Func<bool> condition) => Assert.True(SpinWait.SpinUntil(condition, 20000));
                 void Hold(string file)
                 {
@@ -53,41 +63,52 @@ namespace ZalvoMex.Tests.UpdateCenter
                 var item = Assert.Single(centre.UpdateCenterItems);
                 Assert.Equal((behind, UpdateCenterItemType.Updatable), (item.Context.GameId, item.UpdateCenterItemType));
 
-                // Started there, the game is busy: another update is refused.
-                Hold("b.pak");
-                centre.StartAllCommand.Execute(null);
-                Until(() => File.Exists(Path.Combine(folder, "a.pak")));
-                Assert.False(start.Get<IGamePlayManager>().StartUpdateAsync(null, behind, UpdateRequestType.Normal).Result);
+                // Paused there: once the updater writes down the pause it was given, the held file is
+                // let go and the game reads paused.
+                void Pause(int times)
+                {
+                    centre.PauseCommand.Execute(item);
+                    Until(() => log.GetEvents().Count(e => e.RenderedMessage.Contains("[Pause][Exit] GameId: " + behind)) == times);
+                    server.Held.Set();
+                    Until(() => !centre.IsCommandProcessing && Status() == GameServiceStatus.UpdatePaused && item.Context.ServiceStatus == GameServiceStatus.UpdatePaused);
+                }
 
-                // Paused there, it reads paused; started there again, it resumes.
-                centre.PauseCommand.Execute(item);
-                Thread.Sleep(500);
-                server.Held.Set();
-                Until(() => !centre.IsCommandProcessing && Status() == GameServiceStatus.UpdatePaused && item.Context.ServiceStatus == GameServiceStatus.UpdatePaused);
+                // Started from the game's screen, then paused; started there again, it resumes.
+                Hold("b.pak");
+                var screen = start.Get<GameControlViewModel>();
+                screen.GameId = behind;
+                screen.GameProgress.RequestHandler.Execute(null);
+                Until(() => File.Exists(Path.Combine(folder, "a.pak")));
+                Pause(1);
                 Hold("c.pak");
                 centre.StartCommand.Execute(item);
                 Until(() => !centre.IsCommandProcessing && Status() == GameServiceStatus.Updating && item.Context.ServiceStatus == GameServiceStatus.Updating);
 
-                // Cancelled there, the game is still behind and listed.
+                // Paused again and cancelled there, the game is still behind and listed.
+                Pause(2);
                 centre.CancelCommand.Execute(item);
-                Thread.Sleep(500);
-                server.Held.Set();
                 Until(() => !start.Get<IGameJobPipeline>().Contains(behind) && Status() == GameServiceStatus.Updatable);
                 Until(() => !centre.IsCommandProcessing && centre.HasUpdatableItems && centre.UpdateCenterContext == null);
                 Assert.Equal(1, start.Get<IUpdateSystem>().GetLocalVersion(start.Get<IPurpleDataManager>().GetGame(behind)));
 
                 // A file that cannot be written fails the update; retried, the game is brought up to
-                // date and leaves the update centre.
+                // date, its progress at the end, and leaves the update centre.
                 var c = Path.Combine(folder, "c.pak");
                 File.Delete(c);
                 Directory.CreateDirectory(c);
+                var culture = CultureInfo.CurrentUICulture;
                 centre.StartCommand.Execute(item);
-                Until(() => Status() == GameServiceStatus.Error && item.Context.ServiceStatus == GameServiceStatus.Error);
+                Until(() => Status() == GameServiceStatus.Error && item.Context.ServiceStatus == GameServiceStatus.Error && Toast() == LocalizationEx.GetUiString("GameUpdateError", culture));
                 Directory.Delete(c);
                 centre.RetryCommand.Execute(item);
-                Until(() => Status() == GameServiceStatus.Playable && centre.IsEmpty);
+                Until(() => Status() == GameServiceStatus.Playable && centre.IsEmpty && Toast() == LocalizationEx.GetUiString("GameUpdateCompleted", culture)
+                            && start.Get<IProgressContextManager>().Get(behind).ProgressContext.Progress == 100);
                 Assert.Equal(2, start.Get<IUpdateSystem>().GetLocalVersion(start.Get<IPurpleDataManager>().GetGame(behind)));
                 Assert.Equal("c", File.ReadAllText(c));
+
+                // Notifications turned off stay off at the next start.
+                start.Get<INotificationService>().EnableNotification(false);
+                Assert.False(start.Start().Get<INotificationService>().Setting.IsEnabled);
             }
         }
     }
