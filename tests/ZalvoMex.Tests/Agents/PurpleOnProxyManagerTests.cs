@@ -98,17 +98,16 @@ namespace ZalvoMex.Tests.Agents
         public async Task Heartbeat_reports_a_proxy_that_stops_answering()
         {
             await StartAndConnectAsync();
-            var stopped = false;
+            var (stopped, whileConnected) = (false, false);
             using (var checker = new HeartbeatChecker(_manager, 1))
             {
-                checker.HeartbeatStopped += (s, e) => stopped = true;
+                // Each stop it reports finds the proxy gone, not one still answering.
+                checker.HeartbeatStopped += (s, e) => (stopped, whileConnected) = (true, whileConnected || _manager.IsConnected);
                 checker.Start();
-                await Task.Delay(1300);
-                Assert.False(stopped);
-
                 ProxyProcess().Kill();
 
                 Assert.True(await WaitAsync(() => stopped));
+                Assert.False(whileConnected);
                 Assert.False(_manager.IsConnected);
             }
         }

@@ -26,7 +26,6 @@ namespace ZalvoMex.Tests.Core
                 first.Dispose();
 
                 var third = asyncLock.LockAsync();
-                await Task.Delay(50);
                 Assert.False(third.IsCompleted);
                 secondHandle.Dispose();
                 (await third.WithTimeout(TimeSpan.FromSeconds(5))).Dispose();

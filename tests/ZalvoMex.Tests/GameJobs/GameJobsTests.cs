@@ -207,21 +207,28 @@ namespace ZalvoMex.Tests.GameJobs
             var folder = Path.Combine(_dir, _installed);
             await Get<IMyGameService>().InitializeAsync().Within();
             var requests = Get<IGameRequestService>();
+            // An update that begins while the service is not started is counted.
+            var (started, early) = (false, 0);
+            var game = Get<IProgressContextManager>().Get(_installed);
+            game.PropertyChanged += (s, e) => early += !started && game.GameServiceStatus is GameServiceStatus.Pending or GameServiceStatus.Updating ? 1 : 0;
+            void Start(string file)
+            {
+                started = true;
+                requests.Start();
+                Until(() => File.Exists(Path.Combine(folder, file)) && StatusOf(_installed) == GameServiceStatus.Playable && !Get<IGameJobPipeline>().Contains(_installed));
+            }
 
             requests.Request(new GameIdCheckRequest(_installed));
-            await Task.Delay(500);
-            Assert.False(File.Exists(Path.Combine(folder, "a.txt")));
-            requests.Start();
-            Until(() => File.Exists(Path.Combine(folder, "a.txt")) && StatusOf(_installed) == GameServiceStatus.Playable && !Get<IGameJobPipeline>().Contains(_installed));
-            Assert.Equal("hello", Read(Path.Combine(folder, "a.txt")));
+            Start("a.txt");
 
-            // Stopped, the service holds an auto update back.
+            // Stopped, the service holds an auto update back until it starts again.
             requests.Stop();
+            started = false;
             _updateServer.Version = 2;
             _updateServer.Files["b.txt"] = "world";
             requests.Request(new GameAutoUpdateRequest(_installed));
-            await Task.Delay(500);
-            Assert.False(File.Exists(Path.Combine(folder, "b.txt")));
+            Start("b.txt");
+            Assert.Equal(0, early);
         }
 
         /// <summary>

@@ -1,8 +1,11 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using Formula.Data.GameServices;
+using Formula.Install.Downloaders;
+using Formula.States.Jobs;
 using Formula.Updaters;
 using NcStsServer;
 using Xunit;
@@ -85,13 +88,16 @@ namespace ZalvoMex.Tests.GameServices
                 var manager = start.Get<IGamePlayManager>();
                 Assert.True(manager.StartInstallAsync(gameId, UpdateRequestType.Normal, new GameInstallationOptions(folder)).Wait(10000));
                 Assert.True(server.Asked.Wait(10000));
+                // The installer is let go once the install's downloader is told to stop.
+                var installer = ((IWorkableJob)start.Get<IGameJobPipeline>().GetStateJob(gameId)).Processor;
+                var downloader = (KamuseDownloader)typeof(GameDownloadInstaller).GetField("_downloader", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(installer);
                 var cancelling = manager.CancelAsync(gameId);
-                Thread.Sleep(500);
+                Assert.True(SpinWait.SpinUntil(() => downloader.DownloadState == DownloadState.Stop, 20000));
                 server.Held.Set();
                 Assert.True(cancelling.Wait(20000));
+                // Once the job has ended (the cancel, the first of its results, ending it), the game
+                // is installable and no error was shown.
                 Assert.True(SpinWait.SpinUntil(() => !start.Get<IGameJobPipeline>().Contains(gameId) && Status() == GameServiceStatus.Installable, 20000));
-                Thread.Sleep(500);
-                Assert.Equal(GameServiceStatus.Installable, Status());
                 Assert.Null(((NotificationService)start.Get<INotificationService>()).ToastNotifier?.Notifier);
             }
         }

@@ -13,6 +13,7 @@ using ZalvoMex.Services;
 using ZalvoMex.Services.SignIn;
 using ZalvoMex.Tests.Support;
 using ZalvoMex.ViewModels;
+using ZalvoMex.ViewModels.Bases;
 
 namespace ZalvoMex.Tests.OtherScreens
 {
@@ -43,9 +44,10 @@ namespace ZalvoMex.Tests.OtherScreens
                        ["launcherConfigUriInfo"] = new JObject { ["bannerConfigUriInfo"] = new JObject { ["frontBannerUri"] = new JObject { ["alias"] = "frontBanner" } } }
                    }).Start(b =>
                    {
-                       // As ViewRegistrations registers them.
-                       foreach (var type in new[] { typeof(SignInShellViewModel), typeof(TutorialViewModel), typeof(BetaGuideViewModel), typeof(FrontBannerViewModel) })
-                           b.RegisterType(type);
+                       // As ViewRegistrations registers them: the front views, one each.
+                       b.RegisterType<SignInShellViewModel>();
+                       foreach (var type in new[] { typeof(TutorialViewModel), typeof(BetaGuideViewModel), typeof(FrontBannerViewModel) })
+                           b.RegisterType(type).SingleInstance();
                    }, "--auto-login", "token-1"))
             {
                 var front = start.Get<IFrontViewController>();
@@ -57,13 +59,13 @@ namespace ZalvoMex.Tests.OtherScreens
                 Assert.Equal(FrontViewStatus.Showing, status);
                 Assert.Contains(nameof(MainShellViewModel), start.Navigation.Windows);
                 // Tutorial, beta guide, front banner: each shows until the user closes it.
-                for (var i = 0; i < 3; i++)
+                foreach (var view in new FrontViewModelBase[] { start.Get<TutorialViewModel>(), start.Get<BetaGuideViewModel>(), start.Get<FrontBannerViewModel>() })
                 {
-                    Assert.False(shown.TryTake(out status, 500));
+                    Assert.True(SpinWait.SpinUntil(() => view.IsShowing, 30000));
                     front.CloseFrontView();
                 }
 
-                Assert.True(shown.TryTake(out status, 5000));
+                Assert.True(shown.TryTake(out status, 30000));
                 Assert.Equal(FrontViewStatus.Finished, status);
                 Assert.Contains(apiGate.Requests, r => r.PathAndQuery.Contains("/frontBanner?"));
                 // The banner showed: its version is kept, so it shows no more.

@@ -49,11 +49,13 @@ namespace ZalvoMex.Tests.Overlays
                 Registry.LocalMachine.CreateSubKey(UninstallPath + _gameId).SetValue("UninstallString", "uninstall.bat");
                 await start.Get<IMyGameService>().InitializeAsync();
 
-                var failed = start.Get<IGameUninstallController>().UninstallEosGameAsync(_gameId);
+                // It ends once the error shown is closed, not before.
+                var closed = false;
+                var failed = start.Get<IGameUninstallController>().UninstallEosGameAsync(_gameId).ContinueWith(_ => Assert.True(closed));
                 Assert.True(SpinWait.SpinUntil(() => (start.Overlay.Shown as EosGameUninstallViewModel)?.UninstallStatus == EosGameUninstallStatus.Error, 20000));
                 var screen = start.Overlay.Content<EosGameUninstallViewModel>();
                 Assert.Equal(_gameId, screen.ErrorMessage);
-                Assert.False(failed.Wait(500));
+                closed = true;
                 screen.CloseCommand.Execute(null);
                 await failed.Within();
                 Assert.True(File.Exists(Path.Combine(folder, "data.pak")));

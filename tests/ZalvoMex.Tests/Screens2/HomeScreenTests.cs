@@ -160,15 +160,17 @@ namespace ZalvoMex.Tests.Screens2
         }
 
         [Fact]
-        public async Task All_games_event_area_recommends_one_of_the_first_three_recommended_games_not_installed()
+        public void All_games_event_area_recommends_one_of_the_first_three_recommended_games_not_installed()
         {
-            var recommend = Get<AllGameViewModel>().RecommendGame;
             var picked = new HashSet<GamePods>();
-            recommend.PropertyChanged += (s, e) => { lock (picked) picked.Add(recommend.MyGameCachedItem?.MyGamePod ?? GamePods.None); };
-            // Each time the area shows, one game is picked.
+            // Each time the area shows, one game is picked once the content service answers.
             for (var i = 0; i < 100 && picked.Count < 3; i++)
+            {
+                var recommend = Get<AllGameViewModel>().RecommendGame;
                 using (recommend.Activator.Activate())
-                    await Task.Delay(50);
+                    Assert.True(SpinWait.SpinUntil(() => recommend.MyGameCachedItem != null, 20000));
+                picked.Add(recommend.MyGameCachedItem.MyGamePod);
+            }
 
             Assert.Equal(new[] { GamePods.TL, GamePods.B2, GamePods.LW }, picked.OrderBy(x => Array.IndexOf(Pods, x)).ToArray());
         }
