@@ -4,22 +4,25 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using Formula.Agents.Handlers;
 using Formula.Agents.Managers;
 using Formula.Agents.Models;
-using Formula.Domain;
 using PurpleAgent;
 using Xunit;
+using ZalvoMex.Services.Agent;
 using ZalvoMex.Tests.Support;
 using ZalvoMex.Tests.Updaters;
 
 namespace ZalvoMex.Tests.Agents
 {
-    /// <summary>The agent manager against the agent stand-in on 127.0.0.1 (updates from a server of 20 files, the last held).</summary>
+    /// <summary>
+    /// The program's agent manager (its container's, on the agent's folder the config names) against
+    /// the agent stand-in on 127.0.0.1 (updates from a server of 20 files, the last held).
+    /// </summary>
     public sealed class LanleDorAgentManagerTests : IDisposable
     {
-        private static readonly TimeSpan Wait = TimeSpan.FromSeconds(5);
-        private readonly string _root = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "agent-" + Guid.NewGuid().ToString("N"))).FullName;
+        private static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
+        private readonly ProgramStart _program = new ProgramStart().Start();
+        private readonly string _root;
         private readonly AgentHost _host;
         private readonly UpdateServerStandIn _server = new UpdateServerStandIn("g1") { HeldFile = "f20" };
         private readonly LanleDorAgentManager _manager;
@@ -32,19 +35,18 @@ namespace ZalvoMex.Tests.Agents
             for (var i = 1; i <= 20; i++)
                 _server.Files["f" + i] = "file " + i;
             _server.Held.Reset();
+            _root = _program.Folder;
             _host = new AgentHost(_root);
             _host.Start();
-            LanleDorAgentManager manager = null;
-            _manager = manager = new LanleDorAgentManager(new LanleDorAgentLogger(ProgramLog.Handler, () => manager), _root, CompanyCode.Lamp);
+            _manager = _program.Get<LanleDorAgentManager>();
         }
 
         public void Dispose()
         {
-            _manager.Dispose();
+            _program.Dispose();
             _server.Held.Set();
             _host.Dispose();
             _server.Dispose();
-            Directory.Delete(_root, true);
         }
 
         /// <summary>Waits off the socket's thread, which may be running this test's continuation.</summary>
@@ -132,22 +134,16 @@ namespace ZalvoMex.Tests.Agents
             Assert.True(await _manager.SetControllerStateAsync(true));
         }
 
-        private sealed class CloseProbe : LanleDorAgentEventHandlerBase
-        {
-            public ManualResetEventSlim Closed { get; } = new ManualResetEventSlim();
-            public override void OnWebSocketClose() => Closed.Set();
-        }
-
         [Fact]
-        public async Task Agent_going_away_raises_close_and_ends_the_connection()
+        public async Task Agent_going_away_reaches_the_programs_agent_service_and_ends_the_connection()
         {
             await ConnectAsync();
-            var probe = new CloseProbe();
-            _manager.AddHandler("probe", probe);
+            var disconnected = new ManualResetEventSlim();
+            _program.Get<ILanleDorAgentService>().Disconnected += (s, e) => disconnected.Set();
 
             _host.Dispose();
 
-            Assert.True(await WaitAsync(() => probe.Closed.IsSet));
+            Assert.True(await WaitAsync(() => disconnected.IsSet));
             Assert.False(_manager.IsConnected);
         }
 

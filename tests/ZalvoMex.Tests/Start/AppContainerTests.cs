@@ -116,12 +116,14 @@ namespace ZalvoMex.Tests.Start
                 File.WriteAllText(configPath, config.ToString());
                 File.WriteAllText(Path.Combine(_dir, "GameConfig_GNCJP.json"),
                     "{\"serviceNetworks\":[{\"serviceNetwork\":\"Live\",\"gamePods\":[{\"gamePod\":\"B2\",\"games\":[{\"gameId\":\"B2\",\"gamePod\":\"B2\",\"isVisible\":true}]}]}]}");
-                // The region the user chose.
-                new AppConfigurationService(null, null, _dir).Save(AppConfigurationService.ServiceRegionKey, "GNCJP");
-
                 // AppCommandLine caches the first parse process-wide (other test classes parse first), so this
                 // test parses through a helper of its own, as AppCommandLine does.
                 var options = new AppCommandLineHelper<ExecutingOptions>().GetOptions(new string[0]);
+                // The region the user chose, saved in the program's settings, is the next start's.
+                using (var first = new AppStart("1.0.0", _dir))
+                using (var c = first.Load(options, typeof(AppContainerTests).Assembly).Build())
+                    c.Resolve<IAppConfigurationService>().Save(AppConfigurationService.ServiceRegionKey, "GNCJP");
+
                 var start = new AppStart("1.0.0", _dir);
                 // A log before storage opens leaves nothing behind that later logs trip on.
                 start.LogHandler.WriteLog(LogKeys.RunGameStarted);
@@ -169,9 +171,6 @@ namespace ZalvoMex.Tests.Start
 
                     container.Resolve<IFileStorageService>().AddOrUpdateObjectSync("k", 7);
                     Assert.Equal(7, storage.GetObjectSync<int>("k"));
-
-                    container.Resolve<IAppConfigurationService>().Save("k", "v");
-                    Assert.Equal("v", new AppConfigurationService(null, null, _dir).Get("k"));
 
                     var contents = await container.Resolve<IContiApiService>().GetContentsAsync<JObject>("notice", "en");
                     Assert.Equal(5, (int) contents.Data["a"]);
