@@ -22,6 +22,8 @@ namespace ZalvoMex.Tests.Services25
     /// Modules and remote play, signed in on the STS stand-in: the remote-play module of
     /// ModuleConfig.json runs through its executor, which starts the proxy stand-in and connects.
     /// </summary>
+    // The module's proxy writes its pid beside the launcher: one such test at a time.
+    [Collection("remote-play module")]
     public class ModuleTests
     {
         private static Task<bool> WaitAsync(Func<bool> condition) => Task.Run(() => SpinWait.SpinUntil(condition, TimeSpan.FromSeconds(15)));

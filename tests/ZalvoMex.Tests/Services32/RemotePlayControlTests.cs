@@ -23,6 +23,7 @@ namespace ZalvoMex.Tests.Services32
     /// and the proxy stand-in it starts is told the auto run; a device's game control (602) through
     /// the proxy is answered (601) with what the launcher and the agent find.
     /// </summary>
+    [Collection("remote-play module")]
     public class RemotePlayControlTests
     {
         [Fact]
