@@ -13,7 +13,6 @@ using Formula.Updaters;
 using Formula.View.Core;
 using Microsoft.CSharp;
 using Microsoft.Win32;
-using Newtonsoft.Json.Linq;
 using Splat;
 using Formula.Services.Platform.Services;
 using ZalvoMex.Services.SignIn;

@@ -13,7 +13,6 @@ using Newtonsoft.Json.Linq;
 using Xunit;
 using ZalvoMex.Services;
 using ZalvoMex.Services.Game;
-using ZalvoMex.Services.GameJobs;
 using ZalvoMex.Tests.GameJobs;
 using ZalvoMex.Tests.Support;
 using ZalvoMex.Tests.Updaters;

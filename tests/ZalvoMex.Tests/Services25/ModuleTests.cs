@@ -12,7 +12,6 @@ using Newtonsoft.Json.Linq;
 using WebSocketSharp;
 using Xunit;
 using ZalvoMex.Services.Modules;
-using ZalvoMex.Services.PurpleOn;
 using ZalvoMex.Services.SignIn;
 using ZalvoMex.Tests.Support;
 
