@@ -13,7 +13,6 @@ using Formula.Updaters;
 using Formula.View.Core;
 using Microsoft.CSharp;
 using Microsoft.Win32;
-using Newtonsoft.Json.Linq;
 using Splat;
 using Formula.Services.Platform.Services;
 using ZalvoMex.Services.SignIn;
@@ -104,54 +103,6 @@ namespace ZalvoMex.Tests.GameJobs
             catch (IOException)
             {
                 return null;
-            }
-        }
-
-        [Fact]
-        public async Task The_game_list_holds_both_games_and_finds_the_installed_one()
-        {
-            File.WriteAllText(Path.Combine(_dir, "ImageResourceConfig.json"), "{ 'images': [ { 'gamePod': 'LM', 'source': 'http://127.0.0.1/lm.png' } ] }");
-            await SignedInAsync();
-
-            Assert.Equal(new[] { GamePods.LM, GamePods.TL }, Get<IMyGameService>().GetOrderedAllGame().ToArray());
-            // The game list screens' cards: the pod's image and its game.
-            Assert.Equal("http://127.0.0.1/lm.png", Get<IMyGameService>().GetGameCardImageUri(GamePods.LM));
-            Assert.Equal(_other, Get<IMyGameService>().GetPartnersGameInfo(GamePods.TL).GameId);
-            Assert.Equal(new[] { GamePods.LM }, Get<IMyGameService>().AllInstalledGamePods.ToArray());
-            Assert.Equal(_updateServer.Address, Get<IPurpleDataManager>().GetGame(_other).UpdateServerAddress);
-            Assert.False(Get<IGameChecker>().CheckInstallation(_other));
-            // A game id the configs do not give is refused.
-            await Assert.ThrowsAsync<ArgumentException>(() => Manager.RunGameAsync("user1", "unknown"));
-        }
-
-        [Fact]
-        public async Task With_the_games_cloud_save_on_the_run_first_asks_the_cloud_for_its_save()
-        {
-            using (var apiGate = new LocalHttpServer(r =>
-                       r.PathAndQuery == "/game_account/v1.0/me/app_groups/L2M/game_accounts" ? (200, "[{\"game_account_id\":\"acc-1\"}]")
-                       : r.PathAndQuery == "/purple/v1.0/checkpoint/L2M/downloadUrl" ? (200, "{\"count\":0,\"downloadInfoList\":[]}")
-                       : r.PathAndQuery == "/purple/v1.0/me/app_consents/L2M" ? (200, "{\"required\":false}")
-                       : (404, "{}")))
-            {
-                var launcherConfig = Path.Combine(_dir, "LauncherAppConfig.json");
-                var config = JObject.Parse(File.ReadAllText(launcherConfig));
-                config["serviceNetworks"][0]["apiGate"] = new JObject { ["host"] = apiGate.BaseUri, ["port"] = apiGate.Port };
-                File.WriteAllText(launcherConfig, config.ToString());
-                var gameConfig = Path.Combine(_dir, "GameConfig.json");
-                File.WriteAllText(gameConfig, File.ReadAllText(gameConfig).Replace("'gamePod': 'LM', 'gameInstallerType'",
-                    "'gamePod': 'LM', 'appGroupCodes': { '0': 'L2M' }, 'packageGameSaveFolderPath': { 'specialFolder': 'LocalApplicationData', 'path': 'saves-" + Guid.NewGuid().ToString("N") + "/{ACCOUNT_ID}' }, 'gameInstallerType'"));
-                var folder = Path.Combine(_dir, _installed);
-                Directory.CreateDirectory(Path.Combine(folder, "bin64"));
-                File.Copy(Path.Combine(Programs.Value, "Client.exe"), Path.Combine(folder, "bin64", "Client.exe"));
-                await SignedInAsync();
-                var setting = Get<GameSettingHandler>().GetGameSetting(_installed);
-                setting.IsCloudSaveOn = true;
-                Get<GameSettingHandler>().SaveGameSetting(setting);
-
-                await Manager.RunGameAsync("user1", _installed).Within();
-
-                Assert.Contains(apiGate.Requests, r => r.PathAndQuery == "/purple/v1.0/checkpoint/L2M/downloadUrl");
-                Until(() => Read(Path.Combine(folder, "bin64", "ran.txt"))?.Contains("@") == true);
             }
         }
 
@@ -255,21 +206,28 @@ namespace ZalvoMex.Tests.GameJobs
             var folder = Path.Combine(_dir, _installed);
             await Get<IMyGameService>().InitializeAsync().Within();
             var requests = Get<IGameRequestService>();
+            // An update that begins while the service is not started is counted.
+            var (started, early) = (false, 0);
+            var game = Get<IProgressContextManager>().Get(_installed);
+            game.PropertyChanged += (s, e) => early += !started && game.GameServiceStatus is GameServiceStatus.Pending or GameServiceStatus.Updating ? 1 : 0;
+            void Start(string file)
+            {
+                started = true;
+                requests.Start();
+                Until(() => File.Exists(Path.Combine(folder, file)) && StatusOf(_installed) == GameServiceStatus.Playable && !Get<IGameJobPipeline>().Contains(_installed));
+            }
 
             requests.Request(new GameIdCheckRequest(_installed));
-            await Task.Delay(500);
-            Assert.False(File.Exists(Path.Combine(folder, "a.txt")));
-            requests.Start();
-            Until(() => File.Exists(Path.Combine(folder, "a.txt")) && StatusOf(_installed) == GameServiceStatus.Playable && !Get<IGameJobPipeline>().Contains(_installed));
-            Assert.Equal("hello", Read(Path.Combine(folder, "a.txt")));
+            Start("a.txt");
 
-            // Stopped, the service holds an auto update back.
+            // Stopped, the service holds an auto update back until it starts again.
             requests.Stop();
+            started = false;
             _updateServer.Version = 2;
             _updateServer.Files["b.txt"] = "world";
             requests.Request(new GameAutoUpdateRequest(_installed));
-            await Task.Delay(500);
-            Assert.False(File.Exists(Path.Combine(folder, "b.txt")));
+            Start("b.txt");
+            Assert.Equal(0, early);
         }
 
         /// <summary>

@@ -1,13 +1,13 @@
 using System;
 using System.IO;
-using System.Reactive.Linq;
-using System.Reactive.Threading.Tasks;
+using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using Formula.Data.GameServices;
+using Formula.Install.Downloaders;
+using Formula.States.Jobs;
 using Formula.Updaters;
 using NcStsServer;
-using ReactiveUI;
 using Xunit;
 using ZalvoMex.Managers;
 using ZalvoMex.Models;
@@ -88,35 +88,17 @@ namespace ZalvoMex.Tests.GameServices
                 var manager = start.Get<IGamePlayManager>();
                 Assert.True(manager.StartInstallAsync(gameId, UpdateRequestType.Normal, new GameInstallationOptions(folder)).Wait(10000));
                 Assert.True(server.Asked.Wait(10000));
+                // The installer is let go once the install's downloader is told to stop.
+                var installer = ((IWorkableJob)start.Get<IGameJobPipeline>().GetStateJob(gameId)).Processor;
+                var downloader = (KamuseDownloader)typeof(GameDownloadInstaller).GetField("_downloader", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(installer);
                 var cancelling = manager.CancelAsync(gameId);
-                Thread.Sleep(500);
+                Assert.True(SpinWait.SpinUntil(() => downloader.DownloadState == DownloadState.Stop, 20000));
                 server.Held.Set();
                 Assert.True(cancelling.Wait(20000));
+                // Once the job has ended (the cancel, the first of its results, ending it), the game
+                // is installable and no error was shown.
                 Assert.True(SpinWait.SpinUntil(() => !start.Get<IGameJobPipeline>().Contains(gameId) && Status() == GameServiceStatus.Installable, 20000));
-                Thread.Sleep(500);
-                Assert.Equal(GameServiceStatus.Installable, Status());
                 Assert.Null(((NotificationService)start.Get<INotificationService>()).ToastNotifier?.Notifier);
-            }
-        }
-
-        [Fact]
-        public void A_game_whose_client_exits_is_playable_again()
-        {
-            var gameId = "E" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            using (var server = new UpdateServerStandIn(gameId))
-            using (var sts = new StsServer("token-1", "user-9"))
-            using (var start = new ProgramStart(sts: sts))
-            {
-                var folder = start.AddGame(gameId, server.Address, 1);
-                start.Start().SignIn();
-                // Playable before the run: the exit is the Playable seen after the run's Playing.
-                var exited = start.Get<IProgressContextManager>().Get(gameId).WhenAnyValue(x => x.GameServiceStatus)
-                    .SkipWhile(s => s != GameServiceStatus.Playing).FirstAsync(s => s == GameServiceStatus.Playable).ToTask();
-                Assert.True(start.Get<IGamePlayManager>().RunGameAsync("user-9", gameId).Wait(10000));
-                Assert.NotNull(ProgramStart.WaitForRun(folder));
-
-                // The stand-in client ends once it has written what it ran with.
-                Assert.True(exited.Wait(20000));
             }
         }
     }

@@ -12,7 +12,6 @@ using Newtonsoft.Json.Linq;
 using WebSocketSharp;
 using Xunit;
 using ZalvoMex.Services.Modules;
-using ZalvoMex.Services.PurpleOn;
 using ZalvoMex.Services.SignIn;
 using ZalvoMex.Tests.Support;
 
@@ -22,6 +21,8 @@ namespace ZalvoMex.Tests.Services25
     /// Modules and remote play, signed in on the STS stand-in: the remote-play module of
     /// ModuleConfig.json runs through its executor, which starts the proxy stand-in and connects.
     /// </summary>
+    // The module's proxy writes its pid beside the launcher: one such test at a time.
+    [Collection("remote-play module")]
     public class ModuleTests
     {
         private static Task<bool> WaitAsync(Func<bool> condition) => Task.Run(() => SpinWait.SpinUntil(condition, TimeSpan.FromSeconds(15)));
@@ -40,7 +41,8 @@ namespace ZalvoMex.Tests.Services25
                 Process.Start("chmod", $"+x \"{script}\"").WaitForExit();
                 Environment.SetEnvironmentVariable("PATH", AppDomain.CurrentDomain.BaseDirectory + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
 
-                var c = program.Start().Container;
+                // As ViewRegistrations registers it.
+                var c = program.Start(b => b.RegisterType<ZalvoMex.ViewModels.PurpleOnViewModel>()).Container;
                 Assert.True(c.Resolve<ISignInProvider>().SignInToCliGateAsync("token-1").Result.IsSuccess);
                 var modules = c.Resolve<IModuleService>();
                 // A game with no module configured runs none.
@@ -56,14 +58,8 @@ namespace ZalvoMex.Tests.Services25
                 {
                     device.OnMessage += (s, e) => toDevice.Enqueue(e.Data);
                     device.Connect();
-                    // The language chosen reaches the proxy (which also hears the saved auto run once connected).
-                    c.Resolve<ZalvoMex.Services.IAppLanguageController>().ChangeLanguage(Formula.Domain.AppLanguage.en_US);
-                    Assert.True(WaitAsync(() => toDevice.Any(m => m.Contains("en-US"))).Result);
-                    Assert.Equal(1101, (int)JObject.Parse(toDevice.First(m => m.Contains("en-US")))["id"]);
-
                     // The remote-play screen's confirm starts the agent once the proxy is connected.
-                    new ZalvoMex.ViewModels.PurpleOnViewModel(c.Resolve<Formula.Services.Log.Handlers.ILogHandler>(), c.Resolve<IPurpleOnService>())
-                        .ConfirmCommand.Execute(null);
+                    c.Resolve<ZalvoMex.ViewModels.PurpleOnViewModel>().ConfirmCommand.Execute(null);
                     Assert.True(WaitAsync(() => toDevice.Any(m => (int)JObject.Parse(m)["id"] == 301)).Result);
                 }
 

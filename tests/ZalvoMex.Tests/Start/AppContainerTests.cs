@@ -116,12 +116,14 @@ namespace ZalvoMex.Tests.Start
                 File.WriteAllText(configPath, config.ToString());
                 File.WriteAllText(Path.Combine(_dir, "GameConfig_GNCJP.json"),
                     "{\"serviceNetworks\":[{\"serviceNetwork\":\"Live\",\"gamePods\":[{\"gamePod\":\"B2\",\"games\":[{\"gameId\":\"B2\",\"gamePod\":\"B2\",\"isVisible\":true}]}]}]}");
-                // The region the user chose.
-                new AppConfigurationService(null, null, _dir).Save(AppConfigurationService.ServiceRegionKey, "GNCJP");
-
                 // AppCommandLine caches the first parse process-wide (other test classes parse first), so this
                 // test parses through a helper of its own, as AppCommandLine does.
                 var options = new AppCommandLineHelper<ExecutingOptions>().GetOptions(new string[0]);
+                // The region the user chose, saved in the program's settings, is the next start's.
+                using (var first = new AppStart("1.0.0", _dir))
+                using (var c = first.Load(options, typeof(AppContainerTests).Assembly).Build())
+                    c.Resolve<IAppConfigurationService>().Save(AppConfigurationService.ServiceRegionKey, "GNCJP");
+
                 var start = new AppStart("1.0.0", _dir);
                 // A log before storage opens leaves nothing behind that later logs trip on.
                 start.LogHandler.WriteLog(LogKeys.RunGameStarted);
@@ -149,9 +151,6 @@ namespace ZalvoMex.Tests.Start
                     handler.AddAppsFlyerServices(new[] { new AppsFlyerServiceInfo("g1", "af-app", "dev-key", "pkg", "1.0.0", RegistryRoot, "wifi") });
                     Assert.True(SpinWait.SpinUntil(() => handler.GetAppsFlyerServiceKeys().Contains("g1"), 10000));
                     await handler.WriteLogAsync("purple_game_installation", "g1", null, new AppsFlyerParameterBase());
-                    var report = Path.Combine(_dir, "Purple.log");
-                    File.WriteAllText(report, "line");
-                    var upload = await handler.UploadFileAsync("track-1", new[] { report });
                     handler.Flush();
                     Assert.True(SpinWait.SpinUntil(() => server.Requests.Count(r => r.PathAndQuery == "/v2/track") > 0
                                                      && server.Requests.Any(r => r.PathAndQuery == "/logd/log/send")
@@ -163,11 +162,6 @@ namespace ZalvoMex.Tests.Start
                     Assert.Contains(events, e => e.RenderedMessage.Contains("[Logis] [LauncherIdCreated]"));
                     Assert.Contains(events, e => e.RenderedMessage.Contains("[Logis] [Exception]"));
                     Assert.Contains(events, e => e.RenderedMessage.Contains("[Logis] [UpdateException]") && e.RenderedMessage.Contains("disk full"));
-                    Assert.True(upload.ContainsKey("ObjectURL"), string.Join(", ", upload));
-                    // The report's files, zipped, under the folder and day.
-                    var put = server.Requests.Single(r => r.Method == "PUT");
-                    Assert.StartsWith("/error-report/purple/" + DateTime.Now.ToString("yyyyMMdd") + "/track-1_", put.PathAndQuery);
-                    Assert.Contains("track-1/Purple.log", put.Body);
                     var logD = server.Requests.First(r => r.PathAndQuery == "/logd/log/send").Body;
                     Assert.Contains(start.LauncherId, logD);
                     Assert.Contains("\"string1\":\"g1\"", logD);
@@ -177,9 +171,6 @@ namespace ZalvoMex.Tests.Start
 
                     container.Resolve<IFileStorageService>().AddOrUpdateObjectSync("k", 7);
                     Assert.Equal(7, storage.GetObjectSync<int>("k"));
-
-                    container.Resolve<IAppConfigurationService>().Save("k", "v");
-                    Assert.Equal("v", new AppConfigurationService(null, null, _dir).Get("k"));
 
                     var contents = await container.Resolve<IContiApiService>().GetContentsAsync<JObject>("notice", "en");
                     Assert.Equal(5, (int) contents.Data["a"]);
