@@ -119,10 +119,9 @@ namespace ZalvoMex.Tests.Start
                 // AppCommandLine caches the first parse process-wide (other test classes parse first), so this
                 // test parses through a helper of its own, as AppCommandLine does.
                 var options = new AppCommandLineHelper<ExecutingOptions>().GetOptions(new string[0]);
-                // The region the user chose, saved in the program's settings, is the next start's.
-                using (var first = new AppStart("1.0.0", _dir))
-                using (var c = first.Load(options, typeof(AppContainerTests).Assembly).Build())
-                    c.Resolve<IAppConfigurationService>().Save(AppConfigurationService.ServiceRegionKey, "GNCJP");
+                // The region the user chose, as the program's settings keep it in PurpleDome.config.
+                File.WriteAllText(Path.Combine(_dir, "PurpleDome.config"),
+                    $"<configuration><appSettings><add key=\"{AppConfigurationService.ServiceRegionKey}\" value=\"GNCJP\" /></appSettings></configuration>");
 
                 var start = new AppStart("1.0.0", _dir);
                 // A log before storage opens leaves nothing behind that later logs trip on.
