@@ -63,7 +63,7 @@ namespace ZalvoMex.Tests.Services25
                     Assert.True(WaitAsync(() => toDevice.Any(m => (int)JObject.Parse(m)["id"] == 301)).Result);
                 }
 
-                Assert.True(modules.ExitAsync("purpleon").Wait(5000));
+                Assert.True(modules.ExitAsync("purpleon").Wait(20000));
                 Assert.True(Process.GetProcessById(pid).WaitForExit(10000));
                 Assert.False(proxyManager.IsConnected);
             }

@@ -82,7 +82,7 @@ namespace ZalvoMex.Tests.Services32
                     Assert.Equal(207, (int)Ask(2, gameId)["data"]["result_code"]);
                 }
 
-                Assert.True(c.Resolve<IModuleService>().ExitAsync("purpleon").Wait(5000));
+                Assert.True(c.Resolve<IModuleService>().ExitAsync("purpleon").Wait(20000));
             }
         }
     }

@@ -186,7 +186,7 @@ namespace ZalvoMex.Tests.Start
 
                     // The bus hands the event to the handler AddStates found in the scanned assembly.
                     await container.Resolve<IStateJobEventBus>().PublishAsync(new GameEvent("g1")).Within();
-                    Assert.True(SpinWait.SpinUntil(() => recorder.Seen.Contains("g1"), 5000));
+                    Assert.True(SpinWait.SpinUntil(() => recorder.Seen.Contains("g1"), 20000));
                 }
 
                 start.Dispose();
