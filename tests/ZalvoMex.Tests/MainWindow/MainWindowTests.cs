@@ -170,6 +170,12 @@ namespace ZalvoMex.Tests.MainWindow
                 var screen = Get<GameControlViewModel>();
                 screen.GameId = _other;
                 Assert.False(screen.GameProgress.IsInstalled);
+                // The screen shows the install at work, then the game playable.
+                var atWork = new System.Collections.Concurrent.ConcurrentQueue<GameServiceStatus>();
+                screen.GameProgress.PropertyChanged += (s, e) =>
+                {
+                    if (screen.GameProgress.IsUpdating) atWork.Enqueue(screen.GameProgress.GameServiceStatus);
+                };
 
                 screen.GameProgress.StartHandler.Execute(null);
 
@@ -177,7 +183,8 @@ namespace ZalvoMex.Tests.MainWindow
                 Assert.Equal(_other, options.GameId);
                 var folder = options.InstallPath = Path.Combine(_dir, "games", _other);
                 options.ConfirmCommand.Execute(null);
-                Assert.True(SpinWait.SpinUntil(() => Get<IProgressContextManager>().Get(_other)?.GameServiceStatus == GameServiceStatus.Playable, 20000));
+                Assert.True(SpinWait.SpinUntil(() => screen.GameProgress.GameServiceStatus == GameServiceStatus.Playable && !screen.GameProgress.IsUpdating, 20000));
+                Assert.Contains(GameServiceStatus.Installing, atWork);
                 Assert.Contains(GamePods.TL, Get<IMyGameService>().AllInstalledGamePods);
                 Assert.True(screen.GameProgress.IsInstalled);
 
