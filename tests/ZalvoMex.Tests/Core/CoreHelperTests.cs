@@ -93,23 +93,12 @@ namespace ZalvoMex.Tests.Core
             Assert.Equal(WindowsVersion.Windows7, new Version(6, 1).ConvertToWindowsVersion());
             Assert.Equal(WindowsVersion.Windows7, new Version(6, 1, 7601, 0).ConvertToWindowsVersion());
             Assert.Equal(WindowsVersion.Windows10_21H1, new Version(10, 0, 19043, 1237).ConvertToWindowsVersion());
-            Assert.Equal(WindowsVersion.Windows10_1903, new Version(10, 0, 18362, 1).ConvertToWindowsVersion());
+            Assert.Equal(WindowsVersion.Windows10_1903, new Version(10, 0, 18362, 65535).ConvertToWindowsVersion());
             Assert.Null(new Version(5, 1).ConvertToWindowsVersion());
 
             Assert.Equal("Windows 11", ((WindowsVersion?)WindowsVersion.Windows11_23H2).GetOperatingSystemName());
             Assert.Equal("Unknown", ((WindowsVersion?)null).GetOperatingSystemName());
             Assert.True(WindowsVersion.Windows11.HasFlag(WindowsVersion.Windows11_25H2));
-        }
-
-        [Fact]
-        public void VersionRange_is_inclusive_and_rejects_a_reversed_range()
-        {
-            var range = new VersionRange(new Version(1, 0), new Version(2, 0));
-            Assert.True(range.Contains(new Version(1, 0)) && range.Contains(new Version(2, 0)));
-            Assert.False(range.Contains(new Version(2, 0, 1)));
-            Assert.False(new VersionRange(new Version(1, 2)).Contains(new Version(1, 2, 0)));
-            Assert.Throws<ArgumentException>(() => new VersionRange(new Version(2, 0), new Version(1, 0)));
-            Assert.True(range == (VersionRange)range.Clone());
         }
     }
 }

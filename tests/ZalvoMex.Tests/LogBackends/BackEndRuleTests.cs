@@ -1,9 +1,8 @@
 using System.Linq;
-using System.Threading.Tasks;
-using Formula.Data.Launcher;
-using Formula.Infrastructure.MapLogging;
-using Formula.Infrastructure.MapLogging.Models;
-using Formula.Services.Platform.Services;
+using System.Threading;
+using Formula.Services.Log.Enums;
+using Formula.Services.Log.Handlers;
+using Formula.Services.Log.Keys;
 using Newtonsoft.Json.Linq;
 using Xunit;
 using ZalvoMex.Tests.Support;
@@ -13,29 +12,28 @@ namespace ZalvoMex.Tests.LogBackends
     public class BackEndRuleTests
     {
         [Fact]
-        public async Task Map_records_keep_numbering_across_sessions_and_a_refused_record_raises_MapSendError()
+        public void Map_records_are_numbered_in_turn_and_a_refused_record_raises_MapSendError()
         {
             var refuse = false;
             using (var server = new LocalHttpServer(r => refuse ? (400, "{\"code\":7,\"message\":\"bad log\"}") : (200, "{}")))
-            using (var logger = new MapLogger(new ApiGate(ProgramLog.Handler, new NcGatewayInfo { Host = "127.0.0.1:" + server.Port, Port = 80 }, "app-1", null, 5),
-                                              "app-1", "device-1", "1.0"))
+            using (var start = new ProgramStart(new JObject { ["apiGate"] = new JObject { ["host"] = server.BaseUri, ["port"] = server.Port } }).Start())
             {
-                MapErrorResult error = null;
-                logger.MapSendError += (s, e) => error = e;
-                logger.Info.MacAddress = "00-11-22-33-44-55";
+                // The map log the start joined on the program's API gate, written as a game's run writes it.
+                var log = start.Get<ILogHandler>();
+                string error = null;
+                log.MapSendError += (s, e) => error = e;
+                var records = server.Requests.Where(r => r.PathAndQuery == "/logs/v1.0/app-1/logs");
 
-                await logger.WriteStartAsync();
-                await logger.WriteCustomAsync(new MapCustomDetail("name", "category"), appGroupCode: "group-1");
-                await logger.WriteEndAsync();
+                log.WriteLog(LogKeys.RunGameStarted, LogType.Logger, MapType.Start);
+                log.WriteLog(LogKeys.RunGameStarted, LogType.Logger, MapType.Start);
+                Assert.True(SpinWait.SpinUntil(() => records.Count() == 2, 20000));
                 refuse = true;
-                await logger.WriteStartAsync();
+                log.WriteLog(LogKeys.RunGameStarted, LogType.Logger, MapType.Start);
 
-                Assert.Equal(7, error.Code);
-                Assert.Equal("bad log", error.Message);
-                var records = server.Requests.Select(r => (JObject)JObject.Parse(r.Body)["log"].Single()).ToArray();
-                Assert.All(server.Requests, r => Assert.Equal("/logs/v1.0/app-1/logs", r.PathAndQuery));
-                Assert.Equal(new[] { 1, 2, 3, 4 }, records.Select(x => (int)x["seq"]));
-                Assert.StartsWith("Purple (app-1/1.0)", server.Requests.First().Headers["User-Agent"]);
+                Assert.True(SpinWait.SpinUntil(() => error != null, 20000));
+                Assert.Equal("Code: 7\r\nMessage: bad log", error);
+                Assert.Equal(new[] { 1, 2, 3 }, records.Select(r => (int)JObject.Parse(r.Body)["log"].Single()["seq"]).OrderBy(x => x));
+                Assert.StartsWith("Purple (app-1/1.0.0)", records.First().Headers["User-Agent"]);
             }
         }
     }

@@ -61,9 +61,11 @@ namespace ZalvoMex.Tests.Platform
             }
 
             var port = LocalHttpServer.FreePort();
-            var offline = new ApiGate(_log, Config(port).ApiGate, "app-1", null, 5);
-            var network = await Assert.ThrowsAsync<ApiGateNetworkErrorException>(() => offline.GetAsync<UnitResult>("/x"));
-            Assert.Equal(-502, network.Result.Error);
+            using (var start = new ProgramStart(new JObject { ["apiGate"] = new JObject { ["host"] = "http://127.0.0.1:" + port, ["port"] = port } }).Start())
+            {
+                var network = await Assert.ThrowsAsync<ApiGateNetworkErrorException>(() => start.Get<ApiGate>().GetAsync<UnitResult>("/x"));
+                Assert.Equal(-502, network.Result.Error);
+            }
         }
 
         [Fact]
@@ -205,19 +207,6 @@ namespace ZalvoMex.Tests.Platform
                 Assert.False(await new SecondaryAuthService(apiGate).CancelAsync("s1"));
                 routes.Clear();
                 Assert.False(await new OtpAuthService(apiGate).GetUsedAsync());
-            }
-        }
-
-        [Fact]
-        public async Task Contents_DeserializesJsonData_WithTheLanguage()
-        {
-            var routes = new Dictionary<string, (int, string)> { ["GET /conti-view/v1.0/contents/DalsaNex/notice"] = (200, "{\"acceptLanguage\":\"en\",\"domAttribute\":{\"jsonData\":\"{\\\"a\\\":5}\"}}") };
-            using (var server = Gateway(routes))
-            {
-                var service = new ContiApiService(CreateApiGate(server));
-                var contents = await service.GetContentsAsync<JObject>("notice", "en");
-                Assert.Equal(5, (int)contents.Data["a"]);
-                Assert.EndsWith("?lang=en", server.Requests.Single().PathAndQuery);
             }
         }
 

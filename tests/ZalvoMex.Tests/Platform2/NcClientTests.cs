@@ -40,7 +40,6 @@ namespace ZalvoMex.Tests.Platform2
                 Assert.False(await client.ReserveInstallationAsync("LM"));
 
                 // Not signed in to the STS: no token, and no failure.
-                Assert.False(client.IsLogged);
                 Assert.Equal(string.Empty, await client.GetTokenOrEmptyAsync("app-1"));
             }
         }

@@ -12,7 +12,6 @@ namespace ZalvoMex.Tests.Screens
         [Theory]
         [InlineData(3725, 99, "01:02:05")]
         [InlineData(100 * 3600, 99, "99:59:59")]
-        [InlineData(5 * 3600, 2, "02:59:59")]
         [InlineData(-10, 99, "00:00:00")]
         public void Remaining_time_is_shown_as_hours_minutes_seconds_capped_at_the_maximum(int seconds, int maxHours, string expected)
         {

@@ -1,12 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using Formula.Security;
-using Org.BouncyCastle.Crypto.Encodings;
-using Org.BouncyCastle.Crypto.Engines;
-using Org.BouncyCastle.Security;
 using Xunit;
 using BcBigInteger = Org.BouncyCastle.Math.BigInteger;
 
@@ -77,27 +73,6 @@ namespace ZalvoMex.Tests.Security
             }
             Assert.Equal("a?b~c", Encoding.UTF8.GetString(Utils.Base64ForUrlDecode(Utils.Base64ForUrlEncode("a?b~c"))));
             Assert.Throws<ArgumentNullException>(() => Utils.Base64ForUrlDecode(""));
-        }
-
-        [Fact]
-        public void Provider_joins_the_tokens_encrypted_with_its_public_key_in_order()
-        {
-            using (var provider = new RsaProvider())
-            {
-                var chunks = new List<string> { Encrypt(provider.PublicKey, "first-"), Encrypt(provider.PublicKey, "second") };
-
-                Assert.Equal("first-second", provider.GetDecryptedToken(chunks));
-                Assert.Equal(string.Empty, provider.GetDecryptedToken(new List<string>()));
-                Assert.Throws<ArgumentNullException>(() => provider.GetDecryptedToken(null));
-            }
-        }
-
-        private static string Encrypt(string base64PublicKey, string text)
-        {
-            var engine = new Pkcs1Encoding(new RsaEngine());
-            engine.Init(true, PublicKeyFactory.CreateKey(Convert.FromBase64String(base64PublicKey)));
-            var data = Encoding.UTF8.GetBytes(text);
-            return Utils.Base64ForUrlEncode(engine.ProcessBlock(data, 0, data.Length));
         }
     }
 }

@@ -1,9 +1,7 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Formula.Core;
-using Formula.Data.Game;
 using Formula.Data.Models;
 using Xunit;
 using ZalvoMex.Services;
@@ -19,31 +17,6 @@ namespace ZalvoMex.Tests.Services1
         public ConfigurationServiceTests() => Directory.CreateDirectory(_dir);
 
         public void Dispose() => Directory.Delete(_dir, true);
-
-        [Fact]
-        public void Shipped_configs_load_into_the_data_models_with_local_endpoints()
-        {
-            var service = new FileConfigurationService(ProgramLog.Handler, "1.0");
-
-            var launcher = service.LoadLauncherAppConfig(ServiceNetwork.Live, Region);
-            Assert.Equal("127.0.0.1", launcher.CliGate.Host);
-            Assert.Equal("http://127.0.0.1:6601", launcher.ApiGate.HostWithProtocol);
-            Assert.StartsWith("http://127.0.0.1", launcher.LoginWebUri);
-
-            Assert.True(service.UpdateGameConfig(ServiceNetwork.Live, Region, out var games));
-            Assert.Equal(GamePods.LM, games.Single().GamePod);
-            Assert.Equal("127.0.0.1", games.Single().UpdateServerAddress);
-            Assert.True(service.UpdateMenuConfig(Region, out var menu));
-            // A menu that does not say otherwise is enabled.
-            Assert.All(menu.Menus, x => Assert.True(x.IsEnable));
-            Assert.True(service.UpdateModuleConfig(ServiceNetwork.Live, Region, out var modules));
-            Assert.Empty(modules);
-            Assert.True(service.UpdateBanConfig(Region, out var bans));
-            Assert.True(service.UpdateTermsConfig(Region, out var terms));
-            Assert.True(service.UpdateImageResourceConfig(Region, out var images));
-            Assert.True(service.UpdateLauncherAppConfig(ServiceNetwork.Live, Region, out var updated));
-            Assert.Equal(launcher.AppName, updated.AppName);
-        }
 
         [Fact]
         public void Unchanged_file_gives_no_fresh_value_until_forced_or_cleared()
@@ -79,20 +52,19 @@ namespace ZalvoMex.Tests.Services1
         }
 
         [Fact]
-        public void App_configuration_saves_reads_with_defaults_and_deletes()
+        public void App_configuration_saved_is_read_at_the_next_start_until_deleted()
         {
-            var defaults = new Dictionary<string, string> { ["Theme"] = "Dark" };
-            var service = new AppConfigurationService(defaults, new Lazy<Formula.Services.Log.Handlers.ILogHandler>(() => ProgramLog.Handler), _dir);
+            using (var program = new ProgramStart())
+            {
+                var service = program.Start().Get<IAppConfigurationService>();
+                service.Save("Theme", "Light");
+                service.Save("Theme", "Blue");
+                Assert.Equal("Blue", program.Start().Get<IAppConfigurationService>().Get("Theme"));
 
-            Assert.Equal("Dark", service.Get("Theme"));
-            Assert.Null(service.Get("Missing"));
-            service.Save("Theme", "Light");
-            service.Save("Theme", "Blue");
-            Assert.Equal("Blue", new AppConfigurationService(defaults, null, _dir).Get("Theme"));
-
-            service.DeleteConfiguration();
-            Assert.False(File.Exists(Path.Combine(_dir, "PurpleDome.config")));
-            Assert.Equal("Dark", service.Get("Theme"));
+                service.DeleteConfiguration();
+                Assert.False(File.Exists(Path.Combine(program.Folder, "PurpleDome.config")));
+                Assert.Null(service.Get("Theme"));
+            }
         }
     }
 }

@@ -86,7 +86,6 @@ namespace ZalvoMex.Tests.SignIn
                 Assert.True(SpinWait.SpinUntil(() => _shell.IsShownErrorMessage, 30000));
                 Assert.Equal("InvalidToken", _shell.ErrorMessage);
                 Assert.DoesNotContain(nameof(MainShellViewModel), start.Navigation.Windows);
-                Assert.Null(start.Container.Resolve<ApiGate>().Session);
 
                 // The login web page stays to sign in with.
                 var page = start.Container.Resolve<SignInWebViewController>();

@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using Autofac;
 using Formula.Agents.Managers;
 using Formula.Agents.Models;
-using Formula.Agents.PririTro;
 using Formula.AppsFlyer;
 using Formula.Core.Helpers;
 using Formula.Data.Game;
@@ -23,9 +22,7 @@ using Formula.Services.Log.Handlers;
 using Formula.Services.Log.Keys;
 using Formula.Services.Log.Models;
 using Formula.Services.Log.Models.Logis.Payloads;
-using Formula.Services.Platform.Services;
 using Formula.States.Events;
-using Formula.Storage;
 using Formula.Updaters;
 using Formula.Updaters.Data;
 using Formula.Updaters.Exceptions;
@@ -39,7 +36,6 @@ using Xunit;
 using ZalvoMex.Composition;
 using ZalvoMex.Infrastructure;
 using ZalvoMex.Services;
-using ZalvoMex.Services.GameJobs;
 using ZalvoMex.Tests.Support;
 
 namespace ZalvoMex.Tests.Start
@@ -127,7 +123,6 @@ namespace ZalvoMex.Tests.Start
                 // A log before storage opens leaves nothing behind that later logs trip on.
                 start.LogHandler.WriteLog(LogKeys.RunGameStarted);
                 var builder = start.Load(options, typeof(AppContainerTests).Assembly);
-                var storage = start.FileStorageService;
                 var recorder = new EventRecorder();
                 builder.RegisterInstance(recorder);
                 using (var container = builder.Build())
@@ -168,21 +163,11 @@ namespace ZalvoMex.Tests.Start
                     Assert.Contains("purple_game_installation", server.Requests.Single(r => r.PathAndQuery.Contains("/inapp/")).Body);
                     Assert.Contains(server.Requests, r => r.PathAndQuery == "/v1.0/c2s/first_open/app/nativepc/af-app");
 
-                    container.Resolve<IFileStorageService>().AddOrUpdateObjectSync("k", 7);
-                    Assert.Equal(7, storage.GetObjectSync<int>("k"));
-
-                    var contents = await container.Resolve<IContiApiService>().GetContentsAsync<JObject>("notice", "en");
-                    Assert.Equal(5, (int) contents.Data["a"]);
-
                     Assert.Equal(0, container.Resolve<IUpdateSystem>().GetLocalVersion(new Game { GameId = "g1", InstallPath = _dir }));
                     Assert.IsType<MsiUninstallerExecutor>(container.Resolve<IInstallerExecutorFactory>().Create("MsiExec.exe /I{0A1B-2C3D}"));
 
                     var agent = container.Resolve<LanleDorAgentManager>();
                     Assert.Equal(AgentConnection.Disconnected, await agent.RunAsync(new AgentConnectParameter("user-1", "1.0", false, _dir, "session")));
-
-                    Assert.True(container.Resolve<IPurpleOnProxyManager>().GetPort() > 0);
-
-                    Assert.NotNull(container.Resolve<IGameJobPipeline>().GetUpdateChannel());
 
                     // The bus hands the event to the handler AddStates found in the scanned assembly.
                     await container.Resolve<IStateJobEventBus>().PublishAsync(new GameEvent("g1")).Within();

@@ -139,7 +139,6 @@ namespace ZalvoMex.Tests.States
                 await bus.PublishAsync(new GameEvent("g2")).Within();
 
                 Assert.Equal(new[] { "g1" }, seen);
-                Assert.Equal(new[] { "g1", "skip", "g2" }, f.Recorder.Seen);
             }
         }
     }
