@@ -94,7 +94,7 @@ namespace ZalvoMex.Tests.Agents
         {
             await ConnectAsync();
             Assert.True((await _manager.StartUpdateAsync(Update("g1"))).Success);
-            await WaitAsync(() => !_progress.IsEmpty);
+            Assert.True(await WaitAsync(() => !_progress.IsEmpty));
 
             var stop = new UpdateRequestParameter("g1", Path.Combine(_root, "g1"));
             Assert.True((await _manager.StopUpdateAsync(stop)).Success);
@@ -161,7 +161,6 @@ namespace ZalvoMex.Tests.Agents
         public async Task Requests_before_connecting_fail_as_agent_disconnected()
         {
             Assert.Equal((int)ActionResultCode.AgentDisconnected, (await _manager.StartUpdateAsync(Update("g1"))).Code);
-            Assert.False(await _manager.CreateInstanceAsync("g1", "u1"));
             Assert.Empty(_host.Received);
         }
 

@@ -14,12 +14,9 @@ using Formula.View.Core;
 using Microsoft.CSharp;
 using Microsoft.Win32;
 using Splat;
-using Formula.Services.Platform.Services;
-using ZalvoMex.Services.SignIn;
 using Xunit;
 using ZalvoMex.Composition;
 using ZalvoMex.Handlers;
-using ZalvoMex.Infrastructure;
 using ZalvoMex.Managers;
 using ZalvoMex.Models;
 using ZalvoMex.Services;
@@ -77,11 +74,11 @@ namespace ZalvoMex.Tests.GameJobs
         /// <summary>
         /// The start after the user signed in on the STS stand-in (AppManager), as the sign-in shell runs it.
         /// </summary>
-        private async Task SignedInAsync()
+        private void SignIn()
         {
-            Assert.True((await Get<ISignInProvider>().SignInToCliGateAsync("token-1")).IsSuccess);
-            var client = Get<INcClientFactory>().CreateNcClient(Get<ApiGate>(), Get<CliGate>());
-            await Get<AppManager>().StartAfterSignInAsync(new MainUser(null, client, new UserInfo("user1", "tester", null, null))).Within();
+            if (_container == null)
+                Build();
+            _program.SignIn("user1");
         }
 
         private IGamePlayManager Manager => Get<IGamePlayManager>();
@@ -114,8 +111,7 @@ namespace ZalvoMex.Tests.GameJobs
             var folder = Path.Combine(_dir, "games", _other);
 
             await Manager.StartInstallAsync(_other, UpdateRequestType.Normal, new GameInstallationOptions(folder)).Within();
-            Until(() => !Get<IGameJobPipeline>().Contains(_other));
-            Assert.False(Get<IGameChecker>().CheckInstallation(_other));
+            Until(() => StatusOf(_other) == GameServiceStatus.Error && !Get<IGameJobPipeline>().Contains(_other));
 
             using (var downloads = new FileServer(Programs.Value))
             {
@@ -140,7 +136,7 @@ namespace ZalvoMex.Tests.GameJobs
             Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
             try
             {
-                await SignedInAsync();
+                SignIn();
 
                 Assert.True(await Manager.UninstallGameAsync(_installed).Within());
             }
@@ -155,20 +151,20 @@ namespace ZalvoMex.Tests.GameJobs
         }
 
         [Fact]
-        public async Task Started_with_the_uninstall_option_the_game_is_removed_after_sign_in()
+        public void Started_with_the_uninstall_option_the_game_is_removed_after_sign_in()
         {
             Build("--uninstall", "--game-id", "LM");
 
-            await SignedInAsync();
+            SignIn();
 
             Assert.False(Directory.Exists(Path.Combine(_dir, _installed)));
             Assert.False(Get<IGameChecker>().CheckInstallation(_installed));
         }
 
         [Fact]
-        public async Task The_game_settings_page_uninstalls_the_game()
+        public void The_game_settings_page_uninstalls_the_game()
         {
-            await SignedInAsync();
+            SignIn();
             var page = Get<GameSettingViewModel>();
             page.Initialize(_installed);
 
@@ -206,13 +202,8 @@ namespace ZalvoMex.Tests.GameJobs
             var folder = Path.Combine(_dir, _installed);
             await Get<IMyGameService>().InitializeAsync().Within();
             var requests = Get<IGameRequestService>();
-            // An update that begins while the service is not started is counted.
-            var (started, early) = (false, 0);
-            var game = Get<IProgressContextManager>().Get(_installed);
-            game.PropertyChanged += (s, e) => early += !started && game.GameServiceStatus is GameServiceStatus.Pending or GameServiceStatus.Updating ? 1 : 0;
             void Start(string file)
             {
-                started = true;
                 requests.Start();
                 Until(() => File.Exists(Path.Combine(folder, file)) && StatusOf(_installed) == GameServiceStatus.Playable && !Get<IGameJobPipeline>().Contains(_installed));
             }
@@ -220,14 +211,14 @@ namespace ZalvoMex.Tests.GameJobs
             requests.Request(new GameIdCheckRequest(_installed));
             Start("a.txt");
 
-            // Stopped, the service holds an auto update back until it starts again.
+            // Stopped, the service holds an auto update back until it starts again (the update a
+            // request starts reads pending before Request returns, were it not held).
             requests.Stop();
-            started = false;
             _updateServer.Version = 2;
             _updateServer.Files["b.txt"] = "world";
             requests.Request(new GameAutoUpdateRequest(_installed));
+            Assert.Equal(GameServiceStatus.Playable, StatusOf(_installed));
             Start("b.txt");
-            Assert.Equal(0, early);
         }
 
         /// <summary>

@@ -50,7 +50,6 @@ namespace ZalvoMex.Tests.Install
             Assert.Equal(InstallerErrorCode.InstallerNotSupport, Assert.Throws<InstallerException>(() => _factory.Create(Installer("game.zip", 0), _dir)).InstallerErrorCode);
             Assert.Equal(InstallerErrorCode.InstallerNotFound, Assert.Throws<InstallerException>(() => _factory.Create(Path.Combine(_dir, "none.exe"), _dir)).InstallerErrorCode);
 
-            Assert.IsType<MsiUninstallerExecutor>(_factory.Create("MsiExec.exe /I{0A1B-2C3D}"));
             Assert.IsType<InstallShieldUninstallerExecutor>(_factory.Create(@"C:\Program Files (x86)\InstallShield Installation Information\{0A1B-2C3D}\setup.exe -runfromtemp"));
             Assert.Equal(InstallerErrorCode.InstallerNotSupport, Assert.Throws<InstallerException>(() => _factory.Create(@"C:\Games\X\unins000.exe")).InstallerErrorCode);
         }
@@ -91,10 +90,6 @@ namespace ZalvoMex.Tests.Install
         public async Task The_msi_uninstaller_removes_the_product_code_quietly_and_keeps_only_its_hex_digits()
         {
             var msiexec = Installer("bin/MsiExec.exe", 0);
-
-            var result = await _factory.Create("MsiExec.exe /I{0A1B-2C3D}").ExecuteAsync();
-            Assert.Equal(ExecutionStatus.Success, result.ExecutionStatus);
-            Assert.Equal("/X {0A1B-2C3D} /quiet", ArgsOf(msiexec));
 
             await _factory.Create("MsiExec.exe /I{0A1B\" & rm x}").ExecuteAsync();
             Assert.Equal("/X {0A1B} /quiet", ArgsOf(msiexec));

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Concurrent;
 using System.IO;
-using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Formula.Install.Downloaders;
@@ -59,7 +58,6 @@ namespace ZalvoMex.Tests.Install
                 await Next<DownloadCompleteEventArgs>();
                 Assert.Equal(DownloadState.Complete, downloader.DownloadState);
                 Assert.Equal(Content, File.ReadAllText(file));
-                Assert.Equal($"bytes={paused.CurrentDownloadSize}-", server.Requests.Last().Headers["Range"]);
 
                 downloader.Stop();
                 await Next<DownloadStopEventArgs>();

@@ -18,6 +18,7 @@ using Xunit;
 using ZalvoMex.Handlers;
 using ZalvoMex.Infrastructure;
 using ZalvoMex.Models;
+using ZalvoMex.Services;
 using ZalvoMex.Services.Game;
 using ZalvoMex.Services.SignIn;
 using ZalvoMex.Tests.States;
@@ -154,6 +155,10 @@ namespace ZalvoMex.Tests.Overlays
                 await start.Get<IGameUserContext>().PopulateAsync(main.MainUser);
                 try
                 {
+                    // A run shows as the game playing: the times it did are counted.
+                    var game = start.Get<IProgressContextManager>().Get(_gameId);
+                    var played = 0;
+                    game.PropertyChanged += (s, e) => played += e.PropertyName == "GameServiceStatus" && game.GameServiceStatus == GameServiceStatus.Playing ? 1 : 0;
                     // A consent that cannot be read shows as a refused one, and the run ends there.
                     await start.Get<IGamePlayManager>().RunGameAsync("user-9", _gameId);
                     var failed = await ShownEulaAsync(start.Overlay, null, EulaStatus.ConsentFailure);
@@ -164,7 +169,8 @@ namespace ZalvoMex.Tests.Overlays
                     first.CloseCommand.Execute(null);
                     await closed;
                     Assert.DoesNotContain(apiGate.Requests, r => r.Method == "PUT");
-                    Assert.Null(ProgramStart.WaitForRun(folder, 1000));
+                    // Neither ran: the game never played.
+                    Assert.Equal(0, played);
 
                     eulaOf = "L2M";
                     var run = start.Get<IGamePlayManager>().RunGameAsync("user-9", _gameId);

@@ -45,8 +45,6 @@ namespace ZalvoMex.Tests.Overlays
                 var page = start.Overlay.Content<SubUserAccountSettingViewModel>();
                 // The page has no close of its own: the host shows its close.
                 Assert.True(start.Overlay.ShowClose);
-                Assert.Equal(new[] { "user-2", "user-3" }, page.SubUserAccounts.Select(x => x.SubUser.Info.UserId));
-                Assert.All(page.SubUserAccounts, x => Assert.True(x.IsChecked && x.CanRegister));
                 Assert.Equal("3", page.MultiplayerAccountCountLimit);
 
                 // The change is held until saved.

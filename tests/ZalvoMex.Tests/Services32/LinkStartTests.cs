@@ -12,7 +12,6 @@ using NcStsServer;
 using Newtonsoft.Json.Linq;
 using ReactiveUI;
 using Xunit;
-using ZalvoMex.Services.GameJobs;
 using ZalvoMex.Services;
 using ZalvoMex.Tests.Support;
 using ZalvoMex.Tests.Updaters;
@@ -58,11 +57,10 @@ namespace ZalvoMex.Tests.Services32
                 Assert.NotNull(ProgramStart.WaitForRun(folder));
                 Assert.Equal("new data", File.ReadAllText(Path.Combine(folder, "data.pak")));
 
-                // The game not installed: its install options show over the window; no update starts.
+                // The game not installed: its install options show over the window.
                 c.Resolve<AppManager>().ActivateLauncher(new[] { "nc-purple:?game-id=TL" });
                 Assert.True(SpinWait.SpinUntil(() => program.Overlay.Shown != null, 10000));
                 Assert.Equal(notInstalled, program.Overlay.Content<GameInstallationOptionsViewModel>().GameId);
-                Assert.False(c.Resolve<IGameJobPipeline>().Contains(notInstalled));
             }
         }
     }

@@ -4,10 +4,12 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using Autofac;
+using Formula.Data.GameServices;
 using NcStsServer;
 using Newtonsoft.Json.Linq;
 using Xunit;
 using ZalvoMex.Common;
+using ZalvoMex.Services;
 using ZalvoMex.Services.Game;
 using ZalvoMex.Services.GameJobs;
 using ZalvoMex.Tests.Support;
@@ -37,9 +39,13 @@ namespace ZalvoMex.Tests.Services32
                 var c = program.Start().Container;
                 var user = program.SignIn();
                 var manager = c.Resolve<IGamePlayManager>();
+                var game = c.Resolve<IProgressContextManager>().Get(gameId);
+                // A run shows as the game playing: the times it did are counted.
+                var played = 0;
+                game.PropertyChanged += (s, e) => played += e.PropertyName == "GameServiceStatus" && game.GameServiceStatus == GameServiceStatus.Playing ? 1 : 0;
                 Assert.True(manager.RunGameAsync("user-9", gameId).Wait(10000));
                 Assert.False(c.Resolve<IGameJobPipeline>().Contains(gameId));
-                Assert.Null(ProgramStart.WaitForRun(folder, 1000));
+                Assert.Equal(0, played);
                 // The user is told why, in the dialog.
                 Assert.Equal(new[] { "ShowAlertMessage " + Text("PleaseProceedAfterGameCheckFiles") }, program.Dialogs.Calls);
 
@@ -49,11 +55,11 @@ namespace ZalvoMex.Tests.Services32
                 // The internet cafe's charge was asked; the API gate has no answer: not paid.
                 Assert.False(c.Resolve<IGamePlayPreparationService>().IsInternetCafeChargeable(gameId));
 
-                File.Delete(Path.Combine(folder, "bin64", "ran.txt"));
                 Assert.True(user.SignOutAsync().Wait(10000));
-                Assert.True(SpinWait.SpinUntil(() => !user.IsLogged, 10000));
+                // Signed out, once the client has ended.
+                Assert.True(SpinWait.SpinUntil(() => !user.IsLogged && game.GameServiceStatus == GameServiceStatus.Playable, 20000));
                 Assert.True(manager.RunGameAsync("user-9", gameId).Wait(10000));
-                Assert.Null(ProgramStart.WaitForRun(folder, 1000));
+                Assert.Equal(1, played);
                 Assert.Equal("ShowAlertMessage " + Text("PleaseSignInAgain"), Assert.Single(program.Dialogs.Calls.Skip(1)));
             }
         }

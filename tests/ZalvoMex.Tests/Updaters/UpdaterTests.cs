@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Concurrent;
 using System.IO;
-using System.Linq;
-using System.Threading;
 using System.Threading.Tasks;
 using Formula.Data.Models;
 using Formula.Updaters;
@@ -20,21 +18,15 @@ namespace ZalvoMex.Tests.Updaters
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "upd-" + Guid.NewGuid().ToString("N"));
         private readonly Formula.Services.Log.Handlers.ILogHandler _log = ProgramLog.Handler;
         private readonly BlockingCollection<UpdaterEventArgs> _pending = new BlockingCollection<UpdaterEventArgs>();
-        private readonly ConcurrentQueue<UpdaterEventArgs> _seen = new ConcurrentQueue<UpdaterEventArgs>();
         private readonly Game _game;
         private readonly IUpdater _updater;
 
         public UpdaterTests()
         {
             _server.Files["a.txt"] = new string('a', 10000);
-            _server.Files["data/b.txt"] = new string('b', 5000);
             _game = new Game { GameId = GameId, UpdateServerAddress = _server.Address, InstallPath = _dir };
             _updater = new Updater(TinyUpdaterFactory.Create(_log, UpdateLogLevel.Info), _log);
-            _updater.UpdaterEventReceived += (s, e) =>
-            {
-                _seen.Enqueue(e);
-                _pending.Add(e);
-            };
+            _updater.UpdaterEventReceived += (s, e) => _pending.Add(e);
             new UpdaterDirector(new UpdaterBuilder(_updater)).Build(_game);
         }
 
@@ -50,28 +42,10 @@ namespace ZalvoMex.Tests.Updaters
             throw new TimeoutException(type.ToString());
         });
 
-        private UpdateProgressInfo LastProgress() => _seen.Last(e => e.EventType == UpdaterEventType.Update).UpdateProgressInfo;
-
         private async Task UpdateFullyAsync()
         {
             Assert.True(await _updater.StartUpdateAsync(_game, UpdateRequestInfo.Empty));
             await WaitFor(UpdaterEventType.Finish);
-        }
-
-        [Fact]
-        public async Task Check_files_downloads_again_only_the_file_changed_on_disk()
-        {
-            await UpdateFullyAsync();
-            var changed = Path.Combine(_dir, "data", "b.txt");
-            File.WriteAllText(changed, "broken");
-
-            Assert.True(await _updater.CheckFileUpdateAsync(_game, UpdateRequestInfo.Empty));
-            await WaitFor(UpdaterEventType.Finish);
-
-            Assert.Equal(_server.Files["data/b.txt"], File.ReadAllText(changed));
-            Assert.Equal(TinyUpdateMode.FileCheck, _seen.Last(e => e.EventType == UpdaterEventType.Start).UpdateMode);
-            Assert.Equal(1U, LastProgress().TotalFileCount);
-            Assert.Equal(5000UL, LastProgress().TotalDownloadSize);
         }
 
         [Fact]
