@@ -80,7 +80,18 @@ namespace Formula.Services.Platform.Services
         {
             if (request == null) throw new ArgumentNullException(nameof(request));
 
-            var response = await ExecuteAsync(request, requestBody).ConfigureAwait(false);
+            RestResponse response;
+            try
+            {
+                response = await ExecuteAsync(request, requestBody).ConfigureAwait(false);
+            }
+            catch (TaskCanceledException e)
+            {
+                // The call's timeout passed with no answer: a response of status zero, as when the
+                // gateway cannot be reached.
+                response = new RestResponse(request) { ErrorException = e, ErrorMessage = e.Message };
+            }
+
             IErrorResult errorResult = null;
             ApiExceptionBase exception = null;
             if (response == null)

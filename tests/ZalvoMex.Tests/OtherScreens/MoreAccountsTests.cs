@@ -1,5 +1,8 @@
 using System.Globalization;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reactive.Threading.Tasks;
 using System.Threading;
 using System.Threading.Tasks;
@@ -26,12 +29,13 @@ namespace ZalvoMex.Tests.OtherScreens
     /// More accounts from the multi-play panel: the main user signed in on the STS stand-in, each
     /// other account signs in through the login web page on a gate of its own (SignIn3's page test
     /// takes the page's way back) and is handed to the agent stand-in; at the next start each
-    /// signs in again from its saved session, which the API gate takes back.
+    /// signs in again from its saved session, which the API gate takes back, or is left out when the
+    /// gate never answers.
     /// </summary>
     public class MoreAccountsTests
     {
         [Fact]
-        public async Task Added_accounts_are_handed_to_the_agent_and_come_back_after_a_restart_one_past_the_limit_is_told_and_the_page_closes()
+        public async Task Added_accounts_are_handed_to_the_agent_and_come_back_after_a_restart_one_past_the_limit_is_told_the_page_closes_and_a_silent_gate_leaves_them_out()
         {
             using (var sts = new StsServer("token-1", "user-9"))
             // The API gate takes a saved session back (renewed as the user's id) and gives its token.
@@ -44,6 +48,8 @@ namespace ZalvoMex.Tests.OtherScreens
                 ["loginWebUri"] = apiGate.BaseUri + "/login",
             }, sts: sts).Start(Register))
             using (var agent = new AgentHost(start.Folder))
+            // A gate that takes the connection and never answers: a socket that listens, read by no one.
+            using (var silentGate = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
             {
                 agent.Start();
                 sts.AddUser("token-2", "user-2", "second");
@@ -87,6 +93,24 @@ namespace ZalvoMex.Tests.OtherScreens
                 Assert.True((await adding.Within()).IsCanceled);
                 Assert.Null(web.Address);
                 Assert.Single(start.Dialogs.Calls);
+
+                // On the silent gate, once its timeout has passed: the saved session's start shows
+                // the gate's error and the login page, as a refused gate does, and an --auto-login
+                // start opens the main shell without the accounts.
+                silentGate.Bind(new IPEndPoint(IPAddress.Loopback, 0));
+                silentGate.Listen(10);
+                var path = Path.Combine(start.Folder, "LauncherAppConfig.json");
+                var config = JObject.Parse(File.ReadAllText(path));
+                config["serviceNetworks"][0]["apiGate"]["host"] = "http://" + silentGate.LocalEndPoint;
+                File.WriteAllText(path, config.ToString());
+                var shell = start.Start(Register).Get<SignInShellViewModel>();
+                shell.Activator.Activate();
+                Assert.True(SpinWait.SpinUntil(() => shell.IsShownErrorMessage, 60000));
+                Assert.Equal("ApiGate response status code is zero.", shell.ErrorMessage);
+                Assert.True(SpinWait.SpinUntil(() => start.Get<SignInWebViewController>().Address != null, 20000));
+                start.Start(Register, "--auto-login", "token-1").Get<SignInShellViewModel>().Activator.Activate();
+                Assert.True(SpinWait.SpinUntil(() => start.Navigation.Windows.Contains(nameof(MainShellViewModel)), 60000));
+                Assert.DoesNotContain(start.Get<IGameUserContext>().AllGameUsers, x => x.User is SubUser);
             }
         }
 
@@ -96,6 +120,7 @@ namespace ZalvoMex.Tests.OtherScreens
             builder.RegisterType<MultiPlayViewModel>();
             builder.RegisterType<SubUserAccountSettingViewModel>();
             builder.RegisterType<MainShellViewModel>();
+            builder.RegisterType<SignInShellViewModel>();
         }
 
         // The main user's sign-in and the start after it (AppManager: the game users, the agent).
