@@ -1,17 +1,25 @@
+using System;
 using System.Globalization;
+using System.IO;
 using System.Linq;
+using System.Reactive.Linq;
+using System.Reactive.Threading.Tasks;
 using System.Threading;
 using Autofac;
 using Formula.Agents.Models;
+using Formula.Data.GameServices;
 using Formula.Domain;
 using NcStsServer;
 using Newtonsoft.Json.Linq;
 using PurpleAgent;
+using ReactiveUI;
 using Xunit;
 using ZalvoMex.Models;
 using ZalvoMex.Services;
+using ZalvoMex.Services.Game;
 using ZalvoMex.ViewModels.Settings;
 using ZalvoMex.Tests.Support;
+using ZalvoMex.Tests.Updaters;
 
 namespace ZalvoMex.Tests.Services25
 {
@@ -87,15 +95,38 @@ namespace ZalvoMex.Tests.Services25
         }
 
         [Fact]
-        public void A_game_start_sends_the_launcher_to_the_tray_only_when_the_setting_says_so()
+        public void A_game_start_sends_the_launcher_to_the_tray_only_when_the_setting_says_so_and_the_client_started()
         {
-            using (var program = new ProgramStart().Start())
+            var gameId = "S" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (var server = new UpdateServerStandIn(gameId))
+            using (var sts = new StsServer("token-1", "user-9"))
+            using (var program = new ProgramStart(sts: sts))
             {
-                var processor = program.Get<AppSettingProcessor>();
-                processor.ProcessStartGameAppBehavior();
+                var client = Path.Combine(program.AddGame(gameId, server.Address, 1), "bin64", "Client.exe");
+                var c = program.Start().Container;
+                program.SignIn();
+                var manager = c.Resolve<IGamePlayManager>();
+                var game = c.Resolve<IProgressContextManager>().Get(gameId);
+                // Left open by the default setting: the client runs and ends (the game playable again).
+                var ended = game.WhenAnyValue(x => x.GameServiceStatus).SkipWhile(s => s != GameServiceStatus.Playing).FirstAsync(s => s == GameServiceStatus.Playable).ToTask();
+                Assert.True(manager.RunGameAsync("user-9", gameId).Wait(20000));
+                Assert.True(ended.Wait(20000));
+                Assert.DoesNotContain("Minimize", program.Tray.Calls);
+
+                // To the tray, once the client has started: one that cannot start leaves the
+                // launcher as it is, showing the game's error.
                 program.Get<AppSetting>().GeneralSetting.StartGameAppBehavior = StartGameAppBehavior.SystemTray;
-                processor.ProcessStartGameAppBehavior();
-                Assert.Equal(new[] { "Minimize" }, program.Tray.Calls);
+                // The client replaced by a file that is no program (nor executable), then put back.
+                var bytes = File.ReadAllBytes(client);
+                File.Delete(client);
+                File.WriteAllText(client, "not a program");
+                Assert.True(manager.RunGameAsync("user-9", gameId).Wait(20000));
+                Assert.True(SpinWait.SpinUntil(() => game.GameServiceStatus == GameServiceStatus.Error, 20000));
+                Assert.DoesNotContain("Minimize", program.Tray.Calls);
+                File.Delete(client);
+                File.WriteAllBytes(client, bytes);
+                Assert.True(manager.RunGameAsync("user-9", gameId).Wait(20000));
+                Assert.True(SpinWait.SpinUntil(() => program.Tray.Calls.Contains("Minimize"), 20000));
             }
         }
     }

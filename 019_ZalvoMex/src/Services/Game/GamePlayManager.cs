@@ -286,11 +286,16 @@ namespace ZalvoMex.Services.Game
             // place before the game runs.
             if (gameUser.User != null && _gameSettingHandler.GetGameSetting(gameId).IsCloudSaveOn)
                 await _cloudFileSyncController.SyncAsync(gameUser.User.CloudUserService, GetCloudGameInfo(gameId)).ConfigureAwait(false);
+            // The start-game behaviour applies once the client has started; a client that does not
+            // start leaves the window as it is, showing the game's error.
             var handler = new GameExecuteJobHandler(gameId, userId, _gameStatusManager.SetChangedStateAsync, _gameStatusManager.SetProgressAsync,
-                _gameStatusManager.SetRunGameStateAsync, _gameStatusManager.SetErrorStateAsync);
+                async result =>
+                {
+                    await _gameStatusManager.SetRunGameStateAsync(result).ConfigureAwait(false);
+                    _appSettingProcessor.ProcessStartGameAppBehavior();
+                }, _gameStatusManager.SetErrorStateAsync);
             await _gamePlayController.RunAsync(gameUser, game, gameExeFileInfo, handler, null).ConfigureAwait(false);
             _gameLogger.LogRunGameStarted(gameId, gameUser.User?.Info);
-            _appSettingProcessor.ProcessStartGameAppBehavior();
         }
 
         /// <summary>
