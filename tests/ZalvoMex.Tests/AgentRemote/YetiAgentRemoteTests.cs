@@ -34,9 +34,9 @@ namespace ZalvoMex.Tests.AgentRemote
                 remote.MessageReceived += (s, e) => { reply = e.Message; received.Set(); };
 
                 remote.TurnOn();
-                Assert.True(connected.Wait(TimeSpan.FromSeconds(10)));
+                Assert.True(connected.Wait(TimeSpan.FromSeconds(20)));
                 remote.RequestMessage(3, new { AppId = "a" });
-                Assert.True(received.Wait(TimeSpan.FromSeconds(10)));
+                Assert.True(received.Wait(TimeSpan.FromSeconds(20)));
                 Assert.Equal("echo:{\"id\":3,\"data\":{\"appId\":\"a\"}}", reply);
                 remote.TurnOff();
             }

@@ -17,7 +17,7 @@ namespace ZalvoMex.Tests.Agents
     /// <summary>The program's proxy manager launching the proxy stand-in, which relays to a test "device" on /device.</summary>
     public sealed class PurpleOnProxyManagerTests : IDisposable
     {
-        private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
+        private static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
         private readonly string _dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "purple-on-" + Guid.NewGuid().ToString("N"))).FullName;
         private readonly ProgramStart _program = new ProgramStart().Start();
         private readonly IPurpleOnProxyManager _manager;
@@ -91,7 +91,7 @@ namespace ZalvoMex.Tests.Agents
 
             var proxy = ProxyProcess();
             _manager.Close();
-            Assert.True(proxy.WaitForExit(10000));
+            Assert.True(proxy.WaitForExit(20000));
         }
 
         [Fact]

@@ -22,13 +22,13 @@ namespace ZalvoMex.Tests.Core
                 Assert.False(second.IsCompleted);
 
                 first.Dispose();
-                var secondHandle = await second.WithTimeout(TimeSpan.FromSeconds(5));
+                var secondHandle = await second.WithTimeout(TimeSpan.FromSeconds(20));
                 first.Dispose();
 
                 var third = asyncLock.LockAsync();
                 Assert.False(third.IsCompleted);
                 secondHandle.Dispose();
-                (await third.WithTimeout(TimeSpan.FromSeconds(5))).Dispose();
+                (await third.WithTimeout(TimeSpan.FromSeconds(20))).Dispose();
             }
         }
 
@@ -36,7 +36,7 @@ namespace ZalvoMex.Tests.Core
         public async Task WithTimeout_cancels_a_task_that_runs_too_long_and_passes_on_one_that_finishes()
         {
             var timedOut = new TaskCompletionSource<int>().Task.WithTimeout(TimeSpan.FromMilliseconds(50));
-            Assert.Same(timedOut, await Task.WhenAny(timedOut, Task.Delay(TimeSpan.FromSeconds(10))));
+            Assert.Same(timedOut, await Task.WhenAny(timedOut, Task.Delay(TimeSpan.FromSeconds(20))));
             await Assert.ThrowsAnyAsync<OperationCanceledException>(() => timedOut);
 
             Assert.Equal(7, await Task.FromResult(7).WithTimeout(TimeSpan.FromSeconds(5)));

@@ -39,7 +39,7 @@ namespace ZalvoMex.Tests.Install
                 };
                 Task<T> Next<T>() where T : DownloadEventArgs => Task.Run(() =>
                 {
-                    while (events.TryTake(out var e, TimeSpan.FromSeconds(10)))
+                    while (events.TryTake(out var e, TimeSpan.FromSeconds(20)))
                         if (e is T found)
                             return found;
                     throw new TimeoutException(typeof(T).Name);

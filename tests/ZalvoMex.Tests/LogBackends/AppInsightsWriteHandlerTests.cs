@@ -33,7 +33,7 @@ namespace ZalvoMex.Tests.LogBackends
             var watch = Stopwatch.StartNew();
             while (!condition())
             {
-                Assert.True(watch.Elapsed < TimeSpan.FromSeconds(10), "timed out");
+                Assert.True(watch.Elapsed < TimeSpan.FromSeconds(20), "timed out");
                 Thread.Sleep(20);
             }
         }

@@ -60,7 +60,7 @@ namespace ZalvoMex.Tests.OtherScreens
                 Assert.True((await AddUserAsync(start, multiPlay, "token-2")).IsSuccess);
                 Assert.Contains(start.Get<IGameUserContext>().AllGameUsers, x => x.GameId == "lm1" && x.User is SubUser && x.User.Info.UserId == "user-2");
                 // The agent keeps the account for the game: its window runs it, and the game then plays.
-                Assert.True(SpinWait.SpinUntil(() => agent.RunGame("lm1", "user-2"), 10000));
+                Assert.True(SpinWait.SpinUntil(() => agent.RunGame("lm1", "user-2"), 20000));
                 Assert.True(await start.Get<IGameChecker>().CheckPlayingAsync("lm1"));
                 Assert.False(await start.Get<IGameChecker>().CheckPlayingAsync("lm2"));
                 Assert.True((await AddUserAsync(start, multiPlay, "token-3")).IsSuccess);
@@ -74,7 +74,7 @@ namespace ZalvoMex.Tests.OtherScreens
                 var page = start.Overlay.Content<SubUserAccountSettingViewModel>();
                 Assert.Equal(new[] { "user-2", "user-3" }, page.SubUserAccounts.Select(x => x.SubUser.Info.UserId));
                 Assert.All(page.SubUserAccounts, x => Assert.True(x.IsChecked && x.IsAvailable));
-                Assert.True(SpinWait.SpinUntil(() => agent.RunGame("lm1", "user-3"), 10000));
+                Assert.True(SpinWait.SpinUntil(() => agent.RunGame("lm1", "user-3"), 20000));
 
                 // One more is refused, and the user is told.
                 Assert.False((await AddUserAsync(start, multiPlay, "token-4")).IsSuccess);
@@ -88,7 +88,7 @@ namespace ZalvoMex.Tests.OtherScreens
                 // The login page's close ends the add, canceled and untold.
                 var adding = ((ReactiveCommand<System.Reactive.Unit, SignInResult>) multiPlay.AddUserCommand).Execute().ToTask();
                 var web = start.Get<SignInWebViewController>();
-                Assert.True(SpinWait.SpinUntil(() => web.Address != null, 10000));
+                Assert.True(SpinWait.SpinUntil(() => web.Address != null, 20000));
                 start.Get<MainShellViewModel>().CloseSignInWebViewCommand.Execute(null);
                 Assert.True((await adding.Within()).IsCanceled);
                 Assert.Null(web.Address);

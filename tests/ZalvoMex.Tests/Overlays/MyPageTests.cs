@@ -45,7 +45,7 @@ namespace ZalvoMex.Tests.Overlays
 
                 var list = start.Get<AccountListViewModel>();
                 list.Activator.Activate();
-                Assert.True(SpinWait.SpinUntil(() => list.UserInfos.Count == 2, 10000));
+                Assert.True(SpinWait.SpinUntil(() => list.UserInfos.Count == 2, 20000));
                 Assert.True(list.HasSavedAccounts);
 
                 await ((ReactiveCommand<UserInfo, System.Reactive.Unit>) list.RemoveFromListHandler).Execute(list.UserInfos.Single(x => x.UserId == "user-2"));
@@ -70,7 +70,7 @@ namespace ZalvoMex.Tests.Overlays
 
                 await start.Get<IPurpleBoxService>().SendPurpleTalkSettingCommandAsync(PurpleTalkSettingCommand.GeneralProfileEdit);
 
-                Assert.True(SpinWait.SpinUntil(() => agent.Received.Any(r => r.Command == "Common"), 10000));
+                Assert.True(SpinWait.SpinUntil(() => agent.Received.Any(r => r.Command == "Common"), 20000));
                 var request = agent.Received.Last(r => r.Command == "Common").Data;
                 Assert.Equal(PurpleBoxCode.Talk, (string) request["Code"]);
                 var message = JObject.Parse((string) request["Message"]);

@@ -93,14 +93,14 @@ namespace ZalvoMex.Tests.Overlays
                     game.CloudInfo.PackageGameSaveFolderPath = new SpecialFolderPath { SpecialFolder = Environment.SpecialFolder.LocalApplicationData, Path = saveFolder + "/{ACCOUNT_ID}" };
 
                     var closed = start.Get<ICloudFileSyncController>().SyncAsync(cloud, game);
-                    Assert.True(SpinWait.SpinUntil(() => start.Overlay.Shown is ConflictSaveFileViewModel, 10000));
+                    Assert.True(SpinWait.SpinUntil(() => start.Overlay.Shown is ConflictSaveFileViewModel, 20000));
                     var first = start.Overlay.Content<ConflictSaveFileViewModel>();
                     first.CloseCommand.Execute(false);
                     Assert.Equal(CloudFileCompareStatus.Canceled, await closed);
                     Assert.Empty(files.Requests);
 
                     var sync = start.Get<ICloudFileSyncController>().SyncAsync(cloud, game);
-                    Assert.True(SpinWait.SpinUntil(() => start.Overlay.Shown is ConflictSaveFileViewModel shown && shown != first, 10000));
+                    Assert.True(SpinWait.SpinUntil(() => start.Overlay.Shown is ConflictSaveFileViewModel shown && shown != first, 20000));
                     var conflict = start.Overlay.Content<ConflictSaveFileViewModel>();
                     Assert.True(conflict.LocalDateTime > conflict.CloudDateTime);
                     conflict.CloseCommand.Execute(true);

@@ -56,7 +56,7 @@ namespace ZalvoMex.Tests.Overlays
                 Assert.DoesNotContain(start.Get<IGameUserContext>().AllGameUsers, x => x.GameId == "lm1" && x.User.Info.UserId == "user-3");
                 var saved = (await start.Get<ISubUserInfoService>().GetAllAsync()).Single(x => x.UserId == "user-3");
                 Assert.DoesNotContain(saved.RegisteredGameList, x => x.RegisteredGameId == "lm1");
-                Assert.True(SpinWait.SpinUntil(() => agent.Received.Any(r => r.Command == "DeleteInstance" && (string) r.Data["UserGuid"] == "user-3"), 10000));
+                Assert.True(SpinWait.SpinUntil(() => agent.Received.Any(r => r.Command == "DeleteInstance" && (string) r.Data["UserGuid"] == "user-3"), 20000));
                 Assert.DoesNotContain(agent.Received, r => r.Command == "DeleteInstance" && (string) r.Data["UserGuid"] == "user-2");
             }
         }

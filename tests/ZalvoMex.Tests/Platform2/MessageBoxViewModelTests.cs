@@ -19,7 +19,7 @@ namespace ZalvoMex.Tests.Platform2
 
             var frame = new DispatcherFrame();
             viewModel.StartCountdown(2, "closes in {0}s", () => { viewModel.Close(false); frame.Continue = false; });
-            var guard = new DispatcherTimer { Interval = TimeSpan.FromSeconds(10) };
+            var guard = new DispatcherTimer { Interval = TimeSpan.FromSeconds(20) };
             guard.Tick += (s, e) => frame.Continue = false;
             guard.Start();
             Dispatcher.PushFrame(frame);

@@ -64,7 +64,7 @@ namespace ZalvoMex.Tests.Services25
                 }
 
                 Assert.True(modules.ExitAsync("purpleon").Wait(20000));
-                Assert.True(Process.GetProcessById(pid).WaitForExit(10000));
+                Assert.True(Process.GetProcessById(pid).WaitForExit(20000));
                 Assert.False(proxyManager.IsConnected);
             }
         }

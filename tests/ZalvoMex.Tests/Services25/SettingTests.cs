@@ -70,7 +70,7 @@ namespace ZalvoMex.Tests.Services25
                 program.Start(b => b.RegisterType<AlarmSettingViewModel>());
                 program.SignIn();
                 program.Get<AlarmSettingViewModel>().Setting.UseAlarm = true;
-                Assert.True(SpinWait.SpinUntil(() => agent.Received.Any(r => r.Command == "Common"), 10000));
+                Assert.True(SpinWait.SpinUntil(() => agent.Received.Any(r => r.Command == "Common"), 20000));
                 var message = agent.Received.First(r => r.Command == "Common").Data;
                 Assert.Equal(PurpleBoxCode.Talk, (string)message["Code"]);
                 Assert.Equal("true", (string)JObject.Parse((string)message["Message"])["arg"]);

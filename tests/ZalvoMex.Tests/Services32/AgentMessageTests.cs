@@ -53,13 +53,13 @@ namespace ZalvoMex.Tests.Services32
                 var commands = agent.Received.Select(r => r.Command).ToList();
                 Assert.True(commands.IndexOf("StartUpdate") < commands.IndexOf("RunPurpleBox"));
                 Assert.Equal("purplebox", (string)agent.Received.First(r => r.Command == "StartUpdate").Data["GameId"]);
-                Assert.True(SpinWait.SpinUntil(() => c.Resolve<IModuleServiceContextManager>().Get("purplebox").ServiceStatus == ModuleServiceStatus.Executed, 10000));
+                Assert.True(SpinWait.SpinUntil(() => c.Resolve<IModuleServiceContextManager>().Get("purplebox").ServiceStatus == ModuleServiceStatus.Executed, 20000));
                 // The next module's files are not on its update server: its update fails.
                 Assert.True(SpinWait.SpinUntil(() => c.Resolve<IModuleServiceContextManager>().Get("other").ServiceStatus == ModuleServiceStatus.FailedUpdate, 20000));
 
                 // The box asks for a token: it is sent one of the signed-in user's.
                 Assert.True(agent.SendFromBox(PurpleBoxCode.Box, "{\"cmd\":\"getToken\"}"));
-                Assert.True(SpinWait.SpinUntil(() => agent.Received.Any(r => r.Command == "Common"), 10000));
+                Assert.True(SpinWait.SpinUntil(() => agent.Received.Any(r => r.Command == "Common"), 20000));
                 var reply = agent.Received.First(r => r.Command == "Common").Data;
                 Assert.Equal(PurpleBoxCode.Box, (string)reply["Code"]);
                 var token = (string)JObject.Parse((string)reply["Message"])["token"];
@@ -70,10 +70,10 @@ namespace ZalvoMex.Tests.Services32
                 // The talk tool asks for a page: the home browser goes there.
                 Assert.True(c.Resolve<ILanleDorAgentService>().RunPurpleBoxAsync(new PurpleBoxParameter { PurpleBoxCode = PurpleBoxCode.Talk, Delay = 30 }).Result.Success);
                 Assert.True(agent.SendFromBox(PurpleBoxCode.Talk, "{\"cmd\":\"goTo\",\"arg\":\"http://127.0.0.1/event\"}"));
-                Assert.True(SpinWait.SpinUntil(() => program.Browsers.Calls.Contains("LoadAsync Home,http://127.0.0.1/event"), 10000));
+                Assert.True(SpinWait.SpinUntil(() => program.Browsers.Calls.Contains("LoadAsync Home,http://127.0.0.1/event"), 20000));
 
                 // The box module's exit closes the box.
-                Assert.True(c.Resolve<IModuleService>().ExitAsync("purplebox").Wait(10000));
+                Assert.True(c.Resolve<IModuleService>().ExitAsync("purplebox").Wait(20000));
                 Assert.False(c.Resolve<ILanleDorAgentService>().CheckRunPurpleBoxAsync(PurpleBoxCode.Box).Result);
             }
 

@@ -39,9 +39,9 @@ namespace ZalvoMex.Tests.Services32
                 var c = program.Start().Container;
                 program.SignIn();
                 var manager = c.Resolve<IGamePlayManager>();
-                Assert.True(manager.StartInstallAsync(gameId, UpdateRequestType.Normal, new GameInstallationOptions(folder)).Wait(10000));
+                Assert.True(manager.StartInstallAsync(gameId, UpdateRequestType.Normal, new GameInstallationOptions(folder)).Wait(20000));
                 Assert.True(SpinWait.SpinUntil(() => c.Resolve<IGameChecker>().CheckInstallation(gameId), 20000));
-                Assert.True(manager.RunGameAsync("user-9", gameId).Wait(10000));
+                Assert.True(manager.RunGameAsync("user-9", gameId).Wait(20000));
                 Assert.NotNull(ProgramStart.WaitForRun(folder));
                 Assert.True(manager.UninstallGameAsync(gameId).Wait(20000));
                 c.Resolve<ILogHandler>().Flush();

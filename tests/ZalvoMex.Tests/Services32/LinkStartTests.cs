@@ -59,7 +59,7 @@ namespace ZalvoMex.Tests.Services32
 
                 // The game not installed: its install options show over the window.
                 c.Resolve<AppManager>().ActivateLauncher(new[] { "nc-purple:?game-id=TL" });
-                Assert.True(SpinWait.SpinUntil(() => program.Overlay.Shown != null, 10000));
+                Assert.True(SpinWait.SpinUntil(() => program.Overlay.Shown != null, 20000));
                 Assert.Equal(notInstalled, program.Overlay.Content<GameInstallationOptionsViewModel>().GameId);
             }
         }

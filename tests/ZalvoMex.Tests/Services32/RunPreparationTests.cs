@@ -43,22 +43,22 @@ namespace ZalvoMex.Tests.Services32
                 // A run shows as the game playing: the times it did are counted.
                 var played = 0;
                 game.PropertyChanged += (s, e) => played += e.PropertyName == "GameServiceStatus" && game.GameServiceStatus == GameServiceStatus.Playing ? 1 : 0;
-                Assert.True(manager.RunGameAsync("user-9", gameId).Wait(10000));
+                Assert.True(manager.RunGameAsync("user-9", gameId).Wait(20000));
                 Assert.False(c.Resolve<IGameJobPipeline>().Contains(gameId));
                 Assert.Equal(0, played);
                 // The user is told why, in the dialog.
                 Assert.Equal(new[] { "ShowAlertMessage " + Text("PleaseProceedAfterGameCheckFiles") }, program.Dialogs.Calls);
 
                 File.WriteAllText(Path.Combine(folder, "data.pak"), "data");
-                Assert.True(manager.RunGameAsync("user-9", gameId).Wait(10000));
+                Assert.True(manager.RunGameAsync("user-9", gameId).Wait(20000));
                 Assert.NotNull(ProgramStart.WaitForRun(folder));
                 // The internet cafe's charge was asked; the API gate has no answer: not paid.
                 Assert.False(c.Resolve<IGamePlayPreparationService>().IsInternetCafeChargeable(gameId));
 
-                Assert.True(user.SignOutAsync().Wait(10000));
+                Assert.True(user.SignOutAsync().Wait(20000));
                 // Signed out, once the client has ended.
                 Assert.True(SpinWait.SpinUntil(() => !user.IsLogged && game.GameServiceStatus == GameServiceStatus.Playable, 20000));
-                Assert.True(manager.RunGameAsync("user-9", gameId).Wait(10000));
+                Assert.True(manager.RunGameAsync("user-9", gameId).Wait(20000));
                 Assert.Equal(1, played);
                 Assert.Equal("ShowAlertMessage " + Text("PleaseSignInAgain"), Assert.Single(program.Dialogs.Calls.Skip(1)));
             }

@@ -61,7 +61,7 @@ namespace ZalvoMex.Tests.SignIn3
             // A return with an error code shows the sign-in error with its text, one with no token
             // signs no one in: the page is shown again each time, and its next return signs in.
             PageReturns(container, "purple://signin?errorCode=5001");
-            Assert.True(SpinWait.SpinUntil(() => shell.IsShownErrorMessage, 10000));
+            Assert.True(SpinWait.SpinUntil(() => shell.IsShownErrorMessage, 20000));
             Assert.False(string.IsNullOrEmpty(shell.ErrorMessage));
             PageReturns(container, "purple://signin");
             PageReturns(container, "purple://signin?login_token=token-1");

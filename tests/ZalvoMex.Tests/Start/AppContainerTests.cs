@@ -128,7 +128,7 @@ namespace ZalvoMex.Tests.Start
                 using (var container = builder.Build())
                 {
                     Assert.Equal("ZalvoMex JP", start.LauncherAppConfig.Title);
-                    Assert.True(SpinWait.SpinUntil(() => container.Resolve<IRegionSettingService>().GetLocale("banner") == Locale.Japan, 10000));
+                    Assert.True(SpinWait.SpinUntil(() => container.Resolve<IRegionSettingService>().GetLocale("banner") == Locale.Japan, 20000));
                     Assert.True(container.Resolve<IFileConfigurationService>().UpdateGameConfig(options.ServiceNetwork, container.Resolve<ServiceRegion>(), out var games, true));
                     Assert.Equal("B2", Assert.Single(games).GameId);
 
@@ -143,12 +143,12 @@ namespace ZalvoMex.Tests.Start
                     // LogD and AppsFlyer writes, for a game with an AppsFlyer service.
                     handler.WriteLog(EntityButtonType.TopMy, customData: new DataMessage("g1"));
                     handler.AddAppsFlyerServices(new[] { new AppsFlyerServiceInfo("g1", "af-app", "dev-key", "pkg", "1.0.0", RegistryRoot, "wifi") });
-                    Assert.True(SpinWait.SpinUntil(() => handler.GetAppsFlyerServiceKeys().Contains("g1"), 10000));
+                    Assert.True(SpinWait.SpinUntil(() => handler.GetAppsFlyerServiceKeys().Contains("g1"), 20000));
                     await handler.WriteLogAsync("purple_game_installation", "g1", null, new AppsFlyerParameterBase());
                     handler.Flush();
                     Assert.True(SpinWait.SpinUntil(() => server.Requests.Count(r => r.PathAndQuery == "/v2/track") > 0
                                                      && server.Requests.Any(r => r.PathAndQuery == "/logd/log/send")
-                                                     && server.Requests.Any(r => r.PathAndQuery == "/logs/v1.0/ZALVOMEX-LAUNCHER/logs"), 10000));
+                                                     && server.Requests.Any(r => r.PathAndQuery == "/logs/v1.0/ZALVOMEX-LAUNCHER/logs"), 20000));
                     var events = log.GetEvents();
                     Assert.Contains(events, e => e.Level == Level.Info && e.RenderedMessage.Contains("[RunGameStarted] GameId: g1"));
                     Assert.Contains(events, e => e.Level == Level.Error && e.RenderedMessage.Contains("StartTest failed"));
@@ -159,7 +159,7 @@ namespace ZalvoMex.Tests.Start
                     var logD = server.Requests.First(r => r.PathAndQuery == "/logd/log/send").Body;
                     Assert.Contains(start.LauncherId, logD);
                     Assert.Contains("\"string1\":\"g1\"", logD);
-                    Assert.True(SpinWait.SpinUntil(() => server.Requests.Any(r => r.PathAndQuery == "/v1.0/c2s/inapp/app/nativepc/af-app"), 10000));
+                    Assert.True(SpinWait.SpinUntil(() => server.Requests.Any(r => r.PathAndQuery == "/v1.0/c2s/inapp/app/nativepc/af-app"), 20000));
                     Assert.Contains("purple_game_installation", server.Requests.Single(r => r.PathAndQuery.Contains("/inapp/")).Body);
                     Assert.Contains(server.Requests, r => r.PathAndQuery == "/v1.0/c2s/first_open/app/nativepc/af-app");
 

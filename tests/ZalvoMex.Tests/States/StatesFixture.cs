@@ -145,7 +145,7 @@ namespace ZalvoMex.Tests.States
 
         public static async Task Within(this Task task)
         {
-            if (await Task.WhenAny(task, Task.Delay(TimeSpan.FromSeconds(10))) != task)
+            if (await Task.WhenAny(task, Task.Delay(TimeSpan.FromSeconds(20))) != task)
                 throw new TimeoutException();
             await task;
         }

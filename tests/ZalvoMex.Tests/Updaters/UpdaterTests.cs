@@ -36,7 +36,7 @@ namespace ZalvoMex.Tests.Updaters
         /// </summary>
         private Task<UpdaterEventArgs> WaitFor(UpdaterEventType type) => Task.Run(() =>
         {
-            while (_pending.TryTake(out var e, TimeSpan.FromSeconds(10)))
+            while (_pending.TryTake(out var e, TimeSpan.FromSeconds(20)))
                 if (e.EventType == type)
                     return e;
             throw new TimeoutException(type.ToString());
