@@ -127,7 +127,7 @@ namespace Kamuse.SDK.NetStandard
 
         /// <summary>
         /// Stops the job, leaving its partial files for a later resume; from another thread this
-        /// waits (10 s at most) for the job to end.
+        /// waits (60 s at most) for the job to end.
         /// </summary>
         public static void StopStop(int job)
         {
@@ -135,7 +135,7 @@ namespace Kamuse.SDK.NetStandard
                 return;
             j.Cancel = true;
             if (j.Worker != null && Thread.CurrentThread != j.Worker)
-                j.Worker.Join(10000);
+                j.Worker.Join(60000);
         }
 
         public static void AddFileSizeCheck(string url) => SizeCheckUrls.Enqueue(url);
@@ -166,8 +166,8 @@ namespace Kamuse.SDK.NetStandard
         {
             var request = (HttpWebRequest)WebRequest.Create(url);
             request.Proxy = null;
-            request.Timeout = 10000;
-            request.ReadWriteTimeout = 10000;
+            request.Timeout = 60000;
+            request.ReadWriteTimeout = 60000;
             if (from > 0)
                 request.AddRange(from);
             return (HttpWebResponse)request.GetResponse();

@@ -193,8 +193,8 @@ namespace TinyUpdater.NET
         {
             var request = (HttpWebRequest)WebRequest.Create(url);
             request.Proxy = null;
-            request.Timeout = 10000;
-            request.ReadWriteTimeout = 10000;
+            request.Timeout = 60000;
+            request.ReadWriteTimeout = 60000;
             return (HttpWebResponse)request.GetResponse();
         }
 

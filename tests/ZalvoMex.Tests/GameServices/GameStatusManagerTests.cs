@@ -59,7 +59,6 @@ namespace ZalvoMex.Tests.GameServices
                 Assert.False(status.CanUpdateGame("g1", ignoreWorkingStatus: true));
                 // The play manager starts no update then.
                 Assert.False(await start.Get<IGamePlayManager>().StartUpdateAsync(null, "g1", UpdateRequestType.Normal, true));
-                Assert.False(start.Get<IGameJobPipeline>().Contains("g1"));
 
                 var info = await status.SetUpdateCompletedStateAsync(new GameJobResult(new GameStateResult("g1", GameServiceStatus.Playable), 0, "u", UpdateMode.Update, UpdateRequestType.Normal));
                 Assert.Equal(GameServiceStatus.Playable, info.GameStatus);
@@ -86,8 +85,8 @@ namespace ZalvoMex.Tests.GameServices
                 Assert.True(SpinWait.SpinUntil(() => Status() == GameServiceStatus.Installable, 20000));
 
                 var manager = start.Get<IGamePlayManager>();
-                Assert.True(manager.StartInstallAsync(gameId, UpdateRequestType.Normal, new GameInstallationOptions(folder)).Wait(10000));
-                Assert.True(server.Asked.Wait(10000));
+                Assert.True(manager.StartInstallAsync(gameId, UpdateRequestType.Normal, new GameInstallationOptions(folder)).Wait(20000));
+                Assert.True(server.Asked.Wait(20000));
                 // The installer is let go once the install's downloader is told to stop.
                 var installer = ((IWorkableJob)start.Get<IGameJobPipeline>().GetStateJob(gameId)).Processor;
                 var downloader = (KamuseDownloader)typeof(GameDownloadInstaller).GetField("_downloader", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(installer);

@@ -30,7 +30,7 @@ namespace ZalvoMex.Tests.Updaters
         public uint Mode { get; set; }
         public string Service { get; set; } = string.Empty;
         public ConcurrentDictionary<string, string> Files { get; } = new ConcurrentDictionary<string, string>();
-        /// <summary>While reset, the named file is held back (10 s at most).</summary>
+        /// <summary>While reset, the named file is held back (until set, at the latest on Dispose).</summary>
         public ManualResetEventSlim Held { get; } = new ManualResetEventSlim(true);
         public string HeldFile { get; set; }
         /// <summary>Set once the held file is asked for.</summary>
@@ -46,7 +46,7 @@ namespace ZalvoMex.Tests.Updaters
             if (path == "files/" + HeldFile)
             {
                 Asked.Set();
-                Held.Wait(10000);
+                Held.Wait();
             }
             return path.StartsWith("files/") && Files.TryGetValue(path.Substring(6), out var content) ? (200, content) : (404, string.Empty);
         }
@@ -57,6 +57,10 @@ namespace ZalvoMex.Tests.Updaters
                 return string.Concat(md5.ComputeHash(Encoding.UTF8.GetBytes(text)).Select(b => b.ToString("x2")));
         }
 
-        public void Dispose() => _server.Dispose();
+        public void Dispose()
+        {
+            Held.Set();
+            _server.Dispose();
+        }
     }
 }
