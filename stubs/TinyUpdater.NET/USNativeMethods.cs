@@ -283,7 +283,9 @@ namespace TinyUpdater.NET
     internal sealed class Engine
     {
         private const int ChunkSize = 4096;
-        private readonly ManualResetEventSlim _running = new ManualResetEventSlim(true);
+        // Each pause has an event of its own, which its resume sets: a worker still waking from a
+        // resume sees the pause that follows at once.
+        private volatile ManualResetEventSlim _running = new ManualResetEventSlim(true);
         private Thread _worker;
         private volatile bool _cancel;
         private volatile bool _ending;
@@ -312,7 +314,8 @@ namespace TinyUpdater.NET
         {
             if (!Busy)
                 return false;
-            _running.Reset();
+            if (_running.IsSet)
+                _running = new ManualResetEventSlim();
             return true;
         }
 
@@ -347,10 +350,10 @@ namespace TinyUpdater.NET
 
         private bool Continue(Job job)
         {
-            if (!_running.IsSet && !_cancel)
+            for (var running = _running; !running.IsSet && !_cancel; running = _running)
             {
                 job.Paused?.Invoke();
-                _running.Wait();
+                running.Wait();
             }
             return !_cancel;
         }
