@@ -79,7 +79,8 @@ namespace Formula.Infrastructure.ApplicationInsights
             // Counts are per key, but the limit is checked against the highest count of any key,
             // so one noisy type blocks every type.
             TrackException.AddOrUpdate(typeKey, 1, (k, v) => v + 1);
-            var currentMax = TrackException.Max(x => x.Value);
+            // The stored counts' load (or the new window's timer) may clear the map meanwhile.
+            var currentMax = TrackException.Values.DefaultIfEmpty().Max();
             // The 51st occurrence of one key is the first over the limit.
             var result = currentMax > CriticalValue;
             if (result && !IsBackOff)

@@ -62,8 +62,9 @@ namespace ZalvoMex.Tests.Services32
                     Assert.Contains("Create", program.Tray.Calls);
                     Assert.False(program.Get<ISelfUpdateService>().NeedsUpdateAsync().Result);
 
-                    server.Version = 3;
+                    // The file first: a tick between the two would take the new version with the old file.
                     server.Files["selfupdate-32.txt"] = "third";
+                    server.Version = 3;
                     Assert.True(SpinWait.SpinUntil(() => Read(updated) == "third", 20000));
                 }
                 finally
