@@ -76,9 +76,10 @@ namespace ZalvoMex.Tests.LogBackends
                 Assert.False(handler.TrackException.ContainsKey("system.formatexception"));
             }
 
-            WaitFor(() => _storage.GetObjectOrDefaultValueSync("AppInsightsExceptionCount", () => new Dictionary<string, int>())
-                                  .TryGetValue("system.invalidoperationexception", out var n) && n == 51);
-            WaitFor(() => _storage.GetObjectOrDefaultValueSync("BackOffDateTimeKey", () => DateTime.MinValue) != DateTime.MinValue);
+            // Read only: a default stored while the handler's writes are still queued could land after them.
+            WaitFor(() => Stored("AppInsightsExceptionCount")
+                          && _storage.GetObjectSync<Dictionary<string, int>>("AppInsightsExceptionCount").TryGetValue("system.invalidoperationexception", out var n) && n == 51);
+            WaitFor(() => Stored("BackOffDateTimeKey"));
 
             using (var restarted = new AppInsightsWriteHandler(_storage, ProgramLog.Handler))
             {
