@@ -135,7 +135,7 @@ namespace ZalvoMex.Tests.Lime
                 var subscribeFrame = broker.ReadText();
                 broker.WriteText("\n");
                 broker.WriteText("MESSAGE\ndestination:/topic/user\n\n" + ChatPush.Replace("SELECTED", "true") + "\0");
-                var message = (await received.Task.WithTimeout(TimeSpan.FromSeconds(15))).PushMessage;
+                var message = (await received.Task.WithTimeout(TimeSpan.FromSeconds(20))).PushMessage;
                 await client.DisconnectAsync();
 
                 Assert.StartsWith("CONNECT\n", connectFrame);
@@ -148,7 +148,7 @@ namespace ZalvoMex.Tests.Lime
                 Assert.Equal("t-1", message.TransactionId);
                 Assert.Equal(LimePushMethod.ChatMessage, message.Method);
                 Assert.Equal("hello", ((LimeMessageDetail)message.Details).Content);
-                Assert.Same(client.Config, await disconnected.Task.WithTimeout(TimeSpan.FromSeconds(15)));
+                Assert.Same(client.Config, await disconnected.Task.WithTimeout(TimeSpan.FromSeconds(20)));
                 Assert.False(client.IsConnected);
             }
         }

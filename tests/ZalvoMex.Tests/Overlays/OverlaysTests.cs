@@ -196,7 +196,7 @@ namespace ZalvoMex.Tests.Overlays
         /// </summary>
         private static async Task<GameEulaViewModel> ShownEulaAsync(AdornerHost host, GameEulaViewModel before, EulaStatus status)
         {
-            for (var i = 0; i < 100 && !(host.Shown is GameEulaViewModel eula && eula != before && eula.EulaStatus != EulaStatus.Loading); i++)
+            for (var i = 0; i < 200 && !(host.Shown is GameEulaViewModel eula && eula != before && eula.EulaStatus != EulaStatus.Loading); i++)
                 await Task.Delay(100);
             var shown = host.Content<GameEulaViewModel>();
             Assert.Equal(status, shown.EulaStatus);

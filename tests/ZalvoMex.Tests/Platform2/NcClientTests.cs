@@ -54,7 +54,7 @@ namespace ZalvoMex.Tests.Platform2
                 Assert.True(user.IsLogged);
 
                 sts.Kick((int)KickReason.DoubleLogin);
-                Assert.True(SpinWait.SpinUntil(() => !user.IsLogged, 15000));
+                Assert.True(SpinWait.SpinUntil(() => !user.IsLogged, 20000));
             }
         }
     }

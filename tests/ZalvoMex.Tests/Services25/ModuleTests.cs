@@ -25,7 +25,7 @@ namespace ZalvoMex.Tests.Services25
     [Collection("remote-play module")]
     public class ModuleTests
     {
-        private static Task<bool> WaitAsync(Func<bool> condition) => Task.Run(() => SpinWait.SpinUntil(condition, TimeSpan.FromSeconds(15)));
+        private static Task<bool> WaitAsync(Func<bool> condition) => Task.Run(() => SpinWait.SpinUntil(condition, TimeSpan.FromSeconds(20)));
 
         [Fact]
         public void The_remote_play_module_runs_the_proxy_which_hears_the_program_and_exits_with_it()

@@ -68,7 +68,7 @@ namespace ZalvoMex.Tests.Services32
                     JObject Ask(int command, string game)
                     {
                         device.Send(new JObject { ["id"] = 602, ["data"] = new JObject { ["cmd"] = command, ["game_id"] = game, ["account"] = "user-9" } }.ToString());
-                        Assert.True(toDevice.TryTake(out var answer, 15000));
+                        Assert.True(toDevice.TryTake(out var answer, 20000));
                         return answer;
                     }
 

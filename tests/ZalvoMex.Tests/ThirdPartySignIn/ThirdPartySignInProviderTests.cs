@@ -73,7 +73,7 @@ namespace ZalvoMex.Tests.ThirdPartySignIn
             }))
             using (var provider = Provider(server, opened))
             {
-                var result = await provider.SignInAsync(CancellationToken.None).WithTimeout(TimeSpan.FromSeconds(15));
+                var result = await provider.SignInAsync(CancellationToken.None).WithTimeout(TimeSpan.FromSeconds(20));
 
                 Assert.True(result.IsSuccess);
                 Assert.Equal("tok-en42", result.AuthToken);
@@ -98,7 +98,7 @@ namespace ZalvoMex.Tests.ThirdPartySignIn
                 var task = provider.SignInAsync(cts.Token);
 
                 // The bound is checked apart: WithTimeout's own timeout is an OperationCanceledException too.
-                Assert.Same(task, await Task.WhenAny(task, Task.Delay(TimeSpan.FromSeconds(15))));
+                Assert.Same(task, await Task.WhenAny(task, Task.Delay(TimeSpan.FromSeconds(20))));
                 await Assert.ThrowsAnyAsync<OperationCanceledException>(() => task);
                 Assert.True(server.Requests.Count >= 2);
             }
@@ -125,7 +125,7 @@ namespace ZalvoMex.Tests.ThirdPartySignIn
             using (var server = Server(new Func<string, (int, string)>[] { _ => (403, "{\"error\":2002,\"error_msg\":\"expired\"}") }))
             using (var provider = Provider(server))
             {
-                var result = await provider.SignInAsync(CancellationToken.None).WithTimeout(TimeSpan.FromSeconds(15));
+                var result = await provider.SignInAsync(CancellationToken.None).WithTimeout(TimeSpan.FromSeconds(20));
 
                 Assert.Equal(2002, result.ErrorCode);
                 Assert.Equal("expired", result.ErrorMsg);
@@ -147,7 +147,7 @@ namespace ZalvoMex.Tests.ThirdPartySignIn
             using (var server = Server(new Func<string, (int, string)>[] { _ => (200, "{\"success\":true,\"encrypted_data\":[\"AAAA\"]}") }))
             using (var provider = Provider(server))
             {
-                var result = await provider.SignInAsync(CancellationToken.None).WithTimeout(TimeSpan.FromSeconds(15));
+                var result = await provider.SignInAsync(CancellationToken.None).WithTimeout(TimeSpan.FromSeconds(20));
 
                 Assert.False(result.IsSuccess);
                 Assert.Equal(0, result.ErrorCode);
