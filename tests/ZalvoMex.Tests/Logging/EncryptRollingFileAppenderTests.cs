@@ -26,11 +26,13 @@ namespace ZalvoMex.Tests.Logging
             Directory.CreateDirectory(_directory);
             _file = Path.Combine(_directory, "app.logx");
             var xml = new XmlDocument();
+            // The appender is the test logger's alone: the program's loggers, still at work after
+            // earlier tests, log to the same repository.
             xml.LoadXml(
                 "<log4net><appender name='enc' type='Formula.Infrastructure.Logging.EncryptRollingFileAppender, Formula.Infrastructure.Logging'>" +
                 $"<file value='{_file}' /><appendToFile value='true' /><logFileExtension value='.logx' /><serviceNetwork value='Live' />" +
                 "<layout type='log4net.Layout.PatternLayout'><conversionPattern value='%message%newline' /></layout></appender>" +
-                "<root><level value='ALL' /><appender-ref ref='enc' /></root></log4net>");
+                "<logger name='test'><level value='ALL' /><appender-ref ref='enc' /></logger></log4net>");
             _repository.ResetConfiguration();
             XmlConfigurator.Configure(_repository, xml.DocumentElement);
         }
