@@ -46,7 +46,7 @@ namespace Formula.Controller.Hostfxr
         private void Initialize()
         {
             // The single command-line argument passed is the hostfxr.dll path under rootPath.
-            var configFile = new[] { Path.Combine(_rootPath, HostfxrFileName) };
+            var configFile = new[] { Path.Combine(_rootPath ?? string.Empty, HostfxrFileName) };
             var hostContextHandle = IntPtr.Zero;
             var param                = default(HostfxrParameter);
             // The context is closed on every exit path. A failed initialization leaves the
