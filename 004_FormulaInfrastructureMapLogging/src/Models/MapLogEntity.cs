@@ -21,7 +21,7 @@ namespace Formula.Infrastructure.MapLogging.Models
             // The log ID is the enum's numeric value, for example Start gives 1003 and End gives
             // 1004.
             LogId = (int)logType;
-            // When no time zone is set, "Etc/UTC" is used, but Time below is still local time.
+            // When no time zone is set, "Etc/UTC" is used, and Time below is then taken in UTC.
             Timezone = info.TimeZone ?? "Etc/UTC";
             // The timestamp is taken when the entity is constructed, not when it is sent.
             Time = GetTime();
@@ -86,7 +86,7 @@ namespace Formula.Infrastructure.MapLogging.Models
 
         private string GetTime()
         {
-            DateTime now = DateTime.Now;
+            DateTime now = Info.TimeZone == null ? DateTime.UtcNow : DateTime.Now;
 
             // The ';' separators are formatted and then replaced, so the output always uses '-'
             // and ':', for example "2020-01-31 13:05:09.123", whatever the culture's date and time
