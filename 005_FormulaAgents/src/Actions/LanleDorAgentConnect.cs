@@ -93,7 +93,7 @@ namespace Formula.Agents.Actions
                 }
 
                 // Connects only when the agent runs and no live connection exists; if already
-                // alive, this attempt returns false.
+                // alive, this attempt reports success.
                 if (remote.IsRunningAgent() && remote.IsAlive() == false)
                 {
                     // Session properties are set before Connect so the connection carries them.
@@ -107,7 +107,7 @@ namespace Formula.Agents.Actions
                     return remote.IsAlive();
                 }
 
-                return false;
+                return remote.IsRunningAgent() && remote.IsAlive();
             }
             catch (Exception e)
             {
