@@ -33,7 +33,7 @@ namespace Formula.Infrastructure.Logging
             }
 
             var appender = Array.Find(repository.GetAppenders(),
-                                        x => x.GetType().IsSubclassOf(typeof(RollingFileAppender)));
+                                        x => x is RollingFileAppender);
             if (appender == null)
             {
                 return;
