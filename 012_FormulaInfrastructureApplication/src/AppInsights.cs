@@ -122,9 +122,9 @@ namespace Formula.Infrastructure.ApplicationInsights
             if (isCompress)
             {
                 var newProperties = new Dictionary<string, string>();
-                // Passing null as props packs only the compressed global properties; the caller's
-                // properties are not sent in this branch.
-                MakeCompressedPropertyToString(newProperties, _globalProperties, null);
+                // The caller's properties are packed together with the compressed global
+                // properties.
+                MakeCompressedPropertyToString(newProperties, _globalProperties, properties);
                 _insights.TrackException(ex, newProperties, null);
             }
             else
@@ -276,10 +276,11 @@ namespace Formula.Infrastructure.ApplicationInsights
                 return;
             }
 
-            // Keys from props come first, so ToDictionary throws when a caller key also exists as
-            // a global property.
+            // Keys from props come first, so a caller key wins over a global property with the
+            // same key.
             var distProps = props.Concat(globalProps)
-                                 .ToDictionary(kv => kv.Key, kv => kv.Value);
+                                 .GroupBy(kv => kv.Key)
+                                 .ToDictionary(g => g.Key, g => g.First().Value);
             var dataValue = JsonConvert.SerializeObject(distProps, Formatting.Indented);
             // Add throws if the telemetry already carries a "Data" property.
             telemetryProp.Add(PropertyKey, dataValue.Compress());
