@@ -34,6 +34,8 @@ namespace Formula.Infrastructure.ApplicationInsights
         private DateTime _currentStandardDateTime;
         private bool _disposed = false;
         private bool _hasStorageData;
+        private readonly object _loadLock = new object();
+        private Task _loadTask;
         private Timer _timer;
 
         public AppInsightsWriteHandler(IFileStorageService fileStorageService, ILogHandler logHandler)
@@ -51,7 +53,7 @@ namespace Formula.Infrastructure.ApplicationInsights
 
             // Not awaited; loading can finish after the first calls, which is why
             // IsExceedExceptionLimit retries it while nothing has been loaded.
-            GetDataFromLocalStorageAsync();
+            _loadTask = GetDataFromLocalStorageAsync();
         }
 
         public DateTime BackOffDateTime { get; private set; }
@@ -70,9 +72,12 @@ namespace Formula.Infrastructure.ApplicationInsights
                 return false;
             }
 
-            if (!_hasStorageData)
+            lock (_loadLock)
             {
-                GetDataFromLocalStorageAsync();
+                if (!_hasStorageData && (_loadTask == null || _loadTask.IsCompleted))
+                {
+                    _loadTask = GetDataFromLocalStorageAsync();
+                }
             }
 
             var typeKey = GetTypeName(exception);
