@@ -23,6 +23,9 @@ namespace Formula.Services.Platform.Converters
             if (reader == null || serializer == null)
                 return default;
 
+            if (reader.TokenType == JsonToken.Null)
+                return default;
+
             // The reader is expected to sit on StartObject; each Read walks one property name and
             // then its value.
             var result = new L10NName { L10NLanguages = new Dictionary<string, string>() };
