@@ -47,6 +47,11 @@ namespace Formula.Services.Platform.Converters
                 return null;
             }
 
+            if (reader.TokenType == JsonToken.Null)
+            {
+                return null;
+            }
+
             // The dictionary is always created, so an empty object yields an empty map rather than
             // null.
             L10NName result = new L10NName() { L10NLanguages = new Dictionary<string, string>() };
