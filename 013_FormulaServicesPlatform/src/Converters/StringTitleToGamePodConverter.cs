@@ -22,9 +22,8 @@ namespace Formula.Services.Platform.Converters
         {
             try
             {
-                // This writes the enum name, not its Title, so ReadJson cannot read back what this
-                // method writes.
-                writer.WriteValue(value.ToString());
+                // This writes the Title attribute (or the enum name if none), which ReadJson reads back.
+                writer.WriteValue(value.DefinedGamePod.GetAttribute<TitleAttribute>()?.Title ?? value.ToString());
             }
             catch (Exception)
             {
