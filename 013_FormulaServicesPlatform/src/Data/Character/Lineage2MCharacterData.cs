@@ -45,13 +45,13 @@ namespace Formula.Services.Platform.Data.Character
         /// <summary>
         /// 캐릭터 로그인 시간 : 모바일 API 기준 Null일 수 있다.
         /// </summary>
-        [JsonProperty("login_time")]
+        [JsonProperty("login_time", NullValueHandling = NullValueHandling.Ignore)]
         public DateTime LoginTime { get; set; }
 
         /// <summary>
         /// 캐릭터 로그아웃 시간 : 모바일 API 기준 Null일 수 있다.
         /// </summary>
-        [JsonProperty("logout_time")]
+        [JsonProperty("logout_time", NullValueHandling = NullValueHandling.Ignore)]
         public DateTime LogoutTime { get; set; }
 
         [JsonProperty("level")]
