@@ -12,7 +12,7 @@ namespace Formula.Services.Platform.Data
 		/// <summary>
 		/// Set once under the lock, then only read.
 		/// </summary>
-		private static GameRegionGeolocationInventory _instance;
+		private static volatile GameRegionGeolocationInventory _instance;
 
 		private static readonly object _syncObj = new object();
 
@@ -34,10 +34,11 @@ namespace Formula.Services.Platform.Data
 					{
 						if (_instance == null)
 						{
-							// Initialize runs before _instance is returned only on the building
-							// thread; another thread may see _instance before the fill ends.
-							_instance = new GameRegionGeolocationInventory();
-							Initialize(_instance);
+							// The table is filled before _instance is set, so no thread
+							// sees _instance before the fill ends.
+							var inventory = new GameRegionGeolocationInventory();
+							Initialize(inventory);
+							_instance = inventory;
 						}
 					}
 				}
