@@ -135,11 +135,11 @@ namespace Formula.Services.Sts.Data
 		{
 			// This combines the same six fields that Equals compares, which keeps equal instances
 			// on equal hash codes. Changing one method means changing the other.
-			return this.AuthProviderCode.GetHashCode()
-				^ this.ExternalAccountKey.GetHashCode()
-				^ this.ExternalAccountName.GetHashCode()
-				^ this.ExternalAccountData.GetHashCode()
-				^ this.ExternalUserAppKey.GetHashCode()
+			return (this.AuthProviderCode ?? string.Empty).GetHashCode()
+				^ (this.ExternalAccountKey ?? string.Empty).GetHashCode()
+				^ (this.ExternalAccountName ?? string.Empty).GetHashCode()
+				^ (this.ExternalAccountData ?? string.Empty).GetHashCode()
+				^ (this.ExternalUserAppKey ?? string.Empty).GetHashCode()
 				^ this.CreateStatus.GetHashCode();
 		}
 
