@@ -500,9 +500,20 @@ namespace Formula.Services.Sts
                         _srpServerEncryptKey = new byte[_srpLoginPack.SessionKey.Length];
                         Array.Copy(_srpLoginPack.SessionKey, _srpServerEncryptKey,
                             _srpLoginPack.SessionKey.Length);
-                    }
 
-                    AuthLoginFinish();
+                        AuthLoginFinish();
+                    }
+                    else
+                    {
+                        LoginResult = new ValidateResult
+                        {
+                            ValidateResultStatus = ValidateResultStatus.ERROR,
+                            ValidateMessageType = ValidateMessageType.Message,
+                            ErrorResult = new ErrorResult(),
+                            LoginResult = null
+                        };
+                        HandleError(reply, "AuthKeyData", StsMessageType.RequestAuthKeyData);
+                    }
                 }
             else
                 HandleError(reply, "AuthKeyData", StsMessageType.RequestAuthKeyData, true);
@@ -602,6 +613,7 @@ namespace Formula.Services.Sts
 
         private void SendData(StsMessage sendMessage, TaskCompletionSource<ReplyMessage> tcs = null)
         {
+            lock (_recvLock)
             lock (_sendLock)
             {
                 if (_clientSocket == null)
@@ -632,7 +644,11 @@ namespace Formula.Services.Sts
 
                         e.Completed -= OnSendCompleted;
                         e.Completed += OnSendCompleted;
-                        _clientSocket.SendAsync(e);
+                        if (!_clientSocket.SendAsync(e))
+                        {
+                            _sendCompletedHandler(_clientSocket, e);
+                            OnSendCompleted(_clientSocket, e);
+                        }
 
                         if (sendMessage.TransactionId.HasValue)
                             _requestedQueue.Add(sendMessage.TransactionId.Value, new StsMessageContext(sendMessage.MessageType, tcs));
@@ -703,7 +719,11 @@ namespace Formula.Services.Sts
 
                     try
                     {
-                        _clientSocket.ConnectAsync(e);
+                        if (!_clientSocket.ConnectAsync(e))
+                        {
+                            OnConnected(latencyId, "Connected");
+                            OnConnected(_clientSocket, e);
+                        }
                     }
                     catch (Exception ex)
                     {
@@ -761,7 +781,11 @@ namespace Formula.Services.Sts
 
                     try
                     {
-                        _clientSocket.ConnectAsync(e);
+                        if (!_clientSocket.ConnectAsync(e))
+                        {
+                            OnConnected(latencyId, "Connected");
+                            OnConnected(_clientSocket, e);
+                        }
                     }
                     catch (Exception ex)
                     {
@@ -841,7 +865,8 @@ namespace Formula.Services.Sts
                 var recvArgs = new SocketAsyncEventArgs();
                 recvArgs.SetBuffer(new byte[4096], 0, 4096);
                 recvArgs.Completed += OnReceive;
-                _clientSocket.ReceiveAsync(recvArgs);
+                if (!_clientSocket.ReceiveAsync(recvArgs))
+                    OnReceive(_clientSocket, recvArgs);
             }
             else
             {
@@ -857,6 +882,11 @@ namespace Formula.Services.Sts
                 {
                     if (null == _clientSocket)
                         return;
+                    if (e.SocketError != SocketError.Success || e.BytesTransferred == 0)
+                    {
+                        RaiseDisconnected();
+                        return;
+                    }
                     if (e.BytesTransferred > 0)
                     {
                         string result;
@@ -890,9 +920,9 @@ namespace Formula.Services.Sts
                                     Error = 3721
                                 }
                             };
-
-                            return;
                         }
+                        else
+                        {
 
                         _messageDispatcher.ProcessMessage(result, _requestedQueue, out _messageQueue);
 
@@ -920,12 +950,16 @@ namespace Formula.Services.Sts
                                     $"[CliGate][Ping][Response] [{DateTime.Now}] : {reqMsgInfo}\n" + ((StsMessage)msg).Body));
                             }
                         }
+                        }
                     }
 
                     e.SetBuffer(new byte[4096], 0, 4096);
                     var res = _clientSocket.ReceiveAsync(e);
                     if(res == false)
+                    {
                         OnLogging(new LogEventArgs($"[CliGate] ReceiveAsync result: {res}"));
+                        Task.Run(() => OnReceive(sender, e));
+                    }
                 }
             }
             catch (Exception ex)
