@@ -55,9 +55,9 @@ namespace Formula.Services.Sts
                 // to wait for more data.
                 if (chunks.Length != 2 || GetExpectedBodyLength(stsMessage) != Encoding.UTF8.GetByteCount(chunks[1]))
                 {
-                    // Only one message is kept; if several are incomplete in a call, the last one
-                    // wins.
-                    _savedBuffer = stsMessage;
+                    // Every held-back message is kept; if several are incomplete in a call, they
+                    // are stored in order.
+                    _savedBuffer += stsMessage;
                     continue;
                 }
 
@@ -69,7 +69,7 @@ namespace Formula.Services.Sts
                 {
                     // A message that fails to load, for instance with an unknown transaction id,
                     // is also held back and retried with the next input.
-                    _savedBuffer = stsMessage;
+                    _savedBuffer += stsMessage;
                 }
             }
         }
