@@ -117,7 +117,7 @@ namespace Formula.Services.Platform.Helpers
                         (current, type) => current | type
                     );
                 
-                previousSecurityProtocols &= (SecurityProtocolType)~0x3c0;
+                previousSecurityProtocols &= (SecurityProtocolType)~0x3f0;
             }
             else
             {
