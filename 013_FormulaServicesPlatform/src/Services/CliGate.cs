@@ -117,8 +117,9 @@ namespace Formula.Services.Platform.Services
         {
             // Cleared before resuming so a result left from the first login step is not mistaken
             // for the final one.
-            _socket.LoginResult = null;
-            _socket.ResumeLoginFinish();
+            var socket = _socket;
+            socket.LoginResult = null;
+            socket.ResumeLoginFinish();
             int startTime = Environment.TickCount;
             bool isLocalTimeout = false;
 
@@ -126,7 +127,7 @@ namespace Formula.Services.Platform.Services
             {
                 await Task.Delay(100).ConfigureAwait(false);
 
-                if (_socket.LoginResult != null)
+                if (socket.LoginResult != null)
                 {
                     break;
                 }
@@ -154,7 +155,7 @@ namespace Formula.Services.Platform.Services
                 };
             }
 
-            return _socket.LoginResult;
+            return socket.LoginResult;
         }
         /// <summary>
         /// Returns the token, or an empty string when the socket is disconnected or no token
@@ -168,7 +169,8 @@ namespace Formula.Services.Platform.Services
             if (string.IsNullOrEmpty(appId))
                 throw new ArgumentNullException(nameof(appId));
 
-            if (!_socket.IsConnected)
+            var socket = _socket;
+            if (!(socket?.IsConnected ?? false))
             {
                 WriteLog("Invalid call of RequestTokenAsync when CliGate socket disconnected.", "Login");
                 return string.Empty;
@@ -178,13 +180,13 @@ namespace Formula.Services.Platform.Services
 
             bool isLocalTimeout = false;
 
-            _socket.AuthRequestToken(appId);
+            socket.AuthRequestToken(appId);
             while (true)
             {
                 await Task.Delay(100).ConfigureAwait(false);
                 
                 // PopToken is polled each round; the first non-empty value ends the wait.
-                var token = _socket.PopToken();
+                var token = socket.PopToken();
                 if (!string.IsNullOrEmpty(token))
                     return token;
 
@@ -208,18 +210,19 @@ namespace Formula.Services.Platform.Services
         /// </summary>
         public async Task<AddIpResult> SaveMyIpAsync()
         {
-            _socket.IpAuthzAddIp();
+            var socket = _socket;
+            socket.IpAuthzAddIp();
             int startTime = Environment.TickCount;
             while ((Environment.TickCount - startTime) < Timeout)
             {
                 await Task.Delay(100).ConfigureAwait(false);
 
-                if (_socket.AddIpResult != null)
+                if (socket.AddIpResult != null)
                 {
-                    var result = _socket.AddIpResult;
+                    var result = socket.AddIpResult;
                     // Cleared after reading so the next call waits for a fresh reply instead of
                     // returning this one.
-                    _socket.AddIpResult = null;
+                    socket.AddIpResult = null;
                     return result;
                 }
             }
@@ -230,17 +233,18 @@ namespace Formula.Services.Platform.Services
 
         public async Task<SendIpAuthCodeResult> SendIpAuthCodeAsync()
         {
-            _socket.SendIpAuthCode();
+            var socket = _socket;
+            socket.SendIpAuthCode();
             int startTime = Environment.TickCount;
             while ((Environment.TickCount - startTime) < Timeout)
             {
                 await Task.Delay(100).ConfigureAwait(false);
 
-                if (_socket.SendIpAuthCodeResult != null)
+                if (socket.SendIpAuthCodeResult != null)
                 {
-                    var result = _socket.SendIpAuthCodeResult;
+                    var result = socket.SendIpAuthCodeResult;
                     // Cleared after reading so a later call does not return this stale reply.
-                    _socket.SendIpAuthCodeResult = null;
+                    socket.SendIpAuthCodeResult = null;
                     return result;
                 }
             }
@@ -261,6 +265,7 @@ namespace Formula.Services.Platform.Services
 
             bool isLocalTimeout = false;
             InitSocket();
+            var socket = _socket;
             // ProgramId must parse as an int; otherwise Convert throws before any waiting starts.
             _socket.ConnectWithToken(AppId, Convert.ToInt32(ProgramId), providerCode, token);
 
@@ -270,7 +275,7 @@ namespace Formula.Services.Platform.Services
             {
                 await Task.Delay(100).ConfigureAwait(false);
 
-                if (_socket.LoginResult != null)
+                if (socket.LoginResult != null)
                     break;
 
                 var spendTime = Environment.TickCount - startTime;
@@ -293,7 +298,7 @@ namespace Formula.Services.Platform.Services
                 };
             }
 
-            return _socket.LoginResult;
+            return socket.LoginResult;
         }
 
         /// <summary>
