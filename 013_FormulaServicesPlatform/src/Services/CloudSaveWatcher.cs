@@ -37,7 +37,10 @@ namespace Formula.Services.Platform.Services
                 throw exception;
             }
 
-            _watcher = new FileSystemWatcher(watchPath);
+            _watcher = File.Exists(watchPath)
+                           ? new FileSystemWatcher(Path.GetDirectoryName(Path.GetFullPath(watchPath)),
+                                                   Path.GetFileName(watchPath))
+                           : new FileSystemWatcher(watchPath);
         }
 
         /// <summary>
