@@ -77,9 +77,9 @@ namespace Formula.Services.Platform.Services
             }
             catch (Exception ex)
             {
-                // Here the result stays Success when zipping fails, because uploadResult is only
-                // set once UploadFileAsync returns.
+                // A failure while zipping is reported as an upload error.
                 this.WriteException(ex, nameof(UploadSaveFilesAsync));
+                uploadResult = CloudSyncStatus.UploadError;
             }
             finally
             {
