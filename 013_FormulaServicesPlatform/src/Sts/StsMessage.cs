@@ -168,9 +168,11 @@ namespace Formula.Services.Platform.Sts
             StsMessage message = Build(requestMessage);
             if (errorMessage != null)
             {
-                // Only Body changes; Headers keep the length of the copied body, so the "l:" value
-                // no longer matches the new body.
+                // Body changes, so Headers are rebuilt to give an "l:" value that matches the new
+                // body.
                 message.Body = StsMessageBodyFactory.ForError(errorCode, errorMessage);
+                message.Headers = string.Empty;
+                message.SetHeader(message.Body);
             }
             if (messageType.HasValue)
             {
