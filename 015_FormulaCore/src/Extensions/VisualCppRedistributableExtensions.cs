@@ -131,32 +131,35 @@ namespace Formula.Core.Extensions
 
         /// <summary>
         /// Turns off WOW64 file redirection so that a 32-bit process sees the real System32. It is
-        /// turned back on only if enumeration runs to the end, so a caller that stops early or
-        /// throws leaves it off on this thread.
+        /// turned back on when enumeration ends, throws or is disposed early.
         /// </summary>
         public static IEnumerable<VisualCppFileInfo> FindPackageFile(string directoryPath, BinaryType binaryType)
         {
             Win32NativeMethods.Wow64EnableWow64FsRedirection(false);
-
-            var directoryInfo = new DirectoryInfo(directoryPath);
-            var fileInfos = directoryInfo
-                .EnumerateFiles(RedistFileSearchPatten)
-                .Where(d => VisualCppGlobalConfig.AllFileNameSet.Contains(d.Name));
-
-            foreach (var fileInfo in fileInfos)
+            try
             {
-                var category = VisualCppGlobalConfig.GetCategory(fileInfo.Name);
-                if (category == VisualCppCategory.NotApplicable)
-                {
-                    continue;
-                }
-                // Uses ProductVersion, not FileVersion, to map each file onto a redistributable
-                // group.
-                var redistVersion = GetRedistVersion(Version.Parse(FileVersionInfo.GetVersionInfo(fileInfo.FullName).ProductVersion));
-                yield return new VisualCppFileInfo(category, redistVersion, binaryType, fileInfo.FullName);
-            }
+                var directoryInfo = new DirectoryInfo(directoryPath);
+                var fileInfos = directoryInfo
+                    .EnumerateFiles(RedistFileSearchPatten)
+                    .Where(d => VisualCppGlobalConfig.AllFileNameSet.Contains(d.Name));
 
-            Win32NativeMethods.Wow64EnableWow64FsRedirection(true);
+                foreach (var fileInfo in fileInfos)
+                {
+                    var category = VisualCppGlobalConfig.GetCategory(fileInfo.Name);
+                    if (category == VisualCppCategory.NotApplicable)
+                    {
+                        continue;
+                    }
+                    // Uses ProductVersion, not FileVersion, to map each file onto a redistributable
+                    // group.
+                    var redistVersion = GetRedistVersion(Version.Parse(FileVersionInfo.GetVersionInfo(fileInfo.FullName).ProductVersion));
+                    yield return new VisualCppFileInfo(category, redistVersion, binaryType, fileInfo.FullName);
+                }
+            }
+            finally
+            {
+                Win32NativeMethods.Wow64EnableWow64FsRedirection(true);
+            }
         }
 
         private static VisualCppRedistributable GetRedistVersion(Version version)
