@@ -77,7 +77,7 @@ namespace Formula.Core.Handlers
             }
 
             // Reading ProcessName after the process has exited can throw.
-            string name = process.ProcessName;
+            string name = process.HasExited ? ProcessResult.ProcessName : process.ProcessName;
             ProcessResult = new ProcessMonitorResult(name, exitCode);
 
             _cts?.Dispose();
