@@ -42,9 +42,9 @@ namespace Formula.Core.Helpers
     {
       if (args != null)
         return Parse(args);
-      // GetCommandLineArgs includes the executable path as its first item, which reaches the
-      // parser too.
-      return Parse(Environment.GetCommandLineArgs());
+      // GetCommandLineArgs includes the executable path as its first item, which is skipped
+      // before parsing.
+      return Parse(Environment.GetCommandLineArgs().Skip(1).ToArray());
     }
   }
 }
