@@ -587,8 +587,8 @@ namespace Formula.Core.Helpers
                     return _useDisableAccelerationRender.Value;
                 }
 
-                // GetVideoControllers can return null, and foreach over null would throw here.
-                var gpus = GetVideoControllers();
+                // GetVideoControllers can return null, which is treated here as no controllers.
+                var gpus = GetVideoControllers() ?? Array.Empty<string>();
                 foreach (var gpu in gpus)
                 {
                     if (!string.IsNullOrEmpty(gpu) && _useDisableAccelerationRenderGpus.TryGetValue(gpu, out var cpu) && cpuName.StartsWith(cpu, StringComparison.OrdinalIgnoreCase))
