@@ -12,6 +12,20 @@ namespace Formula.Core.Helpers.Win32
 {
     public static class Win32Helper
     {
+        private static readonly Dictionary<IntPtr, Icon> _windowIcons = new Dictionary<IntPtr, Icon>();
+
+        private static void KeepIcon(IntPtr hwnd, Icon icon)
+        {
+            lock (_windowIcons)
+            {
+                if (_windowIcons.TryGetValue(hwnd, out Icon previous) && previous != icon)
+                {
+                    previous.Dispose();
+                }
+                _windowIcons[hwnd] = icon;
+            }
+        }
+
         /// <summary>
         /// Collects every top-level window for which the filter returns true, in the order
         /// EnumWindows reports them; the result is a fully built list, never a lazy sequence.
@@ -108,11 +122,13 @@ namespace Formula.Core.Helpers.Win32
                 icon = new Icon(iconPath);
                 // wParam 0 sets the small icon only.
                 SendMessage(hwnd, Win32MessageCode.WM_SETICON, 0, icon.Handle);
+                KeepIcon(hwnd, icon);
+                icon = null;
             }
             finally
             {
-                // The icon is disposed right after sending, so the window is handed a handle whose
-                // managed owner has already been released.
+                // Only an icon that was not handed to the window is disposed here; a sent icon is
+                // kept alive until the window's icon is replaced.
                 icon?.Dispose();
             }
         }
@@ -132,6 +148,8 @@ namespace Formula.Core.Helpers.Win32
             {
                 icon = new Icon(iconsStream);
                 SendMessage(hwnd, Win32MessageCode.WM_SETICON, 0, icon.Handle);
+                KeepIcon(hwnd, icon);
+                icon = null;
             }
             finally
             {
