@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Runtime.InteropServices;
 using Formula.Core.Extensions;
@@ -131,7 +132,7 @@ namespace Formula.Core.Helpers
                     var versionParts = currentVersion?.Split('.') ?? Array.Empty<string>();
 
                     // 유효하지 않은 버전 정보를 포함한 경우?
-                    if (currentVersion == null || versionParts.Length != 2 || !double.TryParse(currentVersion, out double currentVersionV) || !int.TryParse(currentBuild, out int buildVersion))
+                    if (currentVersion == null || versionParts.Length != 2 || !double.TryParse(currentVersion, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out double currentVersionV) || !int.TryParse(currentBuild, out int buildVersion))
                     {
                         return false;
                     }
