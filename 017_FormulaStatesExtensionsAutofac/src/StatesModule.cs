@@ -27,7 +27,7 @@ namespace Formula.States.Extensions.Autofac
             builder.RegisterType<PubSubHub>().As<IPubSubHub>().SingleInstance();
             builder.RegisterType<PubSubEventBus>().As<IStateJobEventBus>().SingleInstance();
 
-            builder.RegisterAssemblyTypes(_assemblies).As<IPubSubStateEventHandler>();
+            builder.RegisterAssemblyTypes(_assemblies).AssignableTo<IPubSubStateEventHandler>().As<IPubSubStateEventHandler>();
         }
     }
 }
