@@ -27,7 +27,7 @@ namespace Formula.View.Core.Adorner
         /// <summary>
         /// The owner window's DataContext, not the host control's.
         /// </summary>
-        public object DataContext => _window.DataContext;
+        public object DataContext => _window?.DataContext;
         public AdornedControl HostControl { get; }
         public Window GetOwner() => _window;
     }
