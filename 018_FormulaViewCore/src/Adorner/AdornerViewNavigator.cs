@@ -61,7 +61,7 @@ namespace Formula.View.Core.Adorner
                 if (prevViewModel != null)
                     _adornerContentHost.ContentViewModel = prevViewModel;
 
-                return false;
+                return prevViewModel != null;
             }
         }
 
