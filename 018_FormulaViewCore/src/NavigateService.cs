@@ -1,5 +1,6 @@
 using System;
 using System.Reactive.Concurrency;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using Formula.Services.Log.Enums;
@@ -320,27 +321,32 @@ namespace Formula.View.Core
         {
             // Waits for the previous overlay action before starting, so show and close calls run
             // in the order made.
-            if (_adornerTaskCompletionSource != null)
+            var tcs = new TaskCompletionSource<bool>();
+            var prevTcs = Interlocked.Exchange(ref _adornerTaskCompletionSource, tcs);
+            if (prevTcs != null)
             {
-                await _adornerTaskCompletionSource.Task.ConfigureAwait(false);
+                await prevTcs.Task.ConfigureAwait(false);
             }
-
-            _adornerTaskCompletionSource = new TaskCompletionSource<bool>();
 
             RxApp.MainThreadScheduler.Schedule(() =>
             {
-                var adornerView = GetAdornerView();
-                // With no overlay view for the current screen the action is skipped, but the wait
-                // is still completed so later calls are not blocked.
-                if (adornerView != null)
+                try
                 {
-                    adornerViewAction(adornerView);
+                    var adornerView = GetAdornerView();
+                    // With no overlay view for the current screen the action is skipped, but the wait
+                    // is still completed so later calls are not blocked.
+                    if (adornerView != null)
+                    {
+                        adornerViewAction(adornerView);
+                    }
                 }
-
-                _adornerTaskCompletionSource.TrySetResult(true);
+                finally
+                {
+                    tcs.TrySetResult(true);
+                }
             });
 
-            await _adornerTaskCompletionSource.Task.ConfigureAwait(false);
+            await tcs.Task.ConfigureAwait(false);
         }
 
         private IAdornerView GetAdornerView()
