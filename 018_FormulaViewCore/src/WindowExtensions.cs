@@ -231,9 +231,9 @@ namespace Formula.View.Core
             var (left, top) = location switch
             {
                 PopupWindowLocation.LeftUp => ((double)screenLeft, (double)screenTop),
-                PopupWindowLocation.LeftBottom => ((double)screenLeft, (double)screenHeight - target.Height),
-                PopupWindowLocation.RightUp => (screenWidth - target.Width, screenTop),
-                PopupWindowLocation.RightBottom => (screenWidth - target.Width, screenHeight - target.Height),
+                PopupWindowLocation.LeftBottom => ((double)screenLeft, (double)screenTop + screenHeight - target.Height),
+                PopupWindowLocation.RightUp => ((double)screenLeft + screenWidth - target.Width, screenTop),
+                PopupWindowLocation.RightBottom => ((double)screenLeft + screenWidth - target.Width, (double)screenTop + screenHeight - target.Height),
                 PopupWindowLocation.CenterLauncher =>
 
                     // 클라이언트 오너가 최대화가 아닌 경우
