@@ -52,7 +52,7 @@ public partial class Accessors
                 case TypeCode.UInt64:
                     // The signed path still rejects negatives because the value passes through a
                     // checked uint cast before widening to ulong.
-                    return treatAsUnsigned ? (uint)intValue : checked((uint)intValue);
+                    return treatAsUnsigned ? (ulong)(uint)intValue : (ulong)checked((uint)intValue);
                 case TypeCode.Double:
                     // With treatAsUnsigned, -1 converts to 4294967295.0 rather than -1.0.
                     return treatAsUnsigned ? (double)(uint)intValue : intValue;
