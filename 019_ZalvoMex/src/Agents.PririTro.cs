@@ -173,10 +173,10 @@ public partial class ArithmeticEvaluator
                     {
                         IntValue self = this;
                         int num = self.intValue;
-                        return (uint)num;
+                        return (ulong)(uint)num;
                     }
 
-                    return checked((uint)intValue);
+                    return checked((ulong)intValue);
 
                 case TypeCode.Double:
 
