@@ -138,8 +138,8 @@ public partial class ArgumentConverter {
             case System.TypeCode.Single: {
                 float single = (isUnsigned ? a.Resolve().ToSingle() : a.ToSingle());
                 float single2 = (isUnsigned ? b.Resolve().ToSingle() : b.ToSingle());
-                double product = single * single2;
-                return new ArgumentConverter.DoubleValue(product);
+                float product = single * single2;
+                return new ArgumentConverter.FloatValue(product);
             }
             case System.TypeCode.Double: {
                 double number = (isUnsigned ? a.Resolve().ToDouble() : a.ToDouble());
