@@ -44,7 +44,7 @@ public partial class ArgumentConverter
                     // is sign-extended (-1L).
                     return b ? (long)(uint)this.int32Value : (long)this.int32Value;
                 case TypeCode.UInt64:
-                    return b ? (uint)this.int32Value : checked((uint)this.int32Value);
+                    return b ? (ulong)(uint)this.int32Value : checked((ulong)this.int32Value);
                 case TypeCode.Double:
                     return b ? (double)(uint)this.int32Value : (double)this.int32Value;
                 default:
