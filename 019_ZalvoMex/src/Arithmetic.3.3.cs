@@ -51,9 +51,9 @@ public partial class Arithmetic
                 case TypeCode.Int64:
                     return isUnsigned ? (long)(uint)kik : (long)kik;
                 case TypeCode.UInt64:
-                    // A UInt64 target is produced through uint, so the boxed result is a uint
-                    // rather than a ulong, and the signed path throws for negative input.
-                    return isUnsigned ? (uint)kik : checked((uint)kik);
+                    // A UInt64 target is boxed as a ulong; the signed path throws for negative
+                    // input.
+                    return isUnsigned ? (ulong)(uint)kik : checked((ulong)kik);
                 case TypeCode.Double:
                     // Only the listed targets are handled; Single, Boolean, Char, Decimal and any
                     // other type fall through to the ArgumentException.
