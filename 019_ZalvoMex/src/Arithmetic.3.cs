@@ -51,7 +51,7 @@ public partial class Arithmetic
                     // The uint read is zero-extended, so -1 becomes 4294967295L, not -1L.
                     return isUnsigned ? (long)unchecked((uint)int32Value) : int32Value;
                 case TypeCode.UInt64:
-                    return isUnsigned ? unchecked((uint)int32Value) : checked((uint)int32Value);
+                    return isUnsigned ? (ulong)unchecked((uint)int32Value) : checked((ulong)int32Value);
                 case TypeCode.Double:
                     return isUnsigned ? (double)unchecked((uint)int32Value) : int32Value;
                 default:
