@@ -163,17 +163,17 @@ public partial class Arithmetic {
 						return new Int64Value(product);
 					}
 				}
-				// Single operands produce a DoubleValue here, while Subtract and Divide produce
-				// SingleValue. The product is computed in float and then widened.
+				// Single operands produce a SingleValue here, as in Subtract and Divide. The
+				// product is computed in float.
 				case (int)TypeCode.Single: {
 					if (isUnsigned) {
 						float leftValue = left.AsStackValue().ToSingle();
 						float rightValue = right.AsStackValue().ToSingle();
-						return new DoubleValue(leftValue * rightValue);
+						return new SingleValue(leftValue * rightValue);
 					} else {
 						float leftValue = left.ToSingle();
 						float rightValue = right.ToSingle();
-						return new DoubleValue(leftValue * rightValue);
+						return new SingleValue(leftValue * rightValue);
 					}
 				}
 				case (int)TypeCode.Double: {
