@@ -169,7 +169,7 @@ public partial class Arithmetic
                 var right = (unsigned ? b.GetAddress() : b).ToSingle();
                 // The product is computed in single precision before it is stored.
                 float product = left * right;
-                return new DoubleValue(product);
+                return new FloatValue(product);
             }
             case TypeCode.Double:
             {
