@@ -28,9 +28,8 @@ public partial class ArithmeticEvaluator {
 				case TypeCode.Int64:
 					return unsigned ? (long)(uint)intValue : (long)intValue;
 				case TypeCode.UInt64:
-					// The result is boxed as uint, not ulong, so callers unboxing it as ulong get
-					// an InvalidCastException. Signed mode still throws for negatives.
-					return unsigned ? (uint)intValue : checked((uint)intValue);
+					// The result is boxed as ulong. Signed mode still throws for negatives.
+					return unsigned ? (ulong)(uint)intValue : checked((ulong)intValue);
 				case TypeCode.Double:
 					return unsigned ? (double)(uint)intValue : (double)intValue;
 			}
