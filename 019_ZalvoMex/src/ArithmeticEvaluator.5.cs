@@ -164,7 +164,7 @@ public partial class ArithmeticEvaluator
             {
                 float x = (asUnsigned ? left.ToUnsigned() : left).ToSingle();
                 float y = (asUnsigned ? right.ToUnsigned() : right).ToSingle();
-                return new DoubleValue(x * y);
+                return new SingleValue(x * y);
             }
             case TypeCode.Double:
             {
