@@ -134,7 +134,7 @@ public partial class ArithmeticEvaluator {
         var leftValue = (isUnsigned ? left.Normalize() : left).ToSingle();
         var rightValue = (isUnsigned ? right.Normalize() : right).ToSingle();
         var result = leftValue * rightValue;
-        return new DoubleValue(result);
+        return new SingleValue(result);
       }
       case TypeCode.Double: {
         var leftValue = (isUnsigned ? left.Normalize() : left).ToDouble();
