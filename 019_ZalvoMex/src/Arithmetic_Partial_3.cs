@@ -191,7 +191,7 @@ public partial class Arithmetic
 					IValue v4 = bUnsigned ? v1.Normalize() : v1;
 					IValue v5 = bUnsigned ? v2.Normalize() : v2;
 					float fAns = v4.ToSingle() * v5.ToSingle();
-					return new DoubleValue(fAns);
+					return new SingleValue(fAns);
 				}
 				case TypeCode.Double:
 				{
