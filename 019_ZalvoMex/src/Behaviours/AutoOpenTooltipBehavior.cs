@@ -44,7 +44,8 @@ namespace ZalvoMex.Behaviours
                     // The tooltip is assigned straight onto the attached element, so every change
                     // of Tooltip replaces it there. AssociatedObject is null until the behavior is
                     // attached.
-                    self.AssociatedObject.ToolTip = args.NewValue;
+                    if (self.AssociatedObject != null)
+                        self.AssociatedObject.ToolTip = args.NewValue;
                 }
             });
 
@@ -75,6 +76,8 @@ namespace ZalvoMex.Behaviours
         protected override void OnAttached()
         {
             base.OnAttached();
+            if (Tooltip != null)
+                AssociatedObject.ToolTip = Tooltip;
             _timer = new DispatcherTimer { Interval = TimeSpan.FromMilliseconds(TooltipCloseDelay) };
             _timer.Tick += OnCloseDelayElapsed;
             AssociatedObject.MouseEnter += OnMouseEnter;
