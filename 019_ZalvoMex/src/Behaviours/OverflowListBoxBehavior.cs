@@ -20,15 +20,15 @@ namespace ZalvoMex.Behaviours
             DependencyProperty.Register("IsOverflow", typeof(bool), typeof(OverflowListBoxBehavior), new PropertyMetadata(false));
 
         /// <summary>
-        /// The UnsetValue default tells "never set" apart from an explicit null selection.
+        /// Defaults to null until a selection is reported.
         /// </summary>
         public static readonly DependencyProperty CollapsedSelectedValueProperty =
-            DependencyProperty.Register("CollapsedSelectedValue", typeof(object), typeof(OverflowListBoxBehavior), new PropertyMetadata(DependencyProperty.UnsetValue));
+            DependencyProperty.Register("CollapsedSelectedValue", typeof(object), typeof(OverflowListBoxBehavior), new PropertyMetadata(null));
 
         /// <summary>
-        /// Same UnsetValue default as above, for the same reason.
+        /// Same null default as above.
         /// </summary>
         public static readonly DependencyProperty HideItemsSourceProperty =
-            DependencyProperty.Register("HideItemsSource", typeof(object), typeof(OverflowListBoxBehavior), new PropertyMetadata(DependencyProperty.UnsetValue));
+            DependencyProperty.Register("HideItemsSource", typeof(object), typeof(OverflowListBoxBehavior), new PropertyMetadata(null));
     }
 }
