@@ -230,7 +230,7 @@ public partial class Accessors
 				float r = (isUnsigned ? b.ToUnsigned() : b).AsSingle();
 
 				float product = l * r;
-				return new DoubleValue(product);
+				return new SingleValue(product);
 			}
 
 			case TypeCode.Double:
