@@ -136,7 +136,7 @@ public partial class BoxedValues
                     }
                 case System.TypeCode.UInt64:
                     {
-                        uint result2;
+                        ulong result2;
                         if (!b)
                         {
                             result2 = checked((uint)this.int32Value);
