@@ -54,9 +54,8 @@ public partial class ConstantFolder
                 return isUnsigned ? (long)(uint)this.pointerValue : (long)this.pointerValue;
 
             case TypeCode.UInt64:
-                // The result is boxed as uint, not ulong, so callers that unbox it as ulong will
-                // fail even though the value fits.
-                return isUnsigned ? (uint)this.pointerValue : checked((uint)this.pointerValue);
+                // The result is boxed as ulong, so callers can unbox it as ulong.
+                return isUnsigned ? (ulong)(uint)this.pointerValue : checked((ulong)this.pointerValue);
 
             case TypeCode.Double:
                 return isUnsigned ? (double)(uint)this.pointerValue : (double)this.pointerValue;
