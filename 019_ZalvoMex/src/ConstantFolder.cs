@@ -317,7 +317,7 @@ public partial class ConstantFolder
 
                     float single = float_a * float_b;
 
-                    return new DoubleValue(single);
+                    return new FloatValue(single);
                 }
 
             case TypeCode.Double:
