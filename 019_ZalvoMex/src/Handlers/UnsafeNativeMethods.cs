@@ -136,7 +136,7 @@ internal sealed class UnsafeNativeMethods {
     /// <summary>
     /// Copies count bytes. The regions must not overlap, and dest must hold at least count bytes.
     /// </summary>
-    [DllImport("kernel32.dll")]
+    [DllImport("kernel32.dll", EntryPoint = "RtlMoveMemory")]
     internal static extern void CopyMemory(IntPtr dest, IntPtr src, uint count);
 
     /// <summary>
