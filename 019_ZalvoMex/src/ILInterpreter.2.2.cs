@@ -58,7 +58,7 @@ public partial class ILInterpreter
                 return b ? (long)(uint)this.int32Value : this.int32Value;
 
             case TypeCode.UInt64:
-                return b ? (uint)this.int32Value : checked((uint)this.int32Value);
+                return b ? (ulong)(uint)this.int32Value : checked((ulong)this.int32Value);
 
             case TypeCode.Double:
                 // -1 gives 4294967295.0 with b set and -1.0 without it.
