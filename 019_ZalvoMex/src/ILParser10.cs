@@ -215,7 +215,7 @@ public partial class ILParser10
     {
         awz first = kmd();
         awz second = kmd();
-        kmc(kmq(second, first, true));
+        kmc(kmq(second, first, false));
     }
 
     private void DivideUnsigned()
