@@ -261,8 +261,8 @@ public partial class IlInterpreter
                 {
                     float first = (isUnsigned ? left.Resolve() : left).ToSingle();
                     float second = (isUnsigned ? right.Resolve() : right).ToSingle();
-                    double product = first * second;
-                    return new DoubleValue(product);
+                    float product = first * second;
+                    return new FloatValue(product);
                 }
             case System.TypeCode.Double:
                 {
