@@ -23,21 +23,21 @@ namespace ZalvoMex.Views.Bases
         /// cancel 버튼 영역 표시 여부를 설정합니다.
         /// </summary>
         public static readonly DependencyProperty ShowCancelButtonProperty =
-            DependencyProperty.Register(nameof(ShowCancelButton), typeof(bool), typeof(DialogMetroWindowBase<>), new PropertyMetadata(true));
+            DependencyProperty.Register(nameof(ShowCancelButton), typeof(bool), typeof(DialogMetroWindowBase<TViewModel>), new PropertyMetadata(true));
 
 
         /// <summary>
         /// 확인 버튼에 들어갈 문자열을 설정합니다.
         /// </summary>
         public static readonly DependencyProperty ConfirmContentProperty =
-            DependencyProperty.Register(nameof(ConfirmContent), typeof(string), typeof(DialogMetroWindowBase<>), new PropertyMetadata(LocalizationEx.GetUiString("Confirm", LocExtension.CurrentPurpleLanguage)));
+            DependencyProperty.Register(nameof(ConfirmContent), typeof(string), typeof(DialogMetroWindowBase<TViewModel>), new PropertyMetadata(LocalizationEx.GetUiString("Confirm", LocExtension.CurrentPurpleLanguage)));
 
 
         /// <summary>
         /// 취소 버튼에 들어갈 문자열을 설정합니다.
         /// </summary>
         public static readonly DependencyProperty CancelContentProperty =
-            DependencyProperty.Register(nameof(CancelContent), typeof(string), typeof(DialogMetroWindowBase<>), new PropertyMetadata(LocalizationEx.GetUiString("Cancel", LocExtension.CurrentPurpleLanguage)));
+            DependencyProperty.Register(nameof(CancelContent), typeof(string), typeof(DialogMetroWindowBase<TViewModel>), new PropertyMetadata(LocalizationEx.GetUiString("Cancel", LocExtension.CurrentPurpleLanguage)));
 
         #endregion Attached Properties
 
