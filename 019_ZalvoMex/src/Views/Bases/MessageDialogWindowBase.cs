@@ -17,19 +17,19 @@ namespace ZalvoMex.Views.Bases
         /// 일반 메시지 형식 Content 입력용 DependencyProperty
         /// </summary>
         public static readonly DependencyProperty ContentMessageProperty =
-            DependencyProperty.Register(nameof(ContentMessage), typeof(string), typeof(MessageDialogWindowBase<>), new PropertyMetadata(default(string)));
+            DependencyProperty.Register(nameof(ContentMessage), typeof(string), typeof(MessageDialogWindowBase<TViewModel>), new PropertyMetadata(default(string)));
 
         /// <summary>
         /// 추가 메시지 입력용 DependencyProperty
         /// </summary>
         public static readonly DependencyProperty AdditionalMessageProperty =
-            DependencyProperty.Register(nameof(AdditionalMessage), typeof(string), typeof(MessageDialogWindowBase<>), new PropertyMetadata(default(string)));
+            DependencyProperty.Register(nameof(AdditionalMessage), typeof(string), typeof(MessageDialogWindowBase<TViewModel>), new PropertyMetadata(default(string)));
 
         /// <summary>
         /// 카운트다운 메시지 입력용 DependencyProperty
         /// </summary>
         public static readonly DependencyProperty CountdownMessageProperty =
-            DependencyProperty.Register(nameof(CountdownMessage), typeof(string), typeof(MessageDialogWindowBase<>), new PropertyMetadata(default(string)));
+            DependencyProperty.Register(nameof(CountdownMessage), typeof(string), typeof(MessageDialogWindowBase<TViewModel>), new PropertyMetadata(default(string)));
         
         #endregion Dependency Properties
 
