@@ -46,9 +46,9 @@ public partial class VmRuntime
                     // and -1 read as signed.
                     return unsigned ? (long)(uint)jgl : (long)jgl;
                 case TypeCode.UInt64:
-                    // This returns a boxed uint, not a ulong, so callers that unbox to ulong get
-                    // an InvalidCastException.
-                    return unsigned ? (uint)jgl : checked((uint)jgl);
+                    // Read as unsigned, the bits are zero-extended. Read as signed, negative values
+                    // throw.
+                    return unsigned ? (ulong)(uint)jgl : checked((ulong)jgl);
                 case TypeCode.Double:
                     return unsigned ? (double)(uint)jgl : (double)jgl;
                 default:
