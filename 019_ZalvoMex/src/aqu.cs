@@ -54,11 +54,13 @@ public partial class aqu
                     callArguments[index + 1] = arguments[index];
                 }
 
-                DynamicMethod invoker;
+                DynamicMethod invoker = null;
                 // The cache is shared across interpreter instances, so the lookup and the insert
-                // happen under one lock and each method is generated at most once.
+                // happen under one lock and each method is cached at most once. Only calls with no
+                // by-reference receiver or argument use the cache, since the load opcodes depend on it.
+                bool cacheable = !instanceValue.__naef39f4ffbf3342f31363366() && byRefArguments.Count == 0;
                 lock (iyf) {
-                    if (!iyf.TryGetValue(method, out invoker)) {
+                    if (!cacheable || !iyf.TryGetValue(method, out invoker)) {
                         Type[] argumentTypes = new Type[callArguments.Length];
                         argumentTypes[0] = method.DeclaringType;
                         for (int index = 0; index < parameters.Length; index++) {
@@ -72,8 +74,7 @@ public partial class aqu
                         invoker = new DynamicMethod("", returnType, argumentTypes, typeof(aqu).Module, true);
                         ILGenerator generator = invoker.GetILGenerator();
 
-                        // The receiver's load opcode depends on this call's receiver even though
-                        // the cached method is reused for later calls.
+                        // The receiver's load opcode depends on this call's receiver.
                         generator.Emit(instanceValue.__naef39f4ffbf3342f31363366() ? OpCodes.Ldarga : OpCodes.Ldarg, 0);
                         for (int index = 1; index < argumentTypes.Length; index++) {
                             generator.Emit(byRefArguments.ContainsKey(index - 1) ? OpCodes.Ldarga : OpCodes.Ldarg, index);
@@ -81,7 +82,9 @@ public partial class aqu
                         generator.Emit(OpCodes.Call, methodInfo);
                         generator.Emit(OpCodes.Ret);
 
-                        iyf[method] = invoker;
+                        if (cacheable) {
+                            iyf[method] = invoker;
+                        }
                     }
                 }
 
