@@ -164,7 +164,7 @@ public partial class awr
 			float x = (isUnsigned ? left.__ne2d39eba9562b2ca604abbe1() : left).E3E216ED();
 			float y = (isUnsigned ? right.__ne2d39eba9562b2ca604abbe1() : right).E3E216ED();
 			float product = x * y;
-			return new axe(product);
+			return new axd(product);
 		}
 		case TypeCode.Double:
 		{
