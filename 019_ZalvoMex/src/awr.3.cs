@@ -48,7 +48,7 @@ public partial class awr
                 case TypeCode.Int64:
                     return fromUnsigned ? (long)(uint)kua : kua;
                 case TypeCode.UInt64:
-                    return fromUnsigned ? (uint)kua : checked((uint)kua);
+                    return fromUnsigned ? (ulong)(uint)kua : checked((ulong)kua);
                 case TypeCode.Double:
                     return fromUnsigned ? (double)(uint)kua : kua;
             }
