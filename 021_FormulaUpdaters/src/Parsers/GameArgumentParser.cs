@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.IO;
 using System.Reflection;
 using System.Xml;
@@ -13,6 +14,9 @@ namespace Formula.Updaters.Parsers
     /// </summary>
     public class GameArgumentParser
     {
+        private static readonly ConcurrentDictionary<Tuple<Type, string>, XmlSerializer> SerializerCache =
+            new ConcurrentDictionary<Tuple<Type, string>, XmlSerializer>();
+
         public T Parse<T>(string xmlString) where T : class
         {
             // Empty input throws here; TryParse returns false for it instead.
@@ -46,9 +50,11 @@ namespace Formula.Updaters.Parsers
                     {
                         // The matched element is copied out with ReadOuterXml so the serializer
                         // sees just that subtree.
+                        var elementName = reader.Name;
                         using (var innerReader = XmlReader.Create(new StringReader(reader.ReadOuterXml())))
                         {
-                            var xmlSerializer = new XmlSerializer(typeof(T), new XmlRootAttribute(rootName));
+                            var xmlSerializer = SerializerCache.GetOrAdd(Tuple.Create(typeof(T), elementName),
+                                key => new XmlSerializer(key.Item1, new XmlRootAttribute(key.Item2)));
 
                             return (T)xmlSerializer.Deserialize(innerReader);
                         }
