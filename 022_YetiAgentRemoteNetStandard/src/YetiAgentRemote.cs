@@ -273,6 +273,8 @@ namespace YetiAgentRemote.NetStandard
             }
 
             _webSocket.Send(message);
+
+            RaiseMessageSent(message);
         }
 
         /// <summary>
