@@ -315,7 +315,8 @@ namespace Formula.Services.Log.Models.Logis.Payloads
                 TotalDurationTime = param.TotalDurationTime.ToString(),
                 PeakDownloadDeltaBytes = param.PeakDownloadDeltaBytes,
                 TotalSpeed = param.TotalSpeed,
-                UpdateMode = param.UpdateMode
+                UpdateMode = param.UpdateMode,
+                ErrorCode = param.ErrorCode
             };
         }
 
