@@ -195,11 +195,14 @@ namespace Formula.Services.Log.Models.Logis.Payloads
             {
                 UserId = userId,
                 PreviousSession = previousSession,
-                PreviousSessionSecret = previousSessionSecret,
+                PreviousSessionSecret = MaskSecret(previousSessionSecret),
                 LaterSession = laterSession,
-                LaterSessionSecret = laterSessionSecret,
+                LaterSessionSecret = MaskSecret(laterSessionSecret),
                 Error = error
             };
+
+        private static string MaskSecret(string secret) =>
+            string.IsNullOrEmpty(secret) ? secret : "****";
 
         public static LoginPayload SavedMultiCount(int loadedCount, int multiAccountMaxCount, int validCount) =>
             new LoginPayload(LogisLogKeys.SavedMultiCount)
