@@ -27,7 +27,12 @@ namespace Formula.Install
                 StartInfo = processInfo,
                 EnableRaisingEvents = true
             };
-            process.Exited += (s, e) => { TaskCompletionSource.SetResult(GameServiceStatus.Install); };
+            process.Exited += (s, e) =>
+            {
+                TaskCompletionSource.SetResult(process.ExitCode == 0
+                    ? GameServiceStatus.Install
+                    : GameServiceStatus.InstallError);
+            };
             process.ErrorDataReceived +=
                 (s, e) => { TaskCompletionSource.SetResult(GameServiceStatus.InstallError); };
             process.Start();
