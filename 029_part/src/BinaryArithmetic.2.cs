@@ -46,8 +46,8 @@ public partial class BinaryArithmetic
                     return (object) (long) intValue;
                 case TypeCode.UInt64:
                     if (x)
-                        return (object) (uint) intValue;
-                    return (object) checked ((uint) intValue);
+                        return (object) (ulong) (uint) intValue;
+                    return (object) checked ((ulong) intValue);
                 case TypeCode.Double:
                     if (x)
                         return (object) (double) (uint) intValue;
