@@ -168,9 +168,9 @@ public partial class BinaryEvaluator
                 {
                     float leftValue = (isUnsigned ? left.Normalize() : left).ToSingle();
                     float rightValue = (isUnsigned ? right.Normalize() : right).ToSingle();
-                    // The Single branch returns a DoubleValue here, unlike Subtract and Divide,
+                    // The Single branch returns a SingleValue here, like Subtract and Divide,
                     // which return SingleValue for the same type code.
-                    return new DoubleValue(leftValue * rightValue);
+                    return new SingleValue(leftValue * rightValue);
                 }
             case TypeCode.Double:
                 {
