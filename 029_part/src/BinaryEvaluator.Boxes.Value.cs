@@ -63,7 +63,7 @@ private sealed partial class Int32Value : ConverterBase
 
             case TypeCode.UInt64:
 
-                return unsigned ? (UInt32)intValue : checked((UInt32)intValue);
+                return unsigned ? (UInt64)(UInt32)intValue : checked((UInt64)intValue);
 
             case TypeCode.Double:
 
