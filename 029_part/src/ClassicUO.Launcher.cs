@@ -41,9 +41,8 @@ public partial class ValueAccessors
                 case TypeCode.Int64:
                     return x ? (long)(uint)li : li;
                 case TypeCode.UInt64:
-                    // The result is a uint boxed as object, not a ulong, so callers that unbox to
-                    // ulong get InvalidCastException.
-                    return x ? (uint)li : checked((uint)li);
+                    // The result is a ulong boxed as object, so callers can unbox it to ulong.
+                    return x ? (ulong)(uint)li : checked((ulong)li);
                 case TypeCode.Double:
                     // No Single case exists, so asking for float throws ArgumentException from the
                     // default branch.
