@@ -22,9 +22,17 @@ namespace Formula.States.Channels
 
         public async Task InvokeAsync()
         {
-            await _action.Invoke().ConfigureAwait(false);
-            // If the action throws, the task is never completed and anyone awaiting it waits for
-            // ever.
+            try
+            {
+                await _action.Invoke().ConfigureAwait(false);
+            }
+            catch (Exception ex)
+            {
+                // If the action throws, the task carries the exception so anyone awaiting it does
+                // not wait for ever, and the queue goes on with the next request.
+                _taskCompletionSource.TrySetException(ex);
+                return;
+            }
             _taskCompletionSource.TrySetResult(true);
         }
 
