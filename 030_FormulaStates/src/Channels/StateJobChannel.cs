@@ -200,8 +200,15 @@ namespace Formula.States.Channels
 
             await Task.WhenAll(JobQueue.RemoveAll().Select(async job =>
             {
-                await job.StopProcessorAsync()
-                .ConfigureAwait(false);
+                try
+                {
+                    await job.StopProcessorAsync()
+                    .ConfigureAwait(false);
+                }
+                catch (Exception e)
+                {
+                    OnError(e, job);
+                }
                 job.Dispose();
             })).ConfigureAwait(false);
 
@@ -224,9 +231,12 @@ namespace Formula.States.Channels
             if (job == null)
                 return Task.CompletedTask;
 
-            JobQueue.SwapPreviousWorkableJob(job);
+            return RequestAsync(() =>
+            {
+                JobQueue.SwapPreviousWorkableJob(job);
 
-            return AdjustAsync();
+                return AdjustAsync();
+            });
         }
 
         /// <inheritdoc/>
@@ -676,11 +686,20 @@ namespace Formula.States.Channels
         private Task RequestAsync(Func<Task> action)
         {
             var request = new ChannelRequest(action);
-            _requestQueue.Enqueue(request);
-            // The flag is read and set under the lock, but not as one step with the enqueue. A
-            // request added just as RunAsync leaves its loop is left queued until the next
-            // RequestAsync call starts a new drain.
-            if (!IsRequesting)
+            bool start;
+            // The enqueue and the flag check and set happen as one step under the lock, so only
+            // one drain loop runs and no request is left queued when the loop ends.
+            lock (_lock)
+            {
+                _requestQueue.Enqueue(request);
+                start = !_isRequesting;
+                if (start)
+                {
+                    _isRequesting = true;
+                }
+            }
+
+            if (start)
             {
                 // Not awaited so the caller gets the request's own task back at once. The drain
                 // loop runs on while requests keep arriving, and each request completes when its
@@ -705,15 +724,21 @@ namespace Formula.States.Channels
         /// </summary>
         private async Task RunAsync()
         {
-            IsRequesting = true;
-
-            while (_requestQueue.TryDequeue(out var request))
+            while (true)
             {
+                ChannelRequest request;
+                lock (_lock)
+                {
+                    if (!_requestQueue.TryDequeue(out request))
+                    {
+                        _isRequesting = false;
+                        return;
+                    }
+                }
+
                 await request.InvokeAsync()
                 .ConfigureAwait(false);
             }
-
-            IsRequesting = false;
         }
         #endregion
     }
