@@ -118,9 +118,8 @@ namespace Formula.States.Configuration
         public IStateJobBuilder<TProgress, TResult> WithStatusChanging(Action<StateJobChangingEvent> action)
         {
             if (action == null) throw new ArgumentNullException(nameof(action));
-            // There is no filter here, unlike the Task overload below, so this handler also
-            // receives completed statuses.
-            _stateJob.WithStateJobEvent(action);
+            // Same filter as the Task overload below, so completed statuses are filtered out.
+            _stateJob.WithStateJobEvent(action, e => !e.Status.IsCompleted());
             return this;
         }
 
@@ -131,7 +130,7 @@ namespace Formula.States.Configuration
         public IStateJobBuilder<TProgress, TResult> WithStatusChanging(Func<StateJobChangingEvent, Task> action)
         {
             if (action == null) throw new ArgumentNullException(nameof(action));
-            // Unlike the Action overload, completed statuses are filtered out here.
+            // Same filter as the Action overload above.
             _stateJob.WithStateJobEvent(action, e => !e.Status.IsCompleted());
             return this;
         }
