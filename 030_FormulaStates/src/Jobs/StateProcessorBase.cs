@@ -132,7 +132,7 @@ public abstract class StateProcessorBase<TProgress, TResult>
     /// Job을 취소하는 메서드입니다.
     /// </summary>
     /// <param name="force">강제로 취소 여부</param>
-    protected virtual Task<bool> CancelCoreAsync(bool force) => RaiseDefaultCompletedAsync();
+    protected virtual Task<bool> CancelCoreAsync(bool force) => Task.FromResult(false);
 
     /// <summary>
     /// Job을 일시정지하는 메서드입니다.
