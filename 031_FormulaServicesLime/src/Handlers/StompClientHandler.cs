@@ -36,6 +36,7 @@ namespace Formula.Services.Lime.Handlers
         /// completed or failed by later frames.
         /// </summary>
         private TaskCompletionSource _subscribeTaskSource;
+        private bool _disconnectedRaised;
 
         static StompClientHandler()
         {
@@ -72,6 +73,7 @@ namespace Formula.Services.Lime.Handlers
         public Task AuthenticateAsync(IChannel ch)
         {
             Channel = ch ?? throw new ArgumentNullException(nameof(ch));
+            _disconnectedRaised = false;
 
             var stompFrame = new DefaultStompFrame(StompCommand.Connect);
             stompFrame.Headers.Set(StompHeaderNames.AcceptVersion,  new AsciiString("1.0,1.1,1.2"));
@@ -232,7 +234,7 @@ namespace Formula.Services.Lime.Handlers
         public override void ExceptionCaught(IChannelHandlerContext ctx, Exception exception)
         {
             OnErrorRecieved(new ExceptionEventArgs(exception));
-            ctx.CloseAsync();
+            ctx.Channel.CloseAsync();
         }
 
         protected virtual void OnErrorRecieved(ExceptionEventArgs e) => ErrorRecieved?.Invoke(this, e);
@@ -245,9 +247,28 @@ namespace Formula.Services.Lime.Handlers
         /// </summary>
         public override Task CloseAsync(IChannelHandlerContext context)
         {
-            OnDisconnected(_config);
+            RaiseDisconnectedOnce();
 
             return base.CloseAsync(context);
+        }
+
+        /// <summary>
+        /// Raises Disconnected when the connection goes away without a close passing this handler.
+        /// </summary>
+        public override void ChannelInactive(IChannelHandlerContext context)
+        {
+            RaiseDisconnectedOnce();
+
+            base.ChannelInactive(context);
+        }
+
+        private void RaiseDisconnectedOnce()
+        {
+            if (_disconnectedRaised)
+                return;
+
+            _disconnectedRaised = true;
+            OnDisconnected(_config);
         }
 
         protected virtual void OnDisconnected(LimeStompConfig config) => Disconnected?.Invoke(this, new LimeStompConfigEventArgs(config));
