@@ -208,6 +208,8 @@ namespace Formula.Services.Sts
             if (errorMessage != null)
             {
                 message.Body = StsMessageBodyFactory.ForError(errorCode, errorMessage);
+                message.Headers = string.Empty;
+                message.SetHeader(message.Body);
             }
             if (messageType.HasValue)
             {
