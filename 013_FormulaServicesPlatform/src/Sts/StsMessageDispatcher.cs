@@ -49,9 +49,8 @@ namespace Formula.Services.Platform.Sts
                 // body byte count differs from "l:".
                 if (messageChunks.Length != 2 || GetExpectedBodyLength(splittedMessage) != Encoding.UTF8.GetByteCount(messageChunks[1]))
                 {
-                    // Only one leftover is kept; a later incomplete message overwrites an earlier
-                    // one.
-                    _savedBuffer = splittedMessage;
+                    // Every leftover is kept, in order, for the next call.
+                    _savedBuffer += splittedMessage;
                     continue;
                 }
                 try
@@ -62,7 +61,7 @@ namespace Formula.Services.Platform.Sts
                 {
                     // Load failures, such as an unknown transaction id, are treated like
                     // incomplete data and retried on the next call.
-                    _savedBuffer = splittedMessage;
+                    _savedBuffer += splittedMessage;
                     continue;
                 }
             }
