@@ -534,6 +534,7 @@ namespace Formula.Services.Platform.Sts
 
 		private void SendData(StsMessage sendMessage, TaskCompletionSource<ReplyMessage> tcs = null)
 		{
+			lock (_recvLock)
 			lock (_sendLock)
 			{
 				if (_clientSocket == null)
@@ -565,7 +566,8 @@ namespace Formula.Services.Platform.Sts
 							_requestedQueue.Add((long)sendMessage.TransactionId, content);
 						}
 
-						_clientSocket.SendAsync(sendEventArgs);
+						if (!_clientSocket.SendAsync(sendEventArgs))
+							OnSendCompleted(_clientSocket, sendEventArgs);
 					}
 				}
 				else
@@ -614,7 +616,8 @@ namespace Formula.Services.Platform.Sts
 						_clientSocket = new Socket(ipEndPoint.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
 
 						WriteLog("[ConnectWithToken] Try socket connection.");
-						_clientSocket.ConnectAsync(socketArgs);
+						if (!_clientSocket.ConnectAsync(socketArgs))
+							OnConnected(_clientSocket, socketArgs);
 					}
 					catch (Exception ex)
 					{
@@ -688,7 +691,8 @@ namespace Formula.Services.Platform.Sts
 				var receiveEventArgs = new SocketAsyncEventArgs();
 				receiveEventArgs.SetBuffer(new byte[4096], 0, 4096);
 				receiveEventArgs.Completed += OnReceive;
-				_clientSocket.ReceiveAsync(receiveEventArgs);
+				if (!_clientSocket.ReceiveAsync(receiveEventArgs))
+					OnReceive(_clientSocket, receiveEventArgs);
 			}
 			else
 			{
@@ -705,6 +709,13 @@ namespace Formula.Services.Platform.Sts
 					// When the connection is disconnected, this code is executed. 
 					if (_clientSocket == null)
 						return;
+
+					// The server closed the connection or the socket failed.
+					if (e.SocketError != SocketError.Success || e.BytesTransferred == 0)
+					{
+						OnNeedReconnection();
+						return;
+					}
 
 					if (e.BytesTransferred > 0)
 					{
@@ -733,34 +744,34 @@ namespace Formula.Services.Platform.Sts
 								ValidateResultStatus = ValidateResultStatus.ERROR,
 								ErrorResult = new CliGateErrorResult { Error = 3721 }
 							};
-
-							return;
 						}
-
-						_messageDispatcher.ProcessMessage(response, _requestedQueue, out _messageQueue);
-
-						foreach (var msg in _messageQueue.OfType<StsMessage>())
+						else
 						{
-							OnStsMessage(msg);
+							_messageDispatcher.ProcessMessage(response, _requestedQueue, out _messageQueue);
 
-							var requestedHeaderFromQueue = default(string);
-							if (msg.TransactionId != null)
+							foreach (var msg in _messageQueue.OfType<StsMessage>())
 							{
-								if (_requestedQueue.ContainsKey((long)msg.TransactionId))
+								OnStsMessage(msg);
+
+								var requestedHeaderFromQueue = default(string);
+								if (msg.TransactionId != null)
 								{
-									var transactionId = (long)msg.TransactionId;
-									requestedHeaderFromQueue = $"{_requestedQueue[transactionId]} {msg.Headers}";
-									_requestedQueue.Remove(transactionId);
+									if (_requestedQueue.ContainsKey((long)msg.TransactionId))
+									{
+										var transactionId = (long)msg.TransactionId;
+										requestedHeaderFromQueue = $"{_requestedQueue[transactionId]} {msg.Headers}";
+										_requestedQueue.Remove(transactionId);
+									}
+									else
+										requestedHeaderFromQueue = msg.Headers;
 								}
 								else
 									requestedHeaderFromQueue = msg.Headers;
-							}
-							else
-								requestedHeaderFromQueue = msg.Headers;
 
-							if (requestedHeaderFromQueue?.StartsWith("Ping", StringComparison.Ordinal) == true)
-							{
-								WriteLog($"[Ping][Response] [{DateTime.Now}] : {requestedHeaderFromQueue}\n{msg.Body}");
+								if (requestedHeaderFromQueue?.StartsWith("Ping", StringComparison.Ordinal) == true)
+								{
+									WriteLog($"[Ping][Response] [{DateTime.Now}] : {requestedHeaderFromQueue}\n{msg.Body}");
+								}
 							}
 						}
 					}
@@ -770,6 +781,9 @@ namespace Formula.Services.Platform.Sts
 					if (!receiving.GetValueOrDefault())
 					{
 						this.WriteLog($"ReceiveAsync result: {receiving}");
+						// Completed at once: the data is read here, since no Completed event follows.
+						if (receiving == false)
+							Task.Run(() => OnReceive(sender, e));
 					}
 				}
 			}
