@@ -32,6 +32,8 @@ namespace ZalvoMex.Tests.Platform
                 string appToken;
                 using (var cliGate = Create(server))
                 {
+                    // Before any sign-in there is no socket: no token.
+                    Assert.Equal(string.Empty, await cliGate.RequestTokenAsync("app-1"));
                     var result = await cliGate.TokenLoginAsync("token-2");
                     Assert.Equal(("user-7", "seven"), (result.LoginResult.UserId, result.LoginResult.LoginName));
                     Assert.Equal(new[] { 3, 4 }, result.LoginResult.Roles);
@@ -52,6 +54,22 @@ namespace ZalvoMex.Tests.Platform
                     Assert.Equal(ValidateResultStatus.SUCCESS, (await cliGate.TokenLoginAsync(appToken)).ValidateResultStatus);
                     Assert.Equal("user-7", cliGate.UserId);
                 }
+            }
+        }
+
+        [Fact]
+        public async Task A_connection_the_server_closes_asks_for_a_new_sign_in()
+        {
+            using (var server = new StsServer("token-1", "user-9"))
+            using (var cliGate = Create(server))
+            {
+                var asked = new TaskCompletionSource<bool>();
+                cliGate.NeedReconnection += (s, e) => asked.TrySetResult(true);
+                Assert.Equal(ValidateResultStatus.SUCCESS, (await cliGate.TokenLoginAsync("token-1")).ValidateResultStatus);
+
+                server.Dispose();
+
+                Assert.Same(asked.Task, await Task.WhenAny(asked.Task, Task.Delay(20000)));
             }
         }
     }
