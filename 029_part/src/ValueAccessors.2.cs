@@ -125,10 +125,10 @@ public partial class ValueAccessors {
         case TypeCode.Single: {
             float a = (unsignedOperands ? left.Normalize() : left).ToSingle();
             float b = (unsignedOperands ? right.Normalize() : right).ToSingle();
-            // The float product is returned as a DoubleValue, so the result type differs from the
-            // FloatResult that Subtract and Divide return for Single.
+            // The float product is returned as a FloatResult, the same type Subtract and Divide
+            // return for Single.
             float product = a * b;
-            return new DoubleValue(product);
+            return new FloatResult(product);
         }
         case TypeCode.Double: {
             double a = (unsignedOperands ? left.Normalize() : left).ToDouble();
