@@ -169,10 +169,10 @@ public partial class ILInterpreter
 			{
 				float leftValue = (isUnsigned ? left.AsUnsigned() : left).ToSingle();
 				float rightValue = (isUnsigned ? right.AsUnsigned() : right).ToSingle();
-				// Single operands are multiplied as float, then the product is widened and
-				// returned as a DoubleValue, not a SingleValue.
-				double product = leftValue * rightValue;
-				return new DoubleValue(product);
+				// Single operands are multiplied as float, and the product is returned as a
+				// SingleValue, as in subtraction and division.
+				float product = leftValue * rightValue;
+				return new SingleValue(product);
 			}
 			case TypeCode.Double:
 			{
