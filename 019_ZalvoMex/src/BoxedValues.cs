@@ -134,9 +134,9 @@ public partial class BoxedValues {
 			case TypeCode.Single: {
 				float x = (isUnsigned ? left.Normalize() : left).ToSingle();
 				float y = (isUnsigned ? right.Normalize() : right).ToSingle();
-				// A Single product is returned as a DoubleValue, while Subtract and Divide return
-				// Float32Value for the same inputs.
-				return (new DoubleValue(x * y));
+				// A Single product is returned as a Float32Value, as Subtract and Divide return
+				// for the same inputs.
+				return (new Float32Value(x * y));
 			}
 			case TypeCode.Double: {
 				double x = (isUnsigned ? left.Normalize() : left).ToDouble();
