@@ -330,9 +330,9 @@ public partial class Accessors
 				float rightSingle = rightSlot.ToSingle();
 
 				float product = leftSingle * rightSingle;
-				// A Single product is returned as a DoubleValue, while Subtract and Divide keep
-				// SingleValue for the same code.
-				return new DoubleValue(product);
+				// A Single product is returned as a SingleValue, as Subtract and Divide do for the
+				// same code.
+				return new SingleValue(product);
 			}
 
 			case TypeCode.Double:
