@@ -117,7 +117,7 @@ namespace ZalvoMex.Composition
                    .SingleInstance();
             builder.RegisterType<AppManager>().SingleInstance();
             builder.RegisterType<AppSettingProcessor>().SingleInstance();
-            // Settings (issue 25): each setting kept in file storage, saved as it changes.
+            // Settings: each setting kept in file storage, saved as it changes.
             builder.RegisterType<AppSettingService>().SingleInstance();
             // A setting's change handed on: alarms to the talk tool, remote play's auto run to its proxy.
             builder.RegisterType<UseAlarmChangedHandler>().SingleInstance();
@@ -177,7 +177,7 @@ namespace ZalvoMex.Composition
                    .As<IMainUserInfoService>().SingleInstance();
             builder.RegisterType<MenuStorageService>().As<IMenuStorageService>().SingleInstance();
             builder.RegisterType<MenuProvider>().As<IMenuProvider>().SingleInstance();
-            // The main window's menus (issue 29): MenuConfig.json, read once at the start, and its ids.
+            // The main window's menus: MenuConfig.json, read once at the start, and its ids.
             fileConfigurationService.UpdateMenuConfig(new Formula.Data.Models.ServiceRegion(), out var menuConfig);
             menuConfig = menuConfig ?? new Formula.Data.Menu.MenuConfig();
             menuConfig.Menus = menuConfig.Menus ?? new System.Collections.Generic.List<Formula.Data.Menu.MenuSummaryInfo>();
@@ -191,7 +191,7 @@ namespace ZalvoMex.Composition
             builder.RegisterType<ModuleStateHandler>().As<IModuleStateHandler>().SingleInstance();
             builder.RegisterType<ModuleController>().As<IModuleController>().SingleInstance();
             builder.RegisterType<ModuleService>().As<IModuleService>().SingleInstance();
-            // Modules and the box tool (issue 25): each game's module executor is made from the
+            // Modules and the box tool: each game's module executor is made from the
             // modules ModuleConfig.json lists for this network.
             fileConfigurationService.UpdateModuleConfig(options.ServiceNetwork, new Formula.Data.Models.ServiceRegion(), out var moduleConfigs);
             builder.RegisterInstance(moduleConfigs ?? new System.Collections.Generic.List<Formula.Data.Modules.IModuleConfig>())
@@ -210,7 +210,7 @@ namespace ZalvoMex.Composition
             builder.RegisterType<PurpleBoxReceiver>().As<IPurpleBoxReceiver>().SingleInstance();
             builder.RegisterType<PurpleBoxSender>().As<IPurpleBoxSender>().SingleInstance();
             builder.RegisterType<PurpleTalkSender>().As<IPurpleTalkSender>().SingleInstance();
-            // The talk tool's calls (issue 25): its token, the talk menu's badge, the benchmark
+            // The talk tool's calls: its token, the talk menu's badge, the benchmark
             // dialog's state and the pages it opens.
             builder.RegisterType<PurpleTalkReceiver>().As<IPurpleTalkReceiver>().SingleInstance();
             builder.RegisterType<MenuBadgeService>().As<IMenuBadgeService>().SingleInstance();
@@ -229,7 +229,7 @@ namespace ZalvoMex.Composition
             builder.RegisterType<TokenSignInStep>().Keyed<ISignInStep>(AutoSignInStepType.Token);
             builder.RegisterType<SessionSignInStep>().Keyed<ISignInStep>(AutoSignInStepType.Session);
             builder.RegisterType<RestartSignInStep>().Keyed<ISignInStep>(AutoSignInStepType.Restart);
-            // More accounts (issue 26): each sub-user signs in on gates of its own, made by the
+            // More accounts: each sub-user signs in on gates of its own, made by the
             // gate factory, and at most the config's count of them is kept.
             builder.RegisterType<GateFactory>().As<IGateFactory>().SingleInstance();
             builder.RegisterType<SubSignInValidator>().SingleInstance();
@@ -249,7 +249,7 @@ namespace ZalvoMex.Composition
             builder.RegisterType<PurpleMinorUpdateService>().AsSelf().As<IPurpleUpdateCenterManager>().SingleInstance();
             builder.RegisterType<SelfUpdateService>().As<ISelfUpdateService>().SingleInstance();
             builder.RegisterType<SwitchSelfUpdateService>().As<ISwitchSelfUpdateService>().SingleInstance();
-            // The start after sign-in (issue 25): modules and the launcher's own update, on the
+            // The start after sign-in: modules and the launcher's own update, on the
             // scheduler's timers (no config names their intervals: game status every 10 minutes,
             // self-update checks every hour).
             builder.RegisterType<UpdateServiceStarter>().SingleInstance();
