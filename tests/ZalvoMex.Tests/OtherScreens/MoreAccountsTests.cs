@@ -27,7 +27,7 @@ namespace ZalvoMex.Tests.OtherScreens
 {
     /// <summary>
     /// More accounts from the multi-play panel: the main user signed in on the STS stand-in, each
-    /// other account signs in through the login web page on a gate of its own (SignIn3's page test
+    /// other account signs in through the login web page on a gate of its own (SignInPageTests
     /// takes the page's way back) and is handed to the agent stand-in; at the next start each
     /// signs in again from its saved session, which the API gate takes back, or is left out when the
     /// gate never answers.

@@ -12,7 +12,7 @@ using ZalvoMex.Tests.GameJobs;
 using ZalvoMex.Tests.Support;
 using ZalvoMex.Tests.Updaters;
 
-namespace ZalvoMex.Tests.Services32
+namespace ZalvoMex.Tests.Services
 {
     /// <summary>
     /// A game installed, run and uninstalled after sign-in: each step's game log reaches LogD and

@@ -17,7 +17,7 @@ using ZalvoMex.Tests.Support;
 using ZalvoMex.Tests.Updaters;
 using ZalvoMex.ViewModels;
 
-namespace ZalvoMex.Tests.Services32
+namespace ZalvoMex.Tests.Services
 {
     /// <summary>
     /// A second start's nc-purple: link and update message, handed to the running launcher after

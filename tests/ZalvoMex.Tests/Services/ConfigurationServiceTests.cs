@@ -7,7 +7,7 @@ using Xunit;
 using ZalvoMex.Services;
 using ZalvoMex.Tests.Support;
 
-namespace ZalvoMex.Tests.Services1
+namespace ZalvoMex.Tests.Services
 {
     public class ConfigurationServiceTests : IDisposable
     {

@@ -9,7 +9,7 @@ using Xunit;
 using ZalvoMex.Services;
 using ZalvoMex.Tests.Support;
 
-namespace ZalvoMex.Tests.Platform2
+namespace ZalvoMex.Tests.Platform
 {
     /// <summary>
     /// The content service and region settings as the program's container builds them, against a

@@ -11,7 +11,7 @@ using Xunit;
 using ZalvoMex.Infrastructure;
 using ZalvoMex.Tests.Support;
 
-namespace ZalvoMex.Tests.Platform2
+namespace ZalvoMex.Tests.Platform
 {
     /// <summary>
     /// The platform client as the sign-in makes it (the program's NcClientFactory on its gates),

@@ -15,7 +15,7 @@ using ZalvoMex.Tests.Support;
 using ZalvoMex.Tests.Updaters;
 using ZalvoMex.ViewModels;
 
-namespace ZalvoMex.Tests.Screens2
+namespace ZalvoMex.Tests.Screens
 {
     /// <summary>
     /// The home screens and the front views from the start's container: five games in

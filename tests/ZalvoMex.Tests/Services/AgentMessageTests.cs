@@ -14,7 +14,7 @@ using ZalvoMex.Services.Modules;
 using ZalvoMex.Tests.Support;
 using ZalvoMex.Tests.Updaters;
 
-namespace ZalvoMex.Tests.Services32
+namespace ZalvoMex.Tests.Services
 {
     /// <summary>
     /// The agent stand-in joined at sign-in: the box module of ModuleConfig.json is updated

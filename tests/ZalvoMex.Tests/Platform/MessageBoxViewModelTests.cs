@@ -4,7 +4,7 @@ using System.Windows.Threading;
 using Xunit;
 using ZalvoMex.ViewModels;
 
-namespace ZalvoMex.Tests.Platform2
+namespace ZalvoMex.Tests.Platform
 {
     public class MessageBoxViewModelTests
     {

@@ -10,7 +10,7 @@ using ZalvoMex.Models;
 using ZalvoMex.Services;
 using ZalvoMex.Tests.Support;
 
-namespace ZalvoMex.Tests.Services1
+namespace ZalvoMex.Tests.Services
 {
     public class UserStoreTests : IDisposable
     {

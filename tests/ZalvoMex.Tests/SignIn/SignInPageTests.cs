@@ -16,7 +16,7 @@ using ZalvoMex.Services.SignIn;
 using ZalvoMex.Tests.Support;
 using ZalvoMex.ViewModels;
 
-namespace ZalvoMex.Tests.SignIn3
+namespace ZalvoMex.Tests.SignIn
 {
     /// <summary>
     /// The login web page as the program joins it: the start's container on the shipped configs

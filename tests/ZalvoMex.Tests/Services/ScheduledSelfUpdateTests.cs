@@ -14,7 +14,7 @@ using ZalvoMex.Services.SelfUpdate;
 using ZalvoMex.Tests.Support;
 using ZalvoMex.Tests.Updaters;
 
-namespace ZalvoMex.Tests.Services32
+namespace ZalvoMex.Tests.Services
 {
     /// <summary>
     /// The launcher's own update under the game id the shipped config names: it runs after sign-in

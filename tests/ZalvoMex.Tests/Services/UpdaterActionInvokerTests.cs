@@ -7,7 +7,7 @@ using ZalvoMex.Services.GameJobs;
 using ZalvoMex.Tests.States;
 using ZalvoMex.Tests.Support;
 
-namespace ZalvoMex.Tests.Services2
+namespace ZalvoMex.Tests.Services
 {
     public class UpdaterActionInvokerTests
     {

@@ -8,12 +8,12 @@ using ZalvoMex.Services.SelfUpdate;
 using ZalvoMex.Tests.Updaters;
 using ZalvoMex.Tests.Support;
 
-namespace ZalvoMex.Tests.SignIn2
+namespace ZalvoMex.Tests.SignIn
 {
     /// <summary>
     /// The launcher's self-update task stopped during its update, from the program's container
     /// against the update-server stand-in on 127.0.0.1 (the update itself:
-    /// Services32/ScheduledSelfUpdateTests).
+    /// Services/ScheduledSelfUpdateTests).
     /// </summary>
     public class SelfUpdateTaskHandlerTests
     {

@@ -5,7 +5,7 @@ using ZalvoMex.Services.SignIn;
 using ZalvoMex.Tests.States;
 using ZalvoMex.Tests.Support;
 
-namespace ZalvoMex.Tests.Services2
+namespace ZalvoMex.Tests.Services
 {
     public class SignInServiceTests
     {

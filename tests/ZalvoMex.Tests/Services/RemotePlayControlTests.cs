@@ -15,7 +15,7 @@ using ZalvoMex.Tests.Support;
 using ZalvoMex.Tests.Updaters;
 using ZalvoMex.ViewModels.Settings;
 
-namespace ZalvoMex.Tests.Services32
+namespace ZalvoMex.Tests.Services
 {
     /// <summary>
     /// Remote play, signed in on the STS stand-in with the agent stand-in: with the general page's

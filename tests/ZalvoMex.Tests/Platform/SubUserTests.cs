@@ -7,7 +7,7 @@ using ZalvoMex.Models;
 using ZalvoMex.Services;
 using ZalvoMex.Tests.Support;
 
-namespace ZalvoMex.Tests.Platform2
+namespace ZalvoMex.Tests.Platform
 {
     /// <summary>
     /// The sub-user store of the program's container, over its file storage.

@@ -21,7 +21,7 @@ using ZalvoMex.ViewModels.Settings;
 using ZalvoMex.Tests.Support;
 using ZalvoMex.Tests.Updaters;
 
-namespace ZalvoMex.Tests.Services25
+namespace ZalvoMex.Tests.Services
 {
     /// <summary>
     /// Settings through the program's container: a setting changed on its page is kept in file

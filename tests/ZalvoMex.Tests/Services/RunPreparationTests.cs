@@ -15,7 +15,7 @@ using ZalvoMex.Services.GameJobs;
 using ZalvoMex.Tests.Support;
 using ZalvoMex.Tests.Updaters;
 
-namespace ZalvoMex.Tests.Services32
+namespace ZalvoMex.Tests.Services
 {
     /// <summary>
     /// A game's run after sign-in goes through the preparation's checks: its files must match the

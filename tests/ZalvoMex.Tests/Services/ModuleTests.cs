@@ -15,7 +15,7 @@ using ZalvoMex.Services.Modules;
 using ZalvoMex.Services.SignIn;
 using ZalvoMex.Tests.Support;
 
-namespace ZalvoMex.Tests.Services25
+namespace ZalvoMex.Tests.Services
 {
     /// <summary>
     /// Modules and remote play, signed in on the STS stand-in: the remote-play module of

@@ -5,7 +5,7 @@ using ZalvoMex.Handlers;
 using ZalvoMex.Services;
 using ZalvoMex.Tests.Support;
 
-namespace ZalvoMex.Tests.SignIn2
+namespace ZalvoMex.Tests.SignIn
 {
     /// <summary>
     /// The launcher's DalsaNex.ini target switching, with the collaborators the program gives it,
