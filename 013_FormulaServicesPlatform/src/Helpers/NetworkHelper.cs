@@ -117,7 +117,7 @@ namespace Formula.Services.Platform.Helpers
                         (current, type) => current | type
                     );
                 
-                previousSecurityProtocols &= (SecurityProtocolType)~0x3f0;
+                previousSecurityProtocols &= ~(SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11);
             }
             else
             {
