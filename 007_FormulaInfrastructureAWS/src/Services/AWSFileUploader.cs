@@ -69,7 +69,7 @@ namespace Formula.Infrastructure.AWS.Services
             _cts.CancelAfter(timeSpan);
 
             // The delay shares the token, so when the timer fires at timeoutSecond (10 by default)
-            // it ends as cancelled and WhenAny returns while the upload may still be running.
+            // it ends as cancelled, the upload is cancelled too and reports through onError.
             var timeout = Task.Delay(timeSpan, _cts.Token);
             // WhenAny completes successfully whichever task finishes first; upload exceptions stay
             // inside the returned inner task and are not rethrown to the caller.
@@ -115,7 +115,7 @@ namespace Formula.Infrastructure.AWS.Services
             var awsS3 = new AWSS3Service(_aWSS3ConfigInfo);
             // The list copy is handed over because UploadLogAsync removes empty entries from it,
             // leaving the caller's sequence untouched.
-            var result = await awsS3.UploadLogAsync(folderName, new List<string>(logFiles), trackingId).ConfigureAwait(false);
+            var result = await awsS3.UploadLogAsync(folderName, new List<string>(logFiles), trackingId, token).ConfigureAwait(false);
 
             if (result.HasError)
             {

@@ -8,6 +8,7 @@ using Formula.Infrastructure.AWS.Models;
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace Formula.Infrastructure.AWS.Services
@@ -71,8 +72,9 @@ namespace Formula.Infrastructure.AWS.Services
         /// <param name="uploadFolderName">アップ先：ダディーフォルダ名</param>
         /// <param name="pathList">ファイルパス</param>
         /// <param name="trackingId">追跡ID（アプリID）</param>
+        /// <param name="cancellationToken">キャンセルトークン</param>
         /// <returns>アップロード実行結果</returns>
-        public async Task<AWSUploadResult> UploadLogAsync(string uploadFolderName, List<string> pathList, string trackingId)
+        public async Task<AWSUploadResult> UploadLogAsync(string uploadFolderName, List<string> pathList, string trackingId, CancellationToken cancellationToken)
         {
             if (pathList == null)
             {
@@ -99,7 +101,7 @@ namespace Formula.Infrastructure.AWS.Services
                 var uploadZipFile = new FileInfo(fileName);
 
                 // Uploadを実施
-                var uploadResult = await this.UploadFileAsync(uploadFolderName, uploadZipFile, trackingId).ConfigureAwait(false);
+                var uploadResult = await this.UploadFileAsync(uploadFolderName, uploadZipFile, trackingId, cancellationToken).ConfigureAwait(false);
 
                 // 処理後 : 圧縮ファイルを削除
                 uploadZipFile.Delete();
@@ -122,8 +124,9 @@ namespace Formula.Infrastructure.AWS.Services
         /// <param name="folderName">アップ先ダディーフォルダ名</param>
         /// <param name="uploadFile">アップするファイル</param>
         /// <param name="trackingId">追跡ID</param>
+        /// <param name="cancellationToken">キャンセルトークン</param>
         /// <returns>アップロード実行結果</returns>
-        private async Task<AWSUploadResult> UploadFileAsync(string folderName, FileInfo uploadFile, string trackingId)
+        private async Task<AWSUploadResult> UploadFileAsync(string folderName, FileInfo uploadFile, string trackingId, CancellationToken cancellationToken)
         {
             if (folderName == null) { throw new ArgumentNullException(nameof(folderName)); }
             if (uploadFile == null) { throw new ArgumentNullException(nameof(uploadFile)); }
@@ -148,7 +151,7 @@ namespace Formula.Infrastructure.AWS.Services
                     // The object key is the dated prefix plus the zip's file name, so a same-named
                     // zip on the same day replaces the earlier object.
                     await transferUtility
-                        .UploadAsync(uploadFile.FullName, _configInfo.BucketName, saveFolderPath + uploadFile.Name)
+                        .UploadAsync(uploadFile.FullName, _configInfo.BucketName, saveFolderPath + uploadFile.Name, cancellationToken)
                         .ConfigureAwait(false);
 
                     // アップ後の公開URLを返す

@@ -34,7 +34,8 @@ namespace Formula.Services.Platform.Common
             if (stsMessage == null)
                 throw new ArgumentNullException(nameof(stsMessage));
 
-            var error = new Error();
+            // The status line gives the defaults; a code or text in the body replaces them.
+            var error = new Error { Code = (int) stsMessage.StatusCode, Message = stsMessage.StatusDescription };
 
             // A null XmlResolver stops external entities from being resolved while the body is
             // loaded.
@@ -48,11 +49,6 @@ namespace Formula.Services.Platform.Common
                     error.Code = int.Parse(attr.Value);
                 else if (attr.Name == "text")
                     error.Message = attr.Value;
-
-            // These overwrite the code and text just read from the XML, so the status values
-            // always win.
-            error.Code = (int) stsMessage.StatusCode;
-            error.Message = stsMessage.StatusDescription;
 
             return error;
         }

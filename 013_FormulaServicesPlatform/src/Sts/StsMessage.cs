@@ -40,7 +40,7 @@ namespace Formula.Services.Platform.Sts
                         {
                             IsCompleted = true;
                         }
-                        else if (transcationMatch.Groups[2].ToString() == "r" && transcationMatch.Groups[3] != null)
+                        else if (transcationMatch.Groups[2].ToString() == "r" && transcationMatch.Groups[3].Length > 0)
                         {
                             TransactionPhase = Int32.Parse(transcationMatch.Groups[3].ToString());
                         }

@@ -1,9 +1,12 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Formula.Data.Launcher;
 using Formula.Services.Platform.Data;
 using Formula.Services.Platform.Services;
+using Formula.Services.Platform.Sts;
+using Formula.Services.Platform.Sts.Reply;
 using Formula.Services.Platform.Sts.Data;
 using NcStsServer;
 using Newtonsoft.Json;
@@ -55,6 +58,16 @@ namespace ZalvoMex.Tests.Platform
                     Assert.Equal("user-7", cliGate.UserId);
                 }
             }
+        }
+
+        [Fact]
+        public void A_reply_part_with_or_without_a_phase_number_is_read()
+        {
+            var pending = new Dictionary<long, StsMessageContext> { [7] = new StsMessageContext(StsMessageType.RequestAuthLoginTokenStart, new TaskCompletionSource<ReplyMessage>()) };
+            new StsMessageDispatcher().ProcessMessage("STS/1.0 200 OK\r\ns:7r2\r\nl:0\r\n\r\nSTS/1.0 200 OK\r\ns:7r\r\nl:0\r\n\r\n", pending, out var messages);
+
+            Assert.Equal(new[] { 2, 0 }, messages.Select(m => ((StsMessage)m).TransactionPhase));
+            Assert.All(messages, m => Assert.Equal(StsMessageType.RequestAuthLoginTokenStart, ((StsMessage)m).MessageType));
         }
 
         [Fact]

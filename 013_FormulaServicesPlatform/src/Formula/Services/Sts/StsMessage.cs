@@ -81,9 +81,8 @@ namespace Formula.Services.Sts
                     {
                         IsCompleted = true;
                     }
-                    else if (tMatch.Groups[2].ToString() == "r" && tMatch.Groups[3] != null)
+                    else if (tMatch.Groups[2].ToString() == "r" && tMatch.Groups[3].Length > 0)
                     {
-                        // An "r" with no digit leaves group 3 empty, so int.Parse throws here.
                         TransactionPhase = int.Parse(tMatch.Groups[3].ToString());
                     }
                 }
