@@ -397,8 +397,12 @@ public partial class Accessors
                     return checked((int)floatValue);
                 case TypeCode.UInt32:
                     return checked((uint)floatValue);
+                case TypeCode.Int64:
+                    return checked((long)floatValue);
                 case TypeCode.UInt64:
                     return checked((ulong)floatValue);
+                case TypeCode.Double:
+                    return (double)floatValue;
                 default:
                     throw new ArgumentException();
             }

@@ -328,8 +328,8 @@ public partial class ArgumentConverter
 
         /// <summary>
         /// Checked casts truncate fractions toward zero and throw OverflowException for NaN,
-        /// infinity or values outside the target range. Int64, Double and every other unlisted
-        /// target throw ArgumentException.
+        /// infinity or values outside the target range. Single and every other unlisted target
+        /// throw ArgumentException.
         /// </summary>
         public override object ConvertTo(Type a, bool b)
         {
@@ -355,8 +355,12 @@ public partial class ArgumentConverter
                     return checked((int)this.singleValue);
                 case TypeCode.UInt32:
                     return checked((uint)this.singleValue);
+                case TypeCode.Int64:
+                    return checked((long)this.singleValue);
                 case TypeCode.UInt64:
                     return checked((ulong)this.singleValue);
+                case TypeCode.Double:
+                    return (double)this.singleValue;
                 default:
                     throw new ArgumentException();
             }

@@ -341,8 +341,8 @@ public partial class Arithmetic
 
         /// <summary>
         /// Converts the held float with checked casts. Fractions truncate toward zero, so 3.7f
-        /// becomes 3. NaN, infinities and out-of-range values throw OverflowException. Unlisted
-        /// types raise ArgumentException.
+        /// becomes 3. NaN, infinities and out-of-range values throw OverflowException, except for
+        /// Double. Unlisted types raise ArgumentException.
         /// </summary>
         public override object ConvertTo(Type type, bool isUnsigned)
         {
@@ -372,8 +372,12 @@ public partial class Arithmetic
                     return checked((int)singleValue);
                 case TypeCode.UInt32:
                     return checked((uint)singleValue);
+                case TypeCode.Int64:
+                    return checked((long)singleValue);
                 case TypeCode.UInt64:
                     return checked((ulong)singleValue);
+                case TypeCode.Double:
+                    return (double)singleValue;
                 default:
                     throw new ArgumentException();
             }

@@ -353,7 +353,7 @@ public partial class Arithmetic
 
         /// <summary>
         /// Float conversions check against the target range; isUnsigned only changes the SByte and
-        /// Int16 cases, and Int64 and Double are not supported, so they throw ArgumentException.
+        /// Int16 cases, and targets with no case, such as Single, throw ArgumentException.
         /// </summary>
         public override object ChangeType(Type type, bool isUnsigned)
         {
@@ -383,8 +383,12 @@ public partial class Arithmetic
                     return checked((int)floatValue);
                 case TypeCode.UInt32:
                     return checked((uint)floatValue);
+                case TypeCode.Int64:
+                    return checked((long)floatValue);
                 case TypeCode.UInt64:
                     return checked((ulong)floatValue);
+                case TypeCode.Double:
+                    return (double)floatValue;
             }
             throw new ArgumentException();
         }

@@ -702,9 +702,9 @@ public partial class ArithmeticEvaluator
 
         /// <summary>
         /// Converts with overflow checks. NaN, infinity or values out of range throw
-        /// OverflowException. Fractions are truncated toward zero, so 3.7f becomes 3 and -0.5f
-        /// becomes 0. fromUnsigned only matters for SByte and Int16; Int64, Double and any other
-        /// type code reach ArgumentException.
+        /// OverflowException, except for Double. Fractions are truncated toward zero, so 3.7f
+        /// becomes 3 and -0.5f becomes 0. fromUnsigned only matters for SByte and Int16; Single
+        /// and any other type code with no case reach ArgumentException.
         /// </summary>
         public override object ToTypedObject(Type type, bool fromUnsigned)
         {
@@ -754,6 +754,10 @@ public partial class ArithmeticEvaluator
                     float num9 = floatValue;
                     return checked((int)num9);
                 }
+                case TypeCode.Int64:
+                {
+                    return checked((long)floatValue);
+                }
                 case TypeCode.Byte:
                 {
                     return checked((byte)floatValue);
@@ -772,6 +776,10 @@ public partial class ArithmeticEvaluator
                 {
                     FloatValue self = this;
                     return checked((ulong)self.floatValue);
+                }
+                case TypeCode.Double:
+                {
+                    return (double)floatValue;
                 }
             }
 

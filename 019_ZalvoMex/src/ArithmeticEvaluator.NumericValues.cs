@@ -254,7 +254,7 @@ public partial class ArithmeticEvaluator {
 				return new IntPtr(checked((long)floatValue));
 			if (targetType == typeof(UIntPtr))
 				return new UIntPtr(checked((ulong)floatValue));
-			// Single, Double, Int64 and other type codes fall through to ArgumentException here.
+			// Single and other type codes with no case fall through to ArgumentException here.
 			switch (Type.GetTypeCode(targetType)) {
 				case TypeCode.SByte:
 					// In unsigned mode the value is first truncated to uint unchecked, so negative
@@ -270,8 +270,12 @@ public partial class ArithmeticEvaluator {
 					return checked((int)floatValue);
 				case TypeCode.UInt32:
 					return checked((uint)floatValue);
+				case TypeCode.Int64:
+					return checked((long)floatValue);
 				case TypeCode.UInt64:
 					return checked((ulong)floatValue);
+				case TypeCode.Double:
+					return (double)floatValue;
 			}
 			throw new ArgumentException();
 		}

@@ -563,9 +563,9 @@ public partial class BoxedValues
         }
 
         /// <summary>
-        /// The b flag matters only for SByte and Int16. The other targets always use a plain
-        /// checked conversion from float. NaN and infinities throw OverflowException for every
-        /// target listed here.
+        /// The b flag matters only for SByte and Int16. The other integer targets always use a
+        /// plain checked conversion from float, and Double widens the value exactly. NaN and
+        /// infinities throw OverflowException for every integer target listed here.
         /// </summary>
         public override object ChangeType(System.Type a, bool b)
         {
@@ -618,6 +618,10 @@ public partial class BoxedValues
                         int result2 = checked((int)this.singleValue);
                         return result2;
                     }
+                case System.TypeCode.Int64:
+                    {
+                        return checked((long)this.singleValue);
+                    }
                 case System.TypeCode.Byte:
                     {
                         // A value above -1 truncates to 0 and is accepted, so -0.9f gives 0. A
@@ -639,6 +643,10 @@ public partial class BoxedValues
                     {
                         ulong result6 = checked((ulong)this.singleValue);
                         return result6;
+                    }
+                case System.TypeCode.Double:
+                    {
+                        return (double)this.singleValue;
                     }
                 default:
                     throw new System.ArgumentException();

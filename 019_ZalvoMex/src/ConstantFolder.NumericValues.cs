@@ -369,7 +369,7 @@ public partial class ConstantFolder
         /// <summary>
         /// Checked casts from float throw OverflowException for NaN, infinity, and values out of
         /// the target range; fractions are truncated toward zero. Byte and the wider unsigned types
-        /// ignore isUnsigned. Int64 and Double are not listed here and throw ArgumentException.
+        /// ignore isUnsigned. Single and other unlisted types throw ArgumentException.
         /// </summary>
         public override object ChangeType(Type type, bool isUnsigned)
         {
@@ -403,8 +403,14 @@ public partial class ConstantFolder
             case TypeCode.UInt32:
                 return checked((uint)this.floatValue);
 
+            case TypeCode.Int64:
+                return checked((long)this.floatValue);
+
             case TypeCode.UInt64:
                 return checked((ulong)this.floatValue);
+
+            case TypeCode.Double:
+                return (double)this.floatValue;
             }
             throw new ArgumentException();
         }

@@ -306,8 +306,8 @@ public partial class ILInterpreter
 
         /// <summary>
         /// Fractions are truncated toward zero (3.9 becomes 3). In the checked casts, NaN,
-        /// infinities and out-of-range values throw OverflowException. Int64, Double and other
-        /// targets with no case are rejected.
+        /// infinities and out-of-range values throw OverflowException. Single and other targets
+        /// with no case are rejected.
         /// </summary>
         public override object ConvertTo(Type a, bool b)
         {
@@ -343,8 +343,14 @@ public partial class ILInterpreter
             case TypeCode.UInt32:
                 return checked((uint)this.singleValue);
 
+            case TypeCode.Int64:
+                return checked((long)this.singleValue);
+
             case TypeCode.UInt64:
                 return checked((ulong)this.singleValue);
+
+            case TypeCode.Double:
+                return (double)this.singleValue;
 
             default:
                 throw new ArgumentException();

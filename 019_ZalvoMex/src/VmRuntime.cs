@@ -337,7 +337,7 @@ public partial class VmRuntime
 
         /// <summary>
         /// Float conversions mostly ignore unsigned. Checked casts throw on NaN, on infinity and on
-        /// values outside the target range. Int64 and Double are not handled and throw
+        /// values outside the target range. Single and other unhandled types throw
         /// ArgumentException.
         /// </summary>
         public override object ConvertTo(Type type, bool unsigned)
@@ -364,8 +364,12 @@ public partial class VmRuntime
                     return checked((int)_value);
                 case TypeCode.UInt32:
                     return checked((uint)_value);
+                case TypeCode.Int64:
+                    return checked((long)_value);
                 case TypeCode.UInt64:
                     return checked((ulong)_value);
+                case TypeCode.Double:
+                    return (double)_value;
                 default:
                     throw new ArgumentException();
             }

@@ -343,8 +343,12 @@ public partial class awr
                     return checked((int)kuc);
                 case TypeCode.UInt32:
                     return checked((uint)kuc);
+                case TypeCode.Int64:
+                    return checked((long)kuc);
                 case TypeCode.UInt64:
                     return checked((ulong)kuc);
+                case TypeCode.Double:
+                    return (double)kuc;
             }
             throw new ArgumentException();
         }

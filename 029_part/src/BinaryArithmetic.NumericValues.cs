@@ -207,8 +207,8 @@ public partial class BinaryArithmetic
 
         /// <summary>
         /// Checked float-to-integer casts cut the fraction toward zero, so 2.9 gives 2. NaN,
-        /// infinity and values outside the target range throw OverflowException. Int64, Single and
-        /// Double targets are not listed, so they reach the ArgumentException.
+        /// infinity and values outside the target range throw OverflowException. Single targets
+        /// are not listed, so they reach the ArgumentException.
         /// </summary>
         public override object ConvertTo(Type e, bool x)
         {
@@ -221,7 +221,7 @@ public partial class BinaryArithmetic
                         return (object) checked ((sbyte) (uint) this.singleValue);
                     return (object) checked ((sbyte) this.singleValue);
                 case TypeCode.Byte:
-                    // x has no effect for Byte, UInt16, Int32, UInt32 and UInt64.
+                    // x has no effect for Byte, UInt16, Int32, UInt32, Int64, UInt64 and Double.
                     return (object) checked ((byte) this.singleValue);
                 case TypeCode.Int16:
                     if (x)
@@ -233,8 +233,12 @@ public partial class BinaryArithmetic
                     return (object) checked ((int) this.singleValue);
                 case TypeCode.UInt32:
                     return (object) checked ((uint) this.singleValue);
+                case TypeCode.Int64:
+                    return (object) checked ((long) this.singleValue);
                 case TypeCode.UInt64:
                     return (object) checked ((ulong) this.singleValue);
+                case TypeCode.Double:
+                    return (object) (double) this.singleValue;
                 default:
                     if (e == typeof (IntPtr))
                         return (object) new IntPtr(checked ((long) this.singleValue));

@@ -274,7 +274,7 @@ private sealed partial class SingleValue : ConverterBase
     {
 
         // Fractions truncate toward zero. NaN, infinity and out-of-range values throw
-        // OverflowException.
+        // OverflowException for every target except Double.
         if (type == typeof(IntPtr)) return new IntPtr(checked((Int64)floatValue));
 
         if (type == typeof(UIntPtr)) return new UIntPtr(checked((UInt64)floatValue));
@@ -296,6 +296,10 @@ private sealed partial class SingleValue : ConverterBase
 
                 return checked((Int32)floatValue);
 
+            case TypeCode.Int64:
+
+                return checked((Int64)floatValue);
+
             case TypeCode.Byte:
 
                 return checked((Byte)floatValue);
@@ -311,6 +315,10 @@ private sealed partial class SingleValue : ConverterBase
             case TypeCode.UInt64:
 
                 return checked((UInt64)floatValue);
+
+            case TypeCode.Double:
+
+                return (Double)floatValue;
 
             default:
 

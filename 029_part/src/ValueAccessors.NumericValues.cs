@@ -190,9 +190,9 @@ public partial class ValueAccessors
         }
         public override object ConvertTo(Type e, bool x)
         {
-            // The x flag is ignored for pointers, byte, ushort, int, uint and ulong; a NaN or a
-            // fractional part beyond the range throws, and fractions are truncated, e.g. 2.9 gives
-            // 2.
+            // The x flag is ignored for pointers, byte, ushort, int, uint, long, ulong and double; a
+            // NaN or a value beyond an integer target's range throws, and fractions are truncated,
+            // e.g. 2.9 gives 2.
             if (e == typeof(IntPtr))
                 return new IntPtr(checked((long)floatValue));
 
@@ -215,9 +215,13 @@ public partial class ValueAccessors
                     return checked((int)floatValue);
                 case TypeCode.UInt32:
                     return checked((uint)floatValue);
+                case TypeCode.Int64:
+                    return checked((long)floatValue);
                 case TypeCode.UInt64:
                     return checked((ulong)floatValue);
-                // Int64, Single and Double have no case and throw ArgumentException.
+                case TypeCode.Double:
+                    return (double)floatValue;
+                // Single has no case and throws ArgumentException.
                 default:
                     throw new ArgumentException();
             }
