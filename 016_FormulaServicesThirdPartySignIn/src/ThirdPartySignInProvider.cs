@@ -208,7 +208,7 @@ namespace Formula.Services.ThirdPartySignIn
                          $" CancellationRequested");
                 // This completes the task as cancelled instead of setting a result, so
                 // SelectedBrowser is not set on this path.
-                _authResult.SetCanceled();
+                _authResult.TrySetCanceled();
                 return;
             }
 
@@ -219,9 +219,10 @@ namespace Formula.Services.ThirdPartySignIn
             var response = await webClient.ExecuteAsync(builder.Build()).ConfigureAwait(false);
             if (response.StatusCode != HttpStatusCode.OK)
             {
-                var errorResponseData = response.Deserialize<ThirdPartyWebErrorResponse>();
-                // A non-OK response with error code 0 means the user has not finished yet, so
-                // polling continues. Any other code ends the sign-in with that error.
+                var errorResponseData = response.DeserializeOrDefault<ThirdPartyWebErrorResponse>() ?? new ThirdPartyWebErrorResponse();
+                // A non-OK response with error code 0, or with a body that is not JSON, means the
+                // user has not finished yet, so polling continues. Any other code ends the sign-in
+                // with that error.
                 if (errorResponseData.ErrorCode == 0)
                 {
                     // 아직 완료되지 않은 것임
@@ -236,9 +237,10 @@ namespace Formula.Services.ThirdPartySignIn
                 return;
             }
 
-            var responseData = response.Deserialize<ThirdPartySignInResultResponse>();
-            // Success false also means the sign-in is still pending, not that it failed.
-            if (!responseData.Success)
+            var responseData = response.DeserializeOrDefault<ThirdPartySignInResultResponse>();
+            // Success false, or a body that is not JSON, also means the sign-in is still pending,
+            // not that it failed.
+            if (responseData?.Success != true)
             {
                 // 아직 완료되지 않은 것임
                 return;
@@ -280,7 +282,7 @@ namespace Formula.Services.ThirdPartySignIn
             // Internet Explorer fallback was used.
             result.SelectedBrowser = _selectedBrowser;
 
-            _authResult.SetResult(result);
+            _authResult.TrySetResult(result);
         }
 
         protected virtual void Dispose(bool disposable)

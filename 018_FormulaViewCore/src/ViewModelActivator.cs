@@ -41,7 +41,7 @@ namespace Formula.View.Core
             private set
             {
                 // Throws when the DataContext is not a TViewModel, so the processor never receives
-                // a null.
+                // a null; the load handler reports it through ErrorOccurred.
                 _viewModel = value ?? throw new NullReferenceException(nameof(ViewModel));
             }
         }
@@ -67,11 +67,11 @@ namespace Formula.View.Core
         {
             // Unhooked first, so a later Loaded does not activate again.
             _targetElement.Loaded -= UserControlOnLoaded;
-            // DataContext로 ViewModel를 설정한다. (중요)
-            ViewModel = _targetElement.DataContext as TViewModel;
 
             try
             {
+                // DataContext로 ViewModel를 설정한다. (중요)
+                ViewModel = _targetElement.DataContext as TViewModel;
                 // ConfigureAwait(false): code after the await, including OnError, may run off the
                 // UI thread.
                 await Processor.ActivateAsync(ViewModel).ConfigureAwait(false);

@@ -751,7 +751,15 @@ namespace Formula.Services.Platform.Sts
 
 							foreach (var msg in _messageQueue.OfType<StsMessage>())
 							{
-								OnStsMessage(msg);
+								try
+								{
+									OnStsMessage(msg);
+								}
+								catch (Exception ex)
+								{
+									// A message that fails in its handler must not stop the next receive below.
+									WriteException(ex);
+								}
 
 								var requestedHeaderFromQueue = default(string);
 								if (msg.TransactionId != null)

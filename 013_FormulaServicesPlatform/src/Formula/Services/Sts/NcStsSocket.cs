@@ -929,7 +929,15 @@ namespace Formula.Services.Sts
 
                         foreach (var msg in _messageQueue)
                         {
-                            OnStsMessage((StsMessage)msg);
+                            try
+                            {
+                                OnStsMessage((StsMessage)msg);
+                            }
+                            catch (Exception ex)
+                            {
+                                // A message that fails in its handler must not stop the next receive below.
+                                OnLogging(new LogEventArgs(LogLevel.Error, ex));
+                            }
 
                             string reqMsgInfo = null;
 
